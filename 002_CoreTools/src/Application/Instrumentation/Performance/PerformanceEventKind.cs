@@ -1,0 +1,14 @@
+namespace Core.Tools.Application.Instrumentation.Performance
+{
+    /// <summary>
+    /// Describes what a measure covers, separate from its level.
+    /// </summary>
+    public enum PerformanceEventKind
+    {
+        Unspecified,
+        Root,
+        UI,
+        Bootstrap,
+        DIContainer
+    }
+}

@@ -1,0 +1,13 @@
+using Core.Tools.System;
+
+namespace Core.Tools.Extensions
+{
+    public static class ArgbExtensions
+    {
+        public static Argb WithAlpha(this Argb argb, byte alpha)
+        {
+            // Copies the color channels and replaces only alpha.
+            return Argb.From(alpha, argb.R, argb.G, argb.B);
+        }
+    }
+}

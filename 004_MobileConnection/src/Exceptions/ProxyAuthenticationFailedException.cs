@@ -1,0 +1,6 @@
+namespace Mobile.Connection.Exceptions
+{
+    public class ProxyAuthenticationFailedException : ProxyConnectionFailedExceptionBase
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mobile.Domain.Account
+{
+    /// <summary>
+    /// Leverage is the zero value and the value Reset restores.
+    /// </summary>
+    public enum LimitedRiskMarginCalculationStrategy
+    {
+        Leverage,
+        Gsl,
+        GslAndLeverage
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mobile.Domain.Analytic.Events
+{
+    /// <summary>
+    /// Carries no data; only its type is recorded.
+    /// </summary>
+    public class ChatOpenedEvent : IAnalyticEvent
+    {
+        
+    }
+}

@@ -1,0 +1,13 @@
+using Mobile.Domain.Application.Ready;
+using System;
+
+namespace Mobile.Domain.CId.Watchlist
+{
+    public interface IPopularMarketsPerCountryRepository : IReadyStatusProvider, IDisposable
+    {
+        /// <summary>
+        /// Returns symbol names only; resolve them to symbols separately.
+        /// </summary>
+        string[] GetSymbolNames();
+    }
+}

@@ -1,0 +1,11 @@
+using Core.Protobuf;
+using Newtonsoft.Json;
+namespace Mobile.Domain.Chart.JsonObjects
+{
+	/// <summary>
+	/// Down triangle marker anchored at a single point.
+	/// </summary>
+	public class DownTriangleDrawingJson : SinglePointDrawingJson<ObjectDrawingParametersJson>
+	{
+	}
+}

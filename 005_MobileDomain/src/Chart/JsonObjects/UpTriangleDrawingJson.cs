@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Chart.JsonObjects
+{
+	/// <summary>
+	/// A single-point object with colour and comment.
+	/// </summary>
+	public class UpTriangleDrawingJson : SinglePointDrawingJson<ObjectDrawingParametersJson>
+	{
+	}
+}

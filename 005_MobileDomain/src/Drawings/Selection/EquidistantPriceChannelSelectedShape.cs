@@ -1,0 +1,14 @@
+namespace Mobile.Domain.Drawings.Selection
+{
+    /// <summary>
+    /// Channel parts that can be selected; AdditionalMiddle is on the parallel line.
+    /// </summary>
+    public enum EquidistantPriceChannelSelectedShape
+    {
+        Start = 0,
+        Middle = 1,
+        End = 2,
+        AdditionalMiddle = 3,
+        Frame = 4
+    }
+}

@@ -1,0 +1,14 @@
+namespace Mobile.Domain.Drawings.Selection
+{
+    /// <summary>
+    /// Selectable pitchfork handles; D is a handle beyond the three anchors.
+    /// </summary>
+    public enum PitchforkSelectedShape
+    {
+        A = 0,
+        B = 1,
+        C = 2,
+        D = 3,
+        Frame = 4
+    }
+}

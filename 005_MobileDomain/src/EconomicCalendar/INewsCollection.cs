@@ -1,0 +1,7 @@
+namespace Mobile.Domain.EconomicCalendar
+{
+    public interface INewsCollection
+    {
+        IEconomicCalendarItemInfo[] NewsItems { get; }
+    }
+}

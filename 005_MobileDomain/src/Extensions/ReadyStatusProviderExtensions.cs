@@ -1,0 +1,69 @@
+namespace Mobile.Domain.Extensions
+{
+    using System;
+    using System.Threading;
+
+    using Application.Ready;
+
+    public static class ReadyStatusProviderExtensions
+    {
+        /// <summary>
+        /// The action runs right away when ready. Otherwise it runs on the first IsReadyChanged
+        /// event, without checking IsReady again, and the handler unsubscribes first so it runs at
+        /// most once. Cancellation only removes the handler and never runs the action.
+        /// </summary>
+        public static void InvokeOnceWhenReady(this IReadyStatusProvider readyStatusProvider, Action action, CancellationToken cancellationToken)
+        {
+            if (readyStatusProvider.IsReady)
+            {
+                action();
+                return;
+            }
+
+            // This is declared before the handlers so that both can dispose it. It stays default
+            // until Register returns.
+            CancellationTokenRegistration registration = default;
+            void Unsubscribe()
+            {
+                // ReSharper disable once AccessToModifiedClosure
+                readyStatusProvider.IsReadyChanged -= ReadyStatusChangedHandler;
+                registration.Dispose();
+            }
+
+            readyStatusProvider.IsReadyChanged += ReadyStatusChangedHandler;
+            // If the token is already cancelled, Register runs the callback at once and the
+            // handler is removed before any event can arrive.
+            registration = cancellationToken.Register(CancellationRequestedUnsubscribe);
+
+            void ReadyStatusChangedHandler()
+            {
+                Unsubscribe();
+                action();
+            }
+
+            void CancellationRequestedUnsubscribe()
+            {
+                readyStatusProvider.IsReadyChanged -= ReadyStatusChangedHandler;
+                registration.Dispose();
+            }
+        }
+
+        public static bool IsNotReady(this IReadyStatusProvider readyStatusProvider)
+        {
+            return !readyStatusProvider.IsReady;
+        }
+
+        /// <summary>
+        /// The exception message starts with providerName.
+        /// </summary>
+        public static void ThrowInvalidOperationExceptionIfNotReady(this IReadyStatusProvider readyStatusProvider, string providerName)
+        {
+            if (readyStatusProvider.IsReady)
+            {
+                return;
+            }
+
+            throw new InvalidOperationException($"{providerName} is not Ready");
+        }
+    }
+}

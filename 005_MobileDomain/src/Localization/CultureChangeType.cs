@@ -1,0 +1,18 @@
+namespace Mobile.Domain.Localization
+{
+    /// <summary>
+    /// Explicit values 0 and 1 keep stored or compared numbers stable.
+    /// </summary>
+    public enum CultureChangeType
+    {
+        /// <summary>
+        ///     User take action
+        /// </summary>
+        ByUser = 0,
+
+        /// <summary>
+        ///     System initiate or auto
+        /// </summary>
+        Automatically = 1
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using Mobile.Domain.CId.Watchlist;
+
+namespace Mobile.Domain.Watchlist
+{
+    public interface ICurrentWatchlistRepository : ISymbolsChangedEventListener
+    {
+        /// <summary>
+        /// Current is settable. Separate events report switching, reordering and symbol changes.
+        /// </summary>
+        IWatchlistModel Current { get; set; }
+
+        event Action CurrentChanged;
+
+        event Action SortOrderChanged;
+
+        event Action SymbolsChanged;
+    }
+}

@@ -1,0 +1,98 @@
+using Core.Container.Build;
+using Core.Container.Modules;
+using Core.Tools.Callbacks;
+using Mobile.Domain.CId.ThirdPartyAuthentication;
+using Mobile.Droid.Infrastructure.Analytic.Monitors;
+using Mobile.Droid.Infrastructure.Application;
+using Mobile.Droid.Infrastructure.Bootstrapper;
+using Mobile.Droid.Infrastructure.Connection;
+using Mobile.Droid.Infrastructure.CallbacksExtensions;
+using Mobile.Droid.Infrastructure.Navigation;
+using Mobile.Droid.Infrastructure.Html;
+using Mobile.Droid.Infrastructure.Localization;
+using Mobile.Droid.Infrastructure.Services;
+using Mobile.Droid.Infrastructure.Services.File;
+using Mobile.Droid.Infrastructure.Services.SharedPreferences;
+using Mobile.Droid.Infrastructure.ThirdPartyAuthentication;
+using Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google;
+using Mobile.Droid.Infrastructure.Warmup;
+using Mobile.Droid.ViewModels.TestTools.Flags;
+using Mobile.Droid.ViewModels.TestTools.UiTweakTools;
+using Mobile.Droid.ViewModels.Navigation.BackStack;
+using Mobile.Domain.Application.Configuration;
+using Mobile.Infrastructure.Analytic.Monitors;
+using Mobile.Infrastructure.Bootstrapper;
+using Mobile.Infrastructure.Server.Connections;
+using Mobile.Infrastructure.Server.Services;
+using Mobile.Infrastructure.Services.UsaResidency;
+using Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools;
+using Mobile.ViewModels.Chart.Targets.Bbsp;
+using Mobile.ViewModels.Localization;
+using Mobile.ViewModels.Services;
+using Mobile.ViewModels.Services.Navigation.BackStack;
+
+namespace Mobile.Droid.Infrastructure
+{
+  /// <summary>
+  /// Registers the Android implementations for this assembly's container. Single instances are
+  /// registered before the per-dependency ones.
+  /// </summary>
+  public class AssemblyModule : IAssemblyModule
+  {
+    public void RegisterServices(IContainerBuilder builder)
+    {
+      RegisterSingleInstance(builder);
+      RegisterInstancePerDependency(builder);
+    }
+
+    /// <summary>
+    /// Every resolve of these interfaces creates a new object, so none of them may hold state that
+    /// is meant to be shared.
+    /// </summary>
+    private static void RegisterInstancePerDependency(IContainerBuilder builder)
+    {
+      builder.RegisterInstancePerDependency<DroidCancelableActionFactory, ICancelableActionFactory>();
+
+      builder.RegisterInstancePerDependency<BackStackSynchronizationService, IBackStackSynchronizationService>();
+      builder.RegisterInstancePerDependency<DroidShowAllFlagsCommand, IShowAllFlagsCommand>();
+      builder.RegisterInstancePerDependency<DroidShowUITweakToolsCommand, IShowUITweakToolsCommand>();
+    }
+
+    /// <summary>
+    /// The container makes one object for each of these. Event subscriptions made in their
+    /// constructors therefore happen once, and all consumers share the same state.
+    /// </summary>
+    private static void RegisterSingleInstance(IContainerBuilder builder)
+    {
+      builder.RegisterSingleInstance<DroidApplicationStartupHandler, IApplicationStartupHandler>();
+      // This is an open generic. Each closed ICacheUIThreadService<TKey, TValue> gets its own
+      // single CacheUIThreadService, so caches of different key or value types never share a
+      // dictionary.
+      builder.RegisterSingleInstanceGeneric(typeof(CacheUIThreadService<,>)).As(typeof(ICacheUIThreadService<,>));
+      // Registered as itself rather than an interface. It subscribes to asset and quote events in
+      // its constructor, so it reacts only after something has resolved it.
+      builder.RegisterSingleInstance<WarmUpServiceManager, WarmUpServiceManager>();
+
+      builder.RegisterSingleInstance<GoogleTokenProvider, IGoogleTokenProvider>();
+      builder.RegisterSingleInstance<DroidSpecificStringProvider, IPlatformSpecificStringProvider>();
+      builder.RegisterSingleInstance<DroidMemoryCleanupUIThreadService, IDroidMemoryCleanupUIThreadService>();
+      builder.RegisterSingleInstance<AndroidPlatformKindProvider, IPlatformKindProvider>();
+      builder.RegisterSingleInstance<AndroidPlatformNameProvider, IPlatformNameProvider>();
+      builder.RegisterSingleInstance<AndroidApplicationTypeStringProvider, IApplicationTypeStringProvider>();
+      builder.RegisterSingleInstance<BackStackSynchronizationServiceFactory, IBackStackSynchronizationServiceFactory>();
+      builder.RegisterSingleInstance<NotificationIdGenerator, INotificationIdGenerator>();
+      builder.RegisterSingleInstance<TemporarySharedFilesService, ITemporarySharedFilesService>();
+      builder.RegisterSingleInstance<BackPressedUIThreadHandler, IBackPressedUIThreadHandler>();
+      builder.RegisterSingleInstance<DroidConnectionAllowanceService, IConnectionAllowanceService>();
+      builder.RegisterSingleInstance<HideKeyboardOnNavigationMonitor, IHideKeyboardOnNavigationMonitor>();
+      builder.RegisterSingleInstance<DroidAnalyticServiceDeviceTokenSender, IAnalyticServiceDeviceTokenSender>();
+      // This resolves on Android, but its RequestToken always throws.
+      builder.RegisterSingleInstance<AppleTokenProvider, IAppleTokenProvider>();
+      builder.RegisterSingleInstance<SaveCurrentCultureToDroidSharedPreferencesMonitor, ISaveCurrentCultureToDroidSharedPreferencesMonitor>();
+      builder.RegisterSingleInstance<DroidBbspHtmlCodeStyler, IBbspHtmlCodeStyler>();
+      builder.RegisterSingleInstance<DroidUsaResidentConfirmationService, IUsaResidentConfirmationService>();
+      builder.RegisterSingleInstance<DeviceInfoService, IDeviceInfoService>();
+      builder.RegisterSingleInstance<DroidChannelProvider, IChannelProvider>();
+    }
+  }
+}

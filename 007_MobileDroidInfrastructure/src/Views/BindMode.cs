@@ -1,0 +1,11 @@
+namespace Mobile.Droid.Infrastructure.Views
+{
+  /// <summary>
+  /// Says whether bindings are applied now or later.
+  /// </summary>
+  public enum BindMode
+  {
+    Immediate,
+    Delayed
+  }
+}

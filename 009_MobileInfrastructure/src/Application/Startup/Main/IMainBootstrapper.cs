@@ -1,0 +1,10 @@
+namespace Mobile.Infrastructure.Application.Startup.Main
+{
+    public interface IMainBootstrapper
+    {
+        /// <summary>
+        /// Takes no arguments and returns nothing.
+        /// </summary>
+        void Initialize();
+    }
+}

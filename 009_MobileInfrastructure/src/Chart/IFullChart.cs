@@ -1,0 +1,14 @@
+using Mobile.Domain.Chart;
+
+namespace Mobile.Infrastructure.Chart
+{
+	public interface IFullChart
+	{
+		/// <summary>
+		/// Holds metadata together with the raw chart JSON.
+		/// </summary>
+		IChartMetadata Metadata { get; }
+
+		string Json { get; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace Mobile.Infrastructure.Localization
+{
+	public interface IMobileLocalizationService
+	{
+		/// <summary>
+		/// Applies the culture settings to every thread.
+		/// </summary>
+		void ApplyCultureSettingsToAllThreads();
+	}
+}

@@ -1,0 +1,13 @@
+using System.CodeDom.Compiler;
+using Core.Container.Build;
+using Core.Container.Modules;
+
+namespace Mobile.Infrastructure.Server;
+
+[GeneratedCode("cDeployer", null)]
+public class GeneratedAssemblyModule : IAssemblyModule
+{
+  public void RegisterServices(IContainerBuilder builder)
+  {
+  }
+}

@@ -1,0 +1,21 @@
+using System;
+using Mobile.Domain.Analytic.Events;
+
+namespace Mobile.ViewModels.Apps.Blotter.Analytic.Events
+{
+    /// <summary>
+    /// Tap on a broker news item's affected symbols. The item id is nullable and stored as given.
+    /// </summary>
+    public class BrokerNewsAffectedSymbolsTapAnalyticEvent : IAnalyticEvent
+    {
+        public BrokerNewsAffectedSymbolsTapAnalyticEvent(Int64? itemId, string analyticItemType)
+        {
+            ItemId = itemId;
+            AnalyticItemType = analyticItemType;
+        }
+
+        public Int64? ItemId { get; }
+
+        public string AnalyticItemType { get; }
+    }
+}

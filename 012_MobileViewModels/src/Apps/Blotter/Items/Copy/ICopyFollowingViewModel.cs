@@ -1,0 +1,18 @@
+using System;
+using Core.Binding.Core;
+using Mobile.ViewModels.Apps.Copy.Details;
+
+namespace Mobile.ViewModels.Apps.Blotter.Items.Copy
+{
+    /// <summary>
+    /// Card for a followed investment. Its body is in ContentViewModel.
+    /// </summary>
+    public interface ICopyFollowingViewModel : IBlotterItemViewModel, IDisposable
+    {
+        string Title { get; }
+        bool IsChartVisible { get; }
+        ICopyInvestmentContentViewModel ContentViewModel { get; }
+        string ShowDetailsText { get; }
+        IMobileCommand ShowDetailsCommand { get; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using Mobile.Domain.Account;
+
+namespace Mobile.ViewModels.Apps.Blotter.Items.Withdrawal
+{
+    /// <summary>
+    /// Withdrawal card. TransactionId stays numeric, while Balance is display text.
+    /// </summary>
+    public interface IWithdrawalItemViewModel : IBlotterItemViewModel, IDisposable
+    {
+        string Title { get; }
+        string Account { get; }
+        string Description { get; }
+        long TransactionId { get; }
+        string Balance { get; }
+        string Note { get; }
+
+        EnvironmentType EnvironmentType { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Apps.Invite
+{
+    public interface IHelpButtonTabViewModel : IInviteTabViewModel
+    {
+        string HelpUrl { get; }
+    }
+}

@@ -1,0 +1,19 @@
+using Mobile.Domain.Instrumentation;
+using Mobile.ViewModels.Base;
+using Core.Binding.Core;
+using Mobile.ViewModels.Messages.EmailSending;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
+{
+    public interface ISelectableSymbolViewModel : IViewModel
+    {
+        bool IsSelected { get; set; }
+        string SymbolNameWithPositionsCount { get; }
+        IMobileCommand ToggleSelectedCommand { get; }
+        long SymbolModelId { get; }
+        /// <summary>
+        /// The count arrives through this method, as no settable count property is exposed.
+        /// </summary>
+        void SetPositionsCount(int count);
+    }
+}

@@ -1,0 +1,21 @@
+using Mobile.ViewModels.Services.Navigation;
+using Mobile.ViewModels.Controls.ActionButton;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Services.Analytic;
+using Mobile.ViewModels.Messages.EmailSending;
+
+namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
+{
+    /// <summary>
+    /// Navigated to with ChartPriceAlertsViewModelParameters; its alerts are shown through
+    /// ListViewModel.
+    /// </summary>
+    public interface
+        IChartPriceAlertsViewModel : INavigatableViewModelWithParameter<ChartPriceAlertsViewModelParameters>,
+            ITitleProvider,
+            IActionButtonOwner,
+            IAnalyticIdProvider
+    {
+        IPriceAlertsListViewModel ListViewModel { get; }
+    }
+}

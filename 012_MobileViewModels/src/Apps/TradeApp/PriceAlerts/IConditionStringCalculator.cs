@@ -1,0 +1,16 @@
+using System;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
+using Mobile.ViewModels.Messages.EmailSending;
+
+namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
+{
+    public interface IConditionStringCalculator
+    {
+        /// <summary>
+        /// Raised when cached strings are dropped, so holders should request them again.
+        /// </summary>
+        event Action CacheCleared;
+        string GetConditionString(QuoteType quoteType, ConditionType conditionType);
+    }
+}

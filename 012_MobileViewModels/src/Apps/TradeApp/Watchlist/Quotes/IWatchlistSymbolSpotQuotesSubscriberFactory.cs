@@ -1,0 +1,9 @@
+using Mobile.Domain.Symbols;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Quotes
+{
+    public interface IWatchlistSymbolSpotQuotesSubscriberFactory
+    {
+        IWatchlistSymbolSpotQuotesSubscriber Create(ISymbol symbolModel);
+    }
+}

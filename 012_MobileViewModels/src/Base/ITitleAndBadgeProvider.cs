@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Base
+{
+    public interface ITitleAndBadgeProvider : ITitleProvider
+    {
+        string BadgeText { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Base
+{
+    public interface ITitleProvider : INotifyPropertyChanged
+    {
+        string Title { get; }
+    }
+}

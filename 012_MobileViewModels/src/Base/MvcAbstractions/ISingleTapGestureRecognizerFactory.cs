@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Base.MvcAbstractions
+{
+    public interface ISingleTapGestureRecognizerFactory
+    {
+        ISingleTapGestureRecognizer Create(IView view);
+    }
+}

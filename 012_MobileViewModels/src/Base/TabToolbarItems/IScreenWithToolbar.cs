@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Mobile.ViewModels.Base.TabToolbarItems
+{
+    public interface IScreenWithToolbar : INavigatableViewModel
+    {
+        IReadOnlyCollection<IToolbarItemViewModel> ToolbarItems { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mobile.ViewModels.Base.Tabs
+{
+    /// <summary>
+    /// Two tab layouts: the main tab bar and a symbol overview.
+    /// </summary>
+    public enum TabsViewType
+    {
+        MainTabs,
+
+        SymbolOverview,
+    }
+}

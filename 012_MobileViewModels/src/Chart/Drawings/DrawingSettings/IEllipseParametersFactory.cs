@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using Mobile.Domain.Drawings.Ellipse;
+using Mobile.ViewModels.Chart.Settings.Parameters;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
+{
+	public interface IEllipseParametersFactory
+	{
+		/// <summary>
+		/// Never returns null. Every row is a named parameter.
+		/// </summary>
+		[NotNull] IEnumerable<INamedParameterViewModel> CreateParameters(
+			[NotNull] IMainThreadEllipse ellipse);
+	}
+}

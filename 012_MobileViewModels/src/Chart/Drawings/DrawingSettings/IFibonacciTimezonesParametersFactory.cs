@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using Mobile.Domain.Drawings.FibonacciTimezones;
+using Mobile.ViewModels.Chart.Settings.Parameters;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
+{
+	public interface IFibonacciTimezonesParametersFactory
+	{
+		/// <summary>
+		/// Returns plain parameters, not only named ones. Never null.
+		/// </summary>
+		[NotNull]
+		IEnumerable<IParameterViewModel> CreateParameters(
+			[NotNull] IMainThreadFibonacciTimezones fibonacciTimezones);
+	}
+}

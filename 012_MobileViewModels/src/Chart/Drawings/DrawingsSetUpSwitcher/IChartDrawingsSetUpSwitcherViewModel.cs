@@ -1,0 +1,24 @@
+using Core.Binding.Core;
+using Mobile.Localization;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Dialogs.Base;
+using Mobile.ViewModels.Instrumentation.Commands;
+using Mobile.ViewModels.Modules;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher
+{
+    /// <summary>
+    /// A dialog offering two choices, the drawing shape or the default shape.
+    /// IsDrawingShapeSelected tells which one is active.
+    /// </summary>
+    public interface IChartDrawingsSetUpSwitcherViewModel : ISimpleDialogViewModel
+    {
+        string DescriptionText { get; }
+
+        bool IsDrawingShapeSelected { get; }
+
+        IMobileCommand DrawingShapeCommand { get; }
+
+        IMobileCommand DefaultShapeCommand { get; }
+    }
+}

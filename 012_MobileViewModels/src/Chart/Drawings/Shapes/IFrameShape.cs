@@ -1,0 +1,24 @@
+using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using Mobile.ViewModels.Chart.Drawings.Links;
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+using Mobile.ViewModels.Chart.Orientation;
+using Mobile.ViewModels.Chart.PriceSynchronization.EventSynchronization;
+using Mobile.ViewModels.Chart.TimeSynchronization.PixelAdjustment;
+using Mobile.ViewModels.Commands.Navigation.Visible;
+using Mobile.ViewModels.Implementation.TimeSynchronization.DownSampling;
+using Mobile.ViewModels.Instrumentation.Commands;
+using M = Mobile.ViewModels.Chart;
+using Mobile.Domain.Geometry;
+
+namespace Mobile.ViewModels.Chart.Drawings.Shapes
+{
+    /// <summary>
+    /// A shape the user can tap. IsTapped takes pixel coordinates, so convert chart values to
+    /// pixels first.
+    /// </summary>
+    public interface IFrameShape : IShape
+    {
+        bool IsTapped(PixelCoordinates pixelCoordinates);
+    }
+}

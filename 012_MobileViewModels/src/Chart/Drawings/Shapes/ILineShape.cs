@@ -1,0 +1,39 @@
+using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
+using M = Mobile.ViewModels.Chart;
+using Mobile.Domain.Geometry;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using Mobile.ViewModels.Chart.Drawings.Links;
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+using Mobile.ViewModels.Chart.Orientation;
+using Mobile.ViewModels.Chart.PriceSynchronization.EventSynchronization;
+using Mobile.ViewModels.Chart.TimeSynchronization.PixelAdjustment;
+using Mobile.ViewModels.Commands.Navigation.Visible;
+using Mobile.ViewModels.Implementation.TimeSynchronization.DownSampling;
+using Mobile.ViewModels.Instrumentation.Commands;
+using Mobile.Localization.Drawings;
+using Mobile.Domain.Chart;
+
+namespace Mobile.ViewModels.Chart.Drawings.Shapes
+{
+    /// <summary>
+    /// A line between two pixel points, optionally extended infinitely to either side.
+    /// </summary>
+    public interface ILineShape : IFrameShape
+    {
+        PixelCoordinates StartPixelCoordinates { get; set; }
+
+        PixelCoordinates EndPixelCoordinates { get; set; }
+        
+        LineParameters LineParameters { get; set; }
+
+        bool ExtendInfinitelyToLeft { get; set; }
+        
+        bool ExtendInfinitelyToRight { get; set; }
+
+        /// <summary>
+        /// Unlike the inherited IsTapped, this overload takes the tap tolerance explicitly, in
+        /// pixels.
+        /// </summary>
+        bool IsTapped(PixelCoordinates coordinates, double errorDistanceInPixels);
+    }
+}

@@ -1,0 +1,30 @@
+using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
+using M = Mobile.ViewModels.Chart;
+using Mobile.Domain.Geometry;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using Mobile.ViewModels.Chart.Drawings.Links;
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+using Mobile.ViewModels.Chart.Orientation;
+using Mobile.ViewModels.Chart.PriceSynchronization.EventSynchronization;
+using Mobile.ViewModels.Chart.TimeSynchronization.PixelAdjustment;
+using Mobile.ViewModels.Commands.Navigation.Visible;
+using Mobile.ViewModels.Implementation.TimeSynchronization.DownSampling;
+using Mobile.ViewModels.Instrumentation.Commands;
+using Mobile.Localization.Drawings;
+using Mobile.Domain.Chart;
+
+namespace Mobile.ViewModels.Chart.Drawings.Shapes
+{
+    /// <summary>
+    /// A triangle through three pixel points. The names read PixelACoordinates, not
+    /// APixelCoordinates as on the other frame shapes, so match them with care.
+    /// </summary>
+    public interface ITriangleFrameShape : IFrameShape
+    {
+        PixelCoordinates PixelACoordinates { get; set; }
+        PixelCoordinates PixelBCoordinates { get; set; }
+        PixelCoordinates PixelCCoordinates { get; set; }
+        LineParameters LineParameters { get; set; }
+        int OpacityPercent { get; set; }
+    }
+}

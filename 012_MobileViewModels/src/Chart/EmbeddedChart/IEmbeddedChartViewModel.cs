@@ -1,0 +1,65 @@
+using System;
+using Core.Binding.Core;
+using Core.Container.Dependency;
+using Core.Tools.Dependency.Dependency;
+using Mobile.AlgoModel;
+using Mobile.AlgoModel.Chart;
+using Mobile.AlgoModel.Indicators.Settings;
+using Mobile.Domain.Connection;
+using Mobile.Domain.Instrumentation;
+using Mobile.LocalizedStrings.MobileApp;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.SymbolInfo;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Controls.ActionBar;
+using Mobile.ViewModels.Controls.Buttons;
+using Mobile.ViewModels.Controls.Charts;
+using Mobile.ViewModels.Controls.Charts.ComponentsInfo;
+using Mobile.ViewModels.Instrumentation.Cache;
+using Mobile.ViewModels.ReadOnlyTable;
+using Mobile.ViewModels.Screens;
+using Mobile.ViewModels.Side.MarketOptions;
+using Mobile.ViewModels.Services.ApplicationBar.CustomButton;
+using JetBrains.Annotations;
+using Mobile.Domain.Drawings;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+using Mobile.ViewModels.Chart.Settings;
+
+namespace Mobile.ViewModels.Chart.EmbeddedChart
+{
+    /// <summary>
+    /// Интерфейс ВМ модели графика, встраиваемой как контрол в ВМ другого экрана
+    /// </summary>
+    public interface IEmbeddedChartViewModel : IViewModel, IDisposable
+    {
+        /// <summary>
+        /// Can be null until ChartViewModelCreated fires.
+        /// </summary>
+        IChartViewModel ChartViewModel { get; }
+
+        IMobileCommand ShowFullScreenChartCommand { get; }
+
+        IMobileCommand SwitchTimeFrameShortTapCommand { get; }
+
+        IMobileCommand SwitchTimeFrameLongTapCommand { get; }
+
+        IChartFramePeriodViewModel ChartFramePeriodViewModel { get; }
+
+        /// <summary>
+        /// Settable, unlike the other commands, so the host screen can supply its own quick-switch
+        /// behaviour.
+        /// </summary>
+        IMobileCommand QuickSwitchTimeFrameCommand { get; set; }
+
+        IChartFramePeriodContext ChartFramePeriodContext { get; }
+
+        IChartJsonContext ChartJsonContext { get; }
+
+        /// <summary>
+        /// Raised once ChartViewModel is available; subscribers that bind earlier see no chart yet.
+        /// </summary>
+        event Action ChartViewModelCreated;
+
+
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using Core.Binding.Core;
+using Mobile.AlgoModel.Chart;
+using Mobile.AlgoModel.Indicators.Settings;
+using Mobile.Domain.Chart;
+using Mobile.Domain.Context;
+using Mobile.Domain.Drawings;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.ViewModel;
+using Mobile.ViewModels.Chart.FullScreenChart.Sheet;
+using Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
+using Mobile.ViewModels.Chart.FullScreenChart.Sheet.SymbolSelector;
+using Mobile.ViewModels.Chart.FullScreenChart.ViewModels.Chart;
+using Mobile.ViewModels.Chart.Indicators.UIThreadViewModel;
+using Mobile.ViewModels.Chart.IndicatorList.Menu;
+using Mobile.ViewModels.Chart.PriceAlerts;
+using Mobile.ViewModels.Chart.SymbolInfo;
+using Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets;
+using Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets.LongShort;
+using Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets.Neutral;
+using Mobile.ViewModels.Chart.Targets.Bbsp.ViewModels.Chart;
+using Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet;
+using Mobile.ViewModels.Chart.Targets.TradingCentral.ViewModels.Chart;
+using Mobile.ViewModels.Commands.Async;
+using Mobile.ViewModels.Controls.Charts;
+using Mobile.ViewModels.Interfaces.Windows.Price;
+using Mobile.ViewModels.Interfaces.Windows.Swipe;
+using Mobile.ViewModels.Screens;
+using Mobile.ViewModels.Services.SingleParameterNavigation;
+using Mobile.ViewModels.Side.MarketOptions;
+using Mobile.ViewModels.Side.OrderSend;
+using Mobile.ViewModels.Side.Quotes;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart
+{
+    /// <summary>
+    /// Holds one view model per ChartSheetKind; SelectedSheet decides which one is shown.
+    /// </summary>
+    public interface IChartSheetViewModel : IViewModel, IDisposable
+    {
+        ITradingCentralChartTargetSheetViewModel TradingCentralTargetSheetViewModel { get; }
+
+        IBbspTargetChartSheetViewModel<IBbspNeutralTargetChartSheetContentViewModel> BbspNeutralTargetSheetViewModel { get; }
+        IBbspTargetChartSheetViewModel<IBbspLongShortTargetChartSheetContentViewModel> BbspLongShortTargetSheetViewModel { get; }
+
+        IChartSymbolTradeSheetViewModel SymbolTradeSheetViewModel { get; }
+
+        IChartFramePeriodSheetViewModel FramePeriodSheetViewModel { get; }
+
+        IChartPlotTypeSheetViewModel PlotTypeSheetViewModel { get; }
+
+        IChartOptionsSheetViewModel OptionsSheetViewModel { get; }
+
+        IChartIndicatorSheetViewModel IndicatorSheetViewModel { get; }
+
+        IChartDrawingsSheetViewModel DrawingsSheetViewModel { get; }
+
+        IChartEditPriceAlertSheetViewModel EditPriceAlertSheetViewModel { get; }
+
+        IChartCreatePriceAlertSheetViewModel CreatePriceAlertSheetViewModel { get; }
+
+        IDrawingDetailsSheetViewModel DrawingDetailsSheetViewModel { get; }
+
+        IDrawingCoordinatesSheetViewModel DrawingCoordinatesSheetViewModel { get; }
+
+        IDrawingLevelsSheetViewModel DrawingLevelsSheetViewModel { get; }
+
+        IPriceTimeLevelsSheetViewModel PriceTimeLevelsSheetViewModel { get; }
+
+        IChartSymbolSelectorSheetViewModel SymbolSelectorSheetViewModel { get; }
+
+        /// <summary>
+        /// Null means no sheet is open.
+        /// </summary>
+        ChartSheetKind? SelectedSheet { get; }
+
+        IMobileCommand HideCommand { get; }
+
+        /// <summary>
+        /// Must be called before the sheets are used, since the parameters are passed here rather
+        /// than to the factory.
+        /// </summary>
+        void Initialize(FullScreenChartViewModelParameters parameters);
+    }
+}

@@ -1,0 +1,32 @@
+using Core.Binding.Core;
+using Mobile.AlgoModel.Chart;
+using Mobile.AlgoModel.Indicators.Settings;
+using Mobile.Domain.Chart;
+using Mobile.Domain.Context;
+using Mobile.Domain.Drawings;
+using Mobile.Domain.Instrumentation;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.ViewModel;
+using Mobile.ViewModels.Chart.Indicators.UIThreadViewModel;
+using Mobile.ViewModels.Chart.Targets.Bbsp.ViewModels.Chart;
+using Mobile.ViewModels.Chart.Targets.TradingCentral.ViewModels.Chart;
+using Mobile.ViewModels.Commands.Async;
+using Mobile.ViewModels.Controls.ActionBar;
+using Mobile.ViewModels.Controls.Buttons;
+using Mobile.ViewModels.Interfaces.Processing.Price;
+using Mobile.ViewModels.Interfaces.Windows.Swipe;
+using Mobile.ViewModels.Interfaces.Windows.Window;
+using Mobile.ViewModels.Instrumentation.Collections;
+using Mobile.ViewModels.Screens;
+using Mobile.ViewModels.Side.Forex.OrderSend;
+using Mobile.ViewModels.Symbols.Trade;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart
+{
+  /// <summary>
+  /// Phone variant, which adds its own back navigation.
+  /// </summary>
+  public interface IPhoneFullScreenChartViewModel : IFullScreenChartViewModelBase
+  {
+    IMobileCommand BackCommand { get; }
+  }
+}

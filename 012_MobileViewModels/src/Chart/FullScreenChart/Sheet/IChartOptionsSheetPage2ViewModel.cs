@@ -1,0 +1,25 @@
+using System;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Base.Tabs;
+using Mobile.ViewModels.Chart.Options;
+using Mobile.ViewModels.Collections.Selectable;
+using Mobile.ViewModels.Screens;
+using Mobile.ViewModels.Services.Analytic;
+using Mobile.ViewModels.Side.Forex.OrderSend;
+using Mobile.ViewModels.Side.Forex.OrderSend.Collections;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
+{
+    /// <summary>
+    /// Second options page, with display and drawing behaviour options.
+    /// </summary>
+    public interface IChartOptionsSheetPage2ViewModel : ITabViewModel, IDisposable
+    {
+        IChartBooleanOptionViewModel GridOption { get; }
+        IChartBooleanOptionViewModel VibrationOption { get; }
+        IChartBooleanOptionViewModel ManualDrawingOption { get; }
+        IChartBooleanOptionViewModel IndicatorTitlesOption { get; }
+        IChartOptionsSheetTutorialViewModel TooltipOption { get; }
+        Magnet.IChartMagnetOptionSheetItemViewModel MagnetOption { get; }
+    }
+}

@@ -1,0 +1,17 @@
+using Core.Binding.Core;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Commands.Navigation;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
+{
+    public interface IChartOrderToolsPanelViewModel : IViewModel
+    {
+        /// <summary>
+        /// Edit is an INavigationCommand, while share and cancel are plain mobile commands.
+        /// </summary>
+        INavigationCommand EditCommand { get; }
+        bool IsShareVisible { get; }
+        IMobileCommand ShareCommand { get; }
+        IMobileCommand CancelCommand { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using Mobile.AlgoModel.Indicators.Settings;
+using Mobile.ViewModels.Base;
+
+namespace Mobile.ViewModels.Chart.IndicatorList
+{
+    public interface IIndicatorCollectionItemViewModel : IViewModel, ISortOrder
+    {
+        /// <summary>
+        /// Get-only; every list item type, groups included, inherits it.
+        /// </summary>
+        int ParentSortOrder { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Chart.IndicatorList
+{
+    public class IndicatorCollectionViewModelParameters
+    {
+        public string SymbolName { get; init; } = null!;
+    }
+}

@@ -1,0 +1,14 @@
+using Core.Binding.Core;
+using JetBrains.Annotations;
+using Mobile.ViewModels.Base;
+
+namespace Mobile.ViewModels.Chart.Options
+{
+    public interface IChartBooleanOptionViewModel : IChartOptionViewModel, IViewModel
+    {
+        [UsedImplicitly] 
+        bool IsSelected { get; set; }
+        bool IsDisabled { get; set; }
+        IMobileCommand ClickCommand { get; }
+    }
+}

@@ -1,0 +1,29 @@
+using Mobile.Domain.ChartFrames;
+using Mobile.ViewModels.Services.Navigation.CloseScreen;
+using Mobile.AlgoModel.Chart;
+
+namespace Mobile.ViewModels.Chart.Settings.Period
+{
+  /// <summary>
+  /// Renko tab. Behaviour comes from the base class, and this supplies the kind, the analytics id
+  /// and the title.
+  /// </summary>
+  public class PeriodSelectorRenkoTabViewModel : PeriodSelectorTabViewModelBase, IPeriodSelectorRenkoTabViewModel
+  {
+    public PeriodSelectorRenkoTabViewModel(ICloseScreenService closeScreenService,
+      IChartFramePeriodContext chartFramePeriodContext, IChartJsonContext chartJsonContext,
+      IPeriodSelectorItemViewModelFactory periodSelectorItemViewModelFactory)
+      : base(closeScreenService, chartFramePeriodContext, chartJsonContext, periodSelectorItemViewModelFactory)
+    {
+    }
+
+    public override PeriodSelectorTabKind ChartFramePeriodType => PeriodSelectorTabKind.Renko;
+
+    public override string AnalyticScreenId => "PeriodSelectorRenko";
+
+    /// <summary>
+    /// Fixed, unlocalised label.
+    /// </summary>
+    public override string Title => "Renko";
+  }
+}

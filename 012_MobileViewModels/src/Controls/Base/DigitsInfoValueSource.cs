@@ -1,0 +1,27 @@
+using Core.Container.Attributes;
+using Mobile.Domain.Context;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Controls.Base
+{
+    /// <summary>
+    /// Provides the digits info of the current symbol. The symbol context is passed to the base as
+    /// its dependency.
+    /// </summary>
+    [Export(typeof(IDigitsInfoValueSource), InstanceKind.AlwaysSingle)]
+    public class DigitsInfoValueSource : ValueSourcePerDependency<DigitsInfo>, IDigitsInfoValueSource
+    {
+        private readonly ISymbolContext _symbolContext;
+
+        public DigitsInfoValueSource(ISymbolContext symbolContext) : base(symbolContext)
+        {
+            _symbolContext = symbolContext;
+        }
+
+        protected override DigitsInfo CalculateValue()
+        {
+            return _symbolContext.Value.DigitsInfo;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Mobile.Domain.Context;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Controls.Protection.StopLoss
+{
+internal class MobileIsGuaranteedStopLossAllowedValueSource : ValueSourcePerDependency<bool>, IIsGuaranteedStopLossAllowedValueSource
+{
+	#region Implementation
+
+	/// <summary>
+	/// Recalculated per dependency, so it follows symbol changes in the context.
+	/// </summary>
+	protected override bool CalculateValue()
+	{
+		return _symbolContext.Value.IsGuaranteedStopLossAllowed;
+	}
+
+	private readonly ISymbolContext _symbolContext;
+
+	#endregion
+}
+}

@@ -1,0 +1,34 @@
+using Core.Container.Attributes;
+using Core.Tools.Extensions;
+using Mobile.Domain.Context;
+using Mobile.Domain.Extensions;
+using Mobile.Domain.Protection;
+using Mobile.Domain.ValueSources;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Traders;
+
+namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
+{
+    /// <summary>
+    /// Limit for a stop-loss on a market order, measured from the symbol's stop-loss base price for
+    /// the current trade side.
+    /// </summary>
+    public class StopLossMarketOrderPriceLimitValueSource 
+        : ValueSourcePerDependency<decimal>, IPriceLimitValueSource
+    {
+        private readonly IValueSourcePerDependency<decimal?> _priceDistanceValueSource;
+        private readonly ISymbolContext _symbolContext;
+        private readonly IContext<TradeSide> _tradeSideContext;
+
+        protected override decimal CalculateValue()
+        {
+            var tradeSide = _tradeSideContext.Value;
+            var symbol = _symbolContext.Value;
+            var stopLossBasePrice = symbol.GetStopLossBasePrice(tradeSide);
+            // With no base price, 0 is used as the base, and a null result also becomes 0, so the
+            // limit is never null.
+            return StaticPriceCalculationService.CalculatePrice(
+                _priceDistanceValueSource.Value, tradeSide, symbol.DigitsInfo, stopLossBasePrice?.Value ?? default) ?? default;
+        }
+    }
+}

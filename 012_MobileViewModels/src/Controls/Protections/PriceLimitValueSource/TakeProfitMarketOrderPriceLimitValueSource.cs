@@ -1,0 +1,32 @@
+using Core.Container.Attributes;
+using Core.Tools.Extensions;
+using Mobile.Domain.Context;
+using Mobile.Domain.Protection;
+using Mobile.Domain.ValueSources;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Traders;
+
+namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
+{
+    /// <summary>
+    /// Limit for a take-profit on a market order, measured from the symbol's take-profit base price
+    /// for the current trade side.
+    /// </summary>
+    public class TakeProfitMarketOrderPriceLimitValueSource 
+        : ValueSourcePerDependency<decimal>, IPriceLimitValueSource
+    {
+        private readonly IValueSourcePerDependency<decimal?> _priceDistanceValueSource;
+        private readonly ISymbolContext _symbolContext;
+        private readonly IContext<TradeSide> _tradeSideContext;
+
+        protected override decimal CalculateValue()
+        {
+            var takeProfitBasePrice = _symbolContext.Value.GetTakeProfitBasePrice(_tradeSideContext.Value);
+            // With no base price, 0 is used as the base, and a null result also becomes 0, so the
+            // limit is never null.
+            return StaticPriceCalculationService.CalculatePrice(
+                _priceDistanceValueSource.Value, _tradeSideContext.Value, 
+                _symbolContext.Value.DigitsInfo, takeProfitBasePrice?.Value ?? default) ?? default;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Core.Container.Attributes;
+using Mobile.Domain.Context;
+using Mobile.Domain.ValueSources;
+using Mobile.ViewModels.Services.AssetClass;
+using Mobile.ViewModels.ValueSources.Domain;
+
+namespace Mobile.ViewModels.Controls.SizeControl
+{
+    [Export(InstanceKind.SharedPerParentFork, typeof(ILotsOrUnitsValueSource))]
+    public sealed class LotsOrUnitsValueSource : ValueSourcePerDependency<AssetClassTradingMode>, ILotsOrUnitsValueSource
+    {
+        private readonly IAssetClassSettingsService _assetClassSettingsService;
+        private readonly ISymbolContext _symbolContext;
+
+        protected override AssetClassTradingMode CalculateValue()
+        {
+            // Expects a symbol in the context; the trading mode comes from the settings of its
+            // asset class.
+            var symbol = _symbolContext.Value!;
+            return _assetClassSettingsService.GetSettings(symbol.AssetClass).TradingMode;
+        }
+    }
+}

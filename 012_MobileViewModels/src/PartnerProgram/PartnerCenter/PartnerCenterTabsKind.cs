@@ -1,0 +1,13 @@
+namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
+{
+    /// <summary>
+    /// Identifies each partner centre tab.
+    /// </summary>
+    public enum PartnerCenterTabsKind
+    {
+        Refer,
+        Referrals,
+        Transactions,
+        History
+    }
+}

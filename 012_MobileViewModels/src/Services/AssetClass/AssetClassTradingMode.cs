@@ -1,0 +1,12 @@
+namespace Mobile.ViewModels.Services.AssetClass
+{
+    public enum AssetClassTradingMode
+    {
+        Lots,
+        Units,
+        /// <summary>
+        /// FakeSpreadBetting is never a value of TradingModeWithoutFakeSpreadBetting.
+        /// </summary>
+        FakeSpreadBetting
+    }
+}

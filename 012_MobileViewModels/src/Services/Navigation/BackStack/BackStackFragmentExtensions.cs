@@ -1,0 +1,19 @@
+namespace Mobile.ViewModels.Services.Navigation.BackStack;
+
+public static class BackStackFragmentExtensions
+{
+  /// <summary>
+  /// Accepts any object so views and plain fragments log the same way. A null argument gives the
+  /// literal text "null".
+  /// </summary>
+  public static string FormatForLog(this object backStackFragment)
+  {
+    if (backStackFragment == null)
+      return "null";
+    // Back stack views also log their item's hash code, which is left blank when the view has no
+    // item.
+    if (backStackFragment is IBackStackView backStackView)
+      return string.Format("{0}, {1}, backStackItem.HashCode: {2}", (object) ((object) backStackView).GetType().Name, (object) ((object) backStackView).GetHashCode(), (object) backStackView.BackStackItem?.GetHashCode());
+    return string.Format("{0}, {1}", (object) ((object) backStackFragment).GetType().Name, (object) ((object) backStackFragment).GetHashCode());
+  }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Services.Navigation
+{
+    /// <summary>
+    /// Has no members, so an instance carries no data at all.
+    /// </summary>
+    public class EmptyViewModelParameter
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using Core.Container.Attributes;
+using Core.Tools.Threading;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.ValueSources.Threading
+{
+    /// <summary>
+    /// Registered under its interface so the container can supply it.
+    /// </summary>
+    [Export(typeof(IUIThreadValueSourceFactory))]
+    public class UIThreadValueSourceFactory : IUIThreadValueSourceFactory
+    {
+        private readonly IMainThreadDispatcher _mainThreadDispatcher;
+        private readonly IUIThreadDispatcher _uiThreadDispatcher;
+
+        public UIThreadValueSourceFactory(IMainThreadDispatcher mainThreadDispatcher, IUIThreadDispatcher uiThreadDispatcher)
+        {
+            _mainThreadDispatcher = mainThreadDispatcher;
+            _uiThreadDispatcher = uiThreadDispatcher;
+        }
+
+        /// <summary>
+        /// Each call makes a new mirror that subscribes to the main-thread source once the main
+        /// thread runs its scheduled work.
+        /// </summary>
+        public IUIThreadValueSource<T> Create<T>(IValueSource<T> mainThreadValueSource)
+        {
+            return new UIThreadValueSource<T>(mainThreadValueSource, _mainThreadDispatcher, _uiThreadDispatcher);
+        }
+    }
+}
