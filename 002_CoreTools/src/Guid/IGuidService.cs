@@ -7,6 +7,6 @@ namespace Core.Tools.Guid
     {
         string CreateNewGuidString();
         string CreateNewGuidStringWithoutHyphens();
-        System.Guid CreateNewGuid();
+        global::System.Guid CreateNewGuid();
     }
 }

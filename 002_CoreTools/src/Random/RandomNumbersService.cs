@@ -10,7 +10,7 @@ namespace Core.Tools.Random
         /// <summary>
         /// System.Random is not thread-safe, so each call locks on it.
         /// </summary>
-        readonly System.Random _randomizer = new System.Random(Environment.TickCount);
+        readonly global::System.Random _randomizer = new global::System.Random(Environment.TickCount);
 
         public int GetNumberInclusive(int from, int to)
         {

@@ -11,5 +11,21 @@ namespace Core.Tools.Threading
         Low,
         Middle,
         High,
+
+        /// <summary>
+        /// Runs ahead of anything queued.
+        /// </summary>
+        Immediate,
+
+        Background = Low,
+        BelowNormal = Low,
+        Normal = Middle,
+        Medium = Middle,
+        DataBind = Middle,
+        NormalButWaitUntilUiIsReady = Middle,
+        AboveNormal = High,
+        Render = High,
+        Send = Immediate,
+        Synchronous = Immediate,
     }
 }

@@ -16,7 +16,7 @@ namespace Core.Tools.Threading
         /// Delegates execution of the given function to the main thread
         /// </summary>
         Task ExecuteAsync(
-            System.Action actionToExecute,
+            global::System.Action actionToExecute,
             DispatcherPriority priority,
             CancellationToken cancellationToken);
 
@@ -24,7 +24,7 @@ namespace Core.Tools.Threading
         /// Overload taking the wrapper token, so canceling it also drops the queued action.
         /// </summary>
         Task ExecuteAsync(
-            System.Action actionToExecute,
+            global::System.Action actionToExecute,
             DispatcherPriority priority,
             IPublicCancellationToken cancellationToken);
 
@@ -33,14 +33,14 @@ namespace Core.Tools.Threading
         /// the task completes when it has run.
         /// </summary>
         Task TryExecuteSyncOrSchedule(
-            System.Action actionToExecute,
+            global::System.Action actionToExecute,
             IPublicCancellationToken cancellationToken);
 
         /// <summary>
         /// Same as above with an explicit priority and a system token.
         /// </summary>
         Task TryExecuteSyncOrSchedule(
-            System.Action actionToExecute,
+            global::System.Action actionToExecute,
             DispatcherPriority priority,
             CancellationToken cancellationToken);
     }

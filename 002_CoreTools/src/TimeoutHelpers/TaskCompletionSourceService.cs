@@ -26,7 +26,7 @@ namespace Core.Tools.TimeoutHelpers
         {
             // Linked to the caller's token so either the external cancel or the timeout cancels
             // the source.
-            var timeoutToken = System.Threading.CancellationTokenSource.CreateLinkedTokenSource(cancellationToken.SystemThreadingToken);
+            var timeoutToken = global::System.Threading.CancellationTokenSource.CreateLinkedTokenSource(cancellationToken.SystemThreadingToken);
             using (timeoutToken)
             {
                 // Cancelling the source unblocks the await below; TrySetCanceled is a no-op if the

@@ -1,5 +1,6 @@
 using System;
 using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {

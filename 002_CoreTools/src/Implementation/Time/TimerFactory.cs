@@ -16,12 +16,12 @@ namespace Core.Tools.Implementation.Time
 		/// <summary>
 		/// Builds a one-shot timer, because the period is Timeout.Infinite.
 		/// </summary>
-		public IThreadingTimer CreateThreadingTimer(System.Action callback, int delay)
+		public IThreadingTimer CreateThreadingTimer(global::System.Action callback, int delay)
 		{
 			return new ThreadingTimer(callback, delay, Timeout.Infinite);
 		}
 
-		public IThreadingTimer CreateThreadingTimer(System.Action callback, int delay, int period)
+		public IThreadingTimer CreateThreadingTimer(global::System.Action callback, int delay, int period)
 		{
 			return new ThreadingTimer(callback, delay, period);
 		}

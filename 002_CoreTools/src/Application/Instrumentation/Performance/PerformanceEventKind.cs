@@ -7,8 +7,11 @@ namespace Core.Tools.Application.Instrumentation.Performance
     {
         Unspecified,
         Root,
-        UI,
-        Bootstrap,
-        DIContainer
+        UICreation,
+        BootstrapperInitialization,
+        Container,
+        Startup,
+        Action,
+        Other
     }
 }

@@ -6,7 +6,8 @@ namespace Core.Tools.Application.Instrumentation.Performance
     /// </summary>
     public enum PerformanceEventLevel
     {
-        Trace,
+        Verbose,
+        Low,
         Info,
         Important,
         Critical

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.Blotter
+{
+    public class BlotterMessagesMapModule : IProtobufTypesMapModule
+    {
+        public Type TryGetProtoTypeFor(uint payloadType)
+        {
+            switch (payloadType)
+            {
+                case 8000: return typeof(ProtoBlotterFilterGetReq);
+                case 8001: return typeof(ProtoBlotterFilterGetRes);
+                case 8002: return typeof(ProtoBlotterFilterUpdateEvent);
+                case 8003: return typeof(ProtoBlotterFilterUpdateReq);
+                case 8004: return typeof(ProtoBlotterFilterUpdateRes);
+                default: return null;
+            }
+        }
+    }
+}

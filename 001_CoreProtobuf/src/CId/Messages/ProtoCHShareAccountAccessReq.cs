@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("PellaroTraderAccountId:{PellaroTraderAccountId};ShareWith:{ShareWith}")]
+    public partial class ProtoCHShareAccountAccessReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCIDPayloadType.PROTO_CH_SHARE_ACCOUNT_ACCESS_REQ)]
+        public ProtoCIDPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCIDPayloadType.PROTO_CH_SHARE_ACCOUNT_ACCESS_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCIDPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"pellaroTraderAccountId", IsRequired = true)]
+        public long PellaroTraderAccountId { get; set; }
+
+        [ProtoMember(3, Name = @"shareWith")]
+        public string ShareWith { get; set; }
+        public bool ShouldSerializeShareWith() => ShareWith != null;
+        public void ResetShareWith() => ShareWith = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(PellaroTraderAccountId, nameof(PellaroTraderAccountId))
+                .Property(ShareWith, nameof(ShareWith));
+        }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("BrokerName:{BrokerName};InappToken:{InappToken}")]
+    public partial class ProtoCIDBrokerOneTimeTokenForActionReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCIDPayloadType.PROTO_CID_BROKER_ONE_TIME_TOKEN_FOR_ACTION_REQ)]
+        public ProtoCIDPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCIDPayloadType.PROTO_CID_BROKER_ONE_TIME_TOKEN_FOR_ACTION_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCIDPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"brokerName")]
+        public string BrokerName { get; set; }
+        public bool ShouldSerializeBrokerName() => BrokerName != null;
+        public void ResetBrokerName() => BrokerName = null;
+
+        [ProtoMember(3, Name = @"inappToken")]
+        public string InappToken { get; set; }
+        public bool ShouldSerializeInappToken() => InappToken != null;
+        public void ResetInappToken() => InappToken = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(BrokerName, nameof(BrokerName))
+                .Property(InappToken, nameof(InappToken));
+        }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

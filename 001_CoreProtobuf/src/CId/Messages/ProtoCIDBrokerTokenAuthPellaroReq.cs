@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("AppName:{AppName};BrokerName:{BrokerName};BrokerToken:{BrokerToken};ClientAgent:{ClientAgent};DeviceName:{DeviceName}")]
+    public partial class ProtoCIDBrokerTokenAuthPellaroReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCIDPayloadType.PROTO_CID_BROKER_TOKEN_AUTH_PELLARO_REQ)]
+        public ProtoCIDPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCIDPayloadType.PROTO_CID_BROKER_TOKEN_AUTH_PELLARO_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCIDPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"appName")]
+        public string AppName { get; set; }
+        public bool ShouldSerializeAppName() => AppName != null;
+        public void ResetAppName() => AppName = null;
+
+        [ProtoMember(3, Name = @"deviceName")]
+        public string DeviceName { get; set; }
+        public bool ShouldSerializeDeviceName() => DeviceName != null;
+        public void ResetDeviceName() => DeviceName = null;
+
+        [ProtoMember(4, Name = @"brokerName")]
+        public string BrokerName { get; set; }
+        public bool ShouldSerializeBrokerName() => BrokerName != null;
+        public void ResetBrokerName() => BrokerName = null;
+
+        [ProtoMember(5, Name = @"clientAgent")]
+        public string ClientAgent { get; set; }
+        public bool ShouldSerializeClientAgent() => ClientAgent != null;
+        public void ResetClientAgent() => ClientAgent = null;
+
+        [ProtoMember(6, Name = @"brokerToken")]
+        public string BrokerToken { get; set; }
+        public bool ShouldSerializeBrokerToken() => BrokerToken != null;
+        public void ResetBrokerToken() => BrokerToken = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(AppName, nameof(AppName))
+                .Property(BrokerName, nameof(BrokerName))
+                .Property(BrokerToken, nameof(BrokerToken))
+                .Property(ClientAgent, nameof(ClientAgent))
+                .Property(DeviceName, nameof(DeviceName));
+        }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

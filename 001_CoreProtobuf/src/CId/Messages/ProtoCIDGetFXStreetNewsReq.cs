@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    public partial class ProtoCIDGetFXStreetNewsReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCIDPayloadType.PROTO_CID_GET_FX_STREET_NEWS_REQ)]
+        public ProtoCIDPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCIDPayloadType.PROTO_CID_GET_FX_STREET_NEWS_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCIDPayloadType? __pbn__PayloadType;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("ManagerId:{ManagerId}")]
+    public partial class ProtoCIDMessage : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"managerId")]
+        public long ManagerId { get => __pbn__ManagerId.GetValueOrDefault(); set => __pbn__ManagerId = value; }
+        public bool ShouldSerializeManagerId() => __pbn__ManagerId != null;
+        public void ResetManagerId() => __pbn__ManagerId = null;
+        private long? __pbn__ManagerId;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(ManagerId, ShouldSerializeManagerId(), nameof(ManagerId));
+        }
+    }
+}

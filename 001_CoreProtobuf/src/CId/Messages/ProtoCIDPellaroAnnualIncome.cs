@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    public enum ProtoCIDPellaroAnnualIncome
+    {
+        AnnualIncomeNotSpecified = 1,
+        AnnualIncome1 = 2,
+        AnnualIncome2 = 3,
+        AnnualIncome3 = 4,
+        AnnualIncome4 = 5,
+        AnnualIncome5 = 6,
+        AnnualIncome6 = 7,
+        AnnualIncome7 = 8,
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("BrokerName:{BrokerName};RedirectAppName:{RedirectAppName}")]
+    public partial class ProtoCIDSendConfirmationEmailReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCIDPayloadType.PROTO_CID_SEND_CONFIRMATION_EMAIL_REQ)]
+        public ProtoCIDPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCIDPayloadType.PROTO_CID_SEND_CONFIRMATION_EMAIL_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCIDPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"brokerName")]
+        public string BrokerName { get; set; }
+        public bool ShouldSerializeBrokerName() => BrokerName != null;
+        public void ResetBrokerName() => BrokerName = null;
+
+        [ProtoMember(3, Name = @"redirectAppName")]
+        public string RedirectAppName { get; set; }
+        public bool ShouldSerializeRedirectAppName() => RedirectAppName != null;
+        public void ResetRedirectAppName() => RedirectAppName = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(BrokerName, nameof(BrokerName))
+                .Property(RedirectAppName, nameof(RedirectAppName));
+        }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

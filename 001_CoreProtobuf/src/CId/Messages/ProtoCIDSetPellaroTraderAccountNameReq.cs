@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("AccountName:{AccountName};PellaroTraderAccountId:{PellaroTraderAccountId}")]
+    public partial class ProtoCIDSetPellaroTraderAccountNameReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCIDPayloadType.PROTO_CID_SET_PELLARO_TRADER_ACCOUNT_NAME_REQ)]
+        public ProtoCIDPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCIDPayloadType.PROTO_CID_SET_PELLARO_TRADER_ACCOUNT_NAME_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCIDPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"pellaroTraderAccountId", IsRequired = true)]
+        public long PellaroTraderAccountId { get; set; }
+
+        [ProtoMember(3, Name = @"accountName")]
+        public string AccountName { get; set; }
+        public bool ShouldSerializeAccountName() => AccountName != null;
+        public void ResetAccountName() => AccountName = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(AccountName, nameof(AccountName))
+                .Property(PellaroTraderAccountId, nameof(PellaroTraderAccountId));
+        }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

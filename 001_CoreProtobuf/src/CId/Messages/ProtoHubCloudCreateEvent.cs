@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("Data:{Data};Key:{Key};Type:{Type};Version:{Version}")]
+    public partial class ProtoHubCloudCreateEvent : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoHubCloudPayloadType.PROTO_HUB_CLOUD_CREATE_EVENT)]
+        public ProtoHubCloudPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoHubCloudPayloadType.PROTO_HUB_CLOUD_CREATE_EVENT; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoHubCloudPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"key")]
+        public string Key { get; set; }
+        public bool ShouldSerializeKey() => Key != null;
+        public void ResetKey() => Key = null;
+
+        [ProtoMember(3, Name = @"version", IsRequired = true)]
+        public long Version { get; set; }
+
+        [ProtoMember(4, Name = @"data")]
+        public byte[] Data { get; set; }
+        public bool ShouldSerializeData() => Data != null;
+        public void ResetData() => Data = null;
+
+        [ProtoMember(5, Name = @"type", IsRequired = true)]
+        public ProtoHubCloudObjectType Type { get; set; } = ProtoHubCloudObjectType.Watchlist;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Data, nameof(Data))
+                .Property(Key, nameof(Key))
+                .Property(Type, nameof(Type))
+                .Property(Version, nameof(Version));
+        }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

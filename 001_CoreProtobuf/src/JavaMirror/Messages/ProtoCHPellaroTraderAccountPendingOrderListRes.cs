@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.JavaMirror.Messages
+{
+    [ProtoContract()]
+    public partial class ProtoCHPellaroTraderAccountPendingOrderListRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoJMPayloadType.PROTO_CH_PELLARO_TRADER_ACCOUNT_PENDING_ORDER_LIST_RES)]
+        public ProtoJMPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoJMPayloadType.PROTO_CH_PELLARO_TRADER_ACCOUNT_PENDING_ORDER_LIST_RES; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoJMPayloadType? __pbn__PayloadType;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

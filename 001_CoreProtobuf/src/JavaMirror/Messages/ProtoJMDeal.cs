@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.JavaMirror.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("BaseToUsdConversionRate:{BaseToUsdConversionRate};Channel:{Channel};ClosePositionDetail:{ClosePositionDetail};CreateTimestamp:{CreateTimestamp};DealId:{DealId};ExecutionPrice:{ExecutionPrice};ExecutionTimestamp:{ExecutionTimestamp};FilledVolume:{FilledVolume};LotSize:{LotSize};PositionId:{PositionId};Status:{Status};Symbol:{Symbol};TradeSide:{TradeSide}")]
+    public partial class ProtoJMDeal : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"symbol")]
+        public ProtoCHSymbol Symbol { get; set; }
+        public bool ShouldSerializeSymbol() => Symbol != null;
+        public void ResetSymbol() => Symbol = null;
+
+        [ProtoMember(2, Name = @"dealId", IsRequired = true)]
+        public long DealId { get; set; }
+
+        [ProtoMember(3, Name = @"positionId", IsRequired = true)]
+        public long PositionId { get; set; }
+
+        [ProtoMember(4, Name = @"status", IsRequired = true)]
+        public ProtoJMDealStatus Status { get; set; } = ProtoJMDealStatus.Filled;
+
+        [ProtoMember(5, Name = @"tradeSide", IsRequired = true)]
+        public ProtoCMTradeSide TradeSide { get; set; } = ProtoCMTradeSide.Buy;
+
+        [ProtoMember(6, Name = @"filledVolume", IsRequired = true)]
+        public long FilledVolume { get; set; }
+
+        [ProtoMember(7, Name = @"lotSize", IsRequired = true)]
+        public long LotSize { get; set; }
+
+        [ProtoMember(8, Name = @"baseToUsdConversionRate", IsRequired = true)]
+        public long BaseToUsdConversionRate { get; set; }
+
+        [ProtoMember(9, Name = @"executionPrice", IsRequired = true)]
+        public long ExecutionPrice { get; set; }
+
+        [ProtoMember(10, Name = @"channel")]
+        public string Channel { get; set; }
+        public bool ShouldSerializeChannel() => Channel != null;
+        public void ResetChannel() => Channel = null;
+
+        [ProtoMember(11, Name = @"closePositionDetail")]
+        public ProtoJMClosePositionDetail ClosePositionDetail { get; set; }
+        public bool ShouldSerializeClosePositionDetail() => ClosePositionDetail != null;
+        public void ResetClosePositionDetail() => ClosePositionDetail = null;
+
+        [ProtoMember(12, Name = @"createTimestamp", IsRequired = true)]
+        public long CreateTimestamp { get; set; }
+
+        [ProtoMember(13, Name = @"executionTimestamp", IsRequired = true)]
+        public long ExecutionTimestamp { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(BaseToUsdConversionRate, nameof(BaseToUsdConversionRate))
+                .Property(Channel, nameof(Channel))
+                .Property(ClosePositionDetail, nameof(ClosePositionDetail))
+                .TimestampProperty(CreateTimestamp, nameof(CreateTimestamp))
+                .Property(DealId, nameof(DealId))
+                .Property(ExecutionPrice, nameof(ExecutionPrice))
+                .TimestampProperty(ExecutionTimestamp, nameof(ExecutionTimestamp))
+                .Property(FilledVolume, nameof(FilledVolume))
+                .Property(LotSize, nameof(LotSize))
+                .Property(PositionId, nameof(PositionId))
+                .Property(Status, nameof(Status))
+                .Property(Symbol, nameof(Symbol))
+                .Property(TradeSide, nameof(TradeSide));
+        }
+    }
+}

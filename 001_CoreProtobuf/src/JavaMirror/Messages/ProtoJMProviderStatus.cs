@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.JavaMirror.Messages
+{
+    [ProtoContract()]
+    public enum ProtoJMProviderStatus
+    {
+        Activated = 1,
+        Started = 2,
+        Blocked = 3,
+        Moderating = 4,
+        Removed = 5,
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.JavaMirror.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("AccountSlEquityThreshold:{AccountSlEquityThreshold};NewWay:{NewWay};PlantId:{PlantId};TraderLogin:{TraderLogin}")]
+    public partial class ProtoJMSetMirroringEquitySLReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoJMPayloadType.PROTO_JM_SET_MIRRORING_EQUITY_SL_REQ)]
+        public ProtoJMPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoJMPayloadType.PROTO_JM_SET_MIRRORING_EQUITY_SL_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoJMPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"accountSlEquityThreshold", IsRequired = true)]
+        public long AccountSlEquityThreshold { get; set; }
+
+        [ProtoMember(3, Name = @"plantId", IsRequired = true)]
+        public long PlantId { get; set; }
+
+        [ProtoMember(4, Name = @"traderLogin", IsRequired = true)]
+        public long TraderLogin { get; set; }
+
+        [ProtoMember(5, Name = @"newWay", IsRequired = true)]
+        public bool NewWay { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(AccountSlEquityThreshold, nameof(AccountSlEquityThreshold))
+                .Property(NewWay, nameof(NewWay))
+                .Property(PlantId, nameof(PlantId))
+                .Property(TraderLogin, nameof(TraderLogin));
+        }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.Server.Common
+{
+    public class CSMessagesMapModule : IProtobufTypesMapModule
+    {
+        public Type TryGetProtoTypeFor(uint payloadType)
+        {
+            switch (payloadType)
+            {
+                case 100: return typeof(ProtoBonusHistoryListReq);
+                case 101: return typeof(ProtoBonusHistoryListRes);
+                case 102: return typeof(ProtoCSBlotterExecutionEvent);
+                case 103: return typeof(ProtoCalculateExpectedMarginReq);
+                case 104: return typeof(ProtoCalculateExpectedMarginRes);
+                case 105: return typeof(ProtoChangeBalanceByTraderReq);
+                case 106: return typeof(ProtoChangeBalanceByTraderRes);
+                case 107: return typeof(ProtoCurrentTickbarReq);
+                case 108: return typeof(ProtoDealOffsetListReq);
+                case 109: return typeof(ProtoDealOffsetListRes);
+                case 110: return typeof(ProtoDepthEvent);
+                case 111: return typeof(ProtoExecutionEvent);
+                case 112: return typeof(ProtoGSLScheduleChangedEvent);
+                case 113: return typeof(ProtoGetAuthTokenReq);
+                case 114: return typeof(ProtoGetLegalEntityByIdReq);
+                case 115: return typeof(ProtoGetLegalEntityByIdRes);
+                case 116: return typeof(ProtoGetRenkoReq);
+                case 117: return typeof(ProtoGetRenkoRes);
+                case 118: return typeof(ProtoGetTickDataReq);
+                case 119: return typeof(ProtoGetTickDataRes);
+                case 120: return typeof(ProtoGetTickbarsReq);
+                case 121: return typeof(ProtoIntroducingBrokerDealListReq);
+                case 122: return typeof(ProtoIntroducingBrokerDealListRes);
+                case 123: return typeof(ProtoLightDealListReq);
+                case 124: return typeof(ProtoLightDealListRes);
+                case 125: return typeof(ProtoPingReq);
+                case 126: return typeof(ProtoPositionDetailsRes);
+                case 127: return typeof(ProtoProxyPingReq);
+                case 128: return typeof(ProtoProxyPingRes);
+                case 129: return typeof(ProtoRebateRateUpdatedEvent);
+                case 130: return typeof(ProtoServerTimeReq);
+                case 131: return typeof(ProtoServerTimeRes);
+                case 132: return typeof(ProtoSessionDataReq);
+                case 133: return typeof(ProtoSpotEvent);
+                case 134: return typeof(ProtoSymbolAliasListReq);
+                case 135: return typeof(ProtoSymbolAliasListRes);
+                case 136: return typeof(ProtoSymbolHasChangesEvent);
+                case 137: return typeof(ProtoTraderAuthRes);
+                case 138: return typeof(ProtoTraderAuthTokenErrorRes);
+                case 139: return typeof(ProtoTraderAuthTokenReq);
+                case 140: return typeof(ProtoTraderAuthTokenRes);
+                case 141: return typeof(ProtoTraderGetDealReq);
+                case 142: return typeof(ProtoTraderGetDealRes);
+                case 143: return typeof(ProtoTraderGetGSLScheduleReq);
+                case 144: return typeof(ProtoTraderGetGSLScheduleRes);
+                case 145: return typeof(ProtoTraderGetPriceSnapshotRes);
+                case 146: return typeof(ProtoTraderLogoutReq);
+                case 147: return typeof(ProtoTrendbarListReq);
+                case 148: return typeof(ProtoTrendbarListRes);
+                case 149: return typeof(ProtoUpdateRebateRateReq);
+                default: return null;
+            }
+        }
+    }
+}

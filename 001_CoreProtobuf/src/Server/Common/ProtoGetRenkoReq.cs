@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.Server.Common
+{
+    [ProtoContract()]
+    [DebuggerDisplay("Count:{Count};Height:{Height};SymbolId:{SymbolId};ToTimestamp:{ToTimestamp}")]
+    public partial class ProtoGetRenkoReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_GET_RENKO_REQ)]
+        public ProtoCSPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_GET_RENKO_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCSPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"count", IsRequired = true)]
+        public uint Count { get; set; }
+
+        [ProtoMember(3, Name = @"height", IsRequired = true)]
+        public uint Height { get; set; }
+
+        [ProtoMember(4, Name = @"symbolId", IsRequired = true)]
+        public ulong SymbolId { get; set; }
+
+        [ProtoMember(5, Name = @"toTimestamp", IsRequired = true)]
+        public ulong ToTimestamp { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Count, nameof(Count))
+                .Property(Height, nameof(Height))
+                .Property(SymbolId, nameof(SymbolId))
+                .Property(ToTimestamp, nameof(ToTimestamp));
+        }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Social;
+
+namespace Core.Protobuf.Server.Common
+{
+    [ProtoContract()]
+    public enum ProtoResultCode
+    {
+        InvalidClient = 1,
+        InvalidSessionTraderLogin = 2,
+        Directory_error = 3,
+        Invalid_request = 4,
+        Authentication_failed = 5,
+        Try_later = 6,
+        Try_again = 7,
+        Capacity_limit = 8,
+    }
+}

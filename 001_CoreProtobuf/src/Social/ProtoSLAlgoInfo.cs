@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+
+namespace Core.Protobuf.Social
+{
+    [ProtoContract()]
+    [DebuggerDisplay("AlgoInfo:{AlgoInfo}")]
+    public partial class ProtoSLAlgoInfo : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"algoInfo")]
+        public ProtoSLAlgoInfo AlgoInfo { get; set; }
+        public bool ShouldSerializeAlgoInfo() => AlgoInfo != null;
+        public void ResetAlgoInfo() => AlgoInfo = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(AlgoInfo, nameof(AlgoInfo));
+        }
+    }
+}

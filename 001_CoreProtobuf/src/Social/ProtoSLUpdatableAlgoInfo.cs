@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Protobuf.Server.Common;
+using Core.Protobuf.Blotter;
+
+namespace Core.Protobuf.Social
+{
+    [ProtoContract()]
+    [DebuggerDisplay("AlgorithmId:{AlgorithmId};HashSum:{HashSum};LocalTitle:{LocalTitle};ProtectedForUser:{ProtectedForUser};Title:{Title};Type:{Type};WithSourceCode:{WithSourceCode}")]
+    public partial class ProtoSLUpdatableAlgoInfo : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"algorithmId", IsRequired = true)]
+        public double AlgorithmId { get; set; }
+
+        [ProtoMember(2, Name = @"type", IsRequired = true)]
+        public ProtoSLAlgoType Type { get; set; } = ProtoSLAlgoType.BOT;
+
+        [ProtoMember(3, Name = @"localTitle")]
+        public string LocalTitle { get; set; }
+        public bool ShouldSerializeLocalTitle() => LocalTitle != null;
+        public void ResetLocalTitle() => LocalTitle = null;
+
+        [ProtoMember(4, Name = @"title")]
+        public string Title { get; set; }
+        public bool ShouldSerializeTitle() => Title != null;
+        public void ResetTitle() => Title = null;
+
+        [ProtoMember(5, Name = @"withSourceCode", IsRequired = true)]
+        public bool WithSourceCode { get; set; }
+
+        [ProtoMember(6, Name = @"hashSum")]
+        public string HashSum { get; set; }
+        public bool ShouldSerializeHashSum() => HashSum != null;
+        public void ResetHashSum() => HashSum = null;
+
+        [ProtoMember(7, Name = @"protectedForUser", IsRequired = true)]
+        public bool ProtectedForUser { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(AlgorithmId, nameof(AlgorithmId))
+                .Property(HashSum, nameof(HashSum))
+                .Property(LocalTitle, nameof(LocalTitle))
+                .Property(ProtectedForUser, nameof(ProtectedForUser))
+                .Property(Title, nameof(Title))
+                .Property(Type, nameof(Type))
+                .Property(WithSourceCode, nameof(WithSourceCode));
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core.Tools.Application.Configuration
+{
+    public interface IVerboseLoggingProvider
+    {
+        bool IsFullLogEnabled { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core.Tools.Application
+{
+    public interface IComponentContextResolver
+    {
+        T Resolve<T>();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core.Tools.Application.Instrumentation
+{
+    public interface IOperationSystemInfoProvider
+    {
+        string OperationSystemInfo { get; }
+    }
+}

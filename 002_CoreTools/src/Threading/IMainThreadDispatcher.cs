@@ -1,0 +1,6 @@
+namespace Core.Tools.Threading
+{
+    public interface IMainThreadDispatcher : IThreadDispatcher
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Core.Tools.Threading.Timers
+{
+    public interface IUIThreadTimer : IDispatcherTimer
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Core.Tools.Threading.Timers.PowerConsuming
+{
+    public interface IPowerConsumingMainThreadTimer : IDispatcherTimer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Core.Container
+{
+    public enum LifetimeScopeKind
+    {
+        Root,
+        Inner
+    }
+}

@@ -1,0 +1,9 @@
+namespace Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty
+{
+    /// <summary>
+    /// Holds no code: view models import this namespace, so it must exist.
+    /// </summary>
+    internal static class NamespaceMarker
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core.Binding.BindingContext
+{
+    public interface IMvxBindingContextOwner
+    {
+        IMvxBindingContext BindingContext { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core.Mapper
+{
+    public interface IObjectStorageFactory
+    {
+        IObjectStorage Create();
+    }
+}

@@ -1,0 +1,13 @@
+namespace Core.GuiSettings.Model.AccountCreation
+{
+    public enum AccountCreationMethod
+    {
+        AccountCreationPage,
+        AppForm,
+        CopyTradeWebSite,
+        ExternalUrl,
+        InApp,
+        InnerMobileForm,
+        Webview
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core.GuiSettings.Model.FundsManagement
+{
+    public class DepositWireTransferSettings
+    {
+        public string OpenWebPageUrl { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core.GuiSettings.Model
+{
+    public class LeveragesSettingsSection : ISettingsSection
+    {
+        public int[] AllowedLeverages { get; set; }
+    }
+}
