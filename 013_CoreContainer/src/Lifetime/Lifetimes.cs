@@ -120,6 +120,7 @@ namespace Core.Container.Lifetime
 
                 case InstanceKind.SingleInstancePerParentScope:
                 case InstanceKind.SharedPerParentFork:
+                case InstanceKind.MultiplyInjectionForParentScope:
                     return LifetimeKind.PerParentScope;
 
                 case InstanceKind.PerResolve:
