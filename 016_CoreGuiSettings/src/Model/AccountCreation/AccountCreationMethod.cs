@@ -2,12 +2,11 @@ namespace Core.GuiSettings.Model.AccountCreation
 {
     public enum AccountCreationMethod
     {
-        AccountCreationPage,
-        AppForm,
-        CopyTradeWebSite,
-        ExternalUrl,
         InApp,
         InnerMobileForm,
-        Webview
+        AppForm,
+        AccountCreationPage,
+        CopyTradeWebSite,
+        ExternalUrl
     }
 }
