@@ -4,6 +4,8 @@ namespace Core.Tools.Extensions
 {
     public static class ArgbExtensions
     {
+        public const byte MaxAlpha = byte.MaxValue;
+
         public static Argb WithAlpha(this Argb argb, byte alpha)
         {
             // Copies the color channels and replaces only alpha.

@@ -11,5 +11,10 @@ namespace Core.Tools.Extensions
         {
             return type.IsDefined(typeof(TAttribute), true);
         }
+
+        public static bool IsAssignableTo<T>(this Type type)
+        {
+            return typeof(T).IsAssignableFrom(type);
+        }
     }
 }

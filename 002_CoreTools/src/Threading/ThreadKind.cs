@@ -7,6 +7,22 @@ namespace Core.Tools.Threading
         /// </summary>
         Main,
         UI,
-        NotImportant
+        NotImportant,
+
+        MainThread = Main,
+        TradingThread = Main,
+        ViewModelOrHigher = Main,
+        Client = Main,
+        UIThread = UI,
+        UiThread = UI,
+        Ui = UI,
+        Gui = UI,
+        Any = NotImportant,
+        CalledThread = NotImportant,
+        Current = NotImportant,
+        Unknown = NotImportant,
+        Global = NotImportant,
+        Worker = NotImportant,
+        Background = NotImportant
     }
 }

@@ -8,5 +8,9 @@ namespace Core.Tools.Threading.Timers
         Normal,
         High,
         Low,
+
+        Standard = Normal,
+        Lowest = Low,
+        Future = Low,
     }
 }

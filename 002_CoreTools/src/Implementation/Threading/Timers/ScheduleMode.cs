@@ -7,6 +7,23 @@ namespace Core.Tools.Implementation.Threading.Timers
         /// minimum gap between ticks.
         /// </summary>
         DoNotWaitForHandlerCompletion,
-        WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks
+        WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks,
+
+        Repeating = DoNotWaitForHandlerCompletion,
+        Periodic = DoNotWaitForHandlerCompletion,
+        FromCurrentMoment = DoNotWaitForHandlerCompletion,
+        FromStartTimePrecise = DoNotWaitForHandlerCompletion,
+        Discrete = DoNotWaitForHandlerCompletion,
+        NormalPriority = DoNotWaitForHandlerCompletion,
+        BeforeSleep = DoNotWaitForHandlerCompletion,
+        BeforeTickCompletedFromStart = DoNotWaitForHandlerCompletion,
+        StartImmediately = DoNotWaitForHandlerCompletion,
+        Activation = DoNotWaitForHandlerCompletion,
+        StartAfterCompleted = WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks,
+        FixedDelay = WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks,
+        AfterAction = WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks,
+        AfterFirstInterval = WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks,
+        Throttle = WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks,
+        SkipToAvoidPeakLoad = WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks
     }
 }

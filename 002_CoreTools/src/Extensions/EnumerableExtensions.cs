@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Core.Tools.Extensions
+{
+    public static class EnumerableExtensions
+    {
+        public static bool IsEmpty<T>(this IEnumerable<T> source)
+        {
+            return !source.Any();
+        }
+
+        public static string JoinToString<T>(this IEnumerable<T> source, string separator)
+        {
+            return string.Join(separator, source);
+        }
+
+        /// <summary>
+        /// A one-element array holding the item.
+        /// </summary>
+        public static T[] AsArray<T>(this T item)
+        {
+            return new[] { item };
+        }
+
+        public static IEnumerable<T> ExceptNull<T>(this IEnumerable<T> source) where T : class
+        {
+            return source.Where(item => item != null);
+        }
+
+        /// <summary>
+        /// The source itself when it already is a read-only collection, otherwise a copy.
+        /// </summary>
+        public static IReadOnlyCollection<T> AsReadOnlyCollection<T>(this IEnumerable<T> source)
+        {
+            return source as IReadOnlyCollection<T> ?? source.ToArray();
+        }
+
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (var item in source)
+            {
+                action(item);
+            }
+        }
+
+        /// <summary>
+        /// Disposes the items of a snapshot of the source that are disposable.
+        /// </summary>
+        public static void DisposeAllDisposable<T>(this IEnumerable<T> source)
+        {
+            foreach (var item in source.ToArray())
+            {
+                item.DisposeIfDisposable();
+            }
+        }
+
+        /// <summary>
+        /// True when the value equals one of the given values.
+        /// </summary>
+        public static bool In<T>(this T value, params T[] values)
+        {
+            return values.Contains(value);
+        }
+
+        /// <summary>
+        /// Removes the items that match and returns them.
+        /// </summary>
+        public static IReadOnlyCollection<T> RemoveMatchingItems<T>(this IList<T> source, Func<T, bool> match)
+        {
+            var removed = source.Where(match).ToArray();
+            foreach (var item in removed)
+            {
+                source.Remove(item);
+            }
+
+            return removed;
+        }
+
+        /// <summary>
+        /// Disposes every item of a snapshot of the source; null items are skipped.
+        /// </summary>
+        public static void DisposeAll<T>(this IEnumerable<T> source) where T : IDisposable
+        {
+            foreach (var item in source.ToArray())
+            {
+                item?.Dispose();
+            }
+        }
+    }
+}

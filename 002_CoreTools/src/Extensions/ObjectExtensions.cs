@@ -1,0 +1,40 @@
+using System;
+
+namespace Core.Tools.Extensions
+{
+    public static class ObjectExtensions
+    {
+        public static string ToStringOrNullValue(this object value, string nullValue = "null")
+        {
+            return value?.ToString() ?? nullValue;
+        }
+
+        public static void DisposeIfDisposable(this object value)
+        {
+            (value as IDisposable)?.Dispose();
+        }
+
+        /// <summary>
+        /// Returns the value; a null value throws InvalidOperationException naming it.
+        /// </summary>
+        public static T NotNull<T>(this T value, string name = null) where T : class
+        {
+            if (value == null)
+            {
+                throw new InvalidOperationException($"{name ?? typeof(T).Name} is null");
+            }
+
+            return value;
+        }
+
+        public static T NotNull<T>(this T? value, string name = null) where T : struct
+        {
+            if (!value.HasValue)
+            {
+                throw new InvalidOperationException($"{name ?? typeof(T).Name} is null");
+            }
+
+            return value.Value;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+
+namespace Core.Tools.Time
+{
+    /// <summary>
+    /// Converts between UTC DateTime and milliseconds since 1970-01-01 UTC.
+    /// </summary>
+    public static class UnixTimeFormatHelper
+    {
+        private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        /// <summary>
+        /// 1970-01-01 UTC.
+        /// </summary>
+        public static readonly DateTime Min = Epoch;
+
+        public static readonly DateTime Max = DateTime.SpecifyKind(DateTime.MaxValue, DateTimeKind.Utc);
+
+        public static DateTime GetDateTimeFromSeconds(long seconds)
+        {
+            return Epoch.AddSeconds(seconds);
+        }
+
+        public static DateTime GetDateTimeFromMilliseconds(long milliseconds)
+        {
+            return Epoch.AddMilliseconds(milliseconds);
+        }
+
+        public static DateTime GetDateTimeFromMinutes(long minutes)
+        {
+            return Epoch.AddMinutes(minutes);
+        }
+
+        /// <summary>
+        /// A local time is converted to UTC first.
+        /// </summary>
+        public static long GetTotalMillisecondsFrom1970(this DateTime dateTime)
+        {
+            var utc = dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime;
+            return (long)(utc - Epoch).TotalMilliseconds;
+        }
+    }
+}
