@@ -5,6 +5,7 @@ using Core.Tools.Threading.Asserts;
 using Mobile.AlgoModel.Chart;
 using Mobile.AlgoModel.Controllers.Indicators;
 using Mobile.AlgoModel.DataManager;
+using Mobile.AlgoModel.Metadata;
 using Mobile.AlgoModel.Series;
 
 

@@ -8,6 +8,8 @@ using Mobile.Indicators.Interfaces;
 
 namespace Mobile.AlgoModel.Metadata;
 
+using Indicator = Mobile.Indicators.Interfaces.Indicator;
+
 [Export(typeof(IAlgoActivator))]
 public class MobileAlgoActivator : IAlgoActivator
 {

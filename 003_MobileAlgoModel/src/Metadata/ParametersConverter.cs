@@ -1,4 +1,3 @@
-using Mobile.AlgoModel.DataManager.MainThread;
 using Mobile.AlgoModel.Extensions;
 using Mobile.AlgoModel.MarketApi;
 

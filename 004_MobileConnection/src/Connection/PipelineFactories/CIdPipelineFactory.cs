@@ -11,7 +11,6 @@ using Mobile.Connection.Handlers.InboundAndOutbound.ReadLoop;
 using Mobile.Connection.Handlers.Outbound;
 using Mobile.Connection.Handlers.Outbound.Handshake;
 using Mobile.Connection.Log;
-using Mobile.Connection.Log.Chain;
 using Mobile.Domain.Application.Configuration;
 
 namespace Mobile.Connection.Connection.PipelineFactories

@@ -86,6 +86,7 @@ namespace Mobile.Connection.Connection.PipelineManagement
             _pipeline = _pipelineFactory.Create(_finalHandler, _loggerFactory);
             // Connecting fires before the connect message is sent, so listeners see it ahead of
             // any Connected event.
+            State = PipelineConnectionState.Connecting;
             Connecting.Raise(connectToEndPointMessage.RemoteEndPoint);
             SendMessage(connectToEndPointMessage);
         }

@@ -1,0 +1,7 @@
+namespace Mobile.AlgoModel.DataManager
+{
+    public interface IUIThreadDataManagerFactory
+    {
+        IUIThreadDataManager Create();
+    }
+}

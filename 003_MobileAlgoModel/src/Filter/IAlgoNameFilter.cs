@@ -1,0 +1,7 @@
+namespace Mobile.AlgoModel.Filter
+{
+    public interface IAlgoNameFilter
+    {
+        bool Matches(string pattern, string name);
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.AlgoModel.Indicators
+{
+    public interface ISynchronizeIndicatorLineStylesUIThreadService : IDisposable
+    {
+    }
+}

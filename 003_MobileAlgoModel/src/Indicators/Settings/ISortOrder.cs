@@ -1,0 +1,7 @@
+namespace Mobile.AlgoModel.Indicators.Settings
+{
+    public interface ISortOrder
+    {
+        int SortOrder { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using Mobile.AlgoModel.Indicators;
+
+namespace Mobile.AlgoModel.Metadata
+{
+    public interface IMainThreadIndicatorInstanceFactory
+    {
+        IMainThreadIndicatorInstance Create(MainThreadIndicatorInstanceParameters parameters);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.AlgoModel.Metadata
+{
+    public interface IMetadataProvider
+    {
+        IndicatorMetadata[] GetMetadata();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.AlgoModel.Series
+{
+    public interface IDataSeriesNameProvider
+    {
+        string GetDataSeriesName(string lineType, string uniqueIndicatorName, int linesCount);
+    }
+}

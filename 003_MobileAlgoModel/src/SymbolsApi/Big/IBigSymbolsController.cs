@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.AlgoModel.SymbolsApi.Big
+{
+    public interface IBigSymbolsController : IDisposable
+    {
+        event Action Tick;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.AlgoModel.SymbolsApi.Small
+{
+    public interface ISmallSymbolFactory
+    {
+        ISmallSymbol Create(string symbolName);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.AlgoModel.SymbolsApi.Small
+{
+    public interface ISmallSymbolSubscriptionController : IDisposable
+    {
+        void Subscribe(params ISmallSymbol[] symbols);
+    }
+}

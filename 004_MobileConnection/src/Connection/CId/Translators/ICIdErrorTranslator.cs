@@ -1,0 +1,6 @@
+namespace Mobile.Connection.Connection.CId.Translators
+{
+    public interface ICIdErrorTranslator : IResponseErrorTranslator
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Connection.Connection.Channel
+{
+    public interface IOutboundPipelineMessage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace Mobile.Connection.Connection.Channel
+{
+    public interface ISocketExceptionHandler
+    {
+        bool IsFatalException(IOException exception);
+    }
+}

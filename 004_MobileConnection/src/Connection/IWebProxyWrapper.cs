@@ -1,0 +1,7 @@
+namespace Mobile.Connection.Connection
+{
+    public interface IWebProxyWrapper
+    {
+        object WebProxy { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Connection.Connection.PipelineFactories
+{
+    public interface ICIdPipelineFactory : IPipelineFactory
+    {
+    }
+}

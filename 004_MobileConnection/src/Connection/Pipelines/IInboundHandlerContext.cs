@@ -1,0 +1,6 @@
+namespace Mobile.Connection.Connection.Pipelines
+{
+    public interface IInboundHandlerContext : IPipelineHandlerContext
+    {
+    }
+}

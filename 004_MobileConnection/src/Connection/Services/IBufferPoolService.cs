@@ -1,0 +1,7 @@
+namespace Mobile.Connection.Connection.Services
+{
+    public interface IBufferPoolService
+    {
+        IBuffer Rent(int length);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Connection.Connection.Services
+{
+    public interface ICriticalRequestsDetector
+    {
+        bool IsCriticalRequest(object request);
+    }
+}

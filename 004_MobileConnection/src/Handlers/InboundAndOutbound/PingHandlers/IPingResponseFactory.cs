@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.Connection.Handlers.InboundAndOutbound.PingHandlers
+{
+    public interface IPingResponseFactory
+    {
+        object[] CreateResponse(TimeSpan pingTime);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Connection.Handlers.InboundAndOutbound.PingHandlers
+{
+    public interface ITradingPingResponseFactory : IPingResponseFactory
+    {
+    }
+}

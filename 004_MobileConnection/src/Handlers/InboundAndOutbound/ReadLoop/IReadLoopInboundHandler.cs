@@ -1,0 +1,8 @@
+using Mobile.Connection.Connection.Pipelines;
+
+namespace Mobile.Connection.Handlers.InboundAndOutbound.ReadLoop
+{
+    public interface IReadLoopInboundHandler : IInboundHandler
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Connection.Handlers.Outbound.Handshake
+{
+    public interface IServerUpgradeToProtobufHandshakeGenerator : IUpgradeToProtobufHandshakeGenerator
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Connection.Implementation.Log
+{
+    public interface IVerboseLoggingProvider
+    {
+        bool IsFullLogEnabled { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Connection.Log
+{
+    public interface IProtoObjectLogger
+    {
+        string GetLogMessageFor(object protoObject);
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.Connection.Connection;
+
+namespace Mobile.Connection.Translators
+{
+    public interface IServerErrorTranslator : IResponseErrorTranslator
+    {
+    }
+}

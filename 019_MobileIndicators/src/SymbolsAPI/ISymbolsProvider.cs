@@ -1,0 +1,7 @@
+namespace Mobile.Indicators.SymbolsAPI
+{
+    public interface ISymbolsProvider
+    {
+        SymbolInfo GetSymbol(string symbolName);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Mobile.Indicators.Trade
+{
+    public enum TradeType
+    {
+        Buy,
+        Sell
+    }
+}
