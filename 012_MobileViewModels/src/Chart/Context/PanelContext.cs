@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Chart.Context
             string panelId,
             IChartContext chartContext,
             IScalePrecisionValueSource scalePrecisionValueSource,
-            PriceFormattingService priceFormattingService)
+            IPriceFormattingService priceFormattingService)
         {
             PanelId = panelId;
             ChartContext = chartContext;

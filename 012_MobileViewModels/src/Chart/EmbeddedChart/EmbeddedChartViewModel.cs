@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using JetBrains.Annotations;
+using NotNull = JetBrains.Annotations.NotNullAttribute;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Chart.Settings;

@@ -1,7 +1,10 @@
+using Core.Binding.Core;
 using Core.Container.Attributes;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Extensions;
+using Mobile.Domain.Chart.Settings;
 using Mobile.ViewModels.Chart.Settings;
+using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Threading;
 
 namespace Mobile.ViewModels.Chart.Options
@@ -28,9 +31,14 @@ namespace Mobile.ViewModels.Chart.Options
             // OnChanged.
             _isSelectedField = MobileThreadSafeFields.CreateMutable(
                 this, _chartSettingsPersistenceService.Options.HasBitFlag(ChartOption), OnChanged);
+            ClickCommand = new MobileRelayCommand(() => IsSelected = !IsSelected);
         }
 
         public ChartOption ChartOption { get; }
+
+        public bool IsDisabled { get; set; }
+
+        public IMobileCommand ClickCommand { get; }
 
         public string Name => ChartOption.ToDisplayName();
 

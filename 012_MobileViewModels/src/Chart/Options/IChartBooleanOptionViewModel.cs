@@ -1,10 +1,11 @@
+using System;
 using Core.Binding.Core;
 using JetBrains.Annotations;
 using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Chart.Options
 {
-    public interface IChartBooleanOptionViewModel : IChartOptionViewModel, IViewModel
+    public interface IChartBooleanOptionViewModel : IChartOptionViewModel, IViewModel, IDisposable
     {
         [UsedImplicitly] 
         bool IsSelected { get; set; }

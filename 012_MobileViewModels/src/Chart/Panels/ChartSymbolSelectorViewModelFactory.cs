@@ -6,9 +6,9 @@ namespace Mobile.ViewModels.Chart.Panels
     [Export(InstanceKind.Singleton, typeof(IChartSymbolSelectorViewModelFactory))]
     public class ChartSymbolSelectorViewModelFactory : IChartSymbolSelectorViewModelFactory
     {
-        private readonly Commands.IMobileRelayCommandFactory _mobileRelayCommandFactory;
+        private readonly ViewModels.Commands.IMobileRelayCommandFactory _mobileRelayCommandFactory;
 
-        public ChartSymbolSelectorViewModelFactory(Commands.IMobileRelayCommandFactory mobileRelayCommandFactory)
+        public ChartSymbolSelectorViewModelFactory(ViewModels.Commands.IMobileRelayCommandFactory mobileRelayCommandFactory)
         {
             _mobileRelayCommandFactory = mobileRelayCommandFactory;
         }

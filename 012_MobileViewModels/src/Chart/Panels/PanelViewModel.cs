@@ -1,3 +1,4 @@
+using Mobile.Domain.Repositories.Collections;
 using System;
 using System.Linq;
 using Core.Container;

@@ -7,15 +7,6 @@ using Mobile.Domain.Repositories.Collections;
 
 namespace Mobile.ViewModels.Chart.Tablet
 {
-    public interface IHighlightedChartPriceScrollableItemsRepository
-    {
-        IRepositoryItems<IDomainObjectWithId> Items { get; }
-
-        void Add(IDomainObjectWithId domainObjectWithId);
-        void Remove(IDomainObjectWithId domainObjectWithId);
-        IDisposable SaveState();
-    }
-
     /// <summary>
     /// One per lifetime scope; the collection is bound to the main thread.
     /// </summary>

@@ -7,22 +7,6 @@ using Mobile.Domain.Watchlist;
 
 namespace Mobile.ViewModels.Chart.Tablet
 {
-    public interface ITabletFullScreenChartContext
-    {
-        ISymbol Symbol { get; }
-
-        IDomainObjectWithId SelectedItem { get; }
-
-        void ChangeSymbol(ISymbol symbol);
-
-        void SelectItem(ISymbol symbol, IDomainObjectWithId domainObject);
-        void UnselectItemsFor(ISymbol symbol);
-
-        event Action SymbolChanged;
-
-        event Action SelectedItemChanged;
-    }
-
     /// <summary>
     /// Tracks the tablet chart's symbol and selected item. The first symbol comes from the current
     /// watchlist once it has loaded.

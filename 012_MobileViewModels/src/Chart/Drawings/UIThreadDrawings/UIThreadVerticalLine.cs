@@ -1,3 +1,5 @@
+using System;
+
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings
 {
     public sealed class UIThreadVerticalLine : UIThreadDrawingBase, IUIThreadVerticalLine

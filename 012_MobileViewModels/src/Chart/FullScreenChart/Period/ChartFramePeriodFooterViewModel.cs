@@ -7,7 +7,7 @@ using Mobile.AlgoModel.Chart;
 using Mobile.ViewModels.Services.Navigation;
 using Core.Container;
 
-namespace Mobile.ViewModels.Chart.FullScreenChart.Period
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {
     /// <summary>
     /// Footer of the full-screen chart whose click opens the period selector for this chart's

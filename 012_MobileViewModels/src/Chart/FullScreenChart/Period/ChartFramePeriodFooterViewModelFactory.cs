@@ -5,7 +5,7 @@ using Mobile.ViewModels.Commands.Navigation;
 using Mobile.AlgoModel.Chart;
 using Mobile.ViewModels.Services.Navigation;
 
-namespace Mobile.ViewModels.Chart.FullScreenChart.Period
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {
     /// <summary>
     /// Exported to the container. Navigation services are injected once, and the per-chart contexts

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 using System;
 using Mobile.ViewModels.Instrumentation.Collections.Sorting;
 
-namespace Mobile.ViewModels.Chart.FullScreenChart.Period
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {
 	/// <summary>
 	/// Sorts period choices by kind first (see ToOrder), then by size within a kind.

@@ -3,6 +3,7 @@ using Core.Container.Attributes;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.FullScreenChart.Options;
 using Mobile.ViewModels.Chart.Options;
+using Mobile.Domain.Chart.Settings;
 using Mobile.ViewModels.Chart.Settings;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Threading;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Core.Binding;
 using Core.Container;
 using Core.Container.Attributes;

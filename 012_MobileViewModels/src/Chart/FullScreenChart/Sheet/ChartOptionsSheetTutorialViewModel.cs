@@ -9,6 +9,7 @@ using Mobile.Domain.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Commands.Async.Factories;
 using Mobile.ViewModels.Images.Icons;
+using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Localization;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet

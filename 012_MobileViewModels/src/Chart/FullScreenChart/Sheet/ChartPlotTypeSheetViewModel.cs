@@ -1,3 +1,4 @@
+using Mobile.AlgoModel.Chart;
 using Core.Binding;
 using Core.Binding.Core;
 using Mobile.Domain.Analytic;

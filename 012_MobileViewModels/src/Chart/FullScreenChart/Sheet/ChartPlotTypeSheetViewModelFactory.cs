@@ -1,3 +1,4 @@
+using Mobile.AlgoModel.Chart;
 using Core.Container.Attributes;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Context;

@@ -8,7 +8,7 @@ using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.ValueSources.Threading;
 using Base;
 using Chart.FullScreenChart;
-using Container;
+using Core.Container;
 using Domain.Instrumentation;
 using Domain.Symbols.Quotes;
 using Domain.Trading.Orders;

@@ -4,6 +4,7 @@ using Core.Container.Attributes;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.FibonacciTimezones;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages.FibonacciTimezones;
+using Mobile.ViewModels.Chart.Extensions;
 using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies

@@ -3,6 +3,7 @@ using Core.Container.Attributes;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Pitchfork;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages.Pitchfork;
+using Mobile.ViewModels.Chart.Extensions;
 using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies

@@ -7,12 +7,6 @@ using Mobile.ViewModels.Instrumentation.Threading;
 
 namespace Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets
 {
-    public interface IBbspTargetChartSheetSettingsViewModel : IViewModel, IDisposable
-    {
-        bool DisplayAllLevels { get; set; }
-
-    }
-
     /// <summary>
     /// One instance per owner; each sheet content creates its own and disposes it.
     /// </summary>

@@ -111,14 +111,6 @@ namespace Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets
     }
 
 
-    public interface IBbspTargetChartSheetViewModelFactory<TContentViewModel>
-        where TContentViewModel : IBbspTargetChartSheetContentViewModel
-    {
-        IBbspTargetChartSheetViewModel<TContentViewModel> Create(ChartSheetKind chartSheetKind,
-            IThreadSafeChartContext threadSafeChartContext, ISymbolContext symbolContext,
-            ICloseScreenService closeScreenService);
-    }
-
 
     /// <summary>
     /// The watcher factory, the selected target service and the content factory are shared by all

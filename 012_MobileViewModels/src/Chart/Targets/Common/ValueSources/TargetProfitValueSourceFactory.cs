@@ -9,18 +9,6 @@ using Mobile.ViewModels.Chart.Targets.TradingCentral;
 
 namespace Mobile.ViewModels.Chart.Targets.Common.ValueSources
 {
-	/// <summary>
-	/// Builds a profit estimate for one price level; the caller picks the sign that is shown.
-	/// </summary>
-	public interface ITargetProfitValueSourceFactory
-	{
-		ITargetProfitValueSource Create(
-			ISymbolContext symbolContext,
-			ISizeContext sizeContext,
-			ITargetTradingDataProvider targetTradingDataProvider,
-			IValueSource<decimal?> priceValueSource,
-			ProfitSign profitSign);
-	}
 	
 	/// <summary>
 	/// Chart-scoped: the calculation services and exchanger factory are shared, but each created

@@ -1,3 +1,4 @@
+using Mobile.Domain.Symbols;
 using Mobile.Domain.Context;
 using Mobile.Domain.Trading.Signals.Common;
 using Mobile.ViewModels.Base;
@@ -10,15 +11,6 @@ using Mobile.ViewModels.Symbols.Watcher;
 
 namespace Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet
 {
-	/// <summary>
-	/// Sheet shown on a chart for the selected target; it hosts the action-sheet content and
-	/// controls when that content is active.
-	/// </summary>
-	public interface ITradingCentralChartTargetSheetViewModel : IViewModel
-	{
-		ITradingCentralTargetActionSheetContentViewModel TargetActionSheetContentViewModel { get; }
-	}
-
 	/// <summary>
 	/// Acts as the trade listener for its own content, so a quick trade closes the sheet that
 	/// started it.

@@ -9,19 +9,6 @@ using Mobile.ViewModels.Symbols.Watcher;
 namespace Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet
 {
 	/// <summary>
-	/// Builds the chart target sheet. The caller supplies the per-screen chart context, close
-	/// service and symbol; everything else comes from this factory.
-	/// </summary>
-	public interface ITradingCentralChartTargetSheetViewModelFactory
-	{
-		ITradingCentralChartTargetSheetViewModel Create(
-			IThreadSafeChartContext threadSafeChartContext,
-			ICloseScreenService closeScreenService,
-			ISymbolContext symbolContext
-		);
-	}
-
-	/// <summary>
 	/// Exported in the chart scope, so every sheet it creates shares the same selected-target
 	/// service, symbol watcher factory and content factory.
 	/// </summary>

@@ -19,26 +19,6 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet
 {
-	/// <summary>
-	/// Content of the target action sheet. The text properties are null while there is no target or
-	/// their data is missing.
-	/// </summary>
-	public interface ITradingCentralTargetActionSheetContentViewModel : IViewModel
-	{
-		ITargetTradeViewModel TradeViewModel { get; }
-		string TargetTermString { get; }
-		string SymbolNameAndTargetPrice { get; }
-		string UserDateTimeString { get; }
-		IMobileCommand ShowDetailsCommand { get; }
-		IMobileCommand ShowSettingsCommand { get; }
-		/// <summary>
-		/// Activate and Deactivate only toggle the trade view model; the text fields keep
-		/// refreshing either way.
-		/// </summary>
-		void Activate();
-		void Deactivate();
-	}
-
 	public sealed class TradingCentralTargetActionSheetContentViewModel :
 		ViewModel,
 		ITradingCentralTargetActionSheetContentViewModel

@@ -16,19 +16,6 @@ using Mobile.ViewModels.Services;
 namespace Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet
 {
 	/// <summary>
-	/// Creates the action-sheet content. The caller provides the symbol, the target context and the
-	/// listener that is told after a trade.
-	/// </summary>
-	public interface ITradingCentralTargetActionSheetContentViewModelFactory
-	{
-		ITradingCentralTargetActionSheetContentViewModel Create(
-			ISymbolContext symbolContext,
-			ITargetContext<ITradingCentralTarget> targetContext,
-			ITargetTradeListener targetTradeListener
-		);
-	}
-
-	/// <summary>
 	/// Holds only shared services. Per-sheet state (symbol, target context and listener) arrives
 	/// through Create, so one instance can serve several sheets.
 	/// </summary>

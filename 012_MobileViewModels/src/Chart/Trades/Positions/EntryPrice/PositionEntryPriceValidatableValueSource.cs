@@ -1,4 +1,5 @@
 using Core.Container.Attributes;
+using Core.Tools.Threading;
 using Mobile.Domain.Trade.Calculations;
 using Mobile.Domain.Trading.Positions;
 using Mobile.Domain.ValueSources;
@@ -11,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice
     public class PositionEntryPriceValidatableValueSource : ValueSourcePerDependency<double?>,
         IPositionEntryPriceValidatableValueSource
     {
-        public PositionEntryPriceValidatableValueSource(IPosition position)
+        public PositionEntryPriceValidatableValueSource(IPosition position) : base(ThreadKind.Main)
         {
             _position = position;
             _position.Updated += OnPositionUpdated;

@@ -12,19 +12,6 @@ using Mobile.ViewModels.Chart.Services;
 namespace Mobile.ViewModels.Chart.Targets.Bbsp.Details.LongShort
 {
     /// <summary>
-    /// Builds one formatted-profit source per target sheet, from contexts that change with each
-    /// call.
-    /// </summary>
-    public interface IBbspTargetFormattedProfitValueSourceFactory
-    {
-        IBbspTargetFormattedProfitValueSource Create(
-            ISymbolContext symbolContext,
-            ITargetContext<IBbspTarget> targetContext,
-            ISizeContext sizeContext,
-            ITargetTradingDataProvider targetTradingDataProvider);
-    }
-
-    /// <summary>
     /// One factory per lifetime scope, so the formatters and the deposit asset provider it holds
     /// are shared by every source it creates. Each Create still returns a new source.
     /// </summary>

@@ -9,20 +9,6 @@ using Mobile.ViewModels.Chart.Targets.Common.ValueSources;
 namespace Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet.ValueSources
 {
 	/// <summary>
-	/// Builds the subtitle for a target's estimated profit. Every argument is passed on to the
-	/// profit estimate that the subtitle formats.
-	/// </summary>
-	public interface ITradingCentralTargetSubtitleValueSourceFactory
-	{
-		ITradingCentralTargetSubtitleValueSource Create(
-			ISymbolContext symbolContext,
-			ISizeContext sizeContext,
-			ITargetTradingDataProvider targetTradingDataProvider,
-			IValueSource<decimal?> priceValueSource,
-			ProfitSign profitSign);
-	}
-
-	/// <summary>
 	/// Chart-scoped. Pips formatting, the profit source factory and the deposit asset provider are
 	/// shared; symbol, size, trading data, price and sign differ for each subtitle.
 	/// </summary>

@@ -1,3 +1,4 @@
+using Core.Tools.Threading;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Trading.Positions;
 using Mobile.Domain.ValueSources;
@@ -13,6 +14,21 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details
         private readonly IDepositAssetProvider _depositAssetProvider;
         private readonly IMoneyFormatter _moneyFormatter;
         private readonly IPosition _position;
+
+        public ProfitFormattedWithPrefixValueSource(IPosition position, IDepositAssetProvider depositAssetProvider, IMoneyFormatter moneyFormatter)
+            : base(ThreadKind.Main)
+        {
+            _position = position;
+            _depositAssetProvider = depositAssetProvider;
+            _moneyFormatter = moneyFormatter;
+            _position.Recalculated += OnPositionRecalculated;
+        }
+
+        public override void Dispose()
+        {
+            _position.Recalculated -= OnPositionRecalculated;
+            base.Dispose();
+        }
 
         private void OnPositionRecalculated(IPosition position)
         {

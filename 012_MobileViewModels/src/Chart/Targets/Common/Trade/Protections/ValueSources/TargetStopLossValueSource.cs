@@ -1,4 +1,5 @@
 using System;
+using Core.Tools.Threading;
 using Mobile.Domain.Context;
 using Mobile.Domain.Traders;
 using Mobile.Domain.ValueSources;
@@ -13,6 +14,21 @@ namespace Mobile.ViewModels.Chart.Targets.Common.Trade.Protections.ValueSources
 		private readonly IPriceLimitValueSource _priceLimitValueSource;
 		private readonly ITargetTradingDataProvider _targetTradingDataProvider;
 		private readonly IContext<TradeSide> _tradeSideContext;
+
+		public TargetStopLossValueSource(ISymbolContext symbolContext, ITargetTradingDataProvider targetTradingDataProvider,
+			IStopLossPriceLimitValueSourceFactory priceLimitValueSourceFactory, IContext<TradeSide> tradeSideContext) : base(ThreadKind.Main)
+		{
+			_targetTradingDataProvider = targetTradingDataProvider;
+			_tradeSideContext = tradeSideContext;
+			_priceLimitValueSource = priceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext);
+			_priceLimitValueSource.Invalidated += PriceLimitsValueSourceOnInvalidated;
+		}
+
+		public override void Dispose()
+		{
+			_priceLimitValueSource.Invalidated -= PriceLimitsValueSourceOnInvalidated;
+			base.Dispose();
+		}
 
 		private void PriceLimitsValueSourceOnInvalidated()
 		{

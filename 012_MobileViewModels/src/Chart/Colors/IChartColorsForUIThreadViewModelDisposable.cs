@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Colors
+{
+    public interface IChartColorsForUIThreadViewModelDisposable : IChartColorsForUIThreadViewModel, IDisposable
+    {
+    }
+}

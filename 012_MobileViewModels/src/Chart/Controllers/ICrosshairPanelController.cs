@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Controllers
+{
+    public interface ICrosshairPanelController : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Ellipse
+{
+    public interface IEllipseInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.EquidistantPriceChannel
+{
+    public interface IEquidistantPriceChannelInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

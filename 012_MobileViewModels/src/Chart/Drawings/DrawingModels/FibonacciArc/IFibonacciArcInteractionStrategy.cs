@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciArc
+{
+    public interface IFibonacciArcInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

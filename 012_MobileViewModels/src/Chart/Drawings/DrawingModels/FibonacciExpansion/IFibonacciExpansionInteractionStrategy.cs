@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciExpansion
+{
+    public interface IFibonacciExpansionInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciFan
+{
+    public interface IFibonacciFanInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

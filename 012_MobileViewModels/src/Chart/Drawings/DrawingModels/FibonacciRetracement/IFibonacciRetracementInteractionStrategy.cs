@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciRetracement
+{
+    public interface IFibonacciRetracementInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciTimezones
+{
+    public interface IFibonacciTimezonesInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

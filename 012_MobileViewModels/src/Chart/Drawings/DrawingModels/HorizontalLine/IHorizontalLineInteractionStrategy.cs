@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.HorizontalLine
+{
+    public interface IHorizontalLineInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Pitchfork
+{
+    public interface IPitchforkInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Rectangle
+{
+    public interface IRectangleInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

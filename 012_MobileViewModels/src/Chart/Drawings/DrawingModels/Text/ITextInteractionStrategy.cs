@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Text
+{
+    public interface ITextInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

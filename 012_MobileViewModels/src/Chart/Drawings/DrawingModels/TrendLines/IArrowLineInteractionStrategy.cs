@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines
+{
+    public interface IArrowLineInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Triangle
+{
+    public interface ITriangleInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.VerticalLine
+{
+    public interface IVerticalLineInteractionStrategy : IRenderingModelInteractionStrategy
+    {
+    }
+}

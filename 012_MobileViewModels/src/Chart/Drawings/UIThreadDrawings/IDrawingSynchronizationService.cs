@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings
+{
+    public interface IDrawingSynchronizationService : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings
+{
+    public interface IUIThreadArrowLine : IUIThreadBeamBase
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
+{
+    public interface IPitchforkMessageStrategy : IDrawingTypeMessageHandler
+    {
+    }
+}

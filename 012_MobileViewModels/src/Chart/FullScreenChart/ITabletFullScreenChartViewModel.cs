@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.FullScreenChart
+{
+    public interface ITabletFullScreenChartViewModel : IFullScreenChartViewModelBase
+    {
+    }
+}

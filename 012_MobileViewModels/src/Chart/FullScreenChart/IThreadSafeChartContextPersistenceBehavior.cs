@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart
+{
+    public interface IThreadSafeChartContextPersistenceBehavior : IDisposable
+    {
+    }
+}

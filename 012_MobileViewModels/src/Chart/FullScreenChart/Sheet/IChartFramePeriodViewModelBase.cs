@@ -1,0 +1,9 @@
+using System;
+using Mobile.ViewModels.Base;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
+{
+    public interface IChartFramePeriodViewModelBase : IViewModel, IDisposable
+    {
+    }
+}

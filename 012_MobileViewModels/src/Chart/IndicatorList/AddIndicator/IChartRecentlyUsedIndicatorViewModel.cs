@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
+{
+    public interface IChartRecentlyUsedIndicatorViewModel : IIndicatorItemViewModelBase
+    {
+    }
+}

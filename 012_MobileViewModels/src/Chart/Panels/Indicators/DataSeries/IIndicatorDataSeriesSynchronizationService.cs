@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Panels.Indicators.DataSeries
+{
+    public interface IIndicatorDataSeriesSynchronizationService : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
+{
+    public interface IMainPanelScalePrecisionValueSource : IScalePrecisionValueSource
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Panels.Title
+{
+    public interface IMarketSnapshotValueUIThreadViewModel : IPanelValueViewModel, IDisposable
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.PriceAlerts
+{
+    public interface IAlertConditionValueSource : IValueSourcePerDependency<ConditionType>
+    {
+    }
+}

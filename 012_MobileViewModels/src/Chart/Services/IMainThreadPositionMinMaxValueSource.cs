@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.Services
+{
+    public interface IMainThreadPositionMinMaxValueSource : IValueSourcePerDependency<MinMax?>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using Mobile.ViewModels.Base;
+
+namespace Mobile.ViewModels.Chart.Settings.Parameters
+{
+    public interface IParameterViewModel : IViewModel, IDisposable
+    {
+    }
+}

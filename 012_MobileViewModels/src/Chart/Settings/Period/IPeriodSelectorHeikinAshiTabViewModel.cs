@@ -1,0 +1,9 @@
+using System;
+using Mobile.ViewModels.Base.Tabs;
+
+namespace Mobile.ViewModels.Chart.Settings.Period
+{
+    public interface IPeriodSelectorHeikinAshiTabViewModel : ITabViewModel, IDisposable
+    {
+    }
+}

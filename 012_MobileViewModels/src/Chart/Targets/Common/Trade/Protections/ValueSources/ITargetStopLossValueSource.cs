@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.Targets.Common.Trade.Protections.ValueSources
+{
+    public interface ITargetStopLossValueSource : IValueSourcePerDependency<decimal?>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Trades
+{
+    public interface IChartPriceScrollableCollectionController : IDisposable
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Mobile.Domain.Trading.Orders;
+using Mobile.ViewModels.Chart.Trades.PendingOrders;
+
+namespace Mobile.ViewModels.Chart.Trades
+{
+    public interface IOrderPrototypeEntryPriceViewModelFactory : ITradeEntryPriceViewModelFactory<IOrder, IPendingOrderEntryPriceViewModel>
+    {
+    }
+}

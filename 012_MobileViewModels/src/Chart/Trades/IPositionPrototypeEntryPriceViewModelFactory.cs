@@ -1,0 +1,9 @@
+using Mobile.Domain.Trading.Positions;
+using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
+
+namespace Mobile.ViewModels.Chart.Trades
+{
+    public interface IPositionPrototypeEntryPriceViewModelFactory : ITradeEntryPriceViewModelFactory<IPosition, IPositionEntryPriceViewModel>
+    {
+    }
+}

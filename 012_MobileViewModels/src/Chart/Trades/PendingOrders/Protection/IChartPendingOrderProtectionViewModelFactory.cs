@@ -1,0 +1,8 @@
+using Mobile.Domain.Protection;
+
+namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
+{
+    public interface IChartPendingOrderProtectionViewModelFactory : IChartProtectionViewModelFactoryBase<IPendingOrderProtection>
+    {
+    }
+}

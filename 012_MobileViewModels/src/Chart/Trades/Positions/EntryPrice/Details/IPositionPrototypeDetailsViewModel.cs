@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details
+{
+    public interface IPositionPrototypeDetailsViewModel : IPositionDetailsViewModel
+    {
+    }
+}

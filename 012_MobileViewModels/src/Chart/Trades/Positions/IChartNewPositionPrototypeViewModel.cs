@@ -1,0 +1,10 @@
+using System;
+using Mobile.Domain.Trading.Positions;
+using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
+
+namespace Mobile.ViewModels.Chart.Trades.Positions
+{
+    public interface IChartNewPositionPrototypeViewModel : IChartTradeViewModel<IPositionEntryPriceViewModel, IPosition>, IDisposable
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.Trades.Positions.Protection.Details
+{
+    public interface IProtectionProfitFormattedWithPrefixValueSource : IValueSourcePerDependency<string>
+    {
+    }
+}
