@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Core.Binding.Core;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Analytic;

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Base.Tabs
 	/// </summary>
 	public abstract class TabbedPageViewModel<TInitParameter, TTabKind> :
 		PageViewModel<TInitParameter>,
-		ITabbedPageViewModel
+		ITabbedPageViewModel, ICurrentCultureChangedListener
 		where TInitParameter : TabbedViewModelInitParameters<TTabKind>, new()
 		where TTabKind : struct
 	{

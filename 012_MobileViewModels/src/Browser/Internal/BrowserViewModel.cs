@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Browser.Internal
 			Title = title;
 			// The callback runs on every URL the web view reports, and it is the only path that
 			// closes this screen automatically.
-			_currentWebViewUrlField = MobileThreadSafeFields.CreateMutable(this, OnCurrentWebViewUrlChanged);
+			_currentWebViewUrlField = MobileThreadSafeFields.CreateMutable<string>(this, OnCurrentWebViewUrlChanged);
 			GoBackViewInteraction = viewInteractionFactory.Create();
 			_canGoBack = MobileThreadSafeFields.CreateMutable(this, false);
 		}

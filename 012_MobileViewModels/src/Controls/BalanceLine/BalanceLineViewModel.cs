@@ -381,7 +381,7 @@ namespace Mobile.ViewModels.Controls.BalanceLine
         }
     }
 
-    public interface IBalanceLinePageViewModel : IViewModel
+    public interface IBalanceLinePageViewModel : IViewModel, IDisposable
     {
     }
 }

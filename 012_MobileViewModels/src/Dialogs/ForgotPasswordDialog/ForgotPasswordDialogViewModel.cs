@@ -41,7 +41,7 @@ namespace Mobile.ViewModels.Dialogs.ForgotPasswordDialog
 
             // Each email change re-raises CanExecuteChanged, so the submit button follows the
             // validator as the user types.
-            _email = MobileThreadSafeFields.CreateMutable(this, () =>
+            _email = MobileThreadSafeFields.CreateMutable<string>(this, () =>
             {
                 SubmitCommand.RaiseCanExecuteChanged();
             });

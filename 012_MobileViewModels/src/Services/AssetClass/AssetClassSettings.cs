@@ -57,13 +57,13 @@ namespace Mobile.ViewModels.Services.AssetClass
         {
             get
             {
-                // With no stored entry, the default is trade mode when the class trades in lots,
-                // and spread betting otherwise.
+                // With no stored entry, the default is lots when the class trades in lots, and
+                // units otherwise.
                 return _assetsSettingsMemento.AssetClasses.GetOrCreateItem(
                         _assetClass.Id,
                         id => new TradingModeMemento
                         {
-                            AssetClassTradingMode = _assetClass.TradeInLots ? AssetClassTradingMode.TradeMode : AssetClassTradingMode.SpreadBetting
+                            AssetClassTradingMode = _assetClass.TradeInLots ? AssetClassTradingMode.Lots : AssetClassTradingMode.Units
                         })
                        .AssetClassTradingMode;
             }

@@ -14,6 +14,6 @@ namespace Mobile.ViewModels.Services.AutoConnect
         /// </summary>
         IDisposable Pause();
 
-        event Action<Error> LoginFailed;
+        event Action<Domain.Connection.Error> LoginFailed;
     }
 }

@@ -4,6 +4,7 @@ using Core.Container.Attributes;
 using Core.Tools.Extensions;
 using Core.Tools.TimeoutHelpers;
 using Mobile.ViewModels.Base;
+using Mobile.ViewModels.ErrorScreens;
 using Mobile.ViewModels.ErrorScreens.BrokerSiteIsNotAvailable;
 using Mobile.ViewModels.ErrorScreens.InternetDisconnected;
 using Mobile.ViewModels.Services.Navigation;

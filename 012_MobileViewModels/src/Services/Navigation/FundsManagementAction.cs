@@ -15,6 +15,7 @@ namespace Mobile.ViewModels.Services.Navigation
 		OpenDemoDepositBrokerOAuth,
 		OpenLiveWithdrawalBrokerOAuth,
 		OpenLiveDepositBrokerOAuth,
-		Fallback
+		Fallback,
+		None
 	}
 }

@@ -288,7 +288,7 @@ namespace Mobile.ViewModels.Symbols.Trade
                                                           _stopLimitRangeContext.Value),
                     TaskCompletionSource = taskCompletionSource,
                     BackButton = createOrderTabKind == CreateOrderTabKind.Market
-                        ? BackButtonType.Close
+                        ? BackButtonType.Back
                         : BackButtonType.Cancel
                 });
 

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
     /// <summary>
     /// Exposes the referral volume rows as a UI-thread collection.
     /// </summary>
-    public interface IGroupVolumeViewModel : IViewModel
+    public interface IGroupVolumeViewModel : IViewModel, System.IDisposable
     {
         UIThreadCollection<IReferralVolumeViewModel> Items { get; }
     }

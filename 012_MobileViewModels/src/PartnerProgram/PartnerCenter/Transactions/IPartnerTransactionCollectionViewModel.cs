@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Controls.Progress;
-using Mobile.ViewModels.TradeWatch.Transactions;
+using Mobile.ViewModels.Apps.TradeApp.Transactions;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions
 {

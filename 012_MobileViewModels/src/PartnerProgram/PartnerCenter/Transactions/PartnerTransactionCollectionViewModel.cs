@@ -9,7 +9,7 @@ using Mobile.ViewModels.Controls.Progress;
 using Mobile.ViewModels.Controls.VolumeCount;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter;
-using Mobile.ViewModels.TradeWatch.Transactions;
+using Mobile.ViewModels.Apps.TradeApp.Transactions;
 using Mobile.Domain.Trade;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Transactions;

@@ -71,7 +71,7 @@ public class NavigationService : INavigationServiceInternal
     this.TrySetSelectedApp(backStackItem.ViewModelType);
   }
 
-  public void SetBackStack(Type viewModelType, object parameter = null) => this.SetBackStack((IBackStackConfiguration) new BackStackConfiguration(new BackStackConfigurationItem(viewModelType, parameter)));
+  public void SetBackStack(Type viewModelType, object parameter = null) => this.SetBackStack((IBackStackConfiguration) new BackStackConfiguration(new[] { new BackStackConfigurationItem(viewModelType, parameter) }));
 
   public void TryDisposeAndClose(INavigatableViewModel fullScreenViewModel)
   {

@@ -7,7 +7,6 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Base.Navigation;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Dialogs.Base;
 

@@ -44,7 +44,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties
             IsDefaultValueValid = !base.GetErrors().HasAny;
         }
 
-        protected override IErrors GetErrors() => _isDirty ? base.GetErrors() : Errors.Empty();
+        protected override IErrors GetErrors() => _isDirty ? base.GetErrors() : Mobile.ViewModels.Validation.Errors.Empty();
 
         public DateTime DefaultValue { get; }
 

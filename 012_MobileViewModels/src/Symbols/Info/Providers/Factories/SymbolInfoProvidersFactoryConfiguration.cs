@@ -1,3 +1,4 @@
+using Core.Tools.Annotations;
 using System.Collections.Generic;
 using Core.Container;
 using Core.Container.Attributes;

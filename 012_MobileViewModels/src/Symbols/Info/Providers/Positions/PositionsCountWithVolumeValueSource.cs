@@ -1,3 +1,4 @@
+using Core.Tools.Annotations;
 using System.Linq;
 using Core.Container.Attributes;
 using Core.Tools.Threading;

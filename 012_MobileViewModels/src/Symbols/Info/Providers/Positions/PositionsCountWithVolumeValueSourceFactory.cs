@@ -1,3 +1,4 @@
+using Core.Tools.Annotations;
 using Core.Container.Attributes;
 using Mobile.Domain.Context;
 using Mobile.Domain.Trading.Positions;

@@ -1,3 +1,4 @@
+using Core.Tools.Annotations;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Accounts
+{
+    public interface ITradingAccountViewModelValidator : Mobile.ViewModels.Validation.IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Accounts.ValueSources
+{
+    public interface IIsCreatingAnyTradingAccountValueSource : Mobile.Domain.ValueSources.IValueSource<bool>, IDisposable
+    {
+    }
+}

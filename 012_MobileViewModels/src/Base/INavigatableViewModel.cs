@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Services.Analytic;
+
+namespace Mobile.ViewModels.Base
+{
+    public interface INavigatableViewModel : ITitleProvider, IAnalyticIdProvider
+    {
+    }
+}

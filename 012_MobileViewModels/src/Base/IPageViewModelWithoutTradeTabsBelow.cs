@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Base
+{
+    public interface IPageViewModelWithoutTradeTabsBelow : INavigatableViewModel
+    {
+    }
+}

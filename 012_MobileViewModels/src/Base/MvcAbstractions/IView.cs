@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Base.MvcAbstractions
+{
+    public interface IView
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.CId
+{
+    public interface ICIdAccountRegistrationObserver : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.CId.Solsato
+{
+    public interface ISolsatoCIdCreateAccountViewModelValidator : ICIdCreateAccountViewModelValidator
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Commands.Async
+{
+    public interface IAsyncMobileRelayCommand : IAsyncMobileCommand
+    {
+    }
+}

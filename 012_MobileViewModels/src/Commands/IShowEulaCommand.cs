@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Commands
+{
+    public interface IShowEulaCommand : Core.Binding.Core.IMobileCommand
+    {
+    }
+}

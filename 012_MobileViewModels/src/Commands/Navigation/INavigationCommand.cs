@@ -1,0 +1,8 @@
+using Core.Binding.Core;
+
+namespace Mobile.ViewModels.Commands.Navigation
+{
+    public interface INavigationCommand : IMobileCommand
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using Core.Container;
+using Core.Container.Attributes;
+using Mobile.Domain.Context;
+using Mobile.Domain.Extensions;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
+using Mobile.ViewModels.Validation;
+using Mobile.ViewModels.Validation.MinMax;
+using System;
+
+namespace Mobile.ViewModels.Controls.Base.MarketRange
+{
+    public interface ISlippageInPipsValidator
+    {
+        string SlippageInPipsIsValid(decimal rangeInPips, decimal? price, Domain.Symbols.DigitsInfo digitsInfo);
+    }
+}

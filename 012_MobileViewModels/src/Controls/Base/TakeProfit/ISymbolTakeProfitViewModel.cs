@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Controls.Base.TakeProfit
+{
+    public interface ISymbolTakeProfitViewModel : IDisposable
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Core.Tools.System;
+using System;
+
+namespace Mobile.ViewModels.Controls.ColorPicker.Custom.ColorArea
+{
+    public interface IColorAreaViewModel : IDisposable
+    {
+        Argb CurrentArgb { get; }
+        Argb MainArgb { get; }
+    }
+}

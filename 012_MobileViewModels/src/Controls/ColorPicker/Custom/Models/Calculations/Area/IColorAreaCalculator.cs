@@ -1,0 +1,7 @@
+
+namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Area
+{
+    public interface IColorAreaCalculator
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.ColorParts
+{
+    public enum ColorPart
+    {
+        Red,
+        Green,
+        Blue
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Controls.Input
+{
+    public interface INumericValidatorParametersProvider
+    {
+        int MaxDigitsAfterDot { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.Controls.ListOption
+{
+    public interface IListOptionViewModelWithValue<out TValue> : IListOptionViewModel, IDisposable
+    {
+        TValue Value { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.Controls.ListOption
+{
+    public interface IListOptionViewModelsFactory
+    {
+        IListOptionViewModelWithValue<TValue> Create<TValue>(Func<string> titleGetter, TValue value, bool isDisabled);
+    }
+}

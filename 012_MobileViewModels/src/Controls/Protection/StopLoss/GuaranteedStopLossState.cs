@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Controls.Protection.StopLoss
+{
+    public enum GuaranteedStopLossState
+    {
+        None,
+        Disabled,
+        FullAccess
+    }
+}

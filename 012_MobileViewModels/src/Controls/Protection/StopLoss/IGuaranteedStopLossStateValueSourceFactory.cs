@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.Controls.Protection.StopLoss
+{
+    public interface IGuaranteedStopLossStateValueSourceFactory
+    {
+        IGuaranteedStopLossStateValueSource Create(IIsGuaranteedStopLossAllowedValueSource isGuaranteedStopLossAllowedValueSource);
+        IGuaranteedStopLossStateValueSource CreateForModifyPosition(IIsGuaranteedStopLossAllowedValueSource isGuaranteedStopLossAllowedValueSource);
+    }
+}

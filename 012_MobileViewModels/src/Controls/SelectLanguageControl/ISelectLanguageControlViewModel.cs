@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Controls.SelectLanguageControl
+{
+    public interface ISelectLanguageControlViewModel : IDisposable
+    {
+    }
+}

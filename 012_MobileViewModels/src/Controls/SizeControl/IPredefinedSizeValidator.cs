@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Controls.SizeControl
+{
+    public interface IPredefinedSizeValidator
+    {
+        bool IsValid(decimal value);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Controls.SizeControl
+{
+    public interface ISizeViewModelValidator : Mobile.ViewModels.Validation.IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using Core.Container;
+using Mobile.Domain.Context;
+using Mobile.Domain.Sizes;
+using Mobile.Domain.Symbols;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence;
+using Mobile.ViewModels.Controls.SizeControl.PredefinedSizes;
+using Mobile.ViewModels.Symbols;
+using Mobile.ViewModels.Validation;
+using Mobile.ViewModels.ValueSources.Threading;
+using System;
+
+namespace Mobile.ViewModels.Controls.SizeControl.LotsControl
+{
+    public interface ILotsViewModel : ISizeValuesViewModel
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Controls.SizeControl
+{
+    public static class SizeCountViewModelPropertyNames
+    {
+        public const string Value = nameof(Value);
+    }
+}

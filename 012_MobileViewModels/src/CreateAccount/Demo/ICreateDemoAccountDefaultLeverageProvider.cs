@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.CreateAccount.Demo
+{
+    public interface ICreateDemoAccountDefaultLeverageProvider : ICreateAccountDefaultLeverageProvider
+    {
+        int? Leverage { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using Mobile.ViewModels.Base;
+using System;
+
+namespace Mobile.ViewModels.CreateAccount.Elronex
+{
+    public interface IElronexCreateAccountViewModel : INavigatableViewModel, IDisposable
+    {
+        string AnalyticScreenId { get; }
+        string Title { get; }
+    }
+}

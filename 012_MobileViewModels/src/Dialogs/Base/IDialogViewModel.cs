@@ -1,0 +1,7 @@
+using Mobile.ViewModels.Base;
+namespace Mobile.ViewModels.Dialogs.Base
+{
+    public interface IDialogViewModel : INavigatableViewModel
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Dialogs.Base
+{
+    public interface IModalConfirmationDialogFragmentViewModel
+    {
+        string AnalyticScreenId { get; }
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.ViewModels.ErrorScreens.BrokerSiteIsNotAvailable
+{
+    public interface IBrokerSiteIsNotAvailableErrorScreenWithHiddenBarViewModel
+    {
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.ViewModels.ErrorScreens.InternetDisconnected
+{
+    public interface IInternetDisconnectedErrorScreenWithHiddenBarViewModel
+    {
+    }
+}

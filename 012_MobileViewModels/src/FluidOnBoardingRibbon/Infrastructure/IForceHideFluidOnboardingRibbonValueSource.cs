@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
+{
+
+    public interface IForceHideFluidOnboardingRibbonValueSource : Mobile.Domain.ValueSources.IValueSource<bool>, IDisposable
+    {
+    }
+}

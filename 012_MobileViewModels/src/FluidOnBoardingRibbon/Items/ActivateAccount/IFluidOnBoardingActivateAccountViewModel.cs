@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.ActivateAccount
+{
+
+    public interface IFluidOnBoardingActivateAccountViewModel
+    {
+        FluidOnBoardingColor? Color { get; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.AppleHiddenEmailForbidden
+{
+    using Core.Binding.Core;
+    using Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure;
+
+    public interface IAppleHiddenEmailViewModel : IDisposable
+    {
+        IMobileCommand TryToExecuteOnBoardingCommand { get; }
+        IMobileCommand HideOnBoardingCommand { get; }
+        string Title { get; }
+        FluidOnboardingRibbonState State { get; }
+        FluidOnBoardingColor? Color { get; }
+    }
+}

@@ -1,0 +1,15 @@
+using Core.Binding.Core;
+using Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure;
+using System;
+
+namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.OAuthRibbonRule
+{
+    public interface IFluidOnBoardingOAuthRibbonRuleViewModel : IDisposable
+    {
+        IMobileCommand TryToExecuteOnBoardingCommand { get; }
+        IMobileCommand HideOnBoardingCommand { get; }
+        string Title { get; }
+        FluidOnboardingRibbonState State { get; }
+        FluidOnBoardingColor? Color { get; }
+    }
+}

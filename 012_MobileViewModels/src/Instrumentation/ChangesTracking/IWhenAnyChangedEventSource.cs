@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Instrumentation.ChangesTracking
+{
+    public interface IWhenAnyChangedEventSource : IChangedEventSource, IDisposable
+    {
+    }
+}

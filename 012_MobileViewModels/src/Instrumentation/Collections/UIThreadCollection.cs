@@ -1,0 +1,75 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Threading;
+using Core.Tools.Threading;
+
+namespace Mobile.ViewModels.Instrumentation.Collections
+{
+    /// <summary>
+    /// Keeps a snapshot of the source. A change of the source (collection change or
+    /// IViewModelCollection.Changed) is copied over on the UI thread, followed by a Reset.
+    /// </summary>
+    public class UIThreadCollection<T> : IUIThreadCollection<T>
+    {
+        private readonly IUIThreadDispatcher _uiThreadDispatcher;
+        private readonly IEnumerable<T> _source;
+        private readonly CancellationTokenSource _cancellationTokenSource = new CancellationTokenSource();
+        private List<T> _items;
+
+        public UIThreadCollection(IUIThreadDispatcher uiThreadDispatcher, IEnumerable<T> source)
+        {
+            _uiThreadDispatcher = uiThreadDispatcher;
+            _source = source;
+            _items = source.ToList();
+            if (source is INotifyCollectionChanged notifyCollectionChanged)
+            {
+                notifyCollectionChanged.CollectionChanged += OnSourceCollectionChanged;
+            }
+            else if (source is IViewModelCollection<T> viewModelCollection)
+            {
+                viewModelCollection.Changed += OnSourceChanged;
+            }
+        }
+
+        public event NotifyCollectionChangedEventHandler CollectionChanged;
+
+        public int Count => _items.Count;
+
+        public T this[int index] => _items[index];
+
+        public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        private void OnSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            OnSourceChanged();
+        }
+
+        private void OnSourceChanged()
+        {
+            _uiThreadDispatcher.ExecuteAsync(Refresh, DispatcherPriority.Middle, _cancellationTokenSource.Token);
+        }
+
+        private void Refresh()
+        {
+            _items = _source.ToList();
+            CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
+        public void Dispose()
+        {
+            _cancellationTokenSource.Cancel();
+            if (_source is INotifyCollectionChanged notifyCollectionChanged)
+            {
+                notifyCollectionChanged.CollectionChanged -= OnSourceCollectionChanged;
+            }
+            else if (_source is IViewModelCollection<T> viewModelCollection)
+            {
+                viewModelCollection.Changed -= OnSourceChanged;
+            }
+        }
+    }
+}

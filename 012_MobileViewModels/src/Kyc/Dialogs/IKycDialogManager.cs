@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Kyc.Dialogs
+{
+    public interface IKycDialogManager : IDisposable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.ViewModels.Kyc.Properties.Editable.BooleanProperties
+{
+    public interface IKycProfileBooleanPropertyViewModel : IKycProfileEditablePropertyViewModel<bool>
+    {
+    }
+}

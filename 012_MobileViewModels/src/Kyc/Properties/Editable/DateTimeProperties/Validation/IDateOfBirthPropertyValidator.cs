@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validation
+{
+    public interface IDateOfBirthPropertyValidator : Mobile.ViewModels.Validation.IAbstractValidator
+    {
+    }
+}

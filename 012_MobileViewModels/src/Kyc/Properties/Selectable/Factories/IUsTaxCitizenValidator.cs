@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Kyc.Properties.Selectable.Factories
+{
+    public interface IUsTaxCitizenValidator : Mobile.ViewModels.Validation.IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.AttachmentHandler
+{
+    public interface IKycAttachmentHandler
+    {
+    }
+}

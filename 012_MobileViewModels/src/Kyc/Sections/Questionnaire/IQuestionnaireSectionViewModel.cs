@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Kyc.Sections.Questionnaire
+{
+    public interface IQuestionnaireSectionViewModel : IKycProfileSectionViewModel, IDisposable
+    {
+    }
+}

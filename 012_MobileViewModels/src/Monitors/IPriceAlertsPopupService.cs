@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Monitors
+{
+    public interface IPriceAlertsPopupService : IDisposable
+    {
+    }
+}

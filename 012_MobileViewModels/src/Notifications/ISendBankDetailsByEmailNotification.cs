@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.Notifications
+{
+    public interface ISendBankDetailsByEmailNotification
+    {
+        string Caption { get; }
+        string Description { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Notifications.PopupNotifications
+{
+    public interface ITradePopupsSupervisor : IDisposable
+    {
+    }
+}

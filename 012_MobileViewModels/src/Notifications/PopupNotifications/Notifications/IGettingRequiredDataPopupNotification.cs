@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.Notifications.PopupNotifications.Notifications
+{
+    public interface IGettingRequiredDataPopupNotification
+    {
+        string Caption { get; }
+        string Description { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using Mobile.Domain.PopupNotifications;
+
+namespace Mobile.ViewModels.Notifications.PopupNotifications.Notifications.Trading
+{
+    public interface IPendingOrderPartiallyFilledNotification : IPopupNotification
+    {
+        string Description { get; }
+        string Caption { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using Mobile.Domain.PopupNotifications;
+
+namespace Mobile.ViewModels.Notifications.PopupNotifications.Notifications.Trading
+{
+    public interface IPendingOrderShortTradingNotAllowedNotification : IPopupNotification
+    {
+        string Caption { get; }
+        string Description { get; }
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.ViewModels.Orders.Create.Pending.Strategies
+{
+    public interface INewLimitOrderStrategy
+    {
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.ViewModels.Orders.Create.Persistence
+{
+    public interface INewOrdersVolumePersistenceService
+    {
+    }
+}

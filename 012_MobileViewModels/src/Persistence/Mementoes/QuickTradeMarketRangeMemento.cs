@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Persistence.Mementoes
+{
+    public class QuickTradeMarketRangeMemento : MarketRangeViewModelMemento
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Mobile.Domain.Services.Files;
+using System.Threading.Tasks;
+
+namespace Mobile.ViewModels.Services.Files.Compressors
+{
+    public interface IDummyFileCompressor
+    {
+        Task<IFile> CompressAsync(IFile file);
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Services
+{
+    public interface IOnTradingAccountDisableDisconnectionService : IDisposable
+    {
+    }
+}

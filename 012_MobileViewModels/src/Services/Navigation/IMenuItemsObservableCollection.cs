@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using Mobile.ViewModels.Apps.Menu.Items;
+
+namespace Mobile.ViewModels.Services.Navigation
+{
+    public interface IMenuItemsObservableCollection : IEnumerable<IMenuItemViewModelBase>, INotifyCollectionChanged, IDisposable
+    {
+    }
+}

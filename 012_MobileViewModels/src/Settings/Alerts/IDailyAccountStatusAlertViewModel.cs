@@ -1,0 +1,7 @@
+
+namespace Mobile.ViewModels.Settings.Alerts
+{
+    public interface IDailyAccountStatusAlertViewModel
+    {
+    }
+}

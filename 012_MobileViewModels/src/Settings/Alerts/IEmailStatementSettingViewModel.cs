@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.ViewModels.Settings.Alerts
+{
+    public interface IEmailStatementSettingViewModel : IDisposable
+    {
+        string Subtitle { get; }
+        string Title { get; }
+        bool IsEnabled { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Settings.Alerts
+{
+    public interface IStopOutEmailAlertViewModel : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Settings.ContactForm
+{
+    public interface IContactFormViewModelValidator : Mobile.ViewModels.Validation.IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Settings.QuickTrade.Elronex
+{
+    public interface IElronexQuickTradeSettingsTabViewModel : IDisposable
+    {
+    }
+}

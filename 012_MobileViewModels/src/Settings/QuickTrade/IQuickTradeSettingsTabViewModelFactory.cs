@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Settings.QuickTrade
+{
+    public interface IQuickTradeSettingsTabViewModelFactory
+    {
+        IQuickTradeSettingsTabViewModel Create();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Settings.QuickTrade.Validation
+{
+    public interface IQuickTradeStopLossViewModelValidator : Mobile.ViewModels.Validation.IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Settings.QuickTrade.Validation
+{
+    public interface IQuickTradeTakeProfitViewModelValidator : Mobile.ViewModels.Validation.IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mobile.ViewModels.Settings.Tabs
+{
+    public enum SettingTabKind
+    {
+        Assets,
+        General,
+        Alerts,
+        QuickTrade
+    }
+}

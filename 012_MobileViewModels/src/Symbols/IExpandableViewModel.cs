@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols
+{
+    public interface IExpandableViewModel : IDisposable
+    {
+        bool IsExpanded { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols
+{
+    public interface ISymbolFuturesSettingsValueViewModel : IDisposable
+    {
+        string Value { get; }
+        string Title { get; }
+        void OnUpdated();
+    }
+}

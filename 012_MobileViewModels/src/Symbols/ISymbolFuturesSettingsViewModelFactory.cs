@@ -1,0 +1,10 @@
+using Mobile.Domain.Symbols;
+
+namespace Mobile.ViewModels.Symbols
+{
+    public interface ISymbolFuturesSettingsViewModelFactory
+    {
+        ISymbolFuturesSettingsValueViewModel CreateExpirationDateTimeInMinutesViewModel(ISymbol symbol);
+        ISymbolFuturesSettingsValueViewModel CreateLastTradeDateTimeInMinutesViewModel(ISymbol symbol);
+    }
+}

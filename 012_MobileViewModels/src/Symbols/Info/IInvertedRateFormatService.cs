@@ -1,0 +1,9 @@
+using Mobile.Domain.Symbols;
+
+namespace Mobile.ViewModels.Symbols.Info
+{
+    public interface IInvertedRateFormatService
+    {
+        string FormatInvertedPrice(ISymbol symbolModel, decimal originalValue);
+    }
+}

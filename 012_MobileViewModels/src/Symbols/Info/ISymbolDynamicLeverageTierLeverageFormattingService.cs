@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Symbols.Info
+{
+    public interface ISymbolDynamicLeverageTierLeverageFormattingService
+    {
+        string Format(decimal leverage);
+    }
+}

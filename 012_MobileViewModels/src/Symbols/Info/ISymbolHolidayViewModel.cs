@@ -1,0 +1,10 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols.Info
+{
+    public interface ISymbolHolidayViewModel : IDisposable
+    {
+        string Name { get; }
+        void OnSecondPassed();
+    }
+}

@@ -1,0 +1,11 @@
+using Mobile.ViewModels.ValueSources;
+using System;
+
+namespace Mobile.ViewModels.Symbols.Info
+{
+    public interface ISymbolPropertyViewModel : IDisposable
+    {
+        IValueSourceViewModel<string?> Header { get; }
+        IValueSourceViewModel<string?> ValueSource { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols.Info
+{
+    public interface ISymbolTradingIntervalViewModel : IDisposable
+    {
+        string Comment { get; }
+    }
+}

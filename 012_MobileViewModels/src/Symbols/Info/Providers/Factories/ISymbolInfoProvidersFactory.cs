@@ -1,0 +1,10 @@
+using Mobile.Domain.Context;
+using System.Collections.Generic;
+
+namespace Mobile.ViewModels.Symbols.Info.Providers.Factories
+{
+    public interface ISymbolInfoProvidersFactory
+    {
+        IEnumerable<ISymbolPropertiesProvider> Create(ISymbolContext symbolContext);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Symbols.Info.Providers.Fix
+{
+    public interface ISymbolFixPropertiesProvider : ISymbolPropertiesProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Symbols.Info.Providers
+{
+    public interface IStopLossTakeProfitPropertiesProvider : ISymbolPropertiesProvider
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols.Info.Providers.Positions
+{
+    public interface IPositionsCountWithVolumeValueSource : IDisposable
+    {
+        void OnCollectionChanged();
+    }
+}

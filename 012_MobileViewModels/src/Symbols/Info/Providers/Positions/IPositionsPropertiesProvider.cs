@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Symbols.Info.Providers.Positions
+{
+    public interface IPositionsPropertiesProvider : ISymbolPropertiesProvider
+    {
+    }
+}

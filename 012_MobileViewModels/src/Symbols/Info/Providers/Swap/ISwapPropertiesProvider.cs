@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Symbols.Info.Providers.Swap
+{
+    public interface ISwapPropertiesProvider : ISymbolPropertiesProvider
+    {
+    }
+}

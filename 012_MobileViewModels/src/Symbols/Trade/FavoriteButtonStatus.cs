@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.Symbols.Trade
+{
+    public enum FavoriteButtonStatus
+    {
+        Enabled,
+        Disabled
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols.Trade
+{
+
+    public interface ISymbolTradeHeaderViewModel : IDisposable
+    {
+        void Activate();
+        void Deactivate();
+    }
+}

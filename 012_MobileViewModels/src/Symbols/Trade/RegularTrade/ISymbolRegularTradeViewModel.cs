@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols.Trade.RegularTrade
+{
+    public interface ISymbolRegularTradeViewModel : IDisposable
+    {
+    }
+}

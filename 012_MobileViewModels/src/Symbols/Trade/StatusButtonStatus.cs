@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.Symbols.Trade
+{
+    public enum StatusButtonStatus
+    {
+        Enabled,
+        Disabled
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.TestTools.BugTemplate
+{
+    public interface IBugTemplateLinkService
+    {
+        String CreateBugTemplateLink();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.BugTemplate
+{
+    public interface IShareBugTemplateLinkCommand : Core.Binding.Core.IMobileCommand
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.BugTemplate
+{
+    public interface IShowPromptReviewDialogCommand : Core.Binding.Core.IMobileCommand
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Mobile.ViewModels.TestTools.GC
+{
+    public interface ICollectGarbageTestToolService
+    {
+        Task CollectGarbageAsync();
+    }
+}

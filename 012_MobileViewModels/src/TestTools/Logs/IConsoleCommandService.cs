@@ -1,0 +1,7 @@
+
+namespace Mobile.ViewModels.TestTools.Logs
+{
+    public interface IConsoleCommandService
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.TestTools.MemoryTraffic
+{
+    public interface IMemoryTrafficReportTestToolViewModel : IDisposable
+    {
+        string Title { get; }
+    }
+}

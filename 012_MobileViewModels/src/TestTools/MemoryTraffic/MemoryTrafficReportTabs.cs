@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.TestTools.MemoryTraffic
+{
+    public enum MemoryTrafficReportTabs
+    {
+        Allocations,
+        UnboundViewModels
+    }
+}

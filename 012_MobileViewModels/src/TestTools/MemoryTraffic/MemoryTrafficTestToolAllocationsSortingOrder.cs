@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.TestTools.MemoryTraffic
+{
+    public enum MemoryTrafficTestToolAllocationsSortingOrder
+    {
+        ByRemainingCount,
+        ByAllocatedCount
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.NewBPA
+{
+    public interface IDownloadNewBpaProxyListCommand : Core.Binding.Core.IMobileCommand
+    {
+    }
+}

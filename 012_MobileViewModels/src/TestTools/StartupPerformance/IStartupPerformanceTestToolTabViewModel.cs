@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.TestTools.StartupPerformance
+{
+    public interface IStartupPerformanceTestToolTabViewModel : IStartupPerformanceTabViewModel
+    {
+        double TotalElapsedSeconds { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mobile.ViewModels.TestTools.StartupPerformance
+{
+    public enum StartupPerformanceTabs
+    {
+        FullLog,
+        CriticalEvents,
+        ContainerEvents,
+        Hotspots,
+        UIEvents,
+        BootstrapEvents
+    }
+}

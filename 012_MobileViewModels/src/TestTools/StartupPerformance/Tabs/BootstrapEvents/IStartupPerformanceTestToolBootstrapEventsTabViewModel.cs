@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.BootstrapEvents
+{
+    public interface IStartupPerformanceTestToolBootstrapEventsTabViewModel : IStartupPerformanceTestToolTabViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.CriticalEvents
+{
+    public interface IStartupPerformanceTestToolCriticalEventsTabViewModel : IStartupPerformanceTestToolTabViewModel
+    {
+    }
+}

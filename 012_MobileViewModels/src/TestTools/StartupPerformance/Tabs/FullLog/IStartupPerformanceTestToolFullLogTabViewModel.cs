@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.FullLog
+{
+    public interface IStartupPerformanceTestToolFullLogTabViewModel : IStartupPerformanceTabViewModel
+    {
+        string FullLog { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.TestTools.TroubleshootingClickCommand
+{
+    public interface ISendTroubleshootingOnSpecificDeviceRotationsService : IDisposable
+    {
+    }
+}

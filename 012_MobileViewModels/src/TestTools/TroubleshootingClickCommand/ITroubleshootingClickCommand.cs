@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.TroubleshootingClickCommand
+{
+    public interface ITroubleshootingClickCommand : Core.Binding.Core.IMobileCommand
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.Tutorial
+{
+    public interface IResetTutorialCommand : Core.Binding.Core.IMobileCommand
+    {
+    }
+}

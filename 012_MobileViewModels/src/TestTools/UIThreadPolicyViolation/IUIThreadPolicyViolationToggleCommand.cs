@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.UIThreadPolicyViolation
+{
+    public interface IUIThreadPolicyViolationToggleCommand : Core.Binding.Core.IMobileCommand
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Tutorial
+{
+    public interface ITutorialViewModelFactory
+    {
+        ITutorialViewModel Create();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Tutorial.StepViewModels
+{
+    public interface IOpenPositionTabForTutorialService
+    {
+        void MoveToPositionTab();
+    }
+}

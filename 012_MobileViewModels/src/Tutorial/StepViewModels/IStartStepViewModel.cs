@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Tutorial.StepViewModels
+{
+    public interface IStartStepViewModel : ITutorialStepViewModel
+    {
+    }
+}

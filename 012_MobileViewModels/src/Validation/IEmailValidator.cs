@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Validation
+{
+    public interface IEmailValidator
+    {
+        string TryToGetErrorMessage(string email);
+    }
+}

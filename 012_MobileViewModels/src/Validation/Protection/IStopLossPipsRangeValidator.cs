@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Validation.Protection
+{
+    public interface IStopLossPipsRangeValidator
+    {
+        string GetErrorFor(decimal pipsValue);
+    }
+}

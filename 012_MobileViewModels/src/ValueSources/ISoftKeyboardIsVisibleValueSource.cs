@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.ValueSources
+{
+    public interface ISoftKeyboardIsVisibleValueSource : IDisposable
+    {
+        bool Value { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mobile.ViewModels.WhatsNew
+{
+    public enum WhatsNewIconType
+    {
+        AlgoTrading,
+        OverlayIndicators,
+        ChartScroll,
+        SymbolSelectorOnChart
+    }
+}
