@@ -1,19 +1,14 @@
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Blotter
 {
     [ProtoContract()]
-    [DebuggerDisplay("AllTimeTWRoi:{AllTimeTWRoi};DepositCurrency:{DepositCurrency};ManagementFee:{ManagementFee};MinInvestment:{MinInvestment};MinInvestmentInUsd:{MinInvestmentInUsd};PerformanceFee:{PerformanceFee};Roi:{Roi};StrategyProviderId:{StrategyProviderId};StrategyProviderName:{StrategyProviderName};VolumeFee:{VolumeFee}")]
-    public partial class ProtoProviderItem : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("AllTimeTWRoi:{AllTimeTWRoi};DepositCurrency:{DepositCurrency};ManagementFee:{ManagementFee};MinInvestment:{MinInvestment};MinInvestmentInUsd:{MinInvestmentInUsd};MoneyDigits:{MoneyDigits};PerformanceFee:{PerformanceFee};Roi:{Roi};StrategyProviderId:{StrategyProviderId};StrategyProviderName:{StrategyProviderName};VolumeFee:{VolumeFee}")]
+    public partial class ProtoProviderItem : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -59,6 +54,13 @@ namespace Core.Protobuf.Blotter
         [ProtoMember(10, Name = @"volumeFee", IsRequired = true)]
         public long VolumeFee { get; set; }
 
+        [ProtoMember(11, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -67,6 +69,7 @@ namespace Core.Protobuf.Blotter
                 .Property(ManagementFee, nameof(ManagementFee))
                 .Property(MinInvestment, ShouldSerializeMinInvestment(), nameof(MinInvestment))
                 .Property(MinInvestmentInUsd, ShouldSerializeMinInvestmentInUsd(), nameof(MinInvestmentInUsd))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
                 .Property(PerformanceFee, nameof(PerformanceFee))
                 .ListProperty(Roi, nameof(Roi))
                 .Property(StrategyProviderId, nameof(StrategyProviderId))

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text;
 
 namespace Core.Protobuf.Common
 {
@@ -25,5 +26,6 @@ namespace Core.Protobuf.Common
         IProtoLogBuilder StringProperty(string value, string name);
         IProtoLogBuilder StringProperty(string value, string name, int maxLoggedLength);
         IProtoLogBuilder StringProperty(string value, bool isSpecified, string name, int maxLoggedLength);
+        StringBuilder Build();
     }
 }

@@ -1,18 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
 
 namespace Core.Protobuf.Social
 {
     [ProtoContract()]
-    [DebuggerDisplay("AlgoInfo:{AlgoInfo}")]
+    [DebuggerDisplay("AlgoInfo:{AlgoInfo};AlgorithmId:{AlgorithmId};LocalTitle:{LocalTitle};Type:{Type}")]
     public partial class ProtoSLAlgoInfo : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
@@ -24,10 +18,24 @@ namespace Core.Protobuf.Social
         public bool ShouldSerializeAlgoInfo() => AlgoInfo != null;
         public void ResetAlgoInfo() => AlgoInfo = null;
 
+        [ProtoMember(2, Name = @"localTitle")]
+        public string LocalTitle { get; set; }
+        public bool ShouldSerializeLocalTitle() => LocalTitle != null;
+        public void ResetLocalTitle() => LocalTitle = null;
+
+        [ProtoMember(3, Name = @"algorithmId", IsRequired = true)]
+        public long AlgorithmId { get; set; }
+
+        [ProtoMember(4, Name = @"type", IsRequired = true)]
+        public ProtoSLAlgoType Type { get; set; } = ProtoSLAlgoType.BOT;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
-                .Property(AlgoInfo, nameof(AlgoInfo));
+                .Property(AlgoInfo, nameof(AlgoInfo))
+                .Property(AlgorithmId, nameof(AlgorithmId))
+                .Property(LocalTitle, nameof(LocalTitle))
+                .Property(Type, nameof(Type));
         }
     }
 }

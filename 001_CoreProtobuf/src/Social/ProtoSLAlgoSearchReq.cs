@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
 
 namespace Core.Protobuf.Social
 {
@@ -27,7 +22,7 @@ namespace Core.Protobuf.Social
         private ProtoSocialPayloadType? __pbn__PayloadType;
 
         [ProtoMember(2, Name = @"algorithmId")]
-        public List<long> AlgorithmId { get; } = new List<long>();
+        public long[] AlgorithmId { get; set; }
 
         [ProtoMember(3, Name = @"userId", IsRequired = true)]
         public long UserId { get; set; }

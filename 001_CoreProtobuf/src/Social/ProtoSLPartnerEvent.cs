@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
 
 namespace Core.Protobuf.Social
 {
@@ -26,8 +21,10 @@ namespace Core.Protobuf.Social
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoSocialPayloadType? __pbn__PayloadType;
 
-        [ProtoMember(2, Name = @"plantId", IsRequired = true)]
-        public long PlantId { get; set; }
+        [ProtoMember(2, Name = @"plantId")]
+        public string PlantId { get; set; }
+        public bool ShouldSerializePlantId() => PlantId != null;
+        public void ResetPlantId() => PlantId = null;
 
         [ProtoMember(3, Name = @"brokerReferralLink")]
         public string BrokerReferralLink { get; set; }
@@ -40,7 +37,7 @@ namespace Core.Protobuf.Social
         public void ResetPartnerNickname() => PartnerNickname = null;
 
         [ProtoMember(5, Name = @"settings")]
-        public ProtoSLSponsorSettings Settings { get; set; }
+        public ProtoSLPartnerSettings Settings { get; set; }
         public bool ShouldSerializeSettings() => Settings != null;
         public void ResetSettings() => Settings = null;
 

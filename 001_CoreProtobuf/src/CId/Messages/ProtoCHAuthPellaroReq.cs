@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -74,7 +69,7 @@ namespace Core.Protobuf.CId.Messages
                 .Property(DeviceName, nameof(DeviceName))
                 .Property(KeepLoggedIn, nameof(KeepLoggedIn))
                 .Property(Login, nameof(Login))
-                .Property(Password, nameof(Password));
+                .SecureProperty(Password, nameof(Password));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

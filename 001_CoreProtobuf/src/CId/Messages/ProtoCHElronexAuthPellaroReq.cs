@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -39,7 +34,7 @@ namespace Core.Protobuf.CId.Messages
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
-                .Property(Password, nameof(Password))
+                .SecureProperty(Password, nameof(Password))
                 .Property(Username, nameof(Username));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;

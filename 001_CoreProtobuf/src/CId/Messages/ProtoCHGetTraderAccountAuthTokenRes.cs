@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -34,7 +29,7 @@ namespace Core.Protobuf.CId.Messages
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
-                .Property(AuthToken, nameof(AuthToken));
+                .SecureProperty(AuthToken, nameof(AuthToken));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -1,18 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    public partial class ProtoCHNotificationsListRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoCHNotificationsListRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IProtoCHNotificationsListRes
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

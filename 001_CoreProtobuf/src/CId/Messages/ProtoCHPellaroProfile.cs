@@ -1,13 +1,6 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -65,7 +58,7 @@ namespace Core.Protobuf.CId.Messages
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
-                .Property(AuthToken, nameof(AuthToken))
+                .SecureProperty(AuthToken, nameof(AuthToken))
                 .Property(Email, nameof(Email))
                 .Property(InAppRules, nameof(InAppRules))
                 .Property(Nickname, nameof(Nickname))

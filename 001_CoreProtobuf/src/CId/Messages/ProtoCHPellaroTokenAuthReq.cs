@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -55,7 +50,7 @@ namespace Core.Protobuf.CId.Messages
         {
             builder
                 .Property(AppName, nameof(AppName))
-                .Property(AuthToken, nameof(AuthToken))
+                .SecureProperty(AuthToken, nameof(AuthToken))
                 .Property(BrokerName, nameof(BrokerName))
                 .Property(ClientAgent, nameof(ClientAgent))
                 .Property(DeviceName, nameof(DeviceName));

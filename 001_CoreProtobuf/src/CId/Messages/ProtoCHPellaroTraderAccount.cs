@@ -1,19 +1,15 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
 using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    [DebuggerDisplay("AccountAccessRights:{AccountAccessRights};AccountName:{AccountName};AccountStatus:{AccountStatus};Balance:{Balance};BrokerName:{BrokerName};BrokerTitle:{BrokerTitle};DepositCurrency:{DepositCurrency};DepositCurrencyDigits:{DepositCurrencyDigits};Environment:{Environment};GroupEnabled:{GroupEnabled};IsFakeSpreadBetting:{IsFakeSpreadBetting};IsFollowingDisabledInGroup:{IsFollowingDisabledInGroup};IsHidden:{IsHidden};Leverage:{Leverage};LimitedRisk:{LimitedRisk};Live:{Live};OAuthBroker:{OAuthBroker};Online:{Online};OwnerNickname:{OwnerNickname};PellaroTraderAccountId:{PellaroTraderAccountId};PlantId:{PlantId};SharedWith:{SharedWith};SubaccountOf:{SubaccountOf};SwapFree:{SwapFree};TemporaryUnavailable:{TemporaryUnavailable};TraderAccountType:{TraderAccountType};TraderId:{TraderId};TraderLogin:{TraderLogin};TraderRegistrationTimestamp:{TraderRegistrationTimestamp};TraderToken:{TraderToken};UtcCreateTimestamp:{UtcCreateTimestamp}")]
-    public partial class ProtoCHPellaroTraderAccount : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("AccountAccessRights:{AccountAccessRights};AccountName:{AccountName};AccountStatus:{AccountStatus};Balance:{Balance};BrokerName:{BrokerName};BrokerTitle:{BrokerTitle};DepositCurrency:{DepositCurrency};DepositCurrencyDigits:{DepositCurrencyDigits};Environment:{Environment};GroupEnabled:{GroupEnabled};IsFakeSpreadBetting:{IsFakeSpreadBetting};IsFollowingDisabledInGroup:{IsFollowingDisabledInGroup};IsHidden:{IsHidden};Leverage:{Leverage};LimitedRisk:{LimitedRisk};Live:{Live};MoneyDigits:{MoneyDigits};OAuthBroker:{OAuthBroker};Online:{Online};OwnerNickname:{OwnerNickname};PellaroTraderAccountId:{PellaroTraderAccountId};PlantId:{PlantId};SharedWith:{SharedWith};SubaccountOf:{SubaccountOf};SwapFree:{SwapFree};TemporaryUnavailable:{TemporaryUnavailable};TraderAccountType:{TraderAccountType};TraderId:{TraderId};TraderLogin:{TraderLogin};TraderRegistrationTimestamp:{TraderRegistrationTimestamp};TraderToken:{TraderToken};UtcCreateTimestamp:{UtcCreateTimestamp}")]
+    public partial class ProtoCHPellaroTraderAccount : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -92,9 +88,10 @@ namespace Core.Protobuf.CId.Messages
         public bool LimitedRisk { get; set; }
 
         [ProtoMember(20, Name = @"subaccountOf")]
-        public string SubaccountOf { get; set; }
-        public bool ShouldSerializeSubaccountOf() => SubaccountOf != null;
-        public void ResetSubaccountOf() => SubaccountOf = null;
+        public long SubaccountOf { get => __pbn__SubaccountOf.GetValueOrDefault(); set => __pbn__SubaccountOf = value; }
+        public bool ShouldSerializeSubaccountOf() => __pbn__SubaccountOf != null;
+        public void ResetSubaccountOf() => __pbn__SubaccountOf = null;
+        private long? __pbn__SubaccountOf;
 
         [ProtoMember(21, Name = @"traderId")]
         public long TraderId { get => __pbn__TraderId.GetValueOrDefault(); set => __pbn__TraderId = value; }
@@ -124,10 +121,8 @@ namespace Core.Protobuf.CId.Messages
         public bool ShouldSerializeOwnerNickname() => OwnerNickname != null;
         public void ResetOwnerNickname() => OwnerNickname = null;
 
-        [ProtoMember(28, Name = @"oAuthBroker")]
-        public string OAuthBroker { get; set; }
-        public bool ShouldSerializeOAuthBroker() => OAuthBroker != null;
-        public void ResetOAuthBroker() => OAuthBroker = null;
+        [ProtoMember(28, Name = @"oAuthBroker", IsRequired = true)]
+        public bool OAuthBroker { get; set; }
 
         [ProtoMember(29, Name = @"temporaryUnavailable", IsRequired = true)]
         public bool TemporaryUnavailable { get; set; }
@@ -139,6 +134,13 @@ namespace Core.Protobuf.CId.Messages
         public string TraderToken { get; set; }
         public bool ShouldSerializeTraderToken() => TraderToken != null;
         public void ResetTraderToken() => TraderToken = null;
+
+        [ProtoMember(32, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
@@ -159,20 +161,21 @@ namespace Core.Protobuf.CId.Messages
                 .Property(Leverage, nameof(Leverage))
                 .Property(LimitedRisk, nameof(LimitedRisk))
                 .Property(Live, nameof(Live))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
                 .Property(OAuthBroker, nameof(OAuthBroker))
                 .Property(Online, nameof(Online))
                 .Property(OwnerNickname, nameof(OwnerNickname))
                 .Property(PellaroTraderAccountId, nameof(PellaroTraderAccountId))
                 .Property(PlantId, nameof(PlantId))
                 .Property(SharedWith, nameof(SharedWith))
-                .Property(SubaccountOf, nameof(SubaccountOf))
+                .Property(SubaccountOf, ShouldSerializeSubaccountOf(), nameof(SubaccountOf))
                 .Property(SwapFree, nameof(SwapFree))
                 .Property(TemporaryUnavailable, nameof(TemporaryUnavailable))
                 .Property(TraderAccountType, nameof(TraderAccountType))
                 .Property(TraderId, ShouldSerializeTraderId(), nameof(TraderId))
                 .Property(TraderLogin, nameof(TraderLogin))
                 .TimestampProperty(TraderRegistrationTimestamp, nameof(TraderRegistrationTimestamp))
-                .Property(TraderToken, nameof(TraderToken))
+                .SecureProperty(TraderToken, nameof(TraderToken))
                 .TimestampProperty(UtcCreateTimestamp, nameof(UtcCreateTimestamp));
         }
     }

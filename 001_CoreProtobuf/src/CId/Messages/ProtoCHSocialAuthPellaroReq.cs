@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -72,7 +67,7 @@ namespace Core.Protobuf.CId.Messages
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
-                .Property(AccessToken, nameof(AccessToken))
+                .SecureProperty(AccessToken, nameof(AccessToken))
                 .Property(AppName, nameof(AppName))
                 .Property(BrokerName, nameof(BrokerName))
                 .Property(ClientAgent, nameof(ClientAgent))

@@ -1,18 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    public partial class ProtoCHSocialAuthPellaroRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    [DebuggerDisplay("PellaroProfile:{PellaroProfile}")]
+    public partial class ProtoCHSocialAuthPellaroRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IProtoCHAuthPellaroRes
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -25,7 +21,16 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"pellaroProfile")]
+        public ProtoCHPellaroProfile PellaroProfile { get; set; }
+        public bool ShouldSerializePellaroProfile() => PellaroProfile != null;
+        public void ResetPellaroProfile() => PellaroProfile = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(PellaroProfile, nameof(PellaroProfile));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

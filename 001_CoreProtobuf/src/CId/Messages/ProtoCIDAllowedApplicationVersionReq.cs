@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -26,8 +21,10 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        [ProtoMember(2, Name = @"applicationId", IsRequired = true)]
-        public long ApplicationId { get; set; }
+        [ProtoMember(2, Name = @"applicationId")]
+        public string ApplicationId { get; set; }
+        public bool ShouldSerializeApplicationId() => ApplicationId != null;
+        public void ResetApplicationId() => ApplicationId = null;
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {

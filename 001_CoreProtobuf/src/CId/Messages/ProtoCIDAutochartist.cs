@@ -1,13 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
 using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -95,9 +91,11 @@ namespace Core.Protobuf.CId.Messages
         private long? __pbn__Clarity;
 
         [ProtoMember(14, Name = @"type")]
-        public string Type { get; set; }
-        public bool ShouldSerializeType() => Type != null;
-        public void ResetType() => Type = null;
+        [DefaultValue(ProtoCIDAutochartistType.AC_FORECAST)]
+        public ProtoCIDAutochartistType Type { get => __pbn__Type ?? ProtoCIDAutochartistType.AC_FORECAST; set => __pbn__Type = value; }
+        public bool ShouldSerializeType() => __pbn__Type != null;
+        public void ResetType() => __pbn__Type = null;
+        private ProtoCIDAutochartistType? __pbn__Type;
 
         [ProtoMember(15, Name = @"price")]
         public double Price { get => __pbn__Price.GetValueOrDefault(); set => __pbn__Price = value; }
@@ -194,7 +192,7 @@ namespace Core.Protobuf.CId.Messages
                 .Property(Target7, ShouldSerializeTarget7(), nameof(Target7))
                 .Property(Timesymmetry, ShouldSerializeTimesymmetry(), nameof(Timesymmetry))
                 .Property(Trend, nameof(Trend))
-                .Property(Type, nameof(Type))
+                .Property(Type, ShouldSerializeType(), nameof(Type))
                 .Property(Uniformity, ShouldSerializeUniformity(), nameof(Uniformity))
                 .Property(Url, nameof(Url))
                 .Property(VolumeIncrease, ShouldSerializeVolumeIncrease(), nameof(VolumeIncrease));

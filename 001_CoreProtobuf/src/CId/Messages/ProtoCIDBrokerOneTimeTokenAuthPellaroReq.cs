@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -58,7 +53,7 @@ namespace Core.Protobuf.CId.Messages
                 .Property(BrokerName, nameof(BrokerName))
                 .Property(ClientAgent, nameof(ClientAgent))
                 .Property(DeviceName, nameof(DeviceName))
-                .Property(OneTimeToken, nameof(OneTimeToken));
+                .SecureProperty(OneTimeToken, nameof(OneTimeToken));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -56,7 +51,7 @@ namespace Core.Protobuf.CId.Messages
             builder
                 .Property(AppName, nameof(AppName))
                 .Property(BrokerName, nameof(BrokerName))
-                .Property(BrokerToken, nameof(BrokerToken))
+                .SecureProperty(BrokerToken, nameof(BrokerToken))
                 .Property(ClientAgent, nameof(ClientAgent))
                 .Property(DeviceName, nameof(DeviceName));
         }

@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -42,15 +37,17 @@ namespace Core.Protobuf.CId.Messages
         [ProtoMember(5, Name = @"timezoneShift", IsRequired = true)]
         public long TimezoneShift { get; set; }
 
-        [ProtoMember(6, Name = @"applicationId", IsRequired = true)]
-        public long ApplicationId { get; set; }
+        [ProtoMember(6, Name = @"applicationId")]
+        public string ApplicationId { get; set; }
+        public bool ShouldSerializeApplicationId() => ApplicationId != null;
+        public void ResetApplicationId() => ApplicationId = null;
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(ApplicationId, nameof(ApplicationId))
                 .Property(Localization, nameof(Localization))
-                .Property(RegistrationToken, nameof(RegistrationToken))
+                .SecureProperty(RegistrationToken, nameof(RegistrationToken))
                 .Property(System, nameof(System))
                 .Property(TimezoneShift, nameof(TimezoneShift));
         }

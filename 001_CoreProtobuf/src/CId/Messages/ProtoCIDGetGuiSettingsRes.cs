@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -31,8 +26,10 @@ namespace Core.Protobuf.CId.Messages
         public bool ShouldSerializeSettings() => Settings != null;
         public void ResetSettings() => Settings = null;
 
-        [ProtoMember(3, Name = @"currentVersion", IsRequired = true)]
-        public int CurrentVersion { get; set; }
+        [ProtoMember(3, Name = @"currentVersion")]
+        public string CurrentVersion { get; set; }
+        public bool ShouldSerializeCurrentVersion() => CurrentVersion != null;
+        public void ResetCurrentVersion() => CurrentVersion = null;
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {

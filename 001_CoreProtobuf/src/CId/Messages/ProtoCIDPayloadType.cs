@@ -1,13 +1,4 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Diagnostics;
 using ProtoBuf;
-using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -255,8 +246,8 @@ namespace Core.Protobuf.CId.Messages
         PROTO_CID_FILE_DOWNLOAD_CONTENT_EVENT = 1523,
         PROTO_CID_UNAUTHORIZED_CLIENT_SUBSCRIBE_PUSH_TOKEN_REQ = 1524,
         PROTO_CID_UNAUTHORIZED_CLIENT_SUBSCRIBE_PUSH_TOKEN_RES = 1525,
-        PROTO_CI_DV1_USER_PUSH_TOKEN_SUBSCRIBE_REQ = 1526,
-        PROTO_CI_DV1_USER_PUSH_TOKEN_SUBSCRIBE_RES = 1527,
+        PROTO_CID_V1_USER_PUSH_TOKEN_SUBSCRIBE_REQ = 1526,
+        PROTO_CID_V1_USER_PUSH_TOKEN_SUBSCRIBE_RES = 1527,
         PROTO_CH_ELRONEX_AUTH_PELLARO_REQ = 1900,
         PROTO_CH_ELRONEX_AUTH_PELLARO_RES = 1901,
         PROTO_CH_ELRONEX_ONE_TIME_TOKEN_AUTH_PELLARO_REQ = 1902,

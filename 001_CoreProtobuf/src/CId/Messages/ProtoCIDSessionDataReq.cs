@@ -1,18 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    [DebuggerDisplay("AdditionalSource:{AdditionalSource};ApplicationType:{ApplicationType};ApplicationVersion:{ApplicationVersion};CidSessionId:{CidSessionId};Ip:{Ip};MachineId:{MachineId};MainSource:{MainSource}")]
+    [DebuggerDisplay("AdditionalSource:{AdditionalSource};AppStartTimestamp:{AppStartTimestamp};ApplicationType:{ApplicationType};ApplicationVersion:{ApplicationVersion};AuthSessionStartTimestamp:{AuthSessionStartTimestamp};CidSessionId:{CidSessionId};Ip:{Ip};MachineId:{MachineId};MainSource:{MainSource};UnauthSessionStartTimestamp:{UnauthSessionStartTimestamp}")]
     public partial class ProtoCIDSessionDataReq : IExtensible, ILoggableProtoObject, IHasPayloadType
     {
         private IExtension __pbn__extensionData;
@@ -46,8 +41,10 @@ namespace Core.Protobuf.CId.Messages
         public bool ShouldSerializeApplicationVersion() => ApplicationVersion != null;
         public void ResetApplicationVersion() => ApplicationVersion = null;
 
-        [ProtoMember(6, Name = @"machineId", IsRequired = true)]
-        public long MachineId { get; set; }
+        [ProtoMember(6, Name = @"machineId")]
+        public string MachineId { get; set; }
+        public bool ShouldSerializeMachineId() => MachineId != null;
+        public void ResetMachineId() => MachineId = null;
 
         [ProtoMember(7, Name = @"mainSource")]
         public string MainSource { get; set; }
@@ -59,16 +56,37 @@ namespace Core.Protobuf.CId.Messages
         public bool ShouldSerializeAdditionalSource() => AdditionalSource != null;
         public void ResetAdditionalSource() => AdditionalSource = null;
 
+        [ProtoMember(9, Name = @"appStartTimestamp")]
+        public long AppStartTimestamp { get => __pbn__AppStartTimestamp.GetValueOrDefault(); set => __pbn__AppStartTimestamp = value; }
+        public bool ShouldSerializeAppStartTimestamp() => __pbn__AppStartTimestamp != null;
+        public void ResetAppStartTimestamp() => __pbn__AppStartTimestamp = null;
+        private long? __pbn__AppStartTimestamp;
+
+        [ProtoMember(10, Name = @"unauthSessionStartTimestamp")]
+        public long UnauthSessionStartTimestamp { get => __pbn__UnauthSessionStartTimestamp.GetValueOrDefault(); set => __pbn__UnauthSessionStartTimestamp = value; }
+        public bool ShouldSerializeUnauthSessionStartTimestamp() => __pbn__UnauthSessionStartTimestamp != null;
+        public void ResetUnauthSessionStartTimestamp() => __pbn__UnauthSessionStartTimestamp = null;
+        private long? __pbn__UnauthSessionStartTimestamp;
+
+        [ProtoMember(11, Name = @"authSessionStartTimestamp")]
+        public long AuthSessionStartTimestamp { get => __pbn__AuthSessionStartTimestamp.GetValueOrDefault(); set => __pbn__AuthSessionStartTimestamp = value; }
+        public bool ShouldSerializeAuthSessionStartTimestamp() => __pbn__AuthSessionStartTimestamp != null;
+        public void ResetAuthSessionStartTimestamp() => __pbn__AuthSessionStartTimestamp = null;
+        private long? __pbn__AuthSessionStartTimestamp;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(AdditionalSource, nameof(AdditionalSource))
+                .TimestampProperty(AppStartTimestamp, ShouldSerializeAppStartTimestamp(), nameof(AppStartTimestamp))
                 .Property(ApplicationType, nameof(ApplicationType))
                 .Property(ApplicationVersion, nameof(ApplicationVersion))
+                .TimestampProperty(AuthSessionStartTimestamp, ShouldSerializeAuthSessionStartTimestamp(), nameof(AuthSessionStartTimestamp))
                 .Property(CidSessionId, nameof(CidSessionId))
                 .Property(Ip, nameof(Ip))
                 .Property(MachineId, nameof(MachineId))
-                .Property(MainSource, nameof(MainSource));
+                .Property(MainSource, nameof(MainSource))
+                .TimestampProperty(UnauthSessionStartTimestamp, ShouldSerializeUnauthSessionStartTimestamp(), nameof(UnauthSessionStartTimestamp));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

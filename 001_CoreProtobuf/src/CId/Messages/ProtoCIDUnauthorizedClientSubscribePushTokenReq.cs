@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -32,8 +27,10 @@ namespace Core.Protobuf.CId.Messages
         [ProtoMember(3, Name = @"timezoneShift", IsRequired = true)]
         public long TimezoneShift { get; set; }
 
-        [ProtoMember(4, Name = @"applicationId", IsRequired = true)]
-        public long ApplicationId { get; set; }
+        [ProtoMember(4, Name = @"applicationId")]
+        public string ApplicationId { get; set; }
+        public bool ShouldSerializeApplicationId() => ApplicationId != null;
+        public void ResetApplicationId() => ApplicationId = null;
 
         [ProtoMember(5, Name = @"preferredLanguage")]
         public string PreferredLanguage { get; set; }
@@ -50,7 +47,7 @@ namespace Core.Protobuf.CId.Messages
             builder
                 .Property(ApplicationId, nameof(ApplicationId))
                 .Property(PreferredLanguage, nameof(PreferredLanguage))
-                .Property(RegistrationToken, nameof(RegistrationToken))
+                .SecureProperty(RegistrationToken, nameof(RegistrationToken))
                 .Property(System, nameof(System))
                 .Property(TimezoneShift, nameof(TimezoneShift));
         }

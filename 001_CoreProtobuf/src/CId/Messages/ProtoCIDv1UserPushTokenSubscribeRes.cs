@@ -1,13 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -19,8 +13,8 @@ namespace Core.Protobuf.CId.Messages
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
         [ProtoMember(1, Name = @"payloadType")]
-        [DefaultValue(ProtoCIDPayloadType.PROTO_CI_DV1_USER_PUSH_TOKEN_SUBSCRIBE_RES)]
-        public ProtoCIDPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCIDPayloadType.PROTO_CI_DV1_USER_PUSH_TOKEN_SUBSCRIBE_RES; set => __pbn__PayloadType = value; }
+        [DefaultValue(ProtoCIDPayloadType.PROTO_CID_V1_USER_PUSH_TOKEN_SUBSCRIBE_RES)]
+        public ProtoCIDPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCIDPayloadType.PROTO_CID_V1_USER_PUSH_TOKEN_SUBSCRIBE_RES; set => __pbn__PayloadType = value; }
         public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;

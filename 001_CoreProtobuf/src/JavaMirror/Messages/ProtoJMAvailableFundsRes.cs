@@ -1,19 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
     [ProtoContract()]
-    [DebuggerDisplay("FreeMargin:{FreeMargin};NonWithdrawableBonus:{NonWithdrawableBonus};UnrealizedManagementFee:{UnrealizedManagementFee};UnrealizedPerformanceFee:{UnrealizedPerformanceFee}")]
-    public partial class ProtoJMAvailableFundsRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    [DebuggerDisplay("FreeMargin:{FreeMargin};MoneyDigits:{MoneyDigits};NonWithdrawableBonus:{NonWithdrawableBonus};UnrealizedManagementFee:{UnrealizedManagementFee};UnrealizedPerformanceFee:{UnrealizedPerformanceFee}")]
+    public partial class ProtoJMAvailableFundsRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -44,10 +39,18 @@ namespace Core.Protobuf.JavaMirror.Messages
         [ProtoMember(5, Name = @"nonWithdrawableBonus", IsRequired = true)]
         public long NonWithdrawableBonus { get; set; }
 
+        [ProtoMember(6, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(FreeMargin, nameof(FreeMargin))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
                 .Property(NonWithdrawableBonus, nameof(NonWithdrawableBonus))
                 .Property(UnrealizedManagementFee, ShouldSerializeUnrealizedManagementFee(), nameof(UnrealizedManagementFee))
                 .Property(UnrealizedPerformanceFee, ShouldSerializeUnrealizedPerformanceFee(), nameof(UnrealizedPerformanceFee));

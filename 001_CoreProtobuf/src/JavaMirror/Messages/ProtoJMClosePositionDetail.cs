@@ -1,19 +1,13 @@
-using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
     [ProtoContract()]
-    [DebuggerDisplay("ClosedVolume:{ClosedVolume};Commission:{Commission};EntryPrice:{EntryPrice};IntroducingBrokerComission:{IntroducingBrokerComission};MirroringCommission:{MirroringCommission};NetProfit:{NetProfit};PnlConversionFee:{PnlConversionFee};PositionOpenTimestamp:{PositionOpenTimestamp};Profit:{Profit};Swap:{Swap}")]
-    public partial class ProtoJMClosePositionDetail : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("ClosedVolume:{ClosedVolume};Commission:{Commission};EntryPrice:{EntryPrice};IntroducingBrokerComission:{IntroducingBrokerComission};MirroringCommission:{MirroringCommission};MoneyDigits:{MoneyDigits};NetProfit:{NetProfit};PnlConversionFee:{PnlConversionFee};PositionOpenTimestamp:{PositionOpenTimestamp};Profit:{Profit};Swap:{Swap}")]
+    public partial class ProtoJMClosePositionDetail : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -49,6 +43,13 @@ namespace Core.Protobuf.JavaMirror.Messages
         [ProtoMember(10, Name = @"positionOpenTimestamp", IsRequired = true)]
         public long PositionOpenTimestamp { get; set; }
 
+        [ProtoMember(11, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -57,6 +58,7 @@ namespace Core.Protobuf.JavaMirror.Messages
                 .Property(EntryPrice, nameof(EntryPrice))
                 .Property(IntroducingBrokerComission, nameof(IntroducingBrokerComission))
                 .Property(MirroringCommission, nameof(MirroringCommission))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
                 .Property(NetProfit, nameof(NetProfit))
                 .Property(PnlConversionFee, nameof(PnlConversionFee))
                 .TimestampProperty(PositionOpenTimestamp, nameof(PositionOpenTimestamp))

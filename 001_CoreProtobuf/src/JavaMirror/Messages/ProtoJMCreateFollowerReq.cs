@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
@@ -32,8 +27,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         [ProtoMember(3, Name = @"deposit", IsRequired = true)]
         public long Deposit { get; set; }
 
-        [ProtoMember(4, Name = @"plantId", IsRequired = true)]
-        public long PlantId { get; set; }
+        [ProtoMember(4, Name = @"plantId")]
+        public string PlantId { get; set; }
+        public bool ShouldSerializePlantId() => PlantId != null;
+        public void ResetPlantId() => PlantId = null;
 
         [ProtoMember(5, Name = @"traderLogin", IsRequired = true)]
         public long TraderLogin { get; set; }

@@ -1,18 +1,12 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
     [ProtoContract()]
-    [DebuggerDisplay("BaseToUsdConversionRate:{BaseToUsdConversionRate};Channel:{Channel};ClosePositionDetail:{ClosePositionDetail};CreateTimestamp:{CreateTimestamp};DealId:{DealId};ExecutionPrice:{ExecutionPrice};ExecutionTimestamp:{ExecutionTimestamp};FilledVolume:{FilledVolume};LotSize:{LotSize};PositionId:{PositionId};Status:{Status};Symbol:{Symbol};TradeSide:{TradeSide}")]
+    [DebuggerDisplay("BaseToUsdConversionRate:{BaseToUsdConversionRate};Channel:{Channel};ClosePositionDetail:{ClosePositionDetail};CreateTimestamp:{CreateTimestamp};DealId:{DealId};DealStatus:{DealStatus};ExecutionPrice:{ExecutionPrice};ExecutionTimestamp:{ExecutionTimestamp};FilledVolume:{FilledVolume};LotSize:{LotSize};PositionId:{PositionId};Status:{Status};Symbol:{Symbol};SymbolId:{SymbolId};TradeSide:{TradeSide}")]
     public partial class ProtoJMDeal : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
@@ -64,6 +58,12 @@ namespace Core.Protobuf.JavaMirror.Messages
         [ProtoMember(13, Name = @"executionTimestamp", IsRequired = true)]
         public long ExecutionTimestamp { get; set; }
 
+        [ProtoMember(14, Name = @"dealStatus", IsRequired = true)]
+        public ProtoDealStatus DealStatus { get; set; } = ProtoDealStatus.Filled;
+
+        [ProtoMember(15, Name = @"symbolId", IsRequired = true)]
+        public long SymbolId { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -72,6 +72,7 @@ namespace Core.Protobuf.JavaMirror.Messages
                 .Property(ClosePositionDetail, nameof(ClosePositionDetail))
                 .TimestampProperty(CreateTimestamp, nameof(CreateTimestamp))
                 .Property(DealId, nameof(DealId))
+                .Property(DealStatus, nameof(DealStatus))
                 .Property(ExecutionPrice, nameof(ExecutionPrice))
                 .TimestampProperty(ExecutionTimestamp, nameof(ExecutionTimestamp))
                 .Property(FilledVolume, nameof(FilledVolume))
@@ -79,6 +80,7 @@ namespace Core.Protobuf.JavaMirror.Messages
                 .Property(PositionId, nameof(PositionId))
                 .Property(Status, nameof(Status))
                 .Property(Symbol, nameof(Symbol))
+                .Property(SymbolId, nameof(SymbolId))
                 .Property(TradeSide, nameof(TradeSide));
         }
     }

@@ -1,19 +1,13 @@
-using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
     [ProtoContract()]
-    [DebuggerDisplay("AccountSlEquityThreshold:{AccountSlEquityThreshold};CollateralOver:{CollateralOver};Environment:{Environment};FollowerStatus:{FollowerStatus};PlantId:{PlantId};SendOwnStatement:{SendOwnStatement};StartCopingTimestamp:{StartCopingTimestamp};StrategyFollowerId:{StrategyFollowerId};StrategyProviderId:{StrategyProviderId};StrategyProviderName:{StrategyProviderName};TraderLogin:{TraderLogin}")]
-    public partial class ProtoJMFollower : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("AccountSlEquityThreshold:{AccountSlEquityThreshold};CollateralOver:{CollateralOver};Environment:{Environment};FollowerStatus:{FollowerStatus};MoneyDigits:{MoneyDigits};PlantId:{PlantId};SendOwnStatement:{SendOwnStatement};StartCopingTimestamp:{StartCopingTimestamp};StrategyFollowerId:{StrategyFollowerId};StrategyProviderId:{StrategyProviderId};StrategyProviderName:{StrategyProviderName};TraderLogin:{TraderLogin}")]
+    public partial class ProtoJMFollower : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -28,8 +22,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         [ProtoMember(3, Name = @"strategyFollowerId", IsRequired = true)]
         public long StrategyFollowerId { get; set; }
 
-        [ProtoMember(4, Name = @"plantId", IsRequired = true)]
-        public long PlantId { get; set; }
+        [ProtoMember(4, Name = @"plantId")]
+        public string PlantId { get; set; }
+        public bool ShouldSerializePlantId() => PlantId != null;
+        public void ResetPlantId() => PlantId = null;
 
         [ProtoMember(5, Name = @"traderLogin", IsRequired = true)]
         public long TraderLogin { get; set; }
@@ -56,6 +52,13 @@ namespace Core.Protobuf.JavaMirror.Messages
         public bool ShouldSerializeStrategyProviderName() => StrategyProviderName != null;
         public void ResetStrategyProviderName() => StrategyProviderName = null;
 
+        [ProtoMember(12, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -63,6 +66,7 @@ namespace Core.Protobuf.JavaMirror.Messages
                 .Property(CollateralOver, nameof(CollateralOver))
                 .Property(Environment, nameof(Environment))
                 .Property(FollowerStatus, nameof(FollowerStatus))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
                 .Property(PlantId, nameof(PlantId))
                 .Property(SendOwnStatement, nameof(SendOwnStatement))
                 .TimestampProperty(StartCopingTimestamp, nameof(StartCopingTimestamp))

@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
@@ -26,8 +21,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
 
-        [ProtoMember(2, Name = @"plantId", IsRequired = true)]
-        public long PlantId { get; set; }
+        [ProtoMember(2, Name = @"plantId")]
+        public string PlantId { get; set; }
+        public bool ShouldSerializePlantId() => PlantId != null;
+        public void ResetPlantId() => PlantId = null;
 
         [ProtoMember(3, Name = @"traderLogin", IsRequired = true)]
         public long TraderLogin { get; set; }

@@ -1,23 +1,32 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
     [ProtoContract()]
+    [DebuggerDisplay("ProviderTimeWeightedRoi:{ProviderTimeWeightedRoi};StrategyProviderId:{StrategyProviderId};Timestamp:{Timestamp}")]
     public partial class ProtoJMTWRoiByProvider : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(1, Name = @"timestamp", IsRequired = true)]
+        public long Timestamp { get; set; }
+
+        [ProtoMember(2, Name = @"providerTimeWeightedRoi", IsRequired = true)]
+        public long ProviderTimeWeightedRoi { get; set; }
+
+        [ProtoMember(3, Name = @"strategyProviderId", IsRequired = true)]
+        public long StrategyProviderId { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(ProviderTimeWeightedRoi, nameof(ProviderTimeWeightedRoi))
+                .Property(StrategyProviderId, nameof(StrategyProviderId))
+                .TimestampProperty(Timestamp, nameof(Timestamp));
+        }
     }
 }

@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
@@ -30,7 +25,7 @@ namespace Core.Protobuf.JavaMirror.Messages
         public long FromTimestamp { get; set; }
 
         [ProtoMember(3, Name = @"strategyProviderId")]
-        public List<long> StrategyProviderId { get; } = new List<long>();
+        public long[] StrategyProviderId { get; set; }
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {

@@ -1,13 +1,6 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
@@ -19,8 +12,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
-        [ProtoMember(1, Name = @"plantId", IsRequired = true)]
-        public long PlantId { get; set; }
+        [ProtoMember(1, Name = @"plantId")]
+        public string PlantId { get; set; }
+        public bool ShouldSerializePlantId() => PlantId != null;
+        public void ResetPlantId() => PlantId = null;
 
         [ProtoMember(2, Name = @"traderLogin", IsRequired = true)]
         public long TraderLogin { get; set; }

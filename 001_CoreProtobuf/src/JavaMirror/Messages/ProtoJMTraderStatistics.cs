@@ -1,19 +1,13 @@
-using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Server.Common;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
     [ProtoContract()]
-    [DebuggerDisplay("AverageTradeDurationLong:{AverageTradeDurationLong};AverageTradeDurationShort:{AverageTradeDurationShort};CommissionLong:{CommissionLong};CommissionShort:{CommissionShort};Date:{Date};LargestLosingTradeLong:{LargestLosingTradeLong};LargestLosingTradeShort:{LargestLosingTradeShort};LargestWinningTradeLong:{LargestWinningTradeLong};LargestWinningTradeShort:{LargestWinningTradeShort};LosingTradesLong:{LosingTradesLong};LosingTradesShort:{LosingTradesShort};NegativeNetProfitLong:{NegativeNetProfitLong};NegativeNetProfitShort:{NegativeNetProfitShort};PositiveNetProfitLong:{PositiveNetProfitLong};PositiveNetProfitShort:{PositiveNetProfitShort};SymbolId:{SymbolId};TotalPipsWonLong:{TotalPipsWonLong};TotalPipsWonShort:{TotalPipsWonShort};UsdVolumeTradedLong:{UsdVolumeTradedLong};UsdVolumeTradedShort:{UsdVolumeTradedShort};WinningTradesLong:{WinningTradesLong};WinningTradesShort:{WinningTradesShort}")]
-    public partial class ProtoJMTraderStatistics : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("AverageTradeDurationLong:{AverageTradeDurationLong};AverageTradeDurationShort:{AverageTradeDurationShort};CommissionLong:{CommissionLong};CommissionShort:{CommissionShort};Date:{Date};LargestLosingTradeLong:{LargestLosingTradeLong};LargestLosingTradeShort:{LargestLosingTradeShort};LargestWinningTradeLong:{LargestWinningTradeLong};LargestWinningTradeShort:{LargestWinningTradeShort};LosingTradesLong:{LosingTradesLong};LosingTradesShort:{LosingTradesShort};MoneyDigits:{MoneyDigits};NegativeNetProfitLong:{NegativeNetProfitLong};NegativeNetProfitShort:{NegativeNetProfitShort};PositiveNetProfitLong:{PositiveNetProfitLong};PositiveNetProfitShort:{PositiveNetProfitShort};SymbolId:{SymbolId};TotalPipsWonLong:{TotalPipsWonLong};TotalPipsWonShort:{TotalPipsWonShort};UsdVolumeTradedLong:{UsdVolumeTradedLong};UsdVolumeTradedShort:{UsdVolumeTradedShort};WinningTradesLong:{WinningTradesLong};WinningTradesShort:{WinningTradesShort}")]
+    public partial class ProtoJMTraderStatistics : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -85,6 +79,13 @@ namespace Core.Protobuf.JavaMirror.Messages
         [ProtoMember(22, Name = @"usdVolumeTradedShort", IsRequired = true)]
         public long UsdVolumeTradedShort { get; set; }
 
+        [ProtoMember(23, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -99,6 +100,7 @@ namespace Core.Protobuf.JavaMirror.Messages
                 .Property(LargestWinningTradeShort, nameof(LargestWinningTradeShort))
                 .Property(LosingTradesLong, nameof(LosingTradesLong))
                 .Property(LosingTradesShort, nameof(LosingTradesShort))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
                 .Property(NegativeNetProfitLong, nameof(NegativeNetProfitLong))
                 .Property(NegativeNetProfitShort, nameof(NegativeNetProfitShort))
                 .Property(PositiveNetProfitLong, nameof(PositiveNetProfitLong))

@@ -1,19 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("BonusHistoryId:{BonusHistoryId};ChangeBonusTimestamp:{ChangeBonusTimestamp};ExternalNote:{ExternalNote};IbDelta:{IbDelta};ManagerDelta:{ManagerDelta};OperationType:{OperationType}")]
-    public partial class ProtoBonusDepositWithdraw : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("BonusHistoryId:{BonusHistoryId};ChangeBonusTimestamp:{ChangeBonusTimestamp};ExternalNote:{ExternalNote};IbDelta:{IbDelta};ManagerDelta:{ManagerDelta};MoneyDigits:{MoneyDigits};OperationType:{OperationType}")]
+    public partial class ProtoBonusDepositWithdraw : IExtensible, ILoggableProtoObject, IProtoMoneyDigits, IId, IStampable<DateTime>
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -39,6 +34,17 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(6, Name = @"changeBonusTimestamp", IsRequired = true)]
         public long ChangeBonusTimestamp { get; set; }
 
+        [ProtoMember(7, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
+        public long GetId() => BonusHistoryId;
+
+        public DateTime GetCreationStamp() => DateTimeOffset.FromUnixTimeMilliseconds(ChangeBonusTimestamp).UtcDateTime;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -47,6 +53,7 @@ namespace Core.Protobuf.Server.Common
                 .Property(ExternalNote, nameof(ExternalNote))
                 .Property(IbDelta, nameof(IbDelta))
                 .Property(ManagerDelta, nameof(ManagerDelta))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
                 .Property(OperationType, nameof(OperationType));
         }
     }

@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
@@ -32,8 +27,8 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(3, Name = @"symbolId", IsRequired = true)]
         public long SymbolId { get; set; }
 
-        [ProtoMember(4, Name = @"volume", IsRequired = true)]
-        public long Volume { get; set; }
+        [ProtoMember(4, Name = @"volume")]
+        public long[] Volume { get; set; }
 
         [ProtoMember(5, Name = @"stake")]
         public long[] Stake { get; set; }
@@ -44,7 +39,7 @@ namespace Core.Protobuf.Server.Common
                 .ListProperty(Stake, nameof(Stake))
                 .Property(SymbolId, nameof(SymbolId))
                 .Property(TraderId, nameof(TraderId))
-                .Property(Volume, nameof(Volume));
+                .ListProperty(Volume, nameof(Volume));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -4,16 +4,12 @@ using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("Margin:{Margin}")]
-    public partial class ProtoCalculateExpectedMarginRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    [DebuggerDisplay("Margin:{Margin};MoneyDigits:{MoneyDigits}")]
+    public partial class ProtoCalculateExpectedMarginRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -27,12 +23,20 @@ namespace Core.Protobuf.Server.Common
         private ProtoCSPayloadType? __pbn__PayloadType;
 
         [ProtoMember(2, Name = @"margin")]
-        public List<long> Margin { get; } = new List<long>();
+        public List<ProtoExpectedMargin> Margin { get; } = new List<ProtoExpectedMargin>();
+
+        [ProtoMember(3, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
-                .ListProperty(Margin, nameof(Margin));
+                .ListProperty(Margin, nameof(Margin))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

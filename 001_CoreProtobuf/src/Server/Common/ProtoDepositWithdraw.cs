@@ -1,19 +1,13 @@
-using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("Balance:{Balance};BalanceHistoryId:{BalanceHistoryId};Delta:{Delta};ExternalNote:{ExternalNote}")]
-    public partial class ProtoDepositWithdraw : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("Balance:{Balance};BalanceHistoryId:{BalanceHistoryId};Delta:{Delta};ExternalNote:{ExternalNote};MoneyDigits:{MoneyDigits}")]
+    public partial class ProtoDepositWithdraw : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -33,13 +27,21 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(4, Name = @"balanceHistoryId", IsRequired = true)]
         public long BalanceHistoryId { get; set; }
 
+        [ProtoMember(5, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(Balance, nameof(Balance))
                 .Property(BalanceHistoryId, nameof(BalanceHistoryId))
                 .Property(Delta, nameof(Delta))
-                .Property(ExternalNote, nameof(ExternalNote));
+                .Property(ExternalNote, nameof(ExternalNote))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits));
         }
     }
 }

@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
@@ -30,12 +25,14 @@ namespace Core.Protobuf.Server.Common
         public ProtoExecutionType ExecutionType { get; set; } = ProtoExecutionType.Swap;
 
         [ProtoMember(3, Name = @"deal")]
-        public ProtoJMDeal Deal { get; set; }
+        public ProtoDeal Deal { get; set; }
         public bool ShouldSerializeDeal() => Deal != null;
         public void ResetDeal() => Deal = null;
 
-        [ProtoMember(4, Name = @"errorCode", IsRequired = true)]
-        public ProtoCHErrorCode ErrorCode { get; set; } = ProtoCHErrorCode.BrokerNotFound;
+        [ProtoMember(4, Name = @"errorCode")]
+        public string ErrorCode { get; set; }
+        public bool ShouldSerializeErrorCode() => ErrorCode != null;
+        public void ResetErrorCode() => ErrorCode = null;
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {

@@ -1,18 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    public partial class ProtoGetTickDataReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    [DebuggerDisplay("FromTimestamp:{FromTimestamp};ToTimestamp:{ToTimestamp}")]
+    public partial class ProtoGetTickDataReq : IExtensible, ILoggableProtoObject, IHasPayloadType, IRangeable<DateTime>
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -25,7 +21,22 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"fromTimestamp", IsRequired = true)]
+        public long FromTimestamp { get; set; }
+
+        [ProtoMember(3, Name = @"toTimestamp", IsRequired = true)]
+        public long ToTimestamp { get; set; }
+
+        public void SetFrom(DateTime from) => FromTimestamp = new DateTimeOffset(from.ToUniversalTime()).ToUnixTimeMilliseconds();
+
+        public void SetTo(DateTime to) => ToTimestamp = new DateTimeOffset(to.ToUniversalTime()).ToUnixTimeMilliseconds();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .TimestampProperty(FromTimestamp, nameof(FromTimestamp))
+                .TimestampProperty(ToTimestamp, nameof(ToTimestamp));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -4,15 +4,12 @@ using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    public partial class ProtoGetTickDataRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    [DebuggerDisplay("HasMore:{HasMore};TickData:{TickData}")]
+    public partial class ProtoGetTickDataRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IChunkyListResponse<ProtoTickData>
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -25,7 +22,20 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"tickData")]
+        public List<ProtoTickData> TickData { get; } = new List<ProtoTickData>();
+
+        [ProtoMember(3, Name = @"hasMore", IsRequired = true)]
+        public bool HasMore { get; set; }
+
+        IList<ProtoTickData> IChunkyListResponse<ProtoTickData>.GetItems() => TickData;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(HasMore, nameof(HasMore))
+                .ListProperty(TickData, nameof(TickData));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

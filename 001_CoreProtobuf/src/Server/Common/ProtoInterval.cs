@@ -1,23 +1,28 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
+    [DebuggerDisplay("EndSecond:{EndSecond};StartSecond:{StartSecond}")]
     public partial class ProtoInterval : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(1, Name = @"startSecond", IsRequired = true)]
+        public int StartSecond { get; set; }
+
+        [ProtoMember(2, Name = @"endSecond", IsRequired = true)]
+        public int EndSecond { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(EndSecond, nameof(EndSecond))
+                .Property(StartSecond, nameof(StartSecond));
+        }
     }
 }

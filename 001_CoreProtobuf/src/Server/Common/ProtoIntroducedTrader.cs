@@ -1,19 +1,13 @@
-using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("Balance:{Balance};CreationDate:{CreationDate};DepositCurrency:{DepositCurrency};Email:{Email};GroupMonthlyVolumeInUsd:{GroupMonthlyVolumeInUsd};IbBonus:{IbBonus};IntroducingBroker:{IntroducingBroker};LastLoginDate:{LastLoginDate};Login:{Login};MonthlyVolumeInUsd:{MonthlyVolumeInUsd};Name:{Name};Phone:{Phone};RankId:{RankId};RebateRate:{RebateRate};TraderId:{TraderId}")]
-    public partial class ProtoIntroducedTrader : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("Balance:{Balance};CreationDate:{CreationDate};DepositCurrency:{DepositCurrency};Email:{Email};GroupMonthlyVolumeInUsd:{GroupMonthlyVolumeInUsd};IbBonus:{IbBonus};IntroducingBroker:{IntroducingBroker};LastLoginDate:{LastLoginDate};Login:{Login};MoneyDigits:{MoneyDigits};MonthlyVolumeInUsd:{MonthlyVolumeInUsd};Name:{Name};Phone:{Phone};RankId:{RankId};RebateRate:{RebateRate};TraderId:{TraderId}")]
+    public partial class ProtoIntroducedTrader : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -77,6 +71,13 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(15, Name = @"ibBonus", IsRequired = true)]
         public long IbBonus { get; set; }
 
+        [ProtoMember(16, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -89,6 +90,7 @@ namespace Core.Protobuf.Server.Common
                 .Property(IntroducingBroker, nameof(IntroducingBroker))
                 .Property(LastLoginDate, ShouldSerializeLastLoginDate(), nameof(LastLoginDate))
                 .Property(Login, nameof(Login))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
                 .Property(MonthlyVolumeInUsd, nameof(MonthlyVolumeInUsd))
                 .Property(Name, nameof(Name))
                 .Property(Phone, nameof(Phone))

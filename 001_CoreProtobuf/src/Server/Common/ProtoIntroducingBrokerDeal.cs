@@ -1,19 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("DealId:{DealId};ExecutionTimestamp:{ExecutionTimestamp};FilledVolume:{FilledVolume};IbCommissionsPaid:{IbCommissionsPaid};IntroducingBrokerCommission:{IntroducingBrokerCommission};Login:{Login};PocketCommission:{PocketCommission};PocketMarkup:{PocketMarkup};Rebate:{Rebate};SymbolId:{SymbolId}")]
-    public partial class ProtoIntroducingBrokerDeal : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("DealId:{DealId};ExecutionTimestamp:{ExecutionTimestamp};FilledVolume:{FilledVolume};IbCommissionsPaid:{IbCommissionsPaid};IntroducingBrokerCommission:{IntroducingBrokerCommission};Login:{Login};MoneyDigits:{MoneyDigits};PocketCommission:{PocketCommission};PocketMarkup:{PocketMarkup};Rebate:{Rebate};SymbolId:{SymbolId}")]
+    public partial class ProtoIntroducingBrokerDeal : IExtensible, ILoggableProtoObject, IProtoMoneyDigits, IId, IStampable<DateTime>
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -49,6 +44,17 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(10, Name = @"login", IsRequired = true)]
         public long Login { get; set; }
 
+        [ProtoMember(11, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
+        public long GetId() => DealId;
+
+        public DateTime GetCreationStamp() => DateTimeOffset.FromUnixTimeMilliseconds(ExecutionTimestamp).UtcDateTime;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -58,6 +64,7 @@ namespace Core.Protobuf.Server.Common
                 .Property(IbCommissionsPaid, nameof(IbCommissionsPaid))
                 .Property(IntroducingBrokerCommission, nameof(IntroducingBrokerCommission))
                 .Property(Login, nameof(Login))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
                 .Property(PocketCommission, nameof(PocketCommission))
                 .Property(PocketMarkup, nameof(PocketMarkup))
                 .Property(Rebate, nameof(Rebate))

@@ -4,15 +4,12 @@ using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    public partial class ProtoIntroducingBrokerDealListRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    [DebuggerDisplay("Deal:{Deal};HasMore:{HasMore}")]
+    public partial class ProtoIntroducingBrokerDealListRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IChunkyListResponse<ProtoIntroducingBrokerDeal>
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -25,7 +22,20 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"deal")]
+        public List<ProtoIntroducingBrokerDeal> Deal { get; } = new List<ProtoIntroducingBrokerDeal>();
+
+        [ProtoMember(3, Name = @"hasMore", IsRequired = true)]
+        public bool HasMore { get; set; }
+
+        IList<ProtoIntroducingBrokerDeal> IChunkyListResponse<ProtoIntroducingBrokerDeal>.GetItems() => Deal;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(Deal, nameof(Deal))
+                .Property(HasMore, nameof(HasMore));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -1,23 +1,33 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    public partial class ProtoLightClosingDeal : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("DealId:{DealId};ExecutionTimestamp:{ExecutionTimestamp}")]
+    public partial class ProtoLightClosingDeal : IExtensible, ILoggableProtoObject, IId, IStampable<DateTime>
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(1, Name = @"dealId", IsRequired = true)]
+        public long DealId { get; set; }
+
+        [ProtoMember(2, Name = @"executionTimestamp", IsRequired = true)]
+        public long ExecutionTimestamp { get; set; }
+
+        public long GetId() => DealId;
+
+        public DateTime GetCreationStamp() => DateTimeOffset.FromUnixTimeMilliseconds(ExecutionTimestamp).UtcDateTime;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(DealId, nameof(DealId))
+                .TimestampProperty(ExecutionTimestamp, nameof(ExecutionTimestamp));
+        }
     }
 }

@@ -1,19 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
     [DebuggerDisplay("FromTimestamp:{FromTimestamp};MaxRows:{MaxRows};ToTimestamp:{ToTimestamp}")]
-    public partial class ProtoLightDealListReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoLightDealListReq : IExtensible, ILoggableProtoObject, IHasPayloadType, IRangeable<DateTime>
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -34,6 +29,10 @@ namespace Core.Protobuf.Server.Common
 
         [ProtoMember(4, Name = @"maxRows", IsRequired = true)]
         public int MaxRows { get; set; }
+
+        public void SetFrom(DateTime from) => FromTimestamp = new DateTimeOffset(from.ToUniversalTime()).ToUnixTimeMilliseconds();
+
+        public void SetTo(DateTime to) => ToTimestamp = new DateTimeOffset(to.ToUniversalTime()).ToUnixTimeMilliseconds();
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {

@@ -4,15 +4,12 @@ using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    public partial class ProtoLightDealListRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    [DebuggerDisplay("Deal:{Deal};HasMore:{HasMore}")]
+    public partial class ProtoLightDealListRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IChunkyListResponse<ProtoLightClosingDeal>
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -25,7 +22,20 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"deal")]
+        public List<ProtoLightClosingDeal> Deal { get; } = new List<ProtoLightClosingDeal>();
+
+        [ProtoMember(3, Name = @"hasMore", IsRequired = true)]
+        public bool HasMore { get; set; }
+
+        IList<ProtoLightClosingDeal> IChunkyListResponse<ProtoLightClosingDeal>.GetItems() => Deal;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(Deal, nameof(Deal))
+                .Property(HasMore, nameof(HasMore));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

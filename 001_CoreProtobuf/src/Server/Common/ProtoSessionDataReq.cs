@@ -1,18 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("AdditionalSource:{AdditionalSource};ApplicationType:{ApplicationType};ApplicationVersion:{ApplicationVersion};CServerSessionId:{CServerSessionId};CidSessionId:{CidSessionId};Ip:{Ip};MachineId:{MachineId};MainSource:{MainSource};PellaroTraderAccountId:{PellaroTraderAccountId};TechData:{TechData};UserId:{UserId}")]
+    [DebuggerDisplay("AdditionalSource:{AdditionalSource};AppStartTimestamp:{AppStartTimestamp};ApplicationType:{ApplicationType};ApplicationVersion:{ApplicationVersion};AuthSessionStartTimestamp:{AuthSessionStartTimestamp};CServerSessionId:{CServerSessionId};CidSessionId:{CidSessionId};Ip:{Ip};MachineId:{MachineId};MainSource:{MainSource};PellaroTraderAccountId:{PellaroTraderAccountId};TechData:{TechData};UnauthSessionStartTimestamp:{UnauthSessionStartTimestamp};UserId:{UserId}")]
     public partial class ProtoSessionDataReq : IExtensible, ILoggableProtoObject, IHasPayloadType
     {
         private IExtension __pbn__extensionData;
@@ -46,8 +41,10 @@ namespace Core.Protobuf.Server.Common
         public bool ShouldSerializeApplicationVersion() => ApplicationVersion != null;
         public void ResetApplicationVersion() => ApplicationVersion = null;
 
-        [ProtoMember(6, Name = @"machineId", IsRequired = true)]
-        public long MachineId { get; set; }
+        [ProtoMember(6, Name = @"machineId")]
+        public string MachineId { get; set; }
+        public bool ShouldSerializeMachineId() => MachineId != null;
+        public void ResetMachineId() => MachineId = null;
 
         [ProtoMember(7, Name = @"mainSource")]
         public string MainSource { get; set; }
@@ -75,12 +72,32 @@ namespace Core.Protobuf.Server.Common
         public bool ShouldSerializeTechData() => TechData != null;
         public void ResetTechData() => TechData = null;
 
+        [ProtoMember(13, Name = @"appStartTimestamp")]
+        public long AppStartTimestamp { get => __pbn__AppStartTimestamp.GetValueOrDefault(); set => __pbn__AppStartTimestamp = value; }
+        public bool ShouldSerializeAppStartTimestamp() => __pbn__AppStartTimestamp != null;
+        public void ResetAppStartTimestamp() => __pbn__AppStartTimestamp = null;
+        private long? __pbn__AppStartTimestamp;
+
+        [ProtoMember(14, Name = @"unauthSessionStartTimestamp")]
+        public long UnauthSessionStartTimestamp { get => __pbn__UnauthSessionStartTimestamp.GetValueOrDefault(); set => __pbn__UnauthSessionStartTimestamp = value; }
+        public bool ShouldSerializeUnauthSessionStartTimestamp() => __pbn__UnauthSessionStartTimestamp != null;
+        public void ResetUnauthSessionStartTimestamp() => __pbn__UnauthSessionStartTimestamp = null;
+        private long? __pbn__UnauthSessionStartTimestamp;
+
+        [ProtoMember(15, Name = @"authSessionStartTimestamp")]
+        public long AuthSessionStartTimestamp { get => __pbn__AuthSessionStartTimestamp.GetValueOrDefault(); set => __pbn__AuthSessionStartTimestamp = value; }
+        public bool ShouldSerializeAuthSessionStartTimestamp() => __pbn__AuthSessionStartTimestamp != null;
+        public void ResetAuthSessionStartTimestamp() => __pbn__AuthSessionStartTimestamp = null;
+        private long? __pbn__AuthSessionStartTimestamp;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(AdditionalSource, nameof(AdditionalSource))
+                .TimestampProperty(AppStartTimestamp, ShouldSerializeAppStartTimestamp(), nameof(AppStartTimestamp))
                 .Property(ApplicationType, nameof(ApplicationType))
                 .Property(ApplicationVersion, nameof(ApplicationVersion))
+                .TimestampProperty(AuthSessionStartTimestamp, ShouldSerializeAuthSessionStartTimestamp(), nameof(AuthSessionStartTimestamp))
                 .Property(CServerSessionId, nameof(CServerSessionId))
                 .Property(CidSessionId, nameof(CidSessionId))
                 .Property(Ip, nameof(Ip))
@@ -88,6 +105,7 @@ namespace Core.Protobuf.Server.Common
                 .Property(MainSource, nameof(MainSource))
                 .Property(PellaroTraderAccountId, nameof(PellaroTraderAccountId))
                 .Property(TechData, nameof(TechData))
+                .TimestampProperty(UnauthSessionStartTimestamp, ShouldSerializeUnauthSessionStartTimestamp(), nameof(UnauthSessionStartTimestamp))
                 .Property(UserId, nameof(UserId));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;

@@ -1,19 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
+using Core.Protobuf.Server.Interfaces;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("AutochartistAlias:{AutochartistAlias};BbspAlias:{BbspAlias};CommissionType:{CommissionType};Description:{Description};Digits:{Digits};DistanceSetIn:{DistanceSetIn};EnableShortSelling:{EnableShortSelling};Enabled:{Enabled};Favorite:{Favorite};FuturesSettings:{FuturesSettings};GslCharge:{GslCharge};GslDistance:{GslDistance};GslScheduleId:{GslScheduleId};GuaranteedStopLoss:{GuaranteedStopLoss};Holiday:{Holiday};InternalAlias:{InternalAlias};LeverageId:{LeverageId};LotSize:{LotSize};LpEnabled:{LpEnabled};MaxVolume:{MaxVolume};MeasurementUnits:{MeasurementUnits};MinCommissionAsset:{MinCommissionAsset};MinCommissionType:{MinCommissionType};MinVolume:{MinVolume};Name:{Name};PipPosition:{PipPosition};PnlConversionFeeRate:{PnlConversionFeeRate};PreciseMinCommission:{PreciseMinCommission};PreciseTradingCommissionRate:{PreciseTradingCommissionRate};RolloverCommission:{RolloverCommission};RolloverCommission3Days:{RolloverCommission3Days};Schedule:{Schedule};ScheduleTimeZone:{ScheduleTimeZone};SkipRolloverDays:{SkipRolloverDays};SlDistance:{SlDistance};SortingNumber:{SortingNumber};StepVolume:{StepVolume};SwapCalculationType:{SwapCalculationType};SwapLong:{SwapLong};SwapRollover3Days:{SwapRollover3Days};SwapShort:{SwapShort};SymbolId:{SymbolId};Tags:{Tags};TpDistance:{TpDistance};TradingCentralAlias:{TradingCentralAlias};TradingMode:{TradingMode};UnifiedSymbolId:{UnifiedSymbolId};UtcLastUpdateTimestamp:{UtcLastUpdateTimestamp}")]
-    public partial class ProtoSymbol : IExtensible, ILoggableProtoObject
+    [DebuggerDisplay("AutochartistAlias:{AutochartistAlias};BbspAlias:{BbspAlias};CommissionType:{CommissionType};Description:{Description};Digits:{Digits};DistanceSetIn:{DistanceSetIn};EnableShortSelling:{EnableShortSelling};Enabled:{Enabled};Favorite:{Favorite};FuturesSettings:{FuturesSettings};GslCharge:{GslCharge};GslDistance:{GslDistance};GslScheduleId:{GslScheduleId};GuaranteedStopLoss:{GuaranteedStopLoss};Holiday:{Holiday};InternalAlias:{InternalAlias};LeverageId:{LeverageId};LotSize:{LotSize};LpEnabled:{LpEnabled};MaxVolume:{MaxVolume};MeasurementUnits:{MeasurementUnits};MinCommissionAsset:{MinCommissionAsset};MinCommissionType:{MinCommissionType};MinVolume:{MinVolume};Name:{Name};PipPosition:{PipPosition};PnlConversionFeeRate:{PnlConversionFeeRate};PreciseMinCommission:{PreciseMinCommission};PreciseTradingCommissionRate:{PreciseTradingCommissionRate};RolloverCommission:{RolloverCommission};RolloverCommission3Days:{RolloverCommission3Days};Schedule:{Schedule};ScheduleTimeZone:{ScheduleTimeZone};SkipRolloverDays:{SkipRolloverDays};SlDistance:{SlDistance};SortingNumber:{SortingNumber};StepVolume:{StepVolume};SwapCalculationType:{SwapCalculationType};SwapLong:{SwapLong};SwapRollover3Days:{SwapRollover3Days};SwapShort:{SwapShort};SymbolCategoryId:{SymbolCategoryId};SymbolId:{SymbolId};Tags:{Tags};TpDistance:{TpDistance};TradingCentralAlias:{TradingCentralAlias};TradingMode:{TradingMode};UnifiedSymbolId:{UnifiedSymbolId};UtcLastUpdateTimestamp:{UtcLastUpdateTimestamp}")]
+    public partial class ProtoSymbol : IExtensible, ILoggableProtoObject, IProtoSymbol
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -40,16 +36,16 @@ namespace Core.Protobuf.Server.Common
         private long? __pbn__StepVolume;
 
         [ProtoMember(6, Name = @"swapLong", IsRequired = true)]
-        public double SwapLong { get; set; }
+        public long SwapLong { get; set; }
 
         [ProtoMember(7, Name = @"swapShort", IsRequired = true)]
-        public double SwapShort { get; set; }
+        public long SwapShort { get; set; }
 
         [ProtoMember(8, Name = @"swapRollover3Days", IsRequired = true)]
-        public long SwapRollover3Days { get; set; }
+        public ProtoDayOfWeek SwapRollover3Days { get; set; } = ProtoDayOfWeek.NONE;
 
         [ProtoMember(9, Name = @"rolloverCommission3Days", IsRequired = true)]
-        public long RolloverCommission3Days { get; set; }
+        public ProtoDayOfWeek RolloverCommission3Days { get; set; } = ProtoDayOfWeek.NONE;
 
         [ProtoMember(10, Name = @"digits", IsRequired = true)]
         public int Digits { get; set; }
@@ -75,10 +71,10 @@ namespace Core.Protobuf.Server.Common
         public List<ProtoInterval> Schedule { get; } = new List<ProtoInterval>();
 
         [ProtoMember(17, Name = @"unifiedSymbolId")]
-        public long UnifiedSymbolId { get => __pbn__UnifiedSymbolId.GetValueOrDefault(); set => __pbn__UnifiedSymbolId = value; }
+        public int UnifiedSymbolId { get => __pbn__UnifiedSymbolId.GetValueOrDefault(); set => __pbn__UnifiedSymbolId = value; }
         public bool ShouldSerializeUnifiedSymbolId() => __pbn__UnifiedSymbolId != null;
         public void ResetUnifiedSymbolId() => __pbn__UnifiedSymbolId = null;
-        private long? __pbn__UnifiedSymbolId;
+        private int? __pbn__UnifiedSymbolId;
 
         [ProtoMember(18, Name = @"tradingCentralAlias")]
         public string TradingCentralAlias { get; set; }
@@ -197,6 +193,9 @@ namespace Core.Protobuf.Server.Common
         public bool ShouldSerializeBbspAlias() => BbspAlias != null;
         public void ResetBbspAlias() => BbspAlias = null;
 
+        [ProtoMember(49, Name = @"symbolCategoryId", IsRequired = true)]
+        public long SymbolCategoryId { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -241,6 +240,7 @@ namespace Core.Protobuf.Server.Common
                 .Property(SwapLong, nameof(SwapLong))
                 .Property(SwapRollover3Days, nameof(SwapRollover3Days))
                 .Property(SwapShort, nameof(SwapShort))
+                .Property(SymbolCategoryId, nameof(SymbolCategoryId))
                 .Property(SymbolId, nameof(SymbolId))
                 .Property(Tags, nameof(Tags))
                 .Property(TpDistance, nameof(TpDistance))

@@ -1,13 +1,6 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
@@ -20,10 +13,10 @@ namespace Core.Protobuf.Server.Common
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
         [ProtoMember(1, Name = @"low", IsRequired = true)]
-        public long Low { get; set; }
+        public ulong Low { get; set; }
 
         [ProtoMember(2, Name = @"deltaClose", IsRequired = true)]
-        public long DeltaClose { get; set; }
+        public ulong DeltaClose { get; set; }
 
         [ProtoMember(3, Name = @"volume")]
         public long Volume { get => __pbn__Volume.GetValueOrDefault(); set => __pbn__Volume = value; }
@@ -35,10 +28,10 @@ namespace Core.Protobuf.Server.Common
         public double CreateTimestamp { get; set; }
 
         [ProtoMember(5, Name = @"deltaOpen", IsRequired = true)]
-        public long DeltaOpen { get; set; }
+        public ulong DeltaOpen { get; set; }
 
         [ProtoMember(6, Name = @"deltaHigh", IsRequired = true)]
-        public long DeltaHigh { get; set; }
+        public ulong DeltaHigh { get; set; }
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {

@@ -1,19 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
     [DebuggerDisplay("ErrorCode:{ErrorCode}")]
-    public partial class ProtoTraderAuthTokenErrorRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoTraderAuthTokenErrorRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IProtoTraderAuthErrorResponse
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

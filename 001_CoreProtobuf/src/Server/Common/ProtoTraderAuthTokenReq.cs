@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
@@ -39,8 +34,10 @@ namespace Core.Protobuf.Server.Common
         public bool ShouldSerializeBrokerName() => BrokerName != null;
         public void ResetBrokerName() => BrokerName = null;
 
-        [ProtoMember(5, Name = @"plantId", IsRequired = true)]
-        public long PlantId { get; set; }
+        [ProtoMember(5, Name = @"plantId")]
+        public string PlantId { get; set; }
+        public bool ShouldSerializePlantId() => PlantId != null;
+        public void ResetPlantId() => PlantId = null;
 
         [ProtoMember(6, Name = @"environment")]
         public string Environment { get; set; }
@@ -60,7 +57,7 @@ namespace Core.Protobuf.Server.Common
                 .Property(Environment, nameof(Environment))
                 .Property(Login, nameof(Login))
                 .Property(PlantId, nameof(PlantId))
-                .Property(Token, nameof(Token));
+                .SecureProperty(Token, nameof(Token));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -1,18 +1,11 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
 using Core.Protobuf.Common;
-using Core.Protobuf.CId.Messages;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Protobuf.Blotter;
-using Core.Protobuf.Social;
 
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("DeltaHigh:{DeltaHigh};DeltaOpen:{DeltaOpen};Low:{Low};UtcLastUpdateTimestamp:{UtcLastUpdateTimestamp};UtcTimestampInMinutes:{UtcTimestampInMinutes};Volume:{Volume}")]
+    [DebuggerDisplay("DeltaClose:{DeltaClose};DeltaHigh:{DeltaHigh};DeltaOpen:{DeltaOpen};Low:{Low};UtcLastUpdateTimestamp:{UtcLastUpdateTimestamp};UtcTimestampInMinutes:{UtcTimestampInMinutes};Volume:{Volume}")]
     public partial class ProtoTrendbar : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
@@ -40,9 +33,13 @@ namespace Core.Protobuf.Server.Common
         public void ResetUtcLastUpdateTimestamp() => __pbn__UtcLastUpdateTimestamp = null;
         private long? __pbn__UtcLastUpdateTimestamp;
 
+        [ProtoMember(7, Name = @"deltaClose", IsRequired = true)]
+        public ulong DeltaClose { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
+                .Property(DeltaClose, nameof(DeltaClose))
                 .Property(DeltaHigh, nameof(DeltaHigh))
                 .Property(DeltaOpen, nameof(DeltaOpen))
                 .Property(Low, nameof(Low))

@@ -1,0 +1,15 @@
+using System;
+using Core.Protobuf.Common;
+
+namespace Core.Protobuf.Blotter
+{
+    /// <summary>
+    /// The blotter model messages travel only inside other messages and have no payload code of
+    /// their own, so this module maps no code; the provider keeps it in its list so that the
+    /// lookup order stays as written.
+    /// </summary>
+    public class BlotterModelMessagesMapModule : IProtobufTypesMapModule
+    {
+        public Type TryGetProtoTypeFor(uint payloadType) => null;
+    }
+}

@@ -1,0 +1,15 @@
+using ProtoBuf;
+using Core.Protobuf.Common;
+
+namespace Core.Protobuf.JavaMirror.Messages
+{
+    [ProtoContract()]
+    public partial class ProtoCHPosition : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+    }
+}

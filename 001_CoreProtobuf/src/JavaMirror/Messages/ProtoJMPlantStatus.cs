@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace Core.Protobuf.JavaMirror.Messages
+{
+    [ProtoContract()]
+    public enum ProtoJMPlantStatus
+    {
+    }
+}

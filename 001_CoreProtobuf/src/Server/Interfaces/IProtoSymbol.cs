@@ -1,0 +1,11 @@
+namespace Core.Protobuf.Server.Interfaces
+{
+    /// <summary>
+    /// The sorting keys of a symbol message.
+    /// </summary>
+    public interface IProtoSymbol
+    {
+        long SymbolCategoryId { get; }
+        long SortingNumber { get; }
+    }
+}

@@ -1,0 +1,3 @@
+using Core.Protobuf.Server.Serialization;
+
+[assembly: ProtobufVersion("1.0")]
