@@ -1,3 +1,4 @@
+using System;
 using Core.Container.Attributes;
 using Core.Protobuf.Server.Common;
 using Core.Tools.Extensions;

@@ -6,7 +6,6 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.Connection.Promises;
 using Mobile.Domain.Promises;
 using Mobile.Infrastructure.Server.Account;
-using Mobile.Infrastructure.Server.Connection.Actions;
 
 namespace Mobile.Infrastructure.Server.Managers
 {

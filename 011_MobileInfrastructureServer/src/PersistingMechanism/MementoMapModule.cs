@@ -20,6 +20,7 @@ namespace Mobile.Infrastructure.Server.PersistingMechanism
 		{
 			Register<VersionMemento>(() => new VersionMementoMap());
 			Register<LastLoggedUserMemento>(() => new LastLoggedUserMementoMap());
+			Register<LastLoggedTraderMemento>(() => new LastLoggedTraderMementoMap());
 
 			Register<CidTraderAccountsMemento>(() => new CidTraderAccountsMementoMap());
 			Register<CIdMarginCallValuesMemento>(() => new CIdMarginCallValuesMementoMap());

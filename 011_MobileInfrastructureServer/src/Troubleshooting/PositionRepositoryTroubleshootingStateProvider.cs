@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Application;
 using Mobile.Domain.Repositories.Collections;

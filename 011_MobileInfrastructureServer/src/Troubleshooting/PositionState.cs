@@ -1,3 +1,4 @@
+using System;
 namespace Mobile.Infrastructure.Server.Troubleshooting;
 
 /// <summary>

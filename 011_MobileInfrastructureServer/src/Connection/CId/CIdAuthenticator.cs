@@ -15,7 +15,6 @@ using Mobile.Domain.Services;
 using Mobile.Infrastructure.Server.Application.ApplicationVersion;
 using Mobile.Infrastructure.Server.Connection.CId.Authentication;
 using Mobile.Infrastructure.Server.Connection.CId.Authentication.Promises.Strategies;
-using Mobile.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine;
 using Mobile.Infrastructure.Server.Connection.CId.Promises;
 using Mobile.Infrastructure.Server.Connections.CId;
 using Mobile.LocalizedStrings;

@@ -6,15 +6,13 @@ namespace Mobile.Infrastructure.Server.Managers.ServerStateMachine
     /// Initialize must run before any member that uses Context or Transition. Requests that a state
     /// does not override do nothing.
     /// </summary>
-    public abstract class ServerConnectionStateBase : IServerConnectionState
+    public abstract partial class ServerConnectionStateBase : IServerConnectionState
     {
-        public IServerConnectionStateTransition Transition { get; private set; }
+        protected ServerConnectionStateBase()
+        {
+        }
 
         public IServerConnectionStateContext Context { get; private set; }
-
-        public abstract ConnectionState ConnectionState { get; }
-
-        public abstract string Name { get; }
 
         public void Initialize(IServerConnectionStateContext context, IServerConnectionStateTransition serverConnectionStateTransition)
         {

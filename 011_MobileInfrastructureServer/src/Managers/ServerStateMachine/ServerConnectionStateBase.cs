@@ -7,7 +7,7 @@ namespace Mobile.Infrastructure.Server.Managers.ServerStateMachine
     /// States share the single timer and transition object from the context, so a state that starts
     /// the timer must stop it on Exit or it carries over to the next state.
     /// </summary>
-    public abstract class ServerConnectionStateBase
+    public abstract partial class ServerConnectionStateBase
         : IServerConnectionState
     {
         protected ServerConnectionStateBase(IServerConnectionStateContext context)
@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Server.Managers.ServerStateMachine
         }
 
         protected IPowerConsumingMainThreadTimer TimeoutTimer { get; }
-        protected IServerConnectionStateTransition Transition { get; }
+        protected IServerConnectionStateTransition Transition { get; private set; }
 
         public abstract ServerConnectionState ConnectionState { get; }
         public abstract string Name { get; }

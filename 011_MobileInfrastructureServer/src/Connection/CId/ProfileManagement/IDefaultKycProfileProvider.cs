@@ -1,3 +1,5 @@
+using Mobile.Domain.CId.ProfileManagement;
+
 namespace Mobile.Infrastructure.Server.Connection.CId.ProfileManagement
 {
     public interface IDefaultKycProfileProvider

@@ -2,6 +2,7 @@ namespace Mobile.Infrastructure.Server.EconomicCalendar.Repositories.Cache
 {
     using Core.Tools.Cancellation;
     using Domain.EconomicCalendar;
+    using Domain.EconomicCalendar.Repositories;
     using Domain.EconomicCalendar.TimeFilter;
     using System.Threading.Tasks;
 

@@ -1,0 +1,9 @@
+using Mobile.Domain.CId.EmailAlerts;
+using Core.Protobuf.CId.Messages;
+
+namespace Mobile.Infrastructure.Server.Connection.CId.Translators
+{
+    public interface ICIdEmailAlertTranslator : ICIdNotificationTranslatorBase<ProtoCHNotification, ICIdEmailAlert>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Core.Protobuf.Server.Common;
+using Mobile.Domain.Bonuses;
+
+namespace Mobile.Infrastructure.Server.Repositories.Bonuses
+{
+    public interface IBonusTransactionTranslator
+    {
+        IBonusTransaction ToDomain(ProtoBonusDepositWithdraw protoObject);
+    }
+}

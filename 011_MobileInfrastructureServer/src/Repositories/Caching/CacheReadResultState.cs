@@ -1,0 +1,9 @@
+namespace Mobile.Infrastructure.Server.Repositories.Caching
+{
+    public enum CacheReadResultState
+    {
+        NotFound,
+        Read,
+        Corrupted
+    }
+}

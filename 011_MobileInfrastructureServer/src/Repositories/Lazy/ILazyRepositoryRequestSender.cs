@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.Infrastructure.Server.Repositories.Lazy
+{
+    public interface ILazyRepositoryRequestSender : IDisposable
+    {
+        void SendRequestIfNeeded();
+    }
+}

@@ -1,0 +1,10 @@
+using Core.Protobuf.Server.Common;
+using Mobile.Domain.Symbols.MarketDepth;
+
+namespace Mobile.Infrastructure.Server.Repositories.MarketDepth.Storage
+{
+    public interface IDepthQuoteTypeProvider
+    {
+        MarketDepthQuoteType GetQuoteType(ProtoDepthQuote protoDepthQuote);
+    }
+}

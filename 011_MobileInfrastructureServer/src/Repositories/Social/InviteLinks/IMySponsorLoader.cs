@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+using Core.Tools.Cancellation;
+using Core.Tools.Tasks;
+using Mobile.Domain.Application.Ready;
+using Mobile.Domain.Social;
+
+namespace Mobile.Infrastructure.Server.Repositories.Social.InviteLinks
+{
+    public interface IMySponsorLoader : IReadyStatusProvider
+    {
+        Task<Result<ISponsorInfo>> LoadAsync(IPublicCancellationToken publicCancellationToken);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Server.Services
+{
+    public interface IFullApplicationNameProvider
+    {
+        string GetName();
+    }
+}

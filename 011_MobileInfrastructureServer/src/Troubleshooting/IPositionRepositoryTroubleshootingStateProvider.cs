@@ -1,0 +1,8 @@
+using Mobile.Domain.Application;
+
+namespace Mobile.Infrastructure.Server.Troubleshooting
+{
+    public interface IPositionRepositoryTroubleshootingStateProvider : ITroubleshootingServiceStateProvider
+    {
+    }
+}
