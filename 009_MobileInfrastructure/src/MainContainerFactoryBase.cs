@@ -73,14 +73,14 @@ namespace Mobile.Infrastructure
 
         private void RegisterByExportAttributes(IContainerBuilder builder)
         {
-            // Any mode other than Reflection or CompileTime throws, and container creation stops.
+            // Any mode other than UseSlowReflection or UseGeneratedCode throws, and container creation stops.
             var attributeHandlingMode = _buildConfiguration.RegistrationAttributeHandlingMode();
             switch (attributeHandlingMode)
             {
-                case AttributeHandlingMode.Reflection:
+                case AttributeHandlingMode.UseSlowReflection:
                     RegisterByReflectionAttributes(builder);
                     break;
-                case AttributeHandlingMode.CompileTime:
+                case AttributeHandlingMode.UseGeneratedCode:
                     SetCompileTimeRegistrations(builder);
                     break;
                 default:

@@ -1,6 +1,4 @@
-using Mobile.Infrastructure.Connection.Http.CId;
 using Mobile.Infrastructure.Connection.Trade;
-using Mobile.Infrastructure.Registrations.Dependencies;
 using Mobile.Infrastructure.Server.Connections;
 using Mobile.Connection.Http;
 using Mobile.Domain.Connection;
@@ -10,8 +8,6 @@ using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
-using Core.Tools.Http.Client;
-using Core.Tools.Http.Urls;
 using Core.Tools.Implementation.Threading.Timers;
 using System;
 using System.Net.Http;

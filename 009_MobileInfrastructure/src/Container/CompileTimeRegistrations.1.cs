@@ -156,12 +156,6 @@ namespace Mobile.Infrastructure.Container {
                             typeof(global::Mobile.ViewModels.Apps.TradeApp.Positions.PositionViewModel)});
             }
 
-            // MyElronexMenuItemViewModel is used exactly as named; the literal must keep that
-            // spelling to match.
-            if (serviceType.FullName == "Mobile.ViewModels.Apps.Menu.Items.NewAccount.IMyElronexMenuItemViewModel") {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Menu.Items.NewAccount.MyElronexMenuItemViewModel), InstanceKind.SharedSingleThreaded, Owned.Internally, new Type[] {
-                            typeof(global::Mobile.ViewModels.Apps.Menu.Items.NewAccount.IMyElronexMenuItemViewModel)});
-            }
 
             // Keyed on and registered as the concrete class only; no interface is served by this
             // entry.
@@ -398,6 +392,8 @@ namespace Mobile.Infrastructure.Container {
                             typeof(global::Mobile.ViewModels.Apps.TradeApp.PriceAlerts.MainPriceAlertsTabViewModel)});
             }
 
+   if (serviceType.FullName == "Mobile.Domain.CId.ELRONEX.IElronexBrowserService")
+    return CreateRegistrations(typeof (Mobile.Infrastructure.CId.ELRONEX.ElronexBrowserService), InstanceKind.Singleton, Owned.No, typeof (Mobile.Domain.CId.ELRONEX.IElronexBrowserService));
             return EmptyArray;
         }
 

@@ -232,7 +232,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			if(serviceType.FullName == "Mobile.Domain.Time.IUserTimeService")
 			{
-				return CreateRegistrations(typeof(Mobile.Infrastructure.Services.UserTimeService), InstanceKind.Singleton, Owned.Exteded, new [] { typeof(Mobile.Domain.Time.IUserTimeService), }) ;
+				return CreateRegistrations(typeof(Mobile.Infrastructure.Services.Time.UserTimeService), InstanceKind.Singleton, Owned.Exteded, new [] { typeof(Mobile.Domain.Time.IUserTimeService), }) ;
 			}
 			if(serviceType.FullName == "Core.Tools.NotifyPropertyChanged.INotifyPropertyChangedRaiseStrategy")
 			{
@@ -277,6 +277,10 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.DepositLiveViewModel), InstanceKind.SingleThread, Owned.Connectional, new [] { typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositLiveViewModel), }) ;
 			}
+            // This entry is Transient and not owned. Each request gets its own command, and the
+            // container does not claim ownership of it.
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Menu.Items.Commands.Elronex.IOpenMyElronexCommand")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Menu.Items.Commands.Elronex.OpenMyElronexCommand), global::Core.Container.Attributes.InstanceKind.Transient, global::Core.Container.Build.Owned.No, new[] { typeof(global::Mobile.ViewModels.Apps.Menu.Items.Commands.Elronex.IOpenMyElronexCommand) });
 			return EmptyArray;
 		}
 

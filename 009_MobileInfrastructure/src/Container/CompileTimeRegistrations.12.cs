@@ -228,9 +228,6 @@ namespace Mobile.Infrastructure.Container
 				return CreateRegistrations(typeof(RangeChartSource),
 					Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.Yes,
 					typeof(RangeChartSource));
-			if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexUrlsProvider")
-				return CreateRegistrations(typeof(ElronexUrlsProvider), Core.Container.Attributes.InstanceKind.InstancePerInjection,
-					Core.Container.Build.Owned.No, typeof(IElronexUrlsProvider));
 			if (serviceType.FullName == "Mobile.ViewModels.Symbols.Trade.QuickTrade.ISymbolQuickTradeViewModel")
 				return CreateRegistrations(typeof(SymbolQuickTradeViewModel),
 					Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.Yes,
@@ -374,6 +371,11 @@ namespace Mobile.Infrastructure.Container
 				return CreateRegistrations(typeof(ManageSymbolInWatchlistCommand), Core.Container.Attributes.InstanceKind.SingleInstance,
 					Core.Container.Build.Owned.Yes, typeof(IManageSymbolInWatchlistCommand));
 
+            if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel")
+            {
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel),
+                    global::Core.Container.Attributes.InstanceKind.SingleInstance, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel) });
+            }
 			return EmptyArray;
 		}
 		#endregion

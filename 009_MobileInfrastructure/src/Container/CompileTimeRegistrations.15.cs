@@ -163,14 +163,16 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(MultiAppNavigationService), InstanceKind.Transient, Owned.Internally, new System.Type[] { typeof(IMultiAppNavigationService) });
 			}
-			if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModel")
-			{
-				return CreateRegistrations(typeof(SolsatoCIdCreateAccountViewModel), InstanceKind.Disposable, Owned.ExternallyDisposableByChildScope, new System.Type[] { typeof(ISolsatoCIdCreateAccountViewModel) });
-			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists.IAutochartistTimeFrameViewModel")
 			{
 				return CreateRegistrations(typeof(AutochartistTimeFrameViewModel), InstanceKind.Disposable, Owned.ExternallyDisposableByChildScope, new System.Type[] { typeof(IAutochartistTimeFrameViewModel) });
 			}
+      else if ((serviceType.FullName == "Mobile.ViewModels.CId.Elronex.ElronexLoginViewModel"))
+      {
+        // Like SetEquityStopLossViewModel, this view model is registered only under its own class
+        // name.
+        return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Elronex.ElronexLoginViewModel), InstanceKind.ScopedShared_NoUpdate, Owned.Yes, typeof(global::Mobile.ViewModels.CId.Elronex.ElronexLoginViewModel));
+      }
 			return EmptyArray;
 		}
 		

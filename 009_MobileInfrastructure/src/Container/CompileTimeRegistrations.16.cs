@@ -36,10 +36,6 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Dialogs.PromptReview.PromptReviewDialogService), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.ViewModels.Dialogs.PromptReview.IPromptReviewDialogService) });
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines.IBeamAngleService")
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines.BeamAngleService), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines.IBeamAngleService) });
-            // This entry is Transient and not owned. Each request gets its own command, and the
-            // container does not claim ownership of it.
-            if (serviceType.FullName == "Mobile.ViewModels.Apps.Menu.Items.Commands.Elronex.IOpenMyElronexCommand")
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Menu.Items.Commands.Elronex.OpenMyElronexCommand), global::Core.Container.Attributes.InstanceKind.Transient, global::Core.Container.Build.Owned.No, new[] { typeof(global::Mobile.ViewModels.Apps.Menu.Items.Commands.Elronex.IOpenMyElronexCommand) });
             // The last array lists every type this registration answers for. Here the concrete
             // ChatAppViewModel is exposed as well as its interface, so consumers may depend on
             // either.
@@ -78,6 +74,10 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.IPositionsFilter")
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.PositionsFilter), global::Core.Container.Attributes.InstanceKind.Transient, global::Core.Container.Build.Owned.No, new[] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.IPositionsFilter) });
 
+      else if ((serviceType.FullName == "Mobile.Domain.CId.Configurations.ICIdTeldalioUrlService"))
+      {
+        return CreateRegistrations(typeof(global::Mobile.Infrastructure.CId.CIdTeldalioUrlService), InstanceKind.Singleton, Owned.No, typeof(global::Mobile.Domain.CId.Configurations.ICIdTeldalioUrlService));
+      }
             return EmptyArray;
         }
 
@@ -118,8 +118,6 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.Domain.Symbols.SymbolStatus.ISymbolStatusOptimizedValueSourceFactory")
                 return CreateRegistrations(typeof(global::Mobile.Domain.Symbols.SymbolStatus.SymbolStatusOptimizedValueSourceFactory), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.Domain.Symbols.SymbolStatus.ISymbolStatusOptimizedValueSourceFactory) });
-            if (serviceType.FullName == "Mobile.Domain.Partner.IMiriNexIBParametersStorage")
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Partner.MiriNexIBParametersStorage), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.Domain.Partner.IMiriNexIBParametersStorage) });
             if (serviceType.FullName == "Mobile.ViewModels.Services.Progress.IFullScreenProgressService")
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Services.Progress.FullScreenProgressService), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.ViewModels.Services.Progress.IFullScreenProgressService) });
             if (serviceType.FullName == "Mobile.ViewModels.Persistence.ISparkChartSettingsStorage")
@@ -218,6 +216,13 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Drawings.DrawingModels.Pitchfork.IPitchforkRenderingModelFactory")
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Drawings.DrawingModels.Pitchfork.PitchforkRenderingModelFactory), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.ViewModels.Chart.Drawings.DrawingModels.Pitchfork.IPitchforkRenderingModelFactory) });
 
+            // Every entry from here on follows the same pattern. Keep each key string exactly
+            // equal to the FullName of the first type argument passed to typeof in the
+            // provided-types list, or equal to the type requested by callers.
+            if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexUrlTemplatesPicker")
+            {
+                return CreateRegistrations(typeof(Mobile.Infrastructure.CId.ELRONEX.ElronexUrlTemplatesPicker), InstanceKind.NewInstance, Core.Container.Build.Owned.No, typeof(Mobile.Infrastructure.CId.ELRONEX.IElronexUrlTemplatesPicker));
+            }
             return EmptyArray;
         }
 

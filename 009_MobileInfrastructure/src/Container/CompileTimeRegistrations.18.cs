@@ -106,6 +106,18 @@ namespace Mobile.Infrastructure.Container
             // The test tool tab view model is per request. The two services above it are shared.
             if (serviceType.FullName == "Mobile.ViewModels.TestTools.StartupPerformance.Tabs.FullLog.IStartupPerformanceTestToolFullLogTabViewModel") return CreateRegistrations(typeof(Mobile.ViewModels.TestTools.StartupPerformance.Tabs.FullLog.StartupPerformanceTestToolFullLogTabViewModel), InstanceKind.Dependency, Owned.Internal, new Type[] {
                     typeof(Mobile.ViewModels.TestTools.StartupPerformance.Tabs.FullLog.IStartupPerformanceTestToolFullLogTabViewModel)});
+            if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexUrlsFormatter")
+            {
+                return CreateRegistrations(typeof(Mobile.Infrastructure.CId.ELRONEX.ElronexUrlsFormatter), Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.Container
+                    , new [] {typeof(Mobile.Infrastructure.CId.ELRONEX.IElronexUrlsFormatter)});
+            }
+            // IElronexLanguageTranslator and IElronexUrlsFormatter share a namespace but are separate
+            // keys. Each resolves only to its own implementation.
+            if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexLanguageTranslator")
+            {
+                return CreateRegistrations(typeof(Mobile.Infrastructure.CId.ELRONEX.ElronexLanguageTranslator), Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.Container
+                    , new [] {typeof(Mobile.Infrastructure.CId.ELRONEX.IElronexLanguageTranslator)});
+            }
             return EmptyArray;
         }
         
@@ -200,6 +212,8 @@ namespace Mobile.Infrastructure.Container
                     typeof(Mobile.ViewModels.Controls.ActionButton.IFloatingActionButtonCommandProvider)});
             if (serviceType.FullName == "Mobile.Views.Drawings.ShapeRenderers.ILineAuraRenderer") return CreateRegistrations(typeof(Mobile.Views.Drawings.ShapeRenderers.LineAuraRenderer), InstanceKind.Single, Owned.External, new Type[] {
                     typeof(Mobile.Views.Drawings.ShapeRenderers.ILineAuraRenderer)});
+            if (serviceType.FullName == "Mobile.Domain.Partner.IMiriNexIBParametersStorage")
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Partner.MiriNexIBParametersStorage), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.Domain.Partner.IMiriNexIBParametersStorage) });
             return EmptyArray;
         }
         

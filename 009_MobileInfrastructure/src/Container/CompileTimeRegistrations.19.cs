@@ -293,12 +293,6 @@ namespace Mobile.Infrastructure.Container
       {
         return CreateRegistrations(typeof(global::Mobile.ViewModels.Services.Files.Adapters.PickPhotoAdapter), InstanceKind.ScopedShared_NoUpdate, Owned.Yes, typeof(global::Mobile.ViewModels.Services.Files.Adapters.IPickPhotoAdapter));
       }
-      else if ((serviceType.FullName == "Mobile.ViewModels.CId.Elronex.ElronexLoginViewModel"))
-      {
-        // Like SetEquityStopLossViewModel, this view model is registered only under its own class
-        // name.
-        return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Elronex.ElronexLoginViewModel), InstanceKind.ScopedShared_NoUpdate, Owned.Yes, typeof(global::Mobile.ViewModels.CId.Elronex.ElronexLoginViewModel));
-      }
       return EmptyArray;
     }
     
@@ -396,10 +390,6 @@ namespace Mobile.Infrastructure.Container
         // PlantStatusRequestService sits in a namespace that no using directive above names. It
         // resolves only because the name is fully qualified.
         return CreateRegistrations(typeof(global::Mobile.Infrastructure.Copy.PlantStatuses.PlantStatusRequestService), InstanceKind.Singleton, Owned.No, typeof(global::Mobile.Domain.Copy.PlantStatuses.IPlantStatusRequestService));
-      }
-      else if ((serviceType.FullName == "Mobile.Domain.CId.Configurations.ICIdTeldalioUrlService"))
-      {
-        return CreateRegistrations(typeof(global::Mobile.Infrastructure.CId.CIdTeldalioUrlService), InstanceKind.Singleton, Owned.No, typeof(global::Mobile.Domain.CId.Configurations.ICIdTeldalioUrlService));
       }
       else if ((serviceType.FullName == "Mobile.Domain.Kyc.IKycProfileDepositAvailabilityValueSource"))
       {

@@ -22,7 +22,6 @@ using Mobile.Infrastructure.Account;
 using Mobile.Infrastructure.Blotter.Filter;
 using Mobile.Infrastructure.CId;
 using Mobile.Infrastructure.Connection.BestProxy;
-using Mobile.Infrastructure.EconomicCalendar;
 using Mobile.Infrastructure.Repositories.Copy;
 using Mobile.Infrastructure.Repositories.Copy.Followers;
 using Mobile.Infrastructure.Server;
@@ -169,6 +168,7 @@ namespace Mobile.Infrastructure.Container
 				return CreateRegistrations(typeof(SymbolDailyChangeHighLowDescriptionContextValueSource), InstanceKind.FactoryImplicit, Owned.Yes, typeof(ISymbolDailyChangeHighLowDescriptionContextValueSource));
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.RoiChart.IRoiChartViewModelFactory")
 				return CreateRegistrations(typeof(RoiChartViewModelFactory), InstanceKind.Factory, Owned.No, typeof(IRoiChartViewModelFactory));
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex.IElronexNewDealTicketTabViewModelFactory") { return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex.ElronexNewDealTicketTabViewModelFactory), InstanceKind.Dependency, Owned.External, new[] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex.IElronexNewDealTicketTabViewModelFactory) }); }
 			return EmptyArray;
 		}
 		private static SingleThreadComponentRegistration[] GetRegistrations6(System.Type serviceType)
@@ -218,6 +218,18 @@ namespace Mobile.Infrastructure.Container
 				return CreateRegistrations(typeof(BlotterFilterRepository), InstanceKind.Factory, Owned.No, typeof(IBlotterFilterRepository));
 			if (serviceType.FullName == "Mobile.ViewModels.CId.ProfileManagement.IProfilePhoneUpdateDaemon")
 				return CreateRegistrations(typeof(ProfilePhoneUpdateDaemon), InstanceKind.Factory, Owned.No, typeof(IProfilePhoneUpdateDaemon));
+            // The test is against the view model class, not its interface, while both are passed
+            // as service types. A request for IElronexResetPasswordViewModel by name does not
+            // match here.
+            if (serviceType.FullName == "Mobile.ViewModels.CId.Elronex.ElronexResetPasswordViewModel")
+            {
+                return CreateRegistrations(
+                    typeof(global::Mobile.ViewModels.CId.Elronex.ElronexResetPasswordViewModel), 
+                    Core.Container.Attributes.InstanceKind.Instance,
+                    Owned.Yes,
+                    typeof(global::Mobile.ViewModels.CId.Elronex.IElronexResetPasswordViewModel),
+                    typeof(global::Mobile.ViewModels.CId.Elronex.ElronexResetPasswordViewModel));
+            }
 			return EmptyArray;
 		}
 		private static SingleThreadComponentRegistration[] GetRegistrations8(System.Type serviceType)

@@ -70,13 +70,6 @@ namespace Mobile.Infrastructure.Container
         
         private static SingleThreadComponentRegistration[] GetRegistrations207(Type serviceType)
         {
-            // Every entry from here on follows the same pattern. Keep each key string exactly
-            // equal to the FullName of the first type argument passed to typeof in the
-            // provided-types list, or equal to the type requested by callers.
-            if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexUrlTemplatesPicker")
-            {
-                return CreateRegistrations(typeof(Mobile.Infrastructure.CId.ELRONEX.ElronexUrlTemplatesPicker), InstanceKind.NewInstance, Core.Container.Build.Owned.No, typeof(Mobile.Infrastructure.CId.ELRONEX.IElronexUrlTemplatesPicker));
-            }
             if (serviceType.FullName == "Mobile.ViewModels.TestTools.MemoryTraffic.Tabs.Allocations.IMemoryTrafficReportTestToolAllocationsTabViewModel")
             {
                 // This test-tool tab view model is a container-owned singleton, so repeated
@@ -197,6 +190,10 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(typeof(Mobile.Views.Drawings.ShapeRenderers.TriangleFrameRenderer), InstanceKind.NewInstance, Core.Container.Build.Owned.No, typeof(Mobile.Views.Drawings.ShapeRenderers.ITriangleFrameRenderer));
             }
+			if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModelValidator")
+			{
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Solsato.SolsatoCIdCreateAccountViewModelValidator), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.ContainerControlled, new [] { typeof(global::Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModelValidator),  });
+			}
             return EmptyArray;
         }
         

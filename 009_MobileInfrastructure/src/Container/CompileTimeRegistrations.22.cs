@@ -84,6 +84,12 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(Mobile.Infrastructure.Connection.BestProxy.DnsResolver), Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.Container
                     , new [] {typeof(Mobile.Infrastructure.Connection.BestProxy.IDnsResolver)});
             }
+            // MyElronexMenuItemViewModel is used exactly as named; the literal must keep that
+            // spelling to match.
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Menu.Items.NewAccount.IMyElronexMenuItemViewModel") {
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Menu.Items.NewAccount.MyElronexMenuItemViewModel), InstanceKind.SharedSingleThreaded, Owned.Internally, new Type[] {
+                            typeof(global::Mobile.ViewModels.Apps.Menu.Items.NewAccount.IMyElronexMenuItemViewModel)});
+            }
             return EmptyArray;
         }
 
@@ -278,18 +284,6 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(typeof(Mobile.Infrastructure.Repositories.Copy.Followers.VisibleFollowerRepository), Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.Container
                     , new [] {typeof(Mobile.Domain.Copy.Followers.IVisibleFollowerRepository)});
-            }
-            // IElronexLanguageTranslator and IElronexUrlsFormatter share a namespace but are separate
-            // keys. Each resolves only to its own implementation.
-            if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexLanguageTranslator")
-            {
-                return CreateRegistrations(typeof(Mobile.Infrastructure.CId.ELRONEX.ElronexLanguageTranslator), Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.Container
-                    , new [] {typeof(Mobile.Infrastructure.CId.ELRONEX.IElronexLanguageTranslator)});
-            }
-            if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexUrlsFormatter")
-            {
-                return CreateRegistrations(typeof(Mobile.Infrastructure.CId.ELRONEX.ElronexUrlsFormatter), Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.Container
-                    , new [] {typeof(Mobile.Infrastructure.CId.ELRONEX.IElronexUrlsFormatter)});
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.MarketDepth.IMarketDepthItemViewModelFactory")
             {

@@ -164,6 +164,10 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.History.Header.SymbolHistoryTabHeaderViewModel), InstanceKind.SharedWithinUsing, Owned.ByOwner, typeof(Mobile.ViewModels.Apps.TradeApp.History.Header.ISymbolHistoryTabHeaderViewModel));
             }
             
+      if(serviceType.FullName== "Mobile.Infrastructure.CId.ELRONEX.IElronexOneTimeTokenService")
+      {
+        return CreateRegistrations(typeof(Mobile.Infrastructure.CId.ELRONEX.ElronexOneTimeTokenService), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.All, typeof(Mobile.Infrastructure.CId.ELRONEX.IElronexOneTimeTokenService));
+      }
             return EmptyArray;
         }
         #endregion

@@ -124,6 +124,8 @@ namespace Mobile.Infrastructure.Container
         // component.
         return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Copying.StartCopyingWarningPageViewModel), Core.Container.Attributes.InstanceKind.PerScope, Core.Container.Build.Owned.TransientOrScopeLifetimeInstances, typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStartCopyingWarningPageViewModel), typeof(Mobile.ViewModels.Apps.CopyApp.Copying.StartCopyingWarningPageViewModel));
       }
+   if (serviceType.FullName == "Mobile.Infrastructure.Connection.IElronexActivityPingService")
+    return CreateRegistrations(typeof (Mobile.Infrastructure.Connection.ElronexActivityPingService), InstanceKind.Singleton, Owned.No, typeof (Mobile.Infrastructure.Connection.IElronexActivityPingService));
       return EmptyArray;
     }
 
@@ -214,10 +216,6 @@ namespace Mobile.Infrastructure.Container
         return CreateRegistrations(typeof(Mobile.Infrastructure.Server.Repositories.Bonuses.BonusTransactionItemSource), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.All, typeof(Mobile.Infrastructure.Server.Repositories.Bonuses.IBonusTransactionItemSource));
       }
 
-      if(serviceType.FullName== "Mobile.Infrastructure.CId.ELRONEX.IElronexOneTimeTokenService")
-      {
-        return CreateRegistrations(typeof(Mobile.Infrastructure.CId.ELRONEX.ElronexOneTimeTokenService), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.All, typeof(Mobile.Infrastructure.CId.ELRONEX.IElronexOneTimeTokenService));
-      }
 
       if(serviceType.FullName== "Mobile.ViewModels.Controls.ColorPicker.Custom.Palette.ICustomColorsPaletteService")
       {

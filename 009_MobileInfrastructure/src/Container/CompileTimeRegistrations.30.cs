@@ -104,8 +104,6 @@ namespace Mobile.Infrastructure.Container
    // IConnectionManager.
    if (serviceType.FullName == "Mobile.Domain.Connection.IConnectionManager")
     return CreateRegistrations(typeof (Mobile.Infrastructure.Server.Managers.ConnectionManager), InstanceKind.Singleton, Owned.No, typeof (Mobile.Domain.Connection.IConnectionManager));
-   if (serviceType.FullName == "Mobile.Domain.CId.ELRONEX.IElronexBrowserService")
-    return CreateRegistrations(typeof (Mobile.Infrastructure.CId.ELRONEX.ElronexBrowserService), InstanceKind.Singleton, Owned.No, typeof (Mobile.Domain.CId.ELRONEX.IElronexBrowserService));
    if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolQuickInfo.IDepthQuoteSubscriptionManagerFactory")
     return CreateRegistrations(typeof (Mobile.ViewModels.Apps.TradeApp.SymbolQuickInfo.DepthQuoteSubscriptionManagerFactory), InstanceKind.Singleton, Owned.No, typeof (Mobile.ViewModels.Apps.TradeApp.SymbolQuickInfo.IDepthQuoteSubscriptionManagerFactory));
    return CompileTimeRegistrations.EmptyArray;
@@ -164,8 +162,6 @@ namespace Mobile.Infrastructure.Container
    // one loop.
    if (serviceType.FullName == "Mobile.Domain.Symbols.MarketDepth.Cached.IRefreshMarketDepthLoop")
     return CreateRegistrations(typeof (Mobile.Domain.Symbols.MarketDepth.Cached.RefreshMarketDepthLoop), InstanceKind.Transient, Owned.Yes, typeof (Mobile.Domain.Symbols.MarketDepth.Cached.IRefreshMarketDepthLoop));
-   if (serviceType.FullName == "Mobile.Infrastructure.Connection.IElronexActivityPingService")
-    return CreateRegistrations(typeof (Mobile.Infrastructure.Connection.ElronexActivityPingService), InstanceKind.Singleton, Owned.No, typeof (Mobile.Infrastructure.Connection.IElronexActivityPingService));
    if (serviceType.FullName == "Mobile.ViewModels.PickerPage.IPickerViewModelFactory")
     return CreateRegistrations(typeof (Mobile.ViewModels.PickerPage.PickerViewModelFactory), InstanceKind.Singleton, Owned.No, typeof (Mobile.ViewModels.PickerPage.IPickerViewModelFactory));
    if (serviceType.FullName == "Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.IPitchforkCoordinateParametersFactory")

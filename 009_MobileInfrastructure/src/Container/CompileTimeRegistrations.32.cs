@@ -73,10 +73,6 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(typeof(Mobile.ViewModels.TradeWatch.Performance.ServerTradeStatistics.ServerTradeStatisticsProviderFactory), InstanceKind.Singleton, Owned.None, new[] {typeof(Mobile.ViewModels.TradeWatch.Performance.ServerTradeStatistics.IServerTradeStatisticsProviderFactory)});
             }
-            if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdLoginViewModel")
-            {
-                return CreateRegistrations(typeof(Mobile.ViewModels.CId.Solsato.SolsatoCIdLoginViewModel), InstanceKind.Transient, Owned.Transient, new[] {typeof(Mobile.ViewModels.CId.Solsato.ISolsatoCIdLoginViewModel)});
-            }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.Sheet.IChartSymbolTradeSheetViewModelFactory")
             {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartSymbolTradeSheetViewModelFactory), InstanceKind.Singleton, Owned.None, new[] {typeof(Mobile.ViewModels.Chart.FullScreenChart.Sheet.IChartSymbolTradeSheetViewModelFactory)});

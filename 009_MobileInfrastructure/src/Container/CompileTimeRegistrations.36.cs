@@ -356,6 +356,10 @@ namespace Mobile.Infrastructure.Container
 					typeof(Mobile.ViewModels.Chart.IndicatorList.AddIndicator.IAddIndicatorViewModelFactory)
 				});
 			}
+			if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexUrlTemplatesProvider")
+			{
+				return CreateRegistrations(typeof(global::Mobile.Infrastructure.CId.ELRONEX.ElronexUrlTemplatesProvider), InstanceKind.Singleton, Owned.Container, new global::System.Type[1] { typeof(global::Mobile.Infrastructure.CId.ELRONEX.IElronexUrlTemplatesProvider) });
+			}
 			return EmptyArray;
 		}
 

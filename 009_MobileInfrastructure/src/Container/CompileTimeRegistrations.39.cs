@@ -86,20 +86,6 @@ namespace Mobile.Infrastructure.Container
                     {
                         typeof(Mobile.ViewModels.Apps.Menu.Items.LeverageChangeRequest.ILeverageChangeRequestMenuItemViewModel)
                     });
-            // The concrete ElronexQuickDepositViewModel name is the key, and the registration
-            // exposes both the class itself and IElronexQuickDepositViewModel. A request made by
-            // the interface name does not match this string. Change the key and the array
-            // together, or one of the two ways of asking will stop resolving here.
-            if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Elronex.ElronexQuickDepositViewModel")
-                return CreateRegistrations(
-                    typeof(Mobile.ViewModels.Apps.FundsManagementApp.Elronex.ElronexQuickDepositViewModel),
-                    InstanceKind.ContainerControlledLifetime,
-                    Owned.Yes,
-                    new []
-                    {
-                        typeof(Mobile.ViewModels.Apps.FundsManagementApp.Elronex.ElronexQuickDepositViewModel),
-                        typeof(Mobile.ViewModels.Apps.FundsManagementApp.Elronex.IElronexQuickDepositViewModel)
-                    });
             // Shared empty result for an unknown service type, returned for every name that
             // matches no branch above.
             return EmptyArray;

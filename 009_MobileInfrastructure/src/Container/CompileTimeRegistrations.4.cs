@@ -255,6 +255,9 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Accounts.ValueSources.IsCreatingDemoTradingAccountValueSource), InstanceKind.SingleInstance, Owned.Container, new System.Type[]{typeof(Mobile.ViewModels.Accounts.ValueSources.IIsCreatingDemoTradingAccountValueSource)});
             }
+			if ((serviceType.FullName == "Mobile.ViewModels.CreateAccount.Elronex.IElronexCreateAccountViewModel")) {
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.CreateAccount.Elronex.ElronexCreateAccountViewModel), global::Core.Container.Attributes.InstanceKind.InjectWithChildContainer, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.CreateAccount.Elronex.IElronexCreateAccountViewModel), typeof(global::Mobile.ViewModels.CreateAccount.Elronex.ElronexCreateAccountViewModel));
+			}
             return EmptyArray;
         }
         static SingleThreadComponentRegistration[] GetRegistrations28(System.Type serviceType)

@@ -162,10 +162,6 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(global::Mobile.Infrastructure.Invite.SponsorProducts.SponsorProductPersistenceService), InstanceKind.Singleton, Owned.Container, new global::System.Type[1] { typeof(global::Mobile.Domain.Invite.SponsorProducts.ISponsorProductPersistenceService) });
 			}
-			if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexUrlTemplatesProvider")
-			{
-				return CreateRegistrations(typeof(global::Mobile.Infrastructure.CId.ELRONEX.ElronexUrlTemplatesProvider), InstanceKind.Singleton, Owned.Container, new global::System.Type[1] { typeof(global::Mobile.Infrastructure.CId.ELRONEX.IElronexUrlTemplatesProvider) });
-			}
 			if (serviceType.FullName == "Mobile.ViewModels.Monitors.IPriceAlertsPopupService")
 			{
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.Monitors.PriceAlertsPopupService), InstanceKind.Singleton, Owned.Container, new global::System.Type[1] { typeof(global::Mobile.ViewModels.Monitors.IPriceAlertsPopupService) });
@@ -189,6 +185,11 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.EntryPriceViewModelValidator), InstanceKind.Transient, Owned.Function, new global::System.Type[1] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.IEntryPriceViewModelValidator) });
 			}
+            if (serviceType.FullName == "Mobile.Infrastructure.Connection.IElronexRequestWithClientIdInitializationService")
+            {
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Connection.ElronexRequestWithClientIdInitializationService),
+                    global::Core.Container.Attributes.InstanceKind.UniqueInstance, global::Core.Container.Build.Owned.No, new global::System.Type[] { typeof(global::Mobile.Infrastructure.Connection.IElronexRequestWithClientIdInitializationService) });
+            }
 			return EmptyArray;
 		}
 		private static SingleThreadComponentRegistration[] GetRegistrations445(Type serviceType)
@@ -331,6 +332,11 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(global::Mobile.Infrastructure.Analytic.EventSources.DepositScreenOpenEventSource), InstanceKind.Singleton, Owned.Container, new global::System.Type[1] { typeof(global::Mobile.ViewModels.Services.Analytic.Events.IDepositScreenOpenEventSource) });
 			}
+            if (serviceType.FullName == "Mobile.Infrastructure.Connection.IElronexRequestWithBrokerIdInitializationService")
+            {
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Connection.ElronexRequestWithBrokerIdInitializationService),
+                    global::Core.Container.Attributes.InstanceKind.UniqueInstance, global::Core.Container.Build.Owned.No, new global::System.Type[] { typeof(global::Mobile.Infrastructure.Connection.IElronexRequestWithBrokerIdInitializationService) });
+            }
 			return EmptyArray;
 		}
 		private static SingleThreadComponentRegistration[] GetRegistrations451(Type serviceType)
@@ -363,6 +369,15 @@ namespace Mobile.Infrastructure.Container
 				{
 					typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying.IRestartCopyingViewModel),
 					typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying.RestartCopyingViewModel)
+				});
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Elronex.IElronexQuickDepositViewModel")
+			{
+				// Exposed as both the concrete class and its interface.
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Elronex.ElronexQuickDepositViewModel), InstanceKind.None, Owned.Yes, new Type[2]
+				{
+					typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Elronex.ElronexQuickDepositViewModel),
+					typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Elronex.IElronexQuickDepositViewModel)
 				});
 			}
 			return EmptyArray;

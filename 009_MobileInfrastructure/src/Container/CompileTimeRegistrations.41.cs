@@ -137,6 +137,10 @@ namespace Mobile.Infrastructure.Container
       }
       // Unknown names are not an error here; the caller receives the shared EmptyArray and decides
       // what to do.
+			if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexLanguageProvider")
+			{
+				return CreateRegistrations(typeof(global::Mobile.Infrastructure.CId.ELRONEX.ElronexLanguageProvider), InstanceKind.SingleInstance, Owned.No, new Type[1] { typeof(global::Mobile.Infrastructure.CId.ELRONEX.IElronexLanguageProvider) });
+			}
       return EmptyArray;
     }
     /// <summary>
@@ -202,6 +206,16 @@ namespace Mobile.Infrastructure.Container
         );
       }
       // No branch matched the requested full name.
+			// Matched by the concrete class name; the registration also serves
+			// IElronexCreateAccountViewModel.
+			if (serviceType.FullName == "Mobile.ViewModels.CreateAccount.Elronex.ElronexCreateAccountViewModel")
+			{
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.CreateAccount.Elronex.ElronexCreateAccountViewModel), InstanceKind.None, Owned.Yes, new Type[2]
+				{
+					typeof(global::Mobile.ViewModels.CreateAccount.Elronex.IElronexCreateAccountViewModel),
+					typeof(global::Mobile.ViewModels.CreateAccount.Elronex.ElronexCreateAccountViewModel)
+				});
+			}
       return EmptyArray;
     }
     /// <summary>

@@ -28,7 +28,6 @@ using Mobile.Infrastructure.Pushes.Messages.Notifications;
 using Mobile.Infrastructure.Pushes.Token.Sender;
 using Mobile.Infrastructure.Repositories.Copy.Followers.Statistic;
 using Mobile.Infrastructure.Server;
-using Mobile.Infrastructure.Server.Connection.CId.Linking;
 using Mobile.Infrastructure.Server.Connections.BestProxy;
 using Mobile.Infrastructure.Server.Managers;
 using Mobile.Infrastructure.Server.Managers.CidStateMachine;
@@ -262,6 +261,10 @@ namespace Mobile.Infrastructure.Container
 			}
 			else
 			{
+            if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdLoginViewModel")
+            {
+                return CreateRegistrations(typeof(Mobile.ViewModels.CId.Solsato.SolsatoCIdLoginViewModel), InstanceKind.Transient, Owned.Transient, new[] {typeof(Mobile.ViewModels.CId.Solsato.ISolsatoCIdLoginViewModel)});
+            }
 				return EmptyArray;
 			}
 

@@ -150,11 +150,6 @@ namespace Mobile.Infrastructure.Container
 
         private static global::Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations489(global::System.Type serviceType)
         {
-            if (serviceType.FullName == "Mobile.Infrastructure.Connection.IElronexRequestWithClientIdInitializationService")
-            {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Connection.ElronexRequestWithClientIdInitializationService),
-                    global::Core.Container.Attributes.InstanceKind.UniqueInstance, global::Core.Container.Build.Owned.No, new global::System.Type[] { typeof(global::Mobile.Infrastructure.Connection.IElronexRequestWithClientIdInitializationService) });
-            }
             if (serviceType.FullName == "Mobile.ViewModels.Settings.IntegerParameterViewModelValidator")
             {
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Settings.IntegerParameterViewModelValidator),
@@ -225,11 +220,6 @@ namespace Mobile.Infrastructure.Container
 
         private static global::Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations492(global::System.Type serviceType)
         {
-            if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel")
-            {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel),
-                    global::Core.Container.Attributes.InstanceKind.SingleInstance, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel) });
-            }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies.IEquidistantPriceChannelMessageStrategy")
             {
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies.EquidistantPriceChannelMessageStrategy),
@@ -334,11 +324,6 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(typeof(global::Mobile.Infrastructure.Copy.StrategyProviders.StrategyProvidersSearchTypeToProtoTypeConverter),
                     global::Core.Container.Attributes.InstanceKind.SingleInstance, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.Infrastructure.Copy.StrategyProviders.IStrategyProvidersSearchTypeToProtoTypeConverter) });
-            }
-            if (serviceType.FullName == "Mobile.Infrastructure.Connection.IElronexRequestWithBrokerIdInitializationService")
-            {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Connection.ElronexRequestWithBrokerIdInitializationService),
-                    global::Core.Container.Attributes.InstanceKind.UniqueInstance, global::Core.Container.Build.Owned.No, new global::System.Type[] { typeof(global::Mobile.Infrastructure.Connection.IElronexRequestWithBrokerIdInitializationService) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Validation.IEmailValidator")
             {

@@ -43,15 +43,6 @@ namespace Mobile.Infrastructure.Container
 				// The last argument lists the types the implementation is exposed as.
 				return CreateRegistrations(typeof(PhoneFullScreenChartViewModel), InstanceKind.None, Owned.Yes, new Type[1] { typeof(IPhoneFullScreenChartViewModel) });
 			}
-			if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Elronex.IElronexQuickDepositViewModel")
-			{
-				// Exposed as both the concrete class and its interface.
-				return CreateRegistrations(typeof(ElronexQuickDepositViewModel), InstanceKind.None, Owned.Yes, new Type[2]
-				{
-					typeof(ElronexQuickDepositViewModel),
-					typeof(IElronexQuickDepositViewModel)
-				});
-			}
 			return EmptyArray;
 		}
 
@@ -96,10 +87,6 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(BpaUrlProvider), InstanceKind.SingleInstance, Owned.No, new Type[1] { typeof(IBpaUrlProvider) });
 			}
-			if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexLanguageProvider")
-			{
-				return CreateRegistrations(typeof(ElronexLanguageProvider), InstanceKind.SingleInstance, Owned.No, new Type[1] { typeof(IElronexLanguageProvider) });
-			}
 			// This case matches the concrete class name, not the interface, but the registration
 			// still exposes both.
 			if (serviceType.FullName == "Mobile.Infrastructure.Application.Startup.MainApplicationInitializedSignalService")
@@ -118,16 +105,6 @@ namespace Mobile.Infrastructure.Container
 			if (serviceType.FullName == "Common.Domain.Symbols.Quotes.IQuoteTimeStampSubscriptionManager")
 			{
 				return CreateRegistrations(typeof(QuoteTimeStampSubscriptionManager), InstanceKind.SingleInstance, Owned.No, new Type[1] { typeof(IQuoteTimeStampSubscriptionManager) });
-			}
-			// Matched by the concrete class name; the registration also serves
-			// IElronexCreateAccountViewModel.
-			if (serviceType.FullName == "Mobile.ViewModels.CreateAccount.Elronex.ElronexCreateAccountViewModel")
-			{
-				return CreateRegistrations(typeof(ElronexCreateAccountViewModel), InstanceKind.None, Owned.Yes, new Type[2]
-				{
-					typeof(IElronexCreateAccountViewModel),
-					typeof(ElronexCreateAccountViewModel)
-				});
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Targets.Common.Context.ITargetConstantContextFactory")
 			{

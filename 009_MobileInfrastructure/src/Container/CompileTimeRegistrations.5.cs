@@ -49,7 +49,6 @@ using Mobile.Infrastructure.Analytic.Monitors.Time;
 using Mobile.Infrastructure.Blotter.Bootstrapper;
 using Mobile.Infrastructure.Chart;
 using Mobile.Infrastructure.Chart.Settings;
-using Mobile.Infrastructure.CId.Alerts;
 using Mobile.Infrastructure.CId.Chat;
 using Mobile.Infrastructure.Connection.Authentication;
 using Mobile.Infrastructure.Copy.Followers.Equity;
@@ -394,10 +393,6 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(LightDealRepository), InstanceKind.Transient, Owned.Owned, new Type[] { typeof(ILightDealRepository) });
             }
 
-            if (serviceType.FullName == "Mobile.Infrastructure.Partner.IMiriNexDeepLinkIBParametersDetector")
-            {
-                return CreateRegistrations(typeof(MiriNexDeepLinkIBParametersDetector), InstanceKind.Transient, Owned.Owned, new Type[] { typeof(IMiriNexDeepLinkIBParametersDetector) });
-            }
 
             if (serviceType.FullName == "Mobile.Domain.CId.ICIdLoginService")
             {

@@ -198,7 +198,6 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.Domain.CId.Authentication.ITechDataBuilder") { return CreateRegistrations(typeof(TechDataBuilder), InstanceKind.Dependency, Owned.External, new[] { typeof(ITechDataBuilder) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Services.Files.Compressors.IDummyFileCompressor") { return CreateRegistrations(typeof(DummyFileCompressor), InstanceKind.Dependency, Owned.External, new[] { typeof(IDummyFileCompressor) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies.IRectangleMessageStrategy") { return CreateRegistrations(typeof(RectangleMessageStrategy), InstanceKind.Dependency, Owned.External, new[] { typeof(IRectangleMessageStrategy) }); }
-            if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex.IElronexNewDealTicketTabViewModelFactory") { return CreateRegistrations(typeof(ElronexNewDealTicketTabViewModelFactory), InstanceKind.Dependency, Owned.External, new[] { typeof(IElronexNewDealTicketTabViewModelFactory) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.MarketDepth.IMarketDepthTradingAvailabilityViewModel") { return CreateRegistrations(typeof(MarketDepthTradingAvailabilityViewModel), InstanceKind.Singleton, Owned.Shared, new[] { typeof(IMarketDepthTradingAvailabilityViewModel) }); }
             return EmptyArray;
         }

@@ -33,7 +33,6 @@ namespace Mobile.Infrastructure.Container
     using Mobile.ViewModels.Services.Files.Adapters;
     using Mobile.ViewModels.Services.Navigation;
     using Mobile.ViewModels.Services.QuickTrade;
-    using Mobile.ViewModels.Services.QuickTrade.Elronex;
     using Mobile.ViewModels.Symbols.Info.Providers.Size;
     using Mobile.ViewModels.TestTools;
     using Mobile.ViewModels.TestTools.BugTemplate;
@@ -185,18 +184,6 @@ namespace Mobile.Infrastructure.Container
                     Core.Container.Attributes.InstanceKind.Single,
                     Owned.Auto, 
                     typeof(ICryptoUnitQuestionTranslator));
-            }
-            // The test is against the view model class, not its interface, while both are passed
-            // as service types. A request for IElronexResetPasswordViewModel by name does not
-            // match here.
-            if (serviceType.FullName == "Mobile.ViewModels.CId.Elronex.ElronexResetPasswordViewModel")
-            {
-                return CreateRegistrations(
-                    typeof(ElronexResetPasswordViewModel), 
-                    Core.Container.Attributes.InstanceKind.Instance,
-                    Owned.Yes,
-                    typeof(IElronexResetPasswordViewModel),
-                    typeof(ElronexResetPasswordViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Settings.Period.IPeriodSelectorItemViewModelFactory")
             {

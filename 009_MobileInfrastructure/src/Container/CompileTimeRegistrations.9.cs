@@ -82,10 +82,6 @@ namespace Mobile.Infrastructure.Container
 				// interface.
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.CreateAccount.Demo.CreateLiveAccountPropertiesStorage), Core.Container.Attributes.InstanceKind.NotAnInstance, Core.Container.Build.Owned.InternallyControlled, new [] { typeof(global::Mobile.ViewModels.CreateAccount.ICreateLiveAccountPropertiesStorage),  });
 			}
-			if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModelValidator")
-			{
-				return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Solsato.SolsatoCIdCreateAccountViewModelValidator), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.ContainerControlled, new [] { typeof(global::Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModelValidator),  });
-			}
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Options.IChartPositionsOptionViewModel")
 			{
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Options.ChartPositionsOptionViewModel), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.ContainerControlled, new [] { typeof(global::Mobile.ViewModels.Chart.Options.IChartPositionsOptionViewModel),  });

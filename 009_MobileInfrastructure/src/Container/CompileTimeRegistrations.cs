@@ -348,6 +348,7 @@ namespace Mobile.Infrastructure.Container
 				case 272: return GetRegistrations272(serviceType);
 				case 273: return GetRegistrations273(serviceType);
 				case 274: return GetRegistrations274(serviceType);
+				case 275: return GetRegistrations275(serviceType);
 				case 276: return GetRegistrations276(serviceType);
 				case 277: return GetRegistrations277(serviceType);
 				case 278: return GetRegistrations278(serviceType);

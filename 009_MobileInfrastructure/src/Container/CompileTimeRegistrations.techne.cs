@@ -107,6 +107,9 @@ namespace Mobile.Infrastructure.Container
 			if ((serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementTabsProviderFactory")) {
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementTabsProviderFactory), global::Core.Container.Attributes.InstanceKind.Singleton, global::Core.Container.Build.Owned.No, typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementTabsProviderFactory));
 			}
+			if (serviceType.FullName == "Mobile.Infrastructure.CId.ELRONEX.IElronexUrlsProvider")
+				return CreateRegistrations(typeof(global::Mobile.Infrastructure.CId.ELRONEX.ElronexUrlsProvider), Core.Container.Attributes.InstanceKind.InstancePerInjection,
+					Core.Container.Build.Owned.No, typeof(global::Mobile.Infrastructure.CId.ELRONEX.IElronexUrlsProvider));
 			return EmptyArray;
 		}
 		private static global::Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations72(global::System.Type serviceType) {
@@ -133,9 +136,6 @@ namespace Mobile.Infrastructure.Container
 			}
 			if ((serviceType.FullName == "Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure.IProfileStatusValueSource")) {
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure.ProfileStatusValueSource), global::Core.Container.Attributes.InstanceKind.InjectWithChildContainer, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure.IProfileStatusValueSource));
-			}
-			if ((serviceType.FullName == "Mobile.ViewModels.CreateAccount.Elronex.IElronexCreateAccountViewModel")) {
-				return CreateRegistrations(typeof(global::Mobile.ViewModels.CreateAccount.Elronex.ElronexCreateAccountViewModel), global::Core.Container.Attributes.InstanceKind.InjectWithChildContainer, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.CreateAccount.Elronex.IElronexCreateAccountViewModel), typeof(global::Mobile.ViewModels.CreateAccount.Elronex.ElronexCreateAccountViewModel));
 			}
 			if ((serviceType.FullName == "Mobile.ViewModels.Chart.Targets.Bbsp.Shared.IBbspTargetHeaderViewModel")) {
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Targets.Bbsp.Shared.BbspTargetHeaderViewModel), global::Core.Container.Attributes.InstanceKind.InjectWithChildContainer, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Chart.Targets.Bbsp.Shared.IBbspTargetHeaderViewModel));

@@ -5,7 +5,6 @@ using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Exceptions;
 using Core.Tools.Extensions;
 using JetBrains.Annotations;
-using Mobile.Infrastructure.Exceptions;
 using Xamarin.Essentials;
 
 namespace Mobile.Infrastructure.Instrumentation

@@ -105,7 +105,7 @@ namespace Mobile.Infrastructure.Margin
             RaiseCompleted(CalculateExpectedMarginsResult.CreateFailure());
         }
 
-        private static ExpectedMarginResponse ToDomain(IProtoMoneyDigits protoMoneyDigits, ProtoExpectedMargin proto)
+        private static ExpectedMarginResponse ToDomain(Core.Protobuf.Common.IProtoMoneyDigits protoMoneyDigits, ProtoExpectedMargin proto)
         {
             // Each returned margin may carry stake or volume but not both. When it has neither,
             // Volume is read.

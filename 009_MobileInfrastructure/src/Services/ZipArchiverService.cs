@@ -4,7 +4,7 @@ using System.IO.Compression;
 using System.Text;
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.Extensions.EnumerableExtensions;
+using static Core.Tools.Extensions.EnumerableExtensions;
 using Mobile.Infrastructure.Api.Services;
 
 namespace Mobile.Infrastructure.Services

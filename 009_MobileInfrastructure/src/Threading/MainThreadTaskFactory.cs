@@ -8,7 +8,7 @@ namespace Mobile.Infrastructure.Threading
     /// <summary>
     /// Task factory that runs tasks on the main thread.
     /// </summary>
-    public class MainThreadTaskFactory : TaskFactory, IMainThreadTaskFactory
+    public class MainThreadTaskFactory : System.Threading.Tasks.TaskFactory, IMainThreadTaskFactory
     {
         #region Constructors
 

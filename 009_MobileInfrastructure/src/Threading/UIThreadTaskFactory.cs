@@ -7,7 +7,7 @@ namespace Mobile.Infrastructure.Threading
 	/// <summary>
 	/// Task factory whose started tasks run on the UI thread scheduler.
 	/// </summary>
-	public class UIThreadTaskFactory : TaskFactory
+	public class UIThreadTaskFactory : System.Threading.Tasks.TaskFactory
 	{
 		public UIThreadTaskFactory(UIThreadTaskScheduler mainThreadTaskScheduler) : base(mainThreadTaskScheduler)
 		{

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Repositories.Account;
-using Mobile.Infrastructure.Blotter.Translators.Extensions;
 using Core.Protobuf.Blotter;
 using Core.Protobuf.Common.Extensions;
 using Core.Protobuf.Server.Common;

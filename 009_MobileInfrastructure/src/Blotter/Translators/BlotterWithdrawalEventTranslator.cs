@@ -7,7 +7,6 @@ using Core.Tools.Cancellation;
 using Core.Tools.Time;
 using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Repositories.Account;
-using Mobile.Infrastructure.Blotter.Translators.Extensions;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {

@@ -6,6 +6,10 @@ namespace Mobile.Infrastructure.Instrumentation.Log
 {
     public partial class Logger : ILogger
     {
+        private readonly string _name;
+        private readonly ILogService _logService;
+        private readonly ILogEventsFactory _logEventsFactory;
+
         /// <summary>
         /// Each logger carries a name that is stamped on every event it creates.
         /// </summary>

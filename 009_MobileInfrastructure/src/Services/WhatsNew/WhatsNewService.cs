@@ -1,6 +1,6 @@
 using System;
 using Core.Container.Attributes;
-using Core.Tools.Extensions.ActionExtensions;
+using static Core.Tools.Extensions.ActionExtensions;
 using Core.Tools.Threading;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Connection.Managers;

@@ -8,8 +8,9 @@ namespace Mobile.Infrastructure.Threading.Priorities
 	{
 		private readonly Queue<T> _lowPriorityQueue = new Queue<T>();
 		private readonly Queue<T> _middlePriorityQueue = new Queue<T>();
+		private readonly Queue<T> _highPriorityQueue = new Queue<T>();
 
-		public Int32 Count => _middlePriorityQueue.Count + _lowPriorityQueue.Count;
+		public Int32 Count => _highPriorityQueue.Count + _middlePriorityQueue.Count + _lowPriorityQueue.Count;
 
 		public void Enqueue(T item, DispatcherPriority dispatcherPriority)
 		{
@@ -17,12 +18,17 @@ namespace Mobile.Infrastructure.Threading.Priorities
 		}
 
 		/// <summary>
-		/// Middle items always come out before low ones, in FIFO order within each level. Throws
+		/// High items come out before middle ones and middle before low, in FIFO order within each level. Throws
 		/// InvalidOperationException when both queues are empty.
 		/// </summary>
 		public T Dequeue(out DispatcherPriority priority)
 		{
-			if (_middlePriorityQueue.Count > 0)
+			if (_highPriorityQueue.Count > 0)
+			{
+				priority = DispatcherPriority.High;
+				return _highPriorityQueue.Dequeue();
+			}
+			else if (_middlePriorityQueue.Count > 0)
 			{
 				priority = DispatcherPriority.Middle;
 				return _middlePriorityQueue.Dequeue();
@@ -48,7 +54,12 @@ namespace Mobile.Infrastructure.Threading.Priorities
 					return _middlePriorityQueue;
 				}
 
-				// Only Low and Middle are stored, and any other priority throws.
+				case DispatcherPriority.High:
+				{
+					return _highPriorityQueue;
+				}
+
+				// Immediate never reaches the queue; the dispatcher posts it straight to the executor.
 				default:
 				{
 					throw new NotSupportedException($"{dispatcherPriority} is not supported");

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
-using Core.Tools.Extensions.DictionaryExtensions;
 using Core.Tools.Threading;
 using Mobile.Infrastructure.Conversion;
 

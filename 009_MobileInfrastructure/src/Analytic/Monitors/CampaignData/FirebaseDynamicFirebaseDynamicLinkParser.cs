@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
-using Core.Tools.Extensions.DictionaryExtensions;
-using Core.Tools.Extensions.ObjectExtensions;
 using Mobile.Infrastructure.Http;
 
 namespace Mobile.Infrastructure.Analytic.Monitors.CampaignData;

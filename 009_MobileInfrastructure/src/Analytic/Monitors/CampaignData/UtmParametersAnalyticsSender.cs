@@ -1,7 +1,6 @@
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
-using Core.Tools.Extensions.ObjectExtensions;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Persistence;
 using Mobile.Infrastructure.Analytic.CustomInAppEvents;

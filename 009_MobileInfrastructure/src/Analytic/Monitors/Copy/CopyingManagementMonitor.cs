@@ -2,7 +2,6 @@ using Core.Container.Attributes;
 using Core.Tools.Cancellation;
 using Core.Tools.Cancellation.Extensions;
 using Core.Tools.Extensions;
-using Core.Tools.Extensions.ObjectExtensions;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events.Copy;
 using Mobile.Domain.Copy.Followers;

@@ -16,6 +16,7 @@ using Mobile.Domain.Localization;
 using Mobile.Domain.User;
 using Mobile.ViewModels.CId;
 using Mobile.ViewModels.Services;
+using Mobile.Infrastructure.Pushes.Token.Holder;
 
 namespace Mobile.Infrastructure.Pushes.Token.Sender
 {

@@ -9,7 +9,6 @@ using Mobile.Domain.Tutorial;
 using Mobile.Domain.Tutorial.StateMachine;
 using Mobile.Domain.Tutorial.StateMachine.TutorialStates;
 using Mobile.Domain.ValueSources;
-using Mobile.Infrastructure.DemoBalance;
 using Mobile.LocalizedStrings;
 using System.Threading.Tasks;
 

@@ -4,7 +4,6 @@ using Mobile.Domain.Extensions;
 using Mobile.Domain.Tutorial;
 using Mobile.Domain.Tutorial.StateMachine;
 using Mobile.Domain.Tutorial.StateMachine.TutorialStates;
-using Mobile.Infrastructure.DemoBalance;
 using Mobile.LocalizedStrings;
 using System.Threading.Tasks;
 

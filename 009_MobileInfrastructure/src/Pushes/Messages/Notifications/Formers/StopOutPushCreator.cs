@@ -1,4 +1,3 @@
-using Mobile.Infrastructure.Pushes.Messages.Interfaces;
 using Mobile.LocalizedStrings;
 
 namespace Mobile.Infrastructure.Pushes.Messages.Notifications.Formers

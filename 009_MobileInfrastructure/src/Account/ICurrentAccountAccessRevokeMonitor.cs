@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Account
+{
+    public interface ICurrentAccountAccessRevokeMonitor : IDisposable
+    {
+    }
+}

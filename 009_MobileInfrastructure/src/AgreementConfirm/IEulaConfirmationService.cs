@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.AgreementConfirm
+{
+    public interface IEulaConfirmationService
+    {
+        void Dispose();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Analytic.CustomInAppEvents.EventHandlers
+{
+    public interface ICustomInAppEventHandler
+    {
+    }
+}

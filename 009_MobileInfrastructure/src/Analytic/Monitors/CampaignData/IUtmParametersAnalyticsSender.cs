@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Analytic.Monitors.CampaignData
+{
+    public interface IUtmParametersAnalyticsSender : IDisposable
+    {
+    }
+}

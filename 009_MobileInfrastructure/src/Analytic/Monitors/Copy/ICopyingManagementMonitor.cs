@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Analytic.Monitors.Copy
+{
+    public interface ICopyingManagementMonitor : IDisposable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Analytic.Monitors
+{
+    public interface IFirebaseReferralLinkMonitor
+    {
+        void Dispose();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Analytic.Monitors
+{
+    public interface IKycProfileSectionsMonitor
+    {
+        void Dispose();
+    }
+}

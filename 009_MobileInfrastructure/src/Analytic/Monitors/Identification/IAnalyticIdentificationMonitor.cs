@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Analytic.Monitors.Identification
+{
+    public interface IAnalyticIdentificationMonitor
+    {
+        void Dispose();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Analytic.Monitors.Time
+{
+    public interface IFifteenSecondsInAppAnalyticMonitor
+    {
+        void Dispose();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Analytic.Monitors.Trading
+{
+    public interface ITradingAnalyticMonitor
+    {
+        void Dispose();
+    }
+}

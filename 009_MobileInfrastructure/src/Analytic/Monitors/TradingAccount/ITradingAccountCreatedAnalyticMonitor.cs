@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Analytic.Monitors.TradingAccount
+{
+    public interface ITradingAccountCreatedAnalyticMonitor
+    {
+        void Dispose();
+    }
+}

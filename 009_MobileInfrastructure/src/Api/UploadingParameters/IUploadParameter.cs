@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace Mobile.Infrastructure.Api.UploadingParameters
+{
+    public interface IUploadParameter
+    {
+        void Write(Stream stream);
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Application.States
+{
+    public interface IAuthTokenPersistenceMonitor : IDisposable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Automate.PostMessages
+{
+    public interface IAlgoPostMessageHandler
+    {
+        void ParseAndExecuteAction(string message);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Automate.PostMessages
+{
+    public interface IInvitePostMessageHandler
+    {
+        void ParseAndExecuteAction(string message);
+    }
+}

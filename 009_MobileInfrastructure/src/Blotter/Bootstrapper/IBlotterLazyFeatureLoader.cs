@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Blotter.Bootstrapper
+{
+    public interface IBlotterLazyFeatureLoader : IDisposable
+    {
+    }
+}

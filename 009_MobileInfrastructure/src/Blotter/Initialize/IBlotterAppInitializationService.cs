@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Blotter.Initialize
+{
+    public interface IBlotterAppInitializationService : IAppInitializationService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Connection
+{
+    public interface IConnectionSupervisor : IDisposable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Connection
+{
+    public interface IElronexActivityPingService
+    {
+        void Dispose();
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Copy.Bootstrapper
+{
+    public interface ICopyFeatureLazyLoader : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
+{
+    public interface IChatDeepLinkParser : ISpecificPrefixDeepLinkParser
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Instrumentation
+{
+    public interface ICleanupFileCachesAfterInstallService
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.Infrastructure.Localization
+{
+    public interface ILanguageSwitchHandler : IDisposable
+    {
+        void OnCurrentCultureChanged();
+    }
+}

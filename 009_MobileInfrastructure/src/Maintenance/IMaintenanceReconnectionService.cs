@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Maintenance
+{
+    public interface IMaintenanceReconnectionService : IDisposable
+    {
+    }
+}

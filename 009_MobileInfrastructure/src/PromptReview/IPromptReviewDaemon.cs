@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.PromptReview
+{
+    public interface IPromptReviewDaemon : IDisposable
+    {
+    }
+}

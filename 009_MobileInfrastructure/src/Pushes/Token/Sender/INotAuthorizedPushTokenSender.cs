@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Pushes.Token.Sender
+{
+    public interface INotAuthorizedPushTokenSender
+    {
+        void Dispose();
+    }
+}

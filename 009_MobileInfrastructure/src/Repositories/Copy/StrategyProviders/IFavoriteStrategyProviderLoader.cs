@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
+{
+    public interface IFavoriteStrategyProviderLoader
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Services
+{
+    public interface ILastLoggedUserPersistenceMonitor : IDisposable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Services
+{
+    public interface INotEnoughMoneyDialogService
+    {
+        void Dispose();
+    }
+}

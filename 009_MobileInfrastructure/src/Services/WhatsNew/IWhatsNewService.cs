@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Services.WhatsNew
+{
+    public interface IWhatsNewService : IDisposable
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Instrumentation.Threading;
+
+namespace Mobile.Infrastructure.Threading
+{
+    public interface IMainThreadTaskFactory : ITaskFactory
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Infrastructure.Tutorial.Daemons.Analytic
+{
+    public interface ITutorialAnalyticDaemon : IDisposable
+    {
+    }
+}

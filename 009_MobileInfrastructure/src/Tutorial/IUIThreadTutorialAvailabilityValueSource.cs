@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.Infrastructure.Tutorial
+{
+    public interface IUIThreadTutorialAvailabilityValueSource : IValueSource<bool>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Views.Canvas
+{
+    public enum LineJoin
+    {
+        Miter,
+        Round,
+        Bevel
+    }
+}
