@@ -53,7 +53,7 @@ namespace Mobile.Droid.ViewModels.Chart
             _closeScreenService = closeScreenServiceFactory.Create();
             _closeScreenService.Initialize(this);
 
-            var viewModelCollection = viewModelCollectionFactory.CreateSorted(
+            var viewModelCollection = viewModelCollectionFactory.CreateSorted<Mobile.Domain.ChartFrames.ChartFramePeriod, IShowFavoriteChartFramePeriodsDialogFragmentItemViewModel>(
                 chartFramePeriodFavorites,
                 item => showFavoriteChartFramePeriodsDialogFragmentItemViewModeFactory.Create(item,
                                                                                               chartFramePeriodContext,

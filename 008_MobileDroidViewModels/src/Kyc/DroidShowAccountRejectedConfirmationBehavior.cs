@@ -39,7 +39,7 @@ namespace Mobile.Droid.ViewModels.Kyc
             
             // Created before the subscription and the first start, because RestartOperation uses
             // it. All runs go through this one operation.
-            _singularAsyncOperation = singularAsyncOperationFactory.Create(ShowNotificationIfNeeded);
+            _singularAsyncOperation = singularAsyncOperationFactory.Create(nameof(DroidShowAccountRejectedConfirmationBehavior), ShowNotificationIfNeeded);
 
             _kycProfileRepository.KycProfile.Updated += RestartOperation;
 

@@ -57,7 +57,7 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
             _isEmailNotificationsEnabled = MobileThreadSafeFields.CreateMutable(this, OnSetIsEmailNotificationsEnabled);
             _isPushNotificationsEnabled = MobileThreadSafeFields.CreateMutable(this, OnSetIsPushNotificationsEnabled);
             _isEmailNotificationsEnabledChangeable = CalculatedFields.CreateCalculatedField(this, nameof(IsEmailNotificationsEnabledChangeable), CheckIfEmailNotificationEnabledIsChangeable);
-            SendNotificationsSettingsOperation = singularAsyncOperationFactory.Create(SendNotificationsSettingsAsync);
+            SendNotificationsSettingsOperation = singularAsyncOperationFactory.Create(nameof(EmailAlertViewModel), SendNotificationsSettingsAsync);
             _sendEmailValueSource = sendEmailValueSourceFactory.Create(_alert);
             _sendEmailValueSource.Invalidated += OnSendEmailValueSourceInvalidated;
             _alert.Updated += OnAlertUpdated;

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Droid.Infrastructure.Navigation
+{
+  public interface IHideKeyboardOnNavigationMonitor : IDisposable
+  {
+  }
+}

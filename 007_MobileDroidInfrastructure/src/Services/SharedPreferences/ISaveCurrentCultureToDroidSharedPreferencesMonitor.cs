@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Droid.Infrastructure.Services.SharedPreferences
+{
+  public interface ISaveCurrentCultureToDroidSharedPreferencesMonitor : IDisposable
+  {
+  }
+}

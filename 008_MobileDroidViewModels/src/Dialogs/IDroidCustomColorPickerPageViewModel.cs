@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Dialogs.ColorPicker.Custom;
+
+namespace Mobile.Droid.ViewModels.Dialogs
+{
+    public interface IDroidCustomColorPickerPageViewModel : ICustomColorPickerPageViewModel
+    {
+    }
+}
