@@ -69,6 +69,12 @@ namespace Core.Container.Build
             return Add(typeof(TImplementation), InstanceKind.InstancePerDependency, Owned.Yes, typeof(TService));
         }
 
+        public IRegistrationBuilder RegisterInstancePerDependency<TImplementation, TService1, TService2>()
+            where TImplementation : TService1, TService2
+        {
+            return Add(typeof(TImplementation), InstanceKind.InstancePerDependency, Owned.Yes, typeof(TService1), typeof(TService2));
+        }
+
         public IRegistrationBuilder RegisterInstancePerLifetimeScope<TImplementation, TService>()
             where TImplementation : TService
         {

@@ -34,6 +34,9 @@ namespace Core.Container.Build
         IRegistrationBuilder RegisterInstancePerDependency<TImplementation, TService>()
             where TImplementation : TService;
 
+        IRegistrationBuilder RegisterInstancePerDependency<TImplementation, TService1, TService2>()
+            where TImplementation : TService1, TService2;
+
         IRegistrationBuilder RegisterInstancePerLifetimeScope<TImplementation, TService>()
             where TImplementation : TService;
 
