@@ -6,7 +6,7 @@ using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.ViewModels.Chart
 {
-    public interface IChartViewModel : IViewModel, INotifyPropertyChanged
+    public interface IChartViewModel : IViewModel, INotifyPropertyChanged, System.IDisposable
     {
         IChartContext ChartContext { get; }
 

@@ -16,6 +16,7 @@ using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Settings;
+using IChartSettingsPersistenceService = Mobile.ViewModels.Chart.Settings.IChartSettingsPersistenceService;
 using Mobile.ViewModels.Chart.Settings.Period;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;

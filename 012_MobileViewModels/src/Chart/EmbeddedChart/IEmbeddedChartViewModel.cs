@@ -9,7 +9,6 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.Instrumentation;
 using Mobile.LocalizedStrings.MobileApp;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Chart.SymbolInfo;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Controls.ActionBar;
 using Mobile.ViewModels.Controls.Buttons;

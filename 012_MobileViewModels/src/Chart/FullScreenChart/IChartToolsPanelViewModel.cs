@@ -9,12 +9,8 @@ using Mobile.Domain.Context;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Instrumentation;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.ViewModel;
 using Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel;
-using Mobile.ViewModels.Chart.FullScreenChart.ViewModels.Chart;
-using Mobile.ViewModels.Chart.Indicators.UIThreadViewModel;
 using Mobile.ViewModels.Chart.PriceAlerts;
-using Mobile.ViewModels.Chart.SymbolInfo;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart
 {

@@ -4,6 +4,7 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Extensions;
 using Mobile.Domain.Chart.Settings;
 using Mobile.ViewModels.Chart.Settings;
+using IChartSettingsPersistenceService = Mobile.ViewModels.Chart.Settings.IChartSettingsPersistenceService;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Threading;
 

@@ -1,5 +1,4 @@
 using Mobile.ViewModels.Chart.Context;
-using Mobile.ViewModels.Chart.Generic;
 
 namespace Mobile.ViewModels.Chart.Panels
 {

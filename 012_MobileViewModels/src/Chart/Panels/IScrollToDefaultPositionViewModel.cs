@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.Chart.Panels
     /// <summary>
     /// Drives the button that scrolls the chart back to its default position.
     /// </summary>
-    public interface IScrollToDefaultPositionViewModel : IViewModel
+    public interface IScrollToDefaultPositionViewModel : IViewModel, System.IDisposable
     {
         /// <summary>
         /// Tells where the default position lies relative to the current view, which lets the view

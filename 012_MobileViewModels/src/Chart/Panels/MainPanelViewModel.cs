@@ -1,9 +1,21 @@
+using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.ChartFrames;
+using Mobile.Domain.Symbols;
+using Mobile.AlgoModel.DataManager;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Crosshair;
+using Mobile.ViewModels.Chart.Crosshair.Tool;
+using Mobile.ViewModels.Chart.Crosshair.Tool.Formatter;
+using Mobile.ViewModels.Chart.FullScreenChart;
+using Mobile.ViewModels.Chart.Options;
+using Mobile.ViewModels.Chart.Panels.Indicators;
+using Mobile.ViewModels.Chart.Panels.ScalePrecision;
+using Mobile.ViewModels.Chart.Panels.Title;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Chart.Panels.Indicators.Ichimoku;
 using Mobile.ViewModels.Chart.Panels.Lines;
@@ -29,6 +41,79 @@ public sealed class MainPanelViewModel : PanelViewModel, IMainPanelViewModel
     private readonly IMainPanelYTransformationCalculationService _yTransformationCalculationService;
 
     private bool _showTickVolume;
+
+    public MainPanelViewModel(IChartContext chartContext,
+                              IDimensions dimensions,
+                              IPanelContextFactory panelContextFactory,
+                              IFactory<IChartContext, IChartOptionsViewModel> chartOptionsViewModelFactory,
+                              IFactory<IUIThreadReadOnlyDataManager, IChartLoadingStatusViewModel> chartLoadingStatusViewModelFactory,
+                              IFactory<IChartContext, IMainPanelYTransformationCalculationService> yTransformationCalculationServiceFactory,
+                              IFactory<IThreadSafeChartContext, IPlotTypeViewModel> plotTypeViewModelFactory,
+                              IFactory<ISizeProvider> sizeProviderFactory,
+                              ICrosshairPanelViewModelFactory crosshairPanelViewModelFactory,
+                              ICrosshairToolPanelViewModelFactory crosshairToolPanelViewModelFactory,
+                              IMainPanelTitleCollectionViewModelFactory mainPanelTitleCollectionViewModelFactory,
+                              IFactory<IChartContext, IChartContextViewModel> chartContextViewModelFactory,
+                              ISpotPriceLineViewModelsFactory spotPriceLineViewModelsFactory,
+                              IFactory<IUIThreadIndicatorInstanceRepository> uiThreadIndicatorInstanceRepositoryFactory,
+                              IFactory<IUIThreadIndicatorInstanceRepository, IIndicatorLineCollectionViewModel> indicatorLineCollectionViewModelFactory,
+                              IFactory<IUIThreadIndicatorInstanceRepository, ICloudsOfIchimokusViewModel> ichimokusCollectionViewModelFactory,
+                              IFactory<IUIThreadIndicatorInstanceRepository, IChartContext, IMainPanelScalePrecisionValueSource> mainPanelScalePrecisionValueSourceFactory,
+                              IFactory<IPanelContext, IUIThreadChartPriceScrollableCollectionViewModel> uiThreadPositionCollectionViewModelFactory,
+                              IFactory<IPanelViewModel, IScrollToDefaultPositionViewModel> scrollToDefaultPositionViewModelFactory,
+                              IPriceDistanceFormatterFactory priceDistanceFormatterFactory,
+                              IFactory<IPanelContext, IUIThreadTradingCentralTargetViewModel> uiThreadTargetViewModelFactory,
+                              IFactory<IPanelContext, IUIThreadBbspTargetViewModel> uiThreadBbspTargetViewModelFactory,
+                              IFactory<IChartContext, IIsPeriodSeparatorsVisibleViewModel> isPeriodSeparatorsVisibleViewModelFactory,
+                              IFactory<IChartContext, IUIThreadChartHangingRequestsWarningsViewModel> uiThreadChartHangingRequestsWarningsViewModelFactory,
+                              IMainThreadIndicatorService mainThreadIndicatorService,
+                              IMainThreadDispatcher mainThreadDispatcher,
+                              IChartSymbolSelectorViewModelFactory chartSymbolSelectorViewModelFactory,
+                              IDeviceInfoProvider deviceInfoProvider)
+        : base(chartContext, dimensions, panelContextFactory, plotTypeViewModelFactory, sizeProviderFactory, chartOptionsViewModelFactory,
+               crosshairPanelViewModelFactory, crosshairToolPanelViewModelFactory, new TitleCollectionFactory(mainPanelTitleCollectionViewModelFactory),
+               chartContextViewModelFactory, uiThreadIndicatorInstanceRepositoryFactory, indicatorLineCollectionViewModelFactory,
+               (repository, context) => mainPanelScalePrecisionValueSourceFactory.Create(repository, context),
+               priceDistanceFormatterFactory.CreateFromDigitsInfo(chartContext.SymbolWrapper), priceDistanceFormatterFactory,
+               isPeriodSeparatorsVisibleViewModelFactory)
+    {
+        _mainThreadIndicatorService = mainThreadIndicatorService;
+        _mainThreadDispatcher = mainThreadDispatcher;
+        _deviceInfoProvider = deviceInfoProvider;
+        _yTransformationCalculationService = yTransformationCalculationServiceFactory.Create(chartContext);
+        LoadingStatusViewModel = chartLoadingStatusViewModelFactory.Create(chartContext.UIThreadDataManager);
+        BidLineViewModelWrapper = spotPriceLineViewModelsFactory.CreateSpotPriceLineViewModel(SpotPriceType.Bid, PanelContext);
+        AskLineViewModelWrapper = spotPriceLineViewModelsFactory.CreateSpotPriceLineViewModel(SpotPriceType.Ask, PanelContext);
+        ChartPriceScrollables = uiThreadPositionCollectionViewModelFactory.Create(PanelContext);
+        TradingCentralTarget = uiThreadTargetViewModelFactory.Create(PanelContext);
+        BbspTarget = uiThreadBbspTargetViewModelFactory.Create(PanelContext);
+        CloudsOfIchimokusViewModel = ichimokusCollectionViewModelFactory.Create(UIThreadIndicatorInstanceRepository);
+        ScrollToDefaultPositionViewModel = scrollToDefaultPositionViewModelFactory.Create(this);
+        UIThreadChartHangingRequestsWarningsViewModel = uiThreadChartHangingRequestsWarningsViewModelFactory.Create(chartContext);
+        SymbolSelectorViewModel = chartSymbolSelectorViewModelFactory.Create(chartContext);
+
+        // Every subscription below is removed in Dispose.
+        ChartContext.ThreadSafeChartContext.ChartTickVolumeOptionContext.ChangedInUiThread += SetShowTickVolume;
+        ChartContext.ChartFramePeriodContext.UpdatedInUIThread += SetShowTickVolume;
+        ChartContext.ThreadSafeChartContext.ChartPlotTypeContext.ChangedInUiThread += OnTrendBarPlotTypeChanged;
+        ChartContext.UIThreadIndicatorService.MainPanelHeightPercentageChanged += UpdateHeightPercentage;
+        SetShowTickVolume();
+        UpdateHeightPercentage();
+    }
+
+    /// <summary>
+    /// The main panel's titles come from their own factory; the base takes them through the short
+    /// factory contract.
+    /// </summary>
+    private sealed class TitleCollectionFactory : IPanelTitleCollectionViewModelShortFactory
+    {
+        private readonly IMainPanelTitleCollectionViewModelFactory _factory;
+
+        public TitleCollectionFactory(IMainPanelTitleCollectionViewModelFactory factory) => _factory = factory;
+
+        public IPanelTitleCollectionViewModel Create(IPanelContext panelContext, IUIThreadIndicatorInstanceRepository uiThreadIndicatorInstanceRepository) =>
+            _factory.Create(panelContext, uiThreadIndicatorInstanceRepository);
+    }
 
     public IScrollToDefaultPositionViewModel ScrollToDefaultPositionViewModel { get; }
 

@@ -1,6 +1,5 @@
 using Mobile.Domain.Geometry;
 using Mobile.Domain.Trading;
-using Mobile.ViewModels.Chart.Trades.Protections;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Chart.Geometry;
 using Mobile.ViewModels.Chart.Context;

@@ -9,7 +9,6 @@ using Core.Tools.Performance;
 using Core.Tools.Validators;
 using Mobile.AlgoModel.DataManager;
 using Mobile.Domain.TestInstrumentation;
-using Mobile.ViewModels.Chart.Candles;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Compare.Common;
 

@@ -9,7 +9,6 @@ using Core.Tools.Mathematics.TypeSystem;
 using Core.Tools.Performance;
 using Mobile.AlgoModel.DataManager;
 using Mobile.Domain.TestInstrumentation;
-using Mobile.ViewModels.Chart.Candles;
 using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.ViewModels.Chart.Context.ViewPort

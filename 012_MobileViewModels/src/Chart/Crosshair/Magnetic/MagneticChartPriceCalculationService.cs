@@ -7,7 +7,6 @@ namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
     using Mobile.Domain.TrendBars.ExtrapolationBars;
     using Mobile.ViewModels.Chart.Context;
     using Mobile.ViewModels.Chart.Panels.ScalePrecision;
-    using Mobile.ViewModels.Chart.SpecialContentViewModels;
 
     [Export("Chart", typeof (IMagneticChartPriceCalculationService), InstanceKind.Instance)]
     public class MagneticChartPriceCalculationService : IMagneticChartPriceCalculationService

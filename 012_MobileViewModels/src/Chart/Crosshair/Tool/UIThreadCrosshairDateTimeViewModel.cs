@@ -1,7 +1,6 @@
 using System;
 using Mobile.Domain.Chart.Crosshair;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Chart.Panels.TimeAxis;
 using Core.Container.Attributes;
 using Core.Tools.Threading.Asserts;
 

@@ -6,7 +6,6 @@ using Core.Container.Attributes;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Beam;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Chart.Settings.Factories;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings;
 

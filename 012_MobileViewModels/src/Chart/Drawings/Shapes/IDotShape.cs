@@ -1,14 +1,7 @@
 using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
 using Core.Tools.System;
 using Mobile.Domain.Geometry;
-using Mobile.ViewModels.Chart.Drawings.Links;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
-using Mobile.ViewModels.Chart.Orientation;
-using Mobile.ViewModels.Chart.PriceSynchronization.EventSynchronization;
-using Mobile.ViewModels.Chart.TimeSynchronization.PixelAdjustment;
-using Mobile.ViewModels.Commands.Navigation.Visible;
-using Mobile.ViewModels.Implementation.TimeSynchronization.DownSampling;
-using Mobile.ViewModels.Instrumentation.Commands;
 
 namespace Mobile.ViewModels.Chart.Drawings.Shapes
 {

@@ -1,13 +1,6 @@
 using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
-using Mobile.ViewModels.Chart.Drawings.Links;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
-using Mobile.ViewModels.Chart.Orientation;
-using Mobile.ViewModels.Chart.PriceSynchronization.EventSynchronization;
-using Mobile.ViewModels.Chart.TimeSynchronization.PixelAdjustment;
-using Mobile.ViewModels.Commands.Navigation.Visible;
-using Mobile.ViewModels.Implementation.TimeSynchronization.DownSampling;
-using Mobile.ViewModels.Instrumentation.Commands;
 using M = Mobile.ViewModels.Chart;
 using Mobile.Domain.Geometry;
 

@@ -1,15 +1,8 @@
 using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
-using Mobile.ViewModels.Chart.Drawings.Links;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
-using Mobile.ViewModels.Chart.Orientation;
-using Mobile.ViewModels.Chart.PriceSynchronization.EventSynchronization;
-using Mobile.ViewModels.Chart.TimeSynchronization.PixelAdjustment;
-using Mobile.ViewModels.Commands.Navigation.Visible;
-using Mobile.ViewModels.Implementation.TimeSynchronization.DownSampling;
 using M = Mobile.ViewModels.Chart;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Geometry;
-using Mobile.ViewModels.Instrumentation.Commands;
 
 namespace Mobile.ViewModels.Chart.Drawings.Shapes
 {

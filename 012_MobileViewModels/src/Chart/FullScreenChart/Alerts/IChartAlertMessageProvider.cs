@@ -1,5 +1,4 @@
 using System;
-using Mobile.ViewModels.Chart.FullScreenChart.ViewModels.Chart;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Alerts
 {

@@ -1,10 +1,10 @@
 using Core.Binding.Core;
 using Core.Container.Attributes;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Chart.FullScreenChart.Options;
 using Mobile.ViewModels.Chart.Options;
 using Mobile.Domain.Chart.Settings;
 using Mobile.ViewModels.Chart.Settings;
+using IChartSettingsPersistenceService = Mobile.ViewModels.Chart.Settings.IChartSettingsPersistenceService;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Threading;
 

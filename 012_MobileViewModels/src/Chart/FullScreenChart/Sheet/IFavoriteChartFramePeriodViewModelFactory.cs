@@ -1,6 +1,5 @@
 using Mobile.Domain.ChartFrames;
 using Mobile.Domain.Menu.Components;
-using Mobile.ViewModels.Chart.FullScreenChart.ViewModels.Chart;
 using Mobile.AlgoModel.Chart;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet

@@ -5,7 +5,6 @@ using Mobile.Domain.Trading.Orders;
 using Mobile.ViewModels.Apps.Tabs.Charts;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
 using Mobile.ViewModels.Chart.Context;
-using Mobile.ViewModels.Chart.Instrumentation;
 using Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice;
 using Mobile.ViewModels.Chart.Trades.PendingOrders.Protection;
 using Mobile.ViewModels.Chart.Trades.Positions;

@@ -87,39 +87,39 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Rectangle
 			{
 				switch (selectedRectangle.Value)
 				{
-					case RectangleSelectedShape.ADot:
+					case RectangleSelectedShape.A:
 						ADotShape.IsSelected = true;
 						SelectedShape = ADotShape;
 						break;
-					case RectangleSelectedShape.A1Dot:
+					case RectangleSelectedShape.A1:
 						A1DotShape.IsSelected = true;
 						SelectedShape = A1DotShape;
 						break;
-					case RectangleSelectedShape.BDot:
+					case RectangleSelectedShape.B:
 						BDotShape.IsSelected = true;
 						SelectedShape = BDotShape;
 						break;
-					case RectangleSelectedShape.B1Dot:
+					case RectangleSelectedShape.B1:
 						B1DotShape.IsSelected = true;
 						SelectedShape = B1DotShape;
 						break;
-					case RectangleSelectedShape.CDot:
+					case RectangleSelectedShape.C:
 						CDotShape.IsSelected = true;
 						SelectedShape = CDotShape;
 						break;
-					case RectangleSelectedShape.C1Dot:
+					case RectangleSelectedShape.C1:
 						C1DotShape.IsSelected = true;
 						SelectedShape = C1DotShape;
 						break;
-					case RectangleSelectedShape.DDot:
+					case RectangleSelectedShape.D:
 						DDotShape.IsSelected = true;
 						SelectedShape = DDotShape;
 						break;
-					case RectangleSelectedShape.D1Dot:
+					case RectangleSelectedShape.D1:
 						D1DotShape.IsSelected = true;
 						SelectedShape = D1DotShape;
 						break;
-					case RectangleSelectedShape.ODot:
+					case RectangleSelectedShape.O:
 						ODotShape.IsSelected = true;
 						SelectedShape = ODotShape;
 						break;

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Mobile.ViewModels.Chart.Panels.Title._core;
 
 namespace Mobile.ViewModels.Chart.Panels.Title.Spot
 {
