@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Core.Binding.Core;
 using Mobile.Domain.Account;
 using Mobile.ViewModels.Controls.ListOption;
-using Mobile.ViewModels.Controls.ListOption.SimpleListOption;
 
 namespace Mobile.ViewModels.CreateAccount
 {

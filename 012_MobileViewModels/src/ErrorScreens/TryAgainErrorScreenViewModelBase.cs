@@ -6,7 +6,6 @@ using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Services.Error;
 using Mobile.ViewModels.Services.Navigation;
-using Mobile.ViewModels.Settings.LocalizationModifiers.TryAgain;
 
 namespace Mobile.ViewModels.ErrorScreens
 {

@@ -1,5 +1,4 @@
 using Mobile.ViewModels.Controls.ListOption;
-using Mobile.ViewModels.Input.Specific;
 using Core.Binding.Core;
 using System.Collections.Generic;
 

@@ -23,7 +23,6 @@ using Mobile.ViewModels.TestTools.Charts;
 using Mobile.ViewModels.TestTools.Memory;
 using Mobile.ViewModels.TestTools.NewBPA;
 using Mobile.ViewModels.TestTools.UIThreadPolicyViolation;
-using Mobile.ViewModels.TestTools.UserAccount;
 using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.TestTools

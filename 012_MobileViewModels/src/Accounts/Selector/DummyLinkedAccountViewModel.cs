@@ -54,12 +54,12 @@ public class DummyLinkedAccountViewModel : ViewModel, IDummyLinkedAccountViewMod
         ShowAccountSelectorCommand = new MobileRelayCommand(() =>
         {
             _logger.Trace($"{nameof(ShowAccountSelectorCommand)} on {nameof(DummyLinkedAccountViewModel)} invoked.");
-        }, isCanExecuteOptimizationEnabled: true);
+        }, defaultCanExecuteValueBeforeCalculationInMainThread: true);
         ConfirmationRequiredCommand = new AsyncMobileRelayCommand(() =>
         {
             _logger.Trace($"{nameof(ConfirmationRequiredCommand)} on {nameof(DummyLinkedAccountViewModel)} invoked.");
             return Task.CompletedTask;
-        }, isCanExecuteOptimizationEnabled: true);
+        }, defaultCanExecuteValueBeforeCalculationInMainThread: true);
 
         // The logo is hidden in ELRONEX builds.
         BrokerLogoViewModel = brokerLogoViewModelFactory.Create(!_buildConfiguration.IsElronexBroker);

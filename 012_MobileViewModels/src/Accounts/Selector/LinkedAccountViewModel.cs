@@ -91,7 +91,7 @@ namespace Mobile.ViewModels.Accounts.Selector
             _isUnavailable = CreateField(() => Account.TemporaryUnavailable || CanExecuteConfirmationRequiredCommand());
             _brokerLogoViewModelField = CreateField(GetBrokerLogo);
             _isConfirmationRequired = CreateField(CanExecuteConfirmationRequiredCommand);
-            ConfirmationRequiredCommand = Command.Async(async () => await confirmationRequiredDialogService.ShowForSelectForApplicationBroker(PublicCancellationToken.None), CanExecuteConfirmationRequiredCommand);
+            ConfirmationRequiredCommand = new AsyncMobileRelayCommand(async () => await confirmationRequiredDialogService.ShowForSelectForApplicationBroker(PublicCancellationToken.None), CanExecuteConfirmationRequiredCommand);
             
             brokerShortTitleRepository.IsReadyChanged += OnBrokerShortTitleRepositoryIsReadyEvent;
             // IsChecked is recomputed only when the login changes; it is not set by this
@@ -187,6 +187,16 @@ namespace Mobile.ViewModels.Accounts.Selector
         #endregion
 
         private void OnBrokerShortTitleRepositoryIsReadyEvent() => _titleWithBrokerName.Refresh();
+
+        /// <summary>
+        /// A field refreshed on the main thread; its change is announced for all properties, since
+        /// several properties read each field. Notifications always follow the refresh, so the
+        /// locked-thread flag needs no separate path.
+        /// </summary>
+        private ICalculatedField<T> CreateField<T>(Func<T> valueFunc, Action onChanged = null, bool raiseEventOnLockedThread = false)
+        {
+            return this.CreateCalculatedField(null, valueFunc, onChanged);
+        }
 
         private string CalculateTitleWithBrokerName()
         {

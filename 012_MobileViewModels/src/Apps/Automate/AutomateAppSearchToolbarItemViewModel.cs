@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 using Core.Container.Attributes;
 using Core.Tools.Extensions;
 using Mobile.Domain.CId.Configurations;

@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 using System;
 using System.Threading.Tasks;
 using System.Web;

@@ -1,15 +1,11 @@
+using Core.Binding.Core;
 using System;
-using Core.Container.Attributes;
-using Core.Tools.Extensions;
-using Mobile.Domain.CId.Configurations;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
-using Mobile.ViewModels.Commands;
-using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Apps.Automate
 {
-    public interface IAutomateAppSearchToolbarItemViewModel : IViewModel, IDisposable
+    public interface IAutomateAppSearchToolbarItemViewModel : IViewModel, IToolbarItemViewModel
     {
         TabToolbarItemKind Kind { get; }
         string Title { get; }

@@ -4,7 +4,6 @@ using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Application.Instrumentation.Log.Factory;
 using Core.Tools.Extensions;
-using Mobile.ViewModels.Builders.Commands.Non_Parameterized;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Services;
 

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Commands.ManageAccount
 		/// <summary>
 		/// Only the sessions command takes an extra action from the caller.
 		/// </summary>
-		IManageAccountCommand CreateManageSessionsCommand(Action additionalAction);
+		IManageAccountCommand CreateManageSessionsCommand(Action additionalAction = null);
 		IManageAccountCommand CreateNotificationsCommand();
 	}
 }

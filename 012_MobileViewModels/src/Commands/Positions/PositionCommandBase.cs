@@ -36,7 +36,7 @@ namespace Mobile.ViewModels.Commands.Positions
             IModifyPositionCommandFactory modifyPositionCommandFactory,
             ISymbolStatusValueSourceFactory symbolStatusValueSourceFactory,
             IQuickTradeCheckToleranceSettingsService quickTradeCheckToleranceSettingsService)
-            : base(isExecuteConcurrently: true)
+            : base()
         {
             Position = position;
 

@@ -13,7 +13,6 @@ using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.Controls.Protection.StopLoss;
-using Mobile.ViewModels.Controls.Protection.StopLoss.StopLossPlacementEstimate;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.PickerPage;
 using Mobile.ViewModels.Services;

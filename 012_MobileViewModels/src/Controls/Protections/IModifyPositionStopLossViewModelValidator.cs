@@ -11,7 +11,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Controls.Protections
 {
-    public interface IModifyPositionStopLossViewModelValidator : Mobile.ViewModels.Validation.IAbstractValidator
+    public interface IModifyPositionStopLossViewModelValidator : IModifyPositionProtectionViewModelValidator
     {
     }
 }

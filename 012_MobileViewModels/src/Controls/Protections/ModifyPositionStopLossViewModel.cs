@@ -15,7 +15,6 @@ using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.Controls.Protection.StopLoss;
-using Mobile.ViewModels.Controls.Protection.StopLoss.StopLossPlacementEstimate;
 using Mobile.ViewModels.ValueSources.Orders;
 using Mobile.ViewModels.ValueSources.Profit;
 using Mobile.ViewModels.ValueSources.Threading;

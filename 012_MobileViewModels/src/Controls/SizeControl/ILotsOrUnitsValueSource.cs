@@ -2,7 +2,6 @@ using Core.Container.Attributes;
 using Mobile.Domain.Context;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Services.AssetClass;
-using Mobile.ViewModels.ValueSources.Domain;
 
 namespace Mobile.ViewModels.Controls.SizeControl
 {

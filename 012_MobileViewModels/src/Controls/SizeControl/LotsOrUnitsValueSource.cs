@@ -1,8 +1,8 @@
 using Core.Container.Attributes;
+using Core.Tools.Threading;
 using Mobile.Domain.Context;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Services.AssetClass;
-using Mobile.ViewModels.ValueSources.Domain;
 
 namespace Mobile.ViewModels.Controls.SizeControl
 {
@@ -11,6 +11,19 @@ namespace Mobile.ViewModels.Controls.SizeControl
     {
         private readonly IAssetClassSettingsService _assetClassSettingsService;
         private readonly ISymbolContext _symbolContext;
+
+        public LotsOrUnitsValueSource(ISymbolContext symbolContext, IAssetClassSettingsService assetClassSettingsService) : base(ThreadKind.MainThread)
+        {
+            _symbolContext = symbolContext;
+            _assetClassSettingsService = assetClassSettingsService;
+            _symbolContext.ValueChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.ValueChanged -= Invalidate;
+            base.Dispose();
+        }
 
         protected override AssetClassTradingMode CalculateValue()
         {

@@ -8,7 +8,6 @@ using Mobile.Domain.Extensions;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Watchlist;
-using Mobile.ViewModels.Watchlist;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

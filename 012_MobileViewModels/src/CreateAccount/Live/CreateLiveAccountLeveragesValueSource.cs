@@ -1,4 +1,5 @@
 using Core.Container.Attributes;
+using Core.Tools.Threading;
 using Mobile.Domain.ProfileManagement;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.ValueSources;
@@ -15,6 +16,19 @@ namespace Mobile.ViewModels.CreateAccount.Live
 		private readonly IAppropriatenessTestLeveragesFilter _appropriatenessTestLeveragesFilter;
 		private readonly ICIdGuiSettingsStorage _guiSettingsStorage;
 		private readonly IProfileManagementAvailabilityValueSource _profileManagementAvailabilityValueSource;
+
+		public CreateLiveAccountLeveragesValueSource(ICIdGuiSettingsStorage guiSettingsStorage,
+			IProfileManagementAvailabilityValueSource profileManagementAvailabilityValueSource,
+			IKycProfileManagementAppropriatenessPassValueSource appropriatenessPassValueSource,
+			IAppropriatenessTestLeveragesFilter appropriatenessTestLeveragesFilter) : base(ThreadKind.MainThread)
+		{
+			_guiSettingsStorage = guiSettingsStorage;
+			_profileManagementAvailabilityValueSource = profileManagementAvailabilityValueSource;
+			_appropriatenessPassValueSource = appropriatenessPassValueSource;
+			_appropriatenessTestLeveragesFilter = appropriatenessTestLeveragesFilter;
+			_profileManagementAvailabilityValueSource.Invalidated += OnProfileManagementAvailabilityValueSourceInvalidated;
+			_appropriatenessPassValueSource.Invalidated += OnAppropriatenessPassValueSourceInvalidated;
+		}
 
 		private void OnAppropriatenessPassValueSourceInvalidated()
 		{

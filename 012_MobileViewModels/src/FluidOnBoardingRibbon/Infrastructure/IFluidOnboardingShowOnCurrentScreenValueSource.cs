@@ -11,7 +11,6 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
     using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
     using Mobile.ViewModels.Apps.TradeApp.Transactions;
     using Mobile.ViewModels.Apps.TradeApp.Watchlist;
-    using Mobile.ViewModels.PriceAlerts;
     using Mobile.ViewModels.Services.Navigation;
     using System;
     using System.Collections;

@@ -28,7 +28,6 @@ using Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Services.Navigation.Registry;
-using Mobile.ViewModels.SideMenu.Registry;
 using Mobile.ViewModels.Validation;
 using System;
 using System.Collections.Generic;

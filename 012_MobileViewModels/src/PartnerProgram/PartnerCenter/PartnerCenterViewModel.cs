@@ -32,7 +32,6 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Navigation.Registry;
-using Mobile.ViewModels.SideMenu.Registry;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
 {

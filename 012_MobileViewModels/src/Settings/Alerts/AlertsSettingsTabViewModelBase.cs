@@ -5,7 +5,6 @@ using Mobile.Domain.CId.Account;
 using Mobile.Domain.Connection;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Accounts.EmailConfirmation;
-using Mobile.ViewModels.Accounts.TradeAccounts;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Base.Tabs;

@@ -4,7 +4,6 @@ using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Tasks;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Accounts.TradeAccounts;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Threading;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Core.Container;
 using Core.Tools.Extensions;
 using Mobile.Domain.Context;

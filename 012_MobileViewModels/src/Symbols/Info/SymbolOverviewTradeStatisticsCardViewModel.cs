@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Core.Tools.Cancellation;
 using Mobile.Domain.Account;
 using Mobile.Domain.Async;

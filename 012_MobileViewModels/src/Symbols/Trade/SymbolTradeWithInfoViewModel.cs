@@ -29,9 +29,6 @@ using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.Services.Navigation;
-using Mobile.ViewModels.Symbols.FavoriteButtons;
-using Mobile.ViewModels.Symbols.Sentiment;
-using Mobile.ViewModels.Symbols.Statuses;
 using Mobile.ViewModels.Symbols.Trade.PendingOrder;
 
 namespace Mobile.ViewModels.Symbols.Trade

@@ -12,9 +12,6 @@ using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Services.Navigation;
-using Mobile.ViewModels.Symbols.FavoriteButtons;
-using Mobile.ViewModels.Symbols.Sentiment;
-using Mobile.ViewModels.Symbols.Statuses;
 
 namespace Mobile.ViewModels.Symbols.Trade
 {

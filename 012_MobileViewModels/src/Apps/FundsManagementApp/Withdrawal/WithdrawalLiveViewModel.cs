@@ -2,7 +2,6 @@ using Core.Binding.Interaction;
 using Core.Container;
 using Core.Container.Attributes;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Apps.FundsManagementApp.Result;
 
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
 {

@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 using System;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Services.Navigation;

@@ -17,7 +17,6 @@ using Mobile.Domain.Trade.TradeStatistics.Values;
 using Mobile.Domain.Trading.Deals;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.History.Header;
-using Mobile.ViewModels.Apps.TradeApp.History.Trendbar;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Base.TabToolbarItems;

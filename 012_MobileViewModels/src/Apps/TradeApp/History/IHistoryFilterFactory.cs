@@ -1,3 +1,4 @@
+using Mobile.Domain.Trade.History;
 namespace Mobile.ViewModels.Apps.TradeApp.History
 {
 	public interface IHistoryFilterFactory

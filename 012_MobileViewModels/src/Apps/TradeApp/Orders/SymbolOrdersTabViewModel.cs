@@ -28,7 +28,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
             [NotNull] IPendingOrderRepository pendingOrderRepository,
             [NotNull] Services.Dialogs.IDialogService dialogService,
             [NotNull] ICancelPendingOrdersService cancelPendingOrdersService,
-            [NotNull] IFactory<Domain.Repositories.ILoadingStatusProvider, Controls.Progress.ILoadingStatusViewModel> loadingStatusViewModelFactory,
+            [NotNull] IFactory<Domain.Repositories.ILoadingStatusProvider, ViewModels.Controls.Progress.ILoadingStatusViewModel> loadingStatusViewModelFactory,
             [NotNull] IFactory<IOrder, IOrderViewModel> viewModelFactory,
             [NotNull] IViewModelCollectionFactory viewModelCollectionFactory,
             [NotNull] IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory,

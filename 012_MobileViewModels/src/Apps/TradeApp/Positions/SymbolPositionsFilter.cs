@@ -4,7 +4,6 @@ using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.Domain.Trading.Positions;
 using Mobile.Domain.Tutorial;
 using Mobile.Domain.ValueSources;
-using Mobile.ViewModels.Apps.TradeApp.Positions.Source;
 using System.Diagnostics.CodeAnalysis;
 using Core.Tools.Extensions;
 

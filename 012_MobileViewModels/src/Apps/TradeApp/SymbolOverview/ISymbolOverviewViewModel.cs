@@ -1,6 +1,5 @@
 using Core.Binding.Core;
 using Mobile.Domain.Context;
-using Mobile.ViewModels.Apps.SignIn.Custom;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Controls.ActionButton;

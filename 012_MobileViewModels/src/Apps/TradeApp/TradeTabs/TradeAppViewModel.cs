@@ -31,7 +31,6 @@ using Mobile.ViewModels.Services.Navigation.Registry;
 using System;
 using System.Collections.Generic;
 using Mobile.ViewModels.Apps.TradeApp.History;
-using Mobile.ViewModels.Apps.TradeApp.Transactions.Factories;
 using Mobile.ViewModels.Validation;
 using ToolbarItemKind = Mobile.ViewModels.Base.TabToolbarItems.TabToolbarItemKind;
 using System.Linq;

@@ -1,3 +1,4 @@
+using Mobile.Domain.CId.Watchlist;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Watchlist;
 using Mobile.ViewModels.Apps.TradeApp.Orders.DailyChange;

@@ -5,7 +5,6 @@ using Mobile.Domain.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Mobile.ViewModels.Validation;
-using Mobile.ViewModels.Validation.MinMax;
 using System;
 
 namespace Mobile.ViewModels.Controls.Base.MarketRange

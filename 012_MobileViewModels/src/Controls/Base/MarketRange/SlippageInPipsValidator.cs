@@ -6,7 +6,6 @@ using Mobile.Domain.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Mobile.ViewModels.Validation;
-using Mobile.ViewModels.Validation.MinMax;
 
 namespace Mobile.ViewModels.Controls.Base.MarketRange
 {

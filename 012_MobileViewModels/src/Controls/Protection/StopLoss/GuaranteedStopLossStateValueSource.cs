@@ -1,9 +1,27 @@
+using Core.Tools.Threading;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Controls.Protection.StopLoss
 {
 public class GuaranteedStopLossStateValueSource : ValueSourcePerDependency<GuaranteedStopLossState>, IGuaranteedStopLossStateValueSource
 {
+	public GuaranteedStopLossStateValueSource(bool isDisabledWithoutGsl, IIsLimitedRiskAccountEagerValueSource isLimitedRiskAccountEagerValueSource,
+		IIsGuaranteedStopLossAllowedValueSource isGuaranteedStopLossAllowedValueSource) : base(ThreadKind.MainThread)
+	{
+		_isDisabledWithoutGsl = isDisabledWithoutGsl;
+		_isLimitedRiskAccountEagerValueSource = isLimitedRiskAccountEagerValueSource;
+		_isGuaranteedStopLossAllowedValueSource = isGuaranteedStopLossAllowedValueSource;
+		_isLimitedRiskAccountEagerValueSource.Invalidated += Invalidate;
+		_isGuaranteedStopLossAllowedValueSource.Invalidated += Invalidate;
+	}
+
+	public override void Dispose()
+	{
+		_isLimitedRiskAccountEagerValueSource.Invalidated -= Invalidate;
+		_isGuaranteedStopLossAllowedValueSource.Invalidated -= Invalidate;
+		base.Dispose();
+	}
+
 	/// <summary>
 	/// Invalidate forces the state to be recalculated with the new checked value.
 	/// </summary>

@@ -1,3 +1,4 @@
+using Core.Tools.Threading;
 using Mobile.Domain.Context;
 using Mobile.Domain.ValueSources;
 
@@ -5,6 +6,18 @@ namespace Mobile.ViewModels.Controls.Protection.StopLoss
 {
 internal class MobileIsGuaranteedStopLossAllowedValueSource : ValueSourcePerDependency<bool>, IIsGuaranteedStopLossAllowedValueSource
 {
+	public MobileIsGuaranteedStopLossAllowedValueSource(ISymbolContext symbolContext) : base(ThreadKind.MainThread)
+	{
+		_symbolContext = symbolContext;
+		_symbolContext.ValueChanged += Invalidate;
+	}
+
+	public override void Dispose()
+	{
+		_symbolContext.ValueChanged -= Invalidate;
+		base.Dispose();
+	}
+
 	#region Implementation
 
 	/// <summary>

@@ -6,5 +6,6 @@ namespace Mobile.ViewModels.Controls.SizeControl.PredefinedSizes
     {
         IPredefinedSizesSource CreatePredefinedLotsSource(ISymbolContext symbolContext);
         IPredefinedSizesSource CreatePredefinedUnitsSource(ISymbolContext symbolContext);
+        IPredefinedSizesSource CreatePredefinedStakesSource(ISymbolContext symbolContext);
     }
 }

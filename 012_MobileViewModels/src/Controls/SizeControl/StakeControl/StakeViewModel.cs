@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.Account;
 using Mobile.Domain.Context;
 using Mobile.Domain.Sizes;
@@ -7,6 +8,8 @@ using Mobile.ViewModels.Controls.SizeControl.PredefinedSizes;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.Symbols;
 using Mobile.ViewModels.Validation;
+using Mobile.ViewModels.ValueSources.Threading;
+using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Controls.SizeControl.StakeControl
 {
@@ -18,6 +21,30 @@ namespace Mobile.ViewModels.Controls.SizeControl.StakeControl
     {
         private readonly ICalculatedField<string> _labelCalculatedField;
         private readonly ISymbolNameTranslatorService _symbolNameTranslatorService;
+
+        public StakeViewModel(ISymbolContext symbolContext,
+            IFactory<ISymbolContext, ISymbolContextSizeConstraintsObserver> symbolContextSizeConstraintsObserver,
+            ISizeContext sizeContext, IPredefinedSizesSourceFactory predefinedSizesSourceFactory,
+            IFactory<ISymbolContext, IUISizeKindValueSource> sizeKindValueSourceFactory,
+            ITradingAccountInfoRepository tradingAccountInfoRepository, ISymbolNameTranslatorService symbolNameTranslatorService,
+            ISizeViewModelValidator sizeViewModelValidator, IValidationAdapterFactory validationAdapterFactory) : base(
+            symbolContext,
+            size => size.Stake,
+            sizeContext, sizeViewModelValidator,
+            sizeKindValueSourceFactory, symbolContextSizeConstraintsObserver, validationAdapterFactory)
+        {
+            _symbolNameTranslatorService = symbolNameTranslatorService;
+            SymbolContextSizeConstraintsObserver.StakesChanged += OnStakeConstraintsChanged;
+            PredefinedValues = predefinedSizesSourceFactory.CreatePredefinedStakesSource(symbolContext).ToThreadSafeViewModel();
+            // The stake is given in the deposit currency, so its name is the label; without a
+            // deposit asset the generic stakes label is shown.
+            _labelCalculatedField = this.CreateCalculatedField(nameof(Label), () =>
+            {
+                var depositAsset = tradingAccountInfoRepository.TradingAccountInfo.GetDepositAssetOrNull();
+                return depositAsset == null ? MobileStrings.Stakes : _symbolNameTranslatorService.Translate(depositAsset.Name, false);
+            });
+            RefreshErrors();
+        }
 
         public override string Label => _labelCalculatedField.Value;
 

@@ -4,7 +4,6 @@ using Mobile.Domain.Context;
 using Mobile.Domain.Localization;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Controls;
-using Mobile.ViewModels.Symbols.Helpers;
 using Mobile.ViewModels.ValueSources;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using Mobile.Domain.Context;
 using Mobile.Domain.Localization;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Controls;
-using Mobile.ViewModels.Symbols.Helpers;
 using Mobile.ViewModels.ValueSources;
 
 namespace Mobile.ViewModels.Symbols.Info.Providers

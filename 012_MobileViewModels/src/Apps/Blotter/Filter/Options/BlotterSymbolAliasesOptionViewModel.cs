@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 using System;
 using Mobile.Domain.Blotter.Events;
 using Mobile.ViewModels.Apps.Blotter.Filter.SymbolAliases;

@@ -3,7 +3,6 @@ using Core.Binding.Extensions;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Blotter.Events.BrokerMessages;
 using Mobile.Domain.Blotter.Events.FxStreetNews;
-using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar.Base;
 using Mobile.ViewModels.Apps.Blotter.ValueSources;
 using Mobile.ViewModels.Apps.TradeApp.Autochartists;
 using Mobile.ViewModels.Commands.Navigation;

@@ -1,6 +1,5 @@
 using System;
 using Core.Binding.Core;
-using Mobile.ViewModels.Apps.Copy.Details;
 
 namespace Mobile.ViewModels.Apps.Blotter.Items.Copy
 {

@@ -324,6 +324,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector
             public SelectedAccountDepositAssetDigitsValueSourceDummy() : base(0)
             {
             }
+
+            // Holds only the digits value, so there is nothing to release.
+            public void Dispose()
+            {
+            }
         }
     }
 }

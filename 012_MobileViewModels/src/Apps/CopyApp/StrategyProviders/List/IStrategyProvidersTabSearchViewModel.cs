@@ -21,6 +21,6 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List
         /// <summary>
         /// The string passed to handlers may be null.
         /// </summary>
-        [NotNull, ItemCanBeNull] event Action<string> SearchTextChanged;
+        [NotNull] event Action<string> SearchTextChanged;
     }
 }

@@ -1,17 +1,6 @@
 using System;
-using Core.Container.Attributes;
-using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Localization;
-using Mobile.Domain.Parameters;
-using Mobile.Domain.Services.App;
-using Mobile.LocalizedStrings;
-using Core.Tools.Extensions;
-using Mobile.ViewModels.Apps.ChatApp;
-using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Instrumentation.Threading;
-using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Navigation;
-using Mobile.ViewModels.ValueSources;
 
 namespace Mobile.ViewModels.Apps.Menu.Items.Chat
 {

@@ -3,8 +3,6 @@ using Core.Binding.Core;
 using Core.Container.Attributes;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Localization;
-using Mobile.ViewModels.Apps.Menu.Items.Localization;
-using Mobile.ViewModels.Apps.Menu.Items.Themes;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Navigation;

@@ -12,7 +12,6 @@ using Mobile.Domain.Trade;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Total;
-using Mobile.ViewModels.Apps.TradeApp.Positions.Cards.Details;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Tablet;
 using Mobile.ViewModels.DealDetails.Info;

@@ -7,7 +7,6 @@ using Mobile.Domain.Model.Time;
 using Mobile.Domain.Time;
 using Mobile.Domain.Trade.History;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Apps.TradeApp.History.Filter.Extensions;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Async;

@@ -1,7 +1,6 @@
 using Core.Container.Attributes;
 using Mobile.Domain.Trade.History;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Apps.TradeApp.History.Filter.Interfaces;
 using Mobile.ViewModels.Validation;
 using System;
 

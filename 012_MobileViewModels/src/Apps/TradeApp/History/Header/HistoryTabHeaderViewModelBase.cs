@@ -1,7 +1,7 @@
+using Core.Binding.Core;
 using Mobile.Domain.Trade.History;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Localization.LocalizedStrings;
 
 namespace Mobile.ViewModels.Apps.TradeApp.History.Header
 {

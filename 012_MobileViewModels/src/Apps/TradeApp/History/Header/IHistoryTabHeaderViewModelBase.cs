@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 namespace Mobile.ViewModels.Apps.TradeApp.History.Header
 {
     /// <summary>

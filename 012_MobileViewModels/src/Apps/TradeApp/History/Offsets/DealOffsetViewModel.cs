@@ -7,7 +7,6 @@ using Mobile.ViewModels.Apps.TradeApp.History.DealDetails;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Localization;
-using Mobile.ViewModels.Localization.LocalizedStrings;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.ViewModelsNames;
 

@@ -4,7 +4,6 @@ using Mobile.Domain.Symbols;
 using Mobile.Domain.Trade;
 using Mobile.Domain.Trading.Protection;
 using Mobile.ViewModels.Controls.ListOption;
-using Mobile.ViewModels.Factories;
 using Mobile.ViewModels.Validation;
 using Mobile.ViewModels.ValueSources.Threading;
 using System.ComponentModel;

@@ -1,6 +1,4 @@
-using Mobile.Domain.Context;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
-using Mobile.ViewModels.Apps.TradeApp.Positions.ParametersFactory;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.ParametersFactory
 {

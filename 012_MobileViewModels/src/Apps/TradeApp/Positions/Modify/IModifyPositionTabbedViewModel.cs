@@ -1,6 +1,5 @@
 using Mobile.Domain.Async;
 using Mobile.Domain.Context;
-using Mobile.ViewModels.Apps.SignIn.Custom;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Controls.ActionButton;
 using Mobile.ViewModels.Messages.EmailSending;

@@ -20,9 +20,9 @@ using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.Navigation.CloseScreen;
 using Mobile.ViewModels.Validation;
 using Mobile.ViewModels.ValueSources;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert;
+using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 /// <summary>
 /// Create-alert form. Price, condition and bid/offer side are mirrored both ways with the price

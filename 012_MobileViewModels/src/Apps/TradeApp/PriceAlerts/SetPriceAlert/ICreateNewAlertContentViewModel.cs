@@ -1,6 +1,5 @@
 using Mobile.Domain.Symbols;
 using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
-using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.PriceSlider;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Controls.SymbolSelector;
 using JetBrains.Annotations;

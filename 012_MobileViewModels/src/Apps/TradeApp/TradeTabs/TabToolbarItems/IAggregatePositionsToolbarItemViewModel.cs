@@ -1,6 +1,4 @@
-using Core.Container.Attributes;
 using Mobile.ViewModels.Base.TabToolbarItems;
-using Mobile.ViewModels.Persistence;
 
 namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems
 {

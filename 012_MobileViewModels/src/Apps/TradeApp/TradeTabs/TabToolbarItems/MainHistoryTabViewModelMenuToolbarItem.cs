@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 using Core.Container.Attributes;
 using Core.Container;
 using Mobile.ViewModels.Apps.TradeApp.History.Filter;

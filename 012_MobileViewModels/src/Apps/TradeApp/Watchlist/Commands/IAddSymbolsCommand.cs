@@ -1,13 +1,8 @@
-using System.Threading.Tasks;
-using Core.Container.Attributes;
-using Mobile.Domain.CId.Watchlist;
-using Mobile.Domain.Watchlist;
-using Mobile.ViewModels.Apps.TradeApp.FindAndAddTree;
-using Mobile.ViewModels.Services.Navigation;
+using Core.Binding.Core;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Commands
 {
-    public interface IAddSymbolsCommand
+    public interface IAddSymbolsCommand : IMobileCommand
     {
     }
 }

@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Copy.StrategyProviders;

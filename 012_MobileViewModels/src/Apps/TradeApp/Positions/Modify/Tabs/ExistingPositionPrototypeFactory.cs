@@ -2,7 +2,6 @@ using Core.Container.Attributes;
 using Mobile.Domain.Context;
 using Mobile.Domain.Trading.Positions;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market;
-using Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Source;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
 {

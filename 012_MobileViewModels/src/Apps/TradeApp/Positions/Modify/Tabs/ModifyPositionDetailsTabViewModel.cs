@@ -11,10 +11,10 @@ using Mobile.ViewModels.Base.TabToolbarItems;
 using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Cancellation;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
 {
+    using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
     /// <summary>
     /// Details tab of the modify-position screen. It builds the position's cards, shows the share
     /// button when enabled, and highlights the position on the tablet chart while the tab is

@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 using System;
 using JetBrains.Annotations;
 using Mobile.ViewModels.Apps.CopyApp.TradeStatistics;

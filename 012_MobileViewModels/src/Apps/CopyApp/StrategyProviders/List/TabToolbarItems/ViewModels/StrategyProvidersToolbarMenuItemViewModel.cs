@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 using System.Collections.Generic;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;

@@ -7,8 +7,6 @@ using Mobile.Domain.Trade.Calculations;
 using Mobile.Domain.Traders;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing.Services;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Volume;
-using Mobile.ViewModels.Apps.TradeApp.Watchlist.LongView.Identity;
-using Mobile.ViewModels.Apps.TradeApp.Watchlist.Main.Identity;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using Mobile.ViewModels.Services.AssetClass;
 using System;

@@ -31,7 +31,6 @@ using Mobile.Indicators;
 using Mobile.ViewModels.Chart.Tablet;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Mobile.ViewModels.Validation;
-using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.StopsAndLimits;
 using Mobile.Domain.Trading.Positions.StopsAndLimits;
 using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Controls.Main;

@@ -14,7 +14,6 @@ using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ParametersFactory;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources;
 using Mobile.ViewModels.Apps.TradeApp.Orders.DailyChange;
-using Mobile.ViewModels.Apps.TradeApp.Orders.Protections.OrderEditor;
 using Mobile.ViewModels.Chart.Tablet;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;

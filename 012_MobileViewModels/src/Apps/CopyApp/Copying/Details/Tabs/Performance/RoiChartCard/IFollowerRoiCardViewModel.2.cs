@@ -12,14 +12,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.RoiCha
     /// <summary>
     /// ROI card that switches between an ROI chart and an equity chart.
     /// </summary>
-    public interface IFollowerRoiCardViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public partial interface IFollowerRoiCardViewModel : IViewModel, INotifyPropertyChanged, IDisposable
     {
-        /// <summary>
-        /// Settable; SelectRoiCommand and SelectEquityCommand give a bindable way to change it.
-        /// </summary>
-        RoiCardMode Mode { get; set; }
-        IRoiChartWithAxesViewModel RoiChartViewModel { get; }
-        IEquityChartWithAxesViewModel EquityChartWithAxesViewModel { get; }
+        // Mode is settable; SelectRoiCommand and SelectEquityCommand give a bindable way to change it.
         ObservableCollection<IRoiPeriodViewModel> StatisticPeriodsList { get; }
         IMobileCommand SelectRoiCommand { get; }
         IMobileCommand SelectEquityCommand { get; }

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.RoiCha
 /// <summary>
 /// Card that switches between ROI and equity charts for one follower.
 /// </summary>
-public interface IFollowerRoiCardViewModel : IViewModel
+public partial interface IFollowerRoiCardViewModel : IViewModel
 {
     RoiCardMode Mode { get; set; }
 

@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Core.Binding.Core;
 using Core.Container;
 using Core.Container.Attributes;

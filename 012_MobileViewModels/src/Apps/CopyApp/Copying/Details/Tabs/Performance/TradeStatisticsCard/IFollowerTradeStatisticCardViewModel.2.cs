@@ -9,9 +9,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.TradeS
     /// <summary>
     /// Trade statistics card whose period is changed through ChangeStatisticPeriodCommand.
     /// </summary>
-    public interface IFollowerTradeStatisticCardViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public partial interface IFollowerTradeStatisticCardViewModel : IViewModel, INotifyPropertyChanged, IDisposable
     {
-        ICopyTradeStatisticViewModel TradeStatisticViewModel { get; }
         IMobileCommand ChangeStatisticPeriodCommand { get; }
     }
 }

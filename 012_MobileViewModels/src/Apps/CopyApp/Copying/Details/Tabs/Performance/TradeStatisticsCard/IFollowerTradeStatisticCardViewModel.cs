@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.TradeS
 /// <summary>
 /// Card with trade statistics for one follower over a selectable period.
 /// </summary>
-public interface IFollowerTradeStatisticCardViewModel : IViewModel
+public partial interface IFollowerTradeStatisticCardViewModel : IViewModel
 {
     ICopyTradeStatisticViewModel TradeStatisticViewModel { get; }
 }

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Base.TabToolbarItems;
+
+namespace Mobile.ViewModels.Apps.Blotter.Filter
+{
+    public interface IBlotterFilterToolbarItemViewModel : IToolbarItemViewModel
+    {
+    }
+}

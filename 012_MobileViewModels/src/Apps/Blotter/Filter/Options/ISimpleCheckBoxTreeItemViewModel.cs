@@ -1,0 +1,14 @@
+using System;
+using Core.Binding.Core;
+using Mobile.ViewModels.Base;
+
+namespace Mobile.ViewModels.Apps.Blotter.Filter.Options
+{
+    public interface ISimpleCheckBoxTreeItemViewModel : IViewModel, IDisposable
+    {
+        string Title { get; }
+        bool IsChecked { get; }
+        IMobileCommand ToggleIsCheckedCommand { get; }
+        bool IsFirstInGroup { get; set; }
+    }
+}

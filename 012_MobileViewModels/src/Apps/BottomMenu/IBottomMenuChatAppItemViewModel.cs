@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.BottomMenu
+{
+    public interface IBottomMenuChatAppItemViewModel : IBottomMenuItemViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.ChatApp
+{
+    public interface ITraderChatMessageViewModel : IChatMessageViewModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
+using System;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment
+{
+    public interface ISelectInvestmentBrokersFilter
+    {
+        bool MatchesTheFilter(BrokerAccountSelectorItem broker);
+        event Action Changed;
+    }
+}

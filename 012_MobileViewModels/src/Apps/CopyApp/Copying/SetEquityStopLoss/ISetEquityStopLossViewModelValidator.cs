@@ -1,0 +1,9 @@
+using System;
+using Mobile.ViewModels.Validation;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Copying.SetEquityStopLoss
+{
+    public interface ISetEquityStopLossViewModelValidator : IAbstractValidator, IDisposable
+    {
+    }
+}

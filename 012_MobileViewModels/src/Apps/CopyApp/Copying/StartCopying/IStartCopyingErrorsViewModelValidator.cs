@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Validation;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying
+{
+    public interface IStartCopyingErrorsViewModelValidator : IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Threading.Tasks;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Base.TabToolbarItems;
+using Core.Binding.Core;
+
+namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems
+{
+    public interface IStrategyProvidersAddToFavoritesToolbarItemViewModel : IViewModel, IToolbarItemViewModel
+    {
+        TabToolbarItemKind Kind { get; }
+        bool IsVisible { get; }
+        IMobileCommand Command { get; }
+        string? Title { get; }
+    }
+}

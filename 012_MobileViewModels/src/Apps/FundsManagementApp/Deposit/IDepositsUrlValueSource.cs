@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.FundsManagementApp.Deposit
+{
+    public interface IDepositsUrlValueSource : IUrlValueSourceBase
+    {
+    }
+}

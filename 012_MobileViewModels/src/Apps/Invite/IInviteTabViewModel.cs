@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.Invite
+{
+    public interface IInviteTabViewModel
+    {
+    }
+}

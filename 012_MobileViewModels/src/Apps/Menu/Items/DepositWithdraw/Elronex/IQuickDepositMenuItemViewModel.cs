@@ -1,0 +1,13 @@
+using System;
+using Mobile.Domain.Localization;
+using Mobile.ViewModels.Services.Navigation;
+
+namespace Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw.Elronex
+{
+    public interface IQuickDepositMenuItemViewModel : IMenuItemViewModelBase, ICurrentCultureChangedListener, IDisposable
+    {
+        bool IsVisible { get; }
+        string Title { get; }
+        MenuIconType? MenuIconType { get; }
+    }
+}

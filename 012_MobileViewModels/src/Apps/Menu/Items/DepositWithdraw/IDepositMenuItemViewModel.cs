@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw
+{
+    public interface IDepositMenuItemViewModel : IMenuItemViewModelBase
+    {
+    }
+}

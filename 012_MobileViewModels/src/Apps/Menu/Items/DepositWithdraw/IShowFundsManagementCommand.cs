@@ -1,0 +1,9 @@
+using System;
+using Core.Binding.Core;
+
+namespace Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw
+{
+    public interface IShowFundsManagementCommand : IMobileCommand, IDisposable
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Apps.Menu.Items.LeverageChangeRequest
+{
+    public interface ILeverageChangeRequestAvailabilityValueSource : IValueSource<bool>
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using Mobile.Domain.Localization;
+using Mobile.ViewModels.Services.Navigation;
+
+namespace Mobile.ViewModels.Apps.Menu.Items.NewAccount
+{
+    public interface INewLiveAccountMenuItemViewModel : IMenuItemViewModelBase, ICurrentCultureChangedListener, IDisposable
+    {
+        bool IsVisible { get; }
+        string Title { get; }
+        MenuIconType? MenuIconType { get; }
+        MenuAdditionalIconType? MenuAdditionalIconType { get; }
+    }
+}

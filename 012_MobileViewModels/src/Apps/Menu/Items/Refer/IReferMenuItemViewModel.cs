@@ -1,0 +1,13 @@
+using System;
+using Mobile.ViewModels.Services.Navigation;
+using Mobile.Domain.Localization;
+
+namespace Mobile.ViewModels.Apps.Menu.Items.Refer
+{
+    public interface IReferMenuItemViewModel : IMenuItemViewModelBase, ICurrentCultureChangedListener, IDisposable
+    {
+        bool IsVisible { get; }
+        string Title { get; }
+        MenuIconType? MenuIconType { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Price
+{
+    public interface IEntryPriceNotification
+    {
+        string Caption { get; }
+        string Description { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using Mobile.Domain.Trade.History;
+
+namespace Mobile.ViewModels.Apps.TradeApp.History.Header
+{
+    public interface ISymbolHistoryTabHeaderViewModel : IHistoryTabHeaderViewModelBase, IDisposable
+    {
+        HistoryFilterSortByOptions SortBy { get; }
+        HistoryFilterSortingType SortingType { get; }
+    }
+}

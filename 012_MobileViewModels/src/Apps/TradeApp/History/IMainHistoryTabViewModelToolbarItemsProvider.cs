@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.History
+{
+    public interface IMainHistoryTabViewModelToolbarItemsProvider : IHistoryTabViewModelToolbarItemsProvider
+    {
+    }
+}

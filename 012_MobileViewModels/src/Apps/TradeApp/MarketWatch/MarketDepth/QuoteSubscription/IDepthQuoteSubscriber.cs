@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Apps.TradeApp.MarketWatch.MarketDepth.QuoteSubscription
+{
+    public interface IDepthQuoteSubscriber : IDisposable
+    {
+    }
+}

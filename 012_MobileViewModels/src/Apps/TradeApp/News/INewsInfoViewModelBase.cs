@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.News
+{
+    public interface INewsInfoViewModelBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin
+{
+    public interface ITradeSideAwareExpectedMarginDescriptionValueSource : IValueSourcePerDependency<string>
+    {
+        void OnCurrentCultureChanged();
+    }
+}

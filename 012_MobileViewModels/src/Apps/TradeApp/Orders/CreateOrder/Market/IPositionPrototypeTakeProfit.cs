@@ -1,0 +1,14 @@
+using Mobile.Domain.Protection;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market
+{
+    public interface IPositionPrototypeTakeProfit : IPositionProtection
+    {
+        string Title { get; }
+        ProtectionType ProtectionType { get; }
+        decimal? ProtectionPrice { get; }
+        void RemoveProtection();
+        Domain.Promises.IPromise<Domain.Promises.PromiseResult> ModifyProtection(double? newProtectionPrice);
+        void Scroll(double? price);
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources
+{
+    /// <summary>
+    /// Text under the place-order button of a pending order ticket.
+    /// </summary>
+    public interface IPlaceOrderButtonDescriptionForPendingOrderValueSource : IValueSource<string>, IDisposable
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Mobile.Domain.Symbols;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.DailyChange
+{
+    public interface IDailyChangeValueSourceViewModelFactory
+    {
+        IDailyChangeValueSourceViewModel Create(ISymbol symbolModel);
+    }
+}

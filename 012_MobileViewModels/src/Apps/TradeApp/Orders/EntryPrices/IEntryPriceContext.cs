@@ -1,0 +1,13 @@
+using System;
+using Mobile.Domain.Trading.Protection;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
+{
+    public interface IEntryPriceContext
+    {
+        event Action ValueChanged;
+        event Action OrderTriggerMethodChanged;
+        EntryPrice Value { get; set; }
+        OrderTriggerMethod? OrderTriggerMethod { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
+{
+    public interface IEntryPriceContextValueSource : IValueSourcePerDependency<decimal?>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Apps.TradeApp.Orders;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders
+{
+    public interface ISymbolOrdersTabViewModelToolbarItemsProvider : IOrdersTabViewModelToolbarItemsProvider
+    {
+    }
+}

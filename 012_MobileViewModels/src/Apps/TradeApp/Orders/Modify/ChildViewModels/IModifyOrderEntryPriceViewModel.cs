@@ -1,0 +1,12 @@
+using System;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
+{
+    public interface IModifyOrderEntryPriceViewModel : IEntryPriceViewModel
+    {
+        bool HasChanges { get; }
+
+        event Action? HasChangesChanged;
+    }
+}

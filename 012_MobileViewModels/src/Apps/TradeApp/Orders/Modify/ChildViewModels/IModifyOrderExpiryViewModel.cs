@@ -1,0 +1,11 @@
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
+using System;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
+{
+    public interface IModifyOrderExpiryViewModel : IPendingOrderExpiryViewModel, IDisposable
+    {
+        bool HasChanges { get; }
+        event Action? HasChangesChanged;
+    }
+}

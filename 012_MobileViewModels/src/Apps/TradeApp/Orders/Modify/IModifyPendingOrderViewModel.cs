@@ -1,0 +1,27 @@
+using System;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using Core.Binding.Core;
+using Mobile.Domain.Trading.Orders;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.LabelSize;
+using Mobile.ViewModels.Apps.TradeApp.Orders.DailyChange;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels;
+using Mobile.ViewModels.Base.TabToolbarItems;
+using Mobile.ViewModels.Services.Navigation;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
+{
+    public interface IModifyPendingOrderViewModel : INavigatableViewModelWithParameter<ModifyPendingOrderViewModelParameters>, IInitializableViewModel, IDisposable
+    {
+        ISizeViewModelWithDescription SizeViewModelWithDescription { get; }
+        IDailyChangeValueSourceViewModel DailyChange { get; }
+        decimal LimitRange { get; set; }
+        IMobileCommand CancelCommand { get; }
+        IMobileCommand ModifyCommand { get; }
+        IOrder Order { get; }
+        IModifyOrderEntryPriceViewModel EntryPriceViewModel { get; }
+        string Title { get; }
+        string AnalyticScreenId { get; }
+        IReadOnlyCollection<IToolbarItemViewModel> ToolbarItems { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Protections
+{
+    public interface IEstimatedDistanceValueSource : IValueSource<decimal?>, IDisposable
+    {
+    }
+}

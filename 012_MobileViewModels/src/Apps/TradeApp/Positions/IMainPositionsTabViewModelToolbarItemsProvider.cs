@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Apps.TradeApp.Positions;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Positions
+{
+    public interface IMainPositionsTabViewModelToolbarItemsProvider : IPositionsTabViewModelToolbarItemsProvider
+    {
+    }
+}

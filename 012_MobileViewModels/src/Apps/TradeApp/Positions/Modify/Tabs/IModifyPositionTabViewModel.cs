@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
+{
+    public interface IModifyPositionTabViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards
+{
+    public interface ISymbolOverviewChartCardViewModel
+    {
+    }
+}

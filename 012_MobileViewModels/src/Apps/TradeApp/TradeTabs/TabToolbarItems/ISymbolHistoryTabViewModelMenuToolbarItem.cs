@@ -1,0 +1,17 @@
+using Core.Binding.Core;
+using System;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Base.TabToolbarItems;
+using System.Collections.Generic;
+
+namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems
+{
+    public interface ISymbolHistoryTabViewModelMenuToolbarItem : IViewModel, IToolbarItemViewModel
+    {
+        TabToolbarItemKind Kind { get; }
+        bool IsVisible { get; }
+        IMobileCommand Command { get; }
+        string Title { get; }
+        IReadOnlyCollection<IToolbarItemViewModel> MenuItems { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.FindSymbols
+{
+    public interface IAssetClassViewModel : IDisposable
+    {
+    }
+}

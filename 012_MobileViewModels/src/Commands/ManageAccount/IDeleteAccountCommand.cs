@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Commands.Async;
+
+namespace Mobile.ViewModels.Commands.ManageAccount
+{
+    public interface IDeleteAccountCommand : IAsyncMobileCommand
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.CreateAccount.Live
+{
+	public interface ICrossBrokerCreateLiveAccountPropertiesStorage : ICreateLiveAccountPropertiesStorage
+	{
+	}
+}

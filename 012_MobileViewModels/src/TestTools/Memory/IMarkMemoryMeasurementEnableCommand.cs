@@ -1,0 +1,8 @@
+using Core.Binding.Core;
+
+namespace Mobile.ViewModels.TestTools.Memory
+{
+    public interface IMarkMemoryMeasurementEnableCommand : IMobileCommand
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.TradeWatch.Performance.ServerTradeStatistics
+{
+    public interface IServerTradeStatisticItemViewModel
+    {
+        string Title { get; }
+        string Value { get; }
+    }
+}
