@@ -6,6 +6,21 @@ namespace Core.Tools.Extensions
 {
     public static class EnumerableExtensions
     {
+        /// <summary>Index of the first item that matches, or -1.</summary>
+        public static int IndexOf<T>(this IEnumerable<T> source, Func<T, bool> match)
+        {
+            var index = 0;
+            foreach (var item in source)
+            {
+                if (match(item))
+                {
+                    return index;
+                }
+                index++;
+            }
+            return -1;
+        }
+
         public static bool IsEmpty<T>(this IEnumerable<T> source)
         {
             return !source.Any();

@@ -11,5 +11,9 @@ namespace Core.Tools.Extensions
         public static decimal? ToAbsDecimal(this decimal? value) => value.HasValue ? Math.Abs(value.Value) : (decimal?)null;
 
         public static decimal? ToAbsDecimal(this double? value) => value.HasValue ? Math.Abs((decimal)value.Value) : (decimal?)null;
+
+        public static double? ToNullableDouble(this decimal? value) => value.HasValue ? (double)value.Value : (double?)null;
+
+        public static decimal? ToNullableDecimal(this double? value) => value.HasValue ? (decimal)value.Value : (decimal?)null;
     }
 }

@@ -1,9 +1,7 @@
 using Core.Tools.Extensions;
-using Core.Tools.Setup;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Application.Events;
 using Mobile.Domain.Equality;
-using Mobile.Domain.Helpers.Ensure;
 using Mobile.Domain.Listeners;
 using Mobile.Domain.Performance;
 using Mobile.Domain.Repositories.Countries;

@@ -6,6 +6,8 @@ namespace Mobile.Domain.Deals
     public enum PositionImpact
     {
         Opening = 0,
-        Closing = 1
+        Closing = 1,
+        Open = Opening,
+        Close = Closing
     }
 }

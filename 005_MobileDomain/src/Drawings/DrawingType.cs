@@ -37,6 +37,13 @@ namespace Mobile.Domain.Drawings
         /// </summary>
         PencilWeb = 26,
         PencilDesktop = 27,
-        RiskReward = 28
+        RiskReward = 28,
+
+        // Other names of the same kinds.
+        Ray = RayLine,
+        EquidistantPriceChannel = EquidistantChannel,
+        PitchforkAndrews = AndrewsPitchfork,
+        PitchforkSchiff = SchiffPitchfork,
+        PitchforkModifiedSchiff = ModifiedSchiffPitchfork
     }
 }

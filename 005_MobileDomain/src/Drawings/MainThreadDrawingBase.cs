@@ -12,6 +12,12 @@ namespace Mobile.Domain.Drawings
     /// </summary>
     public abstract class MainThreadDrawingBase : IMainThreadDrawing
     {
+        /// <summary>
+        /// Highest opacity of filled shapes (rectangles, ellipses, triangles, text backgrounds), in percent.
+        /// </summary>
+        protected const int MaxFillablesOpacityPercent = 60;
+        protected const int MaxPercents = 100;
+
         public event Action<IMainThreadDrawing> PointsUpdatedFromMainThread;
         public event Action<IMainThreadDrawing> SettingsChanged;
         public event Action<IMainThreadDrawing> SelectedShapeChangedFromMainThread;

@@ -11,6 +11,12 @@ namespace Mobile.Domain.Drawings
     /// </summary>
     public abstract class MainThreadDrawingPrototypeBase : IMainThreadDrawing, IMainThreadDrawingPrototype
     {
+        /// <summary>
+        /// Highest opacity of filled shapes (rectangles, ellipses, triangles, text backgrounds), in percent.
+        /// </summary>
+        protected const int MaxFillablesOpacityPercent = 60;
+        protected const int MaxPercents = 100;
+
         #region Fields
 
         private bool _isLocked;

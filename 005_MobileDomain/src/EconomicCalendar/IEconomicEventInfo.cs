@@ -1,4 +1,3 @@
-using Mobile.Domain.Sentiments;
 using System;
 
 namespace Mobile.Domain.EconomicCalendar

@@ -65,5 +65,22 @@ namespace Mobile.Domain.Extensions
 
             throw new InvalidOperationException($"{providerName} is not Ready");
         }
+
+        /// <summary>
+        /// Completes when the provider is ready (at once if it already is); cancellation cancels the task.
+        /// </summary>
+        public static System.Threading.Tasks.Task ReadyAsync(this IReadyStatusProvider readyStatusProvider, CancellationToken cancellationToken = default)
+        {
+            var completionSource = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            readyStatusProvider.InvokeOnceWhenReady(() => completionSource.TrySetResult(true), cancellationToken);
+            if (cancellationToken.CanBeCanceled)
+                cancellationToken.Register(() => completionSource.TrySetCanceled(cancellationToken));
+            return completionSource.Task;
+        }
+
+        public static System.Threading.Tasks.Task ReadyAsync(this IReadyStatusProvider readyStatusProvider, Core.Tools.Cancellation.IPublicCancellationToken cancellationToken)
+        {
+            return readyStatusProvider.ReadyAsync(cancellationToken?.SystemThreadingToken ?? CancellationToken.None);
+        }
     }
 }

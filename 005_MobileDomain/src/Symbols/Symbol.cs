@@ -5,7 +5,6 @@ using System.Linq;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
-using Core.Tools.Properties;
 using Mobile.Domain.Application.Events;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Instrumentation;
@@ -13,7 +12,6 @@ using Mobile.Domain.Listeners;
 using Mobile.Domain.Performance;
 using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Symbols.Trend;
-using Mobile.Domain.Sorting;
 using Mobile.Domain.Symbols.TradingSessions;
 using Mobile.Domain.Time;
 using Mobile.Domain.Extensions;
@@ -253,6 +251,8 @@ namespace Mobile.Domain.Symbols
 		public event Action IsGuaranteedStopLossAllowedChanged;
 		public event Action<QuoteType> QuotesChanged;
 		public event Action IsReadyChanged;
+		public event Action Ready;
+		public event Action NotReady;
 
 		public SymbolPersistenceId PersistenceId => _persistenceId;
 
@@ -551,6 +551,7 @@ namespace Mobile.Domain.Symbols
 		/// </summary>
 		private void RaiseIsReadyChanged()
 		{
+			(IsReady ? Ready : NotReady).Raise();
 			IsReadyChanged.Raise();
 			_isReadyChangedEvent.ForEachListener(listener => listener.OnIsReadyChanged(this));
 		}

@@ -3,6 +3,7 @@ using Mobile.Domain.Extensions;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Symbols.Trend;
+using Mobile.Domain.Symbols.Quotes.ValueSources;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Watchlist

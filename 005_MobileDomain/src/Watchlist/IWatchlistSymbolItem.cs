@@ -2,6 +2,7 @@ using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.Quotes;
 using System;
 using Mobile.Domain.Symbols.Trend;
+using Mobile.Domain.Symbols.Quotes.ValueSources;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Watchlist

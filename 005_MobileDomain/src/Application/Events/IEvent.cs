@@ -1,4 +1,3 @@
-using Core.Tools.Application.Events;
 using Core.Tools.Extensions;
 using JetBrains.Annotations;
 

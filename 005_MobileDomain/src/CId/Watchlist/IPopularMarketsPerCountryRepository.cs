@@ -8,6 +8,6 @@ namespace Mobile.Domain.CId.Watchlist
         /// <summary>
         /// Returns symbol names only; resolve them to symbols separately.
         /// </summary>
-        string[] GetSymbolNames();
+        System.Collections.Generic.IEnumerable<string> GetSymbolNames();
     }
 }

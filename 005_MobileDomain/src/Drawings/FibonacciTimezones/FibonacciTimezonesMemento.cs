@@ -15,6 +15,12 @@ namespace Mobile.Domain.Drawings.FibonacciTimezones
         /// </summary>
         public PointMemento StartPoint { get; set; } = new PointMemento();
         public PointMemento EndPoint { get; set; } = new PointMemento();
+
+        // Flat views of the points; the map stores them under these names.
+        public double? PriceStart => StartPoint.Price;
+        public System.DateTime? DateTimeStart => StartPoint.DateTime;
+        public double? PriceEnd => EndPoint.Price;
+        public System.DateTime? DateTimeEnd => EndPoint.DateTime;
     }
 
     public class FibonacciTimezonesMementoMap : Core.Mapper.Configuration.ClassMap<

@@ -6,6 +6,7 @@ namespace Mobile.Domain.Drawings.PlacementMode
     public enum DrawingPlacementMode
     {
         DefaultPlacement = 0,
-        ManualPlacement = 1
+        ManualPlacement = 1,
+        Manual = ManualPlacement
     }
 }

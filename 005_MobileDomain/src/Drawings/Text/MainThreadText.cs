@@ -5,7 +5,6 @@ using JetBrains.Annotations;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Drawings.Magnet;
 using Mobile.Domain.Drawings.Selection;
-using Mobile.Domain.Drawings.Text.DrawingActions;
 
 namespace Mobile.Domain.Drawings.Text
 {

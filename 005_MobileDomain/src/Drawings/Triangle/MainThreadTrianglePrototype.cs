@@ -1,6 +1,5 @@
 using Core.Tools.System;
 using Mobile.Domain.Drawings.Magnet;
-using Mobile.Domain.Drawings.Triangle.DrawingActions;
 
 namespace Mobile.Domain.Drawings.Triangle
 {

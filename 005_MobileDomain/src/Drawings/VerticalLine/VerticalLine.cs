@@ -3,7 +3,6 @@ using Core.Tools.Extensions;
 using JetBrains.Annotations;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Drawings.Selection;
-using Mobile.Domain.Drawings.VerticalLine.DrawingActions;
 
 namespace Mobile.Domain.Drawings.VerticalLine
 {

@@ -1,7 +1,6 @@
 using System;
 using Core.Tools.System;
 using Mobile.Domain.Drawings.Magnet;
-using Mobile.Domain.Drawings.VerticalLine.DrawingActions;
 
 namespace Mobile.Domain.Drawings.VerticalLine
 {

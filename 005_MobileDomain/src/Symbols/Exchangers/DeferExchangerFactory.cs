@@ -3,7 +3,6 @@ using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Repositories.Assets;
-using Mobile.Domain.Repositories.Symbols;
 using Mobile.Domain.Symbols.Exchangers.Defer;
 using Mobile.Domain.Symbols.Quotes;
 

@@ -1,4 +1,3 @@
-using Core.Tools.Application.Events;
 
 namespace Mobile.Domain.Application.Events.Simple
 {

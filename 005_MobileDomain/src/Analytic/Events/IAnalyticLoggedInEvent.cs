@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Analytic.Events
+{
+    public interface IAnalyticLoggedInEvent
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using JetBrains.Annotations;
+using System;
+
+namespace Mobile.Domain.Application.Configuration.Elronex
+{
+    public interface IMyElronexInfo
+    {
+        string UrlWithToken { get; }
+        string FrameUrlWithToken { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Application.Configuration
+{
+    public interface IShortVersionStrategy
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Application.Events.Simple
+{
+    public class OrderUpdatedEventArgs
+    {
+    }
+}

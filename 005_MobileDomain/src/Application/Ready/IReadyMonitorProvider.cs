@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Application.Ready
+{
+    public interface IReadyMonitorProvider
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Domain.Application.Themes
+{
+    public enum Theme
+    {
+        Slate,
+        Light,
+        Dark,
+    }
+}

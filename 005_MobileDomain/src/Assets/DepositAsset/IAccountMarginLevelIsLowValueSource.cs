@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Assets.DepositAsset
+{
+    public interface IAccountMarginLevelIsLowValueSource
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Mobile.Domain.Async
+{
+    public interface IBusyAsyncOperationFactory
+    {
+        IBusyAsyncOperation Create(Func<Task> createTaskFunction);
+    }
+}

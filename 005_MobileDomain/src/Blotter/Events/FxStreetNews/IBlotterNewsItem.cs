@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Blotter.Events.FxStreetNews
+{
+    public interface IBlotterNewsItem
+    {
+    }
+}

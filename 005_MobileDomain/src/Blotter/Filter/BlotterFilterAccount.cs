@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Blotter.Filter
+{
+    public class BlotterFilterAccount
+    {
+    }
+}

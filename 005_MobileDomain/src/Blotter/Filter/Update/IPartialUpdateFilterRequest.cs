@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Blotter.Filter.Update
+{
+    public interface IPartialUpdateFilterRequest
+    {
+    }
+}

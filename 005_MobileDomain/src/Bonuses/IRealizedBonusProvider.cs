@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Bonuses
+{
+    public interface IRealizedBonusProvider
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Mobile.Domain.Broker
+{
+    public enum BrokerLogoColor
+    {
+        Red,
+        Purple,
+        Indigo,
+        Blue,
+        Green,
+        Yellow,
+        Grey,
+    }
+}

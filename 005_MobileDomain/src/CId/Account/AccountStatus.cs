@@ -1,0 +1,10 @@
+namespace Mobile.Domain.CId.Account
+{
+    public enum AccountStatus
+    {
+        Active,
+        Inactive,
+        Blocked,
+        Deleted
+    }
+}

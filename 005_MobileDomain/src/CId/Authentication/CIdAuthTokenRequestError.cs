@@ -1,0 +1,16 @@
+using System;
+
+namespace Mobile.Domain.CId.Authentication
+{
+    public enum CIdAuthTokenRequestError
+    {
+        TraderAccountNotFound,
+        Timeout,
+        WrongCIdCredentials,
+        ServerNotReachable,
+        Other,
+        InvalidRefreshToken,
+        AuthCodeIsMissing,
+        AccountDoesNotExist,
+    }
+}

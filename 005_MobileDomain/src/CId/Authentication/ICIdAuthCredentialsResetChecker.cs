@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.CId.Authentication
+{
+    public interface ICIdAuthCredentialsResetChecker
+    {
+    }
+}

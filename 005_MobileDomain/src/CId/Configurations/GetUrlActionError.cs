@@ -1,0 +1,10 @@
+using System;
+
+namespace Mobile.Domain.CId.Configurations
+{
+    public enum GetUrlActionError
+    {
+        Unknown,
+        ErrorSendingRequest,
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.CId.Configurations
+{
+    public interface ICIdTeldalioUrlService
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Mobile.Domain.CId.EmailAlerts
+{
+    public enum ConditionType
+    {
+        LessThan,
+        GreaterThan,
+        GreaterOrEqual,
+        LessOrEqual,
+        GreaterThanOrEqualTo,
+        Above,
+        Below,
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Mobile.Domain.CId.EmailAlerts
+{
+    public enum EmailAlertType
+    {
+        DailyAccountStatus,
+        StopOut,
+        TakeProfit,
+        StopLoss,
+        PendingOrderFilled,
+        DepositOrWithdrawal,
+        Rate,
+        PriceAlert,
+        PriceActionAlert,
+    }
+}

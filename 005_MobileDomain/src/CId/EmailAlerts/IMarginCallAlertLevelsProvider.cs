@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Mobile.Domain.CId.EmailAlerts
+{
+    public interface IMarginCallAlertLevelsProvider
+    {
+        IEnumerable<int> GetAllowedIndexes();
+
+        EmailAlertType GetEmailAlertTypeByIndex(int index);
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.CId.Storage
+{
+    public class GetObjectResult<T>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Mobile.Domain.CId.ThirdPartyAuthentication
+{
+    public interface IAppleTokenProvider
+    {
+        Task<RequestExternalTokenResult> RequestToken();
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.CId.Watchlist
+{
+    public class CIdCloudObjectVersion
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Chart.ChartSource
+{
+    public interface IMainThreadDataManagerForSparkChart
+    {
+    }
+}

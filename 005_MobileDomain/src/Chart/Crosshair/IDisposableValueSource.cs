@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Chart.Crosshair
+{
+    public interface IDisposableValueSource<T>
+    {
+    }
+}

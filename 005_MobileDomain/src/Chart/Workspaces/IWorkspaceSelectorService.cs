@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Chart.Workspaces
+{
+    public interface IWorkspaceSelectorService
+    {
+    }
+}

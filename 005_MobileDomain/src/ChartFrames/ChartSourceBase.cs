@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.ChartFrames
+{
+    public class ChartSourceBase<T>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Mobile.Domain.Chat.Attachments
+{
+    public enum AttachmentStatus
+    {
+        Uploading,
+        Failed,
+        ReadyToDownload,
+        Downloaded,
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Chat.Attachments
+{
+    public interface IChatUploadAttachmentService
+    {
+    }
+}

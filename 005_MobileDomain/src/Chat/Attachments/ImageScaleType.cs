@@ -1,0 +1,10 @@
+using System;
+
+namespace Mobile.Domain.Chat.Attachments
+{
+    public enum ImageScaleType
+    {
+        FixedSize,
+        Ratio,
+    }
+}

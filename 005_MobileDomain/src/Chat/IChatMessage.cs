@@ -1,0 +1,13 @@
+using Mobile.Domain.Instrumentation;
+using System;
+
+namespace Mobile.Domain.Chat
+{
+    public interface IChatMessage
+    {
+        long Id { get; }
+        ChatMessageSender Sender { get; }
+        DateTime UtcCreateTimestamp { get; }
+        IChatMessageAttachment Attachment { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Chat
+{
+    public interface IChatUnreadMessageCountValueSource
+    {
+    }
+}

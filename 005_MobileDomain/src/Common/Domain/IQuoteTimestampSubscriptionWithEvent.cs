@@ -1,0 +1,8 @@
+using System;
+
+namespace Common.Domain
+{
+    public interface IQuoteTimestampSubscriptionWithEvent
+    {
+    }
+}

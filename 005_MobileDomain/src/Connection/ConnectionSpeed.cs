@@ -1,0 +1,8 @@
+namespace Mobile.Domain.Connection
+{
+    public enum ConnectionSpeed
+    {
+        Normal,
+        Slow
+    }
+}

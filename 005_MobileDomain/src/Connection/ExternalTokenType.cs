@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Domain.Connection
+{
+    public enum ExternalTokenType
+    {
+        Facebook,
+        Google,
+        Apple,
+    }
+}

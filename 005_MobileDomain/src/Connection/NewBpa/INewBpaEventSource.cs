@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Connection.NewBpa
+{
+    public interface INewBpaEventSource
+    {
+    }
+}

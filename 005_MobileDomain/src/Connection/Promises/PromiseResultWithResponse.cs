@@ -1,0 +1,21 @@
+using Mobile.Domain.Connection;
+using Mobile.Domain.Promises;
+
+namespace Mobile.Domain.Connection.Promises
+{
+    /// <summary>
+    /// The outcome of a server request with the received response message and, on failure, the error.
+    /// </summary>
+    public class PromiseResultWithResponse : PromiseResult
+    {
+        public PromiseResultWithResponse(bool succeed, object response, Error error) : base(succeed)
+        {
+            Response = response;
+            Error = error;
+        }
+
+        public object Response { get; }
+
+        public Error Error { get; }
+    }
+}

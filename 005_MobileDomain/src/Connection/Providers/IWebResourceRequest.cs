@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Connection.Providers
+{
+    public interface IWebResourceRequest
+    {
+    }
+}

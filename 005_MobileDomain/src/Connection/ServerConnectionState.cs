@@ -1,0 +1,10 @@
+namespace Mobile.Domain.Connection
+{
+    public enum ServerConnectionState
+    {
+        None,
+        Disconnected,
+        Authenticated,
+        Autobahn
+    }
+}

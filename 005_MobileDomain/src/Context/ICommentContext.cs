@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Context
+{
+    public interface ICommentContext : IContext<string>
+    {
+    }
+}

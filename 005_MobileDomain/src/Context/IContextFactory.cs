@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Context
+{
+    public interface IContextFactory
+    {
+        IContext<T> Create<T>(T value);
+    }
+}

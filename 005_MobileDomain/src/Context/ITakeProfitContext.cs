@@ -1,0 +1,18 @@
+using System;
+using Mobile.Domain.Protection;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Traders;
+
+namespace Mobile.Domain.Context
+{
+    public interface ITakeProfitContext
+    {
+        event Action IsEnabledChanged;
+        event Action PipsValueChanged;
+        bool IsEnabled { get; set; }
+        decimal? PipsValue { get; set; }
+        decimal? GetPrice(TradeSide tradeSide, DigitsInfo digitsInfo, decimal? entryPrice);
+        void SetPips(decimal? price, TradeSide tradeSide, DigitsInfo digitsInfo, decimal? entryPrice);
+        TakeProfitProtection? CreateProtection();
+    }
+}

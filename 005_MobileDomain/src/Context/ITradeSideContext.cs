@@ -1,0 +1,9 @@
+using System;
+using Mobile.Domain.Traders;
+
+namespace Mobile.Domain.Context
+{
+    public interface ITradeSideContext : IContext<TradeSide>, IDisposable
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using Core.Container;
+using Core.Container.Attributes;
+using Core.Tools.Cancellation;
+using Mobile.Domain.CId.Account;
+using Mobile.Domain.Copy.Followers;
+using Mobile.Domain.Copy.StrategyProviders;
+using System;
+using System.Threading.Tasks;
+
+namespace Mobile.Domain.Copy.Conversions
+{
+    public interface IMinInvestmentService
+    {
+        Task<decimal?> CalculateMinInvestment(IFollower follower, IPublicCancellationToken cancellationToken);
+    }
+}

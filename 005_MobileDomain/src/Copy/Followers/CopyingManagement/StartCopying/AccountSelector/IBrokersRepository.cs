@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector
+{
+    public interface IBrokersRepository
+    {
+    }
+}

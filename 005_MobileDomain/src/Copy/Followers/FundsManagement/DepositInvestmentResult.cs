@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Domain.Copy.Followers.FundsManagement
+{
+    public enum DepositInvestmentResult
+    {
+        Success,
+        NotEnoughFunds,
+        Failure,
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss
+{
+    public interface IMinEquityStopLossValueSource
+    {
+    }
+}

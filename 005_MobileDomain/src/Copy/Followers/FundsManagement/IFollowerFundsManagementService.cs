@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Copy.Followers.FundsManagement
+{
+    public interface IFollowerFundsManagementService
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Copy.Followers
+{
+    public interface IFollowerParentAccountParametersInitService
+    {
+        void TryInitParentAccountParameters(IFollower follower);
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Copy.Followers
+{
+    public interface IRepositoryItemProvider<T>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Domain.Copy.PlantStatuses
+{
+    public enum PlantStatus
+    {
+        Disabled,
+        Limited,
+        Copy,
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Domain.Copy.StrategyProviders.Filter.Options
+{
+    public enum StrategyProviderAccountType
+    {
+        All,
+        Demo,
+        Live,
+    }
+}

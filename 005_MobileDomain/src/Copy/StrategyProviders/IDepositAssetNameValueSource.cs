@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Copy.StrategyProviders
+{
+    public interface IDepositAssetNameValueSource
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Mobile.Domain.Copy.StrategyProviders;
+using System;
+using System.Collections.Generic;
+
+namespace Mobile.Domain.Copy.StrategyProviders
+{
+    public interface IFavoriteStrategyProvidersService
+    {
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace Mobile.Domain.Copy.StrategyProviders
+{
+    public interface IStrategyProvider
+    {
+        long Id { get; }
+
+        string Name { get; }
+
+        StrategyProviderStatus Status { get; }
+
+        /// <summary>Null for a provider known only by id and name (a deleted one).</summary>
+        IStrategyProviderDetails Details { get; }
+
+        bool IsFavorite { get; set; }
+
+        InviteLinkParameters InviteLinkParameters { get; set; }
+
+        event Action Updated;
+
+        event Action IsFavoriteChanged;
+
+        /// <summary>Takes name, status and details of a newer copy of the same provider.</summary>
+        void Update(IStrategyProvider strategyProvider);
+    }
+}

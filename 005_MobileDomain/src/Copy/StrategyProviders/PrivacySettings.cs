@@ -1,0 +1,8 @@
+namespace Mobile.Domain.Copy.StrategyProviders
+{
+    public enum PrivacySettings
+    {
+        Public,
+        Anonymous
+    }
+}

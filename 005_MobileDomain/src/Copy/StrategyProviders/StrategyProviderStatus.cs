@@ -1,0 +1,21 @@
+namespace Mobile.Domain.Copy.StrategyProviders
+{
+    public enum StrategyProviderStatus
+    {
+        Unknown,
+        Loading,
+        Active,
+        Started,
+        Blocked,
+        Removed,
+        Deleted,
+        Closed,
+        Stopped,
+        Inactive,
+        Deactivating,
+        Disable,
+        Passive,
+        StrategyArchived,
+        SimulatedFollowStrategy
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Copy.StrategyProviders.ValueSources
+{
+    public interface IMinInvestmentInCurrentTraderAccountCurrencyValueSource
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.DataSeries
+{
+    public class NumericDataSeries : WritableDataSeries<double>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Drawings.Beam
+{
+    public interface IMainThreadTrendLine : IMainThreadBeam
+    {
+    }
+}

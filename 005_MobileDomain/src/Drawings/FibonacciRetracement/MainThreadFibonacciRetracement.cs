@@ -1,0 +1,44 @@
+using Core.Tools.Extensions;
+using Mobile.Domain.Chart.JsonObjects;
+using Mobile.Domain.Drawings.Levels;
+
+namespace Mobile.Domain.Drawings.FibonacciRetracement
+{
+	public sealed class MainThreadFibonacciRetracement : MainThreadDrawingWithOpacityAndJsonLevels<FibonacciRetracementDrawingJson, FibonacciDrawingParametersJson, Drawing2PointsJson>, IMainThreadFibonacciRetracement
+	{
+		public MainThreadFibonacciRetracement(FibonacciRetracementDrawingJson drawingJson, string originalDrawingId)
+			: base(drawingJson, originalDrawingId, MaxFillablesOpacityPercent)
+		{
+			StartPoint = new PointWithJson(drawingJson.Points.NotNull().PointA.NotNull());
+			EndPoint = new PointWithJson(drawingJson.Points.NotNull().PointB.NotNull());
+		}
+
+		public IPoint StartPoint { get; }
+		public IPoint EndPoint { get; }
+
+		public bool ShowPrices
+		{
+			get => Parameters.DisplayPrices;
+			set
+			{
+				if (Parameters.DisplayPrices == value)
+					return;
+
+				Parameters.DisplayPrices = value;
+				RaiseSettingsChanged();
+			}
+		}
+
+		public void Rotate(RotationDirection rotationDirection)
+		{
+			var (newStart, newEnd) = rotationDirection.Rotate(StartPoint, EndPoint);
+
+			StartPoint.DateTime = newStart.DateTime;
+			StartPoint.Price = newStart.Price;
+			EndPoint.DateTime = newEnd.DateTime;
+			EndPoint.Price = newEnd.Price;
+
+			RaisePointsUpdatedFromMainThread();
+		}
+	}
+}

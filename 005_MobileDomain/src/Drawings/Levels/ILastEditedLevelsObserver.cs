@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Drawings.Levels
+{
+    public interface ILastEditedLevelsObserver : IDisposable
+    {
+    }
+}

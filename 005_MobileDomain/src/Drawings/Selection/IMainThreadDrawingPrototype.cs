@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Drawings.Selection
+{
+    public interface IMainThreadDrawingPrototype
+    {
+    }
+}

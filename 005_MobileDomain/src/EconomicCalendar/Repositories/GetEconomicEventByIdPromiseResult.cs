@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.EconomicCalendar.Repositories
+{
+    public class GetEconomicEventByIdPromiseResult
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Equality
+{
+    public interface ISymbolNameInfo
+    {
+    }
+}

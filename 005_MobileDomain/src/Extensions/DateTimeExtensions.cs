@@ -1,0 +1,15 @@
+using System;
+
+namespace Mobile.Domain.Extensions
+{
+    public static class DateTimeExtensions
+    {
+        /// <summary>
+        /// The same month, day and time in the given year; 29 February needs a leap year.
+        /// </summary>
+        public static DateTime MoveToYear(this DateTime dateTime, int year)
+        {
+            return new DateTime(year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Millisecond, dateTime.Kind);
+        }
+    }
+}

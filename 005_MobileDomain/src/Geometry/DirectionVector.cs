@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Geometry
+{
+    public class DirectionVector
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Instrumentation.Log
+{
+    public class RenderedLogEvent
+    {
+    }
+}

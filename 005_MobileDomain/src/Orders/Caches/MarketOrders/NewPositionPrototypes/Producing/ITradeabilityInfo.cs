@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Orders.Caches.MarketOrders.NewPositionPrototypes.Producing
+{
+    public interface ITradeabilityInfo
+    {
+    }
+}

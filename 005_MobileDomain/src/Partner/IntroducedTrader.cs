@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Partner
+{
+    public class IntroducedTrader
+    {
+    }
+}

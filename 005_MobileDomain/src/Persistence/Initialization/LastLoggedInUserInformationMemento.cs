@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Persistence.Initialization
+{
+    public class LastLoggedInUserInformationMemento
+    {
+    }
+}

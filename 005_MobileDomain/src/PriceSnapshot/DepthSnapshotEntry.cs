@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.PriceSnapshot
+{
+    public class DepthSnapshotEntry
+    {
+    }
+}

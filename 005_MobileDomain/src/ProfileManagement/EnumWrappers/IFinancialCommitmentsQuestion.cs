@@ -1,0 +1,6 @@
+namespace Mobile.Domain.ProfileManagement.EnumWrappers
+{
+    public interface IFinancialCommitmentsQuestion : IQuestionnaireEnum<Enums.FinancialCommitments?>
+    {
+    }
+}

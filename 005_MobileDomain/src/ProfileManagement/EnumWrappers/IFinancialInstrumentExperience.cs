@@ -1,0 +1,6 @@
+namespace Mobile.Domain.ProfileManagement.EnumWrappers
+{
+    public interface IFinancialInstrumentExperience : IQuestionnaireEnum<Enums.FinancialInstrumentExperience?>
+    {
+    }
+}

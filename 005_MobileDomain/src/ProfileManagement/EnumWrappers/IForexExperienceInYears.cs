@@ -1,0 +1,6 @@
+namespace Mobile.Domain.ProfileManagement.EnumWrappers
+{
+    public interface IForexExperienceInYears : IQuestionnaireEnum<Enums.ForexExperienceInYears?>
+    {
+    }
+}

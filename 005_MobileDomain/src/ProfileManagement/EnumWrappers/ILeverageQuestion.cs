@@ -1,0 +1,7 @@
+namespace Mobile.Domain.ProfileManagement.EnumWrappers
+{
+    public interface ILeverageQuestion : IIsBlankProvider
+    {
+        int Score { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.ProfileManagement.EnumWrappers
+{
+    public interface IPeriodOfExecutionQuestion : IQuestionnaireEnum<Enums.PeriodOfExecution?>
+    {
+    }
+}

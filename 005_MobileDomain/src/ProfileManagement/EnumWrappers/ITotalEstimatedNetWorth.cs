@@ -1,0 +1,10 @@
+using Mobile.Domain.ProfileManagement.Enums;
+using System;
+
+namespace Mobile.Domain.ProfileManagement.EnumWrappers
+{
+    public interface ITotalEstimatedNetWorth
+    {
+        int Score { get; }
+    }
+}

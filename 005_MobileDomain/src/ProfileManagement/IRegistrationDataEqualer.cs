@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.ProfileManagement
+{
+    public interface IRegistrationDataEqualer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Promises.Requests
+{
+    public interface IProtoMoneyDigits
+    {
+    }
+}

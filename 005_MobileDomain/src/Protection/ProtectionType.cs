@@ -1,0 +1,8 @@
+namespace Mobile.Domain.Protection
+{
+    public enum ProtectionType
+    {
+        StopLoss,
+        TakeProfit
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Protection.StopLoss
+{
+    public class StopLossState
+    {
+    }
+}

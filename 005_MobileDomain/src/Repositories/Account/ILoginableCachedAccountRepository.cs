@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Repositories.Account
+{
+    public interface ILoginableCachedAccountRepository
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Repositories.Collections.Converting
+{
+    public interface IRepositoryItemsConverterFactory
+    {
+    }
+}

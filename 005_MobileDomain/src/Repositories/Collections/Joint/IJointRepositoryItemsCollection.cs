@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Repositories.Collections.Joint
+{
+    public interface IJointRepositoryItemsCollection<T> : IDisposableRepositoryItems<T>
+    {
+    }
+}

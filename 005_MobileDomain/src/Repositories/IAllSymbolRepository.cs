@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Symbols;
+
+namespace Mobile.Domain.Repositories
+{
+    public interface IAllSymbolRepository
+    {
+        Task<ISymbol> GetAnyEnabledSymbolAsync(IPublicCancellationToken cancellationToken);
+    }
+}

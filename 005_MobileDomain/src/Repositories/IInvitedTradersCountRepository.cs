@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Repositories
+{
+    public interface IInvitedTradersCountRepository
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using Mobile.Domain.Application.Ready;
+using Mobile.Domain.Symbols;
+
+namespace Mobile.Domain.Repositories
+{
+    public interface ILoadedSymbolStorage : IReadyStatusProvider
+    {
+        ISymbol GetSymbol(long symbolId);
+
+        /// <summary>Null when no symbol with this id has been loaded.</summary>
+        IWritableSymbol TryGetLoadedSymbolById(long symbolId);
+
+        void Add(ISymbol symbol);
+    }
+}

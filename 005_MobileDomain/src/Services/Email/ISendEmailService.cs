@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Services.Email
+{
+    public interface ISendEmailService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Services.Files
+{
+    public interface ISharedFileAdapter
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Sizes
+{
+    public interface ISizePersistenceService
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mobile.Domain.Sizes
+{
+    /// <summary>
+    /// What a size counts: a volume in base-asset units, or a stake (money per point) for spread-betting accounts.
+    /// </summary>
+    public enum SizeKind
+    {
+        Volume,
+        Stake,
+        Value
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.SymbolDescription
+{
+    public interface ISymbolDescription
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Symbols.Exchangers
+{
+    public interface IExchangeRateChangedListener
+    {
+        void OnExchangeRateChanged(IAssetExchanger exchanger);
+    }
+}

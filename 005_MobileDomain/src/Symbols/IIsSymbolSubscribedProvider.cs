@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Symbols
+{
+    public interface IIsSymbolSubscribedProvider
+    {
+        bool IsSubscribed(long symbolId);
+    }
+}

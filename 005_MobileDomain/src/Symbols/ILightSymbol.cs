@@ -1,0 +1,12 @@
+namespace Mobile.Domain.Symbols
+{
+    /// <summary>
+    /// The few details of a symbol known before its full settings are loaded.
+    /// </summary>
+    public interface ILightSymbol
+    {
+        long Id { get; }
+
+        string Name { get; }
+    }
+}

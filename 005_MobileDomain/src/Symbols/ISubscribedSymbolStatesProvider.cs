@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Mobile.Domain.Symbols
+{
+    public interface ISubscribedSymbolStatesProvider
+    {
+        IEnumerable<SymbolInfoState> GetSubscribedSymbolStates();
+    }
+}

@@ -1,0 +1,18 @@
+using Core.Tools.Extensions;
+using Core.Tools.System;
+using Mobile.Domain.Instrumentation;
+using System;
+using System.ComponentModel;
+
+namespace Mobile.Domain.Symbols
+{
+    public interface ISymbolCategory
+    {
+        IAssetClass AssetClass { get; }
+        Argb Argb { get; set; }
+        bool Expanded { get; set; }
+        bool IsDefault { get; set; }
+        string Name { get; set; }
+        int SortingNumber { get; set; }
+    }
+}

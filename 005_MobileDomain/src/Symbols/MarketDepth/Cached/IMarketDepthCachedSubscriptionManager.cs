@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Symbols.MarketDepth.Cached
+{
+    public interface IMarketDepthCachedSubscriptionManager
+    {
+    }
+}

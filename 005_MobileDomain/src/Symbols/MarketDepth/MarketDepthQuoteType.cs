@@ -1,0 +1,10 @@
+using System;
+
+namespace Mobile.Domain.Symbols.MarketDepth
+{
+    public enum MarketDepthQuoteType
+    {
+        Ask,
+        Bid,
+    }
+}

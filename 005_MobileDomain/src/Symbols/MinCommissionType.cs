@@ -1,0 +1,13 @@
+using System;
+
+namespace Mobile.Domain.Symbols
+{
+    public enum MinCommissionType
+    {
+        Money,
+        QuoteCurrency,
+        CurrencyOfDeal,
+        Currency,
+        QuoteAsset,
+    }
+}

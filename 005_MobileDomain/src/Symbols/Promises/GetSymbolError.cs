@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Domain.Symbols.Promises
+{
+    public enum GetSymbolError
+    {
+        Other,
+        InvalidSymbolId,
+        GetSymbolTimeout,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Symbols.Quotes
+{
+    public interface ISubscription
+    {
+        void Unsubscribe();
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Symbols.Quotes.Vwap
+{
+    public interface IVwapWithSpotQuoteFallbackValueSourceFactory
+    {
+    }
+}

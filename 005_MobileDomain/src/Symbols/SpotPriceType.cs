@@ -1,0 +1,10 @@
+using System;
+
+namespace Mobile.Domain.Symbols
+{
+    public enum SpotPriceType
+    {
+        Bid,
+        Ask,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Symbols.SymbolStatus
+{
+    public interface ISymbolStatus
+    {
+        SymbolState SymbolState { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Symbols.SymbolStatus
+{
+    public interface ISymbolStatusOptimizedValueSourceFactory
+    {
+    }
+}

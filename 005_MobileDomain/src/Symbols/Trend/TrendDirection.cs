@@ -1,0 +1,12 @@
+using System;
+
+namespace Mobile.Domain.Symbols.Trend
+{
+    public enum TrendDirection
+    {
+        Same,
+        Up,
+        Down,
+        Invariable,
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Domain.TestInstrumentation
+{
+    public enum EventListenerCollectionActionKind
+    {
+        Clear,
+        Add,
+        Remove,
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Mobile.Domain.TickCharts
+{
+    public enum ChartFramePeriodType
+    {
+        Tick,
+        Volume,
+        Range,
+        Renko,
+        HeikinAshi,
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.Domain.TickData
+{
+    public interface ITickData
+    {
+        DateTime DateTime { get; }
+    }
+}

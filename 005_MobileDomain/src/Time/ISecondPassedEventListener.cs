@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Time
+{
+    public interface ISecondPassedEventListener
+    {
+        void OnSecondPassed();
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Trade.Calculations
+{
+    public interface IPriceDeviationCalculationService
+    {
+    }
+}

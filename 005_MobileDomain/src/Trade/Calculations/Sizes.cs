@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.Domain.Trade.Calculations
+{
+    public enum Sizes
+    {
+        Size,
+    }
+}

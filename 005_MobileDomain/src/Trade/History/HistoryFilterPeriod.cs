@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Domain.Trade.History
+{
+    public enum HistoryFilterPeriod
+    {
+        Custom,
+        ForTheLastMonth,
+        Today,
+    }
+}

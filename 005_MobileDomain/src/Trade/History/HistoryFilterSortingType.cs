@@ -1,0 +1,10 @@
+using System;
+
+namespace Mobile.Domain.Trade.History
+{
+    public enum HistoryFilterSortingType
+    {
+        Ascending,
+        Descending,
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Trade
+{
+    public interface ITransaction
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Mobile.Domain.Trade
+{
+    public enum OrderType
+    {
+        StopLimit,
+        StopOut,
+        StopLossTakeProfit,
+        Limit,
+        Stop,
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Domain.Trade
+{
+    public enum PositionStatus
+    {
+        Closed,
+        Open,
+        Opened,
+    }
+}

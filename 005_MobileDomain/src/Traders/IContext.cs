@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Traders
+{
+    public interface IContext<T>
+    {
+    }
+}

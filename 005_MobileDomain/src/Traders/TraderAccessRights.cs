@@ -1,0 +1,10 @@
+using System;
+
+namespace Mobile.Domain.Traders
+{
+    public enum TraderAccessRights
+    {
+        FullAccess,
+        ReadOnly,
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Trading.Commands
+{
+    public interface ICreateOrderCommand
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Mobile.Domain.Trading.Commands
+{
+    /// <summary>
+    /// A trading request sent to the server; it ends with Done or with Error.
+    /// </summary>
+    public interface ITradeCommand
+    {
+        string SymbolName { get; }
+
+        event Action<ITradeCommand> Done;
+
+        event Action<ITradeCommand, OrderErrorEventArgs> Error;
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Trading.Orders
+{
+    public interface IOrder
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Domain.Trading.Orders;
+
+namespace Mobile.Domain.Trading.Orders
+{
+    /// <summary>
+    /// The trader's pending orders.
+    /// </summary>
+    public interface IPendingOrderRepository
+    {
+        IRepositoryItems<IOrder> Items { get; }
+    }
+}

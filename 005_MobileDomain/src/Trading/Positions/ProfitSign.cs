@@ -1,0 +1,15 @@
+using System;
+
+namespace Mobile.Domain.Trading.Positions
+{
+    public enum ProfitSign
+    {
+        Loss,
+        NegativeOrZero,
+        Neutral,
+        Unspecified,
+        Unknown,
+        Positive,
+        Negative,
+    }
+}

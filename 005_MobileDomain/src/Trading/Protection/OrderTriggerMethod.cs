@@ -1,0 +1,13 @@
+using System;
+
+namespace Mobile.Domain.Trading.Protection
+{
+    public enum OrderTriggerMethod
+    {
+        Trade,
+        Price,
+        OppositeTrade,
+        DoubleTrade,
+        DoubleOppositeTrade,
+    }
+}

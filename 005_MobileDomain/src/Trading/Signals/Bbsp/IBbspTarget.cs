@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Trading.Signals.Bbsp
+{
+    public interface IBbspTarget
+    {
+    }
+}

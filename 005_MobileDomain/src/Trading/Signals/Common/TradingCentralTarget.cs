@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Trading.Signals.Common
+{
+    public class TradingCentralTarget
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Mobile.Domain.Trading.Signals
+{
+    public enum TargetTerm
+    {
+        Short,
+        Medium,
+    }
+}

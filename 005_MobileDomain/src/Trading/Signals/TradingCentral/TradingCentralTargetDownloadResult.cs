@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.Domain.Trading.Signals.TradingCentral
+{
+    public enum TradingCentralTargetDownloadResult
+    {
+        Success,
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
+{
+    public interface IWaitForProfitTutorialState
+    {
+    }
+}

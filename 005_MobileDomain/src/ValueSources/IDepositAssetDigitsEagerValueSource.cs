@@ -1,0 +1,6 @@
+namespace Mobile.Domain.ValueSources
+{
+    public interface IDepositAssetDigitsEagerValueSource : IEagerValueSource<int>
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using Core.Tools.Threading;
+
+namespace Mobile.Domain.ValueSources
+{
+    /// <summary>
+    /// A cached value source created for one consumer; the consumer disposes it, which drops its subscriptions.
+    /// </summary>
+    public abstract class ValueSourcePerDependency<T> : ValueSource<T>, IValueSourcePerDependency<T>
+    {
+        protected ValueSourcePerDependency(ThreadKind threadKind) : base(threadKind)
+        {
+        }
+
+        public virtual void Dispose()
+        {
+        }
+    }
+}
