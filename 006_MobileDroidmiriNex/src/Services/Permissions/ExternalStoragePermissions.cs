@@ -7,7 +7,7 @@ namespace Mobile.Droid.miriNex.Services.Permissions;
 
 // https://learn.microsoft.com/en-us/xamarin/xamarin-forms/app-fundamentals/essentials/permissions?tabs=ios#create-a-platform-specific-permission
 // https://developer.android.com/about/versions/13/behavior-changes-13#granular-media-permissions
-public class ReadStoragePermissions : Permissions.BasePlatformPermission
+public class ReadStoragePermissions : Xamarin.Essentials.Permissions.BasePlatformPermission
 {
     public override (string androidPermission, bool isRuntime)[] RequiredPermissions
     {
@@ -33,7 +33,7 @@ public class ReadStoragePermissions : Permissions.BasePlatformPermission
 }
 
 // https://learn.microsoft.com/en-us/xamarin/xamarin-forms/app-fundamentals/essentials/permissions?tabs=ios#create-a-platform-specific-permission
-public class WriteStoragePermissions : Permissions.BasePlatformPermission
+public class WriteStoragePermissions : Xamarin.Essentials.Permissions.BasePlatformPermission
 {
     public override (string androidPermission, bool isRuntime)[] RequiredPermissions
     {

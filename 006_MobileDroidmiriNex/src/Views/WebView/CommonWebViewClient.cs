@@ -17,10 +17,10 @@ using Core.Tools.Application;
 using Core.Tools.Application.Instrumentation.Log;
 using JetBrains.Annotations;
 using Mobile.Domain.Connection.Providers;
+using IWebResourceRequest = Android.Webkit.IWebResourceRequest;
 using Mobile.Domain.Services.Email;
 using Mobile.Domain.Services.Theme;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.ViewModels.ExtensionMethods;
 using Mobile.ViewModels.Services;
 using Core.Tools.Cancellation;
 

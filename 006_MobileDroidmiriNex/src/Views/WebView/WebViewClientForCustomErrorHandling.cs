@@ -4,6 +4,7 @@ using Android.Runtime;
 using Android.Webkit;
 using JetBrains.Annotations;
 using Mobile.Domain.Connection.Providers;
+using IWebResourceRequest = Android.Webkit.IWebResourceRequest;
 
 namespace Mobile.Droid.miriNex.Views.WebView
 {

@@ -5,7 +5,6 @@ using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
-using Mobile.Droid.miriNex.Views.Widgets;
 using Mobile.ViewModels.Apps.Invite.InviteLink;
 
 namespace Mobile.Droid.miriNex.Views.Apps.Invite.InviteLink

@@ -4,10 +4,6 @@ using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
-using Mobile.Droid.miriNex.Views.Dialogs;
-using Mobile.Droid.miriNex.Views.Dialogs.Base;
-using Mobile.Droid.miriNex.Views.Dialogs.Selectors;
-using Mobile.Droid.miriNex.Views.Widgets;
 using Mobile.ViewModels.Apps.Invite.InviteLink;
 using Mobile.ViewModels.Apps.Invite.InviteLink.Selector;
 

@@ -46,7 +46,7 @@ public sealed class ChartOptionsSheetPage1View : TabFragment<IChartOptionsSheetP
 			.BindDataContext(PeriodSeparatorsOption, vm => vm.PeriodSeparatorsOption)!
 			.BindDataContext(TickVolumeOption, vm => vm.TickVolumeOption)!
 			.BindDataContext(TargetsOption, vm => vm.TargetsOption)!
-			.BindDataContext(PriceAlertsOption, vm => vm.PriceAlertsOption)!;
+			.BindDataContext(PriceAlertsOption, vm => vm.PriceAlertsOption);
 	}
 	
 	/// <summary>

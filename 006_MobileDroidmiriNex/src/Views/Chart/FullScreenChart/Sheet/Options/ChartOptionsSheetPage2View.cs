@@ -38,7 +38,7 @@ public sealed class ChartOptionsSheetPage2View : TabFragment<IChartOptionsSheetP
 			.BindDataContext(ManualDrawingItem, vm => vm.ManualDrawingOption)!
 			.BindDataContext(IndicatorTitlesItem, vm => vm.IndicatorTitlesOption)!
 			.BindDataContext(TooltipOption, vm => vm.TooltipOption)!
-			.BindDataContext(MagnetOption, vm => vm.MagnetOption)!;
+			.BindDataContext(MagnetOption, vm => vm.MagnetOption);
 	}
 	
 	/// <summary>

@@ -1,0 +1,45 @@
+using Core.Container.Build;
+using Core.Container.Modules;
+using Core.Tools.Performance;
+using Mobile.Domain.Application;
+using Mobile.Domain.Drawings.PlacementMode;
+using Mobile.Domain.Services;
+using Mobile.Droid.Infrastructure.Services;
+using Mobile.Droid.miriNex.Infrastructure.App;
+using Mobile.Droid.miriNex.Infrastructure.Chart;
+using Mobile.Droid.miriNex.Infrastructure.Chat;
+using Mobile.Droid.miriNex.Services;
+using Mobile.Droid.miriNex.Services.Network;
+using Mobile.Droid.miriNex.Services.Permissions;
+using Mobile.Droid.miriNex.Services.Sharing;
+using Mobile.Droid.miriNex.Services.Trace;
+using Mobile.Droid.miriNex.Services.Vibration;
+using Mobile.Infrastructure.Application;
+using Mobile.Infrastructure.Network;
+using Mobile.ViewModels.Services;
+using Mobile.ViewModels.Services.Vibration;
+
+namespace Mobile.Droid.miriNex
+{
+    /// <summary>The app's services in the main container.</summary>
+    public class AssemblyModule : IAssemblyModule
+    {
+        public void RegisterServices(IContainerBuilder builder)
+        {
+            builder.RegisterSingleInstance<ToastService, IToastService>();
+            builder.RegisterSingleInstance<DroidVibrationService, IVibrationService>();
+            builder.RegisterSingleInstance<DroidHttpClientFactory, IHttpClientFactory>();
+            builder.RegisterSingleInstance<DeviceMetricsProvider, IDeviceMetricsProvider, IDeviceTypeProvider>();
+            builder.RegisterSingleInstance<RecyclerViewEvents, IRecyclerViewEvents>();
+            builder.RegisterSingleInstance<DroidImageSharingService, IDroidImageSharingService>();
+            builder.RegisterSingleInstance<DroidShareDealService, IDroidShareDealService>();
+            builder.RegisterSingleInstance<DroidPermissionsService, IAppPermissionsService>();
+            builder.RegisterSingleInstance<DroidSystemTrace, IPlatformSpecificSystemTrace>();
+            builder.RegisterSingleInstance<DroidSharedAttachmentReader, IDroidSharedAttachmentReader>();
+            builder.RegisterSingleInstance<DroidDrawingPlacementModeDetectionService, IDrawingPlacementModeDetectionService>();
+            builder.RegisterSingleInstance<ApplicationVersionProvider, IApplicationVersionProvider>();
+            builder.RegisterSingleInstance<KillApplicationService, IKillApplicationService>();
+            builder.RegisterSingleInstance<DroidPlatformStoreService, IPlatformStoreService>();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Droid.miriNex.Infrastructure.Persistence
+{
+    /// <summary>The application as the owner of the app's shared preferences.</summary>
+    public interface IDroidSharedPreferencesProvider
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using Android.OS;
+using Mobile.Infrastructure.Threading;
+
+namespace Mobile.Droid.miriNex.Infrastructure.Threading
+{
+    /// <summary>Runs actions on the UI thread through the main looper's queue.</summary>
+    public class DroidUIThreadExecutor : IUIThreadExecutor
+    {
+        private readonly Handler _handler = new Handler(Looper.MainLooper);
+
+        public int? ThreadId => Looper.MainLooper.Thread?.ManagedThreadId;
+
+        public void Execute(Action action)
+        {
+            _handler.Post(action);
+        }
+    }
+}

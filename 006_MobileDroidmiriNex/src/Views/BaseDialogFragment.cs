@@ -1,0 +1,75 @@
+using System;
+using Android.OS;
+using Android.Views;
+using AndroidX.Fragment.App;
+using Core.Binding.BindingContext;
+using Mobile.Droid.Infrastructure.Views;
+using Mobile.Droid.miriNex.CoreBinding.Binding;
+
+namespace Mobile.Droid.miriNex.Views
+{
+    /// <summary>A dialog bound to its view model, as BaseFragment is.</summary>
+    public abstract class BaseDialogFragment<TViewModel> : DialogFragment, IMvxBindingContextOwner, IFragmentWithDataContext
+    {
+        private readonly MvxAndroidBindingContext _bindingContext = new MvxAndroidBindingContext(null, null);
+        private ViewBinder<BaseDialogFragment<TViewModel>, TViewModel> _binder;
+
+        public IMvxBindingContext BindingContext => _bindingContext;
+
+        public TViewModel DataContext
+        {
+            get => (TViewModel)BindingContext.DataContext;
+            set => BindingContext.DataContext = value;
+        }
+
+        object IFragmentWithDataContext.DataContext => DataContext;
+
+        protected abstract int LayoutId { get; }
+
+        /// <summary>Whether a touch outside the dialog closes it.</summary>
+        protected virtual bool IsTouchOutsideCancelable { get; } = false;
+
+        public event EventHandler TouchedOutside;
+
+        /// <summary>A touch landed outside the dialog.</summary>
+        public void OnTouchedOutside()
+        {
+            if (IsTouchOutsideCancelable)
+            {
+                TouchedOutside?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            Cancelable = IsTouchOutsideCancelable;
+            return inflater.Inflate(LayoutId, container, false);
+        }
+
+        public override void OnViewCreated(View view, Bundle savedInstanceState)
+        {
+            base.OnViewCreated(view, savedInstanceState);
+            Localize(view);
+            _binder ??= new ViewBinder<BaseDialogFragment<TViewModel>, TViewModel>(this, Prebind, set => CreateBindings(View, set));
+            _binder.OnLayoutReady();
+        }
+
+        public override void OnDestroyView()
+        {
+            _binder?.Unbind();
+            base.OnDestroyView();
+        }
+
+        public virtual BindMode Prebind(TViewModel viewModel) => BindMode.Immediate;
+
+        protected T FindViewById<T>(int id) where T : View => View?.FindViewById<T>(id);
+
+        protected virtual void CreateBindings(View view, BindingDescriptionSet<BaseDialogFragment<TViewModel>, TViewModel> bindingSet)
+        {
+        }
+
+        protected virtual void Localize(View view)
+        {
+        }
+    }
+}
