@@ -1,6 +1,8 @@
+using Mobile.Domain.Application.Ready;
+
 namespace Mobile.Infrastructure.AgreementConfirm
 {
-    public interface IEulaConfirmationService
+    public interface IEulaConfirmationService : IReadyStatusProviderExtended
     {
         void Dispose();
     }

@@ -1,8 +1,9 @@
 using System;
+using Mobile.Domain.Application.Ready;
 
 namespace Mobile.Infrastructure.Services.UsaResidency
 {
-    public interface IUsaResidentConfirmationService : IDisposable
+    public interface IUsaResidentConfirmationService : IReadyStatusProviderExtended, IDisposable
     {
     }
 }

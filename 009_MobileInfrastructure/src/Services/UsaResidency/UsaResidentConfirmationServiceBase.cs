@@ -166,6 +166,24 @@ namespace Mobile.Infrastructure.Services.UsaResidency
 			IsReady = true;
 		}
 
+		/// <summary>
+		/// US residents are not served: the answer is stored, the notice is shown and the app is
+		/// closed once it is dismissed.
+		/// </summary>
+		private async Task ExecuteIsResident(IPublicCancellationToken cancellationToken)
+		{
+			if (_usaResidencyPersistenceService.IsUserFromUsa != true)
+			{
+				_usaResidencyPersistenceService.IsUserFromUsa = true;
+				await _persistenceService.SaveAsync();
+			}
+
+			await _dialogService.ShowUsaResidencyMessageBoxAsync(string.Empty, MobileStrings.UsResidentConfirmation_IsNotResidentMessage, MobileStrings.OK, cancellationToken);
+
+			// The kill is dispatched to the UI thread and not awaited.
+			_uiThreadDispatcher.ExecuteAsync(() => { _killApplicationService.KillApplication(); });
+		}
+
 		public virtual void Dispose()
 		{
 			_geoIpCountryRepository.GeoIpCountryChanged -= OnGeoIpCountryRepositoryCountryChanged;

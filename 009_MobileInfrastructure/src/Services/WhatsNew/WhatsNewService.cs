@@ -50,6 +50,8 @@ namespace Mobile.Infrastructure.Services.WhatsNew
 			TryShow();
 		}
 
+		public bool IsScreenShown => _whatsNewMemento.IsShown;
+
 		private void TryShow()
 		{
 			// Do not show after open from push notification.

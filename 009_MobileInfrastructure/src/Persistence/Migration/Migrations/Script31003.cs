@@ -17,9 +17,9 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
             }
 
             var timeFrameValue = chartSettingsServiceStorage["TimeFrame"];
-            // A missing TimeFrame falls back to m1.
+            // A missing TimeFrame falls back to Minute (one minute).
             TimeFrame timeFrame = timeFrameValue == null ?
-                TimeFrame.m1 :
+                TimeFrame.Minute :
                 (TimeFrame)timeFrameValue;
             
             // Overwrites any existing MobileChartFramePeriodMemento. TimeFrame is stored as int,

@@ -17,12 +17,12 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
             }
 
             // Keeps a stored value when present. Otherwise writes the same defaults as
-            // Script31003, with TimeFrame m1 stored as int.
+            // Script31003, with TimeFrame Minute stored as int.
             var mobileChartFramePeriodMemento =
                 chartSettingsServiceStorage["ChartSettingsServiceMemento"] ??
                 new DynamicVariantType
                 {
-                    {"TimeFrame", (int)TimeFrame.m1},
+                    {"TimeFrame", (int)TimeFrame.Minute},
                     {"TickBarVolume", 1},
                     {"ChartFramePeriodType", 0},
                     {"RenkoHeight", 1},

@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 {
-    public interface IFavoriteStrategyProviderLoader
+    public interface IFavoriteStrategyProviderLoader : IStrategyProviderLoader
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 {
-    public interface IFilteredStrategyProviderLoader
+    public interface IFilteredStrategyProviderLoader : IStrategyProviderLoader
     {
     }
 }

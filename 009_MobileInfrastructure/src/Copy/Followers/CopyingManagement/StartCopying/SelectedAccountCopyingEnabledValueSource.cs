@@ -30,5 +30,17 @@ namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying
             // is disabled in the account's group.
             return _account?.IsFollowingEnabledInGroup;
         }
+
+        private void OnSelectedAccountChanged()
+        {
+            _account = _selectedAccountProvider.SelectedAccount;
+            Invalidate();
+        }
+
+        public override void Dispose()
+        {
+            _selectedAccountProvider.SelectedAccountChanged -= OnSelectedAccountChanged;
+            base.Dispose();
+        }
     }
 }
