@@ -7,6 +7,11 @@ namespace Core.Tools.Extensions
         /// <summary>
         /// True when the string is neither null nor empty.
         /// </summary>
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
         public static bool HasChars(this string value)
         {
             return !string.IsNullOrEmpty(value);
