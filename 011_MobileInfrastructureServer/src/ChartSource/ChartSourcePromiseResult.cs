@@ -3,6 +3,7 @@ using Mobile.Domain.Chart.ChartSource;
 using Mobile.Domain.ChartSource;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Promises;
 using Mobile.Domain.TrendBars;
 
 namespace Mobile.Infrastructure.Server.ChartSource

@@ -1,8 +1,10 @@
 namespace Mobile.Infrastructure.Server.Managers
 {
     using Domain.Application.Ready;
+    using Domain.CId.Account;
     using Domain.Connection;
     using Domain.User;
+    using System;
 
     /// <summary>
     /// Combines connection status and the current trader account with control over disconnecting
@@ -10,6 +12,18 @@ namespace Mobile.Infrastructure.Server.Managers
     /// </summary>
     public interface IServerConnectionManager : IServerConnectionStatusProvider, ICurrentTraderAccountProvider
     {
+        ServerConnectionState State { get; }
+
+        new ICIdTraderAccount CurrentTraderAccount { get; }
+
+        new event Action CurrentTraderAccountChanged;
+
+        event Action AuthenticationTimeoutNeedReconnection;
+
+        event Action<ConnectionFailedResult> AuthenticateFailed;
+
+        void Authenticate(ICIdTraderAccount cIdTraderAccount);
+
         void Disconnect(DisconnectReason disconnectReason);
 
         void Restart();

@@ -36,7 +36,8 @@ namespace Mobile.Infrastructure.Server.Managers
         typeof(IServerConnectionStatusProvider))]
     public class ServerConnectionManager
         : ReadyStatusProviderBase,
-          IServerConnectionManager
+          IServerConnectionManager,
+          IServerCommunicator
     {
         private static readonly ILogger _logger = LoggerFactory
             .GetClassLogger("ServerConnectionManager");
@@ -45,6 +46,7 @@ namespace Mobile.Infrastructure.Server.Managers
         private readonly IRequestAsTaskSenderWithTimeout _requestAsTaskSender;
 
         private readonly IServerErrorTranslator _serverErrorTranslator;
+        private bool _isSubscribedToAuthenticateFailed;
         private readonly Lazy<ITradingConnection> _tradingConnectionLazy;
 
         /// <summary>
@@ -205,6 +207,29 @@ namespace Mobile.Infrastructure.Server.Managers
         public event Action<AuthenticatedArgs> Authenticated;
         public event Action<DisconnectReason> Disconnected;
         public event Action AuthenticationTimeoutNeedReconnection;
+        public event Action<ConnectionFailedResult> AuthenticateFailed;
+
+        /// <summary>
+        /// Hands the account to the connection; a rejected login comes back through
+        /// AuthenticateFailed.
+        /// </summary>
+        public void Authenticate(ICIdTraderAccount cIdTraderAccount)
+        {
+            ThreadAssert.IsMain();
+
+            if (!_isSubscribedToAuthenticateFailed)
+            {
+                _tradingConnectionLazy.Value.AuthenticateFailed += OnAuthenticateFailed;
+                _isSubscribedToAuthenticateFailed = true;
+            }
+
+            _tradingConnectionLazy.Value.Authenticate(cIdTraderAccount);
+        }
+
+        private void OnAuthenticateFailed(AuthenticationError authenticationError)
+        {
+            AuthenticateFailed.Raise(authenticationError.ToConnectionFailedResult());
+        }
 
         /// <summary>
         /// Unlike most members this has no main thread assert, and it goes to the connection
@@ -288,6 +313,11 @@ namespace Mobile.Infrastructure.Server.Managers
             _connectionStateMachine.Authenticated -= OnAuthenticated;
             _connectionStateMachine.Disconnected -= OnDisconnected;
             _connectionStateMachine.AuthenticationTimeoutNeedReconnection -= OnAuthenticationTimeoutNeedReconnection;
+
+            if (_isSubscribedToAuthenticateFailed)
+            {
+                _tradingConnectionLazy.Value.AuthenticateFailed -= OnAuthenticateFailed;
+            }
         }
     }
 }

@@ -1,6 +1,13 @@
+using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Server.Common;
+using Mobile.Domain.CId.Authentication;
+using Mobile.Domain.Connection;
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Trading;
+using Mobile.Infrastructure.Server.Connection.CId.Translators;
 using Mobile.Infrastructure.Server.Extensions;
+using Mobile.Infrastructure.Server.ProfileManagement.Translation.Extensions;
+using Mobile.Infrastructure.Server.Symbol.Quotes;
 using Mobile.Infrastructure.Server.Ticks;
 using Xunit;
 
@@ -29,6 +36,45 @@ namespace Mobile.Tests.Server
 
             Assert.Equal(new[] { 10_000L, 9_600L, 9_000L }, new[] { ticks[0].Timestamp, ticks[1].Timestamp, ticks[2].Timestamp });
             Assert.Equal(new[] { 120_000L, 120_015L, 120_010L }, new[] { ticks[0].Tick, ticks[1].Tick, ticks[2].Tick });
+        }
+
+        [Fact]
+        public void SpotEventPricesAreScaledAndAbsentPricesStayNull()
+        {
+            var quote = (SpotQuote)new ProtoSpotEventToSpotQuoteTranslator().Translate(
+                new ProtoSpotEvent { SymbolId = 7, Bid = 123450, Timestamp = 99 });
+
+            Assert.Equal(7, quote.SymbolId);
+            Assert.Equal(1.2345m, quote.Bid);
+            Assert.Null(quote.Ask);
+            Assert.Null(quote.High);
+            Assert.Equal(99, quote.Timestamp);
+        }
+
+        [Fact]
+        public void KycCommonAnswerYesAndNoBecomeBooleansAndBackAsPositiveOrNegative()
+        {
+            Assert.True(ProtoCIDPellaroCommonAnswers.Yes.ToNullableBoolean());
+            Assert.False(ProtoCIDPellaroCommonAnswers.ProtoCidctidAnswersNegative.ToNullableBoolean());
+            Assert.Null(ProtoCIDPellaroCommonAnswers.ProtoCidctidAnswersNotSpecified.ToNullableBoolean());
+            Assert.Equal(ProtoCIDPellaroCommonAnswers.ProtoCidctidAnswersNegative, ((bool?)false).ToProtoCommonAnswers());
+        }
+
+        [Fact]
+        public void ServerErrorCodeMapsByNameAndUnknownCodeIsUnknownError()
+        {
+            Assert.Equal(ErrorCode.InsufficientFunds, "INSUFFICIENT_FUNDS".TranslateToDomain());
+            Assert.Equal(ErrorCode.UnknownError, "NO_SUCH_CODE".TranslateToDomain());
+        }
+
+        [Fact]
+        public void ExternalTokenSignInKeepsProviderAndNewAccountFlag()
+        {
+            var args = new CIdAuthEventTranslator().ToDomain(new CIdExternalTokenAuthenticationResult(null, true), ExternalTokenType.Apple);
+
+            Assert.Equal(CIdAuthMethod.Apple, args.AuthMethod);
+            Assert.True(args.IsFirstAuthentication);
+            Assert.Null(args.OneTimeAuthToken);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.TickBars
 		{
 			// One-tick periods are rejected. Every other tick period gets a new aggregator seeded
 			// with the live bar.
-			if (tickFramePeriod.Value == TickBarVolume.Tick1)
+			if (tickFramePeriod.Value == TickBarVolume.Ticks1)
 			{
 				throw new NotSupportedException();
 			}

@@ -4,10 +4,11 @@ using System.Threading.Tasks;
 using Core.Protobuf.Server.Common;
 using Core.Tools.Cancellation;
 using Core.Tools.Tasks;
+using Mobile.Domain.Application.Ready;
 
 namespace Mobile.Infrastructure.Server.Repositories.Deals
 {
-    public interface IClosingLightDealSplitRangeRequester
+    public interface IClosingLightDealSplitRangeRequester : IReadyStatusProvider
     {
         Task<Result<IReadOnlyCollection<ProtoLightClosingDeal>>> RequestItemsAsync(DateTime from, DateTime to, IPublicCancellationToken publicCancellationToken);
     }

@@ -50,7 +50,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
             bool isFakeSpreadBetting = protoObject.IsFakeSpreadBetting;
             string sharedWith = protoObject.SharedWith;
             string ownerNickname = protoObject.OwnerNickname;
-            string oAuthBroker = protoObject.OAuthBroker;
+            bool oAuthBroker = protoObject.OAuthBroker;
             bool temporaryUnavailable = protoObject.TemporaryUnavailable;
             DateTime createDateTimeUtcTimestamp = UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoObject.UtcCreateTimestamp);
 

@@ -39,7 +39,7 @@ namespace Mobile.Infrastructure.Server.Managers.StateMachine.States
         {
             // The identity-service connection is lost. Keep the server side if it is still
             // authenticated, otherwise fall back to fully disconnected.
-            if (Context.ServerConnectionManager.State == ConnectionState.ConnectionAuthenticated)
+            if (Context.ServerConnectionManager.State == ServerConnectionState.Authenticated)
             {
                 Transition.MoveToAuthenticatedToServerState();
             }

@@ -36,7 +36,7 @@ namespace Mobile.Infrastructure.Server.Managers.StateMachine.States
 
             // If the state exits meanwhile, Exit cancels this token, and any move raised
             // afterwards goes through a transition the machine has already unhooked.
-            var applyGuiSettingsResult = await _guiSettingsStorageUpdater.ApplyAsync(Context.CIdMainConnectionManager, _brokerName, _privateCancellationToken.PublicToken);
+            var applyGuiSettingsResult = await _guiSettingsStorageUpdater.ApplyAsync(_brokerName, _privateCancellationToken.PublicToken);
 
             if (applyGuiSettingsResult.Succeed)
             {

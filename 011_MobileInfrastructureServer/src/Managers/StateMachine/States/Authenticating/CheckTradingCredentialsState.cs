@@ -63,7 +63,7 @@ namespace Mobile.Infrastructure.Server.Managers.StateMachine.States.Authenticati
 
         private bool IsServerReadyAndAuthenticated()
         {
-            return Context.ServerConnectionManager.IsReady && Context.ServerConnectionManager.State == ConnectionState.Authenticated;
+            return Context.ServerConnectionManager.IsReady && Context.ServerConnectionManager.State == ServerConnectionState.Authenticated;
         }
 
         protected override void OnCIdConnectionNotReady()
