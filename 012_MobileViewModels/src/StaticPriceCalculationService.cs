@@ -21,6 +21,11 @@ namespace Mobile.ViewModels
             return digitsInfo.RoundPrice(price);
         }
 
+        public static decimal CalculatePrice(decimal pips, TradeSide tradeSide, DigitsInfo digitsInfo, decimal basePrice)
+        {
+            return CalculatePrice((decimal?)pips, tradeSide, digitsInfo, basePrice).Value;
+        }
+
         public static decimal? CalculatePips(decimal? price, TradeSide tradeSide, DigitsInfo digitsInfo, decimal basePrice)
         {
             if (!price.HasValue || digitsInfo.PipSize == 0)

@@ -3,6 +3,7 @@ namespace Mobile.ViewModels.CId
     using Controls.SelectLanguageControl;
     using Core.Container;
     using Core.Tools.Application.Instrumentation.Log;
+    using Core.Tools.Cancellation;
     using Core.Tools.Extensions;
     using Domain.Application.Configuration;
     using Domain.CId.Authentication;
@@ -165,7 +166,7 @@ namespace Mobile.ViewModels.CId
                 // only.
                 _startupLinkProvider.ResetLink();
 
-                IBackStackConfiguration backStackConfiguration = await _startupBackStackConfigurationFactory.CreateAsync(link);
+                IBackStackConfiguration backStackConfiguration = await _startupBackStackConfigurationFactory.CreateAsync(link, PublicCancellationToken.None);
 
                 // An empty back stack from the link falls back to the initial back stack, so
                 // navigation always gets somewhere.
@@ -185,7 +186,7 @@ namespace Mobile.ViewModels.CId
 
         private Task ShowErrorMessageBoxAsync(Error error)
         {
-            return DialogService.ShowMessageBoxAsync(MobileStrings.Error, error.Description, MobileStrings.OK);
+            return DialogService.ShowMessageBoxAsync(MobileStrings.Error, error.Description, MobileStrings.OK, PublicCancellationToken.None);
         }
 
         private Task ShowLoginError(CIdAuthenticationResult authenticationResult)
@@ -196,13 +197,13 @@ namespace Mobile.ViewModels.CId
             switch (authenticationResult.Error)
             {
                 case CIdAuthenticationOAuthNewClientError _:
-                    return DialogService.ShowMessageBoxAsync(MobileStrings.Info, string.Format(MobileStrings.SetYourEmailText, MobileStrings.HubAuthentication_miriNex_ID), MobileStrings.OK);
+                    return DialogService.ShowMessageBoxAsync(MobileStrings.Info, string.Format(MobileStrings.SetYourEmailText, MobileStrings.HubAuthentication_miriNex_ID), MobileStrings.OK, PublicCancellationToken.None);
                 case CIdAuthenticationEmailBlacklistedError _:
-                    return DialogService.ShowMessageBoxAsync(MobileStrings.AuthorizationError, string.Format(MobileStrings.HiddenEmailNotAllowedText, _buildConfiguration.ProductName), MobileStrings.OK);
+                    return DialogService.ShowMessageBoxAsync(MobileStrings.AuthorizationError, string.Format(MobileStrings.HiddenEmailNotAllowedText, _buildConfiguration.ProductName), MobileStrings.OK, PublicCancellationToken.None);
                 case CIdAuthenticationFailedError failedError:
                     return OnCIdAuthenticationFailed(failedError);
                 case CIdAuthenticationUnknownError _:
-                    return DialogService.ShowMessageBoxAsync(MobileStrings.TechnicalError, MobileStrings.TechnicalErrorCode4Description, MobileStrings.OK);
+                    return DialogService.ShowMessageBoxAsync(MobileStrings.TechnicalError, MobileStrings.TechnicalErrorCode4Description, MobileStrings.OK, PublicCancellationToken.None);
                 default:
                     return ShowErrorMessageBoxAsync(authenticationResult.Error);
             }

@@ -267,7 +267,7 @@ namespace Mobile.ViewModels.CId
         /// </summary>
         protected override async Task OnCIdAuthenticationFailed(CIdAuthenticationFailedError error)
         {
-            DialogButton dialogButton = await DialogService.ShowDialogAsync(MobileStrings.Error,
+            var dialogButton = await DialogService.ShowDialogAsync(MobileStrings.Error,
                     MobileStrings.HubLoginView_IncorrectCredentialsPleaseTryAgainOrResetPassword,
                     MobileStrings.ResetPassword,
                     MobileStrings.TryAgain);

@@ -1,4 +1,5 @@
 using Core.Container.Attributes;
+using Core.Tools.Threading;
 using Mobile.Domain.Account;
 using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.ValueSources;
@@ -12,6 +13,23 @@ namespace Mobile.ViewModels.ValueSources
         private readonly ICurrentLinkedAccountProvider _currentLinkedAccountProvider;
         private readonly ILastLoggedInUserInformationService _lastLoggedInUserInformationService;
         private readonly ISharingStatusDetectionService _sharingStatusDetectionService;
+
+        public CurrentAccountIsSharedWithMeValueSource(ICurrentLinkedAccountProvider currentLinkedAccountProvider,
+            ILastLoggedInUserInformationService lastLoggedInUserInformationService,
+            ISharingStatusDetectionService sharingStatusDetectionService) : base(ThreadKind.MainThread)
+        {
+            _currentLinkedAccountProvider = currentLinkedAccountProvider;
+            _lastLoggedInUserInformationService = lastLoggedInUserInformationService;
+            _sharingStatusDetectionService = sharingStatusDetectionService;
+            _currentLinkedAccountProvider.CurrentLinkedAccount.Invalidated += Invalidate;
+            _lastLoggedInUserInformationService.Updated += Invalidate;
+        }
+
+        public void Dispose()
+        {
+            _currentLinkedAccountProvider.CurrentLinkedAccount.Invalidated -= Invalidate;
+            _lastLoggedInUserInformationService.Updated -= Invalidate;
+        }
 
         /// <summary>
         /// Returns null only when there is no current linked account and no remembered status from

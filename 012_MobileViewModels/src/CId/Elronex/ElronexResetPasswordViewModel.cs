@@ -146,22 +146,22 @@ public sealed class ElronexResetPasswordViewModel : ViewModelWithValidation, IEl
                     ResetPasswordCommand.RaiseCanExecuteChanged();
                     return;
                 case ErrorCode.RetryLater:
-                    _dialogService.ShowMessageBoxAsync(MobileStrings.ConnectionError, MobileStrings.ConnectionErrorWithSuggestion, MobileStrings.OK);
+                    _dialogService.ShowMessageBoxAsync(MobileStrings.ConnectionError, MobileStrings.ConnectionErrorWithSuggestion, MobileStrings.OK, PublicCancellationToken.None);
                     return;
                 case ErrorCode.InternalError:
-                    _dialogService.ShowMessageBoxAsync(MobileStrings.TechnicalError, MobileStrings.TechnicalErrorCode4Description, MobileStrings.OK);
+                    _dialogService.ShowMessageBoxAsync(MobileStrings.TechnicalError, MobileStrings.TechnicalErrorCode4Description, MobileStrings.OK, PublicCancellationToken.None);
                     return;
             }
         }
 
         // Shows the server's description if there is one, otherwise a dialog with an empty
         // message.
-        _dialogService.ShowMessageBoxAsync(MobileStrings.Error, result.Error?.Description ?? string.Empty, MobileStrings.OK);
+        _dialogService.ShowMessageBoxAsync(MobileStrings.Error, result.Error?.Description ?? string.Empty, MobileStrings.OK, PublicCancellationToken.None);
     }
 
     private async void OnResetPassword(ServerResult result)
     {
-        await _dialogService.ShowMessageBoxAsync(MobileStrings.LinkSent, MobileStrings.ElronexResetPasswordView_PasswordResetLinkHasBeenSentToYourEmail, MobileStrings.OK);
+        await _dialogService.ShowMessageBoxAsync(MobileStrings.LinkSent, MobileStrings.ElronexResetPasswordView_PasswordResetLinkHasBeenSentToYourEmail, MobileStrings.OK, PublicCancellationToken.None);
         // Runs only after the user dismisses the confirmation dialog.
         _navigationService.TryDisposeAndClose(this);
     }

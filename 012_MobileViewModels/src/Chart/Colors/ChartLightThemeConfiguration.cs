@@ -1,7 +1,6 @@
 using Core.Container.Attributes;
 using Core.Tools.Application.Attributes;
 using Core.Tools.Extensions;
-using Core.Tools.Mathematics.Extensions;
 using Core.Tools.System;
 
 namespace Mobile.ViewModels.Chart.Colors

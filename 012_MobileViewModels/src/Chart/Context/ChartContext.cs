@@ -4,7 +4,6 @@ using Core.Tools.Threading.Asserts;
 using Mobile.AlgoModel.Chart;
 using Mobile.AlgoModel.DataManager;
 using Mobile.AlgoModel.Indicators.Settings;
-using Mobile.Automate.Execution;
 using Mobile.Domain.Application.Events;
 using Mobile.Domain.Chart.Crosshair;
 using Mobile.Domain.Drawings;

@@ -1,4 +1,3 @@
-using Mobile.AlgoModel.Domain.Indicators.Parameters.Storage;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.ViewModels.Base;

@@ -6,7 +6,6 @@ using Mobile.AlgoModel.DataManager;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Geometry;
-using Mobile.Domain.Transformations;
 using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Drawings

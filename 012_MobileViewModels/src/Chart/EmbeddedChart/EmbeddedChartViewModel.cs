@@ -8,7 +8,6 @@ using NotNull = JetBrains.Annotations.NotNullAttribute;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Chart.Settings;
-using Mobile.Domain.Chart.Settings.Options;
 using Mobile.Domain.ChartFrames;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Base;
@@ -16,7 +15,7 @@ using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Settings;
-using IChartSettingsPersistenceService = Mobile.ViewModels.Chart.Settings.IChartSettingsPersistenceService;
+using IChartSettingsPersistenceService = Mobile.Domain.Chart.Settings.IChartSettingsPersistenceService;
 using Mobile.ViewModels.Chart.Settings.Period;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;
@@ -108,7 +107,7 @@ namespace Mobile.ViewModels.Chart.EmbeddedChart
 																		   selectedToolsPanel: SelectedToolsPanel.Main,
 																		   drawingsToolbarState: null,
 																		   chartPlotType: ChartJsonContext.ChartPlotType,
-																		   chartSettingsOptions: chartSettingsPersistenceService.Options,
+																		   chartSettingsOptions: (ChartOption)chartSettingsPersistenceService.Options,
 																		   chartDisplayOptions: ChartJsonContext.ChartOptions,
 																		   chartPanel: ChartJsonContext.MainChartPanel);
 			_threadSafeChartContextPersistenceBehavior = threadSafeChartContextPersistenceBehaviorFactory.Create(_threadSafeChartContext, ChartJsonContext);

@@ -116,7 +116,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
                 // never show a drawing that is no longer selected.
                 case ChartSheetKind.DrawingCoordinates:
                 case ChartSheetKind.DrawingLevels:
-                case ChartSheetKind.PriceTimeLevels:
+                case ChartSheetKind.DrawingPriceTimeLevels:
                 case ChartSheetKind.DrawingDetails:
                     _threadSafeChartContext.SelectedSheetContext.SetValue(null);
                     break;

@@ -16,14 +16,6 @@ using Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets.LongShort;
 using Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets.Neutral;
 using Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet;
 using Mobile.ViewModels.Commands.Async;
-using Mobile.ViewModels.Controls.Charts;
-using Mobile.ViewModels.Interfaces.Windows.Price;
-using Mobile.ViewModels.Interfaces.Windows.Swipe;
-using Mobile.ViewModels.Screens;
-using Mobile.ViewModels.Services.SingleParameterNavigation;
-using Mobile.ViewModels.Side.MarketOptions;
-using Mobile.ViewModels.Side.OrderSend;
-using Mobile.ViewModels.Side.Quotes;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart
 {

@@ -7,13 +7,7 @@ using Mobile.Domain.Drawings;
 using Mobile.Domain.Instrumentation;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Controls.ActionBar;
-using Mobile.ViewModels.Controls.Buttons;
-using Mobile.ViewModels.Interfaces.Processing.Price;
-using Mobile.ViewModels.Interfaces.Windows.Swipe;
-using Mobile.ViewModels.Interfaces.Windows.Window;
 using Mobile.ViewModels.Instrumentation.Collections;
-using Mobile.ViewModels.Screens;
-using Mobile.ViewModels.Side.Forex.OrderSend;
 using Mobile.ViewModels.Symbols.Trade;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart

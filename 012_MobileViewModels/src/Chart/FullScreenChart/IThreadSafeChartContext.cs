@@ -4,7 +4,6 @@ using Mobile.Domain.Chart;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Context;
 using Mobile.Domain.Instrumentation;
-using Mobile.ViewModels.Controls.Charts;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart
 {

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Extensions;
 using Mobile.Domain.Chart.Settings;
 using Mobile.ViewModels.Chart.Settings;
-using IChartSettingsPersistenceService = Mobile.ViewModels.Chart.Settings.IChartSettingsPersistenceService;
+using IChartSettingsPersistenceService = Mobile.Domain.Chart.Settings.IChartSettingsPersistenceService;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Threading;
 
@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Chart.Options
             // The starting value comes from the stored flags. Later local changes go through
             // OnChanged.
             _isSelectedField = MobileThreadSafeFields.CreateMutable(
-                this, _chartSettingsPersistenceService.Options.HasBitFlag(ChartOption), OnChanged);
+                this, ((ChartOption)_chartSettingsPersistenceService.Options).HasBitFlag(ChartOption), OnChanged);
             ClickCommand = new MobileRelayCommand(() => IsSelected = !IsSelected);
         }
 
@@ -55,7 +55,7 @@ namespace Mobile.ViewModels.Chart.Options
         /// </summary>
         private void OnOptionsUpdated()
         {
-            bool isSelected = _chartSettingsPersistenceService.Options.HasBitFlag(ChartOption);
+            bool isSelected = ((ChartOption)_chartSettingsPersistenceService.Options).HasBitFlag(ChartOption);
 
             if (isSelected == IsSelected)
             {
@@ -73,11 +73,11 @@ namespace Mobile.ViewModels.Chart.Options
         {
             if (latestValue)
             {
-                _chartSettingsPersistenceService.Options |= ChartOption;
+                _chartSettingsPersistenceService.Options |= (Mobile.Domain.Chart.ChartOption)ChartOption;
             }
             else
             {
-                _chartSettingsPersistenceService.Options &= ~ChartOption;
+                _chartSettingsPersistenceService.Options &= ~(Mobile.Domain.Chart.ChartOption)ChartOption;
             }
 
             RaisePropertyChanged(nameof(IsSelected));

@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Chart.Options
 			IChartSettingsPersistenceService chartSettingsPersistenceService,
 			IMobileRelayCommandFactory mobileRelayCommandFactory
 		)
-		: base(mobileRelayCommandFactory, () => chartSettingsPersistenceService.Options.HasBitFlag(chartOption))
+		: base(mobileRelayCommandFactory, () => ((ChartOption)chartSettingsPersistenceService.Options).HasBitFlag(chartOption))
 		{
 			ChartSettingsPersistenceService = chartSettingsPersistenceService;
 			_chartOption = chartOption;
@@ -40,11 +40,11 @@ namespace Mobile.ViewModels.Chart.Options
 			{
 				// Setting one flag with OR or clearing it with AND-NOT leaves every other option
 				// bit unchanged.
-				ChartSettingsPersistenceService.Options |= _chartOption;
+				ChartSettingsPersistenceService.Options |= (Mobile.Domain.Chart.ChartOption)_chartOption;
 			}
 			else
 			{
-				ChartSettingsPersistenceService.Options &= ~_chartOption;
+				ChartSettingsPersistenceService.Options &= ~(Mobile.Domain.Chart.ChartOption)_chartOption;
 			}
 		}
 

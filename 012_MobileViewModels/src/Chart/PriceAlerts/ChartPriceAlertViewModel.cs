@@ -3,7 +3,6 @@ using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
-using Core.Tools.Utilities;
 using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
 using Mobile.Domain.Extensions;

@@ -4,7 +4,7 @@ using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Chart.Trades
 {
-	public interface IProtectionDetailsViewModel : IViewModel
+	public interface IProtectionDetailsViewModel : IViewModel, System.IDisposable
 	{
 		string PipsWithTitle { get; }
 		string Title { get; }

@@ -1,6 +1,5 @@
 using Mobile.Domain.Protection;
 using Mobile.Domain.Trade.Calculations;
-using Mobile.Domain.ValueSources.Threading;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Services;

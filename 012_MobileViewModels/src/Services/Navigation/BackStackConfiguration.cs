@@ -12,6 +12,11 @@ namespace Mobile.ViewModels.Services.Navigation
             BackStack = new ReadOnlyCollection<IBackStackConfigurationItem>(new List<IBackStackConfigurationItem>(backStack));
         }
 
+        public BackStackConfiguration(params IBackStackConfigurationItem[] backStack)
+            : this((IEnumerable<IBackStackConfigurationItem>)backStack)
+        {
+        }
+
         public IReadOnlyList<IBackStackConfigurationItem> BackStack { get; }
     }
 }

@@ -1,16 +1,11 @@
 using System;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.Application.Instrumentation.Log.Logger;
 using Core.Tools.Exceptions;
 using Core.Tools.Extensions;
-using Core.Tools.Mathematics.Extensions;
-using Core.Tools.Mathematics.TypeSystem;
 using Core.Tools.Performance;
-using Core.Tools.Validators;
 using Mobile.AlgoModel.DataManager;
 using Mobile.Domain.TestInstrumentation;
 using Mobile.ViewModels.Chart.Panels;
-using Mobile.ViewModels.Compare.Common;
 
 namespace Mobile.ViewModels.Chart.Context.ViewPort
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.Application.Instrumentation.Log.Logger;
 using Core.Tools.Exceptions;
 using Core.Tools.Extensions;
-using Core.Tools.Mathematics.Extensions;
-using Core.Tools.Mathematics.TypeSystem;
 using Core.Tools.Performance;
 using Mobile.AlgoModel.DataManager;
 using Mobile.Domain.TestInstrumentation;

@@ -1,4 +1,3 @@
-using Core.Tools.Mathematics.TypeSystem;
 
 namespace Mobile.ViewModels.Chart.Context.ViewPort
 {

@@ -1,9 +1,6 @@
 using Core.Binding.Core;
-using Mobile.Localization;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Dialogs.Base;
-using Mobile.ViewModels.Instrumentation.Commands;
-using Mobile.ViewModels.Modules;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Container.Attributes;
-using Core.Tools.Asserts;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.System;
@@ -11,7 +10,6 @@ using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Selection;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
-using Mobile.ViewModels.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings
 {

@@ -1,5 +1,4 @@
 using Mobile.Domain.Drawings;
-using Mobile.Domain.Instruments;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings
 {

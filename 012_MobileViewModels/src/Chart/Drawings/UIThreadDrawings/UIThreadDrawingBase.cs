@@ -1,7 +1,6 @@
 using System;
 using Core.Tools.Extensions;
 using Core.Tools.System;
-using Mobile.AlgoModel.Domain;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Magnet;
 using Mobile.Domain.Drawings.Selection;

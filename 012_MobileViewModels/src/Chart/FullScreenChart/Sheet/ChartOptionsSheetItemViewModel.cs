@@ -4,7 +4,7 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Options;
 using Mobile.Domain.Chart.Settings;
 using Mobile.ViewModels.Chart.Settings;
-using IChartSettingsPersistenceService = Mobile.ViewModels.Chart.Settings.IChartSettingsPersistenceService;
+using IChartSettingsPersistenceService = Mobile.Domain.Chart.Settings.IChartSettingsPersistenceService;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Threading;
 

@@ -9,16 +9,12 @@ using Mobile.Domain.Application;
 using Mobile.Domain.Context;
 using Mobile.Domain.Parameters;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Chart.Options;
 using Mobile.ViewModels.Extensions;
-using Mobile.ViewModels.Images.Icons;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Localization;
-using Mobile.ViewModels.Range;
-using Mobile.ViewModels.Selection;
 using Range = Mobile.ViewModels.Range.Range<System.DateTimeOffset?>;
 using Mobile.Domain.Application.Configuration;
 

@@ -2,7 +2,6 @@ using Core.Binding;
 using Core.Container;
 using Core.Container.Attributes;
 using Mobile.AlgoModel.Chart;
-using Mobile.Domain.Repositories.Collections.Crud;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Instrumentation.Collections;

@@ -2,11 +2,7 @@ using System;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Chart.Options;
-using Mobile.ViewModels.Collections.Selectable;
-using Mobile.ViewModels.Screens;
 using Mobile.ViewModels.Services.Analytic;
-using Mobile.ViewModels.Side.Forex.OrderSend;
-using Mobile.ViewModels.Side.Forex.OrderSend.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {

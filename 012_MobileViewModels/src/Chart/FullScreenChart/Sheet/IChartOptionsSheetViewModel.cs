@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using Mobile.ViewModels.Base.Tabs;
-using Mobile.ViewModels.Instrumentation.Cache;
-using Mobile.ViewModels.Services.Notifications;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {

@@ -1,5 +1,4 @@
 using Mobile.Domain.ChartFrames;
-using Mobile.Domain.Menu.Components;
 using Mobile.AlgoModel.Chart;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet

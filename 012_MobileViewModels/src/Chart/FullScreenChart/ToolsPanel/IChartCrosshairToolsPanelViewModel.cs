@@ -1,9 +1,10 @@
+using System;
 using Core.Binding.Core;
 using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
 {
-    public interface IChartCrosshairToolsPanelViewModel : IViewModel
+    public interface IChartCrosshairToolsPanelViewModel : IViewModel, IDisposable
     {
         IMobileCommand TurnOffCommand { get; }
 

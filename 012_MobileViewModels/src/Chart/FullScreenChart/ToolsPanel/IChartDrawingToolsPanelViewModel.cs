@@ -1,9 +1,10 @@
+using System;
 using Core.Binding.Core;
 using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
 {
-    public interface IChartDrawingToolsPanelViewModel : IViewModel
+    public interface IChartDrawingToolsPanelViewModel : IViewModel, IDisposable
     {
         IMobileCommand RotateCounterclockwiseCommand { get; }
         IMobileCommand RotateClockwiseCommand { get; }

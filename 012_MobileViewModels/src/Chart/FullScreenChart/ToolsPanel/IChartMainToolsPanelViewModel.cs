@@ -1,3 +1,4 @@
+using System;
 using Core.Binding.Core;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.ChartFrames;
@@ -7,7 +8,7 @@ using Mobile.ViewModels.Chart.FullScreenChart;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
 {
-    public interface IChartMainToolsPanelViewModel : IViewModel
+    public interface IChartMainToolsPanelViewModel : IViewModel, IDisposable
     {
         /// <summary>
         /// Each of the seven tools has a short-tap and a long-tap command.

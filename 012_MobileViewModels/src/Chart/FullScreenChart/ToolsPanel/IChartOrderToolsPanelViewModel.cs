@@ -1,10 +1,11 @@
+using System;
 using Core.Binding.Core;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands.Navigation;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
 {
-    public interface IChartOrderToolsPanelViewModel : IViewModel
+    public interface IChartOrderToolsPanelViewModel : IViewModel, IDisposable
     {
         /// <summary>
         /// Edit is an INavigationCommand, while share and cancel are plain mobile commands.

@@ -1,10 +1,11 @@
+using System;
 using Core.Binding.Core;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands.Navigation;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
 {
-    public interface IChartPositionToolsPanelViewModel : IViewModel
+    public interface IChartPositionToolsPanelViewModel : IViewModel, IDisposable
     {
         INavigationCommand EditCommand { get; }
         IMobileCommand DoubleCommand { get; }

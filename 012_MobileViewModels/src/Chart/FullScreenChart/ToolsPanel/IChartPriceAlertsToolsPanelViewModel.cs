@@ -1,10 +1,11 @@
+using System;
 using Core.Binding.Core;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands.Async;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
 {
-    public interface IChartPriceAlertsToolsPanelViewModel : IViewModel
+    public interface IChartPriceAlertsToolsPanelViewModel : IViewModel, IDisposable
     {
         bool IsEditButtonSelected { get; }
         /// <summary>

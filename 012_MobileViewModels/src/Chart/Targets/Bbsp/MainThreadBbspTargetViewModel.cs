@@ -15,7 +15,6 @@ using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Targets.Bbsp.Levels;
 using Mobile.ViewModels.Chart.Targets.Common.Settings;
 using Mobile.ViewModels.Instrumentation.Collections;
-using Mobile.ViewModels.Instrumentation.Objects;
 using Mobile.ViewModels.Instrumentation.Threading;
 
 namespace Mobile.ViewModels.Chart.Targets.Bbsp

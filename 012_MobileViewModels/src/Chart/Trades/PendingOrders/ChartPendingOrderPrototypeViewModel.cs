@@ -2,7 +2,6 @@ using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Trading.Orders;
-using Mobile.ViewModels.Apps.Tabs.Charts;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice;

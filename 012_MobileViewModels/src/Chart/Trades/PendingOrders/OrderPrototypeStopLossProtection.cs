@@ -1,5 +1,4 @@
 using Core.Container.Attributes;
-using Mobile.Domain.Forex;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Symbols;

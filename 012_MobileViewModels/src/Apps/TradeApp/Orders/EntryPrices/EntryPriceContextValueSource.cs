@@ -8,6 +8,24 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
   {
     private readonly IEntryPriceContext _entryPriceContext;
 
+    public EntryPriceContextValueSource(IEntryPriceContext entryPriceContext) : base(Core.Tools.Threading.ThreadKind.Main)
+    {
+      _entryPriceContext = entryPriceContext;
+      if (_entryPriceContext != null)
+      {
+        _entryPriceContext.ValueChanged += Invalidate;
+      }
+    }
+
+    public override void Dispose()
+    {
+      if (_entryPriceContext != null)
+      {
+        _entryPriceContext.ValueChanged -= Invalidate;
+      }
+      base.Dispose();
+    }
+
     protected override decimal? CalculateValue()
     {
       // A null context gives null, and so does a context holding no price.

@@ -1,4 +1,5 @@
 using System;
+using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Protection;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices

@@ -10,6 +10,24 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
     private readonly ISymbolContext _symbolContext;
     private readonly IContext<TradeSide> _tradeSideContext;
 
+    public MarketOrderEntryPriceValueSource(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext)
+      : base(Core.Tools.Threading.ThreadKind.Main)
+    {
+      _symbolContext = symbolContext;
+      _tradeSideContext = tradeSideContext;
+      _symbolContext.QuotesChanged += SymbolContextOnQuotesChanged;
+      _symbolContext.ValueChanged += Invalidate;
+      _tradeSideContext.ValueChanged += Invalidate;
+    }
+
+    public override void Dispose()
+    {
+      _symbolContext.QuotesChanged -= SymbolContextOnQuotesChanged;
+      _symbolContext.ValueChanged -= Invalidate;
+      _tradeSideContext.ValueChanged -= Invalidate;
+      base.Dispose();
+    }
+
     /// <summary>
     /// Any quote change invalidates the value, so the next read recomputes it from the current
     /// quotes.

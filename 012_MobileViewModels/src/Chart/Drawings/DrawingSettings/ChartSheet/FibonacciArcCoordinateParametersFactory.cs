@@ -50,7 +50,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet
                     })
                 },
                 SheetDrawingParameterIcon.CoordinateA,
-                new SelectedFibonacciArc(BeamSelectedShape.StartPoint),
+                new SelectedFibonacciArc(BeamSelectedShape.Start),
                 mainThreadFibonacciArc,
                 false);
                         
@@ -72,7 +72,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet
                     })
                 },
                 SheetDrawingParameterIcon.CoordinateB,
-                new SelectedFibonacciArc(BeamSelectedShape.EndPoint),
+                new SelectedFibonacciArc(BeamSelectedShape.End),
                 mainThreadFibonacciArc,
                 false);
         }

@@ -22,8 +22,8 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet
 		{
 			return new[]
 			{
-				PointCoordinateRow.Create(_drawingParameterViewModelFactory, _mobileRelayCommandFactory, mainThreadFibonacciTimezones, () => mainThreadFibonacciTimezones.StartPoint, SheetDrawingParameterIcon.CoordinateA, new SelectedFibonacciTimezones(BeamSelectedShape.StartPoint)),
-				PointCoordinateRow.Create(_drawingParameterViewModelFactory, _mobileRelayCommandFactory, mainThreadFibonacciTimezones, () => mainThreadFibonacciTimezones.EndPoint, SheetDrawingParameterIcon.CoordinateB, new SelectedFibonacciTimezones(BeamSelectedShape.EndPoint)),
+				PointCoordinateRow.Create(_drawingParameterViewModelFactory, _mobileRelayCommandFactory, mainThreadFibonacciTimezones, () => mainThreadFibonacciTimezones.StartPoint, SheetDrawingParameterIcon.CoordinateA, new SelectedFibonacciTimezones(BeamSelectedShape.Start)),
+				PointCoordinateRow.Create(_drawingParameterViewModelFactory, _mobileRelayCommandFactory, mainThreadFibonacciTimezones, () => mainThreadFibonacciTimezones.EndPoint, SheetDrawingParameterIcon.CoordinateB, new SelectedFibonacciTimezones(BeamSelectedShape.End)),
 			};
 		}
 	}

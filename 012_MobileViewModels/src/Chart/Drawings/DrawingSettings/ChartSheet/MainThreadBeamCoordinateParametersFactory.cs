@@ -22,8 +22,8 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet
 		{
 			return new[]
 			{
-				PointCoordinateRow.Create(_drawingParameterViewModelFactory, _mobileRelayCommandFactory, mainThreadBeam, () => mainThreadBeam.StartPoint, SheetDrawingParameterIcon.CoordinateA, new SelectedBeam(BeamSelectedShape.StartPoint)),
-				PointCoordinateRow.Create(_drawingParameterViewModelFactory, _mobileRelayCommandFactory, mainThreadBeam, () => mainThreadBeam.EndPoint, SheetDrawingParameterIcon.CoordinateB, new SelectedBeam(BeamSelectedShape.EndPoint)),
+				PointCoordinateRow.Create(_drawingParameterViewModelFactory, _mobileRelayCommandFactory, mainThreadBeam, () => mainThreadBeam.StartPoint, SheetDrawingParameterIcon.CoordinateA, new SelectedBeam(BeamSelectedShape.Start)),
+				PointCoordinateRow.Create(_drawingParameterViewModelFactory, _mobileRelayCommandFactory, mainThreadBeam, () => mainThreadBeam.EndPoint, SheetDrawingParameterIcon.CoordinateB, new SelectedBeam(BeamSelectedShape.End)),
 			};
 		}
 	}

@@ -1,6 +1,5 @@
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
 using Mobile.ViewModels.Instrumentation.Collections;
-using Mobile.ViewModels.Instrumentation.Commands;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels
 {

@@ -1,6 +1,5 @@
 using Core.Binding.Core;
 using Core.Tools.System;
-using Mobile.ViewModels.Instrumentation.Commands;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels
 {

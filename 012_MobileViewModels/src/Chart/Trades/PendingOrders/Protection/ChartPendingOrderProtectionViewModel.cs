@@ -18,7 +18,6 @@ using EntryPrice;
 using Positions.EntryPrice;
 using Protection;
 using Positions.Protection;
-using Trade;
 using Trades;
 
 /// <summary>

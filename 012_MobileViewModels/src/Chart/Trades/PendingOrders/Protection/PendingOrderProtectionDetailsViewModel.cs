@@ -10,7 +10,6 @@ using Domain.Trade.Calculations;
 using Protection;
 using LocalizedStrings;
 using Services;
-using Trade;
 
 /// <summary>
 /// Protection details for a pending order. Only the confirmation text for removing a protection

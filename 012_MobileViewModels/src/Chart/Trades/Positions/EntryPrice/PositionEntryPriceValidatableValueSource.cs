@@ -4,7 +4,6 @@ using Mobile.Domain.Trade.Calculations;
 using Mobile.Domain.Trading.Positions;
 using Mobile.Domain.ValueSources;
 using System;
-using Mobile.Domain.Trade.PositionPrototypes;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice
 {

@@ -2,7 +2,6 @@ using Core.Container.Attributes;
 using Mobile.Domain.Trading.Positions;
 using Mobile.ViewModels.Chart.Services;
 using Mobile.ViewModels.Chart.Context;
-using Mobile.ViewModels.Instrumentation.Formatting.ValueFormatter;
 using Mobile.ViewModels.Instrumentation.Threading;
 namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details
 {

@@ -1,0 +1,59 @@
+using System;
+using Core.Container;
+using Core.Container.Attributes;
+using Mobile.Domain.Context;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main;
+using Mobile.ViewModels.Symbols.Info;
+using Mobile.ViewModels.Symbols.Trade;
+
+namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
+{
+    /// <summary>
+    /// The overview tab whose main card trades with the regular trade panel; the card trades only
+    /// while the tab is active.
+    /// </summary>
+    [Export(InstanceKind.Transient, typeof(ISymbolOverviewRegularTradeMainTabViewModel), typeof(SymbolOverviewRegularTradeMainTabViewModel))]
+    public sealed class SymbolOverviewRegularTradeMainTabViewModel : SymbolOverviewMainTabViewModelBase, ISymbolOverviewRegularTradeMainTabViewModel
+    {
+        public SymbolOverviewRegularTradeMainTabViewModel(
+            ISymbolContext symbolContext,
+            ISymbolOverviewMainCardViewModelFactory mainCardViewModelFactory,
+            IFactory<ISymbolContext, ISymbolOverviewChartCardViewModel> chartCardFactory,
+            IFactory<ISymbolContext, ISymbolOverviewSentimentsCardViewModel> sentimentsCardFactory,
+            IFactory<ISymbolContext, ISymbolOverviewNewsCardViewModel> newsCardFactory,
+            IFactory<ISymbolContext, ISymbolOverviewSymbolDescriptionCardViewModel> descriptionCardFactory,
+            IFactory<ISymbolContext, ISymbolOverviewAutochartistsCardViewModel> autochartistsCardFactory,
+            IFactory<ISymbolContext, ISymbolOverviewDetailsCardViewModel> detailsCardFactory,
+            IFactory<ISymbolContext, ISymbolOverviewTradeStatisticsCardViewModel> tradeStatisticsCardFactory,
+            IFactory<ISymbolContext, ISymbolOverviewMarketHoursCardViewModel> marketHoursCardFactory,
+            IFactory<ISymbolContext, ISymbolOverviewLeverageCardViewModel> leverageCardFactory)
+            : base(symbolContext, chartCardFactory, sentimentsCardFactory, newsCardFactory, descriptionCardFactory,
+                autochartistsCardFactory, detailsCardFactory, tradeStatisticsCardFactory, marketHoursCardFactory, leverageCardFactory)
+        {
+            SymbolOverviewMainCardViewModel = mainCardViewModelFactory.CreateForRegularTrade(symbolContext, FavoriteButtonStatus.Enabled, StatusButtonStatus.Enabled);
+        }
+
+        public ISymbolOverviewRegularTradeMainCardViewModel SymbolOverviewMainCardViewModel { get; }
+
+        public override void OnActivated()
+        {
+            base.OnActivated();
+            SymbolOverviewMainCardViewModel.Activate();
+        }
+
+        public override void OnDeactivated()
+        {
+            SymbolOverviewMainCardViewModel.Deactivate();
+            base.OnDeactivated();
+        }
+
+        public override void Dispose()
+        {
+            (SymbolOverviewMainCardViewModel as IDisposable)?.Dispose();
+            base.Dispose();
+        }
+    }
+}

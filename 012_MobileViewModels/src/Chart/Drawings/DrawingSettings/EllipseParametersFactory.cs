@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using Core.Container.Attributes;
+using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.Ellipse;
+using Mobile.Domain.Drawings.Selection;
+using Mobile.ViewModels.Chart.Settings.Parameters;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
+{
+	/// <summary>
+	/// The top-left corner, then the bottom-right corner, each as a header with its time and price.
+	/// </summary>
+	[Export(InstanceKind.Transient, typeof(IEllipseParametersFactory))]
+	public sealed class EllipseParametersFactory : IEllipseParametersFactory
+	{
+		private readonly IDrawingParameterViewModelFactory _drawingParameterViewModelFactory;
+
+		public EllipseParametersFactory(IDrawingParameterViewModelFactory drawingParameterViewModelFactory)
+		{
+			_drawingParameterViewModelFactory = drawingParameterViewModelFactory;
+		}
+
+		public IEnumerable<INamedParameterViewModel> CreateParameters(IMainThreadEllipse ellipse)
+		{
+			yield return _drawingParameterViewModelFactory.CreateEllipseCoordinatesHeader(RectangleSelectedShape.A, ellipse);
+			foreach (var parameter in CreatePoint(ellipse, () => ellipse.TopLeftPoint))
+				yield return parameter;
+			yield return _drawingParameterViewModelFactory.CreateEllipseCoordinatesHeader(RectangleSelectedShape.C, ellipse);
+			foreach (var parameter in CreatePoint(ellipse, () => ellipse.BottomRightPoint))
+				yield return parameter;
+		}
+
+		private IEnumerable<INamedParameterViewModel> CreatePoint(IMainThreadEllipse ellipse, Func<IPoint> point)
+		{
+			yield return _drawingParameterViewModelFactory.CreateDateTimeParameter(ellipse, () => point().DateTime, value =>
+			{
+				point().DateTime = value;
+				ellipse.RaisePointsUpdatedFromMainThread();
+			});
+			yield return _drawingParameterViewModelFactory.CreatePriceParameter(ellipse, () => point().Price, value =>
+			{
+				point().Price = value;
+				ellipse.RaisePointsUpdatedFromMainThread();
+			});
+		}
+	}
+}

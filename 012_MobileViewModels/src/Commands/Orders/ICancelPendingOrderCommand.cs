@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Commands.Async;
+
+namespace Mobile.ViewModels.Commands.Orders
+{
+    public interface ICancelPendingOrderCommand : IAsyncMobileCommand
+    {
+    }
+}

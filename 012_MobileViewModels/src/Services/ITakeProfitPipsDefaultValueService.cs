@@ -1,0 +1,10 @@
+using Mobile.Domain.Context;
+
+namespace Mobile.ViewModels.Services
+{
+    public interface ITakeProfitPipsDefaultValueService : IPipsDefaultValueService
+    {
+        decimal GetDefaultValue(ISymbolContext symbolContext);
+        decimal GetDefaultValueForModify(decimal? pips);
+    }
+}
