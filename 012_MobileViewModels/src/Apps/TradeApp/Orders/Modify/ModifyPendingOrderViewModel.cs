@@ -52,6 +52,7 @@ using Mobile.ViewModels.Services.Application;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Symbols;
 using Mobile.ViewModels.Symbols.Trade;
+using IContextFactory = Mobile.ViewModels.Symbols.Trade.IContextFactory;
 using Mobile.ViewModels.Symbols.Trade.PendingOrder;
 using Mobile.ViewModels.Symbols.Watcher;
 using Mobile.ViewModels.Validation;

@@ -31,6 +31,7 @@ using Mobile.ViewModels.Services.Navigation.BackStack;
 using Mobile.ViewModels.Services.Navigation.CloseScreen;
 using Mobile.ViewModels.Symbols.Info;
 using Mobile.ViewModels.Symbols.Trade;
+using IContextFactory = Mobile.ViewModels.Symbols.Trade.IContextFactory;
 using Mobile.ViewModels.Symbols.Watcher;
 using Mobile.ViewModels.Validation;
 using LS = Mobile.LocalizedStrings.MobileStrings;

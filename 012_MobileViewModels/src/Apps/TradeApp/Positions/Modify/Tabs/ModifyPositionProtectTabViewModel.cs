@@ -38,6 +38,7 @@ using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.Navigation.CloseScreen;
 using Mobile.ViewModels.Symbols.Info;
 using Mobile.ViewModels.Symbols.Trade;
+using IContextFactory = Mobile.ViewModels.Symbols.Trade.IContextFactory;
 using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs

@@ -174,7 +174,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit
             TradeSide tradeSide,
             DateTime? expiration,
             Domain.Trading.Protection.OrderTriggerMethod? stopTriggerMethod,
-            Domain.Protection.IStopLoss stopLossProtection,
+            Domain.Trading.Protection.IStopLoss stopLossProtection,
             Domain.Protection.TakeProfitProtection? takeProfitProtection)
         {
             return orderCommandFactory.CreateLimitPendingOrderCommand(methodName,

@@ -135,7 +135,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit
 
         protected override ICreatePendingOrderCommand CreatePendingOrderCommand(IOrderCommandFactory orderCommandFactory, string methodName, Domain.Symbols.ISymbol symbol, Domain.Sizes.Size size, 
                                                                                 Quote quotePrice, TradeSide tradeSide, DateTime? expiration, OrderTriggerMethod? stopTriggerMethod, 
-                                                                                Domain.Protection.IStopLoss stopLoss, Domain.Protection.TakeProfitProtection? takeProfitProtection)
+                                                                                Domain.Trading.Protection.IStopLoss stopLoss, Domain.Protection.TakeProfitProtection? takeProfitProtection)
         {
             // LimitRange is read when the command is created, so the order uses the range in
             // effect at placement. The factory takes stopTriggerMethod before tradeSide, which is
