@@ -18,6 +18,7 @@ using Mobile.Infrastructure.Application;
 using Mobile.Infrastructure.Network;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Vibration;
+using Mobile.Droid.miriNex.Infrastructure;
 
 namespace Mobile.Droid.miriNex
 {
@@ -27,6 +28,7 @@ namespace Mobile.Droid.miriNex
         public void RegisterServices(IContainerBuilder builder)
         {
             builder.RegisterSingleInstance<ToastService, IToastService>();
+            builder.RegisterSingleInstance<DroidChoreographer, IChoreographer>();
             builder.RegisterSingleInstance<DroidVibrationService, IVibrationService>();
             builder.RegisterSingleInstance<DroidHttpClientFactory, IHttpClientFactory>();
             builder.RegisterSingleInstance<DeviceMetricsProvider, IDeviceMetricsProvider, IDeviceTypeProvider>();

@@ -13,6 +13,7 @@ using Mobile.Droid.miriNex.Infrastructure.Instrumentation;
 using Mobile.Droid.miriNex.Infrastructure.Threading;
 using Mobile.Droid.miriNex.Services;
 using Mobile.Droid.miriNex.Services.MainActivity;
+using Mobile.Droid.miriNex.Views;
 using Mobile.Infrastructure;
 using Mobile.Infrastructure.Application;
 using Mobile.Infrastructure.Application.Startup.Main;
@@ -51,6 +52,7 @@ namespace Mobile.Droid.miriNex
             builder.RegisterSingleInstance<AliveApplicationState, IAliveApplicationState>();
             builder.RegisterSingleInstance<MainActivityProvider, IUIThreadMainActivityProvider, IMainThreadMainActivityProvider>();
             builder.RegisterSingleInstance<DroidCachedCultureUIThreadService, IDroidCachedCultureUIThreadService>();
+            builder.RegisterSingleInstance<ClearBundleIfNeededService, IClearBundleIfNeededService>();
 
             // main bootstrapper
             builder.RegisterSingleInstance<DroidMainBootstrapperInitializationStrategy, IMainBootstrapperInitializationStrategy>();

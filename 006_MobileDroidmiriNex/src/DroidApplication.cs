@@ -1,9 +1,13 @@
 using System;
 using Android.App;
+using Android.Content;
+using Android.Content.Res;
 using Android.Runtime;
 using Core.Binding;
+using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
+using Mobile.Droid.Infrastructure.Application;
 using Mobile.Droid.Infrastructure.Services;
 using Mobile.Droid.miriNex.Infrastructure;
 using Mobile.Droid.miriNex.Infrastructure.ActivityLifecycle;
@@ -20,6 +24,8 @@ namespace Mobile.Droid.miriNex
     public class DroidApplication : Application, IDeviceOrientationProvider, IDroidMemoryUIThreadEventsSource,
         IDroidApplication, IDroidSharedPreferencesProvider
     {
+        private IContainer _rootContainer;
+
         public DroidApplication()
         {
         }
@@ -52,7 +58,7 @@ namespace Mobile.Droid.miriNex
         {
             base.OnCreate();
 
-            var rootContainer = new DroidRootContainerFactory(this).Create();
+            var rootContainer = _rootContainer = new DroidRootContainerFactory(this).Create();
             // Lifecycle callbacks go in before any activity starts, so the first one is seen.
             RegisterActivityLifecycleCallbacks(rootContainer.Resolve<ActivitiesLifecycleEventsSource>());
 
@@ -61,9 +67,10 @@ namespace Mobile.Droid.miriNex
             bootstrapper.StartInitialization();
         }
 
-        /// <summary>Raised by the host when the screen turns.</summary>
-        public void OnOrientationChanged()
+        public override void OnConfigurationChanged(Configuration newConfig)
         {
+            base.OnConfigurationChanged(newConfig);
+
             var orientation = Orientation;
             if (orientation.HasValue)
             {
@@ -71,16 +78,44 @@ namespace Mobile.Droid.miriNex
             }
         }
 
-        /// <summary>Memory pressure from the system: a mild level frees caches, a full level frees all it can.</summary>
-        public void OnTrimMemory(bool full)
+        /// <summary>
+        /// Memory pressure from the system: the serious levels (those the trim status service records)
+        /// free all they can, the others free caches.
+        /// </summary>
+        public override void OnTrimMemory(TrimMemory level)
         {
-            if (full)
+            base.OnTrimMemory(level);
+
+            var type = ToEventType(level);
+            _rootContainer?.Resolve<ITrimMemoryStatusService>().RegisterEvent(type);
+            if (type == MemoryTrimEventType.RunningCritical || type == MemoryTrimEventType.Moderate || type == MemoryTrimEventType.Complete)
             {
                 FullMemoryCleanupRequired.Raise();
             }
             else
             {
                 MildMemoryCleanupRequired.Raise();
+            }
+        }
+
+        private static MemoryTrimEventType ToEventType(TrimMemory level)
+        {
+            switch (level)
+            {
+                case TrimMemory.RunningModerate:
+                    return MemoryTrimEventType.RunningModerate;
+                case TrimMemory.RunningLow:
+                    return MemoryTrimEventType.RunningLow;
+                case TrimMemory.RunningCritical:
+                    return MemoryTrimEventType.RunningCritical;
+                case TrimMemory.UiHidden:
+                    return MemoryTrimEventType.UiHidden;
+                case TrimMemory.Background:
+                    return MemoryTrimEventType.Background;
+                case TrimMemory.Moderate:
+                    return MemoryTrimEventType.Moderate;
+                default:
+                    return MemoryTrimEventType.Complete;
             }
         }
     }

@@ -13,6 +13,7 @@ using Core.Tools.System;
 using Google.Android.Material.TextField;
 using Mobile.Droid.miriNex.Views.Controls.ComboBoxes;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.Droid.miriNex.Extensions
 {
@@ -130,6 +131,13 @@ namespace Mobile.Droid.miriNex.Extensions
 
         public static BindingDescriptionSet<TOwner, TSource> BindItemsSource<TOwner, TSource, TItems>(this BindingDescriptionSet<TOwner, TSource> set,
             DecoratedRecyclerViewBase view, Expression<Func<TSource, TItems>> items) where TOwner : class, IMvxBindingContextOwner where TItems : IEnumerable
+        {
+            return set.BindOneWayNullifyOnDispose(view, (v, value) => v.ItemsSource = value, items);
+        }
+
+        /// <summary>The tree lists its groups and, under each expanded group, its items.</summary>
+        public static BindingDescriptionSet<TOwner, TSource> BindExpandableItemsSource<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set,
+            DecoratedExpandableRecyclerView view, Expression<Func<TSource, IExpandableCollectionAdapter>> items) where TOwner : class, IMvxBindingContextOwner
         {
             return set.BindOneWayNullifyOnDispose(view, (v, value) => v.ItemsSource = value, items);
         }

@@ -2,8 +2,11 @@ using Android.OS;
 using Android.Views;
 using AndroidX.Fragment.App;
 using Core.Binding.BindingContext;
+using Core.Tools.Threading;
+using Mobile.Domain.Application;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
+using Mobile.ViewModels.Services.Navigation.BackStack;
 
 namespace Mobile.Droid.miriNex.Views
 {
@@ -92,8 +95,29 @@ namespace Mobile.Droid.miriNex.Views
     {
     }
 
-    /// <summary>A fragment that fills the screen.</summary>
-    public abstract class BaseFullScreenFragment<TViewModel> : BaseFragment<TViewModel>
+    /// <summary>
+    /// A fragment that fills the screen: a back stack screen whose data context is the view model of its
+    /// back stack item, set on the UI thread once the item has created it.
+    /// </summary>
+    public abstract class BaseFullScreenFragment<TViewModel> : BaseFragment<TViewModel>, IBackStackView
     {
+        public IBackStackItem BackStackItem { get; set; }
+
+        public void Initialize()
+        {
+            if (BackStackItem.ViewModel != null)
+            {
+                DataContext = (TViewModel)BackStackItem.ViewModel;
+                return;
+            }
+
+            BackStackItem.ViewModelCreated += OnViewModelCreated;
+        }
+
+        private void OnViewModelCreated()
+        {
+            BackStackItem.ViewModelCreated -= OnViewModelCreated;
+            RootResolver.Instance.Resolve<IUIThreadDispatcher>().ExecuteAsync(() => DataContext = (TViewModel)BackStackItem.ViewModel);
+        }
     }
 }

@@ -38,6 +38,16 @@ namespace Android.App
         {
         }
 
+        /// <summary>Called by the system when it wants memory back; the level tells how badly.</summary>
+        public virtual void OnTrimMemory(TrimMemory level)
+        {
+        }
+
+        /// <summary>Called by the system when the device configuration (such as the orientation) changes.</summary>
+        public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
+        {
+        }
+
         public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => _callbacks.Add(callback);
 
         public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => _callbacks.Remove(callback);

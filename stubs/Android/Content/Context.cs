@@ -15,7 +15,9 @@ namespace Android.Content
     {
         public const string ActivityService = "activity";
         public const string AudioService = "audio";
+        public const string InputMethodService = "input_method";
         public const string LayoutInflaterService = "layout_inflater";
+        public const string NotificationService = "notification";
         public const string VibratorService = "vibrator";
 
         public virtual Resources Resources => Resources.System;
@@ -36,6 +38,10 @@ namespace Android.Content
             {
                 case ActivityService:
                     return new Android.App.ActivityManager();
+                case InputMethodService:
+                    return new Android.Views.InputMethods.InputMethodManager();
+                case NotificationService:
+                    return new Android.App.NotificationManager();
                 case LayoutInflaterService:
                     return new Android.Views.LayoutInflater(this);
                 default:

@@ -35,6 +35,19 @@ namespace Android.Content.Res
 
         public int GetColor(int resId) => Android.Graphics.Color.ParseColor(Value(resId, "color")).ToArgb();
 
+        /// <summary>The colour a style item of the app's theme gives the attribute.</summary>
+        internal int GetThemeColor(int attrResId)
+        {
+            if (!ResourceIdManager.TryGetName(attrResId, out var type, out var name) || type != "attr"
+                || !Values().TryGetValue(("themeitem", name), out var value))
+            {
+                throw new NotFoundException("Theme attribute #0x" + attrResId.ToString("x"));
+            }
+
+            var reference = ResourceIdManager.ResolveReference(value);
+            return reference != 0 ? GetColor(reference) : Android.Graphics.Color.ParseColor(value).ToArgb();
+        }
+
         /// <summary>The raw text of a value resource, references followed.</summary>
         internal string Value(int resId, string expectedType)
         {
@@ -85,6 +98,14 @@ namespace Android.Content.Res
                         if (name == null)
                         {
                             continue;
+                        }
+
+                        if (element.Name.LocalName == "style")
+                        {
+                            foreach (var item in element.Elements("item"))
+                            {
+                                values[("themeitem", ((string)item.Attribute("name")).Replace("android:", ""))] = item.Value.Trim();
+                            }
                         }
 
                         var type = element.Name.LocalName == "item" ? (string)element.Attribute("type") : element.Name.LocalName;

@@ -125,6 +125,24 @@ namespace Android.Graphics
         public PorterDuff.Mode Mode { get; }
     }
 
+    public class PathEffect : Java.Lang.Object
+    {
+    }
+
+    /// <summary>Dashes: on and off lengths in turn, starting <see cref="Phase"/> into the pattern.</summary>
+    public class DashPathEffect : PathEffect
+    {
+        public DashPathEffect(float[] intervals, float phase)
+        {
+            Intervals = intervals;
+            Phase = phase;
+        }
+
+        public float[] Intervals { get; }
+
+        public float Phase { get; }
+    }
+
     public class Paint : Java.Lang.Object
     {
         public Paint()
@@ -160,7 +178,14 @@ namespace Android.Graphics
 
         public Typeface Typeface { get; private set; }
 
+        public PathEffect PathEffect { get; private set; }
+
         public void SetStyle(Style style) => PaintStyle = style;
+
+        public PathEffect SetPathEffect(PathEffect effect) => PathEffect = effect;
+
+        /// <summary>The width of the text; here every character is taken as 0.55 of the text size wide.</summary>
+        public float MeasureText(string text) => text == null ? 0f : text.Length * TextSize * 0.55f;
 
         public ColorFilter SetColorFilter(ColorFilter filter) => ColorFilter = filter;
 

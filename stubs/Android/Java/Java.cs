@@ -39,6 +39,18 @@ namespace Java.Lang
         }
     }
 
+    public sealed class String : Object
+    {
+        private readonly string _value;
+
+        public String(string value)
+        {
+            _value = value;
+        }
+
+        public override string ToString() => _value;
+    }
+
     public class Exception : System.Exception
     {
         public Exception()

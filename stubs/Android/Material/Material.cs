@@ -1,5 +1,5 @@
 // Stand-in for the Material Components API: MaterialButton, MaterialCheckBox, TextInputLayout, TextInputEditText
-// and TabLayout.
+// and TabLayout; MaterialColors reads a colour attribute from the app theme's style items.
 using Android.Content;
 using Android.Util;
 using Android.Widget;
@@ -28,6 +28,33 @@ namespace Google.Android.Material.CheckBox
 
         public MaterialCheckBox(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+        }
+
+        public const int StateUnchecked = 0;
+        public const int StateChecked = 1;
+        public const int StateIndeterminate = 2;
+
+        private bool _indeterminate;
+
+        /// <summary>Checked, unchecked or indeterminate (neither); setting it sets <see cref="CompoundButton.Checked"/>.</summary>
+        public int CheckedState
+        {
+            get => _indeterminate ? StateIndeterminate : Checked ? StateChecked : StateUnchecked;
+            set
+            {
+                _indeterminate = value == StateIndeterminate;
+                Checked = value == StateChecked;
+            }
+        }
+
+        public override bool Checked
+        {
+            get => base.Checked;
+            set
+            {
+                _indeterminate = false;
+                base.Checked = value;
+            }
         }
     }
 }
@@ -89,5 +116,15 @@ namespace Google.Android.Material.TabLayout
         public TabLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
+    }
+}
+
+namespace Google.Android.Material.Color
+{
+    public static class MaterialColors
+    {
+        /// <summary>The ARGB colour the theme sets for the attribute; throws when the theme has none.</summary>
+        public static int GetColor(global::Android.Views.View view, int colorAttributeResId) =>
+            view.Resources.GetThemeColor(colorAttributeResId);
     }
 }

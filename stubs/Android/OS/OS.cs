@@ -22,6 +22,25 @@ namespace Android.OS
             _values.TryGetValue(key, out var value) ? value as Java.Lang.Object : null;
 
         public bool ContainsKey(string key) => _values.ContainsKey(key);
+
+        public void PutInt(string key, int value) => _values[key] = value;
+
+        public int GetInt(string key) => _values.TryGetValue(key, out var value) && value is int number ? number : 0;
+
+        public void Clear() => _values.Clear();
+
+        public ICollection<string> KeySet() => new List<string>(_values.Keys);
+
+        /// <summary>The value under the key; a plain value comes wrapped, as a Java string would.</summary>
+        public Java.Lang.Object Get(string key)
+        {
+            if (!_values.TryGetValue(key, out var value) || value == null)
+            {
+                return null;
+            }
+
+            return value as Java.Lang.Object ?? new Java.Lang.String(value.ToString());
+        }
     }
 
     public enum BuildVersionCodes

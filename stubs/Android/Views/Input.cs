@@ -56,6 +56,16 @@ namespace Android.Views
 
         public float GetY() => _y;
 
+        /// <summary>The position of a finger by its index; the host has the one finger.</summary>
+        public float GetX(int pointerIndex) => pointerIndex == 0 ? _x : throw new ArgumentOutOfRangeException(nameof(pointerIndex));
+
+        public float GetY(int pointerIndex) => pointerIndex == 0 ? _y : throw new ArgumentOutOfRangeException(nameof(pointerIndex));
+
+        /// <summary>Earlier positions batched into this move; the host sends none.</summary>
+        public float GetHistoricalX(int pointerIndex, int pos) => throw new ArgumentOutOfRangeException(nameof(pos));
+
+        public float GetHistoricalY(int pointerIndex, int pos) => throw new ArgumentOutOfRangeException(nameof(pos));
+
         public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) =>
             new MotionEvent(downTime, eventTime, action, x, y);
     }

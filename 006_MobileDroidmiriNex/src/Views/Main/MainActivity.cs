@@ -3,7 +3,9 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using AndroidX.Fragment.App;
+using Core.Tools.Application;
 using Mobile.Domain.Application;
+using Mobile.Droid.ViewModels.Navigation.BackStack;
 using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
 using Mobile.Droid.miriNex.Services.MainActivity;
 
@@ -16,7 +18,10 @@ namespace Mobile.Droid.miriNex.Views.Main
     [Register("mirinex.MainActivity")]
     public class MainActivity : FragmentActivity
     {
+        private readonly FragmentTransactionAvailabilityService _fragmentTransactionAvailabilityService = new FragmentTransactionAvailabilityService();
         private IUIThreadMainActivityProvider _mainActivityProvider;
+        private IBackStackSynchronizationService _backStackSynchronizationService;
+        private bool _isDestroyed;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -25,6 +30,37 @@ namespace Mobile.Droid.miriNex.Views.Main
 
             _mainActivityProvider = RootResolver.Instance.Resolve<IUIThreadMainActivityProvider>();
             _mainActivityProvider.SetActivity(this);
+            StartBackStackSynchronization();
+        }
+
+        /// <summary>
+        /// The screens of the back stack are shown here once the main container is there; the
+        /// continuation comes back on the UI thread.
+        /// </summary>
+        private async void StartBackStackSynchronization()
+        {
+            await Resolver.Instance.InitializedTask;
+            if (_isDestroyed)
+            {
+                return;
+            }
+
+            _backStackSynchronizationService = Resolver.Instance.Resolve<IBackStackSynchronizationServiceFactory>().Create(
+                new BackStackFragmentActivator(),
+                new BackStackFragmentManagerAdapter(SupportFragmentManager, Resource.Id.main_content),
+                _fragmentTransactionAvailabilityService);
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            _fragmentTransactionAvailabilityService.IsEnabled = true;
+        }
+
+        protected override void OnStop()
+        {
+            _fragmentTransactionAvailabilityService.IsEnabled = false;
+            base.OnStop();
         }
 
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
@@ -35,6 +71,8 @@ namespace Mobile.Droid.miriNex.Views.Main
 
         protected override void OnDestroy()
         {
+            _isDestroyed = true;
+            _backStackSynchronizationService?.Dispose();
             _mainActivityProvider?.OnActivityDestroyed(this);
             base.OnDestroy();
         }

@@ -101,9 +101,14 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
         {
             var isHeader = viewType == HeaderViewType;
             var layoutId = isHeader ? _headerTemplateId : ItemTemplateSelector.GetItemLayoutId(viewType);
+            var bindingContext = new MvxAndroidBindingContext(new MvxSimpleLayoutInflaterHolder(_layoutInflater), null);
+            if (!isHeader && _viewHolderCreator == null && ItemTemplateSelector is IViewHolderTemplateSelector viewHolderSelector)
+            {
+                return viewHolderSelector.CreateViewHolder(_layoutInflater.Inflate(layoutId, parent, false), bindingContext, viewType);
+            }
+
             var creator = (isHeader ? _headerViewHolderCreator : _viewHolderCreator)
                           ?? throw new InvalidOperationException("No view holder creator for " + (isHeader ? "the header" : "items"));
-            var bindingContext = new MvxAndroidBindingContext(new MvxSimpleLayoutInflaterHolder(_layoutInflater), null);
             return creator(_layoutInflater.Inflate(layoutId, parent, false), bindingContext);
         }
 
