@@ -8,5 +8,7 @@ namespace Mobile.ViewModels.Chart
         Embedded,
 
         FullScreen,
+
+        Empty,
     }
 }

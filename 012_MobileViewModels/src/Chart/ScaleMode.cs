@@ -14,6 +14,8 @@ namespace Mobile.ViewModels.Chart
         /// User can wander outside GraphScaleFactor screen limits.
         /// Graph is no longer guaranteed to fit on screen, but the user can wander away from it.
         /// </summary>
-        FreeMovement
+        FreeMovement,
+
+        CommonForChart
     }
 }

@@ -170,5 +170,18 @@ namespace Mobile.Tests.Chart
             Assert.Equal(75, timeEnd.X);
             Assert.Equal(0, timeEnd.Y);
         }
+
+        [Fact]
+        public void A_dragged_shape_moves_only_along_the_axes_its_kind_allows()
+        {
+            var strategy = new ShapeMovingStrategy();
+            var desired = new PixelCoordinates(30, 40);
+
+            Assert.True(strategy.TryMove(new DotShape(new PixelCoordinates(10, 10), ShapeMovingInteractionKind.MoveVertically), desired, out var vertical));
+            Assert.Equal((10d, 40d), (vertical.X, vertical.Y));
+            Assert.True(strategy.TryMove(new DotShape(new PixelCoordinates(10, 10), ShapeMovingInteractionKind.MoveHorizontally), desired, out var horizontal));
+            Assert.Equal((30d, 10d), (horizontal.X, horizontal.Y));
+            Assert.False(strategy.TryMove(new DotShape(new PixelCoordinates(10, 10), ShapeMovingInteractionKind.None), desired, out _));
+        }
     }
 }

@@ -63,6 +63,8 @@ namespace Mobile.ViewModels.Chart.DataSource
         public bool IsHistoryLoaded => _uiThreadDataManager.IsHistoryLoaded;
         public bool IsReady { get; private set; }
         public event Action IsReadyChanged;
+        public event Action Ready;
+        public event Action NotReady;
         public bool HasMoreHistory { get; private set; }
 
         public void Load(string symbolCode, ChartFramePeriod chartFramePeriod)
@@ -111,6 +113,7 @@ namespace Mobile.ViewModels.Chart.DataSource
             ScheduleToUIThread(() =>
             {
                 IsReady = true;
+                Ready.Raise();
                 IsReadyChanged.Raise();
             });
         }

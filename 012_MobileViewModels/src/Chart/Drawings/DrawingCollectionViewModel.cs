@@ -6,7 +6,7 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
 using Mobile.AlgoModel.Chart;
-using Mobile.Annotations;
+using JetBrains.Annotations;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.ChartFrames;
@@ -179,7 +179,7 @@ namespace Mobile.ViewModels.Chart.Drawings
                 // With no symbol the drawing is not added, but the tool-applied event is still
                 // tracked below.
                 if (_symbolName != null)
-                    _drawingRepository.AddDrawing(_symbolName, drawingType);
+                    _drawingRepository.AddDrawing(_symbolName, drawingType, false);
 
                 TrackAnalytic(drawingType);
             }

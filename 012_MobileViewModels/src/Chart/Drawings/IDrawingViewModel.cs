@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.Drawings {
     /// <summary>
     /// A drawing's list entry; its expandable children are the drawing's parameter view models.
     /// </summary>
-    public interface IDrawingViewModel : IExpandableGroup<IParameterViewModel> {
+    public interface IDrawingViewModel : IExpandableGroup<IParameterViewModel>, System.IDisposable {
         string Title { get; }
 
         string Id { get; }

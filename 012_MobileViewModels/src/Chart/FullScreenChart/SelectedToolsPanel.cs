@@ -13,6 +13,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
         Position,
         Order,
         Drawing,
-        PriceAlert
+        PriceAlert,
+        None
     }
 }

@@ -152,7 +152,7 @@ namespace Mobile.ViewModels.Chart.Panels
         /// <summary>
         /// Mirrors the rule in the collection that indicator panels exist only on large charts.
         /// </summary>
-        public bool ChartHasIndicatorPanelsToDraw => ChartSize.Large == ChartContext.ChartSize &&
+        public bool ChartHasIndicatorPanelsToDraw => ChartSize.FullScreen == ChartContext.ChartSize &&
                                                      ChartContext.UIThreadIndicatorService.IndicatorGroups.Count > 0;
 
         #endregion
@@ -384,7 +384,7 @@ namespace Mobile.ViewModels.Chart.Panels
         /// </summary>
         private void OnVerticalSizeChanged(SizeChangeType sizeChangeType)
         {
-            if (sizeChangeType == SizeChangeType.Width)
+            if (sizeChangeType == SizeChangeType.Horizontal)
                 return;
 
             ScaleToFit();

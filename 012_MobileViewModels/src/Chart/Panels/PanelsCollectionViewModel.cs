@@ -101,7 +101,7 @@ namespace Mobile.ViewModels.Chart.Panels
 
             // Indicator panels are built only for the large chart; on other sizes groups are
             // ignored, and removal then finds nothing to remove.
-            if (ChartSize.Large != _chartSize)
+            if (ChartSize.FullScreen != _chartSize)
                 return;
 
             foreach (var indicatorGroup in newItems)

@@ -61,13 +61,20 @@ namespace Mobile.ViewModels.Chart.Trades
                 _isReady = value;
                 // IsReady is set on the main thread, so notification is marshalled to the UI
                 // thread. It is dropped once Dispose has cancelled the token.
-                _uiThreadDispatcher.ExecuteAsync(() => { _isReadyChangedEvent.ForEachListener(listener => listener.OnIsReadyChanged(this)); },
+                _uiThreadDispatcher.ExecuteAsync(() =>
+                                                 {
+                                                     (value ? Ready : NotReady)?.Invoke();
+                                                     IsReadyChanged?.Invoke();
+                                                     _isReadyChangedEvent.ForEachListener(listener => listener.OnIsReadyChanged(this));
+                                                 },
                                                  DispatcherPriority.Normal,
                                                  _cancellationToken.PublicToken);
             }
         }
 
         public event Action? IsReadyChanged;
+        public event Action? Ready;
+        public event Action? NotReady;
 
         public IEvent<IIsReadyChangedListener> IsReadyChangedEvent => _isReadyChangedEvent;
 

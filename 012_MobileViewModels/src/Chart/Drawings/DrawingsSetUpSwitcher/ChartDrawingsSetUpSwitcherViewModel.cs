@@ -84,13 +84,13 @@ public class ChartDrawingsSetUpSwitcherViewModel : ViewModel, IChartDrawingsSetU
             _closed = true;
             if (IsDrawingShapeSelected)
             {
-                // Only the PointByPointDrawings bit is set or cleared; other chart options are
+                // Only the ManualDrawingPlacement bit is set or cleared; other chart options are
                 // kept.
-                chartSettingsPersistenceService.Options |= ChartOption.PointByPointDrawings;
+                chartSettingsPersistenceService.Options |= Mobile.Domain.Chart.ChartOption.ManualDrawingPlacement;
             }
             else
             {
-                chartSettingsPersistenceService.Options &= ~ChartOption.PointByPointDrawings;
+                chartSettingsPersistenceService.Options &= ~Mobile.Domain.Chart.ChartOption.ManualDrawingPlacement;
             }
 
             // Set after the choice is stored so ShowIfNeeded no longer shows the dialog.

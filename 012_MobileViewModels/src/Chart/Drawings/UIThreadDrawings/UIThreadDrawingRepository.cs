@@ -1,3 +1,4 @@
+using System.Linq;
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Threading;

@@ -1,3 +1,4 @@
+using System.Linq;
 using Core.Container.Attributes;
 using Mobile.Domain.Drawings;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies;

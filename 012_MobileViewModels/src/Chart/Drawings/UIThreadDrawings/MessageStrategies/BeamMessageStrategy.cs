@@ -1,5 +1,6 @@
 using Core.Container.Attributes;
 using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.Selection;
 using Mobile.Domain.Drawings.Beam;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages.Beam;
 using Mobile.ViewModels.Chart.Extensions;

@@ -1,6 +1,7 @@
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
 {
     using Core.Container.Attributes;
+    using Mobile.Domain.Drawings.Selection;
     using Domain.Drawings.Ellipse;
     using Extensions;
     using Messages.Ellipse;

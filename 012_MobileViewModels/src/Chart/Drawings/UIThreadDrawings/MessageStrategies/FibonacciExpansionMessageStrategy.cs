@@ -1,6 +1,7 @@
 using System.Linq;
 using Core.Container.Attributes;
 using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.Selection;
 using Mobile.Domain.Drawings.FibonacciExpansion;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages.FibonacciExpansion;
 using Mobile.ViewModels.Chart.Extensions;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Core.Container.Attributes;
 using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.Selection;
 using Mobile.Domain.Drawings.FibonacciTimezones;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages.FibonacciTimezones;
 using Mobile.ViewModels.Chart.Extensions;

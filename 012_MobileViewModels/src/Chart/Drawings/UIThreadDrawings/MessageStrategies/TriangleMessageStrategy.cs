@@ -1,5 +1,6 @@
 using Core.Container.Attributes;
 using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.Selection;
 using Mobile.Domain.Drawings.Triangle;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages.Triangle;
 using Mobile.ViewModels.Chart.Extensions;

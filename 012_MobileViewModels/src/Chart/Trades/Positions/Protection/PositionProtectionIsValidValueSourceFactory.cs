@@ -46,20 +46,22 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
                 // only the protection object passed in differs.
                 case StopLossPositionProtection stopLossPositionProtection:
                 {
-                    return new StopLossPositionProtectionIsValidValueSource(symbolContext, tradeSideContext, protectionPriceValueSource,
-                                                                            _gslPriceLimitValueSourceFactory, _stopLossPriceLimitValueSourceFactory,
-                                                                            new StopLossBuySellPriceValidator(),
-                                                                            stopLossPositionProtection, _modifyPositionWorseGslValidatorFactory);
+                    return new StopLossPositionProtectionIsValidValueSource(stopLossPositionProtection, tradeSideContext,
+                                                                            _stopLossPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext),
+                                                                            _gslPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext),
+                                                                            protectionPriceValueSource, _modifyPositionWorseGslValidatorFactory.Create(),
+                                                                            new StopLossBuySellPriceValidator());
                 }
 
                 // Kept as a separate case because each pattern binds a differently typed variable
                 // for the constructor.
                 case PositionPrototypeStopLoss positionPrototypeStopLoss:
                 {
-                    return new StopLossPositionProtectionIsValidValueSource(symbolContext, tradeSideContext, protectionPriceValueSource,
-                                                                            _gslPriceLimitValueSourceFactory, _stopLossPriceLimitValueSourceFactory,
-                                                                            new StopLossBuySellPriceValidator(),
-                                                                            positionPrototypeStopLoss, _modifyPositionWorseGslValidatorFactory);
+                    return new StopLossPositionProtectionIsValidValueSource(positionPrototypeStopLoss, tradeSideContext,
+                                                                            _stopLossPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext),
+                                                                            _gslPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext),
+                                                                            protectionPriceValueSource, _modifyPositionWorseGslValidatorFactory.Create(),
+                                                                            new StopLossBuySellPriceValidator());
                 }
 
                 // Both take-profit types share one body because the take-profit source does not
@@ -67,9 +69,9 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
                 case TakeProfitPositionProtection takeProfitPositionProtection:
                 case PositionPrototypeTakeProfit positionPrototypeTakeProfit:
                 {
-                    return new TakeProfitPositionProtectionIsValidValueSource(symbolContext, tradeSideContext, protectionPriceValueSource,
-                                                                              _takeProfitPriceLimitValueSourceFactory,
-                                                                              new TakeProfitBuySellPriceValidator());
+                    return new TakeProfitPositionProtectionIsValidValueSource(tradeSideContext,
+                                                                              _takeProfitPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext),
+                                                                              protectionPriceValueSource, new TakeProfitBuySellPriceValidator());
                 }
 
                 default:
