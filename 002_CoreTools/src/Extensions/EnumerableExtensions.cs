@@ -103,5 +103,56 @@ namespace Core.Tools.Extensions
                 item?.Dispose();
             }
         }
-    }
+    
+        public static bool IsNotEmpty<T>(this IEnumerable<T> source)
+        {
+            return source.Any();
+        }
+
+        /// <summary>
+        /// A one-element list holding the item.
+        /// </summary>
+        public static List<T> AsList<T>(this T item)
+        {
+            return new List<T> { item };
+        }
+
+        /// <summary>
+        /// True when both hold the same items the same number of times, in any order.
+        /// </summary>
+        public static bool AreEquivalent<T>(this IEnumerable<T> source, IEnumerable<T> other)
+        {
+            var counts = new Dictionary<T, int>();
+            var nullCount = 0;
+            foreach (var item in source)
+            {
+                if (item == null)
+                {
+                    nullCount++;
+                    continue;
+                }
+
+                counts.TryGetValue(item, out var count);
+                counts[item] = count + 1;
+            }
+
+            foreach (var item in other)
+            {
+                if (item == null)
+                {
+                    nullCount--;
+                    continue;
+                }
+
+                if (!counts.TryGetValue(item, out var count) || count == 0)
+                {
+                    return false;
+                }
+
+                counts[item] = count - 1;
+            }
+
+            return nullCount == 0 && counts.Values.All(count => count == 0);
+        }
+}
 }

@@ -28,6 +28,14 @@ namespace Core.Tools.Extensions
             handler?.Invoke(arg1, arg2, arg3);
         }
 
+        /// <summary>
+        /// Raises with no sender (null) and empty event args.
+        /// </summary>
+        public static void Raise(this EventHandler handler)
+        {
+            handler?.Invoke(null, EventArgs.Empty);
+        }
+
         public static void Raise(this EventHandler handler, object sender)
         {
             handler?.Invoke(sender, EventArgs.Empty);

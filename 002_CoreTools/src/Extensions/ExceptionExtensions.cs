@@ -22,5 +22,38 @@ namespace Core.Tools.Extensions
             int code = exception.HResult & 0xFFFF;
             return code == ErrorHandleDiskFull || code == ErrorDiskFull || code == ENOSPC;
         }
+
+        /// <summary>
+        /// The exception itself or the first of its inner exceptions (following InnerException, and
+        /// each inner exception of an AggregateException) that is a T; null when there is none.
+        /// </summary>
+        public static T FindInnerException<T>(this Exception exception) where T : Exception
+        {
+            if (exception == null)
+            {
+                return null;
+            }
+
+            if (exception is T found)
+            {
+                return found;
+            }
+
+            if (exception is AggregateException aggregate)
+            {
+                foreach (var inner in aggregate.InnerExceptions)
+                {
+                    var result = inner.FindInnerException<T>();
+                    if (result != null)
+                    {
+                        return result;
+                    }
+                }
+
+                return null;
+            }
+
+            return exception.InnerException.FindInnerException<T>();
+        }
     }
 }

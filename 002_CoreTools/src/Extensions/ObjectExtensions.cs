@@ -36,5 +36,12 @@ namespace Core.Tools.Extensions
 
             return value.Value;
         }
-    }
+    
+        /// <summary>
+        /// Takes a property's value only so that its getter runs (and can throw); the value is not used.
+        /// </summary>
+        public static void ForcePropertyGetter<T>(this T value)
+        {
+        }
+}
 }

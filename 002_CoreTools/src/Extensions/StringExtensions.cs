@@ -68,5 +68,45 @@ namespace Core.Tools.Extensions
         {
             return Path.GetFileNameWithoutExtension(path);
         }
-    }
+    
+        /// <summary>
+        /// The value, or defaultValue when the value is null or empty.
+        /// </summary>
+        public static string ToValueOrDefault(this string value, string defaultValue)
+        {
+            return string.IsNullOrEmpty(value) ? defaultValue : value;
+        }
+
+        public static string RemoveSlashes(this string value)
+        {
+            return value.Replace("/", string.Empty);
+        }
+
+        public static string NullToEmptyString(this string value)
+        {
+            return value ?? string.Empty;
+        }
+
+        /// <summary>
+        /// For logs: every digit is replaced by '*', so ids and numbers do not leak.
+        /// </summary>
+        public static string HideAllDigitsToSecure(this string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            var chars = value.ToCharArray();
+            for (var i = 0; i < chars.Length; i++)
+            {
+                if (char.IsDigit(chars[i]))
+                {
+                    chars[i] = '*';
+                }
+            }
+
+            return new string(chars);
+        }
+}
 }

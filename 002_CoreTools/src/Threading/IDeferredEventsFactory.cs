@@ -17,5 +17,11 @@ namespace Core.Tools.Threading
 
         IDeferredEvent Create(TimeSpan minDelay, int maxScheduledTickCount,
             TimerPriority timerPriority);
+
+        /// <summary>
+        /// Raises on the given kind of thread: Main on the main thread, NotImportant (Background)
+        /// on a thread-pool thread.
+        /// </summary>
+        IDeferredEvent Create(TimeSpan delay, ThreadKind threadKind);
     }
 }

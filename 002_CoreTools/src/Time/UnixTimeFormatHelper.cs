@@ -21,9 +21,17 @@ namespace Core.Tools.Time
             return Epoch.AddSeconds(seconds);
         }
 
-        public static DateTime GetDateTimeFromMilliseconds(long milliseconds)
+        public static DateTime GetDateTimeFromMilliseconds(this long milliseconds)
         {
             return Epoch.AddMilliseconds(milliseconds);
+        }
+
+        /// <summary>
+        /// Null when the value is not set (hasValue false).
+        /// </summary>
+        public static DateTime? GetDateTimeFromMilliseconds(long milliseconds, bool hasValue)
+        {
+            return hasValue ? GetDateTimeFromMilliseconds(milliseconds) : (DateTime?)null;
         }
 
         public static DateTime GetDateTimeFromMinutes(long minutes)

@@ -61,6 +61,19 @@ namespace Core.Tools.Implementation.Threading
 			return new DeferredEvent(minDelay, maxScheduledTickCount, MaxIdleTick, timerPriority, _timerFactory);
 		}
 
+		public IDeferredEvent Create(TimeSpan delay, ThreadKind threadKind)
+		{
+			switch (threadKind)
+			{
+				case ThreadKind.Main:
+					return Create(delay);
+				case ThreadKind.NotImportant:
+					return new ThreadPoolDeferredEvent(delay);
+				default:
+					throw new ArgumentOutOfRangeException(nameof(threadKind), threadKind, null);
+			}
+		}
+
 		#endregion
 	}
 }

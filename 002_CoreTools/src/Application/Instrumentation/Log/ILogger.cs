@@ -27,5 +27,10 @@ namespace Core.Tools.Application.Instrumentation.Log
         void Error(string format, params object[] args);
         void Error(Exception exception, string message);
         void Error(Exception exception);
+
+        /// <summary>
+        /// An error that points to a developer mistake; it is logged at error level.
+        /// </summary>
+        void DevError(string message) => Error(message);
     }
 }

@@ -42,22 +42,22 @@ namespace Core.Tools.Application.Instrumentation.Log
             }
         }
 
-        public static ILogger GetClassLogger(string name)
+        public static ILogger GetClassLogger(string className)
         {
             var strategy = _loggerCreationStrategy;
             if (strategy != null)
             {
-                return strategy.GetLoggerWithName(name);
+                return strategy.GetLoggerWithName(className);
             }
 
             lock (_lock)
             {
                 if (_loggerCreationStrategy != null)
                 {
-                    return _loggerCreationStrategy.GetLoggerWithName(name);
+                    return _loggerCreationStrategy.GetLoggerWithName(className);
                 }
 
-                var logger = new RelayLogger(name);
+                var logger = new RelayLogger(className);
                 _pendingLoggers.Add(new WeakReference(logger));
                 return logger;
             }

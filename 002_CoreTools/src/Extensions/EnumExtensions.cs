@@ -1,0 +1,15 @@
+using System;
+
+namespace Core.Tools.Extensions
+{
+    public static class EnumExtensions
+    {
+        /// <summary>
+        /// All declared values of the enum, in the order of their numeric values.
+        /// </summary>
+        public static T[] GetValues<T>() where T : struct, Enum
+        {
+            return Enum.GetValues<T>();
+        }
+    }
+}
