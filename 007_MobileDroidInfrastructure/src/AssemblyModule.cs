@@ -7,6 +7,7 @@ using Mobile.Droid.Infrastructure.Application;
 using Mobile.Droid.Infrastructure.Bootstrapper;
 using Mobile.Droid.Infrastructure.Connection;
 using Mobile.Droid.Infrastructure.CallbacksExtensions;
+using Mobile.Droid.Infrastructure.Chat.Attachments;
 using Mobile.Droid.Infrastructure.Navigation;
 using Mobile.Droid.Infrastructure.Html;
 using Mobile.Droid.Infrastructure.Localization;
@@ -22,6 +23,7 @@ using Mobile.Droid.ViewModels.Navigation.BackStack;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Infrastructure.Analytic.Monitors;
 using Mobile.Infrastructure.Bootstrapper;
+using Mobile.Infrastructure.Chat.Attachments;
 using Mobile.Infrastructure.Server.Connections;
 using Mobile.Infrastructure.Server.Services;
 using Mobile.Infrastructure.Services.UsaResidency;
@@ -93,6 +95,7 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<DroidUsaResidentConfirmationService, IUsaResidentConfirmationService>();
       builder.RegisterSingleInstance<DeviceInfoService, IDeviceInfoService>();
       builder.RegisterSingleInstance<DroidChannelProvider, IChannelProvider>();
+      builder.RegisterSingleInstance<DroidSharedAttachmentUriParser, ISharedAttachmentUriParser>();
     }
   }
 }

@@ -1,6 +1,10 @@
 using Core.Container.Build;
 using Core.Container.Modules;
+using Core.Tools.Callbacks;
+using Mobile.Droid.Infrastructure.ActivityLifecycle;
 using Mobile.Droid.Infrastructure.Application;
+using Mobile.Droid.Infrastructure.Bootstrapper;
+using Mobile.Droid.Infrastructure.CallbacksExtensions;
 using Mobile.Droid.Infrastructure.Services;
 
 namespace Mobile.Droid.Infrastructure
@@ -13,9 +17,13 @@ namespace Mobile.Droid.Infrastructure
   {
     public void RegisterServices(IContainerBuilder builder)
     {
+      // The root container's thread dispatchers take this factory.
+      builder.RegisterSingleInstance<DroidCancelableActionFactory, ICancelableActionFactory>();
       builder.RegisterSingleInstance<ForegroundUIThreadApplicationState, IForegroundUIThreadApplicationState>();
       builder.RegisterSingleInstance<OneTimeOperationSchedulerFactory, IOneTimeOperationSchedulerFactory>();
       builder.RegisterSingleInstance<TrimMemoryStatusService, ITrimMemoryStatusService>();
+      builder.RegisterSingleInstance<MainActivityUIThreadApplicationState, IMainActivityUIThreadApplicationState>();
+      builder.RegisterSingleInstance<LastActivityWasMediaPickerWhenAppWasKilledDetector, ILastActivityWasMediaPickerWhenAppWasKilledDetector>();
     }
   }
 }

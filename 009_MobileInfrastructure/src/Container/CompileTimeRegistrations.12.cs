@@ -53,6 +53,7 @@ using Mobile.ViewModels.Chart.FullScreenChart.Sheet.Magnet;
 using Mobile.Infrastructure.Server.PersistingMechanism.Users;
 using Mobile.Domain.User;
 using Mobile.Infrastructure.Connection;
+using Mobile.ViewModels.Services.Error;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.ErrorScreens;
 using Mobile.ViewModels.Dialogs.SelectLanguageDialog;

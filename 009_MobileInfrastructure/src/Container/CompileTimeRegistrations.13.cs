@@ -150,13 +150,6 @@ namespace Mobile.Infrastructure.Container
 
 		 	if(serviceType.FullName == "Mobile.Infrastructure.Server.Repositories.Bonuses.IBonusRepositoryItemsContainer")
 		 		return CreateRegistrations(typeof(global::Mobile.Infrastructure.Server.Repositories.Bonuses.BonusRepositoryItemsContainer), global::Core.Container.Attributes.InstanceKind.Transient, global::Core.Container.Build.Owned.Container,new [] {typeof(global::Mobile.Infrastructure.Server.Repositories.Bonuses.IBonusRepositoryItemsContainer)});
-
-		 	// The lookup key is the interface, yet the concrete ElronexResetPasswordViewModel is
-		 	// listed as a service too. Code holding either type can share the one instance kept
-		 	// for the graph. The CId and Elronex segments must match the real namespace exactly,
-		 	// including case.
-		 	if(serviceType.FullName == "Mobile.ViewModels.CId.Elronex.IElronexResetPasswordViewModel")
-		 		return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Elronex.ElronexResetPasswordViewModel), global::Core.Container.Attributes.InstanceKind.SingleInstancePerTheGraph, global::Core.Container.Build.Owned.TheGraph,new [] {typeof(global::Mobile.ViewModels.CId.Elronex.IElronexResetPasswordViewModel), typeof(global::Mobile.ViewModels.CId.Elronex.ElronexResetPasswordViewModel)});
 			return EmptyArray;
 		}
 

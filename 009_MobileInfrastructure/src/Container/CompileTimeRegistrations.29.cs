@@ -5,6 +5,7 @@ using Mobile.Infrastructure.Account;
 using Mobile.Infrastructure.Blotter.Bootstrapper;
 using Mobile.Infrastructure.Blotter.Items;
 using Mobile.Infrastructure.Blotter.Translators;
+using Mobile.Infrastructure.CId;
 using Mobile.Infrastructure.Instrumentation;
 using Mobile.Infrastructure.Instrumentation.IntelligenceLogging;
 using Mobile.Infrastructure.Repositories.Copy.StrategyProviders.Statistic;

@@ -21,6 +21,7 @@ using Mobile.Domain.Tutorial.StateMachine.TutorialStates.ListOfSymbols;
 using Mobile.Infrastructure.Analytic.Monitors.CampaignData;
 using Mobile.Infrastructure.Application;
 using Mobile.Infrastructure.CId;
+using Mobile.Infrastructure.Connection;
 using Mobile.Infrastructure.Connection.BestProxy;
 using Mobile.Infrastructure.Connection.Trade;
 using Mobile.Infrastructure.Pushes.Messages;
@@ -354,7 +355,7 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(SellTradeButtonTutorialState), InstanceKind.InjectionParameter, Owned.Shared, new Type[] { typeof(ISellTradeButtonTutorialState) });
 			}
-			else if (serviceType.FullName == "Mobile.Infrastructure.Connection.Trade.IConnectionTumblerSwitch")
+			else if (serviceType.FullName == "Mobile.Infrastructure.Connection.IConnectionTumblerSwitch")
 			{
 				// Registered as a Singleton, so every consumer sees the same switch instance and
 				// its state.

@@ -63,6 +63,7 @@ using Mobile.Infrastructure.Services.Time;
 using Mobile.Infrastructure.Tutorial;
 using Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.TradeButtons;
 using Mobile.AlgoModel.Chart;
+using Mobile.AlgoModel.Indicators;
 using Mobile.AlgoModel.Metadata;
 using Mobile.Domain.Trading;
 using System;

@@ -58,6 +58,13 @@ namespace Mobile.Infrastructure.Container
 		/// </summary>
 		private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations80(Type serviceType)
 		{
+
+		 	// The lookup key is the interface, yet the concrete ElronexResetPasswordViewModel is
+		 	// listed as a service too. Code holding either type can share the one instance kept
+		 	// for the graph. The CId and Elronex segments must match the real namespace exactly,
+		 	// including case.
+		 	if(serviceType.FullName == "Mobile.ViewModels.CId.Elronex.IElronexResetPasswordViewModel")
+		 		return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Elronex.ElronexResetPasswordViewModel), global::Core.Container.Attributes.InstanceKind.SingleInstancePerTheGraph, global::Core.Container.Build.Owned.TheGraph,new [] {typeof(global::Mobile.ViewModels.CId.Elronex.IElronexResetPasswordViewModel), typeof(global::Mobile.ViewModels.CId.Elronex.ElronexResetPasswordViewModel)});
 			if (serviceType.FullName == "Mobile.Infrastructure.Chart.IChartJsonLoader")
 			{
 				return CreateRegistrations(typeof(global::Mobile.Infrastructure.Chart.ChartJsonLoader), Core.Container.Attributes.InstanceKind.NotAnInstance, Core.Container.Build.Owned.InternallyControlled, new [] { typeof(global::Mobile.Infrastructure.Chart.IChartJsonLoader),  });

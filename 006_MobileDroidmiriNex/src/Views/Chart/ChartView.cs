@@ -208,8 +208,8 @@ namespace Mobile.Droid.miriNex.Views.Chart
         }
 
         /// <summary>
-        /// Sets the recycler's header and items directly before bindings exist, then reports
-        /// Partial so the rest is bound in CreateBindings.
+        /// Sets the recycler's header and items directly before bindings exist, then delays
+        /// the rest, which is bound in CreateBindings.
         /// </summary>
         public override BindMode Prebind(IChartViewModel viewModel)
         {
@@ -217,7 +217,7 @@ namespace Mobile.Droid.miriNex.Views.Chart
             PanelsRecyclerView.HeaderDataContext = viewModel.PanelsCollectionViewModel.MainPanelViewModel;
             PanelsRecyclerView.ItemsSource = viewModel.PanelsCollectionViewModel.IndicatorPanels;
 
-            return BindMode.Partial;
+            return BindMode.Delayed;
         }
 
         protected override void CreateBindings(BindingDescriptionSet<ChartView, IChartViewModel> bindingSet)

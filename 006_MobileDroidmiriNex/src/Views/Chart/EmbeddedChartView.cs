@@ -47,8 +47,8 @@ namespace Mobile.Droid.miriNex.Views.Chart
             // has its view model when binding starts.
             MainPanelView.DataContext = viewModel.PanelsCollectionViewModel.MainPanelViewModel;
 
-            // Bindings are made in Prebind mode BeforeSuspend.
-            return BindMode.BeforeSuspend;
+            // The bindings follow, delayed.
+            return BindMode.Delayed;
         }
 
         protected override void CreateBindings(BindingDescriptionSet<EmbeddedChartView, IChartViewModel> bindingSet)

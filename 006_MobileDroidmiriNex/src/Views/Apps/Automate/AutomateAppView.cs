@@ -228,14 +228,14 @@ namespace Mobile.Droid.miriNex.Views.Apps.Automate
         }
         
         /// <summary>
-        /// Sets the help button state before binding so it does not flicker; Merge keeps the base
-        /// bindings.
+        /// Sets the help button state before binding so it does not flicker; the bindings
+        /// follow, delayed.
         /// </summary>
         public override BindMode Prebind(IAutomateAppViewModel viewModel)
         {
             HelpButtonView.Visibility = viewModel.IsHelpEnable.ToViewState();
 
-            return BindMode.Merge;
+            return BindMode.Delayed;
         }
 
         private FrameLayout WebViewContainer => FindViewById<FrameLayout>(Resource.Id.WebViewContainer);

@@ -275,7 +275,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 
         CrosshairToolPanelView.DataContext = viewModel.CrosshairToolPanelViewModel;
 
-        return BindMode.OneWay;
+        return BindMode.Delayed;
     }
 
     protected override void CreateBindings(BindingDescriptionSet<MainPanelView, IMainPanelViewModel> bindingSet)

@@ -20,7 +20,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Charts
 
         protected override int LayoutId => Resource.Layout.ChartsTabView;
 
-        public override InflatePriority InflatePriority => InflatePriority.SessionEnded;
+        public override InflatePriority InflatePriority => InflatePriority.Low;
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<ChartsTabViewModel>, ChartsTabViewModel> bindingSet)
         {

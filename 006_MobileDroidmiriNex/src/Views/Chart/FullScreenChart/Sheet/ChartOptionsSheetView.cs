@@ -36,7 +36,7 @@ public sealed class ChartOptionsSheetView : BindableConstraintView<ChartOptionsS
 	private ImageView Page1Indicator => FindViewById<ImageView>(Resource.Id.chart_options_view_page_1_indicator);
 	private ImageView Page2Indicator => FindViewById<ImageView>(Resource.Id.chart_options_view_page_2_indicator);
 	
-	public override InflatePriority InflatePriority => InflatePriority.Medium;
+	public override InflatePriority InflatePriority => InflatePriority.Normal;
 	
 	protected override int LayoutId => Resource.Layout.ChartOptionsSheetView;
 	
