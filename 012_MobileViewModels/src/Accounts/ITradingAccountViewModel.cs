@@ -12,7 +12,8 @@ namespace Mobile.ViewModels.Accounts
     /// </summary>
     public interface ITradingAccountViewModel :
             IViewModelWithValidation,
-            ITradingAccountItemViewModel
+            ITradingAccountItemViewModel,
+            System.ComponentModel.INotifyPropertyChanged
     {
         string Title { get; }
         string Subtitle { get; }

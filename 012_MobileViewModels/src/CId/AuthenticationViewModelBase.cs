@@ -6,6 +6,7 @@ namespace Mobile.ViewModels.CId
     using Core.Tools.Cancellation;
     using Core.Tools.Extensions;
     using Domain.Application.Configuration;
+    using Domain.CId;
     using Domain.CId.Authentication;
     using Domain.Connection;
     using Domain.Extensions;

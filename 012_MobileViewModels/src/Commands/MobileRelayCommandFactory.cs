@@ -16,5 +16,10 @@ namespace Mobile.ViewModels.Commands
         {
             return new MobileRelayCommand(execute, canExecute, defaultCanExecuteValueBeforeCalculationInMainThread);
         }
+
+        public IMobileCommand Create(Action execute, bool canExecuteChanged)
+        {
+            return new MobileRelayCommand(execute, null, canExecuteChanged);
+        }
     }
 }

@@ -45,7 +45,7 @@ namespace Mobile.ViewModels.PickerPage
             // preselected item is the field's starting value.
             _selectedItemField = MobileThreadSafeFields.CreateMutable<object>(this, preselectedItem, OnItemSelected);
             
-            ApplyCommand = mobileRelayCommandFactory.Create(Apply, isAsync: true);
+            ApplyCommand = mobileRelayCommandFactory.Create(Apply, true);
         }
 
         public IEnumerable ItemsSource => _itemsCollection;
@@ -56,7 +56,7 @@ namespace Mobile.ViewModels.PickerPage
             set => _selectedItemField.Set(value, nameof(SelectedItem));
         }
 
-        public string AnalyticScreenId => nameof(EmptyInternetIndependentViewModel);
+        public string AnalyticScreenId => nameof(Services.Analytic.AnalyticScreen.EmptyInternetIndependentViewModel);
         public string Title => _titleGetter();
         public bool IsMultipleChoice { get; }
         public INotifyPropertyChanged FooterDataContext { get; }
@@ -124,7 +124,7 @@ namespace Mobile.ViewModels.PickerPage
                 {
                     // The cast throws if SelectedItem is not a TResult. The result is set before
                     // closing, so it is already complete when the close disposes this view model.
-                    _taskCompletionSource.TrySetResult(new DialogResult<TResult>(succeeded: true, result: (TResult)SelectedItem));
+                    _taskCompletionSource.TrySetResult(new DialogResult<TResult>(success: true, value: (TResult)SelectedItem));
                     _navigationService.TryDisposeAndClose(this);
                     return;
                 }

@@ -29,7 +29,7 @@ namespace Mobile.ViewModels.PlatformDeactivatedPage
             _brokerContactInfoProvider = brokerContactInfoProvider;
             BrokerName = buildConfiguration.OriginalBrokerName;
             _initializeOperation = singularAsyncOperationFactory.Create(nameof(PlatformDeactivatedViewModel), InitializeAsync);
-            _contactInformationField = MobileThreadSafeFields.CreateMutable<ContactInformation>(this, null);
+            _contactInformationField = MobileThreadSafeFields.CreateMutable<ContactInformation>(this, (ContactInformation)null);
             // Started last, after the field exists, because InitializeAsync writes
             // ContactInformation through that field.
             _initializeOperation.Start(null);

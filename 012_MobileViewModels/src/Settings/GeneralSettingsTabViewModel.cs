@@ -33,7 +33,7 @@ namespace Mobile.ViewModels.Settings
     /// event subscriptions.
     /// </summary>
     [Export(InstanceKind.New, typeof(IGeneralSettingsTabViewModel))]
-    public sealed class GeneralSettingsTabViewModel : ViewModel, IGeneralSettingsTabViewModel
+    public sealed class GeneralSettingsTabViewModel : ViewModel, IGeneralSettingsTabViewModel, ICurrentCultureChangedListener
     {
         private readonly IActiveStateClockService _activeStateClockService;
         private readonly IApplicationThreeComponentVersionService _applicationVersionService;
@@ -102,7 +102,7 @@ namespace Mobile.ViewModels.Settings
 
             // Every entry is built with isCurrent false. The current language is tracked only
             // through _selectedLanguage.
-            Languages = culturesRepository.SupportedCultures.Select(c => new LanguageViewModel(c, isCurrent: false)).ToArray();
+            Languages = culturesRepository.SupportedCultures.Select(c => new LanguageViewModel(c, isSelected: false)).ToArray();
             // Null when the current culture name matches none of the supported cultures.
             _selectedLanguage = this.CreateMutable(GetCurrentLanguageViewModel(), OnSelectedLanguageChanged);
 

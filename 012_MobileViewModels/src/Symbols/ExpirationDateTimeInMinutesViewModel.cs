@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Symbols
 	/// Shows the futures expiration time shifted to the user's time zone. It updates on symbol
 	/// updates and when the time service becomes ready.
 	/// </summary>
-	public sealed class ExpirationDateTimeInMinutesViewModel : ViewModel, ISymbolFuturesSettingsValueViewModel
+	public sealed class ExpirationDateTimeInMinutesViewModel : ViewModel, ISymbolFuturesSettingsValueViewModel, IUpdatedEventListener
 	{
 		readonly ISymbol _symbol;
 		readonly IUserTimeService _userTimeService;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Symbols
 	/// Shows the futures last-trade time shifted to the user's time zone. Its rules match the
 	/// expiration view model.
 	/// </summary>
-	public sealed class LastTradeDateTimeInMinutesViewModel : ViewModel, ISymbolFuturesSettingsValueViewModel
+	public sealed class LastTradeDateTimeInMinutesViewModel : ViewModel, ISymbolFuturesSettingsValueViewModel, IUpdatedEventListener
 	{
 		readonly ISymbol _symbol;
 		readonly IUserTimeService _userTimeService;

@@ -193,7 +193,7 @@ namespace Mobile.ViewModels.Accounts.Selector
             var selectedAccount = _accounts.FirstOrDefault(x => (x as ILinkedAccountViewModel)?.Account?.TraderLogin == _lastLoggedInUserInformationService.Login) as ILinkedAccountViewModel;
             // Extra logging, only with test tools on, when the user is authenticated and has
             // accounts but the current login is missing from the list.
-            if (TestTools.AreEnabled && selectedAccount == null && _accounts.Count > 0 && _lastLoggedInUserInformationService.Login != null && _connectionManager.Server.State == ServerConnectionState.Authenticated)
+            if (Core.Tools.Instrumentation.TestTools.AreEnabled && selectedAccount == null && _accounts.Count > 0 && _lastLoggedInUserInformationService.Login != null && _connectionManager.Server.State == ServerConnectionState.Authenticated)
             {
                 _logger.Info($"Current account {_lastLoggedInUserInformationService.Login} not found");
                 _logger.Info("Accounts:");

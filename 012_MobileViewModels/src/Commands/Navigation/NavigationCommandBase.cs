@@ -32,6 +32,11 @@ namespace Mobile.ViewModels.Commands.Navigation
             }
         }
 
+        protected INavigationService NavigationService
+        {
+            get { return _navigationService; }
+        }
+
         protected abstract void ExecuteNavigation();
 
         protected override void ExecuteForMainThread()

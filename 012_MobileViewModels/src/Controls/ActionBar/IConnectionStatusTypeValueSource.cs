@@ -1,9 +1,9 @@
 using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Controls.ActionBar
 {
-    public interface IConnectionStatusTypeValueSource : IDisposable
+    public interface IConnectionStatusTypeValueSource : IValueSource<ConnectionStatusType>, IDisposable
     {
-        ConnectionStatusType Value { get; }
     }
 }

@@ -14,7 +14,7 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Controls.BalanceLine
 {
-    public interface IBalanceLineViewModel : IViewModel
+    public interface IBalanceLineViewModel : IViewModel, IDisposable
     {
         IBalancePageViewModel BalancePageViewModel { get; }
 

@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Controls.Base
 	/// <summary>
 	/// [#58379] Base view model class for symbol-based protections.
 	/// </summary>
-	public abstract class SymbolProtectionViewModel : ProtectionViewModel, ISymbolProtectionViewModel
+	public abstract class SymbolProtectionViewModel : ProtectionViewModel, ISymbolProtectionViewModel, IPipsValueProvider
 	{
 		#region Fields
 

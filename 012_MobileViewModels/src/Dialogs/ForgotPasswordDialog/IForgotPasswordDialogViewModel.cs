@@ -3,7 +3,7 @@ using Mobile.ViewModels.Dialogs.Base;
 
 namespace Mobile.ViewModels.Dialogs.ForgotPasswordDialog
 {
-	public interface IForgotPasswordDialogViewModel : ISimpleDialogViewModel
+	public interface IForgotPasswordDialogViewModel : ISimpleDialogViewModel, Services.Navigation.INavigatableViewModelWithParameter<ForgotPasswordDialogViewModelParameters>
 	{
 		string Email { get; set; }
 

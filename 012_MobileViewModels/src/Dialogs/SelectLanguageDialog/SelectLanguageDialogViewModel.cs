@@ -42,7 +42,7 @@ namespace Mobile.ViewModels.Dialogs.SelectLanguageDialog
             Languages = _uiThreadCollection;
             // The initial index is the currently selected language. The callback runs on each
             // change, so picking a row is what applies the culture.
-            _selectedLanguageIndex = MobileThreadSafeFields.CreateMutable(this,
+            _selectedLanguageIndex = MobileThreadSafeFields.CreateMutable<int?>(this,
                 _languageViewModels.IndexOf(x => x.IsSelected),
                 selectedIndex => SetSelectedLanguageAndClose(currentCultureService, selectedIndex));
         }

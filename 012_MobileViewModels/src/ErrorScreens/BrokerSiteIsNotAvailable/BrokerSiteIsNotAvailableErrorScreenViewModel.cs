@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.ErrorScreens.BrokerSiteIsNotAvailable
             _initializeOperation = singularAsyncOperationFactory.Create(nameof(BrokerSiteIsNotAvailableErrorScreenViewModel), InitializeAsync);
             // Contact information starts as null and stays null until the load finishes, so the
             // view must handle an empty contact block.
-            _contactInformationField = MobileThreadSafeFields.CreateMutable<ContactInformation>(this, null);
+            _contactInformationField = MobileThreadSafeFields.CreateMutable<ContactInformation>(this, (ContactInformation)null);
 
             // The load starts in the constructor, so contacts appear while the page is already
             // showing.

@@ -79,7 +79,7 @@ namespace Mobile.ViewModels.Services.Dialogs
                 cancelButton,
                 _navigationService,
                 _asyncMobileRelayCommandFactory,
-                isLockingNavigation: false);
+                navigationLockedButCommandsShouldWork: false);
 
             _navigationService.Push(dialogViewModel);
 
@@ -111,7 +111,7 @@ namespace Mobile.ViewModels.Services.Dialogs
                 cancelButton,
                 _navigationService,
                 _asyncMobileRelayCommandFactory,
-                isLockingNavigation: true);
+                navigationLockedButCommandsShouldWork: true);
 
             _navigationService.Push(dialogViewModel);
 

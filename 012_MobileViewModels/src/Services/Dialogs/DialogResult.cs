@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Services.Dialogs
     /// </summary>
     public class DialogResult<T> : DialogResult
     {
-        public DialogResult(bool success, T value) : base(success)
+        public DialogResult(bool success, T value = default) : base(success)
         {
             Value = value;
         }

@@ -53,10 +53,10 @@ namespace Mobile.ViewModels.Services.Navigation
         {
             var taskCompletionSource = new TaskCompletionSource<DialogResult<bool>>();
             taskCompletionSource.SetResult(await _dialogService.ShowConfirmationAsync(
-                header: MobileStrings.ExitApplication,
-                message: MobileStrings.AreYouSureYouWantToExitApplication,
-                okButtonText: MobileStrings.Yes,
-                cancelButtonText: MobileStrings.No,
+                title: MobileStrings.ExitApplication,
+                content: MobileStrings.AreYouSureYouWantToExitApplication,
+                okButton: MobileStrings.Yes,
+                cancelButton: MobileStrings.No,
                 cancellationToken: PublicCancellationToken.None));
             var result = await taskCompletionSource.Task;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using Mobile.ViewModels.Apps.Menu;
 using Mobile.ViewModels.Apps.Menu.Items;
 
 namespace Mobile.ViewModels.Services.Navigation

@@ -1,7 +1,7 @@
 
 namespace Mobile.ViewModels.Settings.Alerts
 {
-    public interface IDailyAccountStatusAlertViewModel
+    public interface IDailyAccountStatusAlertViewModel : IEmailAlertViewModel
     {
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.ViewModels.Settings.Alerts
 {
-    public interface IEmailStatementSettingViewModel : IDisposable
+    public interface IEmailStatementSettingViewModel : IEmailAlertViewModel
     {
         string Subtitle { get; }
         string Title { get; }

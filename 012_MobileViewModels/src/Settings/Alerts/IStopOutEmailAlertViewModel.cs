@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.ViewModels.Settings.Alerts
 {
-    public interface IStopOutEmailAlertViewModel : IDisposable
+    public interface IStopOutEmailAlertViewModel : IEmailAlertViewModel
     {
     }
 }

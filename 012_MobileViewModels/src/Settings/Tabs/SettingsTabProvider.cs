@@ -21,7 +21,7 @@ using Mobile.ViewModels.Extensions;
 namespace Mobile.ViewModels.Settings.Tabs
 {
     [Export(InstanceKind.Transient, typeof(ISettingsTabProvider))]
-    public class SettingsTabProvider : ReadyStatusProviderBase, ISettingsTabProvider
+    public class SettingsTabProvider : ReadyStatusProviderBase, ISettingsTabProvider, ICurrentCultureChangedListener
     {
         private readonly ITradingAccountSwitchedEventSource _accountSwitchedEventSource;
         private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

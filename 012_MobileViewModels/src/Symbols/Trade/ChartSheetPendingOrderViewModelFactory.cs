@@ -10,7 +10,6 @@ namespace Mobile.ViewModels.Symbols.Trade
     using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
     using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
     using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
-    using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes.Prices;
     using Mobile.ViewModels.Chart.FullScreenChart;
     using Mobile.ViewModels.Chart.Tablet;
     using Mobile.ViewModels.Commands;

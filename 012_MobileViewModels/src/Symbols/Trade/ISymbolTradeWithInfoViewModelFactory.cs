@@ -5,7 +5,6 @@ using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Context;
 using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Accounts;
-using Mobile.ViewModels.Apps.BottomTabs.Market.Instrumentation;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
 using Mobile.ViewModels.Chart.FullScreenChart;

@@ -12,17 +12,11 @@ using Mobile.Domain.Trade;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading;
 using Mobile.ViewModels.Accounts;
-using Mobile.ViewModels.Apps.BottomTabs.Favorites.Instrumentation;
-using Mobile.ViewModels.Apps.BottomTabs.Market.Chart;
-using Mobile.ViewModels.Apps.BottomTabs.Market.Instrumentation;
 using Mobile.ViewModels.Apps.TradeApp.Orders;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence;
 using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
-using Mobile.ViewModels.Apps.TradeApp.Orders.Instrumentation;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
-using Mobile.ViewModels.Apps.TradeApp.Orders.StopLimitRanges;
-using Mobile.ViewModels.Apps.TradeApp.Orders.Trailing;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Commands;
@@ -128,9 +122,9 @@ namespace Mobile.ViewModels.Symbols.Trade
 
             // The market entry is shown from construction, before Activate runs.
             _showMarketOrder = MobileThreadSafeFields.CreateMutable(this, true);
-            _limitOrderSelected = MobileThreadSafeFields.CreateMutable(this);
-            _stopOrderSelected = MobileThreadSafeFields.CreateMutable(this);
-            _stopLimitOrderSelected = MobileThreadSafeFields.CreateMutable(this);
+            _limitOrderSelected = MobileThreadSafeFields.CreateMutable<bool>(this);
+            _stopOrderSelected = MobileThreadSafeFields.CreateMutable<bool>(this);
+            _stopLimitOrderSelected = MobileThreadSafeFields.CreateMutable<bool>(this);
 
             MarketOrderCommand = mobileRelayCommandFactory.Create(SwitchToMarketOrder);
             LimitOrderCommand = mobileRelayCommandFactory.Create(SwitchToLimitOrder);

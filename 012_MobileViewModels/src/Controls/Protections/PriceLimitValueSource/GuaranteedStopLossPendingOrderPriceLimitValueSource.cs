@@ -22,6 +22,33 @@ namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
         private readonly ISymbolContext _symbolContext;
         private readonly IContext<TradeSide> _tradeSideContext;
 
+        public GuaranteedStopLossPendingOrderPriceLimitValueSource(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext, IEntryPriceContext entryPriceContext,
+            IValueSourcePerDependency<decimal?> priceDistanceValueSource)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _entryPriceContext = entryPriceContext;
+            _priceDistanceValueSource = priceDistanceValueSource;
+
+            _symbolContext.ValueChanged += Invalidate;
+            _symbolContext.Updated += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+            _entryPriceContext.ValueChanged += Invalidate;
+            _priceDistanceValueSource.Invalidated += Invalidate;
+        }
+
+        /// <summary>Also disposes the distance source, which this source owns.</summary>
+        public override void Dispose()
+        {
+            _symbolContext.ValueChanged -= Invalidate;
+            _symbolContext.Updated -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _entryPriceContext.ValueChanged -= Invalidate;
+            _priceDistanceValueSource.Invalidated -= Invalidate;
+            _priceDistanceValueSource.Dispose();
+            base.Dispose();
+        }
+
         protected override decimal CalculateValue()
         {
             // The entry price is turned into a quote with the symbol's digits; it stays null when

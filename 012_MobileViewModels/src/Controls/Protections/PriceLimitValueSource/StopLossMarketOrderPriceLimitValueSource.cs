@@ -20,6 +20,37 @@ namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
         private readonly ISymbolContext _symbolContext;
         private readonly IContext<TradeSide> _tradeSideContext;
 
+        public StopLossMarketOrderPriceLimitValueSource(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext,
+            IValueSourcePerDependency<decimal?> priceDistanceValueSource)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _priceDistanceValueSource = priceDistanceValueSource;
+
+            _symbolContext.ValueChanged += Invalidate;
+            _symbolContext.Updated += Invalidate;
+            _symbolContext.QuotesChanged += OnQuotesChanged;
+            _tradeSideContext.ValueChanged += Invalidate;
+            _priceDistanceValueSource.Invalidated += Invalidate;
+        }
+
+        void OnQuotesChanged(QuoteType quoteType)
+        {
+            Invalidate();
+        }
+
+        /// <summary>Also disposes the distance source, which this source owns.</summary>
+        public override void Dispose()
+        {
+            _symbolContext.ValueChanged -= Invalidate;
+            _symbolContext.Updated -= Invalidate;
+            _symbolContext.QuotesChanged -= OnQuotesChanged;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _priceDistanceValueSource.Invalidated -= Invalidate;
+            _priceDistanceValueSource.Dispose();
+            base.Dispose();
+        }
+
         protected override decimal CalculateValue()
         {
             var tradeSide = _tradeSideContext.Value;

@@ -1,6 +1,7 @@
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.System;
+using Mobile.ViewModels.Controls.ColorPicker;
 using Mobile.ViewModels.Dialogs.ColorPicker.Mode;
 using Mobile.ViewModels.Services.Navigation;
 

@@ -1,7 +1,7 @@
 namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.ActivateAccount
 {
 
-    public interface IFluidOnBoardingActivateAccountKycAttentionViewModel
+    public interface IFluidOnBoardingActivateAccountKycAttentionViewModel : IFluidOnBoardingItemViewModel
     {
         FluidOnBoardingColor? Color { get; }
     }

@@ -1,7 +1,7 @@
 namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.ActivateAccount
 {
 
-    public interface IFluidOnBoardingActivateAccountViewModel
+    public interface IFluidOnBoardingActivateAccountViewModel : IFluidOnBoardingItemViewModel
     {
         FluidOnBoardingColor? Color { get; }
     }

@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.AppleHiddenEmailForbidde
     using Core.Binding.Core;
     using Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure;
 
-    public interface IAppleHiddenEmailViewModel : IDisposable
+    public interface IAppleHiddenEmailViewModel : IFluidOnBoardingItemViewModel
     {
         IMobileCommand TryToExecuteOnBoardingCommand { get; }
         IMobileCommand HideOnBoardingCommand { get; }

@@ -4,7 +4,7 @@ using System;
 
 namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.DepositNow
 {
-    public interface IFluidOnBoardingDepositNowViewModel : IDisposable
+    public interface IFluidOnBoardingDepositNowViewModel : IFluidOnBoardingItemViewModel
     {
         IMobileCommand TryToExecuteOnBoardingCommand { get; }
         IMobileCommand HideOnBoardingCommand { get; }

@@ -4,7 +4,7 @@ using System;
 
 namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.OAuthRibbonRule
 {
-    public interface IFluidOnBoardingOAuthRibbonRuleViewModel : IDisposable
+    public interface IFluidOnBoardingOAuthRibbonRuleViewModel : IFluidOnBoardingItemViewModel
     {
         IMobileCommand TryToExecuteOnBoardingCommand { get; }
         IMobileCommand HideOnBoardingCommand { get; }

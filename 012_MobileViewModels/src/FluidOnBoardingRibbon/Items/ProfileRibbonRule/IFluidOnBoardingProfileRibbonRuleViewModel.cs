@@ -4,7 +4,7 @@ using System;
 
 namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.ProfileRibbonRule
 {
-    public interface IFluidOnBoardingProfileRibbonRuleViewModel : IDisposable
+    public interface IFluidOnBoardingProfileRibbonRuleViewModel : IFluidOnBoardingItemViewModel
     {
         IMobileCommand TryToExecuteOnBoardingCommand { get; }
         IMobileCommand HideOnBoardingCommand { get; }

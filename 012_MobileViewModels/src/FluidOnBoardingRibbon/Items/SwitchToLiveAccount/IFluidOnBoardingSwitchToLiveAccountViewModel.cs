@@ -4,7 +4,7 @@ using System;
 
 namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.SwitchToLiveAccount
 {
-    public interface IFluidOnBoardingSwitchToLiveAccountViewModel : IDisposable
+    public interface IFluidOnBoardingSwitchToLiveAccountViewModel : IFluidOnBoardingItemViewModel
     {
         IMobileCommand TryToExecuteOnBoardingCommand { get; }
         IMobileCommand HideOnBoardingCommand { get; }

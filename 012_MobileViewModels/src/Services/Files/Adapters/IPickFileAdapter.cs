@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Services.Files.Adapters
 {
-    public interface IPickFileAdapter
+    public interface IPickFileAdapter : IFileAdapter
     {
         bool IsAvailable { get; }
         Task<IFile> GetAsync(IPublicCancellationToken publicCancellationToken);

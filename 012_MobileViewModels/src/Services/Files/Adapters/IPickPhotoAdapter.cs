@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Services.Files.Adapters
 {
-    public interface IPickPhotoAdapter
+    public interface IPickPhotoAdapter : IFileAdapter
     {
         bool IsAvailable { get; }
         Task<IFile> GetAsync(IPublicCancellationToken publicCancellationToken);

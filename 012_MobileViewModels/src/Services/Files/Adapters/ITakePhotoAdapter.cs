@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Services.Files.Adapters
 {
-    public interface ITakePhotoAdapter
+    public interface ITakePhotoAdapter : IFileAdapter
     {
         bool IsAvailable { get; }
         Task<IFile> GetAsync(IPublicCancellationToken publicCancellationToken);

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Services.Files.Compressors
 {
-    public interface IDummyFileCompressor
+    public interface IDummyFileCompressor : IFileCompressor
     {
         Task<IFile> CompressAsync(IFile file);
     }

@@ -1,8 +1,9 @@
+using Mobile.Domain.ValueSources;
 using System;
 
 namespace Mobile.ViewModels.Symbols.Info.Providers.Positions
 {
-    public interface IPositionsCountWithVolumeValueSource : IDisposable
+    public interface IPositionsCountWithVolumeValueSource : IValueSourcePerDependency<string>
     {
         void OnCollectionChanged();
     }

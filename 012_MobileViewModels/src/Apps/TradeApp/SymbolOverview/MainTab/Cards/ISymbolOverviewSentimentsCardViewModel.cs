@@ -1,4 +1,3 @@
-using Mobile.Domain.Symbols.Sentiment;
 using Mobile.ViewModels.Symbols.Info;
 using System.ComponentModel;
 

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Charts
+{
+    public interface IChartsTabViewModelToolbarItemsProvider : ITabViewModelToolbarItemsProvider
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Base
+{
+    /// <summary>A page that stays open when the CId connection is lost.</summary>
+    public interface ICidConnectionIndependentPageViewModel
+    {
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using Core.Tools.Extensions;
+using Mobile.ViewModels.Kyc.Properties.State;
+
+namespace Mobile.ViewModels.Kyc.Sections.State
+{
+    /// <summary>
+    /// One state for a section: Error over Warning over Completed; Draft while a property is blank.
+    /// </summary>
+    public class AggregatedSectionStateCalculator : IAggregatedSectionStateCalculator
+    {
+        private readonly ISectionStateCalculator _sectionStateCalculator;
+        private SectionState _state;
+
+        public AggregatedSectionStateCalculator(ISectionStateCalculator sectionStateCalculator)
+        {
+            _sectionStateCalculator = sectionStateCalculator;
+            _sectionStateCalculator.IsCompletedChanged += Update;
+            _sectionStateCalculator.HasErrorsChanged += Update;
+            _sectionStateCalculator.HasWarningsChanged += Update;
+            _state = Calculate();
+        }
+
+        public SectionState State => _state;
+
+        public event Action StateChanged;
+
+        public void AddStateProvider(IPropertyStateProvider stateProvider)
+        {
+            _sectionStateCalculator.AddStateProvider(stateProvider);
+        }
+
+        public void RemoveStateProvider(IPropertyStateProvider stateProvider)
+        {
+            _sectionStateCalculator.RemoveStateProvider(stateProvider);
+        }
+
+        public void Reset()
+        {
+            _sectionStateCalculator.Reset();
+        }
+
+        private SectionState Calculate()
+        {
+            if (_sectionStateCalculator.HasErrors)
+            {
+                return SectionState.Error;
+            }
+
+            if (_sectionStateCalculator.HasWarnings)
+            {
+                return SectionState.Warning;
+            }
+
+            return _sectionStateCalculator.IsCompleted ? SectionState.Completed : SectionState.Draft;
+        }
+
+        private void Update()
+        {
+            var state = Calculate();
+            if (state == _state)
+            {
+                return;
+            }
+
+            _state = state;
+            StateChanged.Raise();
+        }
+
+        public void Dispose()
+        {
+            _sectionStateCalculator.IsCompletedChanged -= Update;
+            _sectionStateCalculator.HasErrorsChanged -= Update;
+            _sectionStateCalculator.HasWarningsChanged -= Update;
+            _sectionStateCalculator.Dispose();
+        }
+    }
+}
