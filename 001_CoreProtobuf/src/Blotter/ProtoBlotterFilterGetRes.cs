@@ -19,7 +19,16 @@ namespace Core.Protobuf.Blotter
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoBlotterPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"filter")]
+        public ProtoBlotterFilter Filter { get; set; }
+        public bool ShouldSerializeFilter() => Filter != null;
+        public void ResetFilter() => Filter = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Filter, nameof(Filter));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -6,8 +6,8 @@ using ProtoBuf;
 namespace Core.Protobuf.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("Description:{Description}")]
-    public partial class ProtoErrorRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    [DebuggerDisplay("Description:{Description};ErrorCode:{ErrorCode}")]
+    public partial class ProtoErrorRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IErrorResponse
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -25,9 +25,13 @@ namespace Core.Protobuf.Common
         public bool ShouldSerializeDescription() => Description != null;
         public void ResetDescription() => Description = null;
 
+        [ProtoMember(3, Name = @"errorCode", IsRequired = true)]
+        public string ErrorCode { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
+                .Property(ErrorCode, nameof(ErrorCode))
                 .Property(Description, nameof(Description));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using ProtoBuf;
 using Core.Protobuf.Common;
 
@@ -19,7 +20,14 @@ namespace Core.Protobuf.Social
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoSocialPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"access")]
+        public List<ProtoSLAlgoAccess> Access { get; } = new List<ProtoSLAlgoAccess>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(Access, nameof(Access));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -19,7 +19,14 @@ namespace Core.Protobuf.Social
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoSocialPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"key", IsRequired = true)]
+        public string Key { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .SecureProperty(Key, nameof(Key));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using ProtoBuf;
 using Core.Protobuf.Common;
 
@@ -19,7 +20,14 @@ namespace Core.Protobuf.Social
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoSocialPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"algoInfo")]
+        public List<ProtoSLAlgoInfo> AlgoInfo { get; } = new List<ProtoSLAlgoInfo>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(AlgoInfo, nameof(AlgoInfo));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

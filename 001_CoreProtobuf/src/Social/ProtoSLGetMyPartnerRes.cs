@@ -19,7 +19,28 @@ namespace Core.Protobuf.Social
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoSocialPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"nickname")]
+        public string Nickname { get; set; }
+        public bool ShouldSerializeNickname() => Nickname != null;
+        public void ResetNickname() => Nickname = null;
+
+        [ProtoMember(3, Name = @"brokerReferralLink")]
+        public string BrokerReferralLink { get; set; }
+        public bool ShouldSerializeBrokerReferralLink() => BrokerReferralLink != null;
+        public void ResetBrokerReferralLink() => BrokerReferralLink = null;
+
+        [ProtoMember(4, Name = @"settings")]
+        public ProtoSLPartnerSettings Settings { get; set; }
+        public bool ShouldSerializeSettings() => Settings != null;
+        public void ResetSettings() => Settings = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Nickname, nameof(Nickname))
+                .Property(BrokerReferralLink, nameof(BrokerReferralLink))
+                .Property(Settings, nameof(Settings));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

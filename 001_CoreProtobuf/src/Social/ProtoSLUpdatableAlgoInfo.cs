@@ -14,7 +14,7 @@ namespace Core.Protobuf.Social
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
         [ProtoMember(1, Name = @"algorithmId", IsRequired = true)]
-        public double AlgorithmId { get; set; }
+        public long AlgorithmId { get; set; }
 
         [ProtoMember(2, Name = @"type", IsRequired = true)]
         public ProtoSLAlgoType Type { get; set; } = ProtoSLAlgoType.BOT;
@@ -40,6 +40,12 @@ namespace Core.Protobuf.Social
         [ProtoMember(7, Name = @"protectedForUser", IsRequired = true)]
         public bool ProtectedForUser { get; set; }
 
+        [ProtoMember(8, Name = @"availableForInvitees")]
+        public bool AvailableForInvitees { get => __pbn__AvailableForInvitees.GetValueOrDefault(); set => __pbn__AvailableForInvitees = value; }
+        public bool ShouldSerializeAvailableForInvitees() => __pbn__AvailableForInvitees != null;
+        public void ResetAvailableForInvitees() => __pbn__AvailableForInvitees = null;
+        private bool? __pbn__AvailableForInvitees;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -49,7 +55,8 @@ namespace Core.Protobuf.Social
                 .Property(ProtectedForUser, nameof(ProtectedForUser))
                 .Property(Title, nameof(Title))
                 .Property(Type, nameof(Type))
-                .Property(WithSourceCode, nameof(WithSourceCode));
+                .Property(WithSourceCode, nameof(WithSourceCode))
+                .Property(AvailableForInvitees, ShouldSerializeAvailableForInvitees(), nameof(AvailableForInvitees));
         }
     }
 }

@@ -2,7 +2,34 @@ using System;
 
 namespace Mobile.Domain.Geometry
 {
-    public class PixelCoordinates
+    /// <summary>
+    /// A point on the screen, in pixels.
+    /// </summary>
+    public readonly struct PixelCoordinates
     {
+        public PixelCoordinates(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public double X { get; }
+
+        public double Y { get; }
+
+        public static PixelCoordinates operator +(PixelCoordinates coordinates, PixelDelta delta)
+        {
+            return new PixelCoordinates(coordinates.X + delta.X, coordinates.Y + delta.Y);
+        }
+
+        public static PixelDelta operator -(PixelCoordinates end, PixelCoordinates start)
+        {
+            return new PixelDelta(end.X - start.X, end.Y - start.Y);
+        }
+
+        public override string ToString()
+        {
+            return $"({X}, {Y})";
+        }
     }
 }

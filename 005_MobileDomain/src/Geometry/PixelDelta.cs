@@ -2,7 +2,19 @@ using System;
 
 namespace Mobile.Domain.Geometry
 {
-    public class PixelDelta
+    /// <summary>
+    /// A shift on the screen, in pixels.
+    /// </summary>
+    public readonly struct PixelDelta
     {
+        public PixelDelta(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public double X { get; }
+
+        public double Y { get; }
     }
 }

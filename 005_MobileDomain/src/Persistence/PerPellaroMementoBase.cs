@@ -1,8 +1,15 @@
 using System;
+using System.Collections.Generic;
 
 namespace Mobile.Domain.Persistence
 {
-    public class PerPellaroMementoBase<T>
+    /// <summary>
+    /// One memento per CId user, keyed by user id, plus the one used while nobody is logged in.
+    /// </summary>
+    public class PerPellaroMementoBase<T> where T : class
     {
+        public Dictionary<long, T> Items { get; set; } = new Dictionary<long, T>();
+
+        public T DefaultItem { get; set; }
     }
 }

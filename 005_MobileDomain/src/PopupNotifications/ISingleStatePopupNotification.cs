@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.PopupNotifications
 {
-    public interface ISingleStatePopupNotification
+    public interface ISingleStatePopupNotification : IPopupNotification
     {
     }
 }

@@ -2,7 +2,15 @@ using System;
 
 namespace Mobile.Domain.PopupNotifications
 {
-    public class SingleStatePopupNotificationBase
+    /// <summary>
+    /// A notification whose state is fixed when it is created.
+    /// </summary>
+    public abstract class SingleStatePopupNotificationBase : PopupNotificationBase, ISingleStatePopupNotification
     {
+        protected SingleStatePopupNotificationBase(IPopupNotificationService popupNotificationService,
+            PopupNotificationState state) : base(popupNotificationService)
+        {
+            State = state;
+        }
     }
 }

@@ -9,11 +9,6 @@ namespace Mobile.Domain.Protection
     {
         void Scroll(double? price);
 
-        bool HasProtectionPriceChanges(double? price);
-
         IPromise<PromiseResult> ModifyProtection(double? newProtectionPrice);
-
-        /// <summary>+1 or -1: the side of the entry price on which the protection lies.</summary>
-        int GetDirectionCoefficient();
     }
 }

@@ -12,8 +12,6 @@ namespace Mobile.Domain.Protection
         event Action Updated;
         void Scroll(double? price);
         IPromise<PromiseResult> ModifyProtection(double? newProtectionPrice);
-        bool HasProtectionPriceChanges(double? price);
-        int GetDirectionCoefficient();
         ProtectionType ProtectionType { get; }
         decimal? ProtectionPrice { get; }
         ISymbol Symbol { get; }

@@ -17,6 +17,7 @@ namespace Mobile.Domain.Protection
         decimal EntryPrice { get; }
         string Title { get; }
         decimal? ProtectionPrice { get; }
+        ProtectionType ProtectionType { get; }
         bool IsRemovable { get; }
     }
 }

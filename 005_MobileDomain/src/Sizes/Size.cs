@@ -10,14 +10,14 @@ namespace Mobile.Domain.Sizes
     /// </summary>
     public sealed class Size : IEquatable<Size>, IComparable<Size>
     {
-        private Size(SizeKind kind, decimal value, decimal lotSize)
+        private Size(DomainSizeKind kind, decimal value, decimal lotSize)
         {
             Kind = kind;
             Value = value;
             LotSize = lotSize;
         }
 
-        public SizeKind Kind { get; }
+        public DomainSizeKind Kind { get; }
 
         /// <summary>
         /// The volume or the stake, whichever this size holds.
@@ -26,28 +26,28 @@ namespace Mobile.Domain.Sizes
 
         public decimal LotSize { get; }
 
-        public decimal Volume => Kind == SizeKind.Volume ? Value : 0m;
+        public decimal Volume => Kind == DomainSizeKind.Volume ? Value : 0m;
 
-        public decimal Stake => Kind == SizeKind.Volume ? 0m : Value;
+        public decimal Stake => Kind == DomainSizeKind.Volume ? 0m : Value;
 
         /// <summary>
         /// The size in lots; without a known lot size it is the volume itself.
         /// </summary>
-        public decimal Quantity => Kind == SizeKind.Volume && LotSize != 0 ? Value / LotSize : Value;
+        public decimal Quantity => Kind == DomainSizeKind.Volume && LotSize != 0 ? Value / LotSize : Value;
 
         public static Size FromVolume(decimal volume, decimal lotSize = 0)
         {
-            return new Size(SizeKind.Volume, volume, lotSize);
+            return new Size(DomainSizeKind.Volume, volume, lotSize);
         }
 
         public static Size FromQuantity(decimal quantity, decimal lotSize)
         {
-            return new Size(SizeKind.Volume, quantity * lotSize, lotSize);
+            return new Size(DomainSizeKind.Volume, quantity * lotSize, lotSize);
         }
 
         public static Size FromStake(decimal stake)
         {
-            return new Size(SizeKind.Stake, stake, 0);
+            return new Size(DomainSizeKind.Stake, stake, 0);
         }
 
         public static Size operator +(Size left, Size right)

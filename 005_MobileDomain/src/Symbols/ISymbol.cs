@@ -14,7 +14,7 @@ namespace Mobile.Domain.Symbols
 	/// <summary>
 	/// Read side of an instrument: its settings and its live quotes.
 	/// </summary>
-	public interface ISymbol : IReadyStatusProvider
+	public interface ISymbol : IReadyStatusProvider, Mobile.Domain.Instrumentation.IDomainObjectWithId
 	{
 		event Action Updated;
 		event Action AskDirectionChanged;

@@ -15,6 +15,6 @@ namespace Mobile.Domain.Time
         DateTime ConvertToUserTime(DateTimeWithTimeZone dateTimeWithTimeZone);
         DateTime? ServerUtcNow { get; }
         TimeSpan UserTimeOffset { get; set; }
-        DateTime? UserNow { get; set; }
+        DateTime? UserNow { get; }
     }
 }

@@ -1,8 +1,11 @@
-using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Traders
 {
-    public interface IEntryPriceValueSource
+    /// <summary>
+    /// The entry price of the order being edited, null while there is none.
+    /// </summary>
+    public interface IEntryPriceValueSource : IValueSourcePerDependency<decimal?>
     {
     }
 }

@@ -1,8 +1,11 @@
-using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Traders
 {
-    public interface IPriceLimitValueSource
+    /// <summary>
+    /// The nearest price a protection may be set to.
+    /// </summary>
+    public interface IPriceLimitValueSource : IValueSourcePerDependency<decimal>
     {
     }
 }

@@ -10,7 +10,7 @@ namespace Mobile.Domain.ValueSources
         private bool _hasValue;
         private T _value;
 
-        protected ValueSource(ThreadKind threadKind) : base(threadKind)
+        protected ValueSource(ThreadKind threadKind = ThreadKind.Main) : base(threadKind)
         {
         }
 

@@ -8,7 +8,7 @@ namespace Mobile.Domain.ValueSources
     /// </summary>
     public abstract class ValueSourcePerDependency<T> : ValueSource<T>, IValueSourcePerDependency<T>
     {
-        protected ValueSourcePerDependency(ThreadKind threadKind) : base(threadKind)
+        protected ValueSourcePerDependency(ThreadKind threadKind = ThreadKind.Main) : base(threadKind)
         {
         }
 

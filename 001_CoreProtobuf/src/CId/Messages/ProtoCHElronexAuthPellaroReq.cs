@@ -8,7 +8,7 @@ namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
     [DebuggerDisplay("Password:{Password};Username:{Username}")]
-    public partial class ProtoCHElronexAuthPellaroReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoCHElronexAuthPellaroReq : IExtensible, ILoggableProtoObject, IHasPayloadType, IElronexRequestWithBrokerId
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -31,11 +31,17 @@ namespace Core.Protobuf.CId.Messages
         public bool ShouldSerializePassword() => Password != null;
         public void ResetPassword() => Password = null;
 
+        [ProtoMember(4, Name = @"brokerId")]
+        public string BrokerId { get; set; }
+        public bool ShouldSerializeBrokerId() => BrokerId != null;
+        public void ResetBrokerId() => BrokerId = null;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .SecureProperty(Password, nameof(Password))
-                .Property(Username, nameof(Username));
+                .Property(Username, nameof(Username))
+                .Property(BrokerId, nameof(BrokerId));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -8,7 +8,7 @@ namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
     [DebuggerDisplay("Username:{Username}")]
-    public partial class ProtoCHElronexForgotPellaroPasswordReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoCHElronexForgotPellaroPasswordReq : IExtensible, ILoggableProtoObject, IHasPayloadType, IElronexRequestWithBrokerId
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -26,10 +26,16 @@ namespace Core.Protobuf.CId.Messages
         public bool ShouldSerializeUsername() => Username != null;
         public void ResetUsername() => Username = null;
 
+        [ProtoMember(3, Name = @"brokerId")]
+        public string BrokerId { get; set; }
+        public bool ShouldSerializeBrokerId() => BrokerId != null;
+        public void ResetBrokerId() => BrokerId = null;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
-                .Property(Username, nameof(Username));
+                .Property(Username, nameof(Username))
+                .Property(BrokerId, nameof(BrokerId));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

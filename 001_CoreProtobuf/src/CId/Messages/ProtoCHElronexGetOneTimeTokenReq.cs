@@ -6,7 +6,7 @@ using Core.Protobuf.Common;
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    public partial class ProtoCHElronexGetOneTimeTokenReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoCHElronexGetOneTimeTokenReq : IExtensible, ILoggableProtoObject, IHasPayloadType, IElronexRequestWithBrokerId, IElronexRequestWithClientId
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -19,7 +19,22 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"brokerId")]
+        public string BrokerId { get; set; }
+        public bool ShouldSerializeBrokerId() => BrokerId != null;
+        public void ResetBrokerId() => BrokerId = null;
+
+        [ProtoMember(3, Name = @"clientId")]
+        public string ClientId { get; set; }
+        public bool ShouldSerializeClientId() => ClientId != null;
+        public void ResetClientId() => ClientId = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(BrokerId, nameof(BrokerId))
+                .Property(ClientId, nameof(ClientId));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -8,7 +8,7 @@ namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
     [DebuggerDisplay("ElronexRefreshToken:{ElronexRefreshToken}")]
-    public partial class ProtoCHElronexTokenAuthReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoCHElronexTokenAuthReq : IExtensible, ILoggableProtoObject, IHasPayloadType, IElronexRequestWithBrokerId
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -26,10 +26,16 @@ namespace Core.Protobuf.CId.Messages
         public bool ShouldSerializeElronexRefreshToken() => ElronexRefreshToken != null;
         public void ResetElronexRefreshToken() => ElronexRefreshToken = null;
 
+        [ProtoMember(3, Name = @"brokerId")]
+        public string BrokerId { get; set; }
+        public bool ShouldSerializeBrokerId() => BrokerId != null;
+        public void ResetBrokerId() => BrokerId = null;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
-                .SecureProperty(ElronexRefreshToken, nameof(ElronexRefreshToken));
+                .SecureProperty(ElronexRefreshToken, nameof(ElronexRefreshToken))
+                .Property(BrokerId, nameof(BrokerId));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using ProtoBuf;
 using Core.Protobuf.Common;
 
@@ -19,7 +20,14 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"agreementType")]
+        public List<ProtoCIDAgreementType> AgreementType { get; } = new List<ProtoCIDAgreementType>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(AgreementType, nameof(AgreementType));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

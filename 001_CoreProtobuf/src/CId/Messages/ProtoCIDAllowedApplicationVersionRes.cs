@@ -19,7 +19,16 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"applicationVersion")]
+        public string ApplicationVersion { get; set; }
+        public bool ShouldSerializeApplicationVersion() => ApplicationVersion != null;
+        public void ResetApplicationVersion() => ApplicationVersion = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(ApplicationVersion, nameof(ApplicationVersion));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -19,7 +19,16 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"ribbon")]
+        public string Ribbon { get; set; }
+        public bool ShouldSerializeRibbon() => Ribbon != null;
+        public void ResetRibbon() => Ribbon = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Ribbon, nameof(Ribbon));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -19,7 +19,16 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"currentVersion")]
+        public string CurrentVersion { get; set; }
+        public bool ShouldSerializeCurrentVersion() => CurrentVersion != null;
+        public void ResetCurrentVersion() => CurrentVersion = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(CurrentVersion, nameof(CurrentVersion));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -19,7 +19,16 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"partnerId")]
+        public string PartnerId { get; set; }
+        public bool ShouldSerializePartnerId() => PartnerId != null;
+        public void ResetPartnerId() => PartnerId = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(PartnerId, nameof(PartnerId));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

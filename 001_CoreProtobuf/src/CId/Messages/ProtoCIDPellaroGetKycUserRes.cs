@@ -19,7 +19,16 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"kyc")]
+        public ProtoCIDPellaroKyc Kyc { get; set; }
+        public bool ShouldSerializeKyc() => Kyc != null;
+        public void ResetKyc() => Kyc = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Kyc, nameof(Kyc));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

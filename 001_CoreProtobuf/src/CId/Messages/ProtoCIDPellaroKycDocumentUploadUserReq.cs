@@ -19,7 +19,22 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"name", IsRequired = true)]
+        public string Name { get; set; }
+
+        [ProtoMember(3, Name = @"documentType", IsRequired = true)]
+        public ProtoCIDPellaroKycDocumentType DocumentType { get; set; }
+
+        [ProtoMember(4, Name = @"content", IsRequired = true)]
+        public string Content { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Name, nameof(Name))
+                .Property(DocumentType, nameof(DocumentType))
+                .SecureProperty(Content, nameof(Content));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

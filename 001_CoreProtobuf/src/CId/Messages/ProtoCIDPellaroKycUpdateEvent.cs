@@ -19,7 +19,14 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"kyc", IsRequired = true)]
+        public ProtoCIDPellaroKyc Kyc { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Kyc, nameof(Kyc));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

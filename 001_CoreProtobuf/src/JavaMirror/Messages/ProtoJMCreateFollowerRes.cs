@@ -19,7 +19,14 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"strategyFollowerId", IsRequired = true)]
+        public long StrategyFollowerId { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(StrategyFollowerId, nameof(StrategyFollowerId));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

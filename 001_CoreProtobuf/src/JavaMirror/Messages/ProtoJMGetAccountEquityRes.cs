@@ -6,7 +6,7 @@ using Core.Protobuf.Common;
 namespace Core.Protobuf.JavaMirror.Messages
 {
     [ProtoContract()]
-    public partial class ProtoJMGetAccountEquityRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoJMGetAccountEquityRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -19,7 +19,22 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"equity", IsRequired = true)]
+        public long Equity { get; set; }
+
+        [ProtoMember(3, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Equity, nameof(Equity))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

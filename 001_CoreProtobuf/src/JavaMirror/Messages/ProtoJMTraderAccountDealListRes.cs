@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using ProtoBuf;
 using Core.Protobuf.Common;
 
@@ -19,7 +20,14 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"deal")]
+        public List<ProtoJMDeal> Deal { get; } = new List<ProtoJMDeal>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(Deal, nameof(Deal));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

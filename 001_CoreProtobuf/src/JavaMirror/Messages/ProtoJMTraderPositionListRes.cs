@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using ProtoBuf;
 using Core.Protobuf.Common;
 
@@ -19,7 +20,20 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"position")]
+        public List<ProtoCHPosition> Position { get; } = new List<ProtoCHPosition>();
+
+        [ProtoMember(3, Name = @"nextCursor")]
+        public string NextCursor { get; set; }
+        public bool ShouldSerializeNextCursor() => NextCursor != null;
+        public void ResetNextCursor() => NextCursor = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(Position, nameof(Position))
+                .Property(NextCursor, nameof(NextCursor));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

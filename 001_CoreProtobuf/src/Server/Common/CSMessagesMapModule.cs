@@ -59,6 +59,23 @@ namespace Core.Protobuf.Server.Common
                 case 147: return typeof(ProtoTrendbarListReq);
                 case 148: return typeof(ProtoTrendbarListRes);
                 case 149: return typeof(ProtoUpdateRebateRateReq);
+                case 150: return typeof(ProtoSymbolByIdReq);
+                case 151: return typeof(ProtoSymbolByIdRes);
+                case 152: return typeof(ProtoSymbolByNameReq);
+                case 153: return typeof(ProtoSymbolByAliasReq);
+                case 154: return typeof(ProtoSubscribeSpotQuotesReq);
+                case 155: return typeof(ProtoUnsubscribeSpotQuotesReq);
+                case 156: return typeof(ProtoAssetListReq);
+                case 157: return typeof(ProtoAssetListRes);
+                case 158: return typeof(ProtoAssetClassListReq);
+                case 159: return typeof(ProtoAssetClassListRes);
+                case 160: return typeof(ProtoTraderReq);
+                case 161: return typeof(ProtoTraderRes);
+                case 162: return typeof(ProtoTraderUpdatedEvent);
+                case 163: return typeof(ProtoBalanceChangedEvent);
+                case 164: return typeof(ProtoIntroducedTraderListReq);
+                case 165: return typeof(ProtoIntroducedTraderListRes);
+                case 166: return typeof(ProtoTraderGetPriceSnapshotReq);
                 default: return null;
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using ProtoBuf;
 using Core.Protobuf.Common;
 
@@ -19,7 +20,22 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"symbolId", IsRequired = true)]
+        public long SymbolId { get; set; }
+
+        [ProtoMember(3, Name = @"newQuotes")]
+        public List<ProtoDepthQuote> NewQuotes { get; } = new List<ProtoDepthQuote>();
+
+        [ProtoMember(4, Name = @"deletedQuotes")]
+        public List<long> DeletedQuotes { get; } = new List<long>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(SymbolId, nameof(SymbolId))
+                .ListProperty(NewQuotes, nameof(NewQuotes))
+                .ListProperty(DeletedQuotes, nameof(DeletedQuotes));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

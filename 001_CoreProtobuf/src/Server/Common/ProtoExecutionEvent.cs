@@ -8,7 +8,7 @@ namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
     [DebuggerDisplay("Deal:{Deal};ErrorCode:{ErrorCode};ExecutionType:{ExecutionType}")]
-    public partial class ProtoExecutionEvent : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoExecutionEvent : IExtensible, ILoggableProtoObject, IHasPayloadType, IProtoPositionChangedEvent
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -34,12 +34,24 @@ namespace Core.Protobuf.Server.Common
         public bool ShouldSerializeErrorCode() => ErrorCode != null;
         public void ResetErrorCode() => ErrorCode = null;
 
+        [ProtoMember(5, Name = @"position")]
+        public ProtoPosition Position { get; set; }
+        public bool ShouldSerializePosition() => Position != null;
+        public void ResetPosition() => Position = null;
+
+        [ProtoMember(6, Name = @"order")]
+        public ProtoOrder Order { get; set; }
+        public bool ShouldSerializeOrder() => Order != null;
+        public void ResetOrder() => Order = null;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(Deal, nameof(Deal))
                 .Property(ErrorCode, nameof(ErrorCode))
-                .Property(ExecutionType, nameof(ExecutionType));
+                .Property(ExecutionType, nameof(ExecutionType))
+                .Property(Position, nameof(Position))
+                .Property(Order, nameof(Order));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

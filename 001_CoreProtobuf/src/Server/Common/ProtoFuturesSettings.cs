@@ -10,6 +10,17 @@ namespace Core.Protobuf.Server.Common
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(1, Name = @"expirationDateTimeInMinutes", IsRequired = true)]
+        public long ExpirationDateTimeInMinutes { get; set; }
+
+        [ProtoMember(2, Name = @"lastTradeDateTimeInMinutes", IsRequired = true)]
+        public long LastTradeDateTimeInMinutes { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(ExpirationDateTimeInMinutes, nameof(ExpirationDateTimeInMinutes))
+                .Property(LastTradeDateTimeInMinutes, nameof(LastTradeDateTimeInMinutes));
+        }
     }
 }

@@ -196,6 +196,30 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(49, Name = @"symbolCategoryId", IsRequired = true)]
         public long SymbolCategoryId { get; set; }
 
+        [ProtoMember(50, Name = @"baseAssetId", IsRequired = true)]
+        public long BaseAssetId { get; set; }
+
+        [ProtoMember(51, Name = @"quoteAssetId", IsRequired = true)]
+        public long QuoteAssetId { get; set; }
+
+        [ProtoMember(52, Name = @"minStake")]
+        public long MinStake { get => __pbn__MinStake.GetValueOrDefault(); set => __pbn__MinStake = value; }
+        public bool ShouldSerializeMinStake() => __pbn__MinStake != null;
+        public void ResetMinStake() => __pbn__MinStake = null;
+        private long? __pbn__MinStake;
+
+        [ProtoMember(53, Name = @"maxStake")]
+        public long MaxStake { get => __pbn__MaxStake.GetValueOrDefault(); set => __pbn__MaxStake = value; }
+        public bool ShouldSerializeMaxStake() => __pbn__MaxStake != null;
+        public void ResetMaxStake() => __pbn__MaxStake = null;
+        private long? __pbn__MaxStake;
+
+        [ProtoMember(54, Name = @"stepStake")]
+        public long StepStake { get => __pbn__StepStake.GetValueOrDefault(); set => __pbn__StepStake = value; }
+        public bool ShouldSerializeStepStake() => __pbn__StepStake != null;
+        public void ResetStepStake() => __pbn__StepStake = null;
+        private long? __pbn__StepStake;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -247,7 +271,12 @@ namespace Core.Protobuf.Server.Common
                 .Property(TradingCentralAlias, nameof(TradingCentralAlias))
                 .Property(TradingMode, nameof(TradingMode))
                 .Property(UnifiedSymbolId, ShouldSerializeUnifiedSymbolId(), nameof(UnifiedSymbolId))
-                .TimestampProperty(UtcLastUpdateTimestamp, nameof(UtcLastUpdateTimestamp));
+                .TimestampProperty(UtcLastUpdateTimestamp, nameof(UtcLastUpdateTimestamp))
+                .Property(BaseAssetId, nameof(BaseAssetId))
+                .Property(QuoteAssetId, nameof(QuoteAssetId))
+                .Property(MinStake, ShouldSerializeMinStake(), nameof(MinStake))
+                .Property(MaxStake, ShouldSerializeMaxStake(), nameof(MaxStake))
+                .Property(StepStake, ShouldSerializeStepStake(), nameof(StepStake));
         }
     }
 }

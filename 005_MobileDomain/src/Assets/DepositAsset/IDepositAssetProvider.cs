@@ -13,6 +13,6 @@ namespace Mobile.Domain.Assets.DepositAsset
 {
     public interface IDepositAssetProvider
     {
-        IAsset DepositAsset { get; set; }
+        IAsset DepositAsset { get; }
     }
 }

@@ -18,5 +18,6 @@ namespace Mobile.Domain.CId.EmailAlerts
         QuoteType QuoteType { get; }
         bool ShowAlert { get; }
         DateTime UtcLastUpdateTime { get; }
+        event Action Updated;
     }
 }

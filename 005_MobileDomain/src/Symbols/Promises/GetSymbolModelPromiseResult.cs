@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Mobile.Domain.Promises;
 
 namespace Mobile.Domain.Symbols.Promises
@@ -34,7 +36,18 @@ namespace Mobile.Domain.Symbols.Promises
             ErrorDescription = errorDescription;
         }
 
+        /// <summary>
+        /// IsPartial marks a result that holds only some of the requested symbols.
+        /// </summary>
+        public GetSeveralSymbolModelsPromiseResult(bool succeed, bool isPartial, IEnumerable<ISymbol> symbolModels, GetSymbolError? error, string errorDescription)
+            : this(succeed, symbolModels.ToArray(), error, errorDescription)
+        {
+            IsPartial = isPartial;
+        }
+
         public ISymbol[] SymbolModels { get; }
+
+        public bool IsPartial { get; }
 
         public GetSymbolError? Error { get; }
 

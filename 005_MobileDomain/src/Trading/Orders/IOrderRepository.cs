@@ -1,8 +1,10 @@
 using System;
+using Mobile.Domain.Repositories;
 
 namespace Mobile.Domain.Trading.Orders
 {
-    public interface IOrderRepository
+    public interface IOrderRepository : ILoadingStatusProvider
     {
+        event Action<OrderFilledEventArgs> OrderFilled;
     }
 }

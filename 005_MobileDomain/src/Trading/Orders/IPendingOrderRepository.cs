@@ -1,3 +1,5 @@
+using System;
+using Mobile.Domain.Application.Events.Simple;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Trading.Orders;
 
@@ -9,5 +11,9 @@ namespace Mobile.Domain.Trading.Orders
     public interface IPendingOrderRepository
     {
         IRepositoryItems<IOrder> Items { get; }
+
+        ISimpleEvent<OrderUpdatedEventArgs> OrderUpdatedEvent { get; }
+
+        event Action<OrderErrorType, IOrder> OrderError;
     }
 }

@@ -15,7 +15,7 @@ namespace Mobile.Domain.Trading.Positions
     /// <summary>
     /// An open (or just closed) position of the trader: its symbol, side, size, prices, protection and profit.
     /// </summary>
-    public interface IPosition
+    public interface IPosition : Mobile.Domain.Instrumentation.IDomainObjectWithId
     {
         event Action ProfitChanged;
         event Action<IPosition> Updated;

@@ -9,5 +9,7 @@ namespace Mobile.Domain.Trading.Protection
         OppositeTrade,
         DoubleTrade,
         DoubleOppositeTrade,
+
+        Default = Trade,
     }
 }

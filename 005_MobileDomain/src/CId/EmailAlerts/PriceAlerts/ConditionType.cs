@@ -7,5 +7,11 @@ namespace Mobile.Domain.CId.EmailAlerts.PriceAlerts
     {
         GreaterOrEqual = 0,
         LessOrEqual = 1,
+
+        // Other names the callers use for the same two conditions.
+        GreaterThan = GreaterOrEqual,
+        LessThan = LessOrEqual,
+        Above = GreaterOrEqual,
+        Below = LessOrEqual,
     }
 }

@@ -1,16 +1,10 @@
-using Core.Tools.Extensions;
-using Mobile.Domain.Application.Events;
-using Mobile.Domain.Copy.Followers;
-using Mobile.Domain.ValueSources;
 using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Copy.Followers.Equity
 {
-    public interface IFollowerEquityValueSource
+    /// <summary>The equity of one follower, null until loaded.</summary>
+    public interface IFollowerEquityValueSource : IValueSource<decimal?>, IDisposable
     {
-        event Action Invalidated;
-        void Dispose();
-        decimal? Value { get; }
-        IEvent<IInvalidatedEventListener> InvalidatedEvent { get; }
     }
 }

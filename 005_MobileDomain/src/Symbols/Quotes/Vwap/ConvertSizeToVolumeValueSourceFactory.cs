@@ -21,7 +21,7 @@ namespace Mobile.Domain.Symbols.Quotes.Vwap
 			// treated as a stake and converted with the live exchange rate.
 			switch (size.Kind)
 			{
-				case SizeKind.Volume:
+				case DomainSizeKind.Volume:
 					// Constant, so no rate changes affect it.
 					return new ConstantValueSource<decimal?>(size.Volume);
 

@@ -3,10 +3,11 @@ namespace Mobile.Domain.Sizes
     /// <summary>
     /// What a size counts: a volume in base-asset units, or a stake (money per point) for spread-betting accounts.
     /// </summary>
-    public enum SizeKind
+    public enum DomainSizeKind
     {
         Volume,
         Stake,
-        Value
+        Value,
+        Quantity
     }
 }

@@ -1,0 +1,10 @@
+namespace Mobile.Domain.Application.Events.Simple
+{
+    public enum OrderUpdateType
+    {
+        Created,
+        Modified,
+        Filled,
+        Deleted
+    }
+}

@@ -1,8 +1,0 @@
-using System;
-
-namespace Mobile.Domain.Chart.ChartSource
-{
-    public interface IMainThreadDataManagerForSparkChart
-    {
-    }
-}

@@ -1,0 +1,9 @@
+using System;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.Domain.Copy.PlantStatuses
+{
+    public interface ISelectedAccountPlantStatusValueSource : IValueSource<PlantStatus?>, IDisposable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Domain.TestInstrumentation
+{
+    public enum ExposureMemberKind
+    {
+        Property
+    }
+}

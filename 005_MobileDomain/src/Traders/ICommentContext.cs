@@ -1,8 +1,0 @@
-using System;
-
-namespace Mobile.Domain.Traders
-{
-    public interface ICommentContext
-    {
-    }
-}

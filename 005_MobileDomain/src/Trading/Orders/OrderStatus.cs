@@ -1,0 +1,11 @@
+namespace Mobile.Domain.Trading.Orders
+{
+    public enum OrderStatus
+    {
+        Accepted,
+        Filled,
+        Rejected,
+        Expired,
+        Canceled
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Trading.Signals.Bbsp
+{
+    public enum BbspTargetRating
+    {
+        Low,
+        Good,
+        Strong
+    }
+}

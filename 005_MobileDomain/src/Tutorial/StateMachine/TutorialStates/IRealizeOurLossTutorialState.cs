@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
+{
+    public interface IRealizeOurLossTutorialState
+    {
+    }
+}
