@@ -6,7 +6,8 @@ namespace Mobile.Domain.Copy.Followers
     {
         Paused,
         Active,
-        Running,
+        // The details screen reads as Running the copying status that the server reports as Active.
+        Running = Active,
         Stopping,
         Error,
         Started,

@@ -11,6 +11,7 @@ using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.EmbeddedChart;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Settings;
+using IChartSettingsPersistenceService = Mobile.Domain.Chart.Settings.IChartSettingsPersistenceService;
 using Mobile.ViewModels.Chart.Settings.Period;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;

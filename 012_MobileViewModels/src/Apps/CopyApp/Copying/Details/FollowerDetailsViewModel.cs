@@ -292,7 +292,6 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details
 
 			switch (_followerContext.NotNull().Follower.FollowerStatus)
 			{
-				case FollowerStatus.Active:
 				case FollowerStatus.Running:
 				{
 					// For a running follower the provider must yield exactly one add-funds item,
@@ -373,7 +372,6 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details
 			{
 				// This relies on RecreateDefaultActionAndActionMenu having already picked the main
 				// action for this status.
-				case FollowerStatus.Active:
 				case FollowerStatus.Running: return _mainActionViewModel.NotNull().Caption;
 				case FollowerStatus.Paused: return _mainActionViewModel.NotNull().Caption;
 				// Stopping and Error show a fixed title with no command.
