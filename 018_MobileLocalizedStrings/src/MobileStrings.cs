@@ -691,7 +691,9 @@ namespace Mobile.LocalizedStrings
 		public static string SortStrategies => Get();
 		public static string Stakes => Get();
 		public static string StandardAsPluralAdjective => Get();
+		public static string AddFunds => Get();
 		public static string StartCopying => Get();
+		public static string RestartCopying => Get();
 		public static string Stop_Copying => Get();
 		public static string StopLoss => Get();
 		public static string StopLossLevelShouldBeGreaterThanAsk => Get();
