@@ -1,6 +1,8 @@
 using Core.Container.Build;
 using Core.Container.Modules;
 using Core.Tools.FileManagement;
+using Core.Tools.Implementation.Tasks;
+using Core.Tools.Tasks;
 
 namespace Core.Tools
 {
@@ -9,6 +11,7 @@ namespace Core.Tools
         public void RegisterServices(IContainerBuilder builder)
         {
             builder.RegisterSingleInstance<FileService, IFileService>();
+            builder.RegisterSingleInstance<TaskFactory, ITaskFactory>();
         }
     }
 }

@@ -16,9 +16,13 @@ using Mobile.Droid.miriNex.Services.Trace;
 using Mobile.Droid.miriNex.Services.Vibration;
 using Mobile.Infrastructure.Application;
 using Mobile.Infrastructure.Network;
+using Mobile.Infrastructure.Services;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Vibration;
 using Mobile.Droid.miriNex.Infrastructure;
+using Mobile.Droid.miriNex.Infrastructure.App.Startup.Main;
+using Mobile.Infrastructure.Application.Startup.Main;
+using Mobile.Infrastructure.Application.Startup.Main.IdleState;
 
 namespace Mobile.Droid.miriNex
 {
@@ -42,6 +46,9 @@ namespace Mobile.Droid.miriNex
             builder.RegisterSingleInstance<ApplicationVersionProvider, IApplicationVersionProvider>();
             builder.RegisterSingleInstance<KillApplicationService, IKillApplicationService>();
             builder.RegisterSingleInstance<DroidPlatformStoreService, IPlatformStoreService>();
+            builder.RegisterSingleInstance<DroidKeyboardUIThreadService, IKeyboardUIThreadEventsSource, IHideKeyboardUIThreadService>();
+            builder.RegisterSingleInstance<DroidMainApplicationInitializer, IMainApplicationInitializer>();
+            builder.RegisterSingleInstance<DroidMainApplicationIdleStateInitializer, IMainApplicationIdleStateInitializer>();
         }
     }
 }

@@ -38,6 +38,7 @@ namespace Mobile.Droid.miriNex
                    .As<IShowDevelopmentFeatures>();
 
             builder.RegisterSingleInstance<DroidUIThreadExecutor, IUIThreadExecutor>();
+            builder.RegisterSingleInstance<DroidMainThreadExecutor, IMainThreadExecutor>();
             builder.RegisterSingleInstance<CurrentDomainUnhandledExceptionService, ICurrentDomainUnhandledExceptionService>();
             builder.RegisterSingleInstance<DroidMobileExceptionHandler, IMobileExceptionHandler>();
             builder.RegisterSingleInstance<DroidMemoryStatusService, IMemoryStatusService>();

@@ -13,6 +13,7 @@ using Mobile.Droid.miriNex.Infrastructure;
 using Mobile.Droid.miriNex.Infrastructure.ActivityLifecycle;
 using Mobile.Droid.miriNex.Infrastructure.App.Startup.Root;
 using Mobile.Droid.miriNex.Infrastructure.Persistence;
+using Mobile.Droid.miriNex.Services;
 using Mobile.ViewModels.Services.DeviceOrientation;
 
 namespace Mobile.Droid.miriNex
@@ -57,6 +58,7 @@ namespace Mobile.Droid.miriNex
         public override void OnCreate()
         {
             base.OnCreate();
+            DeviceMetricsProvider.Initialize(Resources.DisplayMetrics);
 
             var rootContainer = _rootContainer = new DroidRootContainerFactory(this).Create();
             // Lifecycle callbacks go in before any activity starts, so the first one is seen.

@@ -1,11 +1,16 @@
 using Core.Container.Build;
 using Core.Container.Modules;
 using Core.Tools.Callbacks;
+using Mobile.Domain.Instrumentation.Log;
 using Mobile.Droid.Infrastructure.ActivityLifecycle;
 using Mobile.Droid.Infrastructure.Application;
 using Mobile.Droid.Infrastructure.Bootstrapper;
 using Mobile.Droid.Infrastructure.CallbacksExtensions;
+using Mobile.Droid.Infrastructure.Instrumentation;
 using Mobile.Droid.Infrastructure.Services;
+using Mobile.Droid.Infrastructure.Services.Culture;
+using Mobile.Droid.Infrastructure.Services.SharedPreferences;
+using Mobile.Infrastructure.PlatformSpecificSettings;
 
 namespace Mobile.Droid.Infrastructure
 {
@@ -24,6 +29,10 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<TrimMemoryStatusService, ITrimMemoryStatusService>();
       builder.RegisterSingleInstance<MainActivityUIThreadApplicationState, IMainActivityUIThreadApplicationState>();
       builder.RegisterSingleInstance<LastActivityWasMediaPickerWhenAppWasKilledDetector, ILastActivityWasMediaPickerWhenAppWasKilledDetector>();
+      builder.RegisterSingleInstance<DroidSharedPreferencesService, IDroidSharedPreferencesService>();
+      builder.RegisterSingleInstance<DroidPlatformSpecificSettingsStorage, IPlatformSpecificSettingsStorage>();
+      builder.RegisterSingleInstance<DroidPhoneCultureService, IPhoneCultureService>();
+      builder.RegisterSingleInstance<DroidLogServiceFactory, ILogServiceFactory>();
     }
   }
 }

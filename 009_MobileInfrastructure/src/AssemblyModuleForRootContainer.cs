@@ -64,6 +64,7 @@ namespace Mobile.Infrastructure
             builder.RegisterInstancePerLifetimeScope<ComponentContextResolver, IComponentContextResolver>();
 
             // logger creation strategy
+            builder.RegisterSingleInstance<MobileDummyLoggerStrategyFactory, IMobileDummyLoggerStrategyFactory>();
             builder.RegisterSingleInstance<SwitchableLoggerCreationStrategy, ISwitchableLoggerCreationStrategy, ILoggerCreationStrategy>();
 
             // thread pool configurator
@@ -145,6 +146,7 @@ namespace Mobile.Infrastructure
 
             // services 
             builder.RegisterSingleInstance<DeviceInfoService, IDeviceInfoService>();
+            builder.RegisterSingleInstance<UserMachineIdProvider, IUserMachineIdProvider>();
             builder.RegisterSingleInstance<OperationSystemInfoProvider, IOperationSystemInfoProvider>();
 
             // exception recognizer

@@ -1,5 +1,5 @@
 // Stand-in for the Android API: Android.Content (Context, ContextWrapper, Intent, BroadcastReceiver,
-// ContentResolver) and Android.Content.PM. Activities named by an Intent are started by Android.App.ActivityThread.
+// ContentResolver, GetSharedPreferences) and Android.Content.PM. Activities named by an Intent are started by Android.App.ActivityThread.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,6 +31,8 @@ namespace Android.Content
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
 
         public virtual void StartActivity(Intent intent) => Android.App.ActivityThread.StartActivity(this, intent, -1);
+
+        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => FileSharedPreferences.Open(name);
 
         public virtual Java.Lang.Object GetSystemService(string name)
         {

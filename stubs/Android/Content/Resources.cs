@@ -18,6 +18,8 @@ namespace Android.Content.Res
 
         public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics { WidthPixels = 360, HeightPixels = 640, Density = 1f };
 
+        public Configuration Configuration { get; } = new Configuration { Orientation = Orientation.Portrait };
+
         public string GetResourceName(int resId)
         {
             if (!ResourceIdManager.TryGetName(resId, out var type, out var name))

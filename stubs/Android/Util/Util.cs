@@ -52,4 +52,33 @@ namespace Android.Util
         public float Density { get; set; }
     }
 
+
+    public enum LogPriority
+    {
+        Verbose = 2,
+        Debug = 3,
+        Info = 4,
+        Warn = 5,
+        Error = 6
+    }
+
+    /// <summary>The system log: lines go to logcat.log under the app's data folder, apart from the screen's text.</summary>
+    public static class Log
+    {
+        private static readonly object _lock = new object();
+
+        public static int WriteLine(LogPriority priority, string tag, string msg)
+        {
+            var line = $"{DateTime.Now:MM-dd HH:mm:ss.fff} {priority.ToString()[0]}/{tag}: {msg}{Environment.NewLine}";
+            var root = Environment.GetEnvironmentVariable("APP_DATA_ROOT")
+                ?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Mobile.Droid");
+            lock (_lock)
+            {
+                System.IO.Directory.CreateDirectory(root);
+                System.IO.File.AppendAllText(System.IO.Path.Combine(root, "logcat.log"), line);
+            }
+
+            return line.Length;
+        }
+    }
 }

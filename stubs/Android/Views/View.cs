@@ -1,5 +1,6 @@
 // Stand-in for the Android API: Android.Views.View, ViewGroup and their listener interfaces. A view holds its id,
-// children, visibility, enabled state, click and touch handlers and size; drawing is left to the host.
+// children, visibility, enabled state, click and touch handlers and size; drawing is left to the host. Its window's
+// tree observer, token and visible frame come from ViewTreeObserver.cs.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -156,6 +157,17 @@ namespace Android.Views
         public T FindViewById<T>(int id) where T : View => FindViewTraversal(id) as T;
 
         internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
+
+        public ViewTreeObserver ViewTreeObserver => ViewTreeObserver.Window;
+
+        public Android.OS.IBinder WindowToken => IsAttachedToWindow ? Views.WindowToken.Instance : null;
+
+        /// <summary>The part of the screen the window shows: all of it less a shown soft keyboard.</summary>
+        public void GetWindowVisibleDisplayFrame(Rect outRect)
+        {
+            var metrics = Android.Content.Res.Resources.System.DisplayMetrics;
+            outRect.Set(0, 0, metrics.WidthPixels, metrics.HeightPixels - SoftKeyboard.Height);
+        }
 
         public View RootView
         {

@@ -98,5 +98,39 @@ namespace Mobile.Tests.Indicators
             Assert.Equal(100 / 6.0, stochastic.PercentK[4], 6);
             Assert.Equal((600 / 7.0 + 100 / 6.0) / 2, stochastic.PercentD[4], 6);
         }
+            [Fact]
+        public void WeightedMovingAverageWeighsRecentBarsMore()
+        {
+            var wma = new WeightedMovingAverage { Source = new Series(Closes), Periods = 3, Result = new Series() };
+            Run(wma);
+            Assert.True(double.IsNaN(wma.Result[1]));
+            Assert.Equal(new[] { 28 / 6.0, 40 / 6.0, 34 / 6.0 }, new[] { wma.Result[2], wma.Result[3], wma.Result[4] });
+        }
+
+        [Fact]
+        public void IchimokuShiftsSpansByKijunPeriods()
+        {
+            var bars = new Bars { High = new Series(3, 5, 7, 9, 8), Low = new Series(1, 2, 4, 5, 3), Close = new Series(Closes) };
+            var ichimoku = new IchimokuKinkoHyo { TenkanSenPeriods = 2, KijunSenPeriods = 3, SenkouSpanBPeriods = 4, MarketDataProvider = bars,
+                TenkanSen = new Series(), KijunSen = new Series(), ChikouSpan = new Series(), SenkouSpanA = new Series(), SenkouSpanB = new Series() };
+            Run(ichimoku);
+            Assert.Equal(4.5, ichimoku.TenkanSen[2], 6);
+            Assert.Equal(5.5, ichimoku.KijunSen[3], 6);
+            Assert.Equal(4, ichimoku.ChikouSpan[1], 6);
+            Assert.Equal(6, ichimoku.SenkouSpanA[6], 6);
+            Assert.Equal(5.5, ichimoku.SenkouSpanB[7], 6);
+        }
+
+        [Fact]
+        public void DirectionalMovementSystemUsesWilderSmoothing()
+        {
+            var bars = new Bars { High = new Series(3, 5, 7, 9, 8), Low = new Series(1, 2, 4, 5, 3), Close = new Series(Closes) };
+            var dms = new DirectionalMovementSystem { Periods = 2, MarketDataProvider = bars, Adx = new Series(), DIPlus = new Series(), DIMinus = new Series() };
+            Run(dms);
+            Assert.Equal(200 / 3.5, dms.DIPlus[3], 6);
+            Assert.Equal(100 / 4.25, dms.DIMinus[4], 6);
+            Assert.Equal(100, dms.Adx[3], 6);
+            Assert.Equal(50, dms.Adx[4], 6);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Core.Tools.System;
+using Mobile.AlgoModel.Metadata;
 using Mobile.Domain.Repositories.Collections;
 
 namespace Mobile.AlgoModel.Indicators.Settings
@@ -10,6 +11,8 @@ namespace Mobile.AlgoModel.Indicators.Settings
     public interface IMainThreadIndicatorService : IDisposable
     {
         IRepositoryItems<IMainThreadIndicatorGroup> IndicatorGroups { get; }
+
+        void AddIndicator(IndicatorMetadata metadata);
 
         void UpdateParameterValue(string instanceId, string jsonPropertyName, object value);
 

@@ -98,14 +98,14 @@ namespace Mobile.Connection.Implementation.Log
         
         public IProtoLogBuilder TimestampProperty(ulong timestamp, string name)
         {
-            Property(string.Format("{0} ({1:yyyy-MM-dd'T'HH:mm:ss.fffK})", timestamp, UnixTimeFormatHelper.GetDateTimeFromMilliseconds(timestamp)), name);
+            Property(string.Format("{0} ({1:yyyy-MM-dd'T'HH:mm:ss.fffK})", timestamp, UnixTimeFormatHelper.GetDateTimeFromMilliseconds((long)timestamp)), name);
 
             return this;
         }
 
         public virtual IProtoLogBuilder TimestampProperty(long timestamp, string name)
         {
-            Property(string.Format("{0} ({1:yyyy-MM-dd'T'HH:mm:ss.fffK})", timestamp, UnixTimeFormatHelper.GetDateTimeFromMilliseconds(timestamp)), name);
+            Property(string.Format("{0} ({1:yyyy-MM-dd'T'HH:mm:ss.fffK})", timestamp, UnixTimeFormatHelper.GetDateTimeFromMilliseconds((long)timestamp)), name);
             return this;
         }
 

@@ -1,0 +1,6 @@
+namespace Mobile.AlgoModel.SymbolsApi.Big
+{
+    public class ExchangeRateProvider : IExchangeRateProvider
+    {
+    }
+}
