@@ -10,7 +10,7 @@ namespace Mobile.Infrastructure.Server.Managers
     /// Combines connection status and the current trader account with control over disconnecting
     /// and restarting.
     /// </summary>
-    public interface IServerConnectionManager : IServerConnectionStatusProvider, ICurrentTraderAccountProvider
+    public interface IServerConnectionManager : IServerConnectionStatusProvider, ICurrentTraderAccountProvider, IServerCommunicator
     {
         ServerConnectionState State { get; }
 

@@ -1,6 +1,8 @@
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Server.Common;
+using Mobile.Domain.CId.Account;
 using Mobile.Domain.CId.Authentication;
+using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Trading;
@@ -9,6 +11,7 @@ using Mobile.Infrastructure.Server.Extensions;
 using Mobile.Infrastructure.Server.ProfileManagement.Translation.Extensions;
 using Mobile.Infrastructure.Server.Symbol.Quotes;
 using Mobile.Infrastructure.Server.Ticks;
+using Mobile.Infrastructure.Server.Translators;
 using Xunit;
 
 namespace Mobile.Tests.Server
@@ -75,6 +78,45 @@ namespace Mobile.Tests.Server
             Assert.Equal(CIdAuthMethod.Apple, args.AuthMethod);
             Assert.True(args.IsFirstAuthentication);
             Assert.Null(args.OneTimeAuthToken);
+        }
+
+        [Fact]
+        public void TraderAccountStatusAndAccessRightsComeFromTheServerMessage()
+        {
+            var account = new CIdTraderAccountTranslator().ToDomain(
+                new ProtoCHPellaroTraderAccount { AccountStatus = ProtoCHTraderAccountStatus.Blocked, AccountAccessRights = ProtoCHAccessRights.CloseOnly });
+            var unset = new CIdTraderAccountTranslator().ToDomain(new ProtoCHPellaroTraderAccount { AccountStatus = ProtoCHTraderAccountStatus.Active });
+
+            Assert.Equal(AccountStatus.Blocked, account.AccountStatus);
+            Assert.Equal(AccountAccessRights.CloseOnly, account.AccountAccessRights);
+            Assert.Equal(AccountAccessRights.None, unset.AccountAccessRights);
+            Assert.Null(unset.Balance);
+        }
+
+        [Fact]
+        public void EmailAlertTypeSurvivesServerRoundTrip()
+        {
+            var translator = new CIdEmailAlertTranslator();
+            var alert = translator.ToDomain(new ProtoCHNotification { NotificationType = ProtoCHNotificationType.PendingOrderFilled, SendPush = true });
+
+            Assert.Equal(EmailAlertType.PendingOrderFilled, alert.NotificationType);
+            Assert.True(alert.SendPush);
+            Assert.Equal(ProtoCHNotificationType.PendingOrderFilled, translator.ToProto(alert).NotificationType);
+        }
+
+        [Fact]
+        public void DealCloseDetailAmountsComeFromCentsAndPriceFromQuoteUnits()
+        {
+            var details = new LightClosePositionDetailsTranslator().Translate(
+                new ProtoClosePositionDetail { EntryPrice = 123450, GrossProfit = -1050, Swap = -20, Commission = -300, ClosedVolume = 1_000_000 },
+                100_000m);
+
+            Assert.Equal(1.2345m, details.EntryPrice);
+            Assert.Equal(-10.5m, details.GrossProfit);
+            Assert.Equal(-0.2m, details.Swap);
+            Assert.Equal(-3m, details.Commission);
+            Assert.Equal(0.1m, details.ClosedSize.Quantity);
+            Assert.Null(new LightClosePositionDetailsTranslator().Translate(null, 100_000m));
         }
     }
 }

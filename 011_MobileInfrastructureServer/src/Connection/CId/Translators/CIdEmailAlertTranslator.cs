@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
         /// </summary>
         public ICIdEmailAlert ToDomain(ProtoCHNotification proto)
         {
-            Mobile.Domain.CId.Account.EmailAlertType eventType = proto.NotificationType.ToDomainEventType();
+            EmailAlertType eventType = proto.NotificationType.ToDomainEventType();
 
             return new CIdEmailAlert(UnixTimeFormatHelper.GetDateTimeFromMilliseconds(proto.UtcLastUpdateTimestamp), eventType, proto.SendEmail, proto.SendPush);
         }

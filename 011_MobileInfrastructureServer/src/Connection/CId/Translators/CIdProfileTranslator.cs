@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
             // ungated.
             bool isAccountGated = (protoObject.PellaroStatus == ProtoCHPellaroStatus.PellaroStatusIncompleteSetupGatedAccessUserCreated);
 
-            PellaRoStatus pellaRoStatus = protoObject.PellaroStatus;
+            PellaRoStatus pellaRoStatus = (PellaRoStatus)protoObject.PellaroStatus;
             CIdUserProfileRulesRoot inAppRules;
             try
             {
