@@ -6,6 +6,7 @@ using Mobile.Domain.CId;
 using Mobile.Domain.CId.ThirdPartyAuthentication;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Extensions;
+using Core.Tools.Cancellation;
 
 namespace Mobile.Infrastructure.CId
 {

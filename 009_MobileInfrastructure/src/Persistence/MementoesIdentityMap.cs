@@ -54,6 +54,7 @@ using Mobile.ViewModels.Services.Analytic.Monitors;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.QuickTrade;
 using Mobile.ViewModels.Settings.Alerts;
+using Mobile.ViewModels.Orders.Create.Persistence;
 
 namespace Mobile.Infrastructure.Persistence
 {

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Core.Container.Attributes;
 using Core.Tools.Extensions;
 using Mobile.Domain.Extensions;
+using Core.Tools.Cancellation;
 
 namespace Mobile.ViewModels.Dialogs
 {

@@ -22,6 +22,7 @@ using Mobile.Infrastructure.Server.Connections;
 using Mobile.Infrastructure.Server.Connections.BestProxy;
 using Mobile.Infrastructure.Server.Connections.BestProxy.Quality;
 using Mobile.ViewModels.Services.AutoConnect;
+using Core.Tools.Cancellation;
 
 namespace Mobile.Infrastructure.Connection.AutoConnect
 {

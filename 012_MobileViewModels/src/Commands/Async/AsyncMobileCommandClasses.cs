@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using Mobile.Domain.Async;
 using Mobile.Domain.Extensions;
+using Core.Tools.Cancellation;
 
 namespace Mobile.ViewModels.Commands.Async
 {

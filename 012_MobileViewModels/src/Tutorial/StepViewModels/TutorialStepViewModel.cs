@@ -8,6 +8,7 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Commands.Async.Factories;
+using Core.Tools.Cancellation;
 
 namespace Mobile.ViewModels.Tutorial.StepViewModels
 {

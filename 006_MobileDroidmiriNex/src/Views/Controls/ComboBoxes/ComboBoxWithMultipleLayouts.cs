@@ -1,3 +1,4 @@
+using Core.Binding.Extensions;
 namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
 {
     using System;

@@ -6,6 +6,7 @@ using Mobile.Infrastructure.Extensions;
 using Core.Tools.System;
 using Core.Tools.Extensions;
 using JetBrains.Annotations;
+using Mobile.Infrastructure.Persistence.MementoModels;
 
 namespace Mobile.Infrastructure.Persistence.Migration.Migrations
 {

@@ -7,6 +7,7 @@ using Mobile.Infrastructure.Extensions;
 using Core.Tools.Extensions;
 using Core.Tools.System;
 using JetBrains.Annotations;
+using Mobile.Infrastructure.Persistence.MementoModels;
 
 namespace Mobile.Infrastructure.Persistence.Migration.Migrations
 {

@@ -6,6 +6,7 @@ using Core.Tools.Extensions;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.TryResult;
+using Core.Tools.Cancellation;
 
 namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 {

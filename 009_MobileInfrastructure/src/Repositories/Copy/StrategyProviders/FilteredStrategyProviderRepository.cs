@@ -14,6 +14,7 @@ using Mobile.Domain.Services.App;
 using Mobile.Domain.Services.Apps;
 using Mobile.Domain.TryResult;
 using Mobile.Infrastructure.Server.Reconnect;
+using Core.Tools.Cancellation;
 
 namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 {

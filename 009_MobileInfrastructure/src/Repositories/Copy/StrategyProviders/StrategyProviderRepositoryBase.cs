@@ -15,6 +15,7 @@ using Core.Tools.Enums.EventTypes;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
 using Core.Tools.Threading.Asserts;
+using Core.Tools.Cancellation;
 
 namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 {

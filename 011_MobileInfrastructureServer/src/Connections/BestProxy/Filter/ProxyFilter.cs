@@ -1,6 +1,7 @@
 using Core.Tools.Extensions;
 using Mobile.Domain.Connection;
 using System.Linq;
+using System.Collections.Generic;
 
 namespace Mobile.Infrastructure.Server.Connections.BestProxy.Filter
 {

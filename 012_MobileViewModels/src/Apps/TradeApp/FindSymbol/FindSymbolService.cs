@@ -4,6 +4,7 @@ using Core.Container.Attributes;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Services.Navigation;
+using Core.Tools.Cancellation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.FindSymbol
 {

@@ -13,6 +13,7 @@ using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Chart.IndicatorList.AddIndicator.RecentlyUsed;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Services.Navigation.CloseScreen;
+using Core.Tools.Extensions;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
 {

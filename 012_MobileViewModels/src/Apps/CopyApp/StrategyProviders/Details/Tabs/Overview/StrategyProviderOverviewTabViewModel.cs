@@ -31,6 +31,7 @@ using Mobile.ViewModels.Commands.Async.Factories;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Navigation;
+using Core.Tools.Cancellation;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
 {
