@@ -8,5 +8,16 @@ namespace Mobile.Domain.Account
         Unshared,
         SharedWithMe,
         SharedByMe,
+        None = Unshared,
+        OwnAccount = Unshared,
+        Common = Unshared,
+        SharedWith = SharedWithMe,
+        Shared = SharedWithMe,
+        SharingToMe = SharedWithMe,
+        IAmViewer = SharedWithMe,
+        CurrentTraderHasAccessToAccount = SharedWithMe,
+        SharedBy = SharedByMe,
+        Sharing = SharedByMe,
+        AccountIsSharedWithCurrentTrader = SharedByMe,
     }
 }

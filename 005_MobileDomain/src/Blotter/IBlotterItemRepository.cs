@@ -1,8 +1,27 @@
 using System;
+using Mobile.Domain.Application.Ready;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Blotter
 {
-    public interface IBlotterItemRepository
+    public interface IBlotterItemRepository : IReadyStatusProvider
     {
+        IRepositoryItems<IBlotterItem> Items { get; }
+
+        bool IsLoading { get; }
+
+        event Action IsLoadingChanged;
+
+        IValueSource<bool> HasUpdates { get; }
+
+        IValueSource<bool> HasMoreHistory { get; }
+
+        void RequestUpdates();
+
+        void RequestMoreHistory();
+
+        void Refresh();
     }
 }

@@ -10,5 +10,12 @@ namespace Mobile.Domain.Chart
         Line,
         Dots,
         Area,
+        StepLine,
+        Bar = Bars,
+        Candle = CandleSticks,
+        Candles = CandleSticks,
+        Dot = Dots,
+        /// <summary>Heikin-Ashi bars are drawn as candles.</summary>
+        HeikinAshi = CandleSticks,
     }
 }

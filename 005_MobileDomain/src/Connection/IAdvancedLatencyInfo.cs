@@ -4,5 +4,8 @@ namespace Mobile.Domain.Connection
 {
     public interface IAdvancedLatencyInfo
     {
+        TimeSpan Latency { get; }
+
+        IProxyConnectionsCollection ConnectionsCollection { get; }
     }
 }

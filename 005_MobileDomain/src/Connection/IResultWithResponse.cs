@@ -4,5 +4,8 @@ namespace Mobile.Domain.Connection
 {
     public interface IResultWithResponse
     {
+        bool Succeed { get; }
+
+        object Response { get; }
     }
 }

@@ -13,7 +13,7 @@ namespace Mobile.Domain.Connection
     /// <summary>
     /// How a server request ended, with the received message when it succeeded.
     /// </summary>
-    public class OperationResultArgs
+    public class OperationResultArgs : IResultWithResponse
     {
         public OperationResultArgs(OperationResult operationResult, object response = null)
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -5,6 +6,10 @@ namespace Mobile.Domain.Copy
 {
     public interface ICopyAvailableRequestsStatusReader
     {
+        AvailableStatus Status { get; }
+
+        event Action StatusChanged;
+
         /// <summary>
         /// Completes once the status is at least the given one.
         /// </summary>

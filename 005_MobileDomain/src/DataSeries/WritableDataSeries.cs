@@ -21,6 +21,8 @@ namespace Mobile.Domain.DataSeries
 
         public int Count => _items.Count;
 
+        public IEnumerable<T> Data => _items;
+
         /// <summary>The last item, or the default value when the series is empty.</summary>
         public T LastValue => _items.Count > 0 ? _items[_items.Count - 1] : default(T);
 

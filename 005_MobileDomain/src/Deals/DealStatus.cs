@@ -10,6 +10,16 @@ namespace Mobile.Domain.Deals
         Rejected = 2,
         Error = 3,
         Missed = 4,
-        InternallyRejected = 5
+        InternallyRejected = 5,
+        // Copy deals (JM history) add these.
+        ClosedCompletely = 6,
+        Cancelled = 7,
+        ClosedPartially = 8,
+        // Request stages, told apart by DealStatusToColorConverterBase.
+        Requested = 9,
+        Accepted = 10,
+        Info = 11,
+        Price = 12,
+        Processed = 13
     }
 }

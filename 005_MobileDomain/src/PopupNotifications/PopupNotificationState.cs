@@ -13,6 +13,15 @@ namespace Mobile.Domain.PopupNotifications
 
         Partial,
 
-        Information
+        Information,
+
+        // Other names the notifications use for the same states.
+        Waiting = InProgress,
+        Hidden = Success,
+        HasErrors = Error,
+        HasWarnings = Partial,
+        WaitingCache = Partial,
+        ProgressFinished = Information,
+        Four = Information
     }
 }

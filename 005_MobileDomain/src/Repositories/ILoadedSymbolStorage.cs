@@ -10,6 +10,9 @@ namespace Mobile.Domain.Repositories
         /// <summary>Null when no symbol with this id has been loaded.</summary>
         IWritableSymbol TryGetLoadedSymbolById(long symbolId);
 
+        /// <summary>Null when no symbol with this name has been loaded.</summary>
+        ISymbol TryGetLoadedSymbolByName(string symbolName);
+
         void Add(ISymbol symbol);
     }
 }

@@ -2,7 +2,16 @@ using System;
 
 namespace Mobile.Domain.Timers
 {
-    public interface IEventWithThrottling
+    /// <summary>
+    /// Raises once per throttling interval: the first RaiseIfNeeded starts the countdown, further
+    /// calls before it ends are merged into that one raise.
+    /// </summary>
+    public interface IEventWithThrottling : IDisposable
     {
+        event Action Raised;
+
+        TimeSpan ThrottlingInterval { get; set; }
+
+        void RaiseIfNeeded();
     }
 }

@@ -46,6 +46,16 @@ namespace Mobile.Domain.TrendBars
             }
         }
 
+        public static TimeFrameType GetTimeFrameType(this TimeFrame timeFrame)
+        {
+            if (timeFrame == TimeFrame.Weekly) return TimeFrameType.Week;
+            if (timeFrame == TimeFrame.Monthly) return TimeFrameType.Month;
+            var minutes = timeFrame.ToMinutes();
+            if (minutes < 60) return TimeFrameType.MinutesTimeFrame;
+            if (minutes < 24 * 60) return TimeFrameType.HoursTimeFrame;
+            return TimeFrameType.DaysTimeFrame;
+        }
+
         public static string ToShortName(this TimeFrame timeFrame)
         {
             var minutes = timeFrame.ToMinutes();

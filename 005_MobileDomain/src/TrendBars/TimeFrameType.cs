@@ -1,7 +1,8 @@
 namespace Mobile.Domain.TrendBars
 {
     /// <summary>
-    /// Groups time frames by unit. Weeks, months and years all fall under LargeTimeFrame.
+    /// Groups time frames by unit. Week and Month single out those frames; LargeTimeFrame covers
+    /// any larger one.
     /// </summary>
     public enum TimeFrameType
     {
@@ -17,6 +18,15 @@ namespace Mobile.Domain.TrendBars
         /// <summary>
         /// Weeks, months, year
         /// </summary>
-        LargeTimeFrame = 3
+        LargeTimeFrame = 3,
+        Minute = MinutesTimeFrame,
+        /// <summary>
+        /// Weekly frames, told apart from the other large ones.
+        /// </summary>
+        Week = 4,
+        /// <summary>
+        /// Monthly frames, told apart from the other large ones.
+        /// </summary>
+        Month = 5
     }
 }

@@ -2,7 +2,10 @@ using System;
 
 namespace Mobile.Domain.ValueSources
 {
-    public interface IIsLimitedRiskAccountEagerValueSource
+    /// <summary>
+    /// Whether the current trading account is a limited risk one; false while no account is ready.
+    /// </summary>
+    public interface IIsLimitedRiskAccountEagerValueSource : IEagerValueSource<bool>
     {
     }
 }

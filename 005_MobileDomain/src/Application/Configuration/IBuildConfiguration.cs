@@ -7,7 +7,7 @@ namespace Mobile.Domain.Application.Configuration
     /// <summary>
     /// Settings fixed when the app is built: broker, features, links and timeouts.
     /// </summary>
-    public interface IBuildConfiguration
+    public interface IBuildConfiguration : Core.Tools.Application.Configuration.IShowDevelopmentFeatures
     {
         string MarketUrl { get; }
         int ServerWebSocketPort { get; }

@@ -10,5 +10,14 @@ namespace Mobile.Domain.Chart.ChartSource
         SymbolNotFound,
         InvalidData,
         RequestFrequencyExceeded,
+        /// <summary>The server refused the request for its frequency (per-minute limit).</summary>
+        DataLimitation = RequestFrequencyExceeded,
+        HistoryLoadFailedMinutelyLimit = RequestFrequencyExceeded,
+        ServerError,
+        ServerErrorOnHistoryLoad,
+        Timeout,
+        TimeOut = Timeout,
+        /// <summary>More bars came than the chart source can hold.</summary>
+        TooManyBarsInResponse,
     }
 }

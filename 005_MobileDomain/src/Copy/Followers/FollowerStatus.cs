@@ -18,5 +18,6 @@ namespace Mobile.Domain.Copy.Followers
         ActiveCopy,
         StoppedOut,
         Removed,
+        StoppedIfLossEquity,
     }
 }

@@ -1,12 +1,11 @@
 using System;
+using Mobile.Domain.Repositories;
 using Mobile.Domain.Copy.StrategyProviders;
 
 namespace Mobile.Domain.Copy.Followers
 {
-    public interface IFollower
+    public interface IFollower : IRepositoryItemWithId
     {
-        long Id { get; }
-
         string PlantId { get; }
 
         long TraderLogin { get; }
@@ -24,7 +23,5 @@ namespace Mobile.Domain.Copy.Followers
 
         /// <summary>Null until the account the follower copies from is known.</summary>
         ParentAccountParameters? ParentAccountParameters { get; set; }
-
-        event Action Updated;
     }
 }

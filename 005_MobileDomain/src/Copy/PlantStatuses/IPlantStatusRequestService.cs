@@ -13,8 +13,10 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Copy.PlantStatuses
 {
-    public interface IPlantStatusRequestService
+    public interface IPlantStatusRequestService : IReadyStatusProvider
     {
+        Task<PlantStatus?> GetPlantStatusAsync(string plantId, IPublicCancellationToken cancellationToken);
+
         Task<Dictionary<string, PlantStatus>?> GetPlantStatusesAsync(IPublicCancellationToken cancellationToken, params string[] plantIds);
     }
 }

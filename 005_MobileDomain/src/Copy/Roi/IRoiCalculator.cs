@@ -1,8 +1,10 @@
-using System;
+using System.Collections.Generic;
 
 namespace Mobile.Domain.Copy.Roi
 {
     public interface IRoiCalculator
     {
+        /// <summary>Turns time-weighted rates, oldest first, into a series of ROI points.</summary>
+        IEnumerable<Roi> CalculateRoi(IEnumerable<ITimeWeightedRoi> timeWeightedRois);
     }
 }

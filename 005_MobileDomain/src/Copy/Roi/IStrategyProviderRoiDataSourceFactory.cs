@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Copy.Roi
 {
-    public interface IStrategyProviderRoiDataSourceFactory
+    public interface IStrategyProviderRoiDataSourceFactory : IRoiDataSourceFactory
     {
     }
 }

@@ -17,5 +17,8 @@ namespace Mobile.Domain.Copy.Roi
         OneMonth,
         Unknown,
         ThirtyDays,
+        ThreeMonths,
+        SixMonths,
+        OneYear,
     }
 }

@@ -7,7 +7,11 @@ namespace Mobile.Domain.Copy.Roi
     {
         AllTime,
         ThreeMonths,
+        TradeMonth,
+        Year,
         All = AllTime,
-        Month3 = ThreeMonths
+        Month3 = ThreeMonths,
+        /// <summary>The whole trade history, as AllTime.</summary>
+        TradeHistory = AllTime
     }
 }

@@ -1,8 +1,9 @@
+using Mobile.Domain.ValueSources;
 using System;
 
 namespace Mobile.Domain.Copy.StrategyProviders
 {
-    public interface IDepositAssetNameValueSource
+    public interface IDepositAssetNameValueSource : IValueSource<string>
     {
     }
 }

@@ -4,6 +4,8 @@ using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Copy;
 using Mobile.Domain.Copy.StrategyProviders.Filter;
 using Mobile.Domain.Extensions;
+using Mobile.Domain.Repositories;
+using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Services;
 using Mobile.Domain.Services.App;
 using Mobile.Domain.Services.Apps;
@@ -15,10 +17,24 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Copy.StrategyProviders
 {
-    public interface IFilteredStrategyProviderRepository
+    public interface IFilteredStrategyProviderRepository : IReadyStatusProvider, IItemsRepository<IStrategyProvider>
     {
         event Action CanLoadMoreChanged;
         event Action SortingApplied;
         bool CanLoadMore { get; }
+
+        IRepositoryItems<IStrategyProvider> StrategyProviders { get; }
+
+        bool IsLoading { get; }
+
+        event Action IsLoadingChanged;
+
+        Task<IStrategyProvider> TryGetAsync(long id);
+
+        Task<TryResult<IStrategyProvider>> GetStrategyProviderOrNullAsync(long strategyProviderId, CancellationToken cancellationToken);
+
+        Task<bool> LoadMoreAsync(CancellationToken cancellationToken);
+
+        IRepositoryItems<IStrategyProvider> IItemsRepository<IStrategyProvider>.RepositoryItems => StrategyProviders;
     }
 }

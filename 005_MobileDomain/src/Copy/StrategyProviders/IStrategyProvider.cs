@@ -1,11 +1,10 @@
 using System;
+using Mobile.Domain.Repositories;
 
 namespace Mobile.Domain.Copy.StrategyProviders
 {
-    public interface IStrategyProvider
+    public interface IStrategyProvider : IRepositoryItemWithId
     {
-        long Id { get; }
-
         string Name { get; }
 
         StrategyProviderStatus Status { get; }
@@ -16,8 +15,6 @@ namespace Mobile.Domain.Copy.StrategyProviders
         bool IsFavorite { get; set; }
 
         InviteLinkParameters InviteLinkParameters { get; set; }
-
-        event Action Updated;
 
         event Action IsFavoriteChanged;
 

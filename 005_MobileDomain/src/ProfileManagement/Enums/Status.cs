@@ -13,6 +13,20 @@ namespace Mobile.Domain.ProfileManagement.Enums
 
         Rejected,
 
-        RevisionRequired
+        RevisionRequired,
+
+        Cancelled,
+
+        /// <summary>No status given.</summary>
+        None,
+
+        // Other names the callers use for the same states.
+        Initiated = Draft,
+        Pending = Draft,
+        Unverified = Draft,
+        NeedToVerify = RevisionRequired,
+        Valid = Validated,
+        Invalid = Rejected,
+        Failed = Rejected
     }
 }

@@ -21,7 +21,9 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Copy.Followers.Equity
 {
-    public interface IFollowerFinancialHistoryRequestService
+    public interface IFollowerFinancialHistoryRequestService : IReadyStatusProvider
     {
+        /// <summary>The follower's equity and balance points over the period; null when there is no result.</summary>
+        Task<Domain.Copy.Equity.Equity[]> LoadFinancialHistoryAsync(IFollower follower, StrategyRoiPeriod strategyRoiPeriod, IPublicCancellationToken cancellationToken);
     }
 }

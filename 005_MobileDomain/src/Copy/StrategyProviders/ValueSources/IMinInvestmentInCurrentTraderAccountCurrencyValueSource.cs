@@ -1,8 +1,9 @@
+using Mobile.Domain.ValueSources;
 using System;
 
 namespace Mobile.Domain.Copy.StrategyProviders.ValueSources
 {
-    public interface IMinInvestmentInCurrentTraderAccountCurrencyValueSource
+    public interface IMinInvestmentInCurrentTraderAccountCurrencyValueSource : IValueSource<decimal?>, IDisposable
     {
     }
 }

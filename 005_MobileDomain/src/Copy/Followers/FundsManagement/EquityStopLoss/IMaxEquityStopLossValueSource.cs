@@ -1,8 +1,9 @@
+using Mobile.Domain.ValueSources;
 using System;
 
 namespace Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss
 {
-    public interface IMaxEquityStopLossValueSource
+    public interface IMaxEquityStopLossValueSource : IValueSource<decimal?>, IDisposable
     {
     }
 }

@@ -1,8 +1,9 @@
+using Mobile.Domain.ValueSources;
 using System;
 
 namespace Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss
 {
-    public interface IMinEquityStopLossValueSource
+    public interface IMinEquityStopLossValueSource : IValueSource<decimal?>, IDisposable
     {
     }
 }

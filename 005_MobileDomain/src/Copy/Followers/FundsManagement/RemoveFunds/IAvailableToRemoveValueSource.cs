@@ -11,8 +11,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Copy.Followers.FundsManagement.RemoveFunds
 {
-    public interface IAvailableToRemoveValueSource
+    public interface IAvailableToRemoveValueSource : IValueSource<decimal?>, IDisposable
     {
-        void Dispose();
     }
 }

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Blotter.Events
+{
+    public interface IBlotterSize
+    {
+    }
+}

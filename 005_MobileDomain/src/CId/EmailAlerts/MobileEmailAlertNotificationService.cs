@@ -1,0 +1,6 @@
+namespace Mobile.Domain.CId.EmailAlerts
+{
+    public class MobileEmailAlertNotificationService : IEmailAlertNotificationService
+    {
+    }
+}

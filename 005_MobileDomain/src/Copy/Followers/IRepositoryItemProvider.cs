@@ -1,8 +1,0 @@
-using System;
-
-namespace Mobile.Domain.Copy.Followers
-{
-    public interface IRepositoryItemProvider<T>
-    {
-    }
-}

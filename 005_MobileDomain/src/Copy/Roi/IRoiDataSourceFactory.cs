@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Copy.Roi
+{
+    public interface IRoiDataSourceFactory
+    {
+        IRoiDataSource Create(StrategyRoiPeriod strategyRoiPeriod);
+    }
+}

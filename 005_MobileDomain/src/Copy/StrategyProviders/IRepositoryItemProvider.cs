@@ -1,8 +1,0 @@
-using System;
-
-namespace Mobile.Domain.Copy.StrategyProviders
-{
-    public interface IRepositoryItemProvider<T>
-    {
-    }
-}

@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Copy.StrategyProviders
+{
+    /// <summary>One month of a provider's followers chart.</summary>
+    public interface IStrategyProviderFollowersChartMonth
+    {
+    }
+}

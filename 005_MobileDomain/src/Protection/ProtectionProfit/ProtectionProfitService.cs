@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Protection.ProtectionProfit
+{
+    public class ProtectionProfitService : IProtectionProfitService
+    {
+    }
+}

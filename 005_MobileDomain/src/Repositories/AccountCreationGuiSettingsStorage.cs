@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Repositories
+{
+    public class AccountCreationGuiSettingsStorage : IAccountCreationGuiSettingsStorage
+    {
+    }
+}

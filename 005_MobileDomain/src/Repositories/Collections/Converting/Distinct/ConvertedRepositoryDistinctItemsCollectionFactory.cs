@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Repositories.Collections.Converting.Distinct
+{
+    public class ConvertedRepositoryDistinctItemsCollectionFactory : IConvertedRepositoryDistinctItemsCollectionFactory
+    {
+    }
+}

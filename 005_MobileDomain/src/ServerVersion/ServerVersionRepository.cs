@@ -1,0 +1,6 @@
+namespace Mobile.Domain.ServerVersion
+{
+    public class ServerVersionRepository : IServerVersionRepository
+    {
+    }
+}

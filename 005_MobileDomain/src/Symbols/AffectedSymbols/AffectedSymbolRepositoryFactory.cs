@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Symbols.AffectedSymbols
+{
+    public class AffectedSymbolRepositoryFactory : IAffectedSymbolRepositoryFactory
+    {
+    }
+}

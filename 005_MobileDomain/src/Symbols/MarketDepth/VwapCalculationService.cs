@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Symbols.MarketDepth
+{
+    public class VwapCalculationService : IVwapCalculationService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Trade.Calculations
+{
+    public class PriceDeviationCalculationService : IPriceDeviationCalculationService
+    {
+    }
+}

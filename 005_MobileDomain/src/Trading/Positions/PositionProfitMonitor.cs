@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Trading.Positions
+{
+    public class PositionProfitMonitor : IPositionProfitMonitor
+    {
+    }
+}
