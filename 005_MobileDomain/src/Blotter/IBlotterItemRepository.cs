@@ -1,18 +1,15 @@
 using System;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Repositories;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Blotter
 {
-    public interface IBlotterItemRepository : IReadyStatusProvider
+    public interface IBlotterItemRepository : IReadyStatusProvider, ILoadingStatusProvider
     {
         IRepositoryItems<IBlotterItem> Items { get; }
-
-        bool IsLoading { get; }
-
-        event Action IsLoadingChanged;
 
         IValueSource<bool> HasUpdates { get; }
 

@@ -1,3 +1,4 @@
+using Mobile.Domain.Repositories;
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
@@ -17,7 +18,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Chat
 {
-    public interface IAllChatMessageRepository
+    public interface IAllChatMessageRepository : ILoadingStatusProvider
     {
         event Action LastMessagesLoaded;
         void StartLoadingMore();

@@ -7,6 +7,10 @@ using Core.Protobuf.Common;
 using Core.Protobuf.JavaMirror.Messages;
 using Core.Protobuf.Server.Common;
 using Core.Protobuf.Social;
+using Mobile.Connection;
+using Mobile.Connection.Connection.Services;
+using Mobile.Connection.Implementation;
+using Mobile.Connection.Serialization;
 using ProtoBuf;
 using Xunit;
 
@@ -37,19 +41,23 @@ namespace Mobile.Tests.Protobuf
                 return Serializer.NonGeneric.Deserialize(type, stream);
         }
 
+        private sealed class TypesProvider : IProtoMessageTypesProvider
+        {
+            public ProtobufTypesMapping GetMapping() => new ProtobufTypesMapping(Modules);
+        }
+
         [Fact]
         public void RequestWrappedInProtoMessageReadsBackWithItsPayloadType()
         {
+            var mapper = new ProtobufMessageMapper(new TypesProvider());
+            var serializer = new ProtoMessageSerializer(mapper, new BufferPoolService());
             var request = new ProtoCIDGetGuiSettingsReq { BrokerName = "demo", SettingsType = ProtoCIDGuiSettingsType.Kyc, IsZipped = true };
-            var envelope = new ProtoMessage
-            {
-                PayloadType = ((IHasPayloadType)request).PayloadType,
-                Payload = ToBytes(request),
-                ClientMsgId = "42",
-            };
 
-            var readEnvelope = (ProtoMessage)FromBytes(typeof(ProtoMessage), ToBytes(envelope));
-            var read = (ProtoCIDGetGuiSettingsReq)FromBytes(Lookup(readEnvelope.PayloadType), readEnvelope.Payload);
+            var buffer = serializer.SerializeProtoMessageNew(serializer.WrapInProtoMessage(request, "42", mapper.GetPayloadTypeForMessage(request)));
+            var frame = buffer.Bytes.Take(buffer.Length).ToArray();
+            buffer.Dispose();
+            var readEnvelope = (ProtoMessage)serializer.DeserializeProtoObjectNew(frame);
+            var read = (ProtoCIDGetGuiSettingsReq)serializer.DeserializeProtoObject(readEnvelope, mapper.GetTypeByPayloadType(readEnvelope.PayloadType));
 
             Assert.Equal("42", readEnvelope.ClientMsgId);
             Assert.Equal(request.PayloadType, read.PayloadType);

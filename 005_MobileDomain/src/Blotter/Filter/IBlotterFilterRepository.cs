@@ -18,8 +18,12 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Blotter.Filter
 {
-    public interface IBlotterFilterRepository
+    public interface IBlotterFilterRepository : IReadyStatusProvider
     {
+        bool IsLoading { get; }
+
+        event Action IsLoadingChanged;
+
         event Action FilterUpdated;
         void Refresh();
         IBlotterFilter Filter { get; }

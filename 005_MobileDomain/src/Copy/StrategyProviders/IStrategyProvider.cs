@@ -20,5 +20,8 @@ namespace Mobile.Domain.Copy.StrategyProviders
 
         /// <summary>Takes name, status and details of a newer copy of the same provider.</summary>
         void Update(IStrategyProvider strategyProvider);
+
+        /// <summary>Marks the provider deleted on the server; holders see it through Updated.</summary>
+        void SetDeletedStatus();
     }
 }

@@ -52,6 +52,12 @@ namespace Mobile.Domain.Copy.StrategyProviders
             Updated.Raise();
         }
 
+        public void SetDeletedStatus()
+        {
+            Status = StrategyProviderStatus.Deleted;
+            Updated.Raise();
+        }
+
         public override string ToString()
         {
             return $"{Id} {Name} {Status}";

@@ -4,5 +4,6 @@ namespace Mobile.Domain.Copy.Followers.Equity
 {
     public interface IFollowerEquityValueSourceFactory
     {
+        IFollowerEquityValueSource Create(IFollower follower);
     }
 }

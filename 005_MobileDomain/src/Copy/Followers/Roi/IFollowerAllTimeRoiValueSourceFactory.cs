@@ -4,5 +4,6 @@ namespace Mobile.Domain.Copy.Followers.Roi
 {
     public interface IFollowerAllTimeRoiValueSourceFactory
     {
+        IFollowerAllTimeRoiValueSource Create(IFollower follower);
     }
 }

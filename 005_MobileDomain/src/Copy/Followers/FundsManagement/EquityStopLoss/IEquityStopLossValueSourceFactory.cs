@@ -1,8 +1,16 @@
+using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
+using Mobile.Domain.Repositories;
 using System;
 
 namespace Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss
 {
     public interface IEquityStopLossValueSourceFactory
     {
+        IMinEquityStopLossValueSource CreateMinEquityStopLossValueSourceForFollower(IFollower follower);
+
+        /// <summary>The minimum for copying from the account the provider currently selects.</summary>
+        IMinEquityStopLossValueSource CreateMinEquityStopLossValueSourceForSelectedAccount(ISelectedAccountProvider selectedAccountProvider);
+
+        IMaxEquityStopLossValueSource CreateMaxEquityStopLossValueSource(IRepositoryItemProvider<IFollower> followerProvider);
     }
 }

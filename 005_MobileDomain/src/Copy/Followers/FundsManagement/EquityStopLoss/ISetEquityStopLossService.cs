@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss
 {
-    public interface ISetEquityStopLossService
+    public interface ISetEquityStopLossService : IReadyStatusProvider
     {
         Task<SetEquityThresholdResult> SetAsync(decimal? equityValue, IFollower follower, IPublicCancellationToken cancellationToken);
     }

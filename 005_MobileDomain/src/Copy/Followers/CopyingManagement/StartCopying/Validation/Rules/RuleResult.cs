@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation.Rules
+{
+    public enum RuleResult
+    {
+        Success,
+        Warning,
+        Error,
+    }
+}
