@@ -16,6 +16,9 @@ namespace Mobile.Domain.Repositories
 
         event Action ItemUpdatedOrReplaced;
 
+        /// <summary>Raised when another object, or none, now stands for the item.</summary>
+        event Action ItemReplaced;
+
         event Action IsReadyChanged;
     }
 }

@@ -39,6 +39,8 @@ namespace Mobile.Domain.Repositories
 
         public event Action ItemUpdatedOrReplaced;
 
+        public event Action ItemReplaced;
+
         public event Action IsReadyChanged;
 
         private T FindItem()
@@ -74,7 +76,10 @@ namespace Mobile.Domain.Repositories
                 return;
 
             if (SetItem(FindItem()))
+            {
+                ItemReplaced.Raise();
                 ItemUpdatedOrReplaced.Raise();
+            }
         }
 
         private void OnRepositoryIsReadyChanged()

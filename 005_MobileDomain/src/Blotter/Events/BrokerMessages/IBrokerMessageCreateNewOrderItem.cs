@@ -1,8 +1,15 @@
-using System;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Traders;
 
 namespace Mobile.Domain.Blotter.Events.BrokerMessages
 {
-    public interface IBrokerMessageCreateNewOrderItem
+    /// <summary>A broker message that proposes a new order on a symbol.</summary>
+    public interface IBrokerMessageCreateNewOrderItem : IBlotterItem
     {
+        string Title { get; }
+
+        ISymbol SymbolModel { get; }
+
+        TradeSide TradeSide { get; }
     }
 }

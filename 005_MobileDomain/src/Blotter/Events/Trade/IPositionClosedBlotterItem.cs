@@ -2,7 +2,8 @@ using System;
 
 namespace Mobile.Domain.Blotter.Events.Trade
 {
-    public interface IPositionClosedBlotterItem
+    public interface IPositionClosedBlotterItem : IBlotterItem
     {
+        IPositionClosedEventInfo EventInfo { get; }
     }
 }

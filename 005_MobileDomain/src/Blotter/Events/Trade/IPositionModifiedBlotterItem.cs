@@ -2,7 +2,8 @@ using System;
 
 namespace Mobile.Domain.Blotter.Events.Trade
 {
-    public interface IPositionModifiedBlotterItem
+    public interface IPositionModifiedBlotterItem : IBlotterItem
     {
+        IPositionModifiedEventInfo EventInfo { get; }
     }
 }

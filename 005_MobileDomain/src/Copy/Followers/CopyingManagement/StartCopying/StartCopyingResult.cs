@@ -10,7 +10,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying
     {
         public StartCopyingResult(long followerId) : base(true)
         {
-            FollowerId = followerId;
+            StrategyFollowerId = followerId;
         }
 
         public StartCopyingResult(Error error) : base(false)
@@ -18,7 +18,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying
             Error = error;
         }
 
-        public long FollowerId { get; }
+        public long StrategyFollowerId { get; }
 
         public Error Error { get; }
     }

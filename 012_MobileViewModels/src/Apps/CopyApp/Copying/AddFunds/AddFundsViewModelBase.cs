@@ -117,7 +117,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds
 
         protected IPrivateCancellationToken CancellationToken { get; }
 
-        protected Mobile.Domain.Copy.Followers.IRepositoryItemProvider<IFollower> FollowerProvider { get; private set; }
+        protected IRepositoryItemProvider<IFollower> FollowerProvider { get; private set; }
 
         protected IFollowerFormattedEquityValueSource FollowerFormattedEquityValueSource { get; private set; }
 

@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Blotter.Events.Trade
+{
+    public enum PositionClosedType
+    {
+        Closed,
+        ClosedBySmartStopOut,
+        ClosedBySLTP,
+    }
+}
