@@ -1,8 +1,9 @@
 using System;
+using Mobile.Domain.Instrumentation;
 
 namespace Mobile.Domain.Bonuses
 {
-    public interface IBonusTransaction
+    public interface IBonusTransaction : IDomainObjectWithId
     {
     }
 }

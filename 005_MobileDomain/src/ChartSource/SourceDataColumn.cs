@@ -22,6 +22,11 @@ namespace Mobile.Domain.ChartSource
             _items.Add(item);
         }
 
+        public void InsertOlder(SourceDataColumn<T> older)
+        {
+            _items.InsertRange(0, older._items);
+        }
+
         /// <summary>The last <paramref name="count"/> items (all of them when fewer are held).</summary>
         public T[] GetArray(int count)
         {

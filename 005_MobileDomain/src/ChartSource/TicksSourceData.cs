@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.ChartSource
 {
-    public class TicksSourceData
+    public class TicksSourceData : IChartSourceData
     {
         public TicksSourceData(int capacity)
         {
@@ -24,5 +24,15 @@ namespace Mobile.Domain.ChartSource
         public SourceDataColumn<double> Ask { get; }
 
         public SourceDataColumn<bool> IsRealAsk { get; }
+
+        public void InsertOlder(IChartSourceData older)
+        {
+            var data = (TicksSourceData)older;
+            OpenTime.InsertOlder(data.OpenTime);
+            Bid.InsertOlder(data.Bid);
+            IsRealBid.InsertOlder(data.IsRealBid);
+            Ask.InsertOlder(data.Ask);
+            IsRealAsk.InsertOlder(data.IsRealAsk);
+        }
     }
 }

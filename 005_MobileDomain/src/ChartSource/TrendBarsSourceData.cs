@@ -4,7 +4,7 @@ using Mobile.Domain.TrendBars;
 
 namespace Mobile.Domain.ChartSource
 {
-    public class TrendBarsSourceData
+    public class TrendBarsSourceData : IChartSourceData
     {
         public static TrendBarsSourceData Empty => new TrendBarsSourceData(0);
 
@@ -49,6 +49,17 @@ namespace Mobile.Domain.ChartSource
             Low.Add(trendBar.Low);
             Close.Add(trendBar.Close);
             Volume.Add(trendBar.Volume);
+        }
+
+        public void InsertOlder(IChartSourceData older)
+        {
+            var data = (TrendBarsSourceData)older;
+            OpenTime.InsertOlder(data.OpenTime);
+            Open.InsertOlder(data.Open);
+            High.InsertOlder(data.High);
+            Low.InsertOlder(data.Low);
+            Close.InsertOlder(data.Close);
+            Volume.InsertOlder(data.Volume);
         }
     }
 }

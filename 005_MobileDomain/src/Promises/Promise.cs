@@ -132,8 +132,16 @@ namespace Mobile.Domain.Promises
                 _cancelled = null;
             }
 
+            OnCancelled();
             Cleanup();
             handlers?.Invoke();
+        }
+
+        /// <summary>
+        /// Runs once, when the promise is cancelled, before Cleanup.
+        /// </summary>
+        protected virtual void OnCancelled()
+        {
         }
 
         /// <summary>

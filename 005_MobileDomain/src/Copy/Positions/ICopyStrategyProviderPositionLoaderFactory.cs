@@ -15,7 +15,8 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Copy.Positions
 {
-    public interface ICopyStrategyProviderPositionLoaderFactory : IDisposable
+    public interface ICopyStrategyProviderPositionLoaderFactory
     {
+        ICopyPositionLoader Create(long strategyProviderId);
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using Core.Container;
 using Core.Container.Attributes;
+using Common.Domain.Symbols.Quotes;
 using Core.Tools.Cancellation;
 using Mobile.Domain.Chart.ChartSource;
 using Mobile.Domain.ChartFrames;

@@ -7,7 +7,6 @@ using Mobile.Domain.ChartSource;
 using Mobile.Domain.Promises;
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
-using Mobile.Connection.Responses;
 using Mobile.Connection.Translators;
 using Mobile.Infrastructure.Server.Extensions;
 using System;

@@ -8,7 +8,6 @@ using Mobile.Domain.Async;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Repositories.Account;
 using Mobile.Domain.Services;
-using Mobile.Domain.Services.NotifiableTaskCommandExecutor;
 using Mobile.Infrastructure.Server.Account;
 using Mobile.Infrastructure.Server.CId.GuiSettings;
 using Mobile.Infrastructure.Server.Connections;

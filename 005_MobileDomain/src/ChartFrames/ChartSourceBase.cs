@@ -1,8 +1,0 @@
-using System;
-
-namespace Mobile.Domain.ChartFrames
-{
-    public class ChartSourceBase<T>
-    {
-    }
-}
