@@ -1,7 +1,0 @@
-namespace Mobile.Connection.Implementation.Log
-{
-    public interface IVerboseLoggingProvider
-    {
-        bool IsFullLogEnabled { get; }
-    }
-}
