@@ -1,8 +1,0 @@
-using System;
-
-namespace Mobile.Domain.Promises.Requests
-{
-    public interface IProtoMoneyDigits
-    {
-    }
-}
