@@ -2,7 +2,6 @@ using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
-using Core.Tools.Extensions.Tasks;
 using Mobile.Connection;
 using Mobile.Connection.Connection;
 using Mobile.Domain.Application.Configuration;
