@@ -177,9 +177,9 @@ namespace Mobile.Droid.miriNex
 
         int IBuildConfiguration.BlotterItemsLeftCountToLoadMore => 2;
 
-        AccountCreationBrowserBehavior IBuildConfiguration.LiveAccountCreationBrowserBehavior => AccountCreationBrowserBehavior.WebOnly;
+        AccountCreationBrowserBehavior IBuildConfiguration.LiveAccountCreationBrowserBehavior => AccountCreationBrowserBehavior.ExternalBrowser;
 
-        AccountCreationBrowserBehavior IBuildConfiguration.DemoAccountCreationBrowserBehavior => AccountCreationBrowserBehavior.WebOnly;
+        AccountCreationBrowserBehavior IBuildConfiguration.DemoAccountCreationBrowserBehavior => AccountCreationBrowserBehavior.ExternalBrowser;
 
         /// <summary>
         /// The empty URL and finish substring go with IsWebViewSignInEnabled being false.

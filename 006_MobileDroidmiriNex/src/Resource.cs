@@ -121,7 +121,19 @@ namespace Mobile.Droid.miriNex
             public const int Invite_SponsorProductLayout_Type = 0x7f060066;
             public const int LeverageComboBox = 0x7f060007;
             public const int LeverageTitleTextView = 0x7f060006;
+            public const int LogInButton = 0x7f060081;
+            public const int LogInEmailOrPellaroEditText = 0x7f06007f;
+            public const int LogInForgotPasswordButton = 0x7f060082;
+            public const int LogInPasswordEditText = 0x7f060080;
+            public const int LogInProductNameTextView = 0x7f06007e;
+            public const int LogInShowCreateAccountButton = 0x7f060083;
             public const int ProgressBar = 0x7f06004c;
+            public const int SignUpButton = 0x7f060087;
+            public const int SignUpEmailOrMiriNexIdEditText = 0x7f060085;
+            public const int SignUpPasswordEditText = 0x7f060086;
+            public const int SignUpPrivacyPolicyTextView = 0x7f060088;
+            public const int SignUpProductNameTextView = 0x7f060084;
+            public const int SignUpShowLogInButton = 0x7f060089;
             public const int SwapFreeCheckbox = 0x7f060008;
             public const int SymbolDescriptionTextView = 0x7f06005c;
             public const int SymbolGroupTitleTextView = 0x7f06005a;
@@ -227,6 +239,8 @@ namespace Mobile.Droid.miriNex
             public const int v_embedded_chart = 0x7f030023;
             public const int v_embedded_chart_top_buttons = 0x7f030024;
             public const int v_fav_chart_timeframe_item = 0x7f030025;
+            public const int v_log_in = 0x7f030026;
+            public const int v_sign_up = 0x7f030027;
         }
 
         public partial class Style

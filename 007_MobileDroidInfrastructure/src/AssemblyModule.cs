@@ -1,7 +1,9 @@
 using Core.Container.Build;
 using Core.Container.Modules;
 using Core.Tools.Callbacks;
+using Mobile.Domain.Chat.Attachments;
 using Mobile.Domain.CId.ThirdPartyAuthentication;
+using Mobile.Droid.Infrastructure.ActivityLifecycle;
 using Mobile.Droid.Infrastructure.Analytic.Monitors;
 using Mobile.Droid.Infrastructure.Application;
 using Mobile.Droid.Infrastructure.Bootstrapper;
@@ -13,10 +15,12 @@ using Mobile.Droid.Infrastructure.Html;
 using Mobile.Droid.Infrastructure.Localization;
 using Mobile.Droid.Infrastructure.Services;
 using Mobile.Droid.Infrastructure.Services.File;
+using Mobile.Droid.Infrastructure.Services.FileProvider;
 using Mobile.Droid.Infrastructure.Services.SharedPreferences;
 using Mobile.Droid.Infrastructure.ThirdPartyAuthentication;
 using Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google;
 using Mobile.Droid.Infrastructure.Warmup;
+using Mobile.Droid.ViewModels.Navigation;
 using Mobile.Droid.ViewModels.TestTools.Flags;
 using Mobile.Droid.ViewModels.TestTools.UiTweakTools;
 using Mobile.Droid.ViewModels.Navigation.BackStack;
@@ -76,6 +80,7 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<WarmUpServiceManager, WarmUpServiceManager>();
 
       builder.RegisterSingleInstance<GoogleTokenProvider, IGoogleTokenProvider>();
+      builder.RegisterSingleInstance<GoogleTokenReceiverFactory, IGoogleTokenReceiverFactory>();
       builder.RegisterSingleInstance<DroidSpecificStringProvider, IPlatformSpecificStringProvider>();
       builder.RegisterSingleInstance<DroidMemoryCleanupUIThreadService, IDroidMemoryCleanupUIThreadService>();
       builder.RegisterSingleInstance<AndroidPlatformKindProvider, IPlatformKindProvider>();
@@ -84,7 +89,10 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<BackStackSynchronizationServiceFactory, IBackStackSynchronizationServiceFactory>();
       builder.RegisterSingleInstance<NotificationIdGenerator, INotificationIdGenerator>();
       builder.RegisterSingleInstance<TemporarySharedFilesService, ITemporarySharedFilesService>();
+      builder.RegisterSingleInstance<FileProviderWrapper, IFileProviderWrapper>();
       builder.RegisterSingleInstance<BackPressedUIThreadHandler, IBackPressedUIThreadHandler>();
+      builder.RegisterSingleInstance<TopFragmentUIThreadService, ITopFragmentUIThreadService>();
+      builder.RegisterSingleInstance<FinishActivityService, IFinishActivityService>();
       builder.RegisterSingleInstance<DroidConnectionAllowanceService, IConnectionAllowanceService>();
       builder.RegisterSingleInstance<HideKeyboardOnNavigationMonitor, IHideKeyboardOnNavigationMonitor>();
       builder.RegisterSingleInstance<DroidAnalyticServiceDeviceTokenSender, IAnalyticServiceDeviceTokenSender>();
@@ -96,6 +104,8 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<DeviceInfoService, IDeviceInfoService>();
       builder.RegisterSingleInstance<DroidChannelProvider, IChannelProvider>();
       builder.RegisterSingleInstance<DroidSharedAttachmentUriParser, ISharedAttachmentUriParser>();
+      builder.RegisterSingleInstance<MediaStoreDownloadsCollectionService, IMediaStoreDownloadsCollectionService>();
+      builder.RegisterSingleInstance<MediaStoreDroidChatAttachmentStorage, IChatAttachmentStorage>();
     }
   }
 }

@@ -1,5 +1,6 @@
 using Core.Container.Build;
 using Core.Container.Modules;
+using Mobile.Domain.CId.ProfileManagement;
 using Mobile.Droid.ViewModels.AgreementConfirm;
 using Mobile.Droid.ViewModels.Apps.ChatApp.Attachments;
 using Mobile.Droid.ViewModels.Apps.Copy;
@@ -92,6 +93,7 @@ namespace Mobile.Droid.ViewModels
             builder.RegisterInstancePerDependency<UiTweakToolsViewModel, UiTweakToolsViewModel>();
 
             builder.RegisterInstancePerDependency<DeviceCloudNotificationsSettingsViewModel, IDeviceCloudNotificationsSettingsViewModel>();
+            builder.RegisterSingleInstance<DeviceNotificationsSettingsProvider, IDeviceNotificationsSettingsProvider>();
             
             builder.RegisterSingleInstance<DroidBackStackItemFactory, IBackStackItemFactory>();
             

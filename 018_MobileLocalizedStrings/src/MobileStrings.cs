@@ -120,6 +120,7 @@ namespace Mobile.LocalizedStrings
 		public static string Chart_AskPriceLine => Get();
 		public static string Chart_BidPriceLine => Get();
 		public static string Chart_Grid => Get();
+		public static string Chart_OnlyTheFirst_0_TradesAreShown => Get();
 		public static string Chart_PeriodSeparators => Get();
 		public static string Chart_Targets => Get();
 		public static string Chart_TickVolume => Get();
@@ -825,6 +826,14 @@ namespace Mobile.LocalizedStrings
 		public static string Tutorial_SinceYouHaveSomeDepositedFundsYouAreFreeToStartTradingBestOfLuck => Get();
 		public static string Tutorial_TapXToCloseThePositionThenConfirmByTappingOK => Get();
 		public static string Tutorial_ThankYouForSubmittingYourDetailsAndVerificationDocumentsPleaseBearWithUsYourAccountWillGetActivatedAsSoonAsPossible => Get();
+		public static string KycDocumentIdTitle => Get();
+		public static string KycDocumentIdDescription => Get();
+		public static string KycDocumentAddressTitle => Get();
+		public static string KycDocumentAddressDescription => Get();
+		public static string KycDocumentOtherTitle => Get();
+		public static string KycDocumentOtherDescription => Get();
+		public static string KycDocumentCreditOrDebitCardTitle => Get();
+		public static string KycDocumentCreditOrDebitCardDescription => Get();
 		public static string Tutorial_TheFastestWayToSendTradingOrderIsViaTheseButtonsJustOneTapAndYourOrderWillBeSentWithDefaultQuantityOf__0__1__ => Get();
 		public static string Tutorial_TheGreenColorIndicatesThatOurPositionIsNowProfitableLetsRealizeTheProfit => Get();
 		public static string Tutorial_TheMarketDoesntAlwaysMoveAsWeWantItToLetsNotWasteTimeCloseThePositionAndRealizeOurLossForNow => Get();

@@ -21,6 +21,17 @@ namespace Core.Tools.Extensions
             return -1;
         }
 
+        /// <summary>Index of the first item equal to the given one, or -1.</summary>
+        public static int IndexOf<T>(this IEnumerable<T> source, T value)
+        {
+            return source.IndexOf(item => EqualityComparer<T>.Default.Equals(item, value));
+        }
+
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+        {
+            return source == null || !source.Any();
+        }
+
         public static bool IsEmpty<T>(this IEnumerable<T> source)
         {
             return !source.Any();

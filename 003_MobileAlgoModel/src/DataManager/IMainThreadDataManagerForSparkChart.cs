@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using Mobile.Domain.ChartFrames;
 
@@ -11,6 +12,10 @@ namespace Mobile.AlgoModel.DataManager
         ChartFramePeriod ChartFramePeriod { get; set; }
 
         int RecordCount { get; }
+
+        IReadOnlyList<DateTime> OpenTime { get; }
+
+        IReadOnlyList<double> Close { get; }
 
         bool IsHistoryLoaded { get; }
 

@@ -6,6 +6,7 @@ namespace Mobile.Domain.Account
     public enum AccountArrangementType
     {
         Hedging,
+        Hedged = Hedging,
         Netting
     }
 }

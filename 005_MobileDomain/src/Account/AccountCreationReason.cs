@@ -6,6 +6,8 @@ namespace Mobile.Domain.Account
     public enum AccountCreationReason
     {
         Manual,
-        Auto
+        Auto,
+        None,
+        DefaultDemoAccount
     }
 }

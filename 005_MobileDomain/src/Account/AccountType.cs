@@ -7,6 +7,8 @@ namespace Mobile.Domain.Account
     {
         Hedged,
         Netted,
-        SpreadBetting
+        SpreadBetting,
+        KASSAGATE,
+        Lots
     }
 }

@@ -6,6 +6,7 @@ namespace Mobile.Domain.Account
     public enum CreateAccountError
     {
         DepositCurrencyInvalid,
-        Other
+        Other,
+        ConnectionIsNotEstablished
     }
 }

@@ -6,6 +6,7 @@ namespace Mobile.Domain.Account
     public enum EnvironmentType
     {
         Demo,
-        Live
+        Live,
+        Real = Live
     }
 }

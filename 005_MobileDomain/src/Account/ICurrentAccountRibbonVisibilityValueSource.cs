@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Account
 {
-    public interface ICurrentAccountRibbonVisibilityValueSource
+    public interface ICurrentAccountRibbonVisibilityValueSource : Mobile.Domain.ValueSources.IValueSource<bool>
     {
     }
 }

@@ -7,6 +7,9 @@ namespace Mobile.Domain.Account
     {
         Leverage,
         Gsl,
-        GslAndLeverage
+        GslAndLeverage,
+        ByBothSidesPositions,
+        ByMostLossyPosition,
+        Disabled
     }
 }

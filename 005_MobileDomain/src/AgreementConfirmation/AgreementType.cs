@@ -5,6 +5,9 @@ namespace Mobile.Domain.AgreementConfirmation
     /// </summary>
     public enum AgreementType
     {
-        MiriNexEula
+        MiriNexEula,
+        // One agreement under the names its callers use (the server's only kind is Term).
+        Eula = MiriNexEula,
+        Terms = MiriNexEula
     }
 }

@@ -8,5 +8,7 @@ namespace Mobile.Domain.Async
     public interface ISingularAsyncOperationFactory
     {
         ISingularAsyncOperation Create(string operationName, Func<IPublicCancellationToken, Task> asyncCallback);
+
+        ISingularAsyncOperation Create(string operationName, Func<object, IPublicCancellationToken, Task> asyncCallback);
     }
 }

@@ -4,5 +4,10 @@ namespace Mobile.Domain.Broker
 {
     public interface IBrokerIsSuspendedProvider
     {
+        event Action Changed;
+
+        bool IsSuspended(string brokerName);
+
+        bool IsCurrentBrokerSuspended();
     }
 }

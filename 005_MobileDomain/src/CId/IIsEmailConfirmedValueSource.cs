@@ -1,8 +1,9 @@
 using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.CId
 {
-    public interface IIsEmailConfirmedValueSource
+    public interface IIsEmailConfirmedValueSource : IValueSource<bool>
     {
     }
 }

@@ -12,6 +12,7 @@ namespace Mobile.Domain.ChartFrames
         Ticks100 = 100,
         Ticks250 = 250,
         Ticks500 = 500,
-        Ticks1000 = 1000
+        Ticks1000 = 1000,
+        T1 = Ticks1
     }
 }

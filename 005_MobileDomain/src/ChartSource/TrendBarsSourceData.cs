@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Common.Domain.Basic;
 using Mobile.Domain.TrendBars;
 
 namespace Mobile.Domain.ChartSource
@@ -11,6 +12,7 @@ namespace Mobile.Domain.ChartSource
         public TrendBarsSourceData(int capacity)
         {
             OpenTime = new SourceDataColumn<DateTime>(capacity);
+            OpenTimeOffset = new SourceDataColumn<int>(capacity);
             Open = new SourceDataColumn<double>(capacity);
             High = new SourceDataColumn<double>(capacity);
             Low = new SourceDataColumn<double>(capacity);
@@ -30,6 +32,9 @@ namespace Mobile.Domain.ChartSource
         public int Count => OpenTime.Count;
 
         public SourceDataColumn<DateTime> OpenTime { get; }
+        /// <summary>Offsets of the open times, telling apart bars opened at the same time.</summary>
+        public SourceDataColumn<int> OpenTimeOffset { get; }
+        public bool IsFrozen { get; private set; }
 
         public SourceDataColumn<double> Open { get; }
 
@@ -43,18 +48,53 @@ namespace Mobile.Domain.ChartSource
 
         public void Add(TrendBar trendBar)
         {
-            OpenTime.Add(trendBar.OpenDateTime);
-            Open.Add(trendBar.Open);
-            High.Add(trendBar.High);
-            Low.Add(trendBar.Low);
-            Close.Add(trendBar.Close);
-            Volume.Add(trendBar.Volume);
+            Add(trendBar.OpenDateTime, trendBar.Open, trendBar.High, trendBar.Low, trendBar.Close, trendBar.Volume);
+        }
+
+        public void Add(in DateTimeKey openTime, double open, double high, double low, double close, double volume)
+        {
+            OpenTime.Add(openTime.DateTime);
+            OpenTimeOffset.Add(openTime.Offset);
+            Open.Add(open);
+            High.Add(high);
+            Low.Add(low);
+            Close.Add(close);
+            Volume.Add(volume);
+        }
+
+        public void AddRange(TrendBarsSourceData other)
+        {
+            for (int i = 0; i < other.Count; i++)
+                Add(other.GetOpenTimeByIndex(i), other.Open[i], other.High[i], other.Low[i], other.Close[i], other.Volume[i]);
+        }
+
+        public DateTimeKey GetOpenTimeByIndex(int index)
+        {
+            return new DateTimeKey(OpenTime[index], OpenTimeOffset[index]);
+        }
+
+        public void Clear()
+        {
+            OpenTime.Clear();
+            OpenTimeOffset.Clear();
+            Open.Clear();
+            High.Clear();
+            Low.Clear();
+            Close.Clear();
+            Volume.Clear();
+        }
+
+        /// <summary>Marks the data complete: a finished result that is handed on as it is.</summary>
+        public void Freeze()
+        {
+            IsFrozen = true;
         }
 
         public void InsertOlder(IChartSourceData older)
         {
             var data = (TrendBarsSourceData)older;
             OpenTime.InsertOlder(data.OpenTime);
+            OpenTimeOffset.InsertOlder(data.OpenTimeOffset);
             Open.InsertOlder(data.Open);
             High.InsertOlder(data.High);
             Low.InsertOlder(data.Low);

@@ -2,7 +2,8 @@ using System;
 
 namespace Mobile.Domain.Chat
 {
-    public interface IChatUnreadMessageCountValueSource
+    /// <summary>Number of chat messages the user has not read yet.</summary>
+    public interface IChatUnreadMessageCountValueSource : Mobile.Domain.ValueSources.IValueSource<int>
     {
     }
 }

@@ -17,7 +17,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Connection
 {
-    public interface IServerConnectionStatusProvider
+    public interface IServerConnectionStatusProvider : IReadyStatusProvider
     {
         event Action<AuthenticatedArgs> Authenticated;
         event Action CurrentTraderAccountChanged;

@@ -6,7 +6,7 @@ using Mobile.Domain.Trading.Protection;
 
 namespace Mobile.Domain.Context
 {
-    public interface IStopLossContext
+    public interface IStopLossContext : IProtectionContext
     {
         event Action IsEnabledChanged;
         event Action PipsValueChanged;

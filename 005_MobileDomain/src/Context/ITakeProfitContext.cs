@@ -5,7 +5,7 @@ using Mobile.Domain.Traders;
 
 namespace Mobile.Domain.Context
 {
-    public interface ITakeProfitContext
+    public interface ITakeProfitContext : IProtectionContext
     {
         event Action IsEnabledChanged;
         event Action PipsValueChanged;

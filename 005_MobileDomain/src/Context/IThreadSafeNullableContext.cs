@@ -8,7 +8,9 @@ namespace Mobile.Domain.Context
     public interface IThreadSafeNullableContext<T>
     {
         event Action ChangedInMainThread;
+        event Action ChangedInUiThread;
         void SetValue(T value);
         T MainThreadValue { get; }
+        T UiThreadValue { get; }
     }
 }

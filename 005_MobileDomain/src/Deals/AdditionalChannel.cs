@@ -7,6 +7,7 @@ namespace Mobile.Domain.Deals
     public enum AdditionalChannel
     {
         CrossBroker = 0,
-        SharedAccount = 1
+        SharedAccount = 1,
+        Shared = SharedAccount
     }
 }

@@ -44,6 +44,8 @@ namespace Mobile.Domain.Drawings
         EquidistantPriceChannel = EquidistantChannel,
         PitchforkAndrews = AndrewsPitchfork,
         PitchforkSchiff = SchiffPitchfork,
-        PitchforkModifiedSchiff = ModifiedSchiffPitchfork
+        PitchforkModifiedSchiff = ModifiedSchiffPitchfork,
+        TextAsSubject = Text,
+        FibonacciTimezone = FibonacciTimezones
     }
 }

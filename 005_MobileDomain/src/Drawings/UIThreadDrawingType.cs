@@ -24,5 +24,7 @@ namespace Mobile.Domain.Drawings
         FibonacciExpansion = 12,
         FibonacciTimezones = 13,
         FibonacciFan = 14,
+        BeamVector = Beam,
+        Fibonacci = FibonacciRetracement
     }
 }

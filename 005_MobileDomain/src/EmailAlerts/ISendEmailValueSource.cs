@@ -1,8 +1,12 @@
 using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.EmailAlerts
 {
-    public interface ISendEmailValueSource
+    /// <summary>
+    /// Whether email is sent for one alert.
+    /// </summary>
+    public interface ISendEmailValueSource : IValueSource<bool>, IDisposable
     {
     }
 }

@@ -1,8 +1,12 @@
 using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.EmailAlerts
 {
-    public interface ISendStatementByEmailValueSource
+    /// <summary>
+    /// Whether the account statement is sent by email.
+    /// </summary>
+    public interface ISendStatementByEmailValueSource : IValueSource<bool>
     {
     }
 }

@@ -4,5 +4,6 @@ namespace Mobile.Domain.Equality
 {
     public interface IPositionForCalculation
     {
+        decimal EntryPrice { get; }
     }
 }

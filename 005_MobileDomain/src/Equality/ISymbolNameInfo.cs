@@ -4,5 +4,6 @@ namespace Mobile.Domain.Equality
 {
     public interface ISymbolNameInfo
     {
+        string SymbolName { get; }
     }
 }

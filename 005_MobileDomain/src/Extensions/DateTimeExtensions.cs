@@ -11,5 +11,11 @@ namespace Mobile.Domain.Extensions
         {
             return new DateTime(year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Millisecond, dateTime.Kind);
         }
+
+        /// <summary>The bar key of the first bar opened at this time.</summary>
+        public static Common.Domain.Basic.DateTimeKey ToDateTimeWithZeroOffset(this DateTime dateTime)
+        {
+            return new Common.Domain.Basic.DateTimeKey(dateTime, 0);
+        }
     }
 }

@@ -82,5 +82,18 @@ namespace Mobile.Domain.Extensions
         {
             return readyStatusProvider.ReadyAsync(cancellationToken?.SystemThreadingToken ?? CancellationToken.None);
         }
+
+        /// <summary>
+        /// Completes when the provider is ready or the timeout has passed, whichever comes first;
+        /// the caller reads IsReady to tell which.
+        /// </summary>
+        public static async System.Threading.Tasks.Task ReadyAsyncWithTimeout(this IReadyStatusProvider readyStatusProvider, TimeSpan timeout,
+            Core.Tools.Cancellation.IPublicCancellationToken cancellationToken)
+        {
+            var token = cancellationToken?.SystemThreadingToken ?? CancellationToken.None;
+            await System.Threading.Tasks.Task.WhenAny(readyStatusProvider.ReadyAsync(token),
+                System.Threading.Tasks.Task.Delay(timeout, token));
+            token.ThrowIfCancellationRequested();
+        }
     }
 }

@@ -22,6 +22,16 @@ namespace Mobile.Domain.Geometry
             return new PixelCoordinates(coordinates.X + delta.X, coordinates.Y + delta.Y);
         }
 
+        public static PixelCoordinates operator +(PixelCoordinates first, PixelCoordinates second)
+        {
+            return new PixelCoordinates(first.X + second.X, first.Y + second.Y);
+        }
+
+        public static PixelCoordinates operator /(PixelCoordinates coordinates, double divisor)
+        {
+            return new PixelCoordinates(coordinates.X / divisor, coordinates.Y / divisor);
+        }
+
         public static PixelDelta operator -(PixelCoordinates end, PixelCoordinates start)
         {
             return new PixelDelta(end.X - start.X, end.Y - start.Y);

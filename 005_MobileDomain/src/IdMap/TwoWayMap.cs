@@ -13,6 +13,21 @@ namespace Mobile.Domain.IdMap
 
         public IEnumerable<TValue> Values => _forward.Values;
 
+        /// <summary>
+        /// Setting pairs the key with the value, dropping any pair either of them was in before.
+        /// </summary>
+        public TValue this[TKey key]
+        {
+            get => _forward[key];
+            set
+            {
+                Remove(key);
+                if (_backward.TryGetValue(value, out var oldKey))
+                    Remove(oldKey);
+                Add(key, value);
+            }
+        }
+
         public void Add(TKey key, TValue value)
         {
             _forward.Add(key, value);

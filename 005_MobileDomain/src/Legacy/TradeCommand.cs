@@ -14,6 +14,8 @@ namespace Mobile.Domain.Legacy
         BuyStopLimit = 6,
         SellStopLimit = 7,
         BuyMarketOnOpen = 8,
-        SellMarketOnOpen = 9
+        SellMarketOnOpen = 9,
+        MarketIfTouched = 10,
+        Stop = 11
     }
 }

@@ -13,6 +13,11 @@ namespace Mobile.Domain.Localization
         /// <summary>
         ///     System initiate or auto
         /// </summary>
-        Automatically = 1
+        Automatically = 1,
+
+        /// <summary>
+        ///     Taken from the user's profile on the server
+        /// </summary>
+        ChangedByServer = 2
     }
 }

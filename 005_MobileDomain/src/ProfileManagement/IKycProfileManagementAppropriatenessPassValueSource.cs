@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.ProfileManagement
 {
-    public interface IKycProfileManagementAppropriatenessPassValueSource
+    public interface IKycProfileManagementAppropriatenessPassValueSource : Mobile.Domain.ValueSources.IValueSource<bool?>
     {
     }
 }

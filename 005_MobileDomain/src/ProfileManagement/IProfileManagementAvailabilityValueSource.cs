@@ -1,8 +1,9 @@
 using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.ProfileManagement
 {
-    public interface IProfileManagementAvailabilityValueSource
+    public interface IProfileManagementAvailabilityValueSource : IValueSource<bool?>
     {
     }
 }

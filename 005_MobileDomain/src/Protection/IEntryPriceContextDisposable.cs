@@ -1,8 +1,10 @@
 using System;
+using Mobile.Domain.Trading;
 
 namespace Mobile.Domain.Protection
 {
-    public interface IEntryPriceContextDisposable
+    public interface IEntryPriceContextDisposable : IDisposable
     {
+        EntryPrice Value { get; set; }
     }
 }

@@ -1,8 +1,9 @@
+using Mobile.Domain.Application.Ready;
 using System;
 
 namespace Mobile.Domain.Repositories
 {
-    public interface IBrokerShortTitleRepository
+    public interface IBrokerShortTitleRepository : IReadyStatusProvider
     {
     }
 }

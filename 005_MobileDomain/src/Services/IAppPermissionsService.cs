@@ -13,6 +13,7 @@ namespace Mobile.Domain.Services
     public interface IAppPermissionsService
     {
         Task<Boolean> RequestStorageWriteAsync();
+        Task<Boolean> RequestStorageReadAsync();
         Task<Boolean> TryHandleExceptionAndShowDialogIfNeeded(Exception e, IPublicCancellationToken publicCancellationToken);
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Sizes
 {
-    public interface ISizePersistenceService
+    public interface ISizePersistenceService : IDisposable
     {
     }
 }

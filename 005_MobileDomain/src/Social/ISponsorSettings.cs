@@ -11,6 +11,7 @@ namespace Mobile.Domain.Social
         bool DepositRedirect { get; }
         bool WithdrawalRedirect { get; }
         bool ShowMyPartnerProfileSection { get; }
+        bool IsAvailable { get; }
     }
 
     public sealed record SponsorSettings(
@@ -18,5 +19,8 @@ namespace Mobile.Domain.Social
         bool DemoAccountCreationRedirect,
         bool DepositRedirect,
         bool WithdrawalRedirect,
-        bool ShowMyPartnerProfileSection) : ISponsorSettings;
+        bool ShowMyPartnerProfileSection) : ISponsorSettings
+    {
+        public bool IsAvailable => ShowMyPartnerProfileSection;
+    }
 }

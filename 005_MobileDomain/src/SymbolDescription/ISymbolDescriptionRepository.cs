@@ -1,8 +1,9 @@
+using Mobile.Domain.Application.Ready;
 using System;
 
 namespace Mobile.Domain.SymbolDescription
 {
-    public interface ISymbolDescriptionRepository
+    public interface ISymbolDescriptionRepository : IReadyStatusProvider
     {
     }
 }

@@ -8,5 +8,11 @@ namespace Mobile.Domain.Symbols
         long Id { get; }
 
         string Name { get; }
+        bool IsEnabled { get; }
+
+        string Description { get; }
+
+        /// <summary>Name of the symbol's asset class, or null when unknown.</summary>
+        string AssetClassName { get; }
     }
 }

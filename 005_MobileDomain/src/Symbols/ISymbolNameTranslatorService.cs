@@ -4,5 +4,6 @@ namespace Mobile.Domain.Symbols
 {
     public interface ISymbolNameTranslatorService
     {
+        string Translate(string name, bool returnNameIfNotTranslated);
     }
 }

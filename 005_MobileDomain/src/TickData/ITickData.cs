@@ -5,5 +5,6 @@ namespace Mobile.Domain.TickData
     public interface ITickData
     {
         DateTime DateTime { get; }
+        decimal Tick { get; }
     }
 }

@@ -6,7 +6,7 @@ using System;
 
 namespace Mobile.Domain.Time
 {
-    public interface IUserTimeService
+    public interface IUserTimeService : IReadyStatusProvider
     {
         event Action TimeOffsetChanged;
         DateTimeWithTimeZone? GetServerNowInTimeZone(TimeZoneInfo timeZoneInfo);

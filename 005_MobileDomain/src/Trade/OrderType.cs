@@ -9,5 +9,6 @@ namespace Mobile.Domain.Trade
         StopLossTakeProfit,
         Limit,
         Stop,
+        Market,
     }
 }

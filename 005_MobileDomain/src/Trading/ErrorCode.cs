@@ -6,6 +6,7 @@ namespace Mobile.Domain.Trading
     public enum ErrorCode
     {
         Unknown,
+        UnknownError = Unknown,
         BadEmail,
         RetryLater,
         InternalError,

@@ -4,5 +4,6 @@ namespace Mobile.Domain.Trading
 {
     public interface IHasUtcLastUpdateTime
     {
+        DateTime UtcLastUpdateTime { get; }
     }
 }

@@ -1,8 +1,9 @@
+using Mobile.Domain.Trading.Commands;
 using System;
 
 namespace Mobile.Domain.Trading
 {
-    public interface IMarketOrderCommand
+    public interface IMarketOrderCommand : IMarketCommand
     {
     }
 }

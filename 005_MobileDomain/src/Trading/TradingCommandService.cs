@@ -10,6 +10,13 @@ namespace Mobile.Domain.Trading
     /// </summary>
     public class TradingCommandService : ITradingCommandService
     {
+        private readonly ICommandExecutionStrategy _commandExecutionStrategy;
+
+        public TradingCommandService(ICommandExecutionStrategy commandExecutionStrategy)
+        {
+            _commandExecutionStrategy = commandExecutionStrategy;
+        }
+
         public event Action<ITradeCommand> CommandExecuting;
 
         public event Action<ITradeCommand, TradeOperationResult> CommandExecuted;
@@ -24,6 +31,7 @@ namespace Mobile.Domain.Trading
             command.Done += OnCommandDone;
             command.Error += OnCommandError;
             CommandExecuting.Raise(command);
+            _commandExecutionStrategy.Execute(command);
         }
 
         private void OnCommandDone(ITradeCommand command)

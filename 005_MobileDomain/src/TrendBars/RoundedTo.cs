@@ -7,6 +7,8 @@ namespace Mobile.Domain.TrendBars
     {
         Closest = 0,
         Left = 1,
-        Right = 2
+        Right = 2,
+        NearestBar = Closest,
+        SeriesOrUp = Right
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Tutorial
 {
-    public interface ITutorialAvailabilityValueSource
+    public interface ITutorialAvailabilityValueSource : Mobile.Domain.ValueSources.IValueSource<bool>
     {
     }
 }

@@ -50,6 +50,11 @@ namespace Mobile.Domain.Tutorial
         /// this step.
         /// </summary>
         Finished = 39,
-        FinancialMarketIsNowClosed = 40
+        FinancialMarketIsNowClosed = 40,
+        TapOnTradingAccounts_CreateLiveAccountViewModel = 41,
+        NoStep = -1,
+        StepAfterWelcome = Start,
+        OpenSymbolOverview = CloserLookAtSymbol,
+        CloseOpenPosition = TapXToClosePosition
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.ValueSources
 {
-    public interface IDepositAssetNameEagerValueSource
+    public interface IDepositAssetNameEagerValueSource : IEagerValueSource<string>
     {
     }
 }

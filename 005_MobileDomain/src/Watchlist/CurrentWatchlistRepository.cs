@@ -4,13 +4,14 @@ using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
+using Mobile.Domain.Application.Ready;
 using Mobile.Domain.CId.Watchlist;
 using Mobile.Domain.Persistence;
 
 namespace Mobile.Domain.Watchlist
 {
 	[Export(InstanceKind.Transient, typeof(ICurrentWatchlistRepository))]
-	public class CurrentWatchlistRepository : ICurrentWatchlistRepository, ISymbolsChangedEventListener, IDisposable
+	public class CurrentWatchlistRepository : ReadyStatusProviderBase, ICurrentWatchlistRepository, ISymbolsChangedEventListener, IDisposable
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("CurrentWatchlistRepository");
 		private readonly CachedWatchlistModel _cachedWatchlistModel;
@@ -110,7 +111,16 @@ namespace Mobile.Domain.Watchlist
 			}
 		}
 
+		/// <summary>
+		/// Ready once popular markets are, after Current has been chosen from the loaded lists.
+		/// </summary>
 		private void UpdateState()
+		{
+			UpdateCurrent();
+			IsReady = AreDependenciesReady;
+		}
+
+		private void UpdateCurrent()
 		{
 			if (!AreDependenciesReady)
 			{

@@ -1,9 +1,10 @@
 using System;
+using Mobile.Domain.Application.Ready;
 using Mobile.Domain.CId.Watchlist;
 
 namespace Mobile.Domain.Watchlist
 {
-    public interface ICurrentWatchlistRepository : ISymbolsChangedEventListener
+    public interface ICurrentWatchlistRepository : ISymbolsChangedEventListener, IReadyStatusProvider
     {
         /// <summary>
         /// Current is settable. Separate events report switching, reordering and symbol changes.

@@ -5,7 +5,6 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
 using Mobile.Domain.Application.Configuration;
-using Mobile.Domain.Application.Extensions;
 using static Mobile.Domain.Constants;
 using Mobile.ViewModels.Services;
 using Mobile.Droid.miriNex.Infrastructure;

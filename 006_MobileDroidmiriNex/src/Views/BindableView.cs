@@ -47,6 +47,7 @@ namespace Mobile.Droid.miriNex.Views
                 LayoutInflater.From(Context).Inflate(LayoutId, this, true);
                 IsLayoutInflated = true;
                 Localize();
+                ApplyStyles();
                 OnLayoutReady();
                 _binder.OnLayoutReady();
             }
@@ -71,6 +72,11 @@ namespace Mobile.Droid.miriNex.Views
         }
 
         protected virtual void Localize()
+        {
+        }
+
+        /// <summary>Sets the looks that come from the theme rather than from bindings, once the layout is there.</summary>
+        protected virtual void ApplyStyles()
         {
         }
 

@@ -8,5 +8,10 @@ namespace Mobile.Droid.Infrastructure.ActivityLifecycle
   public interface IMainActivityUIThreadApplicationState : IApplicationState
   {
     bool IsPaused { get; }
+
+    /// <summary>
+    /// The first activity created while none was alive, until it is destroyed; otherwise null.
+    /// </summary>
+    Android.App.Activity MainActivity { get; }
   }
 }

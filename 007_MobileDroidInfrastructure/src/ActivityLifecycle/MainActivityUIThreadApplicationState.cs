@@ -26,6 +26,8 @@ namespace Mobile.Droid.Infrastructure.ActivityLifecycle
 
     public bool IsPaused { get; private set; }
 
+    public Activity MainActivity => _mainActivity;
+
     private void OnActivityCreated(Activity activity)
     {
       if (_aliveActivitiesCount++ == 0)

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using Core.Container.Attributes;
+using Mobile.Domain.CId.Account;
 using Mobile.Infrastructure.Server.PersistingMechanism.Users;
 
 namespace Mobile.Infrastructure.Account
@@ -17,6 +20,16 @@ namespace Mobile.Infrastructure.Account
         {
             _cidTraderAccountsMemento = cidTraderAccountsMemento;
             _cIdTraderAccountMementoTranslator = cIdTraderAccountMementoTranslator;
+        }
+
+        public List<ICIdTraderAccount> ReadAccounts()
+        {
+            return _cidTraderAccountsMemento.TraderAccounts.Select(_cIdTraderAccountMementoTranslator.Translate).ToList();
+        }
+
+        public void WriteAccounts(IEnumerable<ICIdTraderAccount> accounts)
+        {
+            _cidTraderAccountsMemento.TraderAccounts = accounts.Select(_cIdTraderAccountMementoTranslator.Translate).ToList();
         }
     }
 }

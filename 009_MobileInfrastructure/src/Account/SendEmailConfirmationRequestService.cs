@@ -34,7 +34,7 @@ namespace Mobile.Infrastructure.Account
         /// Uses the current broker's name and a fixed redirect app name. The outcome is returned to
         /// the caller, and nothing is shown here.
         /// </summary>
-        public async Task<(bool succeed, Error error)> SendEmailConfirmationRequest(IPublicCancellationToken cancellationToken)
+        public async Task<(bool Success, Error Error)> SendEmailConfirmationRequest(IPublicCancellationToken cancellationToken)
         {
             var requestProto = new ProtoCIDSendConfirmationEmailReq
             {
@@ -49,7 +49,7 @@ namespace Mobile.Infrastructure.Account
         /// Uses the build's original broker name, not the current broker. RedirectAppName is left
         /// unset on this request.
         /// </summary>
-        public async Task<(bool succeed, Error error)> SendEmailConfirmationRequestForApplicationBroker(IPublicCancellationToken cancellationToken)
+        public async Task<(bool Success, Error Error)> SendEmailConfirmationRequestForApplicationBroker(IPublicCancellationToken cancellationToken)
         {
             var requestProto = new ProtoCIDSendConfirmationEmailReq {BrokerName = _buildConfiguration.OriginalImmutableSimplifiedName};
             var result = await _cIdMainConnectionManager.SendRequestAsTask<ProtoCIDSendConfirmationEmailRes>(requestProto, cancellationToken);

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Core.Container.Attributes;
-using Core.Protobuf.Enums;
 using Core.Protobuf.Social;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;

@@ -36,7 +36,7 @@ namespace Mobile.Infrastructure.Chart
         }
 
         /// <inheritdoc />
-        public (ChartJson chartJson, string chartId) Clone(ChartJson chartJson)
+        public (ChartJson newChartJson, string oldChartId) Clone(ChartJson chartJson)
         {
             var chartId = _guidService.CreateNewGuidString();
 

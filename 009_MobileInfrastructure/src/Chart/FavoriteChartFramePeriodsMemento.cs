@@ -1,4 +1,5 @@
 using Mobile.Domain.ChartFrames;
+using Mobile.Domain.TickCharts;
 
 namespace Mobile.Infrastructure.Chart
 {

@@ -4,7 +4,6 @@ using Core.Container.Attributes;
 using Core.Tools.Extensions;
 using Mobile.AlgoModel.Metadata;
 using Mobile.Domain.Chart.Indicators.List;
-using Mobile.Domain.Chart.Indicators.List.Item;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Persistence;
 using Mobile.Domain.Persistence.Initialization;

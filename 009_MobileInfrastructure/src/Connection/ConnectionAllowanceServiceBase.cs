@@ -1,6 +1,5 @@
 using Mobile.Domain.Network;
 using Mobile.Infrastructure.Server.Connections;
-using Core.Tools.ExceptionManagement.ExceptionProcessor;
 using Core.Tools.Extensions;
 
 namespace Mobile.Infrastructure.Connection

@@ -1,4 +1,3 @@
-using Mobile.Connection.OpenApi;
 using Core.Container.Attributes;
 using Core.Protobuf.CId.Messages;
 using Core.Tools.Extensions;

@@ -1,5 +1,3 @@
-using Mobile.Connection.OpenApi;
-using Mobile.Connection.OpenApi.Response;
 using Core.Container.Attributes;
 using Core.Protobuf.CId.Messages;
 using Mobile.Domain.Application.Configuration;

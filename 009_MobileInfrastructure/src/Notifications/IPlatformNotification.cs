@@ -1,4 +1,3 @@
-using Mobile.Domain.Notifications;
 
 namespace Mobile.Infrastructure.Notifications
 {

@@ -29,7 +29,6 @@ using Mobile.Domain.Drawings.FibonacciFan.Levels;
 using Mobile.Domain.Drawings.FibonacciRetracement.Levels;
 using Mobile.Domain.Drawings.FibonacciTimezones.Levels;
 using Mobile.Domain.Drawings.Pitchfork.Levels;
-using Mobile.Domain.Drawings.PriceRange;
 using Mobile.Domain.Drawings.Text;
 using Mobile.Domain.Invite;
 using Mobile.Domain.Persistence;
@@ -97,7 +96,7 @@ namespace Mobile.Infrastructure.Persistence
             Add<UserTimeOffsetMemento>("UserTimeOffsetMemento");
             Add<BalanceLineStateMemento>("BalanceLineStateMemento");
             Add<LastSelectedWatchlistMemento>("LastSelectedWatchListMemento");
-            Add<CreateOrderMarketRangeViewModelMemento>("MarketRangeViewModelMemento");
+            Add<MarketRangeViewModelMemento>("MarketRangeViewModelMemento");
             Add<QuickTradeMarketRangeMemento>("QuickTradeMarketRangeMemento");
             Add<ChartSettingsServicePerPellaroMemento>("ChartSettingsServicePerPellaroMemento");
             Add<QuickTradeTakeProfitMemento>("QuickTradeModeSettingsTakeProfitViewModelMemento");

@@ -2,7 +2,6 @@ using Core.Protobuf.Server.Interfaces;
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Symbols;
-using Mobile.Domain.Sorting;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Cancellation;
-using Core.Tools.ComponentModel;
 using Mobile.Domain.Instrumentation.Log;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Services;

@@ -1,7 +1,7 @@
 using System;
 using Core.Protobuf.JavaMirror.Messages;
 using Mobile.Domain.Copy.StrategyProviders;
-using JMVisibility = Mobile.Domain.Copy.StrategyProviders.JMVisibility;
+using JMVisibility = Mobile.Domain.Copy.StrategyProviders.Visibility;
 
 namespace Mobile.Infrastructure.Translators
 {

@@ -1,3 +1,4 @@
+using System;
 using Core.Protobuf.Server.Common;
 using Mobile.Domain.TrendBars;
 

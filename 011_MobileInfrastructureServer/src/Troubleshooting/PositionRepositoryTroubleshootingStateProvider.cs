@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Application;
 using Mobile.Domain.Repositories.Collections;

@@ -25,6 +25,35 @@ namespace Mobile.ViewModels.Accounts
 		private readonly ILastLoggedInUserInformationService _lastLoggedInUserInformationService;
 		private readonly ISharingStatusDetectionService _sharingStatusDetectionService;
 
+		public CurrentAccountFundsManagementEnabledValueSource(FundsManagementTabKind fundsManagementTabKind,
+			IBrokerConfigurationRepository brokerConfigurationRepository,
+			IGuiSettings<Core.GuiSettings.Model.BrokerOAuthSettingsSection> brokerOAuthSettingsSection,
+			IBuildConfiguration buildConfiguration,
+			ICurrentLinkedAccountProvider currentLinkedAccountProvider,
+			ILastLoggedInUserInformationService lastLoggedInUserInformationService,
+			ISharingStatusDetectionService sharingStatusDetectionService)
+		{
+			_fundsManagementTabKind = fundsManagementTabKind;
+			_brokerConfigurationRepository = brokerConfigurationRepository;
+			_brokerOAuthSettingsSection = brokerOAuthSettingsSection;
+			_buildConfiguration = buildConfiguration;
+			_currentLinkedAccountProvider = currentLinkedAccountProvider;
+			_lastLoggedInUserInformationService = lastLoggedInUserInformationService;
+			_sharingStatusDetectionService = sharingStatusDetectionService;
+
+			_brokerConfigurationRepository.CurrentBrokerConfigurationChanged += Invalidate;
+			_brokerOAuthSettingsSection.IsReadyChanged += Invalidate;
+			_currentLinkedAccountProvider.CurrentLinkedAccount.Invalidated += Invalidate;
+		}
+
+		public override void Dispose()
+		{
+			_brokerConfigurationRepository.CurrentBrokerConfigurationChanged -= Invalidate;
+			_brokerOAuthSettingsSection.IsReadyChanged -= Invalidate;
+			_currentLinkedAccountProvider.CurrentLinkedAccount.Invalidated -= Invalidate;
+			base.Dispose();
+		}
+
 		/// <summary>
 		/// The broker-wide switch is checked first; when it is off, nothing else is looked at.
 		/// </summary>

@@ -26,5 +26,12 @@ namespace Mobile.ViewModels.Chart
         PriceAlerts = 1024,
         ManualDrawingPlacement = 2048,
         Vibration = 4096,
+        EnableDrawingDragVibration = 8192,
+        None = 0,
+        ManualDrawing = ManualDrawingPlacement,
+        AlertSoundVibro = Vibration,
+        ShowVibrationChart = Vibration,
+        ShowChartDrawingButtons = ManualDrawingPlacement,
+        PlayDrawingVibration = EnableDrawingDragVibration
     }
 }

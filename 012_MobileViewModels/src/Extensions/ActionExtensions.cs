@@ -5,7 +5,6 @@ namespace Mobile.ViewModels.Extensions
     using Core.Tools.Cancellation;
     using Core.Tools.Extensions;
     using Core.Tools.Threading;
-    using Core.Tools.Threading.Main;
 
     public static class ActionExtensions
     {

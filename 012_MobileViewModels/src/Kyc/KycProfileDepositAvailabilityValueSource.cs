@@ -14,6 +14,17 @@ namespace Mobile.ViewModels.Kyc
         private readonly IFluidOnBoardingAvailabilityValueSource _fluidOnBoardingAvailabilityValueSource;
         private readonly IKycProfileStatusProvider _kycProfile;
 
+        public KycProfileDepositAvailabilityValueSource(IFluidOnBoardingAvailabilityValueSource fluidOnBoardingAvailabilityValueSource,
+            IKycProfileStatusProvider kycProfile)
+        {
+            _fluidOnBoardingAvailabilityValueSource = fluidOnBoardingAvailabilityValueSource;
+            _kycProfile = kycProfile;
+
+            _fluidOnBoardingAvailabilityValueSource.Invalidated += Invalidate;
+            _kycProfile.IsReadyChanged += Invalidate;
+            _kycProfile.Changed += Invalidate;
+        }
+
         /// <summary>
         /// Null means not yet known: onboarding availability is unset or the profile is not ready.
         /// </summary>

@@ -10,7 +10,6 @@ using Mobile.Domain.Invite;
 using Mobile.Domain.Parameters;
 using Mobile.Domain.ProfileManagement;
 using Mobile.Domain.Services.Apps;
-using Mobile.Domain.Services.UserInterface;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.Domain.Account;
 
@@ -51,7 +50,7 @@ namespace Mobile.ViewModels.Services
 			_inviteAppEnabilityProvider = inviteAppEnabilityProvider;
 			// Every trigger, from events and from the public method, starts this one operation.
 			// None of them call the async checks directly.
-			_redirectIfNeededOperation = singularAsyncOperationFactory.Create(RedirectIfNeeded);
+			_redirectIfNeededOperation = singularAsyncOperationFactory.Create(nameof(AutomaticNavigationService), RedirectIfNeeded);
 			// Each subscription here needs a matching unsubscription in Dispose, or the service
 			// stays reachable from these sources.
 			_kycSettingsProvider.IsReadyChanged += RedirectIfNeeded;

@@ -5,7 +5,6 @@ using Core.Tools.Extensions;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Localization;
-using Mobile.Domain.Notification;
 using Mobile.Domain.Persistence;
 using Mobile.Domain.Time;
 using Mobile.Domain.User;

@@ -10,7 +10,6 @@ using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Async;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Localization;
-using Mobile.Domain.Saver;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.FluidOnBoardingRibbon;

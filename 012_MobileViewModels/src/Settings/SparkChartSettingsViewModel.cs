@@ -5,7 +5,6 @@ using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.Extensions;
 using Mobile.LocalizedStrings;
-using Mobile.LocalizedStrings.Resources;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.Instrumentation.Threading;

@@ -1,7 +1,6 @@
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Cancellation;
-using Core.Tools.Services;
 using Core.Tools.Threading;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.ChartSource;

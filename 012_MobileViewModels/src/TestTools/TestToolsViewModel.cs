@@ -4,7 +4,6 @@ using System.Linq;
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Cancellation;
-using Core.Tools.Services;
 using Core.Tools.Threading;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.ChartSource;

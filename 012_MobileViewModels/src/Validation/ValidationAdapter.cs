@@ -29,7 +29,7 @@ namespace Mobile.ViewModels.Validation
             _validationMode = validationMode;
             _currentCultureService = currentCultureService;
             _abstractValidator.RulesChanged += AbstractValidatorOnRulesChanged;
-            _currentCultureService.CurrentCultureChangedEvent.AddListener(this, notifyAboutCurrentValue: true);
+            _currentCultureService.CurrentCultureChangedEvent.AddListener(this, true);
         }
 
         /// <summary>

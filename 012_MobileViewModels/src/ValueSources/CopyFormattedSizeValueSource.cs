@@ -2,7 +2,6 @@ using Core.Tools.Threading;
 using Mobile.Domain.Copy;
 using Mobile.Domain.Localization;
 using Mobile.Domain.Listeners;
-using Mobile.Domain.Listeners.Collections;
 using Mobile.Domain.Sizes;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Instrumentation.Formatting;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Extensions;
 using Mobile.Domain.Application.Configuration;
@@ -7,6 +8,7 @@ using Mobile.Domain.Parameters;
 using Mobile.Domain.Services.App;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Accounts;
+using Mobile.ViewModels.Apps.FundsManagementApp;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -24,6 +26,29 @@ namespace Mobile.ViewModels.ValueSources
         private readonly ICurrentAccountFundsManagementEnabledValueSource _currentAccountFundsManagementEnabledValueSource;
         private readonly IInviteAppEnabilityProvider _inviteAppEnabilityProvider;
         private readonly IInviteAppNameProvider _inviteAppNameProvider;
+
+        public EnabledAppsValueSource(IAutomateAppEnabilityProvider automateAppEnabilityProvider,
+            IBrokerConfigurationRepository brokerConfigurationRepository,
+            IBuildConfiguration buildConfiguration,
+            IFactory<FundsManagementTabKind, ICurrentAccountFundsManagementEnabledValueSource> currentAccountFundsManagementEnabledValueSourceFactory,
+            IInviteAppEnabilityProvider inviteAppEnabilityProvider,
+            IInviteAppNameProvider inviteAppNameProvider)
+        {
+            _automateAppEnabilityProvider = automateAppEnabilityProvider;
+            _brokerConfigurationRepository = brokerConfigurationRepository;
+            _buildConfiguration = buildConfiguration;
+            // The Deposit app follows whether deposits are allowed for the current account.
+            _currentAccountFundsManagementEnabledValueSource =
+                currentAccountFundsManagementEnabledValueSourceFactory.Create(FundsManagementTabKind.Deposits);
+            _inviteAppEnabilityProvider = inviteAppEnabilityProvider;
+            _inviteAppNameProvider = inviteAppNameProvider;
+
+            _automateAppEnabilityProvider.EnabilityChanged += Invalidate;
+            _brokerConfigurationRepository.CurrentBrokerConfigurationChanged += Invalidate;
+            _currentAccountFundsManagementEnabledValueSource.Invalidated += Invalidate;
+            _inviteAppEnabilityProvider.InviteAppEnabilityChanged += Invalidate;
+            _inviteAppNameProvider.InviteAppNameChanged += Invalidate;
+        }
 
         /// <summary>
         /// Materialized with ToArray so consumers get a fixed snapshot instead of a lazy sequence

@@ -1,7 +1,6 @@
 using Core.Tools.Threading;
 using Mobile.Domain.Account;
 using Mobile.Domain.Listeners;
-using Mobile.Domain.Listeners.Collections;
 using Mobile.Domain.Localization;
 using Mobile.Domain.Sizes;
 using Mobile.Domain.Symbols;

@@ -126,6 +126,10 @@ namespace Core.Binding.Bindings
             if (_converter != null)
             {
                 value = _converter.ConvertBack(value, _converterParameter);
+                if (ReferenceEquals(value, BindingConstant.DoNothing))
+                {
+                    return;
+                }
             }
 
             _source.SetValue(value);

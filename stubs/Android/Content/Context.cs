@@ -181,12 +181,33 @@ namespace Android.Content
         public abstract void OnReceive(Context context, Intent intent);
     }
 
-    /// <summary>Reads file: URIs from disk; other schemes have no provider here.</summary>
+    /// <summary>Reads and writes file: URIs on disk (the Downloads collection too); other schemes have no provider here.</summary>
     public class ContentResolver : Java.Lang.Object
     {
         internal static readonly ContentResolver Instance = new ContentResolver();
 
         public Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(LocalPath(uri));
+
+        public Stream OpenOutputStream(Android.Net.Uri uri) => File.Create(LocalPath(uri));
+
+        /// <summary>Adds a file to the Downloads collection (a folder here); a taken name gets a number, as on Android.</summary>
+        public Android.Net.Uri Insert(Android.Net.Uri uri, ContentValues values)
+        {
+            if (uri.ToString() != Android.Provider.MediaStore.Downloads.ExternalContentUri.ToString())
+            {
+                return null;
+            }
+
+            var name = Path.GetFileName(values.GetAsString(Android.Provider.MediaStore.IMediaColumns.DisplayName) ?? "download");
+            var path = Path.Combine(Android.Provider.MediaStore.Downloads.Folder, name);
+            for (var i = 1; File.Exists(path); i++)
+            {
+                path = Path.Combine(Android.Provider.MediaStore.Downloads.Folder, $"{Path.GetFileNameWithoutExtension(name)} ({i}){Path.GetExtension(name)}");
+            }
+
+            File.Create(path).Dispose();
+            return Android.Net.Uri.FromFile(new Java.IO.File(path));
+        }
 
         public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder)
         {

@@ -76,6 +76,9 @@ namespace Core.Protobuf.Server.Common
                 case 164: return typeof(ProtoIntroducedTraderListReq);
                 case 165: return typeof(ProtoIntroducedTraderListRes);
                 case 166: return typeof(ProtoTraderGetPriceSnapshotReq);
+                case 167: return typeof(ProtoGetTickbarsRes);
+                case 168: return typeof(ProtoGetRangebarsReq);
+                case 169: return typeof(ProtoGetRangebarsRes);
                 default: return null;
             }
         }

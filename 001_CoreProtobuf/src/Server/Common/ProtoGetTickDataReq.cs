@@ -27,6 +27,12 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(3, Name = @"toTimestamp", IsRequired = true)]
         public long ToTimestamp { get; set; }
 
+        [ProtoMember(4, Name = @"symbolId", IsRequired = true)]
+        public long SymbolId { get; set; }
+
+        [ProtoMember(5, Name = @"type", IsRequired = true)]
+        public Core.Protobuf.CId.Messages.ProtoQuoteType Type { get; set; }
+
         public void SetFrom(DateTime from) => FromTimestamp = new DateTimeOffset(from.ToUniversalTime()).ToUnixTimeMilliseconds();
 
         public void SetTo(DateTime to) => ToTimestamp = new DateTimeOffset(to.ToUniversalTime()).ToUnixTimeMilliseconds();

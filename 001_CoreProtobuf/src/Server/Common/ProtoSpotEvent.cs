@@ -60,6 +60,9 @@ namespace Core.Protobuf.Server.Common
         public void ResetTimestamp() => __pbn__Timestamp = null;
         private long? __pbn__Timestamp;
 
+        [ProtoMember(9, Name = @"tickbar")]
+        public System.Collections.Generic.List<ProtoTickbar> Tickbar { get; } = new System.Collections.Generic.List<ProtoTickbar>();
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder

@@ -5,6 +5,9 @@ namespace Mobile.Domain.Analytic.Events
     /// </summary>
     public enum ChartTutorialSkippedMethod
     {
-        Postponed, Canceled, Skipped
+        Postponed, Canceled, Skipped,
+        Close,
+        NoThanks,
+        Later
     }
 }

@@ -5,6 +5,9 @@ namespace Mobile.Domain.Analytic.Events
     /// </summary>
     public enum ChartTutorialStartedMethod
     {
-        Automatically, Manual
+        Automatically, Manual,
+        ClickFromSheet,
+        Start,
+        Menu
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Analytic.Events
 {
-    public interface IAnalyticSingleEvent
+    public interface IAnalyticSingleEvent : IAnalyticEvent
     {
     }
 }

@@ -9,6 +9,9 @@ namespace Mobile.Domain.Application.Configuration
         
         InnerPage,
         
-        ExternalBrowser
+        ExternalBrowser,
+        InternalApp,
+        InternalBrowser,
+        OpenInternalBrowser
     }
 }

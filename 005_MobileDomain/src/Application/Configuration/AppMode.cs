@@ -5,6 +5,10 @@ namespace Mobile.Domain.Application.Configuration
         /// <summary>
         /// Phone is the zero value. Tablets and desktops share one mode.
         /// </summary>
-        Phone, TabletOrDesktop
+        Phone, TabletOrDesktop,
+        Tablet = TabletOrDesktop,
+        Desktop = TabletOrDesktop,
+        Basic = Phone,
+        TradeOne = TabletOrDesktop
     }
 }

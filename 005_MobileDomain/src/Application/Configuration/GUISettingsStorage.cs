@@ -26,5 +26,12 @@ namespace Mobile.Domain.Application.Configuration
         public byte[] LiveDepositCurrencies { get; set; }
         public byte[] DemoDepositCurrencies { get; set; }
         public byte[] BrokerOAuth { get; set; }
+
+        /// <summary>The embedded set, when it is the one of the given broker.</summary>
+        public bool TryGetValue(string immutableSimplifiedBrokerName, out GUISettingsStorage storage)
+        {
+            storage = string.Equals(ImmutableSimplifiedBrokerName, immutableSimplifiedBrokerName, System.StringComparison.OrdinalIgnoreCase) ? this : null;
+            return storage != null;
+        }
     }
 }

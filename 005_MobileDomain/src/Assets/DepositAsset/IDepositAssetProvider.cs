@@ -11,7 +11,7 @@ using System.Threading;
 
 namespace Mobile.Domain.Assets.DepositAsset
 {
-    public interface IDepositAssetProvider
+    public interface IDepositAssetProvider : IReadyStatusProvider
     {
         IAsset DepositAsset { get; }
     }

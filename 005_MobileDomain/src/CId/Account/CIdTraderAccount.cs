@@ -124,7 +124,7 @@ namespace Mobile.Domain.CId.Account
         /// exactly once, even if nothing changed. It throws when the account ids differ, so one
         /// instance can never take on another account's data.
         /// </summary>
-        public void UpdateFrom(ICIdTraderAccount otherAccount, bool persistTraderToken)
+        public void UpdateFrom(ICIdTraderAccount otherAccount, bool persistTraderToken = false)
         {
             if (PellaroTraderAccountId != otherAccount.PellaroTraderAccountId)
                 throw new InvalidOperationException("Cannot update from a different account");

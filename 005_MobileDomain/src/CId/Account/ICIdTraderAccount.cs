@@ -9,7 +9,7 @@ namespace Mobile.Domain.CId.Account
     public interface ICIdTraderAccount
     {
         event Action Updated;
-        void UpdateFrom(ICIdTraderAccount otherAccount, bool persistTraderToken);
+        void UpdateFrom(ICIdTraderAccount otherAccount, bool persistTraderToken = false);
         void UpdateBalance(decimal? balance);
         long PellaroTraderAccountId { get; }
         long TraderLogin { get; }

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.CId.Account
 {
-    public interface ICidProfileUpdateService
+    public interface ICidProfileUpdateService : IReadyStatusProvider
     {
         Task<bool> SavePreferredLanguageToCidAsync(string languageTwoLetterCode, IPublicCancellationToken cancellationToken);
 

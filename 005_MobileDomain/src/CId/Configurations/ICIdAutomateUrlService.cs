@@ -14,7 +14,7 @@ using System;
 
 namespace Mobile.Domain.CId.Configurations
 {
-    public interface ICIdAutomateUrlService
+    public interface ICIdAutomateUrlService : IReadyStatusProvider
     {
         GetUrlActionResult GetAutomateBaseUrl();
         GetUrlActionResult GetAutomateSearchUrl();

@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.CId.Configurations
 {
-    public interface ICIdInviteUrlService
+    public interface ICIdInviteUrlService : IReadyStatusProvider
     {
         Task<GetUrlActionResult> GetInviteSettingsUrl(IPublicCancellationToken cancellationToken);
         Task<GetUrlActionResult> GetInvitePartnerUrl(IPublicCancellationToken cancellationToken);

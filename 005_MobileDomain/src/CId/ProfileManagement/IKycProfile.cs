@@ -69,6 +69,7 @@ namespace Mobile.Domain.CId.ProfileManagement
         string Surname { get; set; }
         bool UserAgreement { get; set; }
         string Zip { get; set; }
+        string UsTaxCode { get; set; }
         /// <summary>
         /// Nullable; a value records when the document step was skipped.
         /// </summary>

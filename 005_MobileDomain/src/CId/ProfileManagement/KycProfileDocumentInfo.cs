@@ -16,12 +16,20 @@ namespace Mobile.Domain.CId.ProfileManagement
 
         public long Id { get; }
 
-        public string Name { get; }
+        public string Name { get; private set; }
 
-        public DocumentType Type { get; }
+        public DocumentType Type { get; private set; }
 
-        public bool IsValid { get; }
+        public bool IsValid { get; private set; }
 
-        public DateTime UtcUploadDateTime { get; }
+        public DateTime UtcUploadDateTime { get; private set; }
+
+        public void UpdateFrom(IKycProfileDocumentInfo other)
+        {
+            Name = other.Name;
+            Type = other.Type;
+            IsValid = other.IsValid;
+            UtcUploadDateTime = other.UtcUploadDateTime;
+        }
     }
 }

@@ -257,6 +257,12 @@ namespace Mobile.Domain.CId.ProfileManagement
 			set => _kycProfileImplementation.Zip = value;
 		}
 
+		public string UsTaxCode
+		{
+			get => _kycProfileImplementation.UsTaxCode;
+			set => _kycProfileImplementation.UsTaxCode = value;
+		}
+
 		public bool SkipDocumentsIsAvailable
 		{
 			get => _kycProfileImplementation.SkipDocumentsIsAvailable;

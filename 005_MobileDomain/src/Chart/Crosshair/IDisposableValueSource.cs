@@ -1,8 +1,9 @@
 using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Chart.Crosshair
 {
-    public interface IDisposableValueSource<T>
+    public interface IDisposableValueSource<T> : IValueSource<T>, IDisposable
     {
     }
 }

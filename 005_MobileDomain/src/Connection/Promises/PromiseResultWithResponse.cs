@@ -6,7 +6,7 @@ namespace Mobile.Domain.Connection.Promises
     /// <summary>
     /// The outcome of a server request with the received response message and, on failure, the error.
     /// </summary>
-    public class PromiseResultWithResponse : PromiseResult
+    public class PromiseResultWithResponse : PromiseResult, IResultWithResponse
     {
         public PromiseResultWithResponse(bool succeed, object response, Error error) : base(succeed)
         {

@@ -8,6 +8,7 @@ namespace Mobile.Domain.Drawings.Selection
         Start = 0,
         Middle = 1,
         End = 2,
-        Frame = 3
+        Frame = 3,
+        Line = Frame
     }
 }

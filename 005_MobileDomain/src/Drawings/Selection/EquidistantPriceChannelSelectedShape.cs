@@ -9,6 +9,9 @@ namespace Mobile.Domain.Drawings.Selection
         Middle = 1,
         End = 2,
         AdditionalMiddle = 3,
-        Frame = 4
+        Frame = 4,
+        StartPoint = Start,
+        EndPoint = End,
+        DeviationPip = AdditionalMiddle
     }
 }

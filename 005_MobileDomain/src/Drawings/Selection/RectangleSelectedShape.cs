@@ -15,5 +15,11 @@ namespace Mobile.Domain.Drawings.Selection
         D1 = 7,
         O = 8,
         Frame = 9,
+        TopLeftPoint = A,
+        BottomRightPoint = C,
+        LeftCenter = A1,
+        CenterBottom = B1,
+        RightCenter = C1,
+        CenterTop = D1
     }
 }

@@ -44,5 +44,12 @@ namespace Mobile.Domain.ProfileManagement.Enums
         /// Range 8; more than 300
         /// </summary>
         Range8,
+
+        // Names of the V1 bands (see EnumWrappers.AmountOfForexTradesLast12Months).
+        None = Range1,
+        From1To5 = Range2,
+        From6To20 = Range3,
+        From21To50 = Range4,
+        MoreThan50 = Range5,
     }
 }

@@ -17,6 +17,15 @@ namespace Mobile.Domain.ProfileManagement.Enums
 
         Range6,
 
-        Range7
+        Range7,
+
+        // Names of the bands as the server translator reads them.
+        From0To15K = Range1,
+        From15KTo30K = Range2,
+        From30KTo50K = Range3,
+        From50KTo75K = Range4,
+        From75KTo100K = Range5,
+        From100KTo250K = Range6,
+        MoreThan250K = Range7
     }
 }

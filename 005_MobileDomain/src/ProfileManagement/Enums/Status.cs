@@ -27,6 +27,15 @@ namespace Mobile.Domain.ProfileManagement.Enums
         NeedToVerify = RevisionRequired,
         Valid = Validated,
         Invalid = Rejected,
-        Failed = Rejected
+        Failed = Rejected,
+        Registered = 100,
+        RegistrationSubmitted,
+        DocumentsRequired,
+        Unsatisfactory,
+        RestrictedFinancialCategorization,
+        Expired,
+        New,
+        PendingVoucher,
+        Verified
     }
 }

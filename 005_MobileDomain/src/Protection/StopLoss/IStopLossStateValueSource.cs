@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Protection.StopLoss
 {
-    public interface IStopLossStateValueSource
+    public interface IStopLossStateValueSource : Mobile.Domain.ValueSources.IValueSourcePerDependency<StopLossState>
     {
     }
 }

@@ -16,6 +16,9 @@ namespace Mobile.Domain.Repositories.Account
     {
         event Action<ICIdTraderAccount> AccountUpdated;
         ICIdTraderAccount? FindTraderAccount(long traderLogin);
+        ICIdTraderAccount? FindTraderAccount(long traderLogin, string plantId);
+        ICIdTraderAccount? FindTraderAccount(long traderLogin, string environment, string plantId);
+        ICIdTraderAccount? FindTraderAccount(string brokerName, long traderLogin);
         IRepositoryItems<ICIdTraderAccount> Accounts { get; }
     }
 }

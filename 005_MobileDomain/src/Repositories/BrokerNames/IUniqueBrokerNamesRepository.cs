@@ -2,7 +2,8 @@ using System;
 
 namespace Mobile.Domain.Repositories.BrokerNames
 {
-    public interface IUniqueBrokerNamesRepository
+    public interface IUniqueBrokerNamesRepository : Mobile.Domain.Application.Ready.IReadyStatusProvider
     {
+        System.Collections.Generic.IReadOnlyCollection<string> BrokerNames { get; }
     }
 }

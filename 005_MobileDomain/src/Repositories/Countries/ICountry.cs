@@ -4,5 +4,7 @@ namespace Mobile.Domain.Repositories.Countries
 {
     public interface ICountry
     {
+        /// <summary>ISO 3166-1 alpha-2 code in upper case.</summary>
+        string Alpha2 { get; }
     }
 }

@@ -4,5 +4,8 @@ namespace Mobile.Domain.Services.Files
 {
     public interface IFile
     {
+        string Name { get; }
+
+        byte[] Data { get; }
     }
 }

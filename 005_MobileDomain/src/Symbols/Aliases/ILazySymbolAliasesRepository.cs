@@ -11,7 +11,10 @@ using System.Linq;
 
 namespace Mobile.Domain.Symbols.Aliases
 {
-    public interface ILazySymbolAliasesRepository : IDisposable
+    public interface ILazySymbolAliasesRepository : IReadyStatusProvider, IDisposable
     {
+        IEnumerable<SymbolAlias> Items { get; }
+
+        void LoadSymbolAliasesIfNeeded();
     }
 }

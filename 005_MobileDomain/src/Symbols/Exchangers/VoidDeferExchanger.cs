@@ -22,5 +22,10 @@ namespace Mobile.Domain.Symbols.Exchangers
         public void Dispose()
         {
         }
+
+        public string GetTroubleshootingState()
+        {
+            return $"CanExchange: {CanExchange}, State: Void";
+        }
     }
 }

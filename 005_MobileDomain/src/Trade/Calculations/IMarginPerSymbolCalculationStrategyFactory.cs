@@ -1,8 +1,10 @@
 using System;
+using Mobile.Domain.Account;
 
 namespace Mobile.Domain.Trade.Calculations
 {
     public interface IMarginPerSymbolCalculationStrategyFactory
     {
+        IMarginCalculationStrategy Create(TotalMarginCalculationType totalMarginCalculationType);
     }
 }

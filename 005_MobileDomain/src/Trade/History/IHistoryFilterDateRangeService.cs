@@ -1,8 +1,9 @@
+using Mobile.Domain.Application.Ready;
 using System;
 
 namespace Mobile.Domain.Trade.History
 {
-    public interface IHistoryFilterDateRangeService
+    public interface IHistoryFilterDateRangeService : IReadyStatusProvider
     {
     }
 }

@@ -9,6 +9,9 @@ namespace Mobile.Domain.Trading.Commands
     {
         string SymbolName { get; }
 
+        /// <summary>Sends the request; the outcome comes later through Done or Error.</summary>
+        void Execute();
+
         event Action<ITradeCommand> Done;
 
         event Action<ITradeCommand, OrderErrorEventArgs> Error;

@@ -1,8 +1,9 @@
+using Mobile.Domain.Trading.Commands;
 using System;
 
 namespace Mobile.Domain.Trading.Create
 {
-    public interface ICreatePendingOrderCommand
+    public interface ICreatePendingOrderCommand : ICreateOrderCommand
     {
     }
 }

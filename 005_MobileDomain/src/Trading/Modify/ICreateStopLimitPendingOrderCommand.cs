@@ -1,8 +1,9 @@
+using Mobile.Domain.Trading.Create;
 using System;
 
 namespace Mobile.Domain.Trading.Modify
 {
-    public interface ICreateStopLimitPendingOrderCommand
+    public interface ICreateStopLimitPendingOrderCommand : ICreatePendingOrderCommand
     {
     }
 }

@@ -1,8 +1,9 @@
+using Mobile.Domain.Trading.Commands;
 using System;
 
 namespace Mobile.Domain.Trading.Modify
 {
-    public interface IModifyOrderCommand
+    public interface IModifyOrderCommand : ITradeCommand
     {
     }
 }

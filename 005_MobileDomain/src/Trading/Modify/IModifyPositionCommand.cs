@@ -1,8 +1,8 @@
-using System;
+using Mobile.Domain.Trading.Commands;
 
 namespace Mobile.Domain.Trading.Modify
 {
-    public interface IModifyPositionCommand
+    public interface IModifyPositionCommand : ITradeCommand
     {
     }
 }

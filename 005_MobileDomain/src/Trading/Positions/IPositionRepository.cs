@@ -13,5 +13,8 @@ namespace Mobile.Domain.Trading.Positions
         IRepositoryItems<IPosition> Positions { get; }
 
         ISimpleEvent<PositionUpdatedArgs> PositionUpdatedEvent { get; }
+
+        /// <summary>Null when no open position has this id.</summary>
+        IPosition GetPositionById(long positionId);
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Android.OS;
-using Core.Tools.Application.Resources;
-using Mobile.Domain.Application.Extensions;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.Infrastructure.Services;
 using Xamarin.Essentials;

@@ -4,7 +4,6 @@ using Android.Graphics;
 using Android.Net;
 using Android.OS;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.Application.Resources;
 using Mobile.Droid.Infrastructure.Services.File;
 using System.IO;
 using Android.App;

@@ -55,15 +55,15 @@ namespace Mobile.Droid.miriNex.Views.Chart
 
             if (isWidthChanged & isHeightChanged)
             {
-                _sizeProvider.RaiseSizeChanged(SizeChangeType.Both);
+                _sizeProvider.RaiseSizeChanged(SizeChangeType.HorizontalAndVertical);
             }
             else if (isWidthChanged)
             {
-                _sizeProvider.RaiseSizeChanged(SizeChangeType.Width);
+                _sizeProvider.RaiseSizeChanged(SizeChangeType.Horizontal);
             }
             else if (isHeightChanged)
             {
-                _sizeProvider.RaiseSizeChanged(SizeChangeType.Height);
+                _sizeProvider.RaiseSizeChanged(SizeChangeType.Vertical);
             }
         }
 

@@ -19,7 +19,6 @@ using JetBrains.Annotations;
 using Mobile.Domain.Connection.Providers;
 using IWebResourceRequest = Android.Webkit.IWebResourceRequest;
 using Mobile.Domain.Services.Email;
-using Mobile.Domain.Services.Theme;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.ViewModels.Services;
 using Core.Tools.Cancellation;

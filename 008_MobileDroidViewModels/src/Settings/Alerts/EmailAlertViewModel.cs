@@ -54,8 +54,8 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
             _isEnabledField = CalculatedFields.CreateCalculatedField(this, "IsEnabled", () => _currentAccountIsSharedWithMeValueSource.Value != true);
             _currentAccountIsSharedWithMeValueSource.Invalidated += OnCurrentAccountIsSharedWithMeChanged;
             _currentCultureService.CurrentCultureChangedEvent.AddListener(this, true);
-            _isEmailNotificationsEnabled = MobileThreadSafeFields.CreateMutable(this, OnSetIsEmailNotificationsEnabled);
-            _isPushNotificationsEnabled = MobileThreadSafeFields.CreateMutable(this, OnSetIsPushNotificationsEnabled);
+            _isEmailNotificationsEnabled = MobileThreadSafeFields.CreateMutable<bool>(this, OnSetIsEmailNotificationsEnabled);
+            _isPushNotificationsEnabled = MobileThreadSafeFields.CreateMutable<bool>(this, OnSetIsPushNotificationsEnabled);
             _isEmailNotificationsEnabledChangeable = CalculatedFields.CreateCalculatedField(this, nameof(IsEmailNotificationsEnabledChangeable), CheckIfEmailNotificationEnabledIsChangeable);
             SendNotificationsSettingsOperation = singularAsyncOperationFactory.Create(nameof(EmailAlertViewModel), SendNotificationsSettingsAsync);
             _sendEmailValueSource = sendEmailValueSourceFactory.Create(_alert);

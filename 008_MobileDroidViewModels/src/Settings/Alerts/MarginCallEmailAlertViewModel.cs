@@ -47,7 +47,7 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
             _alert = alert;
             _cIdMarginCallRepository = cIdMarginCallRepository;
             _marginLevelsFactory = marginLevelsFactory;
-            _selectedMarginLevel = MobileThreadSafeFields.CreateMutable(this, OnSetSelectedMarginLevel);
+            _selectedMarginLevel = MobileThreadSafeFields.CreateMutable<MarginLevel>(this, OnSetSelectedMarginLevel);
             _marginCall.Updated += OnAlertUpdated;
 
             UpdateSelectedMarginLevel();

@@ -7,7 +7,6 @@ using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.Connection;
 using Mobile.Domain.EmailAlerts;
 using Mobile.Domain.Localization;
-using Mobile.ViewModels.Feeding;
 using Mobile.ViewModels.Settings.Alerts;
 using Mobile.ViewModels.Settings.EmailAlerts.MarginCallAlerts;
 using Mobile.ViewModels.ValueSources;

@@ -8,7 +8,6 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.EmailAlerts;
 using Mobile.Domain.Localization;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Feeding;
 using Mobile.ViewModels.Settings.Alerts;
 using Mobile.ViewModels.ValueSources;
 

@@ -4,7 +4,6 @@ using Core.Tools.Application.Instrumentation.Log;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.CId.ProfileManagement;
-using Mobile.Domain.Expect.Application.Ready;
 using Mobile.ViewModels.Kyc.Sections;
 using Mobile.ViewModels.Kyc.Sections.Details;
 using Mobile.ViewModels.Kyc.Sections.Questionnaire;

@@ -3,7 +3,6 @@ using Mobile.Domain.Autochartist;
 using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Promises;
-using Mobile.Domain.Promises.Data;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.Promises;
 using Mobile.Infrastructure.Translators;

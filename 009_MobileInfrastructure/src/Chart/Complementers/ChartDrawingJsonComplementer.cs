@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Core.Tools.Guid;
 using Mobile.Domain.Chart.JsonObjects;
-using Mobile.Domain.Chart.JsonObjects.Drawings;
 
 namespace Mobile.Infrastructure.Chart.Complementers
 {

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Protobuf.Chart.Notifications;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Guid;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Container.Attributes;
-using Core.Tools.Async;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Mobile.AlgoModel.Chart;

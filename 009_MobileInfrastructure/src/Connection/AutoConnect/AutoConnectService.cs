@@ -11,8 +11,6 @@ using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Broker;
 using Mobile.Domain.CId;
 using Mobile.Domain.CId.Authentication;
-using Mobile.Domain.CId.Connection.Initialization;
-using Mobile.Domain.CId.Connection.Initialization.Steps;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Timers;

@@ -21,7 +21,7 @@ namespace Mobile.Infrastructure.Connection.BestProxy
         /// With UseIPAddress set, the host name is resolved and an empty host name is returned.
         /// Otherwise the host name is returned together with the configured IP, if there is one.
         /// </summary>
-        public async Task<(string hostnameIfNotResolveToIp, IReadOnlyCollection<string> ipAddressList)> GetHostAndIpAddressesAsync(IProxyInfo proxyInfo)
+        public async Task<(string hostName, IReadOnlyCollection<string> ipAddresses)> GetHostAndIpAddressesAsync(IProxyInfo proxyInfo)
         {
             var ipAddressList = new List<string>(1);
 

@@ -30,7 +30,7 @@ namespace Mobile.Infrastructure.DeepLinks.DeepLinkParserFactories
 			Lazy<ITutorialStateMachine> tutorialStateMachineLazy,
 			ITutorialPersistenceService tutorialPersistenceService,
 			IFundsManagementBackStackService fundsManagementBackStackService,
-			CreateOrderMarketRangeViewModelMemento createOrderMarketRangeViewModelMemento,
+			MarketRangeViewModelMemento createOrderMarketRangeViewModelMemento,
 			IUserTimeOffsetService userTimeOffsetService,
 			IDeepLinkPrefixExtractor deepLinkPrefixExtractor,
 			IToastService toastService)

@@ -71,7 +71,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
 		public const string CommentParameterShort = "c";
 		public const string CommentParameterLong = "comment";
 
-		private readonly CreateOrderMarketRangeViewModelMemento _createOrderMarketRangeViewModelMemento;
+		private readonly MarketRangeViewModelMemento _createOrderMarketRangeViewModelMemento;
 		/// <summary>
 		/// Matches only the path "/signal" with an optional trailing slash; any other path makes
 		/// TryParseDeepLink return null.
@@ -82,7 +82,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(SignalDeepLinkParser));
 
 		public SignalDeepLinkParser(
-			CreateOrderMarketRangeViewModelMemento createOrderMarketRangeViewModelMemento, IUserTimeOffsetService userTimeOffsetService)
+			MarketRangeViewModelMemento createOrderMarketRangeViewModelMemento, IUserTimeOffsetService userTimeOffsetService)
 		{
 			_createOrderMarketRangeViewModelMemento = createOrderMarketRangeViewModelMemento;
 			_userTimeOffsetService = userTimeOffsetService;

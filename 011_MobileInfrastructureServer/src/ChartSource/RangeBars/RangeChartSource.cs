@@ -100,7 +100,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 				throw new InvalidOperationException();
 
 			var rangeFramePeriod = (RangeFramePeriod)FramePeriod;
-			var fromTime = Data.OpenTime[0].DateTime;
+			var fromTime = Data.OpenTime[0];
 			return _chartSourcePromiseFactory.GetRangeBarsHistory(symbolModel, rangeFramePeriod, fromTime,
 				LoadBarsCountPerRequest, cancellationToken, alwaysTakeLastBarAsLive: false);
 		}

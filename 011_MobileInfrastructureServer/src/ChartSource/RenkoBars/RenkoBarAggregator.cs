@@ -1,4 +1,5 @@
 using System;
+using Common.Domain.Basic;
 using Mobile.Domain.ChartFrames;
 using Mobile.Domain.ChartSource;
 using Mobile.Domain.Symbols;

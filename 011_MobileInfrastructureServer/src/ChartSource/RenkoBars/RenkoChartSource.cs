@@ -160,7 +160,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.RenkoBars
 				throw new InvalidOperationException();
 
 			var rangeFramePeriod = (RenkoFramePeriod)FramePeriod;
-			var fromTime = Data.OpenTime[0].DateTime;
+			var fromTime = Data.OpenTime[0];
 			return _chartSourcePromiseFactory.GetRenkoBarsHistory(
 				symbolModel,
 				rangeFramePeriod,

@@ -1,4 +1,5 @@
 using System;
+using Common.Domain.Basic;
 using Mobile.Domain.TrendBars;
 
 namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
@@ -9,7 +10,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
     /// </summary>
     public sealed class HeikinAshiBar
     {
-        public HeikinAshiBar(DateTimeOffset openDateTime, DateTime? utcLastUpdate,
+        public HeikinAshiBar(DateTimeKey openDateTime, DateTime? utcLastUpdate,
                              double haOpen, double haHigh, double haLow, double haClose,
                              double realOpen, double realHigh, double realLow, double realClose, long tickVolume)
         {
@@ -26,7 +27,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
             TickVolume = tickVolume;
         }
 
-        public DateTimeOffset OpenDateTime { get; }
+        public DateTimeKey OpenDateTime { get; }
         public DateTime? UtcLastUpdate { get; }
         public double HaOpen { get; }
         public double HaHigh { get; }
@@ -40,7 +41,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
 
         public TrendBar ToTrendBar()
         {
-            return new TrendBar(OpenDateTime.DateTime, HaOpen, HaHigh, HaLow, HaClose, TickVolume);
+            return new TrendBar(OpenDateTime, HaOpen, HaHigh, HaLow, HaClose, TickVolume);
         }
     }
 }

@@ -183,7 +183,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
                     return;
                 }
 
-                DateTime lastClosedBarOpenTime = Data.OpenTime.Last().DateTime;
+                DateTime lastClosedBarOpenTime = Data.OpenTime.Last();
                 DateTime lastClosedBarStartOfPeriod = lastClosedBarOpenTime.GetStartOfPeriodInUtc(FramePeriod);
 
                 // Quotes in the same or an earlier period than the last historical bar create no
@@ -248,9 +248,9 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
         public override void Initialize()
         {
             base.Initialize();
-            // sendCurrentValue delivers the current readiness at once, because IsReadyToLoad
-            // depends on it.
-            _timeFramePeriodsService.IsReadyChangedEvent.AddListener(this, sendCurrentValue: true);
+            // The current readiness is delivered at once, because IsReadyToLoad depends on it.
+            _timeFramePeriodsService.IsReadyChangedEvent.AddListener(this);
+            OnIsReadyChanged(_timeFramePeriodsService);
         }
 
         public override void InvokeCommand(IChartSourceCommand command)
@@ -359,7 +359,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
 
             var framePeriod = (HeikinAshiTimeFramePeriod)FramePeriod;
             // Ending 1 ms before the oldest loaded bar keeps that bar out of the new page.
-            DateTime endDate = Data.OpenTime[0].DateTime.AddMilliseconds(-1);
+            DateTime endDate = Data.OpenTime[0].AddMilliseconds(-1);
             DateTime startDate = _timeFramePeriodsService.GetStartDateByEndDate(framePeriod, endDate);
 
             var promise = _promiseFactory.Create(true, symbolModel, framePeriod.Value, startDate, endDate, cancellationToken);

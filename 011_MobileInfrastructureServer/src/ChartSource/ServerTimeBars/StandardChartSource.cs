@@ -164,7 +164,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
                 // the last loaded bar opens a new one. Quotes inside the last bar's period are
                 // dropped.
                 var lastBarOpenTime = Data.OpenTime.LastOrDefault();
-                var chartSourceDateTime = lastBarOpenTime.DateTime.GetStartOfPeriodInUtc(FramePeriod);
+                var chartSourceDateTime = lastBarOpenTime.GetStartOfPeriodInUtc(FramePeriod);
 
                 if (bidTime > chartSourceDateTime)
                 {
@@ -284,7 +284,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
 
             var timeFramePeriod = (StandardTimeFramePeriod) FramePeriod;
             // Ends 1 ms before the first bar's open time, so the first bar is not fetched again.
-            var endDate = Data.OpenTime[0].DateTime.AddMilliseconds(-1);
+            var endDate = Data.OpenTime[0].AddMilliseconds(-1);
             var startDate = _timeFramePeriodsService.GetStartDateByEndDate(timeFramePeriod, endDate);
 
             var promise = _promiseFactory.Create(false, symbolModel, timeFramePeriod.Value, startDate, endDate, cancellationToken);

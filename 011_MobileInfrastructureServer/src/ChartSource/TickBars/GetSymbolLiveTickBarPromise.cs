@@ -57,6 +57,26 @@ namespace Mobile.Infrastructure.Server.ChartSource.TickBars
             };
         }
 
+        /// <summary>
+        /// The reply is the spot event of this symbol that carries the live tick bar; its
+        /// timestamp is the time of the last quote.
+        /// </summary>
+        private void OnProtoSpotEventReceived(ProtoSpotEvent protoSpotEvent, string cmdId)
+        {
+            if (IsCompleted || protoSpotEvent.SymbolId != _symbolModel.Id || protoSpotEvent.Tickbar.Count == 0)
+            {
+                return;
+            }
+
+            var liveTickBar = _protoTickBarTranslator.Translate(protoSpotEvent.Tickbar[0],
+                _symbolModel.DigitsInfo.Digits, 1, System.DateTime.UnixEpoch);
+            var lastQuoteTime = protoSpotEvent.ShouldSerializeTimestamp()
+                ? Core.Tools.Time.UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoSpotEvent.Timestamp)
+                : (System.DateTime?)null;
+
+            RaiseCompleted(GetSymbolLiveTickBarPromiseResult.CreateSuccess(liveTickBar, lastQuoteTime));
+        }
+
         protected override void OnTimeout()
         {
             // A timeout counts as success, so callers must handle a null bar and a null quote

@@ -4,6 +4,7 @@ using Mobile.Domain.Symbols;
 using Mobile.Domain.Connection;
 using Mobile.Domain.ChartFrames;
 using Mobile.Domain.ChartSource;
+using Mobile.Domain.Chart.ChartSource;
 using Mobile.Domain.Promises;
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
@@ -52,6 +53,25 @@ namespace Mobile.Infrastructure.Server.ChartSource.TickBars
                 .OnCompleted(OnHistoryReceived);
         }
 
+        private void OnHistoryReceived(PromiseResultWithResponse response)
+        {
+            if (!response.Succeed || !(response.Response is ProtoGetTickbarsRes protoResponse))
+            {
+                RaiseCompleted(ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.Unknown));
+                return;
+            }
 
+            var digits = _symbolModel.DigitsInfo.Digits;
+            var data = new TrendBarsSourceData(protoResponse.Tickbar.Count);
+
+            // The data holds the oldest bar first, whatever order the server sends.
+            foreach (var protoTickbar in System.Linq.Enumerable.OrderBy(protoResponse.Tickbar, bar => bar.CreateTimestamp))
+            {
+                data.Add(_protoTickBarTranslator.Translate(protoTickbar, digits, 1, DateTime.UnixEpoch));
+            }
+
+            data.Freeze();
+            RaiseCompleted(ChartSourcePromiseResult.CreateSuccess(data));
+        }
     }
 }

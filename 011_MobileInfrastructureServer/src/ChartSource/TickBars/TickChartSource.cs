@@ -135,7 +135,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.TickBars
 			}
 
 			var profile = (TickFramePeriod) FramePeriod;
-			var date = Data.OpenTime[0].DateTime.AddMilliseconds(-1);
+			var date = Data.OpenTime[0].AddMilliseconds(-1);
 			return _chartSourcePromiseFactory.GetTickBarsHistory(symbolModel, profile, date,
 				LoadBarsCountPerRequest, cancellationToken);
 		}

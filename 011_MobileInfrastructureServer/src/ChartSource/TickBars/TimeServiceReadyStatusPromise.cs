@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.TickBars
 			_timeService = timeService;
 
 			_isReadyChangedEventListener = new IsReadyChangedEventListener(OnIsReadyChanged);
-			_timeService.IsReadyChangedEvent.AddListener(_isReadyChangedEventListener, callLastStateIfSubscriberReady: true);
+			_timeService.IsReadyChangedEvent.AddListener(_isReadyChangedEventListener);
 
 			if (_timeService.IsReady)
 			{

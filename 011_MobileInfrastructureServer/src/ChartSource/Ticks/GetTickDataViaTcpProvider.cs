@@ -96,7 +96,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.Ticks
             // Server order is not relied on. Ticks are translated and then returned sorted by
             // ascending DateTime.
             var query = from protoObject in protoTickDatas
-                                select _translator.ToDomain(protoObject);
+                                select _translator.ToDomain(new TickDataInServerFormat(protoObject.Timestamp, protoObject.Tick));
 
             return query
                 .OrderBy(data => data.DateTime)

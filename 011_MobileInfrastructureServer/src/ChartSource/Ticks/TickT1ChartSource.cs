@@ -153,7 +153,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.Ticks
 
             // Ends 1 ms before the oldest loaded tick so that tick is not fetched again.
             return _chartSourcePromiseFactory.GetTicksHistory(
-                symbolModel, Data.OpenTime[0].DateTime.AddMilliseconds(-1), LoadTicksCountPerRequest, cancellationToken);
+                symbolModel, Data.OpenTime[0].AddMilliseconds(-1), LoadTicksCountPerRequest, cancellationToken);
         }
     }
 }

@@ -10,5 +10,9 @@ namespace Mobile.Infrastructure.Server.Connection.CId
         /// </summary>
         void OnAuthenticated(string authToken, bool isAutoLoginNeededOnNextStart, string inAppToken, ICIdUserProfile userProfile);
         void ClearValues();
+        bool TryGetInAppToken(out string inAppToken);
+        bool IsAutoLoginNeededOnStart { get; }
+        ICIdUserProfile UserProfile { get; }
+        event System.Action IsAutoLoginNeededOnStartChanged;
     }
 }

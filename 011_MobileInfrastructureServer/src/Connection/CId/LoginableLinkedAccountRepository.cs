@@ -14,7 +14,7 @@ using System.Linq;
 namespace Mobile.Infrastructure.Server.Connection.CId
 {
 	[Export(InstanceKind.Instance, typeof(ILoginableLinkedAccountRepository), typeof(ILoginableCachedAccountRepository))]
-	public sealed class LoginableLinkedAccountRepository : ReadyStatusWrapper, ILoginableLinkedAccountRepository
+	public sealed class LoginableLinkedAccountRepository : ReadyStatusWrapper, ILoginableLinkedAccountRepository, ILoginableCachedAccountRepository
 	{
 		private readonly IBuildConfiguration _buildConfiguration;
 		private readonly ICIdLoggedInUserService _cIdLoggedInUserService;

@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Server.ProfileManagement.Translation
 			switch (proto)
 			{
 				case ProtoCIDPellaroAnnualIncome.AnnualIncomeNotSpecified:
-					return new AnnualIncome(null, isNotSpecified: true);
+					return new AnnualIncome(null, isBlank: true);
 				case ProtoCIDPellaroAnnualIncome.AnnualIncome1:
 					return new AnnualIncome(Domain.ProfileManagement.Enums.AnnualIncome.From0To15K, false);
 				case ProtoCIDPellaroAnnualIncome.AnnualIncome2:
@@ -32,7 +32,7 @@ namespace Mobile.Infrastructure.Server.ProfileManagement.Translation
 					return new AnnualIncome(Domain.ProfileManagement.Enums.AnnualIncome.MoreThan250K, false);
 				// Unrecognised proto values are treated like AnnualIncomeNotSpecified.
 				default:
-					return new AnnualIncome(null, isNotSpecified:true);
+					return new AnnualIncome(null, isBlank: true);
 			}
 		}
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Core.Protobuf.Server.Common;
+using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Implementation.Tasks;
 using Core.Tools.Tasks;

@@ -78,7 +78,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Symbols
             return GetSeveralSymbolModelsByIds(new[] {symbolId}, cancellationToken)
                 .ConvertResult(
                     result => GetSymbolModelPromiseResult.CreateSuccess(result.SymbolModels.FirstOrDefault()),
-                    result => GetSymbolModelPromiseResult.CreateFailed(result.Error));
+                    result => GetSymbolModelPromiseResult.CreateFailed(result.Error ?? GetSymbolError.Other));
         }
 
         private IPromise<GetSymbolModelPromiseResult> GetSymbolByAlias(string symbolAlias,

@@ -1,3 +1,4 @@
+using System;
 using Core.Container.Attributes;
 using Core.Protobuf.Common.Extensions;
 using Core.Protobuf.Server.Common;

@@ -38,7 +38,8 @@ namespace Mobile.ViewModels.Apps.Automate
 		PageViewModel<AutomateAppViewModelParameters>,
 		IAutomateAppViewModel,
 		IDroidSpecificCustomBackPressedHandlerViewModel,
-		IAppViewModelWithDynamicMenus
+		IAppViewModelWithDynamicMenus,
+		ICurrentCultureChangedListener
 	{
 		/// <summary>
 		/// The {0} placeholder takes "slate" or "light", picked from the main-thread theme when
@@ -97,7 +98,7 @@ namespace Mobile.ViewModels.Apps.Automate
 				CalculatedFields.CreateCalculatedField(this, nameof(IsHelpEnable), (Func<bool>) (() => !HideMenus),
 					() => HelpCommand.RaiseCanExecuteChanged());
 			_searchToolbarItem = automateAppSearchToolbarItemViewModelFactory.Create(this);
-			_toolbarItems = MobileThreadSafeFields.CreateMutable(this, Array.Empty<IToolbarItemViewModel>(),
+			_toolbarItems = MobileThreadSafeFields.CreateMutable<IReadOnlyCollection<IToolbarItemViewModel>>(this, Array.Empty<IToolbarItemViewModel>(),
 				() => ToolbarItemsChanged.Raise());
 			// These events all rebuild the URL, so login, sign-out, token, theme and culture
 			// changes reload the page.
@@ -171,8 +172,8 @@ namespace Mobile.ViewModels.Apps.Automate
 			}
 
 			// With no back target set, GetValueOrDefault gives default(AppKind).
-			_multiAppNavigationService.NavigateTo(_appForBackNavigation.GetValueOrDefault(),
-				cancellationToken: PublicCancellationToken.None);
+			_multiAppNavigationService.NavigateTo(_appForBackNavigation.GetValueOrDefault(), null,
+				PublicCancellationToken.None);
 		}
 
 		public IReadOnlyCollection<IToolbarItemViewModel> ToolbarItems

@@ -4,7 +4,6 @@ using System.Linq;
 using Core.Binding.Core;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Tools.Application.Instrumentation.Analytic;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Apps.BottomMenu
     /// <summary>
     /// One bottom menu entry: a caption and the command it runs.
     /// </summary>
-    public interface IBottomMenuItemViewModel : IViewModel
+    public interface IBottomMenuItemViewModel : IViewModel, System.IDisposable
     {
         string Caption { get; }
         IMobileCommand Command { get; }

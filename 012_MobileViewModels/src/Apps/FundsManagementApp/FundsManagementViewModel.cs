@@ -25,7 +25,6 @@ using Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Base.TabToolbarItems;
-using Mobile.ViewModels.Controls.TabToolbarItems.FullCalendar;
 using Mobile.ViewModels.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.Services.Analytic;
@@ -154,7 +153,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp
                 return;
             }
 
-            _multiAppNavigationService.NavigateTo(AppKind.Chart);
+            _multiAppNavigationService.NavigateTo(AppKind.Chart, null, PublicCancellationToken.None);
         }
 
         public bool HideMenus => _hideMenusField.Value;

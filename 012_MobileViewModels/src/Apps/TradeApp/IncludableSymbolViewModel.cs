@@ -12,8 +12,6 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Instrumentation.Threading;
-using Mobile.ViewModels.Providers;
-using Mobile.ViewModels.Threading;
 using Core.Container.Attributes;
 using Core.Tools;
 using Core.Tools.Application.Instrumentation.Log;

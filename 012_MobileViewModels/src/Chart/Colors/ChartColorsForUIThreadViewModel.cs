@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.Application.Instrumentation.Log.Logger;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Application.Themes;

@@ -1,6 +1,5 @@
 using System;
 using Core.Container.Attributes;
-using Core.Tools.Mathematics.Extensions;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Application.Themes;
 using Mobile.Domain.TestInstrumentation;

@@ -1,8 +1,6 @@
 using Mobile.AlgoModel.Chart;
 using Mobile.AlgoModel.DataManager;
 using Mobile.AlgoModel.Indicators.Settings;
-using Mobile.AlgoModel.Constructors;
-using Mobile.Automate.Execution;
 using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Chart.Crosshair;

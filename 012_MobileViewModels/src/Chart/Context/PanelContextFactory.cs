@@ -1,7 +1,6 @@
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Guid;
-using Mobile.Domain.Guids;
 using Mobile.ViewModels.Chart.Panels.ScalePrecision;
 using Mobile.ViewModels.Chart.Services;
 

@@ -5,7 +5,7 @@ using System;
 
 namespace Mobile.ViewModels.Chart.Drawings {
 
-    public interface IUIThreadTransformationsProvider: IReadyStatusProvider {
+    public interface IUIThreadTransformationsProvider: IReadyStatusProvider, System.IDisposable {
         PixelCoordinates GetPixelCoordinates(IPoint point);
 
         PixelCoordinates GetPixelCoordinates(double price, DateTime dateTime);

@@ -93,7 +93,7 @@ public abstract class FullScreenChartViewModelBase :
             SelectedToolsPanel.Main,
             null,
             _chartJsonContext.ChartPlotType,
-            chartSettingsPersistenceService.Options,
+            (ChartOption)chartSettingsPersistenceService.Options,
             _chartJsonContext.ChartOptions,
             _chartJsonContext.MainChartPanel);
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Performance;
-using Mobile.AlgoModel.ChartSettings;
 using Mobile.AlgoModel.DataManager;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.ViewModels.Base;

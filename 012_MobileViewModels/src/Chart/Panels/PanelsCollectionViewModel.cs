@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Core.Tools.Extensions;
-using Mobile.AlgoModel.ChartSettings;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Repositories.Collections;

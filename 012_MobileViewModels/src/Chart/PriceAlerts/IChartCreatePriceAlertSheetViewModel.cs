@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Chart.PriceAlerts
     /// <summary>
     /// Sheet for creating a price alert at a chosen chart price.
     /// </summary>
-    public interface IChartCreatePriceAlertSheetViewModel : IViewModel, INotifyPropertyChanged
+    public interface IChartCreatePriceAlertSheetViewModel : IViewModel, INotifyPropertyChanged, System.IDisposable
     {
         /// <summary>
         /// Nullable; with no price, the create commands have nothing to create from.

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Chart.PriceAlerts
     /// <summary>
     /// Sheet for editing an existing alert's price.
     /// </summary>
-    public interface IChartEditPriceAlertSheetViewModel : IViewModel, INotifyPropertyChanged
+    public interface IChartEditPriceAlertSheetViewModel : IViewModel, INotifyPropertyChanged, System.IDisposable
     {
         /// <summary>
         /// Decimal, to avoid rounding error in prices.

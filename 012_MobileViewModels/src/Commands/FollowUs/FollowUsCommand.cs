@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.Application.Instrumentation.Log.Factory;
 using Core.Tools.Extensions;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Services;

@@ -1,6 +1,5 @@
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.Application.Instrumentation.Log.Factory;
 using Core.Tools.Extensions;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Services;

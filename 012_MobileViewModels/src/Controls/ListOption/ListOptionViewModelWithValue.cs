@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Controls.ListOption
             _titleField = CalculatedFields.CreateCalculatedField(this, nameof(Title), titleGetter);
             // The listener is removed in Dispose, and until then the service holds a reference to
             // this instance.
-            _currentCultureService.CurrentCultureChangedEvent.AddListener(this, subscribeCurrently: true);
+            _currentCultureService.CurrentCultureChangedEvent.AddListener(this, true);
         }
 
         void ICurrentCultureChangedListener.OnCurrentCultureChanged()

@@ -26,7 +26,7 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Controls.Protections
 {
-    public interface IModifyPositionStopLossViewModel : IModifyPositionProtectionViewModel
+    public interface IModifyPositionStopLossViewModel : IModifyPositionProtectionViewModel, System.ComponentModel.INotifyPropertyChanged
     {
         bool IsGuaranteedStopLoss { get; set; }
         bool IsTrailingStopLoss { get; set; }

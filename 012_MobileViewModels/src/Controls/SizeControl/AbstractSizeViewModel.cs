@@ -1,5 +1,4 @@
 using Core.Container;
-using Core.Tools.Enumerable;
 using Mobile.Domain.Context;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Sizes;

@@ -1,5 +1,4 @@
 using Core.Container.Attributes;
-using Core.Tools.Async;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Mobile.Domain.Async;

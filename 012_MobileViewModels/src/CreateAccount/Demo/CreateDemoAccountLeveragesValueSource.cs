@@ -15,6 +15,12 @@ namespace Mobile.ViewModels.CreateAccount.Demo
    {
       private readonly ICIdGuiSettingsStorage _guiSettingsStorage;
 
+      public CreateDemoAccountLeveragesValueSource(ICIdGuiSettingsStorage guiSettingsStorage)
+      {
+         _guiSettingsStorage = guiSettingsStorage;
+         _guiSettingsStorage.IsReadyChanged += Invalidate;
+      }
+
       protected override int[] CalculateValue()
       {
          return _guiSettingsStorage.GetSection<LeveragesSettingsSection>().AllowedLeverages;

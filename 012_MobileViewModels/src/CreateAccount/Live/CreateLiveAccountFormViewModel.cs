@@ -7,7 +7,6 @@ using Mobile.Domain.Account.Events;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Extensions;
-using Mobile.Domain.GuiSettings.AccountCreation;
 using Mobile.Domain.Services;
 using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Base;

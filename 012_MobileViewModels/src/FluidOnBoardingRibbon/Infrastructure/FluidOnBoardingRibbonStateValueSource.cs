@@ -7,7 +7,6 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
     using global::Mobile.Domain.Account;
     using global::Mobile.Domain.Application.Configuration;
     using global::Mobile.Domain.CId.Authentication;
-    using global::Mobile.Domain.CId.Profile.Uncategorized;
     using global::Mobile.Domain.Connection;
     using global::Mobile.Domain.Extensions;
     using global::Mobile.Domain.GuiSettings;
@@ -16,7 +15,6 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
     using global::Mobile.Domain.ProfileManagement.Enums;
     using Mobile.Domain.Repositories;
     using global::Mobile.Domain.ValueSources;
-    using global::Mobile.Domain.ValueSources.Invalidation;
     using global::Mobile.ViewModels.Services.AppleHiddenEmail;
 
     /// <summary>
@@ -44,6 +42,70 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
         private readonly IProfileStatusValueSource _profileStatusValueSource;
         private readonly ITradingAccountInfo _tradingAccountInfo;
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;
+
+        /// <summary>
+        /// checkCurrentScreen turns on the current-screen gate. Every input the calculation reads
+        /// invalidates the value when it changes.
+        /// </summary>
+        public FluidOnBoardingRibbonStateValueSource(bool checkCurrentScreen,
+            IAccountCalculatedInfoProvider accountCalculatedInfoProvider,
+            IAppleHiddenEmailValueSource appleHiddenEmailValueSource,
+            IBuildConfiguration buildConfiguration,
+            ICIdMainConnectionManager cIdMainConnectionManager,
+            ICurrentAccountRibbonVisibilityValueSource currentAccountRibbonVisibilityValueSource,
+            IFluidOnboardingShowOnCurrentScreenValueSource fluidOnboardingShowOnCurrentScreenValueSource,
+            ICIdGuiSettingsStorage guiSettingsStorage,
+            IKycSettingsProvider kycSettingsProvider,
+            IOAuthFluidOnBoardingRepository oAuthFluidOnBoardingRepository,
+            IGuiSettings<Core.GuiSettings.Model.ProfileManagementSettingsSection> profileManagementSettings,
+            IProfileStatusValueSource profileStatusValueSource,
+            ITradingAccountInfoRepository tradingAccountInfoRepository)
+        {
+            _checkCurrentScreen = checkCurrentScreen;
+            _accountCalculatedInfoProvider = accountCalculatedInfoProvider;
+            _appleHiddenEmailValueSource = appleHiddenEmailValueSource;
+            _buildConfiguration = buildConfiguration;
+            _cIdMainConnectionManager = cIdMainConnectionManager;
+            _currentAccountRibbonVisibilityValueSource = currentAccountRibbonVisibilityValueSource;
+            _fluidOnboardingShowOnCurrentScreenValueSource = fluidOnboardingShowOnCurrentScreenValueSource;
+            _guiSettingsStorage = guiSettingsStorage;
+            _kycSettingsProvider = kycSettingsProvider;
+            _oAuthFluidOnBoardingRepository = oAuthFluidOnBoardingRepository;
+            _profileManagementSettings = profileManagementSettings;
+            _profileStatusValueSource = profileStatusValueSource;
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _tradingAccountInfo = tradingAccountInfoRepository.TradingAccountInfo;
+
+            _appleHiddenEmailValueSource.Invalidated += Invalidate;
+            _currentAccountRibbonVisibilityValueSource.Invalidated += Invalidate;
+            _fluidOnboardingShowOnCurrentScreenValueSource.Invalidated += Invalidate;
+            _profileStatusValueSource.Invalidated += Invalidate;
+            _oAuthFluidOnBoardingRepository.Changed += Invalidate;
+            _cIdMainConnectionManager.LoggedIn += Invalidate;
+            _cIdMainConnectionManager.ProfileUpdated += Invalidate;
+            _guiSettingsStorage.IsReadyChanged += Invalidate;
+            _kycSettingsProvider.IsReadyChanged += Invalidate;
+            _profileManagementSettings.IsReadyChanged += Invalidate;
+            _tradingAccountInfoRepository.IsReadyChanged += Invalidate;
+            _tradingAccountInfo.UpdatedEvent.AddListener(this);
+        }
+
+        public override void Dispose()
+        {
+            _appleHiddenEmailValueSource.Invalidated -= Invalidate;
+            _currentAccountRibbonVisibilityValueSource.Invalidated -= Invalidate;
+            _fluidOnboardingShowOnCurrentScreenValueSource.Invalidated -= Invalidate;
+            _profileStatusValueSource.Invalidated -= Invalidate;
+            _oAuthFluidOnBoardingRepository.Changed -= Invalidate;
+            _cIdMainConnectionManager.LoggedIn -= Invalidate;
+            _cIdMainConnectionManager.ProfileUpdated -= Invalidate;
+            _guiSettingsStorage.IsReadyChanged -= Invalidate;
+            _kycSettingsProvider.IsReadyChanged -= Invalidate;
+            _profileManagementSettings.IsReadyChanged -= Invalidate;
+            _tradingAccountInfoRepository.IsReadyChanged -= Invalidate;
+            _tradingAccountInfo.UpdatedEvent.RemoveListener(this);
+            base.Dispose();
+        }
 
         public void OnUpdated()
         {

@@ -5,7 +5,6 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
     using global::Mobile.Domain.Tutorial;
     using global::Mobile.Domain.Tutorial.StateMachine;
     using global::Mobile.Domain.ValueSources;
-    using global::Mobile.Domain.ValueSources.Simple;
 
     [Export(InstanceKind.Isolated, typeof(IFluidOnBoardingRibbonStateWithTutorialSupportValueSource))]
     public class FluidOnBoardingRibbonStateWithTutorialSupportValueSource : ValueSourcePerDependency<FluidOnboardingRibbonState>,

@@ -41,6 +41,12 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
         };
         
         private readonly ITopViewModelService _topViewModelService;
+
+        public FluidOnboardingShowOnCurrentScreenValueSource(ITopViewModelService topViewModelService)
+        {
+            _topViewModelService = topViewModelService;
+            _topViewModelService.TabOrNavigatableViewModelExceptDialogsChanged += Invalidate;
+        }
         
         protected override bool CalculateValue()
         {

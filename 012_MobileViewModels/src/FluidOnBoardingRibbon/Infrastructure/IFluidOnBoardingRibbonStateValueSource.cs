@@ -6,7 +6,6 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
     using global::Mobile.Domain.Account;
     using global::Mobile.Domain.Application.Configuration;
     using global::Mobile.Domain.CId.Authentication;
-    using global::Mobile.Domain.CId.Profile.Uncategorized;
     using global::Mobile.Domain.Connection;
     using global::Mobile.Domain.Extensions;
     using global::Mobile.Domain.GuiSettings;
@@ -14,7 +13,6 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
     using global::Mobile.Domain.ProfileManagement;
     using global::Mobile.Domain.ProfileManagement.Enums;
     using global::Mobile.Domain.ValueSources;
-    using global::Mobile.Domain.ValueSources.Invalidation;
     using global::Mobile.ViewModels.Services.AppleHiddenEmail;
     using Mobile.Domain.Repositories;
     using System;

@@ -6,7 +6,6 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
     using global::Mobile.Domain.Tutorial;
     using global::Mobile.Domain.Tutorial.StateMachine;
     using global::Mobile.Domain.ValueSources;
-    using global::Mobile.Domain.ValueSources.Simple;
 
     public interface IFluidOnBoardingRibbonStateWithTutorialSupportValueSource : Mobile.Domain.ValueSources.IValueSource<FluidOnboardingRibbonState>
     {

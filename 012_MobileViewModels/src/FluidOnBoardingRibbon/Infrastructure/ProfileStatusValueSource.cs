@@ -2,11 +2,8 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
 {
     using Core.Container.Attributes;
     using global::Mobile.Domain.CId.ProfileManagement;
-    using global::Mobile.Domain.CId.Profile.Uncategorized;
     using global::Mobile.Domain.ProfileManagement.Enums;
     using global::Mobile.Domain.ValueSources;
-    using global::Mobile.Domain.ValueSources.Invalidation;
-    using global::Mobile.Domain.ValueSources.Simple;
 
     [Export(InstanceKind.Isolated, typeof(IProfileStatusValueSource))]
     public partial class ProfileStatusValueSource : ValueSourcePerDependency<Status?>, IProfileStatusValueSource

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Instrumentation.Threading
         /// <summary>
         /// propertyName has no default here. The mobile variant fills it from the caller.
         /// </summary>
-        void Set(TValue newValue, string propertyName);
+        void Set(TValue newValue, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null);
         event ThreadSafeFieldChangedCallback<TValue> ValueChanged;
     }
 }

@@ -14,7 +14,7 @@ using Mobile.Domain.PopupNotifications;
 using Mobile.Domain.Repositories;
 using Mobile.LocalizedStrings;
 using ITradeCommand = Mobile.Domain.Trading.Commands.ITradeCommand;
-using OrderStatus = Mobile.Domain.Trade.OrderStatus;
+using OrderStatus = Mobile.Domain.Trading.Orders.OrderStatus;
 using ISingleStatePopupNotificationFactory = Mobile.Domain.PopupNotifications.ISingleStatePopupNotificationFactory;
 
 namespace Mobile.ViewModels.Notifications.PopupNotifications

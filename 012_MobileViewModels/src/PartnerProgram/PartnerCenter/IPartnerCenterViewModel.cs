@@ -13,7 +13,6 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.Localization;
 using Mobile.Domain.Partner;
 using Mobile.Domain.Repositories;
-using Mobile.Domain.SideMenu;
 using Mobile.Domain.Transactions;
 using Mobile.Domain.ValueSources;
 using Mobile.LocalizedStrings;

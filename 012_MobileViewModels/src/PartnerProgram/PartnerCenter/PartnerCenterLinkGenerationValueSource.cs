@@ -22,6 +22,33 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
         private readonly ICurrentLinkedAccountProvider _currentLinkedAccountProvider;
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;
 
+        public PartnerCenterLinkGenerationValueSource(IBrokerConfigurationRepository brokerConfigurationRepository,
+            IBuildConfiguration buildConfiguration,
+            ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider,
+            ICurrentLinkedAccountProvider currentLinkedAccountProvider,
+            ITradingAccountInfoRepository tradingAccountInfoRepository)
+        {
+            _brokerConfigurationRepository = brokerConfigurationRepository;
+            _buildConfiguration = buildConfiguration;
+            _cIdMainConnectionStatusProvider = cIdMainConnectionStatusProvider;
+            _currentLinkedAccountProvider = currentLinkedAccountProvider;
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+
+            _brokerConfigurationRepository.CurrentBrokerConfigurationChanged += Invalidate;
+            _cIdMainConnectionStatusProvider.ProfileUpdated += Invalidate;
+            _currentLinkedAccountProvider.CurrentLinkedAccount.Invalidated += Invalidate;
+            _tradingAccountInfoRepository.IsReadyChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _brokerConfigurationRepository.CurrentBrokerConfigurationChanged -= Invalidate;
+            _cIdMainConnectionStatusProvider.ProfileUpdated -= Invalidate;
+            _currentLinkedAccountProvider.CurrentLinkedAccount.Invalidated -= Invalidate;
+            _tradingAccountInfoRepository.IsReadyChanged -= Invalidate;
+            base.Dispose();
+        }
+
         /// <summary>
         /// Must run on the main thread. An empty string means no link: the account is not a
         /// partner, or there is no linked account or trader id.

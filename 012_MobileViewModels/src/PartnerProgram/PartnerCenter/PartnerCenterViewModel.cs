@@ -26,7 +26,6 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.Partner;
 using Mobile.Domain.Repositories;
-using Mobile.Domain.SideMenu;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Instrumentation.Threading;

@@ -1,3 +1,5 @@
+using WhatToDoWhenTargetHit = Mobile.ViewModels.Chart.Targets.TradingCentral.Settings;
+
 namespace Mobile.ViewModels.Services.Analytic
 {
     /// <summary>

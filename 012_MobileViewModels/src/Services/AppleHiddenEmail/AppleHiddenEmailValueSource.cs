@@ -17,6 +17,16 @@ namespace Mobile.ViewModels.Services.AppleHiddenEmail
         private readonly ICIdMainConnectionStatusProvider _cIdLoggedInUserService;
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(AppleHiddenEmailValueSource));
 
+        public AppleHiddenEmailValueSource(ICIdMainConnectionStatusProvider cIdLoggedInUserService)
+        {
+            _cIdLoggedInUserService = cIdLoggedInUserService;
+
+            // Recalculated whenever the logged-in user changes.
+            _cIdLoggedInUserService.LoggedIn += Invalidate;
+            _cIdLoggedInUserService.SignedOut += Invalidate;
+            _cIdLoggedInUserService.ProfileUpdated += Invalidate;
+        }
+
         private void Invalidate(CIdLoggedInEventArgs obj)
         {
             Invalidate();

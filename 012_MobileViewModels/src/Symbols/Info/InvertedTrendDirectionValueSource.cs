@@ -15,6 +15,24 @@ namespace Mobile.ViewModels.Symbols.Info
         readonly QuoteType _quoteType;
         readonly ISymbol _symbolModel;
 
+        public InvertedTrendDirectionValueSource(ISymbol symbolModel, QuoteType quoteType)
+        {
+            _symbolModel = symbolModel;
+            _quoteType = quoteType;
+
+            if (_quoteType == QuoteType.Bid)
+                _symbolModel.BidDirectionChanged += Invalidate;
+            else
+                _symbolModel.AskDirectionChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _symbolModel.BidDirectionChanged -= Invalidate;
+            _symbolModel.AskDirectionChanged -= Invalidate;
+            base.Dispose();
+        }
+
         protected override TrendDirection CalculateValue()
         {
             switch (_quoteType)

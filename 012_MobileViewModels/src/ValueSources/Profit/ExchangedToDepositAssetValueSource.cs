@@ -12,6 +12,26 @@ namespace Mobile.ViewModels.ValueSources.Profit
         private readonly IDeferExchanger _exchanger;
         private readonly IValueSourcePerDependency<decimal?> _innerSource;
 
+        public ExchangedToDepositAssetValueSource(IValueSourcePerDependency<decimal?> innerSource, IDeferExchanger exchanger)
+        {
+            _innerSource = innerSource;
+            _exchanger = exchanger;
+            _innerSource.Invalidated += Invalidate;
+            _exchanger.ChangedEvent.AddListener(this);
+        }
+
+        /// <summary>
+        /// Owns the inner source and the exchanger and disposes both.
+        /// </summary>
+        public override void Dispose()
+        {
+            _innerSource.Invalidated -= Invalidate;
+            _exchanger.ChangedEvent.RemoveListener(this);
+            _innerSource.Dispose();
+            _exchanger.Dispose();
+            base.Dispose();
+        }
+
         public void OnDeferExchangerChanged(IDeferExchanger deferExchanger)
         {
             // A rate change makes the converted amount stale.

@@ -1,6 +1,5 @@
 using Core.Container.Attributes;
 using Core.Tools.Threading;
-using Mobile.AlgoModel.Context;
 using Mobile.Domain.Account;
 using Mobile.Domain.Context;
 using Mobile.Domain.Trade;

@@ -6,6 +6,22 @@ namespace Mobile.ViewModels.ValueSources.Profit
     {
         private readonly IValueSourcePerDependency<decimal?> _percentsValueSource;
 
+        public FormatAsPercentsValueSource(IValueSourcePerDependency<decimal?> percentsValueSource)
+        {
+            _percentsValueSource = percentsValueSource;
+            _percentsValueSource.Invalidated += Invalidate;
+        }
+
+        /// <summary>
+        /// Owns the wrapped source and disposes it.
+        /// </summary>
+        public override void Dispose()
+        {
+            _percentsValueSource.Invalidated -= Invalidate;
+            _percentsValueSource.Dispose();
+            base.Dispose();
+        }
+
         protected override string CalculateValue()
         {
             var percents = _percentsValueSource.Value;

@@ -5,6 +5,7 @@ namespace Mobile.Domain.Application.Configuration.Elronex
 {
     public interface IMyElronexInfo
     {
+        string Title { get; }
         string UrlWithToken { get; }
         string FrameUrlWithToken { get; }
     }

@@ -13,5 +13,6 @@ namespace Mobile.Domain.CId.EmailAlerts.PriceAlerts
         LessThan = LessOrEqual,
         Above = GreaterOrEqual,
         Below = LessOrEqual,
+        GreaterThanOrEqualTo = GreaterOrEqual
     }
 }

@@ -9,6 +9,7 @@ namespace Mobile.Domain.Repositories.Collections.Dictionary
     public interface IRepositoryDomainObjectsDictionaryFactory
     {
         IRepositoryDomainObjectsDictionary<T> Create<T>(IEnumerable<T> items) where T : IDomainObjectWithId;
+        IRepositoryDomainObjectsDictionary<T> Create<T>() where T : IDomainObjectWithId;
         IRepositoryDomainObjectsDictionary<T> CreateSorted<T>(IEnumerable<T> items) where T : IDomainObjectWithId;
     }
 }

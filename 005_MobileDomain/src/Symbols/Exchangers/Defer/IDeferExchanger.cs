@@ -14,5 +14,6 @@ namespace Mobile.Domain.Symbols.Exchangers.Defer
         bool CanExchange { get; }
         decimal? ExchangeRate { get; }
         IEvent<IDeferExchangerChangedListener> ChangedEvent { get; }
+        string GetTroubleshootingState();
     }
 }

@@ -7,6 +7,6 @@ namespace Mobile.Domain.Trading.Positions.Aggregation
     public interface IAggregatedPositionStateProvider
     {
         event Action<bool> Changed;
-        bool IsAggregatedModeEnabled { get; set; }
+        bool IsAggregatedModeEnabled { get; }
     }
 }

@@ -1,8 +1,12 @@
-using System;
+using Mobile.Domain.Persistence;
 
 namespace Mobile.Domain.Trading.Positions.Aggregation
 {
-    public class PositionsTabViewModelMemento
+    /// <summary>
+    /// Stored state of the positions tab: whether positions are shown aggregated by symbol.
+    /// </summary>
+    public class PositionsTabViewModelMemento : IRootMemento, IStorableMemento
     {
+        public bool IsAggregated { get; set; }
     }
 }

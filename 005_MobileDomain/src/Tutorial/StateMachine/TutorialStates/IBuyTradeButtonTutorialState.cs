@@ -1,6 +1,6 @@
 namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
 {
-    public interface IBuyTradeButtonTutorialState
+    public interface IBuyTradeButtonTutorialState : ITutorialState
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
 {
-    public interface IChooseCurrencyTutorialState
+    public interface IChooseCurrencyTutorialState : ITutorialState
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
 {
-    public interface ICloserLookAtSymbolTutorialState
+    public interface ICloserLookAtSymbolTutorialState : ITutorialState
     {
     }
 }

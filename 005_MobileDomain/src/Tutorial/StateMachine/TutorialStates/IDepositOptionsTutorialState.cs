@@ -1,6 +1,6 @@
 namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
 {
-    public interface IDepositOptionsTutorialState
+    public interface IDepositOptionsTutorialState : ITutorialState
     {
     }
 }

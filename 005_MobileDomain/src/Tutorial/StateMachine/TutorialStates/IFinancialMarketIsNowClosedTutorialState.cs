@@ -1,6 +1,6 @@
 namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
 {
-    public interface IFinancialMarketIsNowClosedTutorialState
+    public interface IFinancialMarketIsNowClosedTutorialState : ITutorialState
     {
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
 {
-    public interface IOpenDemoAccountTutorialState
+    public interface IOpenDemoAccountTutorialState : ITutorialState
     {
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
 {
-    public interface IPositionIsNowOpenTutorialState
+    public interface IPositionIsNowOpenTutorialState : ITutorialState
     {
     }
 }

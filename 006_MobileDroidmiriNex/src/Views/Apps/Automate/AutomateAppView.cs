@@ -7,7 +7,6 @@ using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.Droid.miriNex.Views.WebView;
 using Mobile.Droid.miriNex.Views.WebView.JavaScriptBridges;
 using Mobile.Droid.Infrastructure.Views;
-using Mobile.ViewInteractions;
 using Mobile.ViewModels.Apps.Automate;
 using Android.Content;
 using Android.OS;

@@ -144,7 +144,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Panels
 			_autoScaleController = CreateAutoScaleController(newViewModel);
 			_scaleToFitOnDoubleTapController = CreateScaleToFitOnDoubleTapController(newViewModel, YAxis);
 			// isMainPanel is false because this is an indicator panel, not the main chart.
-			_crosshairPanelController = Resolver.Instance.Resolve<ICrosshairPanelControllerFactory>().Create(isMainPanel: false, panelContext, newViewModel.CrosshairToolPanelViewModel, IndicatorPanelGridArea);
+			_crosshairPanelController = Resolver.Instance.Resolve<ICrosshairPanelControllerFactory>().Create(false, panelContext, newViewModel.CrosshairToolPanelViewModel, IndicatorPanelGridArea);
 			_zoomController = CreateZoomController(IndicatorPanelGridArea, newViewModel);
 			// The filter passes only vertical-line drawings to this panel's drawings layer.
 			_drawingsController = Resolver.Instance.Resolve<IDrawingsControllerFactory>().Create(IndicatorPanelGridArea.DrawingsView, IndicatorPanelGridArea, newViewModel.PanelContext, OnlyVerticalLineFilter.Instance);

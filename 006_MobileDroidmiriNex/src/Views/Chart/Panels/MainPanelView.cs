@@ -51,6 +51,11 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
     private ScrollController _scrollController;
     private ZoomController _zoomController;
 
+    public MainPanelView(Context context)
+        : base(context)
+    {
+    }
+
     public MainPanelView(Context context, IAttributeSet attrs)
         : base(context, attrs)
     {
@@ -190,7 +195,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
         // Only a full-size chart gets scrolling, double-tap scaling, zoom, auto-scale, crosshair,
         // trade collection and panel resizing. Smaller charts keep only the drawings controller
         // made above, and their token stays null.
-        if (chartContext.ChartSize == ChartSize.Full)
+        if (chartContext.ChartSize == ChartSize.FullScreen)
         {
             // A fresh token is made for each full-size build. DisposeControllersIfNeeded cancels
             // it and sets it to null, so later code can tell whether this build has been torn

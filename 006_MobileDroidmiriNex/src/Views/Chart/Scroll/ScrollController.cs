@@ -125,7 +125,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Scroll
                                     ProcessMoveByX(rawX);
                                     ProcessMoveByY(rawY);
             
-                                    _panelViewModel.ScaleMode = ScaleMode.None;
+                                    _panelViewModel.ScaleMode = ScaleMode.FreeMovement;
                                 }
                             }
             
@@ -143,7 +143,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Scroll
             var zoomParameters = _chartContext.ZoomParameters;
             var position = _initialXCoordinate.MoveByPixels(diffX, zoomParameters);
 
-            _panelViewModel.ChangePosition(position, CoercionMode.BySizes);
+            _panelViewModel.ChangePosition(position, CoercionMode.Default);
 
             var viewPortXCoordinate = _viewPort.XCoordinate;
             // A positive distance means the coerced viewport stopped short of the requested

@@ -310,7 +310,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
             // The popup's ListView is only available after Show, so choice mode and selection are
             // applied afterwards.
             _listPopupWindow.ListView.ChoiceMode = ChoiceMode.Single;
-            int selectedPosition = ItemsSource.IndexOf(SelectedItem);
+            int selectedPosition = ItemsSource.GetPosition(SelectedItem);
             InstanceLog($"{nameof(selectedPosition)} = {selectedPosition}, {nameof(SelectedItem)} = {SelectedItem.ToStringOrNullValue()}");
             // A single entry is not scrolled to; a missing selection gives -1 and is skipped.
             if (selectedPosition >= 0 && ItemsSource?.GetCount() > 1)

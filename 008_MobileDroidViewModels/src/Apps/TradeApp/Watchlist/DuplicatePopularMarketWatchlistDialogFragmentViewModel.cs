@@ -56,7 +56,7 @@ namespace Mobile.Droid.ViewModels.Apps.TradeApp.Watchlist
             _accountInfoRepository = accountInfoRepository;
             // Each name change re-checks CanSubmit, because an empty name must keep submit
             // disabled.
-            _nameField = MobileThreadSafeFields.CreateMutable(this, () =>
+            _nameField = MobileThreadSafeFields.CreateMutable<string>(this, () =>
             {
                 SubmitCommand.RaiseCanExecuteChanged();
             });

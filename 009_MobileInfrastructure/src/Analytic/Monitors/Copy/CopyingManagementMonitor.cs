@@ -1,6 +1,5 @@
 using Core.Container.Attributes;
 using Core.Tools.Cancellation;
-using Core.Tools.Cancellation.Extensions;
 using Core.Tools.Extensions;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events.Copy;

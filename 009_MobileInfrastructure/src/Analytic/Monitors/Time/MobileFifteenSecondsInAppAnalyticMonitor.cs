@@ -5,7 +5,6 @@ using Core.Tools.Threading.Timers;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.Connection;
-using Mobile.Domain.Expect.Application.Ready;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Timers;
 using Mobile.Infrastructure.Application.States;

@@ -2,8 +2,6 @@ using Core.Container.Attributes;
 using Mobile.Domain.Account;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events.Account;
-using Mobile.Domain.Expect.Application.Monitors;
-using Mobile.Domain.Expect.Storage;
 
 namespace Mobile.Infrastructure.Analytic.Monitors.TradingAccount
 {

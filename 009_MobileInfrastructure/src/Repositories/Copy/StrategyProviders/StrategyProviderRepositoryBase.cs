@@ -11,7 +11,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Container.Attributes;
-using Core.Tools.Enums.EventTypes;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
 using Core.Tools.Threading.Asserts;

@@ -6,7 +6,6 @@ namespace Mobile.Infrastructure.Trading.Signals.Bbsp
     using Core.Tools.Extensions;
     using Mobile.Domain.ReferenceCounter;
     using Mobile.Domain.Trading.Signals.Bbsp;
-    using Mobile.Infrastructure.Trading.Signals.Bbsp.Dtos;
 
     /// <summary>
     /// BBSpread targets storage.

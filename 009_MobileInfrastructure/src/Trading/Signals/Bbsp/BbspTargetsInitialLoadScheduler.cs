@@ -6,7 +6,6 @@ namespace Mobile.Infrastructure.Trading.Signals.Bbsp
     using Core.Container.Attributes;
     using Core.Tools.Extensions;
     using Core.Tools.Threading;
-    using Mobile.Infrastructure.Trading.Signals.Bbsp.Dtos;
 
     /// <summary>
     /// Linit calls of signals loading.

@@ -2,7 +2,6 @@ using System;
 using Core.Container.Attributes;
 using Core.Tools.Cancellation;
 using Mobile.Domain.CId.ProfileManagement;
-using Mobile.Domain.Controllers;
 using Mobile.Domain.Symbols.SymbolStatus.Factories;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Tutorial;

@@ -13,6 +13,7 @@ using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.CId;
 using Mobile.Domain.CId.Account;
+using Mobile.Domain.CId.Account.InAppRules;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Connection.Promises;
@@ -23,6 +24,7 @@ using Mobile.Domain.ValueSources;
 using Mobile.Infrastructure.Server.Connection.CId.Authentication.Protobuf;
 using Mobile.Infrastructure.Server.Connection.CId.Translators;
 using Mobile.Infrastructure.Server.TestInstrumentation;
+using Mobile.Infrastructure.Server.Extensions;
 
 namespace Mobile.Infrastructure.Server.Connection.CId.Authentication
 {

@@ -1,5 +1,6 @@
 using Core.Mapper.Configuration;
 using Mobile.Domain.CId.Account;
+using Mobile.Domain.CId.Account.InAppRules;
 
 namespace Mobile.Infrastructure.Server.Connection.CId.Authentication
 {

@@ -47,7 +47,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.ProfileManagement
 
         private readonly IProfileManagementAvailabilityValueSource _profileManagementAvailabilityValueSource;
         private readonly KycProfileValidityInformation _validityInformation;
-        private readonly RepositoryDomainObjectsDictionary<KycProfileDocumentInfo> _documents = new RepositoryDomainObjectsDictionary<KycProfileDocumentInfo>();
+        private readonly RepositoryDomainObjectsDictionary<IKycProfileDocumentInfo> _documents = new RepositoryDomainObjectsDictionary<IKycProfileDocumentInfo>();
         private bool _isDataReceived;
         private bool _isLoading;
 
@@ -224,7 +224,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.ProfileManagement
 
                 if (_documents.TryGetValue(documentFromServer.Id, out var item))
                 {
-                    item.UpdateFrom(documentFromServer);
+                    ((KycProfileDocumentInfo)item).UpdateFrom(documentFromServer);
                 }
                 else
                 {

@@ -1,4 +1,5 @@
 using Mobile.Domain.CId;
+using Mobile.Domain.Connection;
 
 namespace Mobile.Infrastructure.Server.Managers.CidStateMachine.States
 {

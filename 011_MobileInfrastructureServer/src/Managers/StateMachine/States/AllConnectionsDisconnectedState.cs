@@ -1,5 +1,6 @@
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.Domain.CId;
+using Mobile.Domain.Connection;
 
 namespace Mobile.Infrastructure.Server.Managers.StateMachine.States
 {

@@ -119,7 +119,7 @@ public class PartnerIdRequester : ReadyStatusProviderBase, IPartnerIdRequester
             _cIdConnection.Disconnect(DisconnectReason.Undefined);
             // A connection that never became ready is reported as an ordinary failed result. The
             // caller therefore returns Error, not a timeout.
-            return new RequestResult<ProtoCIDPartnerIdByNicknameRes>(false, new ProtoCIDPartnerIdByNicknameRes(), new Error("Can't establish connection"));
+            return new RequestResult<ProtoCIDPartnerIdByNicknameRes>(false, new ProtoCIDPartnerIdByNicknameRes(), new Mobile.Domain.Connection.Error("Can't establish connection"));
         }
 
         // The dedicated connection takes the system cancellation token instead of the public one.

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System;
 using Mobile.ViewModels.Instrumentation.Collections;
-using Mobile.Domain.Screens;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying
 {

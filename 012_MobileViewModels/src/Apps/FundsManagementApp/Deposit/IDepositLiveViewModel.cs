@@ -1,6 +1,7 @@
+using System;
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Deposit
 {
-    public interface IDepositLiveViewModel : IFundsManagementLiveViewModel
+    public interface IDepositLiveViewModel : IFundsManagementLiveViewModel, IDisposable
     {
         string AnalyticScreenId { get; }
         string Title { get; }

@@ -1,6 +1,7 @@
+using System;
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
 {
-    public interface IWithdrawalLiveViewModel : IFundsManagementLiveViewModel
+    public interface IWithdrawalLiveViewModel : IFundsManagementLiveViewModel, IDisposable
     {
         string AnalyticScreenId { get; }
         string Title { get; }

@@ -6,7 +6,6 @@ using Mobile.Domain.Account;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Base.TabToolbarItems;
-using Mobile.ViewModels.Diagnostic.DependencyCheck;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.Validation;
 using Mobile.ViewModels.ValueSources.Threading;

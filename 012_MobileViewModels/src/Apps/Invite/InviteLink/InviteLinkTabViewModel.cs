@@ -16,7 +16,6 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Async.Factories;
-using Mobile.ViewModels.Controls.Graph;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.Services;

@@ -5,7 +5,6 @@ using Core.Container.Attributes;
 using Mobile.Domain.Application.Ready;
 using Core.Tools.Extensions;
 using Mobile.Domain.Extensions;
-using Mobile.Domain.Methods;
 using Mobile.Domain.Social;
 using Mobile.ViewModels.Apps.Invite.InviteLink;
 using Mobile.ViewModels.Apps.Invite.InvitedTraders;

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Apps.Menu.Items
 {
-    public interface IMenuSeparatorViewModel : IViewModel, IDisposable
+    public interface IMenuSeparatorViewModel : IMenuItemViewModelBase
     {
         bool IsVisible { get; }
         bool IsValidTopMostItem { get; }

@@ -6,7 +6,6 @@ using Mobile.Domain.Symbols.Quotes.ValueSources;
 using Mobile.Domain.ValueSources;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Converters;
-using Mobile.ViewModels.Converters.Symbols;
 using JetBrains.Annotations;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders

@@ -1,16 +1,11 @@
 using Core.Binding.Core;
 using Mobile.Domain.Instrumentation;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Account;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Controls.ActionButton;
-using Mobile.ViewModels.Controls.Basic;
 using Mobile.ViewModels.Controls.Progress;
-using Mobile.ViewModels.Controls.ToolbarButton;
 using Mobile.ViewModels.Instrumentation.Collections;
-using Mobile.ViewModels.Messages.EmailSending;
-using Mobile.ViewModels.Orders.List;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions
 {

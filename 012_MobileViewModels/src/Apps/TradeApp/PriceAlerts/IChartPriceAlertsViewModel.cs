@@ -2,7 +2,6 @@ using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Controls.ActionButton;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Services.Analytic;
-using Mobile.ViewModels.Messages.EmailSending;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 {

@@ -2,7 +2,6 @@ using Mobile.Domain.Symbols;
 using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
 using System;
 using JetBrains.Annotations;
-using Mobile.ViewModels.Messages.EmailSending;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 {

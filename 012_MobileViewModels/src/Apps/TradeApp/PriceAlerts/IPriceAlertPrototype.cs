@@ -1,7 +1,6 @@
 using System;
 using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
-using Mobile.ViewModels.Messages.EmailSending;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 {

@@ -3,7 +3,6 @@ using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.SymbolStatus;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Messages.EmailSending;
 using Mobile.ViewModels.ValueSources.Threading;
 using Core.Binding.Core;
 

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
     /// <summary>
     /// Alert list shared in type by the main price alert tab and the chart alerts screen.
     /// </summary>
-    public interface IPriceAlertsListViewModel : IScreenWithToolbar, ITitleProvider, IAnalyticIdProvider
+    public interface IPriceAlertsListViewModel : IScreenWithToolbar, ITitleProvider, IAnalyticIdProvider, IDisposable
     {
         UIThreadCollection<IPriceAlertViewModel> Items { get; }
         IMobileCommand CancelAllCommand { get; }

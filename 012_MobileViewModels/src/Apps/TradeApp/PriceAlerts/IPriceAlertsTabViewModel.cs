@@ -1,13 +1,8 @@
 using Core.Binding.Core;
 using Mobile.Domain.Instrumentation;
-using Mobile.ViewModels.Account;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Controls.ActionButton;
-using Mobile.ViewModels.Controls.Basic;
-using Mobile.ViewModels.Controls.ToolbarButton;
-using Mobile.ViewModels.Messages.EmailSending;
-using Mobile.ViewModels.Orders.List;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 {

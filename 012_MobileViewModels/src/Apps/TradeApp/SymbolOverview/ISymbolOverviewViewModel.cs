@@ -3,7 +3,6 @@ using Mobile.Domain.Context;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Controls.ActionButton;
-using Mobile.ViewModels.Messages.EmailSending;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Validation;
 

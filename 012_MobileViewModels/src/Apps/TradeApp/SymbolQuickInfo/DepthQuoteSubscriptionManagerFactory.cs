@@ -1,9 +1,7 @@
 using Core.Container.Attributes;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.MarketDepth;
-using Mobile.Domain.Symbols.MarketDepth.Requests;
 using Mobile.Domain.ValueSources;
-using Mobile.Domain.ValueSources.Threading;
 using Mobile.ViewModels.Apps.TradeApp.MarketWatch.MarketDepth.QuoteSubscription;
 
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolQuickInfo

@@ -59,7 +59,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 			string measureTime = $"SymbolOverview shown in {elapsedMilliseconds} ms";
 			_logger.Info(measureTime);
 
-			using (SystemTrace.Measure(measureTime, SystemTraceLoggingMode.Old))
+			using (SystemTrace.Measure(measureTime))
 			{
 				// just to measure StopInUiThread execution time
 			}

@@ -1,6 +1,5 @@
 using Core.Binding.Core;
 using Core.Container.Attributes;
-using Core.Tools.System.Threading;
 
 using Mobile.Domain.Chart;
 using Mobile.Domain.Chart.Settings;
@@ -18,7 +17,7 @@ using System.Threading.Tasks;
 namespace Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher;
 
 [Export(InstanceKind.Transient, typeof(IChartDrawingsSetUpSwitcherViewModel))]
-public class ChartDrawingsSetUpSwitcherViewModel : ViewModel, IChartDrawingsSetUpSwitcherViewModel, ISimpleDialogViewModel, IDialogViewModel, INavigatableViewModel, IViewModel, System.ComponentModel.INotifyPropertyChanged, ITitleProvider, Services.Analytic.IAnalyticIdProvider, System.IDisposable
+public class ChartDrawingsSetUpSwitcherViewModel : ViewModel, IChartDrawingsSetUpSwitcherViewModel, ISimpleDialogViewModel, IDialogViewModel, INavigatableViewModel, IViewModel, System.ComponentModel.INotifyPropertyChanged, ITitleProvider, Mobile.ViewModels.Services.Analytic.IAnalyticIdProvider, System.IDisposable
 {
     private readonly ICalculatedField<string> _descriptionText;
 

@@ -5,7 +5,6 @@ using Core.Tools.Threading;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Beam;
 using Mobile.Domain.Drawings.Selection;
-using Mobile.Domain.Drawings.Ticks;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Repositories.Collections.Dictionary;
 using Mobile.Domain.TestInstrumentation;

@@ -1,3 +1,4 @@
+using Mobile.Domain.Drawings;
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings
 {
     public sealed class UIThreadHorizontalLine

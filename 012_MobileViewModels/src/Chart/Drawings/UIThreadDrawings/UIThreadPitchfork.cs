@@ -1,3 +1,4 @@
+using System;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Pitchfork;
 

@@ -1,3 +1,4 @@
+using Mobile.Domain.Drawings;
 using System;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings

@@ -15,7 +15,6 @@ using Mobile.ViewModels.Chart.Options;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Localization;
-using Range = Mobile.ViewModels.Range.Range<System.DateTimeOffset?>;
 using Mobile.Domain.Application.Configuration;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet

@@ -8,7 +8,6 @@ using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Commands.Async.Factories;
-using Mobile.ViewModels.Images.Icons;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Localization;
 

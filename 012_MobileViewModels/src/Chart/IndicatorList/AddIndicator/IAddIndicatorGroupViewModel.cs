@@ -3,7 +3,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
 {
-    public interface IAddIndicatorGroupViewModel : IExpandableGroup<IIndicatorItemViewModelBase>
+    public interface IAddIndicatorGroupViewModel : IExpandableGroup<IIndicatorItemViewModelBase>, System.IDisposable
     {
         /// <summary>
         /// Name is get-only; expansion changes through ToggleIsExpandedCommand.

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.Menu
 {
-    public interface IChartIndicatorSheetViewModel : IViewModel
+    public interface IChartIndicatorSheetViewModel : IViewModel, System.IDisposable
     {
         UIThreadCollection<IChartRecentlyUsedIndicatorViewModel> RecentlyUsedIndicators { get; }
         IMobileCommand Search { get; }

@@ -3,7 +3,6 @@ using Core.Container.Attributes;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Trading.Orders;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Modify;
-using Mobile.ViewModels.Apps.Tabs.Charts;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice;
 using Mobile.ViewModels.Chart.Trades.PendingOrders.Protection;

@@ -27,8 +27,9 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Controls.Base.StopLoss
 {
-    public interface ISymbolStopLossViewModel : IDisposable
+    public interface ISymbolStopLossViewModel : ISymbolProtectionViewModel, IProtectionViewModel, IDisposable
     {
+        IListOptionViewModelWithValue<OrderTriggerMethod> SelectedTriggerMethod { get; set; }
         bool IsTrailingStopLoss { get; set; }
         bool IsGuaranteedStopLoss { get; set; }
     }

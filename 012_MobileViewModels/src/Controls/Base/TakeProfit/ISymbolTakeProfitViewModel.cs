@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.ViewModels.Controls.Base.TakeProfit
 {
-    public interface ISymbolTakeProfitViewModel : IDisposable
+    public interface ISymbolTakeProfitViewModel : ISymbolProtectionViewModel, IProtectionViewModel, IDisposable
     {
     }
 }

@@ -4,6 +4,7 @@ using Mobile.Domain.PopupNotifications;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Commands;
 using Mobile.Domain.Trading.Delete;
+using Mobile.Domain.Trading.Modify;
 using Mobile.ViewModels.Notifications.PopupNotifications.Notifications.Trading;
 
 namespace Mobile.ViewModels.Notifications.Aggregation.Trading

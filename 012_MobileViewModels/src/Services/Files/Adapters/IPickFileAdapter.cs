@@ -2,7 +2,6 @@ using Core.Container.Attributes;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
-using Core.Tools.TplEx;
 using Mobile.Domain.Async;
 using Mobile.Domain.Services.Files;
 using System;

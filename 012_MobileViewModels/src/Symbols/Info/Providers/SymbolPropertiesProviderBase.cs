@@ -30,7 +30,7 @@ namespace Mobile.ViewModels.Symbols.Info.Providers
             SymbolContext.ValueChanged += UpdateProperties;
             // The weak registration keeps the culture service from holding this provider alive.
             // Dispose still removes it.
-            _currentCultureService.CurrentCultureChangedEvent.AddListener(this, weak: true);
+            _currentCultureService.CurrentCultureChangedEvent.AddListener(this, true);
         }
 
         protected Domain.Symbols.ISymbol SymbolModel => SymbolContext.Value;

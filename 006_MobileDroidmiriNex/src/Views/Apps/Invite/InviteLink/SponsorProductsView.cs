@@ -5,7 +5,6 @@ using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Apps.Invite.InviteLink;
-using Mobile.ViewModels.Apps.Invite.InviteLink.Selector;
 
 namespace Mobile.Droid.miriNex.Views.Apps.Invite.InviteLink
 {

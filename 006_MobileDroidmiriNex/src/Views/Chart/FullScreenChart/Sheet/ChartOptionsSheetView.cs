@@ -80,7 +80,7 @@ public sealed class ChartOptionsSheetView : BindableConstraintView<ChartOptionsS
 		
 		// Falls back to page 0 when the adapter or its list is null. IndexOf returns -1 for a
 		// selection that is not in the list, and then both dots turn idle.
-		var position = _viewPager2Adapter?.TabViewModels?.IndexOf(_viewPager2Adapter.SelectedTabViewModel) ?? 0;
+		var position = _viewPager2Adapter?.TabViewModels?.IndexOf(tab => tab == _viewPager2Adapter.SelectedTabViewModel) ?? 0;
 		
 		ImageViewCompat.SetImageTintList(Page1Indicator.NotNull(), ColorStateList.ValueOf(position == 0 ? activeColor : idleColor));
 		ImageViewCompat.SetImageTintList(Page2Indicator.NotNull(), ColorStateList.ValueOf(position == 1 ? activeColor : idleColor));

@@ -17,7 +17,6 @@ using Mobile.Domain.Network;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Repositories.Account;
 using Mobile.Domain.Trading.Positions;
-using Mobile.Domain.TraderTracker;
 using Mobile.Infrastructure.Account;
 using Mobile.Infrastructure.Application.States;
 using Mobile.Infrastructure.Blotter.Bootstrapper;
@@ -41,7 +40,6 @@ using Mobile.ViewModels.Monitors;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.Vibration;
-using Mobile.ViewModels.TraderTracker.Notifications;
 
 namespace Mobile.Infrastructure.Application.Startup.Main.IdleState
 {

@@ -10,7 +10,6 @@ using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.GuiSettings;
 using Mobile.Domain.Instrumentation.IntelligenceLogging;
 using Mobile.Domain.Instrumentation.Log;
-using Mobile.Domain.Instrumentation.TroubleshootingInfo;
 using Mobile.Infrastructure.Instrumentation;
 using Mobile.Infrastructure.Instrumentation.ExceptionRecognizer;
 using Mobile.Infrastructure.Instrumentation.IntelligenceLogging;

@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Server.Managers.StateMachine.States.Authenticati
             var account = LoginableLinkedAccountRepository.Accounts
                               .FirstOrDefault(cIdTraderAccount => cIdTraderAccount.IsLive)
                 ?? LoginableLinkedAccountRepository.Accounts.First();
-            Transition.MoveToAutoAuthenticateToServerForkState(account, new Promise<Domain.Connection.AuthenticationActionResult>(null));
+            Transition.MoveToAutoAuthenticateToServerForkState(account, new Promise<Domain.Connection.AuthenticationActionResult>());
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Analytic.Events;
 using Mobile.ViewModels.Apps.Blotter.Filter;
 
@@ -73,49 +74,48 @@ namespace Mobile.ViewModels.Apps.Blotter.Analytic.Events
         /// Only reads the filter. Each group value is derived from the same flags that are also
         /// reported one by one.
         /// </summary>
-        public static BlotterFilterAppliedAnalyticEvent Create(IFilter filter)
+        public static BlotterFilterAppliedAnalyticEvent FromMutableFilter(IMutableFilter filter)
         {
-            // Ctids must implement IPellaroEventsFilterReadonly, otherwise this cast throws
-            // InvalidCastException.
-            var ctids = ((IPellaroEventsFilterReadonly)filter.Ctids).Accounts;
-            int enabledCtidsCount = ctids.Count();
+            bool Visible(params BlotterItemType[] types) => filter.GetTypeOptionValue(types);
+            int enabledCtidsCount = filter.EnabledAccounts.Count;
+            bool autochartist = Visible(BlotterItemType.AutochartistMessage);
+            bool tradingCentral = Visible(BlotterItemType.TradingCentralMessage);
+            bool marketOrderFilled = Visible(BlotterItemType.OrderFilledItem);
+            bool pendingOrderFilled = Visible(BlotterItemType.PendingOrderFilledItem);
+            bool positionModified = Visible(BlotterItemType.PositionModifiedItem);
+            bool positionClosed = Visible(BlotterItemType.PositionClosedItem);
+            bool pendingOrderRejected = Visible(BlotterItemType.PendingOrderRejectedItem);
+            bool deposit = Visible(BlotterItemType.DepositRequest);
+            bool withdrawal = Visible(BlotterItemType.WithdrawalRequest);
+            bool login = Visible(BlotterItemType.LoginItem);
+            bool accountCreated = Visible(BlotterItemType.AccountRegistration);
 
             return new BlotterFilterAppliedAnalyticEvent
             {
-                MarketAnalysisFilterValue = CalculateGroupValue(filter.Autochartist.IsVisible,
-                                                                filter.TradingCentral.IsVisible),
-                CalendarFilterValue = filter.EconomicCalendar.IsVisible,
-                AutochartistFilterValue = filter.Autochartist.IsVisible,
-                TradingCentralFilterValue = filter.TradingCentral.IsVisible,
-                CryptoNewsFilterValue = filter.Messages.IsCryptoNewsVisible,
-                FinancialNewsFilterValue = filter.Messages.IsFinancialNewsVisible,
+                MarketAnalysisFilterValue = CalculateGroupValue(autochartist, tradingCentral),
+                CalendarFilterValue = Visible(BlotterItemType.EconomicCalendarItem),
+                AutochartistFilterValue = autochartist,
+                TradingCentralFilterValue = tradingCentral,
+                CryptoNewsFilterValue = Visible(BlotterItemType.CryptoArticleWithImage, BlotterItemType.CryptoArticleWithoutImage),
+                FinancialNewsFilterValue = Visible(BlotterItemType.ArticleWithoutImage, BlotterItemType.ArticleWithImage),
                 AllTradingAccountsFilterValue = enabledCtidsCount == 0
                                                     ? (bool?)false
-                                                    : enabledCtidsCount == ctids.Count()
+                                                    : filter.DisabledAccounts.Count == 0
                                                         ? (bool?)true
                                                         : null,
-                TradingEventsFilterValue = CalculateGroupValue(filter.Ctids.MarketOrderFilled,
-                                                               filter.Ctids.PendingOrderFilled,
-                                                               filter.Ctids.PositionModified,
-                                                               filter.Ctids.PositionClosed,
-                                                               filter.Ctids.PendingOrderRejected),
-                MarketOrderFilledFilterValue = filter.Ctids.MarketOrderFilled,
-                PendingOrderFilledFilterValue = filter.Ctids.PendingOrderFilled,
-                PositionModifiedFilterValue = filter.Ctids.PositionModified,
-                PositionClosedFilterValue = filter.Ctids.PositionClosed,
-                PendingOrderRejectedFilterValue = filter.Ctids.PendingOrderRejected,
-                TransactionsFilterValue = CalculateGroupValue(filter.Ctids.Deposit,
-                                                              filter.Ctids.Withdrawal),
-                DepositFilterValue = filter.Ctids.Deposit,
-                WithdrawalFilterValue = filter.Ctids.Withdrawal,
-                CopyEventsFilterValue = CalculateGroupValue(filter.Copy.InvestorAlertsVisibility,
-                                                            filter.Copy.ProviderAlertsVisibility),
-                InvestorAlertsFilterValue = filter.Copy.InvestorAlertsVisibility,
-                ProviderAlertsFilterValue = filter.Copy.ProviderAlertsVisibility,
-                PellaroEventsFilterValue = CalculateGroupValue(filter.Ctids.Login,
-                                                            filter.Ctids.AccountCreated),
-                LoginFilterValue = filter.Ctids.Login,
-                AccountCreatedFilterValue = filter.Ctids.AccountCreated
+                TradingEventsFilterValue = CalculateGroupValue(marketOrderFilled, pendingOrderFilled, positionModified,
+                                                               positionClosed, pendingOrderRejected),
+                MarketOrderFilledFilterValue = marketOrderFilled,
+                PendingOrderFilledFilterValue = pendingOrderFilled,
+                PositionModifiedFilterValue = positionModified,
+                PositionClosedFilterValue = positionClosed,
+                PendingOrderRejectedFilterValue = pendingOrderRejected,
+                TransactionsFilterValue = CalculateGroupValue(deposit, withdrawal),
+                DepositFilterValue = deposit,
+                WithdrawalFilterValue = withdrawal,
+                PellaroEventsFilterValue = CalculateGroupValue(login, accountCreated),
+                LoginFilterValue = login,
+                AccountCreatedFilterValue = accountCreated
             };
         }
     }

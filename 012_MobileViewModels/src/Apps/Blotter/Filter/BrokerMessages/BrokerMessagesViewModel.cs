@@ -69,7 +69,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Filter.BrokerMessages
             _blotterFilterUpdatingServiceFactory = blotterFilterUpdatingServiceFactory;
             _disposeToken = privateCancellationTokenFactory.Create();
 
-            ApplyCommand = mobileRelayCommandFactory.Create(Apply, handleCancellation: true);
+            ApplyCommand = mobileRelayCommandFactory.Create(Apply);
         }
 
         public IMobileCommand ApplyCommand { get; set; }

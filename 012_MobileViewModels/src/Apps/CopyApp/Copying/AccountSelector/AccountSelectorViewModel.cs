@@ -14,7 +14,6 @@ using Mobile.Domain.Copy.Followers.Account;
 using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
 using Mobile.Domain.Copy.PlantStatuses;
 using Mobile.Domain.Copy.StrategyProviders;
-using Mobile.Domain.EagerValueSources;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Localization;
 using Mobile.Domain.Parameters;

@@ -5,7 +5,6 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.ValueSources;
 using Mobile.ViewModels.ValueSources.Threading;
-using Mobile.Domain.Screens;
 using Mobile.ViewModels.Validation;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Apps.CopyApp.RoiChart;

@@ -10,8 +10,6 @@ using Mobile.Domain.Copy.PlantStatuses;
 using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.ViewModels.Apps.CopyApp.Copying.PlantStatuses;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Commands.Factories;
-using Mobile.ViewModels.Instrumentation.Binding;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Instrumentation.Collections.Sorting;
 using System;

@@ -3,8 +3,6 @@ using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelecto
 using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Dialogs.Base;
-using Mobile.ViewModels.Dialogs.SelectInstrument.BrokerSelector;
-using Mobile.ViewModels.Dialogs.SelectInstrument.Filters;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Services.Navigation;
 using Core.Container;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.Menu.Items.Commands
         private readonly ILogoutService _logoutService;
 
         public LogoutCommand(ILogoutService logoutService)
-            : base(isGlobalExecutor: true)
+            : base()
         {
             _logoutService = logoutService;
         }

@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using Core.Container;
-using Core.Tools.Application.Telemetry;
-using Core.Tools.Application.Telemetry.Context;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Listeners;
 using Mobile.Domain.Localization;
@@ -101,7 +99,7 @@ namespace Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw
                 case DepositWithdrawalMenuType.Default:
                     return null;
                 case DepositWithdrawalMenuType.ExternalBrowser:
-                    return MenuAdditionalIconType.OpenInExternalBrowser;
+                    return Services.Navigation.MenuAdditionalIconType.OpenInExternalBrowser;
                 default:
                     throw new InvalidEnumArgumentException(nameof(_depositWithdrawalMenuTypeValueSource.Value), (int)_depositWithdrawalMenuTypeValueSource.Value, typeof(DepositWithdrawalMenuType));
             }

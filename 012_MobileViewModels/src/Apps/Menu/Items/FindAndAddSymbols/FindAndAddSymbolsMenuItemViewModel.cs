@@ -3,6 +3,7 @@ using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Localization;
 using Mobile.Domain.Services.Apps;
+using Mobile.Domain.Services.App;
 using Mobile.ViewModels.Apps.TradeApp.FindAndAddTree;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
@@ -50,7 +51,7 @@ public sealed class FindAndAddSymbolsMenuItemViewModel : MenuItemViewModelBase, 
         // opening from the trade app leaves it as it was.
         _navigationService.Push<FindAndAddSymbolTreeViewModel, FindAndAddSymbolTreeViewModelParameters>(new FindAndAddSymbolTreeViewModelParameters
         {
-            ShowTradeAppAfterClose = _currentAppService.SelectedApp != AppType.TradeApp
+            ShowTradeAppAfterClose = _currentAppService.SelectedApp != AppKind.TradeApp
         });
     }
 

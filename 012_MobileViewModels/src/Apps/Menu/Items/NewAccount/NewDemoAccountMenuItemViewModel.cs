@@ -42,7 +42,7 @@ public sealed class NewDemoAccountMenuItemViewModel : MenuItemViewModelBase, INe
         // The external-browser marker appears only when the create-account tab opens a web page;
         // otherwise the icon is null.
         _menuAdditionalIconType = CalculatedFields.CreateCalculatedField<MenuAdditionalIconType?>(this, nameof(MenuAdditionalIconType),
-            () => _openDemoAccountPageService.CreateAccountTabOpensWebPage ? ( MenuAdditionalIconType?)MenuAdditionalIconType.OpenInExternalBrowser : default);
+            () => _openDemoAccountPageService.CreateAccountTabOpensWebPage ? ( MenuAdditionalIconType?)Services.Navigation.MenuAdditionalIconType.OpenInExternalBrowser : default);
         // IsReadyChanged is the only event that recalculates visibility, so a change to the
         // creation flag or build type alone does not refresh it.
         _openDemoAccountPageService.IsReadyChanged += OnOpenDemoAccountPageServiceReadyChanged;

@@ -42,7 +42,7 @@ public sealed class NewLiveAccountMenuItemViewModel : MenuItemViewModelBase, INe
         // The external-browser marker appears only when the create-account tab opens a web page;
         // otherwise the icon is null.
         _menuAdditionalIconType = CalculatedFields.CreateCalculatedField<MenuAdditionalIconType?>(this, nameof(MenuAdditionalIconType),
-            () => _openLiveAccountPageService.CreateAccountTabOpensWebPage ? (MenuAdditionalIconType?)MenuAdditionalIconType.OpenInExternalBrowser : default);
+            () => _openLiveAccountPageService.CreateAccountTabOpensWebPage ? (MenuAdditionalIconType?)Services.Navigation.MenuAdditionalIconType.OpenInExternalBrowser : default);
 
         // IsReadyChanged is the only event that recalculates visibility; a change to the creation
         // flag alone does not refresh it.

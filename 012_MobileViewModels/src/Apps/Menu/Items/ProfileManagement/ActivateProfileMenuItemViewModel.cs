@@ -12,8 +12,6 @@ using Mobile.ViewModels.Services.Navigation;
 using Mobile.Domain.Account;
 using Mobile.Domain.Application;
 using Mobile.Domain.CId.ProfileManagement;
-using Mobile.Domain.IMobileStatistics;
-using Mobile.Domain.Language;
 using Mobile.Domain.Localization;
 using Mobile.Domain.ProfileManagement;
 using Mobile.Domain.Repositories;

@@ -103,7 +103,7 @@ namespace Mobile.ViewModels.Apps.Menu.Items.Refer
                     return true;
 
                 case ReferMenuType.ReferralProgram:
-                    return _connectionStatusTypeValueSource.Value == ConnectionStatusType.Online &&
+                    return _connectionStatusTypeValueSource.Value == ConnectionStatusType.Connected &&
                            _tradingAccountInfoRepository.TradingAccountInfo.Type == EnvironmentType.Live;
 
                 default:

@@ -12,7 +12,6 @@ using Mobile.ViewModels.Apps.Blotter.Items.Trade;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Analytic;
-using Mobile.ViewModels.Services.UI;
 using Mobile.ViewModels.Symbols.Watcher;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Autochartists.Details

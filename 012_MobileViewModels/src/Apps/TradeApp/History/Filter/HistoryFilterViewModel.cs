@@ -3,7 +3,6 @@ using Core.Container.Attributes;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
-using Mobile.Domain.Model.Time;
 using Mobile.Domain.Time;
 using Mobile.Domain.Trade.History;
 using Mobile.LocalizedStrings;

@@ -8,7 +8,6 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Localization;
 using Mobile.ViewModels.Services.Navigation;
-using Mobile.ViewModels.Services.ViewModelsNames;
 
 namespace Mobile.ViewModels.Apps.TradeApp.History.Offsets
 {

@@ -1,8 +1,9 @@
+using System;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.Protections
 {
-    public interface IEstimatedPriceValueSource : IValueSource<decimal?>
+    public interface IEstimatedPriceValueSource : IValueSource<decimal?>, IDisposable
     {
     }
 }

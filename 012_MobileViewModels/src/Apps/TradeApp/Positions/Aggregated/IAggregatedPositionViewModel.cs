@@ -6,7 +6,6 @@ using Mobile.Domain.Traders;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Instrumentation.Collections;
-using Mobile.ViewModels.Messages.EmailSending;
 using Mobile.ViewModels.ValueSources.Threading;
 using Core.Binding.Core;
 

@@ -1,7 +1,6 @@
 using Mobile.Domain.Instrumentation;
 using Mobile.ViewModels.Base;
 using Core.Binding.Core;
-using Mobile.ViewModels.Messages.EmailSending;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
 {

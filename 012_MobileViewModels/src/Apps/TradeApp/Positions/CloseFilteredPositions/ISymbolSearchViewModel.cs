@@ -4,7 +4,6 @@ using Core.Binding.Core;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.Domain.Trading.Positions;
-using Mobile.ViewModels.Messages.EmailSending;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
 {

@@ -1,6 +1,5 @@
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs;
-using Mobile.ViewModels.Messages.EmailSending;
 using JetBrains.Annotations;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify

@@ -2,7 +2,6 @@ using Mobile.Domain.Async;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Controls.ActionButton;
-using Mobile.ViewModels.Messages.EmailSending;
 using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify

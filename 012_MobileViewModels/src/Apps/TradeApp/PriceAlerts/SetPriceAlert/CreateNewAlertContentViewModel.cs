@@ -34,7 +34,7 @@ public class CreateNewAlertContentViewModel : ViewModelWithValidation, ICreateNe
     /// Both defaults are written to the fields and to the price context in the constructor, so the
     /// two start out in agreement.
     /// </summary>
-    private const ConditionType DefaultCondition = ConditionType.ABOVE;
+    private const ConditionType DefaultCondition = ConditionType.Above;
     private const SpotPriceType DefaultSpotPriceType = SpotPriceType.Bid;
     private readonly ICalculatedField<bool> _accountIsSharedWithMeField;
     private readonly IAnalyticService _analyticService;

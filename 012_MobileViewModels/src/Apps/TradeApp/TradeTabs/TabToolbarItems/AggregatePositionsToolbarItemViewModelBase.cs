@@ -1,6 +1,5 @@
 using Core.Binding.Core;
 using Core.Container.Attributes;
-using Mobile.LocalizedStrings.Helpers;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Commands;

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails
 {
-    public interface IDrawingCoordinatesSheetViewModel : IViewModel
+    public interface IDrawingCoordinatesSheetViewModel : IViewModel, System.IDisposable
     {
         UIThreadCollection<IDrawingParametersSheetParameterViewModel> Parameters { get; }
         /// <summary>

@@ -8,7 +8,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails
 {
-    public interface IDrawingDetailsSheetViewModel : IViewModel
+    public interface IDrawingDetailsSheetViewModel : IViewModel, System.IDisposable
     {
         UIThreadCollection<IDrawingParametersSheetParameterViewModel> Parameters { get; }
         IDrawingParametersSheetParameterViewModel SelectedParameter { get; }

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails
 {
-    public interface IDrawingLevelsSheetViewModel : IViewModel
+    public interface IDrawingLevelsSheetViewModel : IViewModel, System.IDisposable
     {
         /// <summary>
         /// Uses the general IParameterViewModel, unlike the coordinates and price-time sheets.

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails
 {
-    public interface IPriceTimeLevelsSheetViewModel : IViewModel
+    public interface IPriceTimeLevelsSheetViewModel : IViewModel, System.IDisposable
     {
         /// <summary>
         /// Both the collection items and SelectedParameter use the text parameter interface, unlike

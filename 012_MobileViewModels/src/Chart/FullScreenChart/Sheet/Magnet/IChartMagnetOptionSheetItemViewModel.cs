@@ -4,7 +4,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.Magnet
 {
-    public interface IChartMagnetOptionSheetItemViewModel : IViewModel
+    public interface IChartMagnetOptionSheetItemViewModel : IViewModel, System.IDisposable
     {
         /// <summary>
         /// Get-only; the item has no setter, so any change goes through ClickCommand or the

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.SymbolSelector
 {
-    public interface IChartSymbolSelectorSheetViewModel : IViewModel
+    public interface IChartSymbolSelectorSheetViewModel : IViewModel, System.IDisposable
     {
         /// <summary>
         /// Exposed as the IUIThreadCollection interface, while other sheets expose the concrete

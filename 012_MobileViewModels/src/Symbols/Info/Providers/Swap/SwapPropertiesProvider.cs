@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Symbols.Info.Providers.Swap
             // only by the event could be collected, and updates would stop.
             _updatedEventListener = new UpdatedEventListener(UpdateProperties);
 
-            _tradingAccountInfoRepository.TradingAccountInfo.UpdatedEvent.AddListener(_updatedEventListener, weak: true);
+            _tradingAccountInfoRepository.TradingAccountInfo.UpdatedEvent.AddListener(_updatedEventListener, true);
             // Built here rather than in the base constructor, because CreateProperties reads
             // fields that are assigned only above.
             UpdateProperties();

@@ -2,7 +2,6 @@ using Mobile.ViewModels.Base.Tabs;
 using Core.Binding.Core;
 using Core.Container.Attributes;
 using Core.Tools.Extensions;
-using Mobile.Domain.MemoryProfiling;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Commands;

@@ -4,12 +4,12 @@ using Core.Tools.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Mobile.Domain.MemoryProfiling;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.Services;
+using Mobile.Domain.MemoryProfiling;
 using SortingOrder = Mobile.ViewModels.TestTools.MemoryTraffic.MemoryTrafficTestToolAllocationsSortingOrder;
 
 namespace Mobile.ViewModels.TestTools.MemoryTraffic.Tabs.Allocations

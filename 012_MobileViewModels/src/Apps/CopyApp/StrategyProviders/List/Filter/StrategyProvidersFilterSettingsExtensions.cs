@@ -1,4 +1,3 @@
-using Mobile.AlgoModel.CopyApp.StrategyProviders.Filter;
 using Mobile.Domain.Analytic.Events.Copy;
 using Mobile.Domain.Copy.StrategyProviders.Filter;
 

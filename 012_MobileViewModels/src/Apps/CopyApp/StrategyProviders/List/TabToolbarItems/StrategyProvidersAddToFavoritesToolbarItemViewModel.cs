@@ -8,7 +8,6 @@ using Core.Container.Attributes;
 using Core.Tools.Cancellation;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Copy.StrategyProviders;
-using Mobile.Domain.Exceptions;
 using Mobile.Domain.Extensions;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems

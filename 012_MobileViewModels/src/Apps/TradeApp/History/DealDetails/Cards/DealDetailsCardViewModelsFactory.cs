@@ -1,3 +1,4 @@
+using Mobile.ViewModels.TradeWatch.Deals;
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Threading;
@@ -33,7 +34,6 @@ using Mobile.ViewModels.Localization;
 using Mobile.ViewModels.Services.AssetClass;
 using Mobile.ViewModels.Services.Deeplink;
 using Mobile.ViewModels.Services.UserTimeOffset;
-using Mobile.ViewModels.TradeWatch.Deals;
 
 namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards
 {

@@ -1,10 +1,8 @@
 using System;
 using Core.Tools.Extensions;
-using Mobile.Domain.Arithmetic;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Symbols;
-using Mobile.Domain.Symbols.Conversion;
 using Mobile.Domain.Trade;
 using Mobile.Domain.Traders;
 

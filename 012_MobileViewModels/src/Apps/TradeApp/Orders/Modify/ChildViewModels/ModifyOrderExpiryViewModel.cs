@@ -1,6 +1,5 @@
 using Core.Container.Attributes;
 using Core.Tools.Extensions;
-using Mobile.Domain.Common.Extensions;
 using Mobile.Domain.Context;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Trading.Orders;

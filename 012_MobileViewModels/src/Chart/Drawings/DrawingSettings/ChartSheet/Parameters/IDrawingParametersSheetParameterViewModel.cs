@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters
         event Action<IDrawingParametersSheetParameterViewModelBase> Tapped;
     }
 
-    public interface IDrawingParametersSheetParameterViewModel : IDrawingParametersSheetParameterViewModelBase
+    public interface IDrawingParametersSheetParameterViewModel : IDrawingParametersSheetParameterViewModelBase, System.IDisposable
     {
         SheetDrawingParameterIcon Icon { get; }
     }

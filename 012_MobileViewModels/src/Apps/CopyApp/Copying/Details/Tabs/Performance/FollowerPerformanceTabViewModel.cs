@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Core.Binding;
 using Core.Binding.Core;

@@ -14,7 +14,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Mobile.ViewModels.Chart.Services;
 using Mobile.ViewModels.Localization;
-using Mobile.ViewModels.Services.DateTimeProvider;
 using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Application.Instrumentation.Log;

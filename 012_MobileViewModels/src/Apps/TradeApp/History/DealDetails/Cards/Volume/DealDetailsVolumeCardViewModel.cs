@@ -1,3 +1,4 @@
+using Mobile.ViewModels.TradeWatch.Deals;
 using System.ComponentModel;
 using Mobile.Domain.Deals;
 using Mobile.ViewModels.Base;
@@ -6,7 +7,6 @@ using Mobile.ViewModels.DealDetails.Volume;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using Mobile.ViewModels.Localization;
 using Mobile.ViewModels.Services.AssetClass;
-using Mobile.ViewModels.TradeWatch.Deals;
 
 namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Volume
 {

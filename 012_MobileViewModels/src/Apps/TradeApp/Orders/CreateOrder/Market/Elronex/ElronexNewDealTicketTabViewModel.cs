@@ -24,21 +24,17 @@ using Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.MarketOrder;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Trading.Parameters;
-using Mobile.Domain.TradingAccount;
 using Mobile.Domain.Trading.Positions;
 using Core.BrokerConfiguration;
 using Mobile.Indicators;
 using Mobile.ViewModels.Chart.Tablet;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Mobile.ViewModels.Validation;
-using Mobile.Domain.Trading.Positions.StopsAndLimits;
 using Mobile.ViewModels.Controls.Base;
-using Mobile.ViewModels.Controls.Main;
 using Mobile.ViewModels.Controls.SymbolSelector;
 using Mobile.ViewModels.Services.Deeplink;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.Domain.Symbols;
-using Mobile.Domain.Info;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Commands;
 
@@ -74,7 +70,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex
             IThreadSafeSymbolQuotesViewModelFactory symbolQuotesViewModelFactory,
             IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory,
             IFactory<ISymbolContext, ISymbolStatusValueSource> symbolStatusValueSourceFactory,
-            IFactory<IValueSourcePerDependency<Domain.Symbols.PriceDeviation?>, IDailyChangeValueSourceViewModel> dailyChangeValueSourceFactory,
+            IFactory<IValueSourcePerDependency<Domain.Symbols.Quotes.ValueSources.PriceDeviation?>, IDailyChangeValueSourceViewModel> dailyChangeValueSourceFactory,
             IServerCommunicator serverCommunicator,
             IActivateAccountService activateAccountService,
             ITradeCommandFactory tradeCommandFactory,

@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex
         private readonly Mobile.ViewModels.Kyc.IActivateAccountService _activateAccountService;
         private readonly IAfterOrderPlaceNavigationService _afterOrderPlaceNavigationService;
         private readonly IBrokerSpecificStringsProvider _brokerSpecificStringsProvider;
-        private readonly IFactory<IValueSourcePerDependency<Domain.Symbols.PriceDeviation?>, IDailyChangeValueSourceViewModel> _dailyChangeValueSourceFactory;
+        private readonly IFactory<IValueSourcePerDependency<Domain.Symbols.Quotes.ValueSources.PriceDeviation?>, IDailyChangeValueSourceViewModel> _dailyChangeValueSourceFactory;
         private readonly IFactory<ISymbolContext, IDigitsInfoValueSource> _digitsInfoValueSourceFactory;
         private readonly IHighlightedChartPriceScrollableItemsRepository _highlightedChartPriceScrollableItemsRepository;
         private readonly IMobileRelayCommandFactory _mobileRelayCommandFactory;
@@ -80,7 +80,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex
             IThreadSafeSymbolQuotesViewModelFactory symbolQuotesViewModelFactory,
             IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory,
             IFactory<ISymbolContext, ISymbolStatusValueSource> symbolStatusContextValueSourceFactory,
-            IFactory<IValueSourcePerDependency<Domain.Symbols.PriceDeviation?>, IDailyChangeValueSourceViewModel> dailyChangeValueSourceFactory,
+            IFactory<IValueSourcePerDependency<Domain.Symbols.Quotes.ValueSources.PriceDeviation?>, IDailyChangeValueSourceViewModel> dailyChangeValueSourceFactory,
             IServerCommunicator serverCommunicator,
             IActivateAccountService activateAccountService,
             ITradeCommandFactory tradeCommandFactory,

@@ -72,7 +72,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit
             ISpotQuoteSubscriptionManager spotQuoteSubscriptionManager,
             IThreadSafeSymbolQuotesViewModelFactory symbolQuotesViewModelFactory,
             IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory,
-            IFactory<IValueSourcePerDependency<Domain.Symbols.PriceDeviation?>, IDailyChangeValueSourceViewModel> dailyChangeValueSourceFactory,
+            IFactory<IValueSourcePerDependency<Domain.Symbols.Quotes.ValueSources.PriceDeviation?>, IDailyChangeValueSourceViewModel> dailyChangeValueSourceFactory,
             IUserTimeService userTimeService,
             IOrderCommandFactory orderCommandFactory,
             IActivateAccountService activateAccountService,

@@ -6,7 +6,6 @@ using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Symbols.Quotes.ValueSources;
 using Mobile.Domain.Time;
-using Mobile.Domain.Trade.Orders;
 using Mobile.Domain.Trading;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin;

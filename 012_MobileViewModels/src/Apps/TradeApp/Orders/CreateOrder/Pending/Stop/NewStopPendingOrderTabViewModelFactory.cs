@@ -17,7 +17,6 @@ using Mobile.ViewModels.Chart.Tablet;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Controls.Base;
-using Mobile.ViewModels.Controls.Status;
 using Mobile.ViewModels.Controls.SymbolSelector;
 using Mobile.ViewModels.Kyc;
 using Mobile.ViewModels.Localization;

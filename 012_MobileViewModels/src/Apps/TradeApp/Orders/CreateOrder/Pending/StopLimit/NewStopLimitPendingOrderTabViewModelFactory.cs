@@ -52,7 +52,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit
         private readonly IAfterOrderPlaceNavigationService _afterOrderPlaceNavigationService;
         private readonly IBrokerSpecificStringsProvider _brokerSpecificStringsProvider;
         private readonly ICanExecutePendingOrderCalculatorFactory _canExecutePendingOrderCalculatorFactory;
-        private readonly IFactory<IValueSourcePerDependency<Domain.Symbols.PriceDeviation?>, IDailyChangeValueSourceViewModel> _dailyChangeValueSourceFactory;
+        private readonly IFactory<IValueSourcePerDependency<Domain.Symbols.Quotes.ValueSources.PriceDeviation?>, IDailyChangeValueSourceViewModel> _dailyChangeValueSourceFactory;
         private readonly IFactory<ISymbolContext, IDigitsInfoValueSource> _digitsInfoValueSourceFactory;
         private readonly IEntryPriceViewModelFactory _entryPriceViewModelFactory;
         private readonly IHighlightedChartPriceScrollableItemsRepository _highlightedChartPriceScrollableItemsRepository;
@@ -101,7 +101,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit
             ISpotQuoteSubscriptionManager spotQuoteSubscriptionManager,
             IThreadSafeSymbolQuotesViewModelFactory symbolQuotesViewModelFactory,
             IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory,
-            IFactory<IValueSourcePerDependency<Domain.Symbols.PriceDeviation?>, IDailyChangeValueSourceViewModel> dailyChangeValueSourceFactory,
+            IFactory<IValueSourcePerDependency<Domain.Symbols.Quotes.ValueSources.PriceDeviation?>, IDailyChangeValueSourceViewModel> dailyChangeValueSourceFactory,
             IUserTimeService userTimeService,
             IOrderCommandFactory orderCommandFactory,
             IActivateAccountService activateAccountService,

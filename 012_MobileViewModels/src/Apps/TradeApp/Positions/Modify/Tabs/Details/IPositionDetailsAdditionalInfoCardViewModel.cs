@@ -1,10 +1,10 @@
+using System;
 using Mobile.Domain.Instrumentation;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Messages.EmailSending;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.Details
 {
-    public interface IPositionDetailsAdditionalInfoCardViewModel : IViewModel
+    public interface IPositionDetailsAdditionalInfoCardViewModel : IViewModel, IDisposable
     {
         string Label { get; }
         string Channel { get; }

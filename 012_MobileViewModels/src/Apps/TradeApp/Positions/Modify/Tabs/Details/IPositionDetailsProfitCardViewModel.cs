@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Core.Tools.Cancellation;
 using Mobile.ViewModels.Base;
@@ -7,7 +8,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.Details
     /// <summary>
     /// Visibility flags let the view hide the commission and swap rows.
     /// </summary>
-    public interface IPositionDetailsProfitCardViewModel : IViewModel
+    public interface IPositionDetailsProfitCardViewModel : IViewModel, IDisposable
     {
         string Swap { get; }
         string TotalCommission { get; }

@@ -1,9 +1,10 @@
+using System;
 using Mobile.Domain.Instrumentation;
 using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.Details
 {
-    public interface IPositionDetailsProtectionsCardViewModel : IViewModel
+    public interface IPositionDetailsProtectionsCardViewModel : IViewModel, IDisposable
     {
         string TakeProfit { get; }
         string StopLoss { get; }

@@ -1,3 +1,4 @@
+using System;
 using Mobile.Domain.Instrumentation;
 using Mobile.ViewModels.Base;
 
@@ -7,7 +8,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.Details
     /// Unrealized counterpart of the profit card, with a conversion fee row and no total commission
     /// or async initialization.
     /// </summary>
-    public interface IPositionDetailsUnrealizedPnLCardViewModel : IViewModel
+    public interface IPositionDetailsUnrealizedPnLCardViewModel : IViewModel, IDisposable
     {
         string BrokerCommission { get; }
         string PartnerCommission { get; }

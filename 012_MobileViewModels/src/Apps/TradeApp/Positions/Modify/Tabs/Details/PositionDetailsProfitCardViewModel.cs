@@ -7,7 +7,6 @@ using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Deals;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Instrumentation.Errors;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using Mobile.ViewModels.Instrumentation.Threading;
 using System;

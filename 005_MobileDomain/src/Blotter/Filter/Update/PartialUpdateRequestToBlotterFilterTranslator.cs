@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Blotter.Filter.Update
+{
+    public class PartialUpdateRequestToBlotterFilterTranslator : IPartialUpdateRequestToBlotterFilterTranslator
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Chat.Attachments
+{
+    public class ChatDownloadAttachmentService : IChatDownloadAttachmentService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Copy.Followers.Account
+{
+    public class SubAccountMatchingService : ISubAccountMatchingService
+    {
+    }
+}

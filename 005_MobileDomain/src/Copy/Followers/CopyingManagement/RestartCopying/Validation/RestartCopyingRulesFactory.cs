@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Copy.Followers.CopyingManagement.RestartCopying.Validation
+{
+    public class RestartCopyingRulesFactory : IRestartCopyingRulesFactory
+    {
+    }
+}

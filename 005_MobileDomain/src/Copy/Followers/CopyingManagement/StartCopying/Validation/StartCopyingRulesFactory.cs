@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation
+{
+    public class StartCopyingRulesFactory : IStartCopyingRulesFactory
+    {
+    }
+}

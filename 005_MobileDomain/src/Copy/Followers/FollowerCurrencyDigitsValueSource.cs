@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Copy.Followers
+{
+    public class FollowerCurrencyDigitsValueSource : IFollowerCurrencyDigitsValueSource
+    {
+    }
+}

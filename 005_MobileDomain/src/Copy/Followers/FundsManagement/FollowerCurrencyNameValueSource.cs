@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Copy.Followers.FundsManagement
+{
+    public class FollowerCurrencyNameValueSource : IFollowerCurrencyNameValueSource
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Copy.StrategyProviders.Roi
+{
+    public class StrategyProviderRoiService : IStrategyProviderRoiService
+    {
+    }
+}

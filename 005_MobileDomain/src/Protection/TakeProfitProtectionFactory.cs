@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Protection
+{
+    public class TakeProfitProtectionFactory : ITakeProfitProtectionFactory
+    {
+    }
+}

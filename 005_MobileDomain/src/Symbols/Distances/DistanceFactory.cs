@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Symbols.Distances
+{
+    public class DistanceFactory : IDistanceFactory
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Symbols.Exchangers
+{
+    public class TraderDeferExchangerFactory : ITraderDeferExchangerFactory
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Symbols
+{
+    public class PointsToPipsConverter : IPointsToPipsConverter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Symbols.SymbolStatus.Factories
+{
+    public class SymbolStatusFactory : ISymbolStatusFactory
+    {
+    }
+}

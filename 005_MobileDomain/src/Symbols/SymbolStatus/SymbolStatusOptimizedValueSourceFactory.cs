@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Symbols.SymbolStatus
+{
+    public class SymbolStatusOptimizedValueSourceFactory : ISymbolStatusOptimizedValueSourceFactory
+    {
+    }
+}

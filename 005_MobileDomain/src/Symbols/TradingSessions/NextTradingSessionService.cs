@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Symbols.TradingSessions
+{
+    public class NextTradingSessionService : INextTradingSessionService
+    {
+    }
+}

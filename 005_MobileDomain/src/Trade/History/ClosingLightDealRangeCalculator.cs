@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Trade.History
+{
+    public class ClosingLightDealRangeCalculator : IClosingLightDealRangeCalculator
+    {
+    }
+}

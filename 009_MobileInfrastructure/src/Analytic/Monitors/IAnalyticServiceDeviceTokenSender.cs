@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Infrastructure.Analytic.Monitors
+{
+    /// <summary>
+    /// Tells the analytic service the device's push token each time one is sent.
+    /// </summary>
+    public interface IAnalyticServiceDeviceTokenSender : IDisposable
+    {
+    }
+}

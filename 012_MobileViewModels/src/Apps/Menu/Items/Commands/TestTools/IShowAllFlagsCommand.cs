@@ -1,0 +1,8 @@
+using Core.Binding.Core;
+
+namespace Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools
+{
+    public interface IShowAllFlagsCommand : IMobileCommand
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Positions
+{
+    public interface ISymbolPositionsTabViewModelToolbarItemsProvider : IPositionsTabViewModelToolbarItemsProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
+{
+    public interface ISymbolOverviewTabViewModelToolbarItemsProvider : ITabViewModelToolbarItemsProvider
+    {
+    }
+}

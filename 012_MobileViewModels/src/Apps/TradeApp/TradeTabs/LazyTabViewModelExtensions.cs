@@ -1,0 +1,31 @@
+using System;
+using Mobile.ViewModels.Base.Tabs;
+using Mobile.ViewModels.Services.Navigation.Registry;
+
+namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs
+{
+    public static class LazyTabViewModelExtensions
+    {
+        /// <summary>
+        /// Creates the tab on first use and registers it, so the registry knows every tab handed out.
+        /// </summary>
+        public static T CreateAndRegister<T>(this Lazy<T> lazyTab, IActiveTabViewModelRegistry registry) where T : ITabViewModel
+        {
+            var tab = lazyTab.Value;
+            registry.Register(tab);
+            return tab;
+        }
+
+        /// <summary>
+        /// A tab that was never created stays uncreated.
+        /// </summary>
+        public static void UnregisterAndDisposeIfCreated<T>(this Lazy<T> lazyTab, IActiveTabViewModelRegistry registry) where T : ITabViewModel
+        {
+            if (!lazyTab.IsValueCreated)
+                return;
+
+            registry.Unregister(lazyTab.Value);
+            (lazyTab.Value as IDisposable)?.Dispose();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Transactions
+{
+    public interface ITransactionsTabViewModelToolbarItemsProvider : ITabViewModelToolbarItemsProvider
+    {
+    }
+}

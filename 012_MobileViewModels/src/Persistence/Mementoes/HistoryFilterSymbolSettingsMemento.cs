@@ -1,0 +1,18 @@
+using System;
+using Mobile.Domain.Trade.History;
+
+namespace Mobile.ViewModels.Persistence.Mementoes
+{
+    public class HistoryFilterSymbolSettingsMemento
+    {
+        public HistoryFilterPeriod Period { get; set; }
+
+        public HistoryFilterSortByOptions SortBy { get; set; }
+
+        public HistoryFilterSortingType SortingType { get; set; }
+
+        public DateTime FromDateUtc { get; set; }
+
+        public DateTime ToDateUtc { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.MemoryTraffic
+{
+    public interface IMemoryTrafficAllocationDetailsViewModel : IMemoryTrafficAllocationViewModel
+    {
+    }
+}

@@ -1,0 +1,278 @@
+// Stand-in for the Android host that starts the app: as the system does on a device, it creates the Application
+// (DroidApplication) and calls OnCreate, starts the launcher activity (MainActivity) and runs the UI thread's loop.
+// Instead of a display and a touch screen it prints the view tree of the activity on top as text and reads commands
+// from standard input:  tap <id or number>, type <id or number> <text>, back, quit  (an empty line prints the screen
+// again). When standard input ends or the last activity finishes, it exits.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Mobile.Droid.miriNex;
+using Mobile.Droid.miriNex.Views.Main;
+
+namespace Runner
+{
+    public static class Program
+    {
+        private static readonly Handler _uiThread = new Handler(Looper.MainLooper);
+        private static readonly List<View> _numbered = new List<View>();
+        private static string _lastScreen;
+
+        private const string Help = "[runner] commands: tap <id|number>, type <id|number> <text>, back, quit; an empty line shows the screen";
+
+        public static void Main()
+        {
+            Looper.PrepareMainLooper();
+            ResourceIdManager.PackageName = "com.brightmoor.ct";
+            ResourceIdManager.ResourceDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
+            ResourceIdManager.Register(typeof(Resource));
+
+            var application = new DroidApplication();
+            application.OnCreate();
+            ActivityThread.StartActivity(application, new Intent(application, typeof(MainActivity)), -1);
+
+            new Thread(ReadCommands) { IsBackground = true, Name = "input" }.Start();
+            Looper.MainLooper.Loop();
+        }
+
+        /// <summary>The input side: waits until the screen settles, shows it, then runs the next command on the UI thread.</summary>
+        private static void ReadCommands()
+        {
+            // The first screen comes once the main container is built; a device would show its splash meanwhile.
+            Core.Tools.Application.Resolver.Instance.InitializedTask.Wait(TimeSpan.FromSeconds(60));
+            Console.WriteLine(Help);
+            while (true)
+            {
+                ShowWhenSettled();
+                if (OnUIThread(() => ActivityThread.Top == null))
+                {
+                    // As on a device, the app leaves the screen when its last activity is finished.
+                    _uiThread.Post(() => Looper.MainLooper.Quit());
+                    return;
+                }
+
+                Console.Write("> ");
+                var line = Console.ReadLine();
+                if (line == null || line.Trim() == "quit")
+                {
+                    if (line == null)
+                    {
+                        Console.WriteLine();
+                    }
+
+                    _uiThread.Post(() => Looper.MainLooper.Quit());
+                    return;
+                }
+
+                if (line.Trim().Length == 0)
+                {
+                    _lastScreen = null;
+                    continue;
+                }
+
+                OnUIThread(() => Execute(line.Trim()));
+            }
+        }
+
+        private static void Execute(string line)
+        {
+            var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            switch (parts[0])
+            {
+                case "back":
+                    ActivityThread.Back();
+                    return;
+                case "tap" when parts.Length >= 2:
+                    var view = Find(parts[1]);
+                    while (view != null && !view.Clickable)
+                    {
+                        // The touch goes to the innermost clickable view under the finger.
+                        view = view.Parent as View;
+                    }
+
+                    if (view == null || !view.PerformClick())
+                    {
+                        Console.WriteLine($"[runner] nothing to tap at '{parts[1]}'");
+                    }
+
+                    return;
+                case "type" when parts.Length >= 2:
+                    if (Find(parts[1]) is TextView field)
+                    {
+                        field.RequestFocus();
+                        field.Text = parts.Length > 2 ? parts[2] : string.Empty;
+                    }
+                    else
+                    {
+                        Console.WriteLine($"[runner] no text field '{parts[1]}'");
+                    }
+
+                    return;
+                default:
+                    Console.WriteLine(Help);
+                    return;
+            }
+        }
+
+        /// <summary>A view shown on screen, by the number printed before it or by its id's name.</summary>
+        private static View Find(string key)
+        {
+            if (int.TryParse(key, out var number))
+            {
+                return number >= 1 && number <= _numbered.Count ? _numbered[number - 1] : null;
+            }
+
+            var id = ResourceIdManager.GetId("id", key);
+            return id == 0 ? null : Shown(ActivityThread.Top?.Window.DecorView).FirstOrDefault(v => v.Id == id);
+        }
+
+        private static IEnumerable<View> Shown(View view)
+        {
+            if (view == null || view.Visibility != ViewStates.Visible)
+            {
+                yield break;
+            }
+
+            yield return view;
+            if (view is ViewGroup group)
+            {
+                for (var i = 0; i < group.ChildCount; i++)
+                {
+                    foreach (var child in Shown(group.GetChildAt(i)))
+                    {
+                        yield return child;
+                    }
+                }
+            }
+        }
+
+        /// <summary>Prints the screen once it has not changed for a second (at most ten seconds of waiting).</summary>
+        private static void ShowWhenSettled()
+        {
+            string screen = null;
+            var stable = 0;
+            for (var waited = 0; waited < 10000 && stable < 4; waited += 250)
+            {
+                Thread.Sleep(250);
+                var next = OnUIThread(Describe);
+                stable = next == screen ? stable + 1 : 0;
+                screen = next;
+            }
+
+            if (screen != _lastScreen)
+            {
+                Console.Write(screen);
+                _lastScreen = screen;
+            }
+        }
+
+        private static T OnUIThread<T>(Func<T> func)
+        {
+            var done = new TaskCompletionSource<T>();
+            _uiThread.Post(() =>
+            {
+                try
+                {
+                    done.SetResult(func());
+                }
+                catch (Exception e)
+                {
+                    done.SetException(e);
+                }
+            });
+            return done.Task.GetAwaiter().GetResult();
+        }
+
+        private static void OnUIThread(Action action) => OnUIThread(() =>
+        {
+            action();
+            return 0;
+        });
+
+        private static string Describe()
+        {
+            _numbered.Clear();
+            var text = new StringBuilder();
+            var top = ActivityThread.Top;
+            text.AppendLine($"==== {top?.GetType().Name ?? "(no activity)"} ====");
+            if (top != null)
+            {
+                Describe(top.Window.DecorView, 0, text);
+            }
+
+            return text.ToString();
+        }
+
+        /// <summary>One line per shown view: its class, #id, text, states; a [number] for views that take taps or text.</summary>
+        private static void Describe(View view, int depth, StringBuilder text)
+        {
+            if (view.Visibility != ViewStates.Visible)
+            {
+                return;
+            }
+
+            var line = new StringBuilder().Append(' ', depth * 2).Append(view.GetType().Name);
+            if (view.Id != View.NoId && ResourceIdManager.TryGetName(view.Id, out _, out var name))
+            {
+                line.Append(" #").Append(name);
+            }
+
+            if (view is TextView textView)
+            {
+                line.Append(" \"").Append(textView.Text).Append('"');
+                if (string.IsNullOrEmpty(textView.Text) && !string.IsNullOrEmpty(textView.Hint))
+                {
+                    line.Append(" hint=\"").Append(textView.Hint).Append('"');
+                }
+            }
+            else if (!string.IsNullOrEmpty(view.ContentDescription))
+            {
+                line.Append(" '").Append(view.ContentDescription).Append('\'');
+            }
+
+            if (view is CompoundButton compound)
+            {
+                line.Append(compound.Checked ? " (checked)" : " (unchecked)");
+            }
+
+            if (!view.Enabled)
+            {
+                line.Append(" (disabled)");
+            }
+
+            if (view.Selected)
+            {
+                line.Append(" (selected)");
+            }
+
+            if (view.IsFocused)
+            {
+                line.Append(" (focused)");
+            }
+
+            if (view.Enabled && (view.Clickable || view is EditText))
+            {
+                _numbered.Add(view);
+                line.Append(" [").Append(_numbered.Count).Append(']');
+            }
+
+            text.AppendLine(line.ToString());
+            if (view is ViewGroup group)
+            {
+                for (var i = 0; i < group.ChildCount; i++)
+                {
+                    Describe(group.GetChildAt(i), depth + 1, text);
+                }
+            }
+        }
+    }
+}
