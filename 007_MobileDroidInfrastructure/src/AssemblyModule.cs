@@ -4,6 +4,11 @@ using Core.Tools.Callbacks;
 using Mobile.Domain.Chat.Attachments;
 using Mobile.Domain.CId.ThirdPartyAuthentication;
 using Mobile.Droid.Infrastructure.ActivityLifecycle;
+using Mobile.Droid.Infrastructure.Automate;
+using Mobile.Droid.Infrastructure.Instrumentation;
+using Mobile.Droid.ViewModels.Instrumentation;
+using Mobile.Domain.Services.Files;
+using Mobile.Infrastructure.Automate;
 using Mobile.Droid.Infrastructure.Analytic.Monitors;
 using Mobile.Droid.Infrastructure.Application;
 using Mobile.Droid.Infrastructure.Bootstrapper;
@@ -14,10 +19,15 @@ using Mobile.Droid.Infrastructure.Navigation;
 using Mobile.Droid.Infrastructure.Html;
 using Mobile.Droid.Infrastructure.Localization;
 using Mobile.Droid.Infrastructure.Services;
+using Mobile.Infrastructure.Network;
+using Mobile.Droid.Infrastructure.Network;
+using Mobile.Infrastructure.Configuration;
+using Mobile.Droid.Infrastructure.Services.Culture;
 using Mobile.Droid.Infrastructure.Services.File;
 using Mobile.Droid.Infrastructure.Services.FileProvider;
 using Mobile.Droid.Infrastructure.Services.SharedPreferences;
 using Mobile.Droid.Infrastructure.ThirdPartyAuthentication;
+using Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Facebook;
 using Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google;
 using Mobile.Droid.Infrastructure.Warmup;
 using Mobile.Droid.ViewModels.Navigation;
@@ -35,6 +45,8 @@ using Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools;
 using Mobile.ViewModels.Chart.Targets.Bbsp;
 using Mobile.ViewModels.Localization;
 using Mobile.ViewModels.Services;
+using Mobile.ViewModels.Services.Browser;
+using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Navigation.BackStack;
 
 namespace Mobile.Droid.Infrastructure
@@ -62,6 +74,8 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterInstancePerDependency<BackStackSynchronizationService, IBackStackSynchronizationService>();
       builder.RegisterInstancePerDependency<DroidShowAllFlagsCommand, IShowAllFlagsCommand>();
       builder.RegisterInstancePerDependency<DroidShowUITweakToolsCommand, IShowUITweakToolsCommand>();
+      // Made through IFactory<string, ISharedFileAdapter>, one adapter per shared URI.
+      builder.RegisterInstancePerDependency<DroidSharedFileAdapter, ISharedFileAdapter>();
     }
 
     /// <summary>
@@ -81,6 +95,7 @@ namespace Mobile.Droid.Infrastructure
 
       builder.RegisterSingleInstance<GoogleTokenProvider, IGoogleTokenProvider>();
       builder.RegisterSingleInstance<GoogleTokenReceiverFactory, IGoogleTokenReceiverFactory>();
+      builder.RegisterSingleInstance<FacebookTokenProvider, IFacebookTokenProvider>();
       builder.RegisterSingleInstance<DroidSpecificStringProvider, IPlatformSpecificStringProvider>();
       builder.RegisterSingleInstance<DroidMemoryCleanupUIThreadService, IDroidMemoryCleanupUIThreadService>();
       builder.RegisterSingleInstance<AndroidPlatformKindProvider, IPlatformKindProvider>();
@@ -106,6 +121,13 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<DroidSharedAttachmentUriParser, ISharedAttachmentUriParser>();
       builder.RegisterSingleInstance<MediaStoreDownloadsCollectionService, IMediaStoreDownloadsCollectionService>();
       builder.RegisterSingleInstance<MediaStoreDroidChatAttachmentStorage, IChatAttachmentStorage>();
+      builder.RegisterSingleInstance<DroidAlgoFileUriParser, IAlgoFileUriParser>();
+      builder.RegisterSingleInstance<LongOperationLogger, ILongOperationLogger>();
+      builder.RegisterSingleInstance<DroidBrowserService, IBrowserService>();
+      builder.RegisterSingleInstance<DroidDialogService, IDialogService>();
+      builder.RegisterSingleInstance<DroidDetectOSLanguageService, IDetectOSLanguageService>();
+      builder.RegisterSingleInstance<DroidConnectivity, IConnectivity>();
+      builder.RegisterSingleInstance<DroidConnectivityValueSource, IConnectivityMainThreadValueSource>();
     }
   }
 }

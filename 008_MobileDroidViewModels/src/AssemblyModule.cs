@@ -14,6 +14,9 @@ using Mobile.Droid.ViewModels.Apps.TradeApp.Transactions;
 using Mobile.Droid.ViewModels.Apps.TradeApp.Watchlist;
 using Mobile.Droid.ViewModels.Chart;
 using Mobile.Droid.ViewModels.Dialogs;
+using Mobile.ViewModels.Dialogs.ProjectRejectedDialog;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.Droid.ViewModels.Commands;
 using Mobile.Droid.ViewModels.Kyc;
 using Mobile.Droid.ViewModels.Main;
 using Mobile.Droid.ViewModels.Main.BalanceLine;
@@ -94,6 +97,8 @@ namespace Mobile.Droid.ViewModels
 
             builder.RegisterInstancePerDependency<DeviceCloudNotificationsSettingsViewModel, IDeviceCloudNotificationsSettingsViewModel>();
             builder.RegisterSingleInstance<DeviceNotificationsSettingsProvider, IDeviceNotificationsSettingsProvider>();
+            builder.RegisterSingleInstance<NavigationCommandFactory, INavigationCommandFactory>();
+            builder.RegisterSingleInstance<ProfileRejectedDialogService, IProfileRejectedDialogService>();
             
             builder.RegisterSingleInstance<DroidBackStackItemFactory, IBackStackItemFactory>();
             

@@ -420,6 +420,8 @@ namespace Mobile.LocalizedStrings
 		public static string MarginCallAlerts_TradingRestricted => Get();
 		public static string MarketAnalysis => Get();
 		public static string MarketClosedOnlyPendingOrdersAreAccepted => Get();
+		public static string MarketSession_OpenPrefix => Get();
+		public static string MarketSession_ClosedPrefix => Get();
 		public static string MarketOrderFilled => Get();
 		public static string Max_0_DecimalDigitsIsAllowed => Get();
 		public static string MayShort => Get();
@@ -726,6 +728,7 @@ namespace Mobile.LocalizedStrings
 		public static string SymbolInformation_CommissionPerMillionUsdVolume => Get();
 		public static string SymbolInformation_LotSize => Get();
 		public static string SymbolStatus => Get();
+		public static string SymbolState_Offline => Get();
 		public static string TabletMainPanelClassicView => Get();
 		public static string TabletMainPanelExpandToFullScreen => Get();
 		public static string TakePhoto_FileIsAlreadyExists => Get();

@@ -14,6 +14,9 @@ namespace Core.Protobuf.Blotter
                 case 8002: return typeof(ProtoBlotterFilterUpdateEvent);
                 case 8003: return typeof(ProtoBlotterFilterUpdateReq);
                 case 8004: return typeof(ProtoBlotterFilterUpdateRes);
+                case 8005: return typeof(ProtoBlotterItemListReq);
+                case 8006: return typeof(ProtoBlotterItemListRes);
+                case 8007: return typeof(ProtoBlotterItemEvent);
                 default: return null;
             }
         }

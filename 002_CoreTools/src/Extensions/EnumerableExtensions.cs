@@ -45,6 +45,20 @@ namespace Core.Tools.Extensions
         /// <summary>
         /// A one-element array holding the item.
         /// </summary>
+        /// <summary>
+        /// The sequence with the item added at the end unless it already holds it; a null item is not added.
+        /// </summary>
+        public static IEnumerable<T> AppendIfNotContains<T>(this IEnumerable<T> source, T item)
+        {
+            var list = source.ToList();
+            if (item != null && !list.Contains(item))
+            {
+                list.Add(item);
+            }
+
+            return list;
+        }
+
         public static T[] AsArray<T>(this T item)
         {
             return new[] { item };
@@ -53,6 +67,11 @@ namespace Core.Tools.Extensions
         public static IEnumerable<T> ExceptNull<T>(this IEnumerable<T> source) where T : class
         {
             return source.Where(item => item != null);
+        }
+
+        public static IEnumerable<T> ExceptNull<T>(this IEnumerable<T?> source) where T : struct
+        {
+            return source.Where(item => item.HasValue).Select(item => item.Value);
         }
 
         /// <summary>

@@ -25,6 +25,10 @@ namespace Core.Tools.Extensions
     
         public static int TruncateToInt(this double value) => (int)Math.Truncate(value);
 
+        public static double Floor(this double value) => Math.Floor(value);
+
+        public static double Ceiling(this double value) => Math.Ceiling(value);
+
         /// <summary>A value already in percent, e.g. 0.5 gives "0.5%".</summary>
         public static string PercentToString(this decimal value) => value.ToString("0.##", CultureInfo.CurrentCulture) + "%";
 

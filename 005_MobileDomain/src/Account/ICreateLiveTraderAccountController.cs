@@ -6,6 +6,6 @@ namespace Mobile.Domain.Account
     public interface ICreateLiveTraderAccountController : ICreateAccountController
     {
         void Create(string currency, decimal leverage, AccountArrangementType accountArrangementType, bool isSwapFree,
-            bool isLimitedRisk, AccountCreationReason reason, string brokerName, string plantId, bool isFirstAccount);
+            bool isLimitedRisk, AccountCreationReason reason, string brokerName, string plantId, bool isFirstAccount = false);
     }
 }

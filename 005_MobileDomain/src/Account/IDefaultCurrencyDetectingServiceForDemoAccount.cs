@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Account
 {
-    public interface IDefaultCurrencyDetectingServiceForDemoAccount
+    public interface IDefaultCurrencyDetectingServiceForDemoAccount : IDefaultCurrencyDetectingService
     {
     }
 }

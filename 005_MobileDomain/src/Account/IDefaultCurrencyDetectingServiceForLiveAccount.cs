@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Account
 {
-    public interface IDefaultCurrencyDetectingServiceForLiveAccount
+    public interface IDefaultCurrencyDetectingServiceForLiveAccount : IDefaultCurrencyDetectingService
     {
     }
 }

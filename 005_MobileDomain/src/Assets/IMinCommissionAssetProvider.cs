@@ -10,8 +10,11 @@ using System.Threading;
 
 namespace Mobile.Domain.Assets
 {
-    public interface IMinCommissionAssetProvider
+    public interface IMinCommissionAssetProvider : Mobile.Domain.Application.Ready.IReadyStatusProvider
     {
+
+        IAsset Asset { get; }
+
         void Dispose();
     }
 }

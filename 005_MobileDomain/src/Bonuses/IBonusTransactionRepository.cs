@@ -7,7 +7,7 @@ using System;
 
 namespace Mobile.Domain.Bonuses
 {
-    public interface IBonusTransactionRepository
+    public interface IBonusTransactionRepository : Mobile.Domain.Repositories.ILoadingStatusProvider
     {
         event Action IsLoadingChanged;
         event Action IsReadyChanged;

@@ -2,12 +2,15 @@ using System;
 
 namespace Mobile.Domain.Broker
 {
+    /// <summary>
+    /// Which brokers are suspended (no new accounts, no trading); Changed fires when the list changes.
+    /// </summary>
     public interface IBrokerIsSuspendedProvider
     {
         event Action Changed;
 
-        bool IsSuspended(string brokerName);
-
         bool IsCurrentBrokerSuspended();
+
+        bool IsSuspended(string brokerName);
     }
 }

@@ -13,6 +13,7 @@ namespace Mobile.Domain.ChartFrames
         Ticks250 = 250,
         Ticks500 = 500,
         Ticks1000 = 1000,
-        T1 = Ticks1
+        T1 = Ticks1,
+        OneTick = Ticks1
     }
 }

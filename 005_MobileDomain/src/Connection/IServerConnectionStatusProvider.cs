@@ -22,5 +22,6 @@ namespace Mobile.Domain.Connection
         event Action<AuthenticatedArgs> Authenticated;
         event Action CurrentTraderAccountChanged;
         ICIdTraderAccount CurrentTraderAccount { get; }
+        ServerConnectionState State { get; }
     }
 }

@@ -12,7 +12,7 @@ namespace Mobile.Domain.Extensions
         /// event, without checking IsReady again, and the handler unsubscribes first so it runs at
         /// most once. Cancellation only removes the handler and never runs the action.
         /// </summary>
-        public static void InvokeOnceWhenReady(this IReadyStatusProvider readyStatusProvider, Action action, CancellationToken cancellationToken)
+        public static void InvokeOnceWhenReady(this IReadyStatusProvider readyStatusProvider, Action action, CancellationToken cancellationToken = default)
         {
             if (readyStatusProvider.IsReady)
             {

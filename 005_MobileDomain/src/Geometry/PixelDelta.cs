@@ -16,5 +16,7 @@ namespace Mobile.Domain.Geometry
         public double X { get; }
 
         public double Y { get; }
+
+        public double Magnitude => Math.Sqrt(X * X + Y * Y);
     }
 }

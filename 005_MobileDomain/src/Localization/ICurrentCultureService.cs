@@ -14,7 +14,7 @@ namespace Mobile.Domain.Localization
         /// </summary>
         void ChangeCurrentCultureNameWithoutApplying(string value);
 
-        void ApplyCulture(string cultureName, CultureChangeType changeType);
+        void ApplyCulture(string cultureName, CultureChangeType changeType = CultureChangeType.ByUser);
 
         string GetCurrentCultureName();
 

@@ -9,5 +9,7 @@ namespace Mobile.Domain.Protection
     public interface IStopLossPositionProtection
     {
         bool IsGuaranteed { get; }
+
+        IPosition Position { get; }
     }
 }

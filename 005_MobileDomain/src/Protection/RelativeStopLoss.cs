@@ -5,7 +5,7 @@ namespace Mobile.Domain.Protection
     /// <summary>
     /// A stop loss set as a distance in pips from the entry price.
     /// </summary>
-    public class RelativeStopLoss
+    public class RelativeStopLoss : Mobile.Domain.Trading.Protection.IStopLoss
     {
         private RelativeStopLoss(decimal pips, OrderTriggerMethod triggerMethod, bool isTrailing, bool isGuaranteed)
         {

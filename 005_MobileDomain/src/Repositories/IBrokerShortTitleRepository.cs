@@ -5,5 +5,7 @@ namespace Mobile.Domain.Repositories
 {
     public interface IBrokerShortTitleRepository : IReadyStatusProvider
     {
+        string GetTitle(string brokerName);
+
     }
 }

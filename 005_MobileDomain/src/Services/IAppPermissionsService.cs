@@ -13,7 +13,9 @@ namespace Mobile.Domain.Services
     public interface IAppPermissionsService
     {
         Task<Boolean> RequestStorageWriteAsync();
+        Task<Boolean> RequestStorageWriteAsync(IPublicCancellationToken cancellationToken);
         Task<Boolean> RequestStorageReadAsync();
+        Task<Boolean> RequestStorageReadAsync(IPublicCancellationToken cancellationToken);
         Task<Boolean> TryHandleExceptionAndShowDialogIfNeeded(Exception e, IPublicCancellationToken publicCancellationToken);
     }
 }

@@ -50,6 +50,11 @@ namespace Mobile.Domain.Sizes
             return new Size(DomainSizeKind.Stake, stake, 0);
         }
 
+        public Size Abs()
+        {
+            return new Size(Kind, Math.Abs(Value), LotSize);
+        }
+
         public static Size operator +(Size left, Size right)
         {
             CheckSameKind(left, right);

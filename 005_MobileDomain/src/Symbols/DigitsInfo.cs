@@ -41,6 +41,11 @@ namespace Mobile.Domain.Symbols
             return Math.Round(price, Digits, MidpointRounding.AwayFromZero);
         }
 
+        public double RoundPrice(double price)
+        {
+            return Math.Round(price, Digits, MidpointRounding.AwayFromZero);
+        }
+
         public decimal? RoundPrice(decimal? price)
         {
             return price.HasValue ? RoundPrice(price.Value) : (decimal?)null;

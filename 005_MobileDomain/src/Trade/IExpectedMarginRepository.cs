@@ -18,7 +18,7 @@ using System.Linq;
 
 namespace Mobile.Domain.Trade
 {
-    public interface IExpectedMarginRepository
+    public interface IExpectedMarginRepository : Mobile.Domain.Application.Ready.IReadyStatusProvider
     {
         IPromise<GetExpectedMarginResult> GetExpectedMarginAsync(ISymbol symbol, Size size);
     }

@@ -4,5 +4,6 @@ namespace Mobile.Domain.Trade
 {
     public interface ITransaction
     {
+        ChangeBalanceType ChangeBalanceType { get; }
     }
 }

@@ -46,6 +46,23 @@ namespace Mobile.Domain.TrendBars
             }
         }
 
+        /// <summary>The time frame lasting the given number of minutes; throws when there is none.</summary>
+        public static TimeFrame FromMinutesToTimeFrame(this int minutes)
+        {
+            foreach (TimeFrame timeFrame in Enum.GetValues(typeof(TimeFrame)))
+            {
+                if (timeFrame.ToMinutes() == minutes)
+                    return timeFrame;
+            }
+
+            throw new ArgumentOutOfRangeException(nameof(minutes));
+        }
+
+        public static int CompareByMinutesTo(this TimeFrame timeFrame, TimeFrame other)
+        {
+            return timeFrame.ToMinutes().CompareTo(other.ToMinutes());
+        }
+
         public static TimeFrameType GetTimeFrameType(this TimeFrame timeFrame)
         {
             if (timeFrame == TimeFrame.Weekly) return TimeFrameType.Week;

@@ -12,7 +12,11 @@ namespace Mobile.Domain.ValueSources
         private readonly IValueSource<T> _source;
         private T _value;
 
-        public EagerValueSource(IValueSource<T> source) : base(ThreadKind.Main)
+        public EagerValueSource(IValueSource<T> source) : this(source, ThreadKind.Main)
+        {
+        }
+
+        public EagerValueSource(IValueSource<T> source, ThreadKind threadKind) : base(threadKind)
         {
             _source = source;
             _value = source.Value;
@@ -39,6 +43,11 @@ namespace Mobile.Domain.ValueSources
         public static IEagerValueSource<T> AsEager<T>(this IValueSource<T> source)
         {
             return new EagerValueSource<T>(source);
+        }
+
+        public static IEagerValueSource<T> AsEager<T>(this IValueSource<T> source, ThreadKind threadKind)
+        {
+            return new EagerValueSource<T>(source, threadKind);
         }
     }
 }

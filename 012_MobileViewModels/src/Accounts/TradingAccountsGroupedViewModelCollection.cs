@@ -62,7 +62,7 @@ namespace Mobile.ViewModels.Accounts
         static AccountSharingStatus[] GetGroupKeys(IEnumerable<IGrouping<AccountSharingStatus, ITradingAccountItemViewModel>> groupings)
         {
             // None items get no header; they are still listed, just without one.
-            return groupings.Select(item => item.Key).Except(AccountSharingStatus.None).ToArray();
+            return groupings.Select(item => item.Key).Except(new[] { AccountSharingStatus.None }).ToArray();
         }
 
         Dictionary<AccountSharingStatus, IAccountSharingStatusGroupViewModel> InitGroupViewModels(IReadOnlyCollection<AccountSharingStatus> groupKeys)

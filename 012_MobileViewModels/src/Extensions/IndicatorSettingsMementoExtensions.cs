@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Extensions
         {
             var parameters = TranslateIndicatorValuesMementoes(memento.Parameters.Values);
             var lineStyles = memento.LineStyles.Select(m => m.ToIndicatorLineStyle()).ToList();
-            return new IndicatorData(memento.InstanceId!, memento.TypeId!, parameters, lineStyles);
+            return new IndicatorData(memento.InstanceId!, memento.TypeId!, parameters, lineStyles, 0);
         }
 
         /// <summary>

@@ -40,9 +40,9 @@ namespace Mobile.ViewModels.Settings
             _analyticService = analyticService;
             _sparkChartPeriodThreadSafeField = this.CreateMutable<IListOptionViewModelWithValue<SparkChartPeriod>>(OnSparkChartPeriodChanged);
             Options = new[]
-            {listOptionViewModelsFactory.Create(() => MobileStrings.PastHour_m1, SparkChartPeriod.Hour, isExclusiveSelectable: false),
-             listOptionViewModelsFactory.Create(() => MobileStrings.PastDay_m30, SparkChartPeriod.Day, isExclusiveSelectable: false),
-             listOptionViewModelsFactory.Create(() => MobileStrings.PastWeek_H3, SparkChartPeriod.Week, isExclusiveSelectable: false)};
+            {listOptionViewModelsFactory.Create(() => MobileStrings.PastHour_m1, SparkChartPeriod.Hour),
+             listOptionViewModelsFactory.Create(() => MobileStrings.PastDay_m30, SparkChartPeriod.Day),
+             listOptionViewModelsFactory.Create(() => MobileStrings.PastWeek_H3, SparkChartPeriod.Week)};
 
             // First throws if the stored period is not Hour, Day or Week.
             SelectedSparkChartPeriod = Options.First(period => _sparkChartSettingsStorage.SparkChartPeriod == period.Value);

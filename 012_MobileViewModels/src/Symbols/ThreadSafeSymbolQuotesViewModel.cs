@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Symbols
             _bid = CalculatedFields.CreateCalculatedField<Quote>(this, nameof(Bid), () => _symbol.Bid);
             _high = CalculatedFields.CreateCalculatedField<Quote>(this, nameof(High), () => _symbol.High);
             _low = CalculatedFields.CreateCalculatedField<Quote>(this, nameof(Low), () => _symbol.Low);
-            _hasQuotes = CalculatedFields.CreateCalculatedField(this, nameof(HasQuotes), () => _symbol.HasQuotes);
+            _hasQuotes = CalculatedFields.CreateCalculatedField(this, nameof(HasQuotes), () => _symbol.HasQuotes());
             _spread = CalculatedFields.CreateCalculatedField(this, nameof(Spread), CalculateSpread);
             // Reads the Bid and Ask properties, which return the cached field values, so it only
             // reflects new quotes once those fields are refreshed.

@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.ValueSources
     /// <summary>
     /// A bindable value that raises PropertyChanged for Value when it changes.
     /// </summary>
-    public interface IValueSourceViewModel<out T> : INotifyPropertyChanged
+    public interface IValueSourceViewModel<out T> : INotifyPropertyChanged, System.IDisposable
     {
         T Value { get; }
     }

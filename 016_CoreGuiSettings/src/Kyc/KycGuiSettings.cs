@@ -9,5 +9,7 @@ namespace Core.GuiSettings.Kyc
     public class KycGuiSettings : IGuiSettings
     {
         public KycPerCountrySettingsSection KycPerCountrySettingsSection { get; set; } = new KycPerCountrySettingsSection();
+
+        public KycLocalizedExplanationSettingsSection KycLocalizedExplanationSettingsSection { get; set; } = new KycLocalizedExplanationSettingsSection();
     }
 }

@@ -19,6 +19,9 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"returnSubAccounts")]
+        public bool ReturnSubAccounts { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

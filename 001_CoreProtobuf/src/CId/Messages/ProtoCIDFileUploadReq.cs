@@ -19,6 +19,12 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"fileName")]
+        public string FileName { get; set; }
+
+        [ProtoMember(3, Name = @"content")]
+        public byte[] Content { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

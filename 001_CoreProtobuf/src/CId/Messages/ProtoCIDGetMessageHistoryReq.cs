@@ -19,6 +19,12 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"lastMessageId")]
+        public long LastMessageId { get; set; }
+
+        [ProtoMember(3, Name = @"limit")]
+        public int Limit { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

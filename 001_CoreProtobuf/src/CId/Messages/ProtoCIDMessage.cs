@@ -18,6 +18,24 @@ namespace Core.Protobuf.CId.Messages
         public void ResetManagerId() => __pbn__ManagerId = null;
         private long? __pbn__ManagerId;
 
+        [ProtoMember(2, Name = @"messageId", IsRequired = true)]
+        public long MessageId { get; set; }
+
+        [ProtoMember(3, Name = @"text")]
+        public string Text { get; set; }
+
+        [ProtoMember(4, Name = @"utcCreateTimestamp", IsRequired = true)]
+        public long UtcCreateTimestamp { get; set; }
+
+        [ProtoMember(5, Name = @"attachmentFileId")]
+        public long AttachmentFileId { get; set; }
+
+        [ProtoMember(6, Name = @"attachmentFileName")]
+        public string AttachmentFileName { get; set; }
+
+        [ProtoMember(7, Name = @"attachmentFileSize")]
+        public long AttachmentFileSize { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using ProtoBuf;
 using Core.Protobuf.Common;
@@ -18,6 +19,9 @@ namespace Core.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"strategyProvider")]
+        public List<ProtoJMStrategyProvider> StrategyProvider { get; } = new List<ProtoJMStrategyProvider>();
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;

@@ -19,6 +19,9 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"strategyProvider")]
+        public ProtoJMStrategyProvider StrategyProvider { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -6,7 +6,7 @@ using Core.Protobuf.Common;
 namespace Core.Protobuf.JavaMirror.Messages
 {
     [ProtoContract()]
-    public partial class ProtoJMGetTraderInitialBalanceRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    public partial class ProtoJMGetTraderInitialBalanceRes : IExtensible, ILoggableProtoObject, IHasPayloadType, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -18,6 +18,14 @@ namespace Core.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"balance", IsRequired = true)]
+        public long Balance { get; set; }
+
+        [ProtoMember(3, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits { get => __pbn__MoneyDigits ?? 2; set => __pbn__MoneyDigits = value; }
+        private uint? __pbn__MoneyDigits;
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;

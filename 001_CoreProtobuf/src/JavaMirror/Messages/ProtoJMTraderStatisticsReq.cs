@@ -19,6 +19,15 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"strategyFollowerId", IsRequired = true)]
+        public long StrategyFollowerId { get; set; }
+
+        [ProtoMember(3, Name = @"fromDate", IsRequired = true)]
+        public long FromDate { get; set; }
+
+        [ProtoMember(4, Name = @"toDate", IsRequired = true)]
+        public long ToDate { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

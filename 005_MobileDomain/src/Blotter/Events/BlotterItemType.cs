@@ -26,5 +26,6 @@ namespace Mobile.Domain.Blotter.Events
         Autochartist,
         Deposit,
         PaymentWithdrawal,
+        Unknown,
     }
 }

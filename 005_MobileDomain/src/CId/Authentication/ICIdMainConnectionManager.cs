@@ -30,6 +30,7 @@ namespace Mobile.Domain.CId.Authentication
         event Action<long> VerifyCreatedAccountIsReadyRequested;
         IDisposable RegisterCallback<TResponse>(Action<TResponse, string> callback);
         Task<CIdTokenAuthenticationResult> LoginWithToken(string authToken);
+        Task<CIdTokenAuthenticationResult> LoginWithOAuthTokenAsync(string externalToken, IPublicCancellationToken cancellationToken);
         Task<CIdCredentialsAuthenticationResult> SignInWithCredentials(string login, string password, bool keepLoggedIn);
         Task<CIdSignUpResult> SignUp(string email, string password, bool reconnectAutomatically);
         Task<CIdExternalTokenAuthenticationResult> SignInWithExternalToken(string externalToken, ExternalTokenType externalTokenType, bool keepLoggedIn);

@@ -18,11 +18,16 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.CId.Configurations
 {
-    public interface ICIdOAuthUrlService
+    public interface ICIdOAuthUrlService : Mobile.Domain.Application.Ready.IReadyStatusProvider
     {
         Task<GetOAuthUrlActionResult> GetOAuthCreateLiveAccountUrl(IPublicCancellationToken token);
         Task<GetOAuthUrlActionResult> GetOAuthCreateDemoAccountUrl(IPublicCancellationToken token);
         Task<GetOAuthUrlActionResult> GetOAuthManageCredentialsUrl(IPublicCancellationToken token);
+        Task<GetOAuthUrlActionResult> GetOAuthDeleteAccountUrl(IPublicCancellationToken token);
+        Task<GetOAuthUrlActionResult> GetOAuthLiveDepositUrl(IPublicCancellationToken token);
+        Task<GetOAuthUrlActionResult> GetOAuthDemoDepositUrl(IPublicCancellationToken token);
+        Task<GetOAuthUrlActionResult> GetOAuthDemoWithdrawalUrl(IPublicCancellationToken token);
+        Task<GetOAuthUrlActionResult> GetOAuthLiveWithdrawalUrl(IPublicCancellationToken token);
         Task<GetOAuthUrlActionResult> GetOAuthUrl(string? baseUrl, bool isTraderLogin, IPublicCancellationToken cancellationToken);
     }
 }

@@ -23,5 +23,12 @@ namespace Mobile.Domain.CId.Configurations
     public interface ICIdUrlService
     {
         Task<GetUrlActionResult> GetManageCredentialsUrl(IPublicCancellationToken publicCancellationToken);
+        Task<GetUrlActionResult> GetManagePellaroUrl(IPublicCancellationToken token);
+        Task<GetUrlActionResult> GetManageSessionUrl(IPublicCancellationToken token);
+        Task<GetUrlActionResult> GetNotificationsUrl(IPublicCancellationToken token);
+        Task<GetUrlActionResult> GetLiveDepositUrl(IPublicCancellationToken token);
+        Task<GetUrlActionResult> GetLiveWithdrawalUrl(IPublicCancellationToken token);
+        Task<GetUrlActionResult> GetDemoDepositUrl(IPublicCancellationToken token);
+        Task<GetUrlActionResult> GetDemoWithdrawalUrl(IPublicCancellationToken token);
     }
 }

@@ -8,7 +8,7 @@ using System;
 
 namespace Mobile.Domain.CId.EmailAlerts
 {
-    public interface IPriceAlert
+    public interface IPriceAlert : Mobile.Domain.Instrumentation.IDomainObjectWithId
     {
         long Id { get; }
         string AlertMessage { get; }

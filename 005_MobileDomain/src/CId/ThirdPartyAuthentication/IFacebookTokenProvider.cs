@@ -1,8 +1,9 @@
-using System;
+using System.Threading.Tasks;
 
 namespace Mobile.Domain.CId.ThirdPartyAuthentication
 {
     public interface IFacebookTokenProvider
     {
+        Task<RequestExternalTokenResult> RequestToken();
     }
 }

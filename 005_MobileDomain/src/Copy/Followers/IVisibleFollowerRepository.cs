@@ -1,8 +1,12 @@
 using System;
+using Mobile.Domain.Application.Ready;
+using Mobile.Domain.Repositories.Collections;
 
 namespace Mobile.Domain.Copy.Followers
 {
-    public interface IVisibleFollowerRepository
+    /// <summary>The followers shown to the user: all but the closed ones.</summary>
+    public interface IVisibleFollowerRepository : IReadyStatusProvider
     {
+        IRepositoryItems<IFollower> Followers { get; }
     }
 }

@@ -2,7 +2,13 @@ using System;
 
 namespace Mobile.Domain.Copy.Roi
 {
+    /// <summary>
+    /// A time-weighted return on investment at one time, as a rate (0.125 is 12.5%).
+    /// </summary>
     public interface ITimeWeightedRoi
     {
+        DateTime Time { get; }
+
+        decimal Value { get; }
     }
 }

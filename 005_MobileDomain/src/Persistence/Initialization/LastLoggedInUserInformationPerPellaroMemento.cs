@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Persistence.Initialization
 {
-    public class LastLoggedInUserInformationPerPellaroMemento
+    public class LastLoggedInUserInformationPerPellaroMemento : PerPellaroMementoBase<LastLoggedInUserInformationMemento>
     {
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Mobile.Domain.ProfileManagement.EnumWrappers
 {
-    public interface ITotalEstimatedNetWorth
+    public interface ITotalEstimatedNetWorth : IQuestionnaireEnum<Enums.TotalEstimatedNetWorth?>
     {
         int Score { get; }
     }

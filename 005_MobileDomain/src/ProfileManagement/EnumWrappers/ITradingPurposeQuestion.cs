@@ -3,7 +3,7 @@ using System;
 
 namespace Mobile.Domain.ProfileManagement.EnumWrappers
 {
-    public interface ITradingPurposeQuestion
+    public interface ITradingPurposeQuestion : IQuestionnaireEnum<Enums.TradingPurpose?>
     {
         int Score { get; }
     }

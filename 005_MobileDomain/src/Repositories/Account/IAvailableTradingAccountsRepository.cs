@@ -1,8 +1,15 @@
 using System;
+using System.Collections.Generic;
+using Mobile.Domain.Application.Ready;
+using Mobile.Domain.CId.Account;
 
 namespace Mobile.Domain.Repositories.Account
 {
-    public interface IAvailableTradingAccountsRepository
+    /// <summary>
+    /// The trader accounts of the logged-in user; Accounts is complete once the repository is ready.
+    /// </summary>
+    public interface IAvailableTradingAccountsRepository : IReadyStatusProvider
     {
+        IReadOnlyCollection<ICIdTraderAccount> Accounts { get; }
     }
 }

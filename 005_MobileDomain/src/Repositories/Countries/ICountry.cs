@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 
 namespace Mobile.Domain.Repositories.Countries
@@ -6,5 +7,8 @@ namespace Mobile.Domain.Repositories.Countries
     {
         /// <summary>ISO 3166-1 alpha-2 code in upper case.</summary>
         string Alpha2 { get; }
+
+        /// <summary>International dialling codes of the country, the main one first.</summary>
+        IReadOnlyList<string> Phones { get; }
     }
 }

@@ -1,8 +1,13 @@
 using System;
+using Mobile.Domain.Application.Ready;
 
 namespace Mobile.Domain.Repositories.Deals
 {
-    public interface IDealRequestStartTimeProvider
+    /// <summary>
+    /// The UTC time from which deal history is requested; read only when ready.
+    /// </summary>
+    public interface IDealRequestStartTimeProvider : IReadyStatusProvider
     {
+        DateTime GetDealRequestStartTime();
     }
 }

@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Symbols.RecentSymbols
 {
-    public interface IRecentSymbolSelectorSymbolsValueSource
+    public interface IRecentSymbolSelectorSymbolsValueSource : IValueSource<IReadOnlyCollection<ISymbol>>
     {
         void Dispose();
     }

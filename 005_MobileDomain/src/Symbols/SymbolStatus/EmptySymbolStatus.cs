@@ -2,7 +2,16 @@ using System;
 
 namespace Mobile.Domain.Symbols.SymbolStatus
 {
-    public class EmptySymbolStatus
+    /// <summary>
+    /// A fixed status, for a symbol that is not (yet) known.
+    /// </summary>
+    public class EmptySymbolStatus : ISymbolStatus
     {
+        public EmptySymbolStatus(SymbolState symbolState)
+        {
+            SymbolState = symbolState;
+        }
+
+        public SymbolState SymbolState { get; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Time;
@@ -24,5 +25,6 @@ namespace Mobile.Domain.Symbols.TradingSessions
 
         /// <summary>The occurrence of the interval in the current week (weeks start on Sunday 00:00 in the symbol's time zone).</summary>
         TradingIntervalDateTimes GetSymbolTradingIntervalDateTimes(ISymbol symbol, ISymbolTradingInterval tradingInterval);
+        IEnumerable<ISymbolHoliday> GetHolidaysForTheNextDays(ISymbol symbol, int days);
     }
 }

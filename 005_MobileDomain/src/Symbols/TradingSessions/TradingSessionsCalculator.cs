@@ -62,6 +62,18 @@ namespace Mobile.Domain.Symbols.TradingSessions
                 DateTimeWithTimeZone.CreateFromUtc(session.EndUtc, timeZone));
         }
 
+        /// <summary>
+        /// Holidays not yet over that start within the given number of days, earliest first.
+        /// </summary>
+        public IEnumerable<ISymbolHoliday> GetHolidaysForTheNextDays(ISymbol symbol, int days)
+        {
+            var now = UtcNow;
+            var end = now.AddDays(days);
+            return (symbol.Holidays ?? Array.Empty<ISymbolHoliday>())
+                .Where(holiday => holiday.EndTime > now && holiday.StartTime < end)
+                .OrderBy(holiday => holiday.StartTime);
+        }
+
         private DateTime UtcNow => _timeService.ServerUtcNow ?? DateTime.UtcNow;
 
         private Session? GetCurrentSession(ISymbol symbol)

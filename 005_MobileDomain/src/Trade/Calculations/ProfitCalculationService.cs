@@ -14,5 +14,18 @@ namespace Mobile.Domain.Trade.Calculations
         {
             return grossProfit + swap + (commissions?.TotalCommission ?? 0m) + pnlConversionFee;
         }
+
+        /// <summary>
+        /// A volume earns the price difference per unit; a stake earns its amount per pip.
+        /// </summary>
+        public decimal CalculateGrossProfitInDepositAsset(Traders.TradeSide tradeSide, decimal closePrice, decimal entryPrice, Mobile.Domain.Sizes.Size size,
+            decimal quoteToDepositConversionRate, int depositDigits, int pipPosition)
+        {
+            var difference = tradeSide == Traders.TradeSide.Buy ? closePrice - entryPrice : entryPrice - closePrice;
+            var profitInQuoteAsset = size.Kind == Mobile.Domain.Sizes.DomainSizeKind.Volume
+                ? difference * size.Volume
+                : difference * size.Stake * (decimal)System.Math.Pow(10, pipPosition);
+            return System.Math.Round(profitInQuoteAsset * quoteToDepositConversionRate, depositDigits, System.MidpointRounding.AwayFromZero);
+        }
     }
 }

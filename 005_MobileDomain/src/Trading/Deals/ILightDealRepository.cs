@@ -19,7 +19,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Trading.Deals
 {
-    public interface ILightDealRepository
+    public interface ILightDealRepository : Mobile.Domain.Repositories.ILoadingStatusProvider
     {
         event Action<IClosingLightDeal> Received;
         IRepositoryItems<IClosingLightDeal> Items { get; }

@@ -15,9 +15,10 @@ namespace Mobile.Domain.Trading.Positions
     /// <summary>
     /// An open (or just closed) position of the trader: its symbol, side, size, prices, protection and profit.
     /// </summary>
-    public interface IPosition : Mobile.Domain.Instrumentation.IDomainObjectWithId
+    public interface IPosition : Mobile.Domain.Instrumentation.IDomainObjectWithId, IPositionForDeepLink
     {
         event Action ProfitChanged;
+        event Action SpotPriceChanged;
         event Action<IPosition> Updated;
         event Action<IPosition> Recalculated;
         List<AdditionalChannel> AdditionalChannel { get; }

@@ -1,3 +1,5 @@
+using System;
+using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Application.Events.Simple;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Diagnostics;
@@ -8,9 +10,11 @@ namespace Mobile.Domain.Trading.Positions
     /// <summary>
     /// The trader's open positions.
     /// </summary>
-    public interface IPositionRepository : IReadyStatusProvider
+    public interface IPositionRepository : IReadyStatusProvider, Mobile.Domain.Repositories.ILoadingStatusProvider
     {
         IRepositoryItems<IPosition> Positions { get; }
+        event Action<IPosition, Quote> PositionClosedByStopLoss;
+        event Action<IPosition, Quote> PositionClosedByTakeProfit;
 
         ISimpleEvent<PositionUpdatedArgs> PositionUpdatedEvent { get; }
 

@@ -55,6 +55,8 @@ namespace Mobile.Domain.Trading.Positions
         }
 
         public event Action ProfitChanged;
+
+        public event Action SpotPriceChanged;
         public event Action<IPosition> Updated;
         public event Action<IPosition> Recalculated;
 
@@ -143,6 +145,7 @@ namespace Mobile.Domain.Trading.Positions
             Pips = pips;
 
             Recalculated?.Invoke(this);
+            SpotPriceChanged?.Invoke();
             if (profitChanged)
                 ProfitChanged?.Invoke();
         }

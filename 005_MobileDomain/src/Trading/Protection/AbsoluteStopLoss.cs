@@ -3,7 +3,7 @@ namespace Mobile.Domain.Trading.Protection
     /// <summary>
     /// A stop loss set as a price.
     /// </summary>
-    public class AbsoluteStopLoss
+    public class AbsoluteStopLoss : IStopLoss
     {
         private AbsoluteStopLoss(decimal price, OrderTriggerMethod triggerMethod, bool isTrailing, bool isGuaranteed)
         {

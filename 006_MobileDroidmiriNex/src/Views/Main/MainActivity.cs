@@ -5,6 +5,7 @@ using Android.Runtime;
 using AndroidX.Fragment.App;
 using Core.Tools.Application;
 using Mobile.Domain.Application;
+using Mobile.Droid.Infrastructure.Navigation;
 using Mobile.Droid.ViewModels.Navigation.BackStack;
 using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
 using Mobile.Droid.miriNex.Services.MainActivity;
@@ -49,6 +50,21 @@ namespace Mobile.Droid.miriNex.Views.Main
                 new BackStackFragmentActivator(),
                 new BackStackFragmentManagerAdapter(SupportFragmentManager, Resource.Id.main_content),
                 _fragmentTransactionAvailabilityService);
+        }
+
+        /// <summary>
+        /// The back key goes to the app's back handling (a menu, a web view's history, the top screen)
+        /// once the main container is there.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            if (!Resolver.Instance.InitializedTask.IsCompleted)
+            {
+                base.OnBackPressed();
+                return;
+            }
+
+            Resolver.Instance.Resolve<IBackPressedUIThreadHandler>().OnBackPressed(true);
         }
 
         protected override void OnResume()

@@ -1,3 +1,4 @@
+using Mobile.Domain.Promises;
 using Core.Binding.Core;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.Invite
 {
-    public interface IInviteTabViewModel
+    public interface IInviteTabViewModel : Mobile.ViewModels.Base.Tabs.ITabViewModel
     {
     }
 }

@@ -101,7 +101,7 @@ namespace Mobile.ViewModels.Chart.Drawings
             // Keeps IsEmpty in step with the list. It is unsubscribed in Dispose.
             _drawingViewModelCollection.Changed += DrawingViewModelCollectionOnChanged;
 
-            _drawingDetailedSettingCollectionAdapter = expandableCollectionAdapterFactory.Create(_drawingViewModelCollection);
+            _drawingDetailedSettingCollectionAdapter = expandableCollectionAdapterFactory.Create<object>(_drawingViewModelCollection);
 
             // Seeded from the collection's current state, because Changed fires only on later
             // changes.

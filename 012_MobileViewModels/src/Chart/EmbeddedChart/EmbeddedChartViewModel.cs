@@ -105,17 +105,17 @@ namespace Mobile.ViewModels.Chart.EmbeddedChart
 			// before this point.
 			_threadSafeChartContext = threadSafeChartContextFactory.Create(chartSheetKind: null,
 																		   selectedToolsPanel: SelectedToolsPanel.Main,
-																		   drawingsToolbarState: null,
+																		   positionOrOrder: null,
 																		   chartPlotType: ChartJsonContext.ChartPlotType,
-																		   chartSettingsOptions: (ChartOption)chartSettingsPersistenceService.Options,
-																		   chartDisplayOptions: ChartJsonContext.ChartOptions,
-																		   chartPanel: ChartJsonContext.MainChartPanel);
+																		   chartOption: (ChartOption)chartSettingsPersistenceService.Options,
+																		   chartOptionsJson: ChartJsonContext.ChartOptions,
+																		   mainPanelJson: ChartJsonContext.MainChartPanel);
 			_threadSafeChartContextPersistenceBehavior = threadSafeChartContextPersistenceBehaviorFactory.Create(_threadSafeChartContext, ChartJsonContext);
 
 			ShowFullScreenChartCommand = navigationCommandFactory.Create(ShowFullScreenChart);
 			// The quick-switch command is assigned from outside after construction. A non-null
 			// value re-notifies the short-tap command so the view re-reads it.
-			_quickSwitchTimeFrameCommandField = MobileThreadSafeFields.CreateMutable<IMobileCommand>(owner: this, callback: OnQuickSwitchCommandChanged);
+			_quickSwitchTimeFrameCommandField = this.CreateMutable<IMobileCommand>(OnQuickSwitchCommandChanged);
 			// This runs before subscribing to symbol changes. A change raised during construction
 			// therefore cannot start a second build.
 			RecreateChart();

@@ -119,7 +119,7 @@ namespace Mobile.ViewModels.Chart.Geometry
         {
             double xProjection = segment.EndPoint.X - segment.StartPoint.X;
             double yProjection = segment.EndPoint.Y - segment.StartPoint.Y;
-            return Math.Atan2(-yProjection, xProjection).RadiansToDegrees();
+            return double.RadiansToDegrees(Math.Atan2(-yProjection, xProjection));
         }
 
         /// <summary>

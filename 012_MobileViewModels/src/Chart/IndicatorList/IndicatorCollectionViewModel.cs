@@ -91,7 +91,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList
                     return result;
                 }));
 
-            _expandableCollectionAdapter = expandableCollectionAdapterFactory.Create(_indicators);
+            _expandableCollectionAdapter = expandableCollectionAdapterFactory.Create<object>(_indicators);
 
             Indicators = _expandableCollectionAdapter.AsUIThreadCollection();
 

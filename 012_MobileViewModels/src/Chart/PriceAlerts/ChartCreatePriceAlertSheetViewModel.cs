@@ -1,3 +1,4 @@
+using Core.Tools.Cancellation;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -169,7 +170,7 @@ namespace Mobile.ViewModels.Chart.PriceAlerts
 
             // The symbol name and the rounded Price are read at send time, so the alert uses the
             // values current at the moment of the command.
-            var id = await _priceAlertService.AddPriceAlertAsync(_symbolContext.Value.Name, quoteType, condition, Price.Value, string.Empty, true);
+            var id = await _priceAlertService.AddPriceAlertAsync(_symbolContext.Value.Name, quoteType, condition, Price.Value, string.Empty, true, PublicCancellationToken.None);
             // The sheet is closed whether or not the service returned an id; only the line removal
             // depends on success.
             _threadSafeChartContext.SelectedSheetContext.SetValue(null);

@@ -1,3 +1,4 @@
+using Core.Tools.Cancellation;
 using Core.Container.Attributes;
 using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.Context;
@@ -71,7 +72,7 @@ namespace Mobile.ViewModels.Chart.PriceAlerts
 				return;
 			}
 
-			await _priceAlertService.UpdatePriceAlertAsync(_selectedPriceAlert, newPrice, condition.Value);
+			await _priceAlertService.UpdatePriceAlertAsync(_selectedPriceAlert, newPrice, condition.Value, PublicCancellationToken.None);
 		}
 
 		private void UpdateSelectedPriceAlert()

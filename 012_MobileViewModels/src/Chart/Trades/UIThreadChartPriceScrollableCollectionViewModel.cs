@@ -40,7 +40,7 @@ namespace Mobile.ViewModels.Chart.Trades
 
             // Listeners run on the UI thread. Once a listener throws, the remaining ones are not
             // notified.
-            _isReadyChangedEvent = new Event<IIsReadyChangedListener>(ThreadKind.Ui, stopAfterFirstException: true);
+            _isReadyChangedEvent = new Event<IIsReadyChangedListener>(ThreadKind.Ui);
             _panelContext = panelContext;
             _mainThreadViewModelFactory = mainThreadViewModelFactory;
             _mainThreadDispatcher = mainThreadDispatcher;

@@ -1,3 +1,4 @@
+using Mobile.Domain.Extensions;
 using System.ComponentModel;
 using Core.Container.Attributes;
 using Core.Tools.Threading.Asserts;

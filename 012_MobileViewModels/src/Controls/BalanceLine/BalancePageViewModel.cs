@@ -1,3 +1,4 @@
+using Mobile.Domain.Extensions;
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Threading.Asserts;

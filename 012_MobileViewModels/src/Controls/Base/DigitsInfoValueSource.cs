@@ -14,9 +14,18 @@ namespace Mobile.ViewModels.Controls.Base
     {
         private readonly ISymbolContext _symbolContext;
 
-        public DigitsInfoValueSource(ISymbolContext symbolContext) : base(symbolContext)
+        public DigitsInfoValueSource(ISymbolContext symbolContext)
         {
             _symbolContext = symbolContext;
+            _symbolContext.ValueChanged += Invalidate;
+            _symbolContext.Updated += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.ValueChanged -= Invalidate;
+            _symbolContext.Updated -= Invalidate;
+            base.Dispose();
         }
 
         protected override DigitsInfo CalculateValue()

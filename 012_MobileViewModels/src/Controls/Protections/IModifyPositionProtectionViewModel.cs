@@ -3,7 +3,7 @@ using System;
 
 namespace Mobile.ViewModels.Controls.Protections
 {
-    public interface IModifyPositionProtectionViewModel : IDisposable
+    public interface IModifyPositionProtectionViewModel : IDisposable, Mobile.ViewModels.Validation.IViewModelWithValidation, System.ComponentModel.INotifyPropertyChanged
     {
         bool IsEnabled { get; set; }
         decimal PipsValue { get; set; }

@@ -155,7 +155,7 @@ public abstract class ModifyPositionProtectionViewModel : ViewModelWithValidatio
 
 	private void OnProtectionContextPipsValueChanged()
 	{
-		PipsValue = _protectionContext.PipsValue;
+		PipsValue = _protectionContext.PipsValue.GetValueOrDefault();
 	}
 
 	protected ModifyPositionProtectionViewModel(IModifyPositionProtectionViewModelValidator validator,

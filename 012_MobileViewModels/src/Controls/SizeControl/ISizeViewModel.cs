@@ -14,7 +14,7 @@ using System;
 
 namespace Mobile.ViewModels.Controls.SizeControl
 {
-    public interface ISizeViewModel : IDisposable
+    public interface ISizeViewModel : IDisposable, IViewModelWithValidation
     {
         IThreadSafeValueSourceViewModel<UISizeKind> Kind { get; }
         ISizeValuesViewModel SizeValuesViewModel { get; }

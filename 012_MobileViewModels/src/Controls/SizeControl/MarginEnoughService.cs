@@ -1,3 +1,4 @@
+using Mobile.Domain.Promises;
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;

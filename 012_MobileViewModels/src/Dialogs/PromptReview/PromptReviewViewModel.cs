@@ -48,7 +48,7 @@ namespace Mobile.ViewModels.Dialogs.PromptReview
 
         protected override Task OnSubmit()
         {
-            _analyticService.Track(new PromptReviewShownEvent(_promptReviewParameters.ProfitInUsd, isUserAgreed: true));
+            _analyticService.Track(new PromptReviewShownEvent(_promptReviewParameters.ProfitInUsd, true));
             // The redirect date is stored before the store page is attempted. A rating page that
             // cannot be opened still counts as a redirect.
             _promptReviewPersistenceService.AddRedirectDate(_localTimeService.LocalUtcNow);
@@ -59,7 +59,7 @@ namespace Mobile.ViewModels.Dialogs.PromptReview
 
         protected override void OnCancel()
         {
-            _analyticService.Track(new PromptReviewShownEvent(_promptReviewParameters.ProfitInUsd, isUserAgreed: false));
+            _analyticService.Track(new PromptReviewShownEvent(_promptReviewParameters.ProfitInUsd, false));
         }
     }
 }

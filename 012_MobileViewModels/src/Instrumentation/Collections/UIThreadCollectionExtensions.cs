@@ -10,5 +10,10 @@ namespace Mobile.ViewModels.Instrumentation.Collections
         {
             return new UIThreadCollection<T>(RootResolver.Instance.Resolve<IUIThreadDispatcher>(), source);
         }
+
+        public static IExpandableCollectionAdapter AsUIThreadCollection(this IExpandableCollectionAdapter source)
+        {
+            return new UIThreadExpandableCollectionAdapter(RootResolver.Instance.Resolve<IUIThreadDispatcher>(), source);
+        }
     }
 }

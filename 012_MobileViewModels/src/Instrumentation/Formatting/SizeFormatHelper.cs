@@ -1,3 +1,4 @@
+using Mobile.Domain.Sizes;
 using System;
 using System.Globalization;
 using Mobile.Domain.Symbols;
@@ -30,6 +31,11 @@ namespace Mobile.ViewModels.Instrumentation.Formatting
         public static string GetShortVolume(decimal volume, ISymbol symbol)
         {
             return AppendUnits(GetShortVolume(volume), GetUnits(symbol));
+        }
+
+        public static string GetShortVolume(decimal volume, ICIdSymbolInfo symbol)
+        {
+            return AppendUnits(GetShortVolume(volume), symbol?.BaseAssetName);
         }
 
         public static string GetForexShortVolume(decimal volume)

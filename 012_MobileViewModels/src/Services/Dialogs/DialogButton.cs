@@ -7,6 +7,7 @@ namespace Mobile.ViewModels.Services.Dialogs
         /// </summary>
         Positive,
         Negative,
-        Neutral
+        Neutral,
+        First = Positive
     }
 }

@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Services.Leverage
 		/// </summary>
 		public async Task OpenChatAndSendChangeLeverageMessageAsync(IPublicCancellationToken cancellationToken)
 		{
-			await _multiAppNavigationService.NavigateTo(AppKind.Chat, navigationArg: null, cancellationToken);
+			await _multiAppNavigationService.NavigateTo(AppKind.Chat, null, cancellationToken);
 			await _sendChatMessageService.SendAsync(MobileStrings.LeverageChangeRequestMessage_HelloIWouldLikeToRequestHigherLeverage, cancellationToken);
 		}
 	}

@@ -30,9 +30,9 @@ namespace Mobile.ViewModels.Symbols.Info
             Name = holiday.Name;
             // Both dates are converted to the user's time zone and formatted with the current
             // culture's month names, for example "5 Jan 14:30".
-            StartDateInUserTimeZone = _userTimeService.ConvertToUserTime(holiday.StartTime)
+            StartDateInUserTimeZone = _userTimeService.UtcToUserTime(holiday.StartTime)
                                                       .ToString("d MMM HH:mm");
-            EndDateInUserTimeZone = _userTimeService.ConvertToUserTime(holiday.EndTime)
+            EndDateInUserTimeZone = _userTimeService.UtcToUserTime(holiday.EndTime)
                                                     .ToString("d MMM HH:mm");
 
             // This stays false while the time service is not ready or has no server time. The
@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.Symbols.Info
                     return false;
 
                 var serverTimeInEst = userTimeService.GetServerNowInTimeZone(TimeZoneInfo.Utc);
-                return serverTimeInEst.HasValue && holiday.TakesPlaceAt(serverTimeInEst.Value);
+                return serverTimeInEst.HasValue && holiday.TakesPlaceAt(serverTimeInEst.Value.DateTimeInUtc);
             });
 
             _userTimeService.IsReadyChanged += _isHappeningNowField.Refresh;

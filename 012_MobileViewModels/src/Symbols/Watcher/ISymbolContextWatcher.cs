@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Symbols.Watcher
 {
-    public interface ISymbolContextWatcher : IDisposable
+    public interface ISymbolContextWatcher : IRepositoryContextWatcher<ISymbol>, IDisposable
     {
         IContext<ISymbol> Context { get; }
         event Action ItemNotFound;

@@ -1,21 +1,17 @@
-using Core.Container;
-using Core.Container.Attributes;
-using Core.Protobuf.Common.Extensions;
-using Core.Protobuf.JavaMirror.Messages;
-using Core.Tools.Cancellation;
-using Core.Tools.Extensions;
-using Core.Tools.Threading.Asserts;
-using Mobile.Domain.Application.Ready;
-using Mobile.Domain.CId.Authentication;
-using Mobile.Domain.Connection.Tasks;
-using Mobile.Domain.Copy.Followers;
-using Mobile.Domain.Copy.Followers.FundsManagement;
 using System;
 using System.Threading.Tasks;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Application.Ready;
 
 namespace Mobile.Domain.Copy.Followers.FundsManagement
 {
-    public interface IFollowerFundsManagementRequestService
+    /// <summary>
+    /// Sends the requests that add funds to and remove funds from a copying investment.
+    /// </summary>
+    public interface IFollowerFundsManagementRequestService : IReadyStatusProvider
     {
+        Task<DepositInvestmentResult> SendAddFundsRequestAsync(IFollower follower, decimal amount, IPublicCancellationToken cancellationToken);
+
+        Task<WithdrawInvestmentResult> SendRemoveFundsRequestAsync(IFollower follower, decimal amount, IPublicCancellationToken cancellationToken);
     }
 }

@@ -7,7 +7,7 @@ using System;
 
 namespace Mobile.Domain.Symbols.Exchangers.Defer
 {
-    public interface IDeferExchanger
+    public interface IDeferExchanger : IDisposable
     {
         decimal Exchange(decimal value);
         void Dispose();

@@ -35,7 +35,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Authentication
     /// </summary>
     [Export(typeof (ICIdMainConnectionManager), typeof (ICIdMainConnectionStatusProvider),
          typeof (ICIdLoggedInUserService), typeof (ICIdCommunicator), typeof (ICIdCurrentProxyInfoProvider))]
-    public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnectionManager
+    public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnectionManager, ICIdCurrentProxyInfoProvider
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(CIdMainConnectionManager));
 

@@ -30,7 +30,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying
   /// action menu. It owns the equity source, the ROI view model, the menu provider and the details
   /// command, and releases all of them in Dispose.
   /// </summary>
-  public sealed class FollowerViewModel : ViewModel, IFollowerViewModel
+  public sealed class FollowerViewModel : ViewModel, IFollowerViewModel, Mobile.Domain.Localization.ICurrentCultureChangedListener
   {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(FollowerViewModel));
     private readonly IFollowerActionMenuItemsProvider _actionMenuItemsProvider;

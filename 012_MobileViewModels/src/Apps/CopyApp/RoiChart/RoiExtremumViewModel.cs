@@ -3,6 +3,7 @@ using Mobile.Domain.Copy.Roi;
 using Mobile.Domain.Localization;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Instrumentation.Threading;
+using Mobile.ViewModels.Extensions;
 
 
 namespace Mobile.ViewModels.Apps.CopyApp.RoiChart

@@ -1,3 +1,4 @@
+using Mobile.LocalizedStrings;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Symbols;
 using Core.Container.Attributes;

@@ -1,3 +1,4 @@
+using Mobile.LocalizedStrings;
 using Core.Binding.Core;
 using Core.Container.Attributes;
 using Core.Tools.Cancellation;

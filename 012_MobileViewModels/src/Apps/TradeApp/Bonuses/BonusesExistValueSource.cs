@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
     /// instance per call.
     /// </summary>
     [Export(default(InstanceKind), typeof(IBonusesExistValueSource))]
-    public class BonusesExistValueSource : AbstractValueSource<bool>, IBonusesExistValueSource
+    public class BonusesExistValueSource : AbstractValueSource<bool>, IBonusesExistValueSource, Mobile.Domain.Repositories.Collections.IRepositoryItemsChangedEventListener
     {
         private readonly IBonusTransactionRepository _bonusTransactionRepository;
 

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
   /// Transient and bound to a single symbol, which is passed in the constructor.
   /// </summary>
   [Export(InstanceKind.Transient, typeof(IMarketDepthTradingAvailabilityViewModel))]
-  public sealed class MarketDepthTradingAvailabilityViewModel : ViewModel, IMarketDepthTradingAvailabilityViewModel
+  public sealed class MarketDepthTradingAvailabilityViewModel : ViewModel, IMarketDepthTradingAvailabilityViewModel, Mobile.Domain.Time.ISecondPassedEventListener
   {
     private readonly IActiveStateClockService _clockService;
     private readonly ICalculatedField<DateTime?> _startTimeOfNextSession;

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.News
 {
-    public interface INewsInfoViewModelBase
+    public interface INewsInfoViewModelBase : System.IDisposable
     {
     }
 }

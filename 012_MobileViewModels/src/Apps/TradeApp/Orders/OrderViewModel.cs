@@ -9,6 +9,7 @@ using Mobile.Domain.Trading.Orders;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Modify;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Tablet;
+using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Orders;
 using Mobile.ViewModels.Instrumentation.Threading;
 using Mobile.ViewModels.Services.Navigation;

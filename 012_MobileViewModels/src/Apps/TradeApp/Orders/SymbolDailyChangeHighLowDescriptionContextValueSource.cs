@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Converters.Symbols;
 using Core.Container.Attributes;
 using Core.Tools.Threading;
 using Mobile.Domain.Context;

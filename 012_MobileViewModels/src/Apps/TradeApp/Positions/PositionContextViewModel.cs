@@ -56,8 +56,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions {
             _takeProfitDistanceField = CalculatedFields.CreateCalculatedField(this, nameof(TakeProfitDistance),
                 () => _positionContextCalculatedValues.TakeProfitDistance);
             // Setting either error flag recalculates HasErrors.
-            _mainHasErrorsField = MobileThreadSafeFields.CreateMutable(this, RefreshHasErrors);
-            _isProtectionHasErrorsField = MobileThreadSafeFields.CreateMutable(this, RefreshHasErrors);
+            _mainHasErrorsField = MobileThreadSafeFields.CreateMutable<bool>(this, RefreshHasErrors);
+            _isProtectionHasErrorsField = MobileThreadSafeFields.CreateMutable<bool>(this, RefreshHasErrors);
             // HasErrors is true while either the main inputs or the protection inputs report an
             // error. The second delegate raises HasErrorsChanged.
             _hasErrorsField = CalculatedFields.CreateCalculatedField(this, nameof(HasErrors),

@@ -8,6 +8,7 @@ using Mobile.Domain.Symbols.SymbolStatus.Factories;
 using Mobile.Domain.Trade.Calculations;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading.Positions;
+using Mobile.Domain.Equality;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Modify;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Tablet;

@@ -11,7 +11,20 @@ using Mobile.Domain;
 using Core.Tools.Threading;
 using Core.Tools.Cancellation;
 using Mobile.ViewModels.Apps.TradeApp.Positions;
-using System.Linq;using Mobile.Domain.Localization;
+using System.Linq;
+using Mobile.Domain.Localization;
+using Core.Container;
+using Mobile.Domain.Repositories;
+using Mobile.Domain.Repositories.Collections.Filtering;
+using Mobile.Domain.Trading.Positions;
+using Mobile.ViewModels.Apps.TradeApp.Orders;
+using Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated;
+using Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions;
+using Mobile.ViewModels.Apps.TradeApp.Positions.ParametersFactory;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Controls.Progress;
+using Mobile.ViewModels.Instrumentation.Collections;
+using Mobile.ViewModels.Persistence;
 using Mobile.ViewModels.Services.Application;
 using Mobile.ViewModels.Controls.ActionButton;
 using Mobile.ViewModels.Services.Analytic;
@@ -26,6 +39,48 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
 	public class SymbolPositionsTabViewModel : PositionsTabViewModelBase, ISymbolPositionsTabViewModel
 	{
 		private readonly ISymbolContext _symbolContext;
+
+		/// <summary>
+		/// Positions are those of the context symbol (or the tutorial position while a tutorial
+		/// runs); aggregated positions are matched by the context symbol's name.
+		/// </summary>
+		public SymbolPositionsTabViewModel(
+			ISymbolContext symbolContext,
+			ITutorialAvailabilityValueSource tutorialAvailabilityValueSource,
+			IPositionForTutorialProvider positionForTutorialProvider,
+			IPositionRepository positionRepository,
+			IAggregatedPositionRepository aggregatedPositionRepository,
+			IFactory<IPosition, IPositionViewModel> positionsViewModelFactory,
+			IFactory<IAggregatedPosition, IAggregatedPositionViewModel> aggregatedPositionsViewModelFactory,
+			IFactory<ILoadingStatusProvider, ILoadingStatusViewModel> loadingStatusViewModelFactory,
+			IViewModelCollectionFactory viewModelCollectionFactory,
+			IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory,
+			IMobileAggregatedPositionModeService mobileAggregatedPositionModeService,
+			IFactory<ISymbolPositionsTabViewModelToolbarItemsProvider> positionsTabViewModelToolbarItemsProviderFactory,
+			ICreateOrderActionButtonCommandFactory createOrderActionButtonCommandFactory,
+			IExpandableCollectionAdapterFactory expandableCollectionAdapterFactory,
+			IFactory<IRepositoryItemsFilter<IPosition>, INavigateToExtendedCloseFilteredPositionsCommand> navigateToClosePositionsCommandFactory)
+			: base(
+				new SymbolPositionsFilter(symbolContext, tutorialAvailabilityValueSource, positionForTutorialProvider),
+				new RepositoryItemsRelayFilter<IAggregatedPosition>(p => p.Symbol.Name == symbolContext.Value.Name),
+				new NotSpecifiedSymbolMarketOrderParametersFactory(),
+				positionRepository,
+				aggregatedPositionRepository,
+				positionsViewModelFactory,
+				aggregatedPositionsViewModelFactory,
+				loadingStatusViewModelFactory,
+				viewModelCollectionFactory,
+				filteredRepositoryItemsCollectionFactory,
+				mobileAggregatedPositionModeService,
+				positionsTabViewModelToolbarItemsProviderFactory,
+				createOrderActionButtonCommandFactory,
+				expandableCollectionAdapterFactory,
+				navigateToClosePositionsCommandFactory)
+		{
+			_symbolContext = symbolContext;
+			_symbolContext.ValueChanged += SymbolContextOnValueChanged;
+			SupportedSteps = new[] { TutorialStep.PositionIsNowOpen, TutorialStep.NetProfitLossColumn, TutorialStep.TapXToClosePosition };
+		}
 
 		public IEnumerable<TutorialStep> SupportedSteps { get; }
 

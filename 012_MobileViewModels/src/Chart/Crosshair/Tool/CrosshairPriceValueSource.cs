@@ -9,6 +9,13 @@ namespace Mobile.ViewModels.Chart.Crosshair.Tool
         private readonly ICrosshairModel _crosshairModel;
         private readonly IPanelContext _panelContext;
 
+        public CrosshairPriceValueSource(ICrosshairModel crosshairModel, IPanelContext panelContext)
+        {
+            _crosshairModel = crosshairModel;
+            _panelContext = panelContext;
+            _crosshairModel.Updated += Invalidate;
+        }
+
         protected override double? CalculateValue()
         {
             // Null while the crosshair is off or sits on another panel, so this panel's price line
@@ -17,6 +24,11 @@ namespace Mobile.ViewModels.Chart.Crosshair.Tool
                 return null;
 
             return _crosshairModel.Price;
+        }
+
+        public void Dispose()
+        {
+            _crosshairModel.Updated -= Invalidate;
         }
     }
 }

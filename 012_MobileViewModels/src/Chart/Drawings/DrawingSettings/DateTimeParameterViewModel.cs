@@ -135,7 +135,8 @@ public class DateTimeParameterViewModel : Mobile.ViewModels.Base.ViewModel, INam
 
     private DateTime? GetValueInUserTime()
     {
-        return _userTimeService.UtcToUserTime(_getValue());
+        var value = _getValue();
+        return value.HasValue ? _userTimeService.UtcToUserTime(value.Value) : (DateTime?)null;
     }
 
     private void OnValueChanged(DateTime? latestValue)
@@ -145,7 +146,7 @@ public class DateTimeParameterViewModel : Mobile.ViewModels.Base.ViewModel, INam
             return;
         }
 
-        DateTime? value = _userTimeService.UserTimeToUtc(latestValue);
+        DateTime? value = latestValue.HasValue ? _userTimeService.UserTimeToUtc(latestValue.Value) : (DateTime?)null;
         _setValue(value);
     }
 

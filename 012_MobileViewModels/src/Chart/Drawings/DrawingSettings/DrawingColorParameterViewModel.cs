@@ -22,7 +22,7 @@ public class DrawingColorParameterViewModel : Mobile.ViewModels.Chart.Settings.P
     public IMobileCommand ShowColorPickerCommand { get; } = new MobileRelayCommand(delegate
     {
         LoggerFactory.GetClassLogger("DrawingColorParameterViewModel").Info("Will show color picker");
-    }, null, runAsync: true);
+    });
 
 
     /// <summary>

@@ -115,7 +115,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
             var valueInPips = _pipsCalculationService.CalculatePipsFromPrice(_getValue(), _pipSize);
             // Limits the result to the symbol's point digits, or to 2 digits while
             // MaxDigitsAfterDot is unset.
-            return valueInPips.Truncate(MaxDigitsAfterDot ?? 2);
+            return Math.Round(valueInPips, MaxDigitsAfterDot ?? 2, MidpointRounding.ToZero);
         }
 
         private void OnValueChanged(decimal latestValue)

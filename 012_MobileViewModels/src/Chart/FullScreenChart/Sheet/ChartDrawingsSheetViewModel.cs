@@ -202,7 +202,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
             // The symbol name is read again after the await rather than reused from the check.
             // Analytics is recorded only after a successful add, so an attempt blocked by the
             // limit is never tracked.
-            _drawingRepository.AddDrawing(_symbolContext.Value.Name, drawingType);
+            _drawingRepository.AddDrawing(_symbolContext.Value.Name, drawingType, true);
             TrackAnalytic(drawingType);
         }
 

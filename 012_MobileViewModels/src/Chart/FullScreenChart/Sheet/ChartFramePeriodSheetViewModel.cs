@@ -1,3 +1,4 @@
+using System.Linq;
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Tools.Threading;

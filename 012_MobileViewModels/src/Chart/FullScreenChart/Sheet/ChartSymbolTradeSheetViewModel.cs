@@ -68,7 +68,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 			if (_threadSafeChartContext.SelectedSheetContext.MainThreadValue != ChartSheetKind.QuickTrade)
 				return;
 
-			if (_threadSafeChartContext.SelectedToolsPanelContext.MainThreadValue == ChartToolsPanelKind.None)
+			if (_threadSafeChartContext.SelectedToolsPanelContext.MainThreadValue == SelectedToolsPanel.None)
 				return;
 
 			// Clearing the sheet raises OnSelectedSheetContextChanged, which deactivates the trade

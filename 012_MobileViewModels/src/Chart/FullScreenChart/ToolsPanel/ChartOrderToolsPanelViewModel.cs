@@ -118,7 +118,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
                 return;
             }
 
-            ISignalDeepLinkModel deeplinkModel = _signalDeepLinkCreator.CreateForOrder(order);
+            var deeplinkModel = _signalDeepLinkCreator.CreateForOrder(order);
 
             _shareLinkService.Share(deeplinkModel);
         }

@@ -1,3 +1,4 @@
+using Mobile.Domain.Trade;
 using System;
 using Core.Binding.Core;
 using Core.Container.Attributes;
@@ -164,7 +165,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
                 return;
             }
 
-            ISignalDeepLinkModel deeplinkModel = _signalDeepLinkCreator.CreateForPosition(position);
+            var deeplinkModel = _signalDeepLinkCreator.CreateForPosition(position);
 
             _shareLinkService.Share(deeplinkModel);
         }

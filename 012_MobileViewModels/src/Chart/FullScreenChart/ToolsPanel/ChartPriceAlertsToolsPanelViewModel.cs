@@ -9,6 +9,7 @@ using Mobile.Domain.Application.Ready;
 using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
 using Mobile.Domain.Extensions;
+using Mobile.Domain.Promises;
 using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Base;

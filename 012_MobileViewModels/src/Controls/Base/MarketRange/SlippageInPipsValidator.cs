@@ -1,3 +1,4 @@
+using Mobile.Domain.Symbols;
 using System;
 using Core.Container;
 using Core.Container.Attributes;

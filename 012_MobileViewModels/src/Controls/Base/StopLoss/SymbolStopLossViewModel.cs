@@ -239,7 +239,7 @@ namespace Mobile.ViewModels.Controls.Base.StopLoss
 
 		private void OnStopLossContextPipsValueChanged()
 		{
-			PipsValue = _stopLossContext.PipsValue;
+			PipsValue = _stopLossContext.PipsValue.GetValueOrDefault();
 		}
 
 		/// <inheritdoc />

@@ -79,7 +79,7 @@ namespace Mobile.ViewModels.Controls.Base.TakeProfit
 
 		private void OnTakeProfitContextPipsValueChanged()
 		{
-			PipsValue = _takeProfitContext.PipsValue;
+			PipsValue = _takeProfitContext.PipsValue.GetValueOrDefault();
 		}
 
 		/// <summary>

@@ -156,7 +156,7 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.OAuthRibbonRule
 					case UrlType.InApp:
 					case UrlType.External:
 						// Every tap requests the URL with forceUpdateToken set.
-						var getUrlResult = await _cIdUrlService.GetOAuthUrl(urlToProcess.Url, forceUpdateToken: true,
+						var getUrlResult = await _cIdUrlService.GetOAuthUrl(urlToProcess.Url, true,
 							_cancellationToken.PublicToken);
 
 						if (!getUrlResult.Succeed)

@@ -38,7 +38,7 @@ namespace Mobile.ViewModels.Services.Files.AttachmentHandlers
 				var maxAttachedFileSizeInMb = file.MaxFileSizeInBytes / 1024 / 1024;
 				await _dialogService.ShowMessageBoxAsync(MobileStrings.Error,
 				                                         string.Format(MobileStrings.TheFileSizeExceeds_0_Mb, maxAttachedFileSizeInMb),
-				                                         MobileStrings.OK);
+				                                         MobileStrings.OK, PublicCancellationToken.None);
 				return false;
 			}
 
@@ -47,7 +47,7 @@ namespace Mobile.ViewModels.Services.Files.AttachmentHandlers
 			{
 				await _dialogService.ShowMessageBoxAsync(MobileStrings.Error,
 				                                         string.Format(MobileStrings.TheFileNameLengthExceeds_0_Characters, MaxNameLength),
-				                                         MobileStrings.OK);
+				                                         MobileStrings.OK, PublicCancellationToken.None);
 				return false;
 			}
 

@@ -35,7 +35,7 @@ namespace Mobile.ViewModels.Services.Navigation.BackStack
 
             // Both events trigger the check, so a position that disappears while the repository is
             // not ready is handled once it becomes ready. Dispose detaches both handlers.
-            _positionRepository.Items.Changed += ClearBackstackForRemovedPositionsIfNeeded;
+            _positionRepository.Positions.Changed += ClearBackstackForRemovedPositionsIfNeeded;
             _positionRepository.IsReadyChanged += ClearBackstackForRemovedPositionsIfNeeded;
         }
 
@@ -93,7 +93,7 @@ namespace Mobile.ViewModels.Services.Navigation.BackStack
 
             foreach (var positionId in positionIdentifiersWithRegisteredBackstacks)
             {
-                if (!_positionRepository.Items.Any(p => p.Id == positionId))
+                if (!_positionRepository.Positions.Any(p => p.Id == positionId))
                 {
                     _logger.Info($"Clear backstack for position {positionId}");
 
@@ -107,7 +107,7 @@ namespace Mobile.ViewModels.Services.Navigation.BackStack
 
         public void Dispose()
         {
-            _positionRepository.Items.Changed -= ClearBackstackForRemovedPositionsIfNeeded;
+            _positionRepository.Positions.Changed -= ClearBackstackForRemovedPositionsIfNeeded;
             _positionRepository.IsReadyChanged -= ClearBackstackForRemovedPositionsIfNeeded;
         }
     }

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Apps.Blotter.Filter.Options
 {
-    public interface ISimpleCheckBoxTreeItemViewModel : IViewModel, IDisposable
+    public interface ISimpleCheckBoxTreeItemViewModel : Controls.CheckBoxTree.ICheckBoxTreeItemViewModel
     {
         string Title { get; }
         bool IsChecked { get; }

@@ -33,7 +33,7 @@ using AccountSelectorCommonStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector
 {
-    public class AccountSelectorViewModel : ViewModel, IAccountSelectorViewModel
+    public class AccountSelectorViewModel : ViewModel, IAccountSelectorViewModel, Mobile.Domain.Localization.ICurrentCultureChangedListener
     {
         private readonly ISortedViewModelCollection<ICopyAccountSelectorItemViewModel> _accountSelectorItems;
         private readonly IBrokerConfigurationRepository _brokerConfigurationRepository;

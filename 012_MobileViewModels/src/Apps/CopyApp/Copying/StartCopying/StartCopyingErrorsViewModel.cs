@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying
 	/// validation.
 	/// </summary>
 	[Export(InstanceKind.Scoped, "Copy", typeof(IStartCopyingErrorsViewModel))]
-	public class StartCopyingErrorsViewModel : ViewModelWithValidation, IStartCopyingErrorsViewModel
+	public class StartCopyingErrorsViewModel : ViewModelWithValidation, IStartCopyingErrorsViewModel, Mobile.Domain.Localization.ICurrentCultureChangedListener
 	{
 		public StartCopyingErrorsViewModel(IStartCopyingErrorsViewModelValidator validator,
 			ICanStartCopyValidator canStartCopyValidator,

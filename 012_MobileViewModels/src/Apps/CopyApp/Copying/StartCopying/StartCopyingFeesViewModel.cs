@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying
 	/// Formats the strategy's minimum investment and fees for display; each string is empty while
 	/// the strategy is loading or has no details.
 	/// </summary>
-	public sealed class StartCopyingFeesViewModel : ViewModel, IStartCopyingFeesViewModel
+	public sealed class StartCopyingFeesViewModel : ViewModel, IStartCopyingFeesViewModel, Mobile.Domain.Localization.ICurrentCultureChangedListener
 	{
 		public StartCopyingFeesViewModel(IStrategyProvider strategyProvider,
 			IMinInvestmentInCurrentTraderAccountCurrencyValueSource minInvestmentInCurrentTraderAccountCurrencyValueSource,

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying
     /// Multi-instance export, so each screen gets its own list and its own subscriptions.
     /// </summary>
     [Export(InstanceKind.MultiInstance, @"Copy", typeof(IStartCopyingWarningsViewModel))]
-    public class StartCopyingWarningsViewModel : ViewModel, IStartCopyingWarningsViewModel
+    public class StartCopyingWarningsViewModel : ViewModel, IStartCopyingWarningsViewModel, Mobile.Domain.Localization.ICurrentCultureChangedListener
     {
         private readonly ICanStartCopyValidator _canStartCopyValidator;
         private readonly ICurrentCultureService _currentCultureService;

@@ -104,7 +104,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List
                 OnToolbarItemsChanged);
 
             _isFooterVisible = MobileThreadSafeFields.CreateMutable<bool>(this);
-            ShowMoreCommand = mobileRelayCommandFactory.Create(ShowMoreStrategyProviders, execute: true);
+            ShowMoreCommand = mobileRelayCommandFactory.Create(ShowMoreStrategyProviders, true);
             // Each provider is wrapped with false for the factory's flag, which the item model
             // takes as isOnFavoritesList. Rows in this tab are never marked as favourites-list
             // rows.

@@ -70,7 +70,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List
             RoiChartViewModel = roiChartViewModelFactory.CreateStrategyProviderRoiChartViewModel(_strategyProvider, GetStatisticPeriod());
             MainDetailsViewModel = strategyProviderMainDetailsViewModelFactory.Create(_strategyProvider);
             _isFavoriteField = CalculatedFields.CreateCalculatedField(this, nameof(IsFavorite), () => _strategyProvider.IsFavorite);
-            ShareCommand = mobileRelayCommandFactory.Create(ShareLink, execute: true);
+            ShareCommand = mobileRelayCommandFactory.Create(ShareLink, true);
             // The toggle is enabled only while the favourites service is ready. IsReadyChanged
             // makes the command re-check this.
             ToggleIsFavoriteStatusCommand = asyncMobileRelayCommandFactory.Create(ToggleIsFavoriteStatus, () => _favoriteStrategyProvidersService.IsReady, true);

@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List
                 () => _strategySearchModeService.IsOn);
 
             Filter = strategiesFilterFactory.Create(() => _searchText.Get());
-            HideFilterCommand = mobileRelayCommandFactory.Create(HideFilter, execute: true);
+            HideFilterCommand = mobileRelayCommandFactory.Create(HideFilter, true);
             _strategySearchModeService.SearchToggled += OnSearchToggled;
         }
 

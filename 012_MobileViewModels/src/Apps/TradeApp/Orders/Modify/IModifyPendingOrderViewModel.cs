@@ -11,7 +11,7 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
 {
-    public interface IModifyPendingOrderViewModel : INavigatableViewModelWithParameter<ModifyPendingOrderViewModelParameters>, IInitializableViewModel, IDisposable
+    public interface IModifyPendingOrderViewModel : INavigatableViewModelWithParameter<ModifyPendingOrderViewModelParameters>, IInitializableViewModel, Mobile.ViewModels.Validation.IViewModelWithValidation, IDisposable
     {
         ISizeViewModelWithDescription SizeViewModelWithDescription { get; }
         IDailyChangeValueSourceViewModel DailyChange { get; }

@@ -2,7 +2,7 @@ using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.ParametersFactory
 {
-    public interface ICreateLimitOrderParametersFactory
+    public interface ICreateLimitOrderParametersFactory : Positions.ParametersFactory.ICreateOrderViewModelParametersFactory
     {
         CreateOrderViewModelParameters Create();
     }

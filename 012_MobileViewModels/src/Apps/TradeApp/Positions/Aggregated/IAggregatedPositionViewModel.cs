@@ -16,6 +16,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
     /// </summary>
     public interface IAggregatedPositionViewModel :
         IViewModel,
+        System.IDisposable,
         IExpandableGroup<IPositionViewModel>
     {
         IAggregatedPosition AggregatedPosition { get; }

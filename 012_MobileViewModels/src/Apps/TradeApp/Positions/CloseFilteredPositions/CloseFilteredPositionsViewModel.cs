@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// matching ones after confirmation.
     /// </summary>
     [Export(InstanceKind.Constructor, typeof(ICloseFilteredPositionsViewModel))]
-    public class CloseFilteredPositionsViewModel : ViewModel, ICloseFilteredPositionsViewModel
+    public class CloseFilteredPositionsViewModel : ViewModel, ICloseFilteredPositionsViewModel, Mobile.Domain.Repositories.Collections.IRepositoryItemsChangedEventListener
     {
         private readonly IQuickTradeCheckToleranceSettingsService _checkToleranceSettingsService;
         private readonly ICalculatedField<string> _closePositionsCommandTextField;

@@ -4,7 +4,7 @@ using Core.Binding.Core;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
 {
-    public interface ISelectableSymbolViewModel : IViewModel
+    public interface ISelectableSymbolViewModel : IViewModel, System.IDisposable
     {
         bool IsSelected { get; set; }
         string SymbolNameWithPositionsCount { get; }

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// shares with every other row.
     /// </summary>
     [Export(InstanceKind.FactoryMethod, typeof(ISelectableSymbolViewModel))]
-    public class SelectableSymbolViewModel : ViewModel, ISelectableSymbolViewModel
+    public class SelectableSymbolViewModel : ViewModel, ISelectableSymbolViewModel, Mobile.Domain.Repositories.Collections.IRepositoryItemsChangedEventListener
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(SelectableSymbolViewModel));
         private readonly IMobileThreadSafeField<bool> _isSelectedField;

@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// and pushing the selected ids into the positions filter.
     /// </summary>
     [Export(InstanceKind.FactoryMethod, typeof(ISymbolSearchViewModel))]
-    public class SymbolSearchViewModel : ViewModel, ISymbolSearchViewModel
+    public class SymbolSearchViewModel : ViewModel, ISymbolSearchViewModel, Mobile.Domain.Repositories.Collections.IRepositoryItemsChangedEventListener
     {
         private readonly IMobileThreadSafeField<bool> _allSymbolsSelectedField;
         private readonly IBrokerSpecificStringsProvider _brokerSpecificStringsProvider;

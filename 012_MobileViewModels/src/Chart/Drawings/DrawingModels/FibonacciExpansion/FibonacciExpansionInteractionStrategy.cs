@@ -67,14 +67,14 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciExpansion
         IPoint tappedBPoint = new Point(drawing.BPoint.Price.Value, drawing.BPoint.DateTime.Value);
         IPoint tappedCPoint = new Point(drawing.CPoint.Price.Value, drawing.CPoint.DateTime.Value);
 
-        PixelCoordinates aPixelCoordinates = transformationsProvider.GetPixelCoordinates(tappedAPoint);
-        PixelCoordinates bPixelCoordinates = transformationsProvider.GetPixelCoordinates(tappedBPoint);
-        PixelCoordinates cPixelCoordinates = transformationsProvider.GetPixelCoordinates(tappedCPoint);
+        PixelCoordinates storedAPixelCoordinates = transformationsProvider.GetPixelCoordinates(tappedAPoint);
+        PixelCoordinates storedBPixelCoordinates = transformationsProvider.GetPixelCoordinates(tappedBPoint);
+        PixelCoordinates storedCPixelCoordinates = transformationsProvider.GetPixelCoordinates(tappedCPoint);
 
         return CreateRenderingModel(drawing,
-                                    aPixelCoordinates,
-                                    bPixelCoordinates,
-                                    cPixelCoordinates,
+                                    storedAPixelCoordinates,
+                                    storedBPixelCoordinates,
+                                    storedCPixelCoordinates,
                                     threadSafeSymbol,
                                     transformationsProvider,
                                     screenBounds);

@@ -41,6 +41,16 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.VerticalLine
 			UpdateCoordinates(newX, LineShape.StartPixelCoordinates.Y, LineShape.EndPixelCoordinates.Y);
 		}
 
+		/// <summary>
+		/// Takes the time (x) of the same line drawn on another panel; the line keeps this panel's height.
+		/// </summary>
+		public void CopyFrom(VerticalLineRenderingModel other)
+		{
+			UpdateX(other.LineShape.StartPixelCoordinates.X);
+			PlacementState = other.PlacementState;
+			IsLocked = other.IsLocked;
+		}
+
 		public void Select(SelectedShape selectedShape)
 		{
 			var isSelected = selectedShape is SelectedVerticalLine;

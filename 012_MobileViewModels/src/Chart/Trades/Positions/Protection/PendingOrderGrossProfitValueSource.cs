@@ -32,6 +32,27 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
         /// </summary>
         private IDeferExchanger _deferExchanger;
 
+        public PendingOrderGrossProfitValueSource(IProtection protection, IProfitCalculationService profitCalculationService,
+            IProtectionPriceValueSource protectionPriceValueSource, IDeferExchangerFactory deferExchangerFactory,
+            IDepositAssetProvider depositAssetProvider)
+        {
+            _protection = protection;
+            _profitCalculationService = profitCalculationService;
+            _protectionPriceValueSource = protectionPriceValueSource;
+            _deferExchangerFactory = deferExchangerFactory;
+            _depositAssetProvider = depositAssetProvider;
+            _protectionPriceValueSource.Invalidated += ProtectionPriceValueSourceOnInvalidated;
+            _depositAssetProvider.IsReadyChangedEvent.AddListener(this);
+        }
+
+        public override void Dispose()
+        {
+            _protectionPriceValueSource.Invalidated -= ProtectionPriceValueSourceOnInvalidated;
+            _depositAssetProvider.IsReadyChangedEvent.RemoveListener(this);
+            _deferExchanger?.ChangedEvent.RemoveListener(this);
+            base.Dispose();
+        }
+
         public void OnDeferExchangerChanged(IDeferExchanger deferExchanger)
         {
             Invalidate();

@@ -27,6 +27,27 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
         private readonly IProfitCalculationService _profitCalculationService;
         private readonly IProtectionPriceValueSource _protectionPriceValueSource;
 
+        public PositionGrossProfitValueSource(IPositionProtection positionProtection, IProfitCalculationService profitCalculationService,
+            IProtectionPriceValueSource protectionPriceValueSource, IDepositAssetProvider depositAssetProvider)
+        {
+            _positionProtection = positionProtection;
+            _position = positionProtection.Position;
+            _profitCalculationService = profitCalculationService;
+            _protectionPriceValueSource = protectionPriceValueSource;
+            _depositAssetProvider = depositAssetProvider;
+            _protectionPriceValueSource.Invalidated += ProtectionPriceValueSourceOnInvalidated;
+            _depositAssetProvider.IsReadyChangedEvent.AddListener(this);
+            _position.DeferExchanger?.ChangedEvent.AddListener(this);
+        }
+
+        public override void Dispose()
+        {
+            _protectionPriceValueSource.Invalidated -= ProtectionPriceValueSourceOnInvalidated;
+            _depositAssetProvider.IsReadyChangedEvent.RemoveListener(this);
+            _position.DeferExchanger?.ChangedEvent.RemoveListener(this);
+            base.Dispose();
+        }
+
         public void OnDeferExchangerChanged(IDeferExchanger deferExchanger)
         {
             Invalidate();

@@ -1,3 +1,4 @@
+using Mobile.LocalizedStrings;
 using Core.Container.Attributes;
 using Core.Tools.Extensions;
 using Mobile.Domain.Instrumentation;

@@ -78,7 +78,7 @@ namespace Mobile.ViewModels.Symbols.Info.Providers.Positions
 
 			// Raw volumes are summed, then converted with the lot size. With no matching positions
 			// the text becomes "0 (...)", holding a formatted zero volume.
-			Size volume = positions.Sum(position => position.Volume).FromVolumeToSize(_symbolContext.Value.LotSize);
+			Domain.Sizes.Size volume = positions.Sum(position => position.Volume).FromVolumeToSize(_symbolContext.Value.LotSize);
 			string volumeValue = _sizeFormatter.FormatWithLongVolume(volume, _symbolContext.Value);
 
 			return $"{positions.Length} ({volumeValue})";

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector.Items
 {
-    public interface IBrokerAccountSelectorItemViewModel : IViewModel, IDisposable
+    public interface IBrokerAccountSelectorItemViewModel : IViewModel, ICopyAccountSelectorItemViewModel, IDisposable
     {
         string Title { get; }
         Domain.CId.Account.ICIdTraderAccount Account { get; }

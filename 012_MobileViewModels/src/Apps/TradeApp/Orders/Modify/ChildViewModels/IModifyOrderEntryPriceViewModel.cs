@@ -3,7 +3,7 @@ using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
 {
-    public interface IModifyOrderEntryPriceViewModel : IEntryPriceViewModel
+    public interface IModifyOrderEntryPriceViewModel : IEntryPriceViewModel, Mobile.ViewModels.Instrumentation.ChangesTracking.IHasChangesProvider
     {
         bool HasChanges { get; }
 

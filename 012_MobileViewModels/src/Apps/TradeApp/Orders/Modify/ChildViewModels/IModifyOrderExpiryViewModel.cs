@@ -3,7 +3,7 @@ using System;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
 {
-    public interface IModifyOrderExpiryViewModel : IPendingOrderExpiryViewModel, IDisposable
+    public interface IModifyOrderExpiryViewModel : IPendingOrderExpiryViewModel, Mobile.ViewModels.Instrumentation.ChangesTracking.IHasChangesProvider, IDisposable
     {
         bool HasChanges { get; }
         event Action? HasChangesChanged;

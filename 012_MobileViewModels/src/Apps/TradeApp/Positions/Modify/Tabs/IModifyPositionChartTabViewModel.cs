@@ -5,7 +5,7 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
 {
-    public interface IModifyPositionChartTabViewModel : IEmbeddedChartViewModel, IDisposable
+    public interface IModifyPositionChartTabViewModel : IEmbeddedChartViewModel, ViewModels.Base.Tabs.ITabViewModel, IDisposable
     {
         string Title { get; }
         string TabInfoMessage { get; }

@@ -156,11 +156,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
                         case null:
                             return 0;
                         case ItemsGroupHeaderViewModel itemsGroupHeaderViewModel:
-                            return Compare(null, itemsGroupHeaderViewModel);
+                            return Compare((ItemsGroupHeaderViewModel)null, itemsGroupHeaderViewModel);
                         case IBrokerItemViewModel brokerItemViewModel:
-                            return Compare(null, brokerItemViewModel);
+                            return Compare((IBrokerItemViewModel)null, brokerItemViewModel);
                         case ItemsGroupFooterViewModel itemsGroupFooterViewModel:
-                            return Compare(null, itemsGroupFooterViewModel);
+                            return Compare((ItemsGroupFooterViewModel)null, itemsGroupFooterViewModel);
                     }
 
                     break;
@@ -171,7 +171,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
                     switch (y)
                     {
                         case null:
-                            return Compare(itemsGroupHeaderViewModel, null);
+                            return Compare(itemsGroupHeaderViewModel, (ItemsGroupHeaderViewModel)null);
                         case ItemsGroupHeaderViewModel groupHeader:
                             return Compare(itemsGroupHeaderViewModel, groupHeader);
                         case IBrokerItemViewModel brokerItemViewModel:
@@ -188,7 +188,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
                     switch (y)
                     {
                         case null:
-                            return Compare(brokerItemViewModel, null);
+                            return Compare(brokerItemViewModel, (IBrokerItemViewModel)null);
                         case ItemsGroupHeaderViewModel groupHeader:
                             return Compare(brokerItemViewModel, groupHeader);
 
@@ -207,7 +207,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
                     switch (y)
                     {
                         case null:
-                            return Compare(itemsGroupFooterViewModel, null);
+                            return Compare(itemsGroupFooterViewModel, (ItemsGroupFooterViewModel)null);
                         case ItemsGroupHeaderViewModel groupHeader:
                             return Compare(itemsGroupFooterViewModel, groupHeader);
                         case IBrokerItemViewModel brokerItemViewModel:

@@ -208,7 +208,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing
         {
             GetHistoricalTrendBarsRequestArguments timeFrameAndDatesWithMargin = await _timeframeAndDatesWithMarginForHistoricalTrendBarsRequestCalculator.Calculate(_startingDeal.PositionOpenTime.Value, _startingDeal.ExecutionTimeUtc, token);
             TimeFrame = timeFrameAndDatesWithMargin.TimeFrame;
-            TimeFrameDisplayName = timeFrameAndDatesWithMargin.TimeFrame.ToShortDisplayName();
+            TimeFrameDisplayName = timeFrameAndDatesWithMargin.TimeFrame.ToShortName();
             List<Mobile.Domain.TrendBars.TrendBar>? source = await _getHistoricalTrendBarsFromServerService.GetHistoricalTrendBarsFromServer(_startingDeal.Symbol, timeFrameAndDatesWithMargin.TimeFrame, timeFrameAndDatesWithMargin.From, timeFrameAndDatesWithMargin.To, timeFrameAndDatesWithMargin.CountLimit, token);
             // With no bars the method stops here. TimeFrame and its display name are already set,
             // but ViewPort, Points, MinMax and the UI-thread manager stay null and IsDataLoaded

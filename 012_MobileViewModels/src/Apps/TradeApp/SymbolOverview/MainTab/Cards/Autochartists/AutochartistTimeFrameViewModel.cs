@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochart
 			_timeFrame = timeFrame;
 			_symbolOverviewAutochartistsCardViewModel = symbolOverviewAutochartistsCardViewModel;
 
-			Name = _timeFrame.ToShortDisplayName();
+			Name = _timeFrame.ToShortName();
 
 			// Selection is derived from the card's current time frame rather than stored here. It
 			// is refreshed on TimeFrameChanged.

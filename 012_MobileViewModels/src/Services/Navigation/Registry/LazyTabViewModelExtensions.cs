@@ -1,8 +1,7 @@
 using System;
 using Mobile.ViewModels.Base.Tabs;
-using Mobile.ViewModels.Services.Navigation.Registry;
 
-namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs
+namespace Mobile.ViewModels.Services.Navigation.Registry
 {
     public static class LazyTabViewModelExtensions
     {

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+using Core.Protobuf.Common;
+
+namespace Core.Protobuf.Blotter
+{
+    [ProtoContract()]
+    public partial class ProtoBlotterItemListReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoBlotterPayloadType.PROTO_BLOTTER_ITEM_LIST_REQ)]
+        public ProtoBlotterPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoBlotterPayloadType.PROTO_BLOTTER_ITEM_LIST_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoBlotterPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"olderThanItemId")]
+        public long OlderThanItemId { get; set; }
+
+        [ProtoMember(3, Name = @"limit")]
+        public int Limit { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

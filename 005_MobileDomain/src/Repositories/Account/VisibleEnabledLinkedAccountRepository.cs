@@ -1,0 +1,32 @@
+using Mobile.Domain.Application.Ready;
+using Mobile.Domain.CId.Account;
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Domain.Repositories.Collections.Filtering;
+
+namespace Mobile.Domain.Repositories.Account
+{
+    /// <summary>
+    /// The loginable linked accounts that are neither hidden nor inactive, blocked or deleted, kept current as
+    /// the loginable accounts change; ready with them.
+    /// </summary>
+    public class VisibleEnabledLinkedAccountRepository : ReadyStatusWrapper, IVisibleEnabledLinkedAccountRepository
+    {
+        private readonly IFilteredRepositoryItemsCollection<ICIdTraderAccount> _accounts;
+
+        public VisibleEnabledLinkedAccountRepository(ILoginableLinkedAccountRepository loginableLinkedAccountRepository,
+            IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory)
+            : base(loginableLinkedAccountRepository)
+        {
+            _accounts = filteredRepositoryItemsCollectionFactory.Create(loginableLinkedAccountRepository.Accounts,
+                new RepositoryItemsRelayFilter<ICIdTraderAccount>(account => !account.IsHidden && account.AccountStatus == AccountStatus.Active));
+        }
+
+        public IRepositoryItems<ICIdTraderAccount> Accounts => _accounts;
+
+        public override void Dispose()
+        {
+            _accounts.Dispose();
+            base.Dispose();
+        }
+    }
+}
