@@ -27,6 +27,12 @@ namespace Core.Tools.Extensions
             return source.IndexOf(item => EqualityComparer<T>.Default.Equals(item, value));
         }
 
+        /// <summary>The items other than the given one.</summary>
+        public static IEnumerable<T> Except<T>(this IEnumerable<T> source, T item)
+        {
+            return source.Where(value => !EqualityComparer<T>.Default.Equals(value, item));
+        }
+
         public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
         {
             return source == null || !source.Any();

@@ -9,6 +9,9 @@ namespace Mobile.Domain.Account
         Netted,
         SpreadBetting,
         KASSAGATE,
-        Lots
+        Lots,
+        BetTrading = SpreadBetting,
+        UnknownOrNone = -1,
+        UnknownLegacyAccount = -2
     }
 }

@@ -6,6 +6,8 @@ namespace Mobile.Domain.Account
     public enum BonusConversionType
     {
         UsdVolume,
-        Lots
+        Lots,
+        Money = UsdVolume,
+        LotTimesLeverage = Lots
     }
 }

@@ -29,5 +29,25 @@ namespace Mobile.Domain.Extensions
                     throw new ArgumentOutOfRangeException(nameof(pendingOrderType), pendingOrderType, null);
             }
         }
+
+        /// <summary>
+        /// Market orders waiting for the session to open are the only pending market orders.
+        /// </summary>
+        public static PendingOrderType ToPendingOrderType(this OrderType orderType)
+        {
+            switch (orderType)
+            {
+                case OrderType.Stop:
+                    return PendingOrderType.Stop;
+                case OrderType.StopLimit:
+                    return PendingOrderType.StopLimit;
+                case OrderType.Limit:
+                    return PendingOrderType.Limit;
+                case OrderType.Market:
+                    return PendingOrderType.MarketOnOpen;
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(orderType), orderType, null);
+            }
+        }
     }
 }

@@ -5,6 +5,8 @@ namespace Mobile.Domain.Protection
 {
     public interface IEntryPriceContextDisposable : IDisposable
     {
+        event Action ValueChanged;
+
         EntryPrice Value { get; set; }
     }
 }

@@ -19,6 +19,18 @@ namespace Mobile.Domain.ReferenceCounter
 
         BbspTargetRating Rating { get; }
 
+        /// <summary>
+        /// The target price; null when the signal names none.
+        /// </summary>
+        decimal? Target { get; }
+
+        /// <summary>
+        /// The expected direction: true for a long, false for a short, null for a neutral signal.
+        /// </summary>
+        bool? IsRising { get; }
+
+        decimal? Pivot { get; }
+
         byte[] ImageData { get; }
     }
 }

@@ -24,6 +24,8 @@ namespace Mobile.Domain.Sizes
         /// </summary>
         public decimal Value { get; }
 
+        public bool IsZero => Value == 0m;
+
         public decimal LotSize { get; }
 
         public decimal Volume => Kind == DomainSizeKind.Volume ? Value : 0m;

@@ -6,5 +6,6 @@ namespace Mobile.Domain.Symbols
     {
         Bid,
         Ask,
+        Offer = Ask,
     }
 }

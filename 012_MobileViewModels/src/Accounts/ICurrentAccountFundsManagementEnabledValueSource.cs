@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Accounts
 {
-    public interface ICurrentAccountFundsManagementEnabledValueSource : Mobile.Domain.ValueSources.IValueSource<bool>
+    public interface ICurrentAccountFundsManagementEnabledValueSource : Mobile.Domain.ValueSources.IValueSource<bool>, System.IDisposable
     {
     }
 }

@@ -79,6 +79,10 @@ namespace Core.Protobuf.Server.Common
                 case 167: return typeof(ProtoGetTickbarsRes);
                 case 168: return typeof(ProtoGetRangebarsReq);
                 case 169: return typeof(ProtoGetRangebarsRes);
+                case 170: return typeof(ProtoReconcileReq);
+                case 171: return typeof(ProtoReconcileRes);
+                case 172: return typeof(ProtoSymbolsListReq);
+                case 173: return typeof(ProtoSymbolsListRes);
                 default: return null;
             }
         }

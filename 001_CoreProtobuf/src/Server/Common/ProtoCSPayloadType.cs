@@ -75,5 +75,9 @@ namespace Core.Protobuf.Server.Common
         PROTO_GET_TICKBARS_RES = 167,
         PROTO_GET_RANGEBARS_REQ = 168,
         PROTO_GET_RANGEBARS_RES = 169,
+        PROTO_RECONCILE_REQ = 170,
+        PROTO_RECONCILE_RES = 171,
+        PROTO_SYMBOLS_LIST_REQ = 172,
+        PROTO_SYMBOLS_LIST_RES = 173,
     }
 }

@@ -19,6 +19,14 @@ namespace Mobile.AlgoModel.Indicators.LineStyles
             LineWidth = lineWidth;
         }
 
+        /// <summary>
+        /// A style restored from storage, which keeps only the line's type and plot type of its metadata.
+        /// </summary>
+        public IndicatorLineStyle(string type, Argb argb, Mobile.Domain.Chart.PlotType plotType, int lineDash, int lineWidth)
+            : this(new LineMetadata { Type = type, Argb = argb, PlotType = plotType }, argb, lineDash, lineWidth)
+        {
+        }
+
         public LineMetadata Metadata { get; }
         public Argb Argb { get; }
         public int LineDash { get; }

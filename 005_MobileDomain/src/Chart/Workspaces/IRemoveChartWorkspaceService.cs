@@ -15,5 +15,8 @@ namespace Mobile.Domain.Chart.Workspaces
     {
         event Action<string> WorkspaceRemoved;
 
+        /// <summary>False when the workspace could not be removed.</summary>
+        Task<bool> TryRemoveWorkspaceAsync(string workspaceId, IPublicCancellationToken cancellationToken);
+
     }
 }

@@ -9,5 +9,7 @@ namespace Mobile.Domain.Chart.Workspaces
     public interface IWorkspaceChartService
     {
         event Action<IChartModel> ChartCreated;
+
+        Task<IChartModel> CreateChartAsync(string workspaceName, string symbolName, IPublicCancellationToken publicCancellationToken);
     }
 }

@@ -10,5 +10,7 @@ namespace Mobile.Domain.Chart.Workspaces
     public interface IWorkspaceCreatorService
     {
         event Action<IChartsWorkspaceModel> WorkspaceCreated;
+
+        Task<IChartsWorkspaceModel> CreateWorkspaceAsync(string workspaceName, string symbolName, IPublicCancellationToken publicCancellationToken);
     }
 }

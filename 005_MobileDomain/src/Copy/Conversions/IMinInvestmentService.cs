@@ -12,5 +12,8 @@ namespace Mobile.Domain.Copy.Conversions
     public interface IMinInvestmentService
     {
         Task<decimal?> CalculateMinInvestment(IFollower follower, IPublicCancellationToken cancellationToken);
+
+        /// <summary>Null for a disabled strategy, one without details, or when a conversion rate is missing.</summary>
+        Task<decimal?> CalculateMinInvestment(ICIdTraderAccount traderAccount, IStrategyProvider strategyProvider, IPublicCancellationToken cancellationToken);
     }
 }

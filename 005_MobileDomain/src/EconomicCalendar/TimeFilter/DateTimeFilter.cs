@@ -13,5 +13,7 @@ namespace Mobile.Domain.EconomicCalendar.TimeFilter
         TodayAndTomorrow = 5,
         ThisWeek = 6,
         NextWeek = 7,
+        FutureWeeks = 8,
+        Everywhere = All,
     }
 }

@@ -1,8 +1,7 @@
-using System;
-
 namespace Mobile.Domain.Trade.TradeStatistics
 {
     public interface INetProfitItem
     {
+        decimal NetProfit { get; }
     }
 }

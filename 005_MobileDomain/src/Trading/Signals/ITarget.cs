@@ -4,5 +4,6 @@ namespace Mobile.Domain.Trading.Signals
 {
     public interface ITarget
     {
+        event Action Updated;
     }
 }

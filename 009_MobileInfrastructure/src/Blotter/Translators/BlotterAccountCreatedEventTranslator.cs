@@ -5,6 +5,7 @@ using Core.Protobuf.Blotter;
 using Core.Protobuf.Common.Extensions;
 using Core.Tools.Cancellation;
 using Core.Tools.Time;
+using Mobile.Infrastructure.Server.Extensions;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {
@@ -35,7 +36,7 @@ namespace Mobile.Infrastructure.Blotter.Translators
                     payload.Live,
                     payload.DepositCurrency,
                     payload.LeverageInCents.ToMoneyFromCents(),
-                    payload.TraderAccountType.ToDomain()));
+                    payload.TraderAccountType.ToAccountType()));
         }
     }
 }

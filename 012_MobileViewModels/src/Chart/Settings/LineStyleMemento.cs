@@ -1,4 +1,4 @@
-using Mobile.Indicators.Internals;
+using Mobile.Domain.Chart;
 using Mobile.Domain.Persistence;
 using Mobile.AlgoModel.Indicators.LineStyles;
 using Mobile.Domain.Extensions;

@@ -17,7 +17,12 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Copy.Followers.Roi
 {
-    public interface IFollowerTimeWeightedRoiRequestService
+    public interface IFollowerTimeWeightedRoiRequestService : IReadyStatusProvider
     {
+        /// <summary>Null when canceled or when the request fails.</summary>
+        Task<ITimeWeightedRoi[]> LoadRoiAsync(IFollower follower, StrategyRoiPeriod strategyRoiPeriod, DateTime to,
+            IPublicCancellationToken publicCancellationToken);
+
+        Task<decimal?> LoadAllTimeRoiAsync(IFollower follower, IPublicCancellationToken publicCancellationToken);
     }
 }

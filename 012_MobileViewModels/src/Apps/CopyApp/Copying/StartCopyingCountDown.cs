@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying
         try
         {
           // Cancellation is caught here, so StartAsync never ends with OperationCanceledException.
-          await _delayService.Delay(1.Seconds(), _privateCancellationToken.PublicToken);
+          await _delayService.Delay((int)1.Seconds().TotalMilliseconds, _privateCancellationToken.PublicToken);
         }
         catch (OperationCanceledException)
         {

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.ValueSources.Threading;
 using System.Threading.Tasks;
 using Core.Binding.Core;
 using Core.Container.Attributes;
@@ -95,7 +96,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
             _accountField = this.CreateCalculatedField(nameof(Account),
                 () => _tradingAccountInfoRepository.TradingAccountInfo.ToLocalizedString());
             _depositCurrencyNameField = this.CreateCalculatedField(nameof(DepositCurrencyName),
-                () => _depositAssetNameEagerValueSource.Value.Translate());
+                () => Mobile.LocalizedStrings.SymbolNameTranslator.Translate(_depositAssetNameEagerValueSource.Value, true));
             // The formatted balance depends on amount, asset name and digits, so each of their
             // change events refreshes it.
             _availableForWithdrawalFormattedField = this.CreateCalculatedField(nameof(AvailableForWithdrawalFormatted),

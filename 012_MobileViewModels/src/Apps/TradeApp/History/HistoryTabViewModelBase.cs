@@ -67,7 +67,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
             IDealViewModelFactory dealViewModelFactory,
             IViewModelCollectionFactory viewModelCollectionFactory,
             IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory,
-            IFactory<IRepositoryItems<INetProfitItem>, IRealizedPnLValueSource> realizedPnLFactory,
+            IFactory<IRepositoryItems<IClosingLightDeal>, IRealizedPnLValueSource> realizedPnLFactory,
             TabsViewType tabsViewType,
             IHistoryTabViewModelToolbarItemsProvider historyTabViewModelToolbarItemsProvider,
             IDealViewModelComparerFactory dealViewModelComparerFactory,

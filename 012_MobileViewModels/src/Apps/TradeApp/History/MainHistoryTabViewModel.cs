@@ -1,3 +1,4 @@
+using Mobile.Domain.Deals;
 using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain;
@@ -33,7 +34,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
             IDealViewModelFactory dealViewModelFactory,
             IViewModelCollectionFactory viewModelCollectionFactory,
             IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory, 
-            IFactory<IRepositoryItems<INetProfitItem>, IRealizedPnLValueSource> realizedPnLFactory,
+            IFactory<IRepositoryItems<IClosingLightDeal>, IRealizedPnLValueSource> realizedPnLFactory,
             IFactory<IMainHistoryTabViewModelToolbarItemsProvider> mainHistoryTabViewModelToolbarItemsProvider,
             IHistoryFilterSettingsStorage historyFilterSettingsStorage,
             IDealViewModelComparerFactory dealViewModelComparerFactory,

@@ -1,3 +1,4 @@
+using Mobile.Domain.Deals;
 using System.Linq;
 using Core.Container.Attributes;
 using Mobile.Domain.Repositories.Collections;
@@ -10,13 +11,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
     [Export(InstanceKind.PerDependency, typeof(IRealizedPnLValueSource))]
     public class RealizedPnLValueSource : ValueSourcePerDependency<decimal>, IRealizedPnLValueSource
     {
-        private readonly IRepositoryItems<INetProfitItem> _repositoryItems;
+        private readonly IRepositoryItems<IClosingLightDeal> _repositoryItems;
 
         /// <summary>
         /// Any thread may compute the value. Each Changed event only invalidates it, and the sum is
         /// recomputed on the next read.
         /// </summary>
-        public RealizedPnLValueSource(IRepositoryItems<INetProfitItem> repositoryItems) : base(ThreadKind.Any)
+        public RealizedPnLValueSource(IRepositoryItems<IClosingLightDeal> repositoryItems) : base(ThreadKind.Any)
         {
             _repositoryItems = repositoryItems;
             _repositoryItems.Changed += OnItemsChanged;

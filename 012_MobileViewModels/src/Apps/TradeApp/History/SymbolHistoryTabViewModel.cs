@@ -1,3 +1,4 @@
+using Mobile.Domain.Deals;
 using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Context;
@@ -29,7 +30,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
             IDealViewModelFactory dealViewModelFactory,
             IViewModelCollectionFactory viewModelCollectionFactory,
             IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory,
-            IFactory<IRepositoryItems<INetProfitItem>, IRealizedPnLValueSource> realizedPnLFactory,
+            IFactory<IRepositoryItems<IClosingLightDeal>, IRealizedPnLValueSource> realizedPnLFactory,
             IFactory<ISymbolContext, ISymbolHistoryTabViewModelToolbarItemsProvider> symbolHistoryTabViewModelToolbarItemsProvider,
             IHistoryFilterSettingsStorage historyFilterSettingsStorage,
             IDealViewModelComparerFactory dealViewModelComparerFactory,

@@ -47,7 +47,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
 
       // A weak listener, so the clock does not keep this view model alive. It is still removed
       // explicitly in Dispose.
-      _clockService.SecondPassedEvent.AddListener(this, isWeakListener: true);
+      _clockService.SecondPassedEvent.AddListener(this);
 
       // If the calculator is not ready yet, IsTradingActive stays false. It is set on the first
       // second tick after readiness, because the readiness handler only refreshes the timers.

@@ -55,7 +55,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.News
                 singularAsyncOperationFactory.Create(nameof(NewsInfoViewModel), UpdateUserDateTimeString);
             // Weak listener, so the culture service alone does not keep this view model alive;
             // Dispose still removes it explicitly.
-            _currentCultureService.CurrentCultureChangedEvent.AddListener(this, isWeak: true);
+            _currentCultureService.CurrentCultureChangedEvent.AddListener(this);
 
             // UserDateTimeString stays null until the first run finishes, which waits for the
             // user-time service to be ready.

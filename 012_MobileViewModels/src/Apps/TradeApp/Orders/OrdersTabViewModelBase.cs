@@ -1,3 +1,4 @@
+using Core.Tools.Cancellation;
 using System;
 using System.Collections.Generic;
 using Core.Binding.Core;
@@ -168,7 +169,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
         {
             var result = await _dialogService.ShowConfirmationAsync(MobileStrings.CancelAllOrders,
                 MobileStrings.Orders_CancelAllConfirmationText,
-                MobileStrings.Yes, MobileStrings.No);
+                MobileStrings.Yes, MobileStrings.No, PublicCancellationToken.None);
 
             if(result.SucceededWith(true))
             {

@@ -24,7 +24,7 @@ public class ConditionStringCalculator : IConditionStringCalculator, ICurrentCul
         _currentCultureService = currentCultureService;
         // Registers even while the culture is unknown, so the first culture change still clears
         // the cache.
-        _currentCultureService.CurrentCultureChangedEvent.AddListener(this, addIfCurrentCultureIsUnknown: true);
+        _currentCultureService.CurrentCultureChangedEvent.AddListener(this);
     }
 
     public event Action? CacheCleared;

@@ -8,7 +8,7 @@ using Core.Binding.Core;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 {
-    public interface IPriceAlertViewModel : IViewModel
+    public interface IPriceAlertViewModel : IViewModel, System.IDisposable
     {
         /// <summary>
         /// Symbol status arrives through a thread-safe source.

@@ -163,7 +163,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 
 		private async Task CancelPriceAlert()
 		{
-			await _priceAlertService.RemovePriceAlertAsync(PriceAlert);
+			await _priceAlertService.RemovePriceAlertAsync(PriceAlert, PublicCancellationToken.None);
 			_analyticService.Track(new PriceAlertRemovedAnalyticEvent("single"));
 		}
 

@@ -1,3 +1,4 @@
+using Core.Tools.Cancellation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -150,7 +151,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 			// or a failed dialog returns early.
 			var confirmed = await _dialogService.ShowConfirmationAsync(MobileStrings.PriceAlerts_CancelAllConfirmationTitle,
 				MobileStrings.PriceAlerts_CancelAllConfirmationText,
-				MobileStrings.Yes, MobileStrings.No);
+				MobileStrings.Yes, MobileStrings.No, PublicCancellationToken.None);
 			if (!confirmed.SucceededWith(true))
 			{
 				return;
@@ -161,7 +162,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 			var priceAlertViewModels = _priceAlertViewModels.ToArray();
 			foreach (var priceAlert in priceAlertViewModels)
 			{
-				_priceAlertService.RemovePriceAlertAsync(priceAlert.PriceAlert);
+				_priceAlertService.RemovePriceAlertAsync(priceAlert.PriceAlert, PublicCancellationToken.None);
 			}
 
 			// Tracked once per confirmed cancel-all, however many alerts were removed.

@@ -5,6 +5,7 @@ using Core.Tools.Threading;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Repositories.Collections;
+using Mobile.Domain.Repositories.Collections.Converting;
 using Mobile.Domain.Repositories.Collections.Joint;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Instrumentation.Collections;
@@ -21,6 +22,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     public sealed class ChartFramePeriodSheetViewModel : ViewModel, IChartFramePeriodSheetViewModel
     {
         private readonly IJointRepositoryItemsCollection<object> _jointCollection;
+        private readonly IDisposableRepositoryItems<object> _favoriteItems;
         private readonly IMobileThreadSafeField<IViewModel> _selectedItemViewModelField;
 
         public ChartFramePeriodSheetViewModel(
@@ -32,12 +34,14 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
             IJointRepositoryItemsCollectionFactory jointRepositoryItemsCollectionFactory,
             IFavoriteChartFramePeriodViewModelFactory favoriteChartFramePeriodViewModelFactory,
             IChartFramePeriodFooterViewModelFactory chartFramePeriodFooterViewModelFactory,
-            IChartFramePeriodItemComparer chartFramePeriodItemComparer)
+            IChartFramePeriodItemComparer chartFramePeriodItemComparer,
+            IConvertedRepositoryItemsCollectionFactory convertedRepositoryItemsCollectionFactory)
         {
+            _favoriteItems = convertedRepositoryItemsCollectionFactory.Create(favoriteChartFramePeriodPersistenceService.Items, new ToObjectConverter());
             // The favourites are joined with a one-element collection holding a plain object; that
             // object is the placeholder that becomes the footer row, so the list always has at
             // least one item even with no favourites.
-            _jointCollection = jointRepositoryItemsCollectionFactory.Create<object>(favoriteChartFramePeriodPersistenceService.Items,
+            _jointCollection = jointRepositoryItemsCollectionFactory.Create<object>(_favoriteItems,
                                                                                     new RepositoryItemsCollection<object>(new[] { new object() }, ThreadKind.Any));
 
             // Items that are ChartFramePeriod values become favourite rows; anything else, which
@@ -73,8 +77,14 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
             Items.Dispose();
             _selectedItemViewModelField.Dispose();
             _jointCollection.Dispose();
+            _favoriteItems.Dispose();
         }
 
         #endregion
+
+        private sealed class ToObjectConverter : IRepositoryItemsConverter<ChartFramePeriod, object>
+        {
+            public object Convert(ChartFramePeriod item) => item;
+        }
     }
 }

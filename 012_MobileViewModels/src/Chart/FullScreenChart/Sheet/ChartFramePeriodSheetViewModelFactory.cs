@@ -2,6 +2,7 @@ using Core.Container;
 using Core.Container.Attributes;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Chart;
+using Mobile.Domain.Repositories.Collections.Converting;
 using Mobile.Domain.Repositories.Collections.Joint;
 using Mobile.ViewModels.Instrumentation.Collections;
 
@@ -24,14 +25,17 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
         private readonly IFavoriteChartFramePeriodViewModelFactory _favoriteChartFramePeriodViewModelFactory;
         private readonly IJointRepositoryItemsCollectionFactory _jointRepositoryItemsCollectionFactory;
         private readonly IViewModelCollectionFactory _viewModelCollectionFactory;
+        private readonly IConvertedRepositoryItemsCollectionFactory _convertedRepositoryItemsCollectionFactory;
 
         public ChartFramePeriodSheetViewModelFactory(IViewModelCollectionFactory viewModelCollectionFactory,
                                                      IFavoriteChartFramePeriodPersistenceService favoriteChartFramePeriodPersistenceService,
                                                      IJointRepositoryItemsCollectionFactory jointRepositoryItemsCollectionFactory,
                                                      IFavoriteChartFramePeriodViewModelFactory favoriteChartFramePeriodViewModelFactory,
                                                      IChartFramePeriodFooterViewModelFactory chartFramePeriodFooterViewModelFactory,
-                                                     IChartFramePeriodItemComparer chartFramePeriodItemComparer)
+                                                     IChartFramePeriodItemComparer chartFramePeriodItemComparer,
+                                                     IConvertedRepositoryItemsCollectionFactory convertedRepositoryItemsCollectionFactory)
         {
+            _convertedRepositoryItemsCollectionFactory = convertedRepositoryItemsCollectionFactory;
             _viewModelCollectionFactory = viewModelCollectionFactory;
             _favoriteChartFramePeriodPersistenceService = favoriteChartFramePeriodPersistenceService;
             _jointRepositoryItemsCollectionFactory = jointRepositoryItemsCollectionFactory;
@@ -50,7 +54,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
             // then the shared services.
             return new ChartFramePeriodSheetViewModel(threadSafeChartContext, chartFramePeriodContext, chartJsonContext, _viewModelCollectionFactory,
                                                       _favoriteChartFramePeriodPersistenceService, _jointRepositoryItemsCollectionFactory, _favoriteChartFramePeriodViewModelFactory,
-                                                      _chartFramePeriodFooterViewModelFactory, _chartFramePeriodItemComparer);
+                                                      _chartFramePeriodFooterViewModelFactory, _chartFramePeriodItemComparer, _convertedRepositoryItemsCollectionFactory);
         }
     }
 }

@@ -75,6 +75,6 @@ public class PendingOrderEntryPriceViewModel : OrderEntryPriceViewModelBase
 
 		// Stop loss is carried as an absolute pip distance along with its trigger method and its
 		// trailing and guaranteed flags. TryCreate may return null.
-		return RelativeStopLoss.TryCreate(_order.StopLossInPips.ToAbsDecimal(), _order.StopLossTriggerMethod, _order.IsStopLossTrailing, _order.IsGuaranteedStopLoss);
+		return RelativeStopLoss.TryCreate(_order.StopLossInPips.ToAbsDecimal(), _order.StopLossTriggerMethod.GetValueOrDefault(), _order.IsStopLossTrailing, _order.IsGuaranteedStopLoss);
 	}
 }

@@ -6,7 +6,7 @@ namespace Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss
 {
     public interface IEquityStopLossValueSourceFactory
     {
-        IMinEquityStopLossValueSource CreateMinEquityStopLossValueSourceForFollower(IFollower follower);
+        IMinEquityStopLossValueSource CreateMinEquityStopLossValueSourceForFollower(IRepositoryItemProvider<IFollower> followerProvider);
 
         /// <summary>The minimum for copying from the account the provider currently selects.</summary>
         IMinEquityStopLossValueSource CreateMinEquityStopLossValueSourceForSelectedAccount(ISelectedAccountProvider selectedAccountProvider);

@@ -3,7 +3,7 @@ using System;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment
 {
-    public interface ISelectInvestmentBrokersFilter
+    public interface ISelectInvestmentBrokersFilter : Mobile.Domain.Repositories.Collections.Filtering.IRepositoryItemsFilter<BrokerAccountSelectorItem>
     {
         bool MatchesTheFilter(BrokerAccountSelectorItem broker);
         event Action Changed;

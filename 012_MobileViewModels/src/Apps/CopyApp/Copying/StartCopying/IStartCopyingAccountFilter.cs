@@ -3,7 +3,7 @@ using System;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying
 {
-    public interface IStartCopyingAccountFilter : IDisposable
+    public interface IStartCopyingAccountFilter : Mobile.Domain.Repositories.Collections.Filtering.IRepositoryItemsFilter<ICIdTraderAccount>, IDisposable
     {
         event Action Changed;
         bool MatchesTheFilter(ICIdTraderAccount account);

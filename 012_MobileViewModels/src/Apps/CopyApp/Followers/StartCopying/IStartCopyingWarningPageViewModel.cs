@@ -54,6 +54,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 		/// </summary>
 		Other = 0,
 
-		Ok = 1
+		Ok = 1,
+		NotStartCopying = Other
 	}
 }

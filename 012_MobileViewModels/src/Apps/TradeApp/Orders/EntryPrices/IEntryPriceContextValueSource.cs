@@ -2,7 +2,7 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
 {
-    public interface IEntryPriceContextValueSource : IValueSourcePerDependency<decimal?>
+    public interface IEntryPriceContextValueSource : Mobile.Domain.Traders.IEntryPriceValueSource
     {
     }
 }

@@ -2,7 +2,7 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
 {
-    public interface IMarketOrderEntryPriceValueSource : IValueSourcePerDependency<decimal?>
+    public interface IMarketOrderEntryPriceValueSource : Mobile.Domain.Traders.IEntryPriceValueSource
     {
     }
 }

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Extensions;
 using System;
 using System.Threading.Tasks;
 using System.Collections.Generic;

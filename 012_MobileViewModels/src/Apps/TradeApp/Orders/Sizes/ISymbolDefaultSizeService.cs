@@ -7,5 +7,6 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Sizes
     {
         Size GetDefaultSize( ISymbol symbolModel, DefaultOrderSizeGroup group);
         Size GetDefaultSizeForTutorial(ISymbol symbolModel);
+        void SetDefaultSize(ISymbol symbolModel, DefaultOrderSizeGroup group, Size size);
     }
 }

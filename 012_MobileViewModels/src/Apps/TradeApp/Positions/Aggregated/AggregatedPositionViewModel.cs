@@ -199,14 +199,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
                 // Positions are closed only when the dialog result is true. Cancelling the token
                 // from a later tap or from Dispose ends the wait with OperationCanceledException,
                 // which counts as a refusal.
-                return await _dialogService.ShowModalConfirmationAsync(
+                return (await _dialogService.ShowModalConfirmationAsync(
                         MobileStrings.Positions_CloseAllConfirmationTitle,
                         string.Format(MobileStrings.Positions_CloseAllSymbolNameTradeSideConfirmationText,
                             SymbolName,
                             TradeSideToStringConverter.Convert(Side)),
                         MobileStrings.Yes, MobileStrings.Cancel,
-                        _dialogCancellationToken?.PublicToken)
-                    .SucceededWith(true);
+                        _dialogCancellationToken?.PublicToken)).SucceededWith(true);
             }
             catch (OperationCanceledException)
             {

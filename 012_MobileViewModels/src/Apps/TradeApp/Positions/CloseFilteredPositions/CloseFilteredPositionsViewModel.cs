@@ -1,3 +1,4 @@
+using Mobile.Domain.Trade;
 using System.Linq;
 using Core.Binding.Core;
 using Core.Container;

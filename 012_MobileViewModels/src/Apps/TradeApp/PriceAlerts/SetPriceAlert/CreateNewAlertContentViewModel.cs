@@ -77,13 +77,13 @@ public class CreateNewAlertContentViewModel : ViewModelWithValidation, ICreateNe
         _priceAlertPriceContext = priceAlertPriceContext;
         _tabletFullScreenChartContext = tabletFullScreenChartContext;
         _highlightedChartPriceScrollableItemsRepository = highlightedChartPriceScrollableItemsRepository;
-        _spotPriceType = MobileThreadSafeFields.CreateMutable<SpotPriceType>(this, defaultValue: DefaultSpotPriceType, OnSpotPriceTypeChanged);
-        _conditionType = MobileThreadSafeFields.CreateMutable<ConditionType>(this, defaultValue: DefaultCondition, OnConditionTypeChanged);
+        _spotPriceType = MobileThreadSafeFields.CreateMutable<SpotPriceType>(this, initialValue: DefaultSpotPriceType, OnSpotPriceTypeChanged);
+        _conditionType = MobileThreadSafeFields.CreateMutable<ConditionType>(this, initialValue: DefaultCondition, OnConditionTypeChanged);
         _pipSize = CalculatedFields.CreateCalculatedField(this, "PipSize", () => _symbolContext.Value?.DigitsInfo.PipSize ?? decimal.Zero);
         _digits = CalculatedFields.CreateCalculatedField(this, "Digits", () => _symbolContext.Value?.DigitsInfo.Digits ?? 0);
         // The initial popup choice comes from the memento, so the last choice made is kept for the
         // next alert.
-        _showPopup = MobileThreadSafeFields.CreateMutable<bool>(this, defaultValue: _createNewPriceAlertMemento.ShowPopup, OnShowPopupChanged);
+        _showPopup = MobileThreadSafeFields.CreateMutable<bool>(this, initialValue: _createNewPriceAlertMemento.ShowPopup, OnShowPopupChanged);
         _spotPrice = MobileThreadSafeFields.CreateMutable<decimal>(this, OnSpotPriceChanged);
         _comment = MobileThreadSafeFields.CreateMutable<string>(this);
         SymbolSelectorViewModel = symbolSelectorViewModelFactory.Create(symbolContext);

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets
     /// sheet equals that kind.
     /// </summary>
     public sealed class BbspTargetChartSheetViewModel<TContentViewModel> : ViewModel,
-        IBbspTargetChartSheetViewModel<TContentViewModel>
+        IBbspTargetChartSheetViewModel<TContentViewModel>, Common.Trade.ITargetTradeListener
         where TContentViewModel : IBbspTargetChartSheetContentViewModel
     {
         private readonly IPrivateCancellationToken _cancellationToken;

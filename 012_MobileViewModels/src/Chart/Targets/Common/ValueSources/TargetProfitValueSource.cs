@@ -48,6 +48,40 @@ namespace Mobile.ViewModels.Chart.Targets.Common.ValueSources
 		private readonly ITargetTradingDataProvider _targetTradingDataProvider;
 		private IDeferExchanger _deferExchanger;
 
+		public TargetProfitValueSource(IValueSource<decimal?> protectionPriceValueSource,
+			IPipsCalculationService pipsCalculationService,
+			IProfitCalculationService profitCalculationService,
+			IDepositDeferExchangerWrapperFactory depositDeferExchangerWrapperFactory,
+			ISymbolContext symbolContext,
+			ISizeContext sizeContext,
+			ITargetTradingDataProvider targetTradingDataProvider,
+			ProfitSign profitSign)
+		{
+			_protectionPriceValueSource = protectionPriceValueSource;
+			_pipsCalculationService = pipsCalculationService;
+			_profitCalculationService = profitCalculationService;
+			_depositDeferExchangerWrapperFactory = depositDeferExchangerWrapperFactory;
+			_symbolContext = symbolContext;
+			_sizeContext = sizeContext;
+			_targetTradingDataProvider = targetTradingDataProvider;
+			_profitSign = profitSign;
+
+			_protectionPriceValueSource.Invalidated += Invalidate;
+			_symbolContext.ValueChanged += DropExchangerAndInvalidate;
+			_sizeContext.ValueChanged += Invalidate;
+			_targetTradingDataProvider.Changed += Invalidate;
+		}
+
+		public override void Dispose()
+		{
+			_protectionPriceValueSource.Invalidated -= Invalidate;
+			_symbolContext.ValueChanged -= DropExchangerAndInvalidate;
+			_sizeContext.ValueChanged -= Invalidate;
+			_targetTradingDataProvider.Changed -= Invalidate;
+			DisposeAndNullifyDeferExchanger();
+			base.Dispose();
+		}
+
 		public void OnDeferExchangerChanged(IDeferExchanger deferExchanger)
 		{
 			Invalidate();

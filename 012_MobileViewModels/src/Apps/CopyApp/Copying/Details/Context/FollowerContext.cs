@@ -1,3 +1,4 @@
+using Core.Tools.Cancellation;
 using System;
 using Core.Tools.Extensions;
 using Mobile.Domain.Copy.Followers;

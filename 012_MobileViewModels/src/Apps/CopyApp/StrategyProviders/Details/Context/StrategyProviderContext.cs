@@ -1,3 +1,4 @@
+using Core.Tools.Cancellation;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Equality;

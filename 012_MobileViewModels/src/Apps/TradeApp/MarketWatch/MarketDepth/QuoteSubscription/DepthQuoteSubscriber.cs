@@ -63,7 +63,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketWatch.MarketDepth.QuoteSubscript
             // With no symbol nothing is subscribed until the symbol source is invalidated again.
             if (symbolModel == null) return;
 
-            _subscription = _marketDepthSubscriptionManager.Subscribe(symbolModel);
+            _subscription = _marketDepthSubscriptionManager.Subscribe(symbolModel.Id);
         }
 
         private void UnsubscribeIfNeeded()

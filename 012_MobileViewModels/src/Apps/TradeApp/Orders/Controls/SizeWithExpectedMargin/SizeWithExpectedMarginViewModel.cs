@@ -96,7 +96,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin
             // The margin is hidden only when both conditions hold. A limited-risk account of any
             // type other than Live still shows it.
             return !(_tradingAccountInfoRepository.TradingAccountInfo.IsLimitedRisk &&
-                _tradingAccountInfoRepository.TradingAccountInfo.TraderAccountType == AccountType.Live);
+                _tradingAccountInfoRepository.TradingAccountInfo.Type == EnvironmentType.Live);
         }
 
         private void OnSizeKindValueSourceInvalidated()

@@ -1,5 +1,6 @@
 #nullable enable
 
+using Mobile.Domain.Trade;
 using Core.Container;
 using Core.Tools.Performance;
 using Mobile.Domain.Connection;

@@ -27,11 +27,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market
 
         public ISymbol Symbol => NewPositionPrototype.Symbol;
 
-        public TradeSide TradeSide => NewPositionPrototype.TradeSide;
+        public TradeSide TradeSide => ((Mobile.Domain.Equality.ITradeSideInfo)NewPositionPrototype).TradeSide;
 
         public Domain.Sizes.Size Size => NewPositionPrototype.Size;
 
-        public decimal EntryPrice => NewPositionPrototype.EntryPrice;
+        public decimal EntryPrice => ((Mobile.Domain.Equality.IPositionForCalculation)NewPositionPrototype).EntryPrice;
 
         public abstract void Scroll(double? price);
 

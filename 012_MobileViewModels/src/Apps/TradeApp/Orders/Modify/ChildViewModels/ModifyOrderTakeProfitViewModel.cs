@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
     /// Take-profit editor for an existing pending order. HasChanges tracks only IsEnabled and
     /// PipsValue against the order.
     /// </summary>
-    public sealed class ModifyOrderTakeProfitViewModel : SymbolTakeProfitViewModel, IModifyOrderTakeProfitViewModel
+    public sealed class ModifyOrderTakeProfitViewModel : SymbolTakeProfitViewModel, IModifyOrderTakeProfitViewModel, ISelectedTriggerMethodProvider
     {
         private readonly ICalculatedField<bool> _hasChanges;
         private readonly IOrderPipsCalculationService _orderPipsCalculationService;

@@ -1,3 +1,4 @@
+using Mobile.Domain.Trade;
 using System;
 using System.Collections.Generic;
 using Core.Binding.Core;
@@ -437,7 +438,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
             // is open is respected.
             var modifyActionParams = new ModifyActionParams(Position, Size, Direction, "modifyPositionWindow", VwapCalculationMode.Default)
             {
-                CheckTolerance = _quickTradeCheckToleranceSettingsService.CheckTolerance
+                CheckTolerance = _quickTradeCheckToleranceSettingsService.CheckTolerance == true
             };
             var command = _modifyAction.CreateCommand(modifyActionParams);
             // Execution is disallowed before the command is sent, so a repeated tap cannot send a

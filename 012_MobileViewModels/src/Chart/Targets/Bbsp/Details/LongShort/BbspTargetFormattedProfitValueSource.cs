@@ -32,6 +32,41 @@ namespace Mobile.ViewModels.Chart.Targets.Bbsp.Details.LongShort
         private readonly ITargetContext<IBbspTarget> _targetContext;
         private readonly IVariableValueSource<decimal?> _targetPriceValueSource;
 
+        public BbspTargetFormattedProfitValueSource(ISymbolContext symbolContext,
+            ITargetContext<IBbspTarget> targetContext,
+            ISizeContext sizeContext,
+            Common.Trade.DataProvider.ITargetTradingDataProvider targetTradingDataProvider,
+            ITargetProfitValueSourceFactory targetProfitValueSourceFactory,
+            IPipsFormatService pipsFormatService,
+            IVariableValueSourceFactory variableValueSourceFactory,
+            IMoneyFormatter moneyFormatter,
+            IDepositAssetProvider depositAssetProvider)
+        {
+            _symbolContext = symbolContext;
+            _targetContext = targetContext;
+            _pipsFormatService = pipsFormatService;
+            _moneyFormatter = moneyFormatter;
+            _depositAssetProvider = depositAssetProvider;
+            _targetPriceValueSource = variableValueSourceFactory.Create(_targetContext.Target?.Data?.Target);
+            _profitValueSource = targetProfitValueSourceFactory.Create(symbolContext, sizeContext, targetTradingDataProvider,
+                _targetPriceValueSource, TradingCentral.ProfitSign.Positive);
+
+            _targetContext.TargetChanged += OnTargetChangedOrUpdated;
+            _targetContext.TargetUpdated += OnTargetChangedOrUpdated;
+            _profitValueSource.Invalidated += Invalidate;
+            _depositAssetProvider.IsReadyChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _targetContext.TargetChanged -= OnTargetChangedOrUpdated;
+            _targetContext.TargetUpdated -= OnTargetChangedOrUpdated;
+            _profitValueSource.Invalidated -= Invalidate;
+            _depositAssetProvider.IsReadyChanged -= Invalidate;
+            (_profitValueSource as System.IDisposable)?.Dispose();
+            base.Dispose();
+        }
+
         /// <summary>
         /// Returns null, meaning no text, until the profit, the target price and a ready deposit
         /// asset are all present.

@@ -26,6 +26,31 @@ namespace Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet.ValueSources
 		private readonly ITargetProfitValueSource _profitValueSource;
 		private readonly ISymbolContext _symbolContext;
 
+		public TradingCentralTargetSubtitleValueSource(IValueSource<decimal?> priceValueSource,
+			IPipsFormatService pipsFormatService,
+			ISymbolContext symbolContext,
+			ISizeContext sizeContext,
+			Common.Trade.DataProvider.ITargetTradingDataProvider targetTradingDataProvider,
+			ProfitSign profitSign,
+			ITargetProfitValueSourceFactory profitValueSourceFactory,
+			IDepositAssetProvider depositAssetProvider)
+		{
+			_pipsFormatService = pipsFormatService;
+			_symbolContext = symbolContext;
+			_depositAssetProvider = depositAssetProvider;
+			_profitValueSource = profitValueSourceFactory.Create(symbolContext, sizeContext, targetTradingDataProvider, priceValueSource, profitSign);
+			_profitValueSource.Invalidated += Invalidate;
+			_depositAssetProvider.IsReadyChanged += Invalidate;
+		}
+
+		public override void Dispose()
+		{
+			_profitValueSource.Invalidated -= Invalidate;
+			_depositAssetProvider.IsReadyChanged -= Invalidate;
+			(_profitValueSource as System.IDisposable)?.Dispose();
+			base.Dispose();
+		}
+
 		protected override string CalculateValue()
 		{
 			// Null when no profit can be estimated or the deposit asset is not ready, so no

@@ -1,7 +1,7 @@
 
 namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.AttachmentHandler
 {
-    public interface IKycAttachmentHandler
+    public interface IKycAttachmentHandler : Mobile.ViewModels.Services.Files.AttachmentHandlers.IAttachmentHandler
     {
     }
 }

@@ -87,7 +87,7 @@ public class FollowerPerformanceTabViewModel : ViewModel, IFollowerPerformanceTa
         _followerContext.FollowerOrStrategyUpdated += _canNavigateToRelatedStrategyProviderField.Refresh;
     }
 
-    public string Title => Performance;
+    public string Title => MobileStrings.Performance;
 
     public string? TabInfoMessage => null;
 

@@ -194,7 +194,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing
             // Computed from the main-thread data manager and refreshed explicitly once history has
             // been loaded.
             _dataCountField = CalculatedFields.CreateCalculatedField(this, "TrendBarsCount", () => _dataManager.RecordCount);
-            _isDataLoadedField = MobileThreadSafeFields.CreateMutable(this, defaultValue: false);
+            _isDataLoadedField = MobileThreadSafeFields.CreateMutable(this, initialValue: false);
             _uiThreadDataManagerField = MobileThreadSafeFields.CreateMutable<IUIThreadDataManager?>(this);
         }
 

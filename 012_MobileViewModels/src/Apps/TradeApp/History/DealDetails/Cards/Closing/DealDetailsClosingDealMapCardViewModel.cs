@@ -105,7 +105,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing
             _dealDetailsVolumeCardTitlesProvider = dealDetailsVolumeCardTitlesProvider;
             _shareDeeplinkCreator = shareDeeplinkCreator;
             _depositAssetProvider = depositAssetProvider;
-            SymbolName = symbolNameTranslatorService.Translate(deal.Symbol.Name, withPrefix: false);
+            SymbolName = symbolNameTranslatorService.Translate(deal.Symbol.Name, false);
             SymbolDescription = deal.Symbol.Description;
             ChartViewModel = closingDealChartViewModelFactory.Create(deal, offsets);
             BrokerTitleViewModel = brokerTitleViewModelFactory.Create();

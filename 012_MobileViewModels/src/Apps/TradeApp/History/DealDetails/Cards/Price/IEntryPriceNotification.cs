@@ -4,5 +4,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Price
     {
         string Caption { get; }
         string Description { get; }
+
+        void Show();
     }
 }

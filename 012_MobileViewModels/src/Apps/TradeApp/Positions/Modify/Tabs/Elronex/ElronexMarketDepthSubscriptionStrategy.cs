@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.Elronex
             // Dispose have nothing to release.
             if (_buildConfiguration.IsElronexBroker)
             {
-                _marketDepthSubscription = _marketDepthSubscriptionManager.Value.Subscribe(symbol);
+                _marketDepthSubscription = _marketDepthSubscriptionManager.Value.Subscribe(symbol.Id);
             }
         }
 

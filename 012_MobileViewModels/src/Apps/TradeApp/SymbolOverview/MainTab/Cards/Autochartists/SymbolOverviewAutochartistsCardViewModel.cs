@@ -325,7 +325,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochart
             }
 
             _autochartistsWithSelectedTimeFrame =
-                _allAutochartists.Where(autochartist => autochartist.Interval == TimeFrame.ToMinutes())
+                _allAutochartists.Where(autochartist => autochartist.Interval == TimeFrame?.ToMinutes())
                                  .ToArray();
             // Every filter resets to the first match, or to UnknownIndex when none has the frame.
             _selectedAutochartist = _autochartistsWithSelectedTimeFrame.FirstOrDefault();

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.ObjectModel;
 using Core.Binding;
 using Core.Binding.Core;

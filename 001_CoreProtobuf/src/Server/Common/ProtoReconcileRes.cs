@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+using Core.Protobuf.Common;
+
+namespace Core.Protobuf.Server.Common
+{
+    [ProtoContract()]
+    public partial class ProtoReconcileRes : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_RECONCILE_RES)]
+        public ProtoCSPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_RECONCILE_RES; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCSPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"position")]
+        public List<ProtoPosition> Position { get; } = new List<ProtoPosition>();
+
+        [ProtoMember(3, Name = @"order")]
+        public List<ProtoOrder> Order { get; } = new List<ProtoOrder>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(Position, nameof(Position))
+                .ListProperty(Order, nameof(Order));
+        }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

@@ -1,0 +1,14 @@
+using Core.Protobuf.Blotter;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Repositories.Account;
+
+namespace Mobile.Infrastructure.Blotter.Translators.Copy
+{
+    public sealed class BlotterCopyFollowerAddedFundsEventTranslator : BlotterCopyFollowerEventTranslatorBase
+    {
+        public BlotterCopyFollowerAddedFundsEventTranslator(ILoginableLinkedAccountRepository loginableLinkedAccountRepository, IBlotterRoiListTranslator blotterRoiListTranslator)
+            : base(loginableLinkedAccountRepository, blotterRoiListTranslator, ProtoBlotterItemType.CopyFollowerAddedFunds, BlotterItemType.CopyFollowerAddedFunds)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Core.Protobuf.Blotter;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Repositories.Account;
+
+namespace Mobile.Infrastructure.Blotter.Translators.Copy
+{
+    public sealed class BlotterCopyStrategyProviderChangedEventTranslator : BlotterCopyStrategyProviderEventTranslatorBase
+    {
+        public BlotterCopyStrategyProviderChangedEventTranslator(ILoginableLinkedAccountRepository loginableLinkedAccountRepository, IProtoProviderItemTranslator protoProviderItemTranslator)
+            : base(loginableLinkedAccountRepository, protoProviderItemTranslator, ProtoBlotterItemType.CopyStrategyProviderChanged, BlotterItemType.CopyStrategyProviderChanged)
+        {
+        }
+    }
+}

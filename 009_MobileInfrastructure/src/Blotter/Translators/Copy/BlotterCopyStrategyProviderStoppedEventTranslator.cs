@@ -1,0 +1,14 @@
+using Core.Protobuf.Blotter;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Repositories.Account;
+
+namespace Mobile.Infrastructure.Blotter.Translators.Copy
+{
+    public sealed class BlotterCopyStrategyProviderStoppedEventTranslator : BlotterCopyStrategyProviderEventTranslatorBase
+    {
+        public BlotterCopyStrategyProviderStoppedEventTranslator(ILoginableLinkedAccountRepository loginableLinkedAccountRepository, IProtoProviderItemTranslator protoProviderItemTranslator)
+            : base(loginableLinkedAccountRepository, protoProviderItemTranslator, ProtoBlotterItemType.CopyStrategyProviderStopped, BlotterItemType.CopyStrategyProviderStopped)
+        {
+        }
+    }
+}

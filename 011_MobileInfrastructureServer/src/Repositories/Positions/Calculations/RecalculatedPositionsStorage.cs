@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Quotes;
+using Mobile.Domain.Trading.Positions;
+
+namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
+{
+    /// <summary>
+    /// Tells which open position must be calculated again: a position when it is added or
+    /// updated, and every position of a symbol whose quotes changed.
+    /// </summary>
+    public sealed class RecalculatedPositionsStorage : IRecalculatedPositionsStorage, IRepositoryItemsEventsListener<IPosition>, IDisposable
+    {
+        private readonly IPositionRepository _positionRepository;
+        private readonly Dictionary<ISymbol, Action<QuoteType>> _symbolHandlers = new Dictionary<ISymbol, Action<QuoteType>>();
+
+        public RecalculatedPositionsStorage(IPositionRepository positionRepository)
+        {
+            _positionRepository = positionRepository;
+            _positionRepository.Positions.ItemsEvents.AddListener(this, true);
+            OnItemsAdded(_positionRepository.Positions.ToArray());
+        }
+
+        public event Action<IPosition> RecalculationNeeded;
+
+        public void OnCollectionCleared()
+        {
+            foreach (var pair in _symbolHandlers)
+            {
+                pair.Key.QuotesChanged -= pair.Value;
+            }
+
+            _symbolHandlers.Clear();
+        }
+
+        public void OnItemsAdded(IReadOnlyCollection<IPosition> items)
+        {
+            foreach (var position in items)
+            {
+                position.Updated += Raise;
+                var symbol = position.Symbol;
+                if (!_symbolHandlers.ContainsKey(symbol))
+                {
+                    Action<QuoteType> handler = _ => OnQuotesChanged(symbol);
+                    _symbolHandlers.Add(symbol, handler);
+                    symbol.QuotesChanged += handler;
+                }
+
+                Raise(position);
+            }
+        }
+
+        public void OnItemsRemoved(IReadOnlyCollection<IPosition> items)
+        {
+            foreach (var position in items)
+            {
+                position.Updated -= Raise;
+                var symbol = position.Symbol;
+                if (_positionRepository.Positions.All(p => p.Symbol != symbol) && _symbolHandlers.TryGetValue(symbol, out var handler))
+                {
+                    symbol.QuotesChanged -= handler;
+                    _symbolHandlers.Remove(symbol);
+                }
+            }
+        }
+
+        private void OnQuotesChanged(ISymbol symbol)
+        {
+            foreach (var position in _positionRepository.Positions.Where(p => p.Symbol == symbol).ToArray())
+            {
+                Raise(position);
+            }
+        }
+
+        private void Raise(IPosition position)
+        {
+            RecalculationNeeded?.Invoke(position);
+        }
+
+        public void Dispose()
+        {
+            _positionRepository.Positions.ItemsEvents.RemoveListener(this);
+            foreach (var position in _positionRepository.Positions)
+            {
+                position.Updated -= Raise;
+            }
+
+            OnCollectionCleared();
+        }
+    }
+}

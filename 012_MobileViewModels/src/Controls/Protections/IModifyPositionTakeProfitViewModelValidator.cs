@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Controls.Protections
+{
+    public interface IModifyPositionTakeProfitViewModelValidator : IModifyPositionProtectionViewModelValidator
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Views.Drawings
+{
+    /// <summary>Container key of the FibonacciArcRenderer; no code of the project calls a member of it yet.</summary>
+    public interface IFibonacciArcRenderer
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Views.Drawings.ShapeRenderers
+{
+    /// <summary>Container key of the TextShapeRenderer; no code of the project calls a member of it yet.</summary>
+    public interface ITextShapeRenderer
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Views.Drawings.ShapeRenderers
+{
+    public sealed class RectangleFrameRenderer : IRectangleFrameRenderer
+    {
+    }
+}

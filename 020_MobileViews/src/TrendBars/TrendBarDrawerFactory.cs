@@ -1,0 +1,6 @@
+namespace Mobile.Views.TrendBars
+{
+    public sealed class TrendBarDrawerFactory : ITrendBarDrawerFactory
+    {
+    }
+}
