@@ -28,6 +28,7 @@ namespace Mobile.Domain
             Register(() => new FibonacciLevelCollectionMementoMap());
             Register(() => new WatchlistSymbolsRootMementoMap());
             Register(() => new LastSelectedWatchlistMementoMap());
+            Register(() => new User.LastLoggedInCidAccountMementoMap());
             Register(() => new WatchlistSymbolMementoMap());
             Register(() => new ChartTutorialMementoMap());
             Register(() => new ChartDrawingsSetUpSwitcherMementoMap());

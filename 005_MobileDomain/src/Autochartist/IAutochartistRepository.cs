@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace Mobile.Domain.Autochartist
 {
-    public interface IAutochartistRepository
+    public interface IAutochartistRepository : Mobile.Domain.Application.Ready.IReadyStatusProvider
     {
         Promise<LoadingAutochartistResult> GetAsync(string symbolAlias, string brokerName, IPublicCancellationToken cancellationToken);
     }

@@ -10,6 +10,9 @@ namespace Mobile.Domain.Social
         string PartnerNickname { get; }
 
         ISponsorSettings SponsorSettings { get; }
+
+        /// <summary>True when the sponsor gave a referral link to invite with.</summary>
+        bool IsAvailable { get; }
     }
 
     public sealed class SponsorInfo : ISponsorInfo
@@ -26,5 +29,7 @@ namespace Mobile.Domain.Social
         public string PartnerNickname { get; }
 
         public ISponsorSettings SponsorSettings { get; }
+
+        public bool IsAvailable => !string.IsNullOrEmpty(BrokerReferralLink);
     }
 }

@@ -128,6 +128,7 @@ namespace Mobile.Infrastructure.Persistence
             Add<AutochartistPersistenceServiceMemento>("AutochartistPersistenceServiceMemento");
             Add<RegistrationScreenOpenedEventHandlerMemento>("RegistrationScreenOpenedEventHandlerMemento");
             Add<CIdLoginMemento>("CIdLoginMemento");
+            Add<Mobile.Domain.User.LastLoggedInCidAccountMemento>("LastLoggedInCidAccountMemento");
             Add<TargetSettingsMemento>("TargetSettingsMemento");
             Add<RecentlyUsedIndicatorsPerPellaroMemento>("RecentlyUsedIndicatorsPerPellaroMemento");
             Add<ColorSelectionModePersistenceServiceMemento>("ColorSelectionModePersistenceServiceMemento");

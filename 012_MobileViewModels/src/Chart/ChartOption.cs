@@ -3,7 +3,8 @@ using System;
 namespace Mobile.ViewModels.Chart
 {
     /// <summary>
-    /// Stored as a bit set, so every member has to be a distinct power of two.
+    /// Stored as a bit set, so every flag has to be a distinct power of two; the names after
+    /// EnableDrawingDragVibration are other names of existing flags.
     /// </summary>
     [Flags]
     public enum ChartOption

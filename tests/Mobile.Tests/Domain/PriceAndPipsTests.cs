@@ -47,7 +47,7 @@ namespace Mobile.Tests.Domain
         {
             var commissions = new Commissions(-3m, -1m, -0.5m, null);
 
-            var net = new ProfitCalculationService().CalculateNetProfit(100m, -2m, commissions, -0.25m);
+            var net = new ProfitCalculationServiceImplementation().CalculateNetProfit(100m, -2m, commissions, -0.25m);
 
             Assert.Equal(93.25m, net);
         }

@@ -10,6 +10,17 @@ namespace Core.Protobuf.CId.Messages
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(1, Name = @"key")]
+        public string Key { get; set; }
+
+        [ProtoMember(2, Name = @"value")]
+        public string Value { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Key, nameof(Key))
+                .Property(Value, nameof(Value));
+        }
     }
 }

@@ -19,7 +19,14 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoHubCloudPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"type", IsRequired = true)]
+        public ProtoHubCloudObjectType Type { get; set; } = ProtoHubCloudObjectType.Watchlist;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Type, nameof(Type));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

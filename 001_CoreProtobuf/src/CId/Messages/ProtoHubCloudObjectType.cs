@@ -6,5 +6,6 @@ namespace Core.Protobuf.CId.Messages
     public enum ProtoHubCloudObjectType
     {
         Watchlist = 1,
+        WatchlistOrder = 2,
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using ProtoBuf;
 using Core.Protobuf.Common;
@@ -19,7 +20,18 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoHubCloudPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"type", IsRequired = true)]
+        public ProtoHubCloudObjectType Type { get; set; } = ProtoHubCloudObjectType.Watchlist;
+
+        [ProtoMember(3, Name = @"filter")]
+        public List<ProtoHubCloudFilter> Filter { get; } = new List<ProtoHubCloudFilter>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Type, nameof(Type))
+                .ListProperty(Filter, nameof(Filter));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using ProtoBuf;
 using Core.Protobuf.Common;
@@ -19,7 +20,14 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoHubCloudPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"object")]
+        public List<ProtoHubCloudObject> Object { get; } = new List<ProtoHubCloudObject>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(Object, nameof(Object));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -19,7 +19,25 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoHubCloudPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"type", IsRequired = true)]
+        public ProtoHubCloudObjectType Type { get; set; } = ProtoHubCloudObjectType.Watchlist;
+
+        [ProtoMember(3, Name = @"key")]
+        public string Key { get; set; }
+
+        [ProtoMember(4, Name = @"version", IsRequired = true)]
+        public long Version { get; set; }
+
+        [ProtoMember(5, Name = @"data")]
+        public byte[] Data { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Type, nameof(Type))
+                .Property(Key, nameof(Key))
+                .Property(Version, nameof(Version));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -21,5 +21,8 @@ namespace Core.Protobuf.Common.Extensions
                 scaled *= 10m;
             return decimal.ToInt64(Math.Round(scaled, MidpointRounding.AwayFromZero));
         }
+
+        /// <summary>A price in the server's quote form (1/100000), the inverse of ToDecimalFromServerQuote.</summary>
+        public static long ToServerQuote(this decimal price) => price.ToProtoMoneyWithPrecision(5);
     }
 }

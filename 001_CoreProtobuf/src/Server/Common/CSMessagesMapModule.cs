@@ -83,6 +83,11 @@ namespace Core.Protobuf.Server.Common
                 case 171: return typeof(ProtoReconcileRes);
                 case 172: return typeof(ProtoSymbolsListReq);
                 case 173: return typeof(ProtoSymbolsListRes);
+                case 174: return typeof(ProtoNewOrderReq);
+                case 175: return typeof(ProtoClosePositionReq);
+                case 176: return typeof(ProtoAmendPositionSLTPReq);
+                case 177: return typeof(ProtoAmendOrderReq);
+                case 178: return typeof(ProtoCancelOrderReq);
                 default: return null;
             }
         }

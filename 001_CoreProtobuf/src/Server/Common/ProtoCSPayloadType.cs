@@ -79,5 +79,10 @@ namespace Core.Protobuf.Server.Common
         PROTO_RECONCILE_RES = 171,
         PROTO_SYMBOLS_LIST_REQ = 172,
         PROTO_SYMBOLS_LIST_RES = 173,
+        PROTO_NEW_ORDER_REQ = 174,
+        PROTO_CLOSE_POSITION_REQ = 175,
+        PROTO_AMEND_POSITION_SLTP_REQ = 176,
+        PROTO_AMEND_ORDER_REQ = 177,
+        PROTO_CANCEL_ORDER_REQ = 178,
     }
 }

@@ -19,7 +19,14 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"dealId", IsRequired = true)]
+        public long DealId { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(DealId, nameof(DealId));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using ProtoBuf;
 using Core.Protobuf.Common;
@@ -19,7 +20,18 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"offsetBy")]
+        public List<ProtoDealOffset> OffsetBy { get; } = new List<ProtoDealOffset>();
+
+        [ProtoMember(3, Name = @"offsetting")]
+        public List<ProtoDealOffset> Offsetting { get; } = new List<ProtoDealOffset>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(OffsetBy, nameof(OffsetBy))
+                .ListProperty(Offsetting, nameof(Offsetting));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

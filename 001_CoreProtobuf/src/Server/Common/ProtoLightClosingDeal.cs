@@ -19,6 +19,9 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(2, Name = @"executionTimestamp", IsRequired = true)]
         public long ExecutionTimestamp { get; set; }
 
+        [ProtoMember(3, Name = @"deal")]
+        public ProtoDeal Deal { get; set; }
+
         public long GetId() => DealId;
 
         public DateTime GetCreationStamp() => DateTimeOffset.FromUnixTimeMilliseconds(ExecutionTimestamp).UtcDateTime;
@@ -27,7 +30,8 @@ namespace Core.Protobuf.Server.Common
         {
             builder
                 .Property(DealId, nameof(DealId))
-                .TimestampProperty(ExecutionTimestamp, nameof(ExecutionTimestamp));
+                .TimestampProperty(ExecutionTimestamp, nameof(ExecutionTimestamp))
+                .Property(Deal, nameof(Deal));
         }
     }
 }

@@ -7,12 +7,11 @@ namespace Mobile.Domain.CId.Watchlist
     /// A watchlist as stored in the CId cloud: its storage key and version, its id, name, broker
     /// and symbol items in list order.
     /// </summary>
-    public class CIdCloudWatchlist
+    public class CIdCloudWatchlist : CIdCloudObject
     {
         public CIdCloudWatchlist(string key, long version, long id, string name, string brokerName, IReadOnlyList<CIdCloudWatchlistItem> symbols)
+            : base(key, version)
         {
-            Key = key;
-            Version = version;
             Id = id;
             Name = name;
             BrokerName = brokerName;
@@ -24,10 +23,6 @@ namespace Mobile.Domain.CId.Watchlist
             : this(key, 0, id, name, brokerName, symbols)
         {
         }
-
-        public string Key { get; }
-
-        public long Version { get; }
 
         public long Id { get; }
 

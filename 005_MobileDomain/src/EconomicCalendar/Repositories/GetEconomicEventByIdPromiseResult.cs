@@ -1,8 +1,15 @@
-using System;
+using Mobile.Domain.Promises;
 
 namespace Mobile.Domain.EconomicCalendar.Repositories
 {
-    public class GetEconomicEventByIdPromiseResult
+    /// <summary>EventInfo is null when no event has the id.</summary>
+    public class GetEconomicEventByIdPromiseResult : PromiseResult
     {
+        public GetEconomicEventByIdPromiseResult(bool succeed, IEconomicEventInfo eventInfo) : base(succeed)
+        {
+            EventInfo = eventInfo;
+        }
+
+        public IEconomicEventInfo EventInfo { get; }
     }
 }

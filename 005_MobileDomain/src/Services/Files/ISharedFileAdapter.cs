@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Domain.Services.Files
 {
-    public interface ISharedFileAdapter
+    public interface ISharedFileAdapter : IFileAdapter
     {
     }
 }

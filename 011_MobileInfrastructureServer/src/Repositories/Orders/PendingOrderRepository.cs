@@ -3,6 +3,7 @@ using Core.Protobuf.Server.Common;
 using Core.Tools.Cancellation;
 using Mobile.Domain.Application.Events.Simple;
 using Mobile.Domain.Connection;
+using Mobile.Domain.Promises;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Repositories.Collections.Dictionary;
@@ -15,7 +16,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
     /// <summary>
     /// The account's pending (limit, stop and stop-limit) orders, kept from the server's
     /// execution events: an accepted pending order is added or updated, a filled, cancelled,
-    /// expired or rejected one is removed. A change of trader account empties the list.
+    /// expired or rejected one is removed. A change of trader account empties the list; each time
+    /// the server connection becomes ready the open orders are requested (ProtoReconcileReq).
     /// </summary>
     public sealed class PendingOrderRepository : IPendingOrderRepository, IOrderRepositoryRealTimeEventsProvider,
         IRepositoryForContextWatcher<IOrder>, IDisposable
@@ -39,6 +41,12 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
             _cancellationToken = cancellationTokenFactory.Create();
             _serverCommunicator.RegisterCallback<ProtoExecutionEvent>(OnExecutionEvent);
             _serverConnectionStatusProvider.CurrentTraderAccountChanged += OnCurrentTraderAccountChanged;
+            _serverCommunicator.IsReadyChanged += OnServerCommunicatorIsReadyChanged;
+
+            if (_serverCommunicator.IsReady)
+            {
+                RequestOrders();
+            }
         }
 
         public IRepositoryItems<IOrder> Items => _items;
@@ -88,6 +96,33 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
                 order.Status == OrderStatus.Filled ? OrderUpdateType.Filled : OrderUpdateType.Deleted));
         }
 
+        private void OnServerCommunicatorIsReadyChanged()
+        {
+            if (_serverCommunicator.IsReady)
+            {
+                RequestOrders();
+            }
+        }
+
+        private void RequestOrders()
+        {
+            _serverCommunicator.SendRequestAsPromise(new ProtoReconcileReq()).OnSuccess(async result =>
+            {
+                if (!(result.Response is ProtoReconcileRes reconcileRes))
+                    return;
+
+                foreach (var protoOrder in reconcileRes.Order)
+                {
+                    var order = await _orderTranslator.TranslateAsync(protoOrder, _cancellationToken.PublicToken).HandleCancellation();
+                    if (order != null && order.IsPending && !_items.ContainsKey(order.Id))
+                    {
+                        _items.Add(order);
+                        _orderUpdatedEvent.Raise(new OrderUpdatedEventArgs(order, OrderUpdateType.Created));
+                    }
+                }
+            });
+        }
+
         private void OnCurrentTraderAccountChanged()
         {
             _items.Clear();
@@ -98,6 +133,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
             _cancellationToken.Cancel();
             _serverCommunicator.UnregisterCallback<ProtoExecutionEvent>(OnExecutionEvent);
             _serverConnectionStatusProvider.CurrentTraderAccountChanged -= OnCurrentTraderAccountChanged;
+            _serverCommunicator.IsReadyChanged -= OnServerCommunicatorIsReadyChanged;
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Mobile.ViewModels.Apps.TradeApp
 			// Keeps IsIncluded in step with symbol changes made elsewhere. The listener is removed
 			// in Dispose.
 			_dynamicWatchlistModel?.SymbolsChangedEvent.AddListener(this, true);
-			ToggleIsIncludedCommand = new AsyncMobileRelayCommand(ToggleIsIncludedIntoWatchlist, retainAliveAfterExecution: true);
+			ToggleIsIncludedCommand = new AsyncMobileRelayCommand(ToggleIsIncludedIntoWatchlist);
 			_privateCancellationToken = privateCancellationTokenFactory.Create();
 
 			// Sets the initial state, since no change event has arrived yet.

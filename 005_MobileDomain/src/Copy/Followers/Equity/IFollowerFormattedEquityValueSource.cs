@@ -7,7 +7,7 @@ using System;
 
 namespace Mobile.Domain.Copy.Followers.Equity
 {
-    public interface IFollowerFormattedEquityValueSource
+    public interface IFollowerFormattedEquityValueSource : Mobile.Domain.ValueSources.IValueSource<string>
     {
         void Dispose();
         IFollowerEquityValueSource RawValueSource { get; }

@@ -27,6 +27,38 @@ namespace Mobile.ViewModels.Apps.Blotter.ValueSources
     private readonly IActiveStateMainThreadTimer _timer;
     private readonly IUserTimeService _timeService;
 
+    /// <summary>
+    /// The text is rebuilt each minute, and when the time service gets ready, the user's time
+    /// offset changes or the culture changes.
+    /// </summary>
+    public BlotterTimeValueSource(IBlotterItem item, IUserTimeService timeService, IShortMonthFormatService shortMonthFormatService,
+                                  IActiveStateMainThreadTimerFactory activeStateMainThreadTimerFactory,
+                                  ICurrentCultureService currentCultureService)
+    {
+      _item = item;
+      _timeService = timeService;
+      _shortMonthFormatService = shortMonthFormatService;
+      _currentCultureService = currentCultureService;
+
+      _timer = activeStateMainThreadTimerFactory.Create();
+      _timer.Interval = TimeSpan.FromMinutes(1);
+      _timer.Tick += Invalidate;
+      _timer.Start();
+      _timeService.IsReadyChangedEvent.AddListener(this);
+      _timeService.TimeOffsetChanged += OnUserTimeOffsetChanged;
+      _currentCultureService.CurrentCultureChangedEvent.AddListener(this);
+    }
+
+    public override void Dispose()
+    {
+      _timer.Tick -= Invalidate;
+      _timer.Dispose();
+      _timeService.IsReadyChangedEvent.RemoveListener(this);
+      _timeService.TimeOffsetChanged -= OnUserTimeOffsetChanged;
+      _currentCultureService.CurrentCultureChangedEvent.RemoveListener(this);
+      base.Dispose();
+    }
+
     public void OnCurrentCultureChanged()
     {
       Invalidate();

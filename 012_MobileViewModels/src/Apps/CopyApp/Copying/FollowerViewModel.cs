@@ -1,3 +1,4 @@
+using Core.Container;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -50,6 +51,54 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying
     private readonly ObservableCollection<IViewModel> _visibleActionMenuItems;
 
     private bool _disposed;
+
+    /// <summary>
+    /// Amounts are formatted in the deposit currency with the given digits. The equity source, ROI
+    /// view model and menu provider are created here and released in Dispose.
+    /// </summary>
+    public FollowerViewModel(IFollower follower, string depositCurrency, int depositCurrencyDigits,
+      IFollowerEquityValueSourceFactory followerEquityValueSourceFactory,
+      IFollowerAllTimeRoiValueSourceFactory followerAllTimeRoiValueSourceFactory,
+      IFactory<IFollower, ActionMenuLocation, IFollowerActionMenuItemsProvider> followerActionMenuItemsProviderFactory,
+      INavigationService navigationService, INavigationCommandFactory navigationCommandFactory,
+      IMoneyFormatter moneyFormatter, ICurrentCultureService currentCultureService,
+      IFollowerAccountAvailabilityProvider followerAccountAvailabilityProvider)
+    {
+      Follower = follower;
+      _strategyProvider = follower.StrategyProvider;
+      _navigationService = navigationService;
+      _currentCultureService = currentCultureService;
+      _followerAccountAvailabilityProvider = followerAccountAvailabilityProvider;
+
+      _followerEquityValueSource = followerEquityValueSourceFactory.Create(follower);
+      AllTimeRoiViewModel = followerAllTimeRoiValueSourceFactory.Create(follower).ToThreadSafeViewModel();
+      _actionMenuItemsProvider = followerActionMenuItemsProviderFactory.Create(follower, ActionMenuLocation.CopyingTab);
+      ActionMenuItems = _actionMenuItemsProvider.MenuItems;
+      _visibleActionMenuItems = new ObservableCollection<IViewModel>();
+      VisibleActionMenuItems = _visibleActionMenuItems.AsUIThreadCollection();
+      ShowDetailsCommand = navigationCommandFactory.Create(ShowDetails);
+
+      _copyingStatusField = this.CreateCalculatedField(nameof(CopyingStatus), () => Follower.ToCopyingStatus());
+      _copyingStatusDescriptionField = this.CreateCalculatedField(nameof(CopyingStatusDescription), () => Follower.CalculateCopyingStatusDescription());
+      _isCollateralOverField = this.CreateCalculatedField(nameof(IsCollateralOver), () => Follower.IsCollateralOver);
+      _strategyProviderNameField = this.CreateCalculatedField(nameof(StrategyProviderName), () => _strategyProvider.Name);
+      _strategyProviderHasStoppedOrDeletedField = this.CreateCalculatedField(nameof(StrategyProviderHasStoppedOrDeleted), CalculateStrategyProviderHasStoppedOrDeleted);
+      _equityTextField = this.CreateCalculatedField(nameof(EquityText), () => _followerEquityValueSource.Value.HasValue
+        ? moneyFormatter.FormatWithPrecisionAndPrefixAsSign(_followerEquityValueSource.Value.Value, depositCurrency, depositCurrencyDigits)
+        : "-");
+      _isActionMenuButtonVisibleField = this.CreateCalculatedField(nameof(IsActionMenuButtonVisible), CalculateIsActionMenuButtonVisible);
+
+      Follower.Updated += OnFollowerUpdated;
+      _strategyProvider.Updated += OnStrategyProviderUpdated;
+      _followerEquityValueSource.Invalidated += RefreshEquityTextField;
+      _currentCultureService.CurrentCultureChangedEvent.AddListener(this);
+      foreach (IActionMenuItemViewModel viewModel in ActionMenuItems.OfType<IActionMenuItemViewModel>())
+      {
+        viewModel.IsVisibleChanged += ActionMenuItemIsVisibleChanged;
+      }
+
+      UpdateVisibleActionMenuItems();
+    }
 
     public IFollower Follower { get; }
 

@@ -91,7 +91,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
             AssetDigitsViewModel = _depositAssetDigitsEagerValueSource.ToThreadSafeViewModel();
 
             // Busy state is not set on request; CanApply decides availability.
-            ApplyCommand = asyncMobileRelayCommandWithBusyFactory.Create(Apply, CanApply, setBusyWhenRequested: false);
+            ApplyCommand = asyncMobileRelayCommandWithBusyFactory.Create(Apply, CanApply);
 
             _accountField = this.CreateCalculatedField(nameof(Account),
                 () => _tradingAccountInfoRepository.TradingAccountInfo.ToLocalizedString());
@@ -194,7 +194,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
                 .Show();
             
             // Awaited before Reset so the form clears only after the balance request finishes.
-            await _accountsFromAllBrokersRepository.RequestBalanceUpdatingAsync();
+            await _accountsFromAllBrokersRepository.RequestBalanceUpdatingAsync(Core.Tools.Cancellation.PublicCancellationToken.None);
             
             Reset();
 

@@ -1,3 +1,4 @@
+using Core.Tools.Cancellation;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -113,8 +113,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 		public string PriceString => _priceString.Value;
 		public string ConditionString => _conditionString.Value;
 
-		private static IThreadSafeValueSourceViewModel<EmptySymbolStatus> CreateThreadSafeUnknownSymbolStatusViewModel() =>
-            new EmptySymbolStatus(SymbolState.Unknown).ToThreadSafeViewModelFromConstant<EmptySymbolStatus>();
+		private static IThreadSafeValueSourceViewModel<ISymbolStatus> CreateThreadSafeUnknownSymbolStatusViewModel() =>
+            new EmptySymbolStatus(SymbolState.Unknown).ToThreadSafeViewModelFromConstant<ISymbolStatus>();
 
         private string CalculatePriceString()
         {

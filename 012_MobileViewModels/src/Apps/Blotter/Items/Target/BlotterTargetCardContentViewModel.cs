@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Chart.Targets.TradingCentral;
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Container.Lifetime;

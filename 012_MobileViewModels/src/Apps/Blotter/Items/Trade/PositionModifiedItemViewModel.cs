@@ -1,3 +1,4 @@
+using Mobile.Domain.CId.Account;
 using Core.Tools;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Extensions;
 using System.Threading.Tasks;
 using Core.Binding.Core;
 using Core.Container;

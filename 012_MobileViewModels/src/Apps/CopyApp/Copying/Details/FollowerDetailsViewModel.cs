@@ -203,7 +203,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details
 			{
 				_strategyProviderContext = await _strategyProviderContextFactory.CreateAsync(
 					followerContext.Follower.StrategyProvider.Id,
-					cancellationToken: cancellationToken);
+					null,
+					cancellationToken);
 			}
 
 			UpdateViewModels();

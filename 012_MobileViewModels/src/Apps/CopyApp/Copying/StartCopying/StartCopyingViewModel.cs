@@ -187,7 +187,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying
         public decimal Amount
         {
             get => _amountField.Get();
-            set => _amountField.Set(in value);
+            set => _amountField.Set(value);
         }
 
         public decimal? AvailableFunds => _availableFunds.Value;

@@ -316,7 +316,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.StopCopying
             if (_account != null)
             {
                 _availableFundsInfo = await _availableFundsService
-                    .GetAvailableFundsAsync(_account.TraderLogin, _account.PlantId, forceRefresh: true,
+                    .GetAvailableFundsAsync(_account.TraderLogin, _account.PlantId, true,
                         _instanceCancellationToken.PublicToken).HandleCancellationForNullable();
                 if (_availableFundsInfo == null)
                 {

@@ -188,7 +188,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
             await _economicCalendarRepository.ReadyAsync(cancellationToken);
 
             var result = await _economicCalendarRepository
-                .GetAsync(_baseAssetName, _quoteAssetName, _filter, isHighVolatilityFirst: true, cancellationToken);
+                .GetAsync(_baseAssetName, _quoteAssetName, _filter, true, cancellationToken);
             if (!result.Succeed)
             {
                 return;

@@ -1,3 +1,4 @@
+using Mobile.Domain.Promises;
 using System;
 using System.Threading.Tasks;
 using Core.Tools.Cancellation;

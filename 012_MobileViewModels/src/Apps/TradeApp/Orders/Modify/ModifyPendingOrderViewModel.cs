@@ -429,7 +429,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
             _entryPriceContext = _contextFactory.CreateEntryPriceContext(new EntryPrice(null));
             // Seeded with the submitted size, so HasAnyChanges sees no size change until the user
             // edits it.
-            _sizeContext = _contextFactory.CreateSizeContext(PendingOrder.SubmittedSize);
+            _sizeContext = _contextFactory.CreateSizeContext(PendingOrder.SubmittedSize, DefaultOrderSizeGroup.None);
             _stopLossContext = _contextFactory.CreateStopLossContext();
             _takeProfitContext = _contextFactory.CreateTakeProfitContext();
             _orderExpiryContext = _contextFactory.CreateOrderExpiryContext();

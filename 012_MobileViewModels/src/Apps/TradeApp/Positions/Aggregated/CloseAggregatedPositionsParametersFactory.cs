@@ -33,7 +33,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
 
             // Produces one request per source position. An empty group gives an empty array.
             return aggregatedPosition.SourcePositions
-                .Select(position => new ClosePositionParameter(position, methodName))
+                .Select(position => new ClosePositionParameter(position, methodName, Mobile.Domain.Trade.VwapCalculationMode.Default))
                 .ToArray();
         }
 
@@ -45,7 +45,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
             return aggregatedPosition.SourcePositions
                 .Select(position =>
                 {
-                    var parameter = new ClosePositionParameter(position, methodName)
+                    var parameter = new ClosePositionParameter(position, methodName, Mobile.Domain.Trade.VwapCalculationMode.Default)
                     {
                         DesiredVwap = aggregatedPosition.EstimatedClosePrice,
                         CheckTolerance = _quickTradeCheckToleranceSettingsService.CheckTolerance,

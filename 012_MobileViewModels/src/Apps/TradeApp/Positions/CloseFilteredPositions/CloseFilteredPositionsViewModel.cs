@@ -188,7 +188,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
 
         private async void ClosePositions()
         {
-            SucceededPromiseResult<bool> confirmationResult = await _dialogService.ShowConfirmationAsync(
+            DialogResult<bool> confirmationResult = await _dialogService.ShowConfirmationAsync(
                 MobileStrings.Positions_CloseAllConfirmationTitle,
                 MobileStrings.Positions_CloseAllConfirmationText,
                 MobileStrings.Yes,

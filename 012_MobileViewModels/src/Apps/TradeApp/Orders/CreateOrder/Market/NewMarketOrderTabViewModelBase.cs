@@ -1,5 +1,6 @@
 #nullable enable
 
+using Mobile.Domain.Symbols.SymbolStatus;
 using Mobile.Domain.Trade;
 using System;
 using System.Threading.Tasks;

@@ -8,7 +8,7 @@ namespace Mobile.Domain.Trade.Calculations
     /// profit is their sum with the gross profit.
     /// </summary>
     [Export(InstanceKind.Singleton, typeof(IProfitCalculationService))]
-    public class ProfitCalculationService : IProfitCalculationService
+    public class ProfitCalculationServiceImplementation : IProfitCalculationService
     {
         public decimal CalculateNetProfit(decimal grossProfit, decimal swap, Commissions commissions, decimal pnlConversionFee)
         {

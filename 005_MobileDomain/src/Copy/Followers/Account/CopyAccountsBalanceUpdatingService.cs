@@ -1,6 +1,0 @@
-namespace Mobile.Domain.Copy.Followers.Account
-{
-    public class CopyAccountsBalanceUpdatingService : ICopyAccountsBalanceUpdatingService
-    {
-    }
-}

@@ -1,0 +1,8 @@
+namespace Mobile.Domain.Symbols.SymbolStatus
+{
+    public enum SymbolStatusIcon
+    {
+        None,
+        MarketClosedNow
+    }
+}

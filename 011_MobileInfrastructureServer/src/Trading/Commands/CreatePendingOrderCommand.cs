@@ -1,0 +1,20 @@
+using Core.Protobuf.Server.Common;
+using Mobile.Domain.Sizes;
+using Mobile.Domain.Trade;
+using Mobile.Domain.Traders;
+using Mobile.Domain.Trading.Create;
+
+namespace Mobile.Infrastructure.Server.Trading.Commands
+{
+    /// <summary>
+    /// A limit, stop or stop-limit order; it is done once the server accepted it.
+    /// </summary>
+    public sealed class CreatePendingOrderCommand : CreateOrderCommand, ICreatePendingOrderCommand
+    {
+        public CreatePendingOrderCommand(TradeCommandContext context, string symbolName, ProtoNewOrderReq request,
+            string methodName, OrderType orderType, TradeSide tradeSide, Size size)
+            : base(context, symbolName, request, methodName, orderType, tradeSide, size)
+        {
+        }
+    }
+}
