@@ -44,6 +44,9 @@ namespace Mobile.Domain
             Register(() => new DrawingParametersMementoMap());
             Register(() => new FibonacciFanLevelCollectionMementoMap());
             Register(() => new InvitedTradersCountMementoMap());
+            Register(() => new Persistence.Initialization.LastLoggedInUserInformationMementoMap());
+            Register(() => new Persistence.Initialization.LastLoggedInUserInformationPerPellaroMementoMap());
+            Register(() => new Trading.Positions.Aggregation.PositionsTabViewModelMementoMap());
         }
     }
 }

@@ -27,6 +27,14 @@ namespace Core.Tools.Extensions
             return value;
         }
 
+        /// <summary>
+        /// Applies the selector to a value that is not null; null stays null.
+        /// </summary>
+        public static TResult With<T, TResult>(this T value, Func<T, TResult> selector) where T : class
+        {
+            return value == null ? default(TResult) : selector(value);
+        }
+
         public static T NotNull<T>(this T? value, string name = null) where T : struct
         {
             if (!value.HasValue)

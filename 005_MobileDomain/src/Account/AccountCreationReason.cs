@@ -8,6 +8,8 @@ namespace Mobile.Domain.Account
         Manual,
         Auto,
         None,
-        DefaultDemoAccount
+        DefaultDemoAccount,
+        AutomaticallyByCIdUserProvisioning = Auto,
+        ManuallyByUser = Manual,
     }
 }

@@ -8,6 +8,7 @@ namespace Mobile.Domain.AgreementConfirmation
         MiriNexEula,
         // One agreement under the names its callers use (the server's only kind is Term).
         Eula = MiriNexEula,
-        Terms = MiriNexEula
+        Terms = MiriNexEula,
+        NotificationNeeded,
     }
 }

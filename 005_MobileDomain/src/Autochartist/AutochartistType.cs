@@ -5,6 +5,7 @@ namespace Mobile.Domain.Autochartist
     {
         Forecast = 1,
         KeyLevel = 2,
-        Fibonacci = 3
+        Fibonacci = 3,
+        Breakout = 4,
     }
 }

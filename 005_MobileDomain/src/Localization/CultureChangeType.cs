@@ -18,6 +18,7 @@ namespace Mobile.Domain.Localization
         /// <summary>
         ///     Taken from the user's profile on the server
         /// </summary>
-        ChangedByServer = 2
+        ChangedByServer = 2,
+        Unknown = 3,
     }
 }

@@ -17,5 +17,9 @@ namespace Mobile.Domain.Network
         ///     Cellular data connection is available
         /// </summary>
         ConnectedData,
+        None,
+        WifiNetwork = ConnectedWifi,
+        CellularNetwork = ConnectedData,
+        Unavailable = Disconnected,
     }
 }

@@ -57,6 +57,8 @@ namespace Mobile.Domain.Symbols
 		bool IsReady { get; }
 		Quote? High { get; }
 		Quote? Low { get; }
+		/// <summary>Bid, ask, high and low as one object.</summary>
+		ISymbolQuotes Quotes { get; }
 		decimal? Spread { get; }
 		IVolumeConstraints VolumeConstraints { get; }
 		decimal? Open { get; }

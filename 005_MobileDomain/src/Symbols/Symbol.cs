@@ -24,7 +24,7 @@ namespace Mobile.Domain.Symbols
 	/// replaces the mutable settings, and the Update* methods store market data.
 	/// </summary>
 	[DebuggerDisplay("{Name}")]
-	public sealed class Symbol : IWritableSymbol
+	public sealed class Symbol : IWritableSymbol, ISymbolQuotes
 	{
 		/// <summary>
 		/// Holidays are ordered by start time moved into this one year, so the order follows month,
@@ -339,6 +339,8 @@ namespace Mobile.Domain.Symbols
 		public Quote? High => _high;
 
 		public Quote? Low => _low;
+
+		public ISymbolQuotes Quotes => this;
 
 		public decimal? Spread => _spread;
 

@@ -15,5 +15,14 @@ namespace Mobile.Domain.Symbols
             var quote = tradeSide.Value == TradeSide.Buy ? symbol.Ask : symbol.Bid;
             return quote?.Value;
         }
+
+        /// <summary>
+        /// The price a market range order's slippage is measured from: the entry price of the side,
+        /// 0 without a quote.
+        /// </summary>
+        public static decimal GetBaseSlippagePrice(this ISymbol symbol, TradeSide tradeSide)
+        {
+            return symbol.GetMarketOrderEntryPrice(tradeSide) ?? 0m;
+        }
     }
 }

@@ -59,7 +59,12 @@ namespace Mobile.Infrastructure.Server.Trading
                 request.TakeProfit = takeProfit.Value.ToServerQuote();
             }
 
-            return new ModifyPositionCommand(_context, position.SymbolName, request);
+            return new ModifyPositionCommand(_context, position.SymbolName, request)
+            {
+                IsStopLossChanged = position.StopLoss != absoluteStopLoss?.Price
+                    || (absoluteStopLoss != null && position.IsStopLossTrailing != absoluteStopLoss.IsTrailing),
+                IsTakeProfitChanged = position.TakeProfit != takeProfit
+            };
         }
 
         public IMarketOrderCommand CreateMarketOrderCommand(MarketOrderParameterBase parameter)
@@ -67,17 +72,23 @@ namespace Mobile.Infrastructure.Server.Trading
             var symbol = parameter.SymbolModel;
             var request = NewOrderRequest(symbol, ProtoOrderType.Market, parameter.TradeSide, parameter.Size, null,
                 parameter.Label, parameter.Comment, parameter.StopLoss, TakeProfitProtection.FromRelativeTakeProfit(parameter.TakeProfitProtection));
-            var position = parameter switch
+            var (position, checkTolerance) = parameter switch
             {
-                PositionMarketOrderParameter p => p.Position,
-                ReverseMarketOrderParameter p => p.Position,
-                DoubleMarketOrderParameter p => p.Position,
-                MarketRangeOrderParameter p => p.Position,
-                _ => null
+                MarketOrderParameter p => (null, p.CheckTolerance),
+                PositionMarketOrderParameter p => (p.Position, p.CheckTolerance),
+                ReverseMarketOrderParameter p => (p.Position, p.CheckTolerance),
+                DoubleMarketOrderParameter p => (p.Position, p.CheckTolerance),
+                MarketRangeOrderParameter p => (p.Position, (bool?)null),
+                _ => ((IPosition)null, (bool?)null)
             };
             if (position != null)
             {
                 request.PositionId = position.Id;
+            }
+
+            if (checkTolerance.HasValue)
+            {
+                request.CheckTolerance = checkTolerance.Value;
             }
 
             if (parameter is MarketRangeOrderParameter range)
@@ -97,6 +108,21 @@ namespace Mobile.Infrastructure.Server.Trading
             if (size.Stake != 0m)
             {
                 request.Stake = size.Stake.ToProtoMoney();
+            }
+
+            if (parameter.DesiredVwap.HasValue)
+            {
+                request.DesiredVwap = parameter.DesiredVwap.Value.ToServerQuote();
+            }
+
+            if (parameter.CheckTolerance.HasValue)
+            {
+                request.CheckTolerance = parameter.CheckTolerance.Value;
+            }
+
+            if (parameter.CloseWithPositionId.HasValue)
+            {
+                request.CloseWithPositionId = parameter.CloseWithPositionId.Value;
             }
 
             return new ClosePositionCommand(_context, request, _channelProvider.GetChannel(), parameter.Method, position, size);

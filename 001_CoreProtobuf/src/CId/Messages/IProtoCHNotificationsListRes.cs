@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Core.Protobuf.CId.Messages
 {
     /// <summary>
@@ -5,5 +7,8 @@ namespace Core.Protobuf.CId.Messages
     /// </summary>
     public interface IProtoCHNotificationsListRes
     {
+        List<ProtoCHNotification> Notification { get; }
+        List<ProtoCHMarginCall> MarginCall { get; }
+        List<ProtoCHPriceAlert> PriceAlert { get; }
     }
 }

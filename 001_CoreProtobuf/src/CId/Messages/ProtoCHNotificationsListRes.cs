@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel;
 using ProtoBuf;
@@ -19,7 +20,22 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"notification")]
+        public List<ProtoCHNotification> Notification { get; } = new List<ProtoCHNotification>();
+
+        [ProtoMember(3, Name = @"marginCall")]
+        public List<ProtoCHMarginCall> MarginCall { get; } = new List<ProtoCHMarginCall>();
+
+        [ProtoMember(4, Name = @"priceAlert")]
+        public List<ProtoCHPriceAlert> PriceAlert { get; } = new List<ProtoCHPriceAlert>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(Notification, nameof(Notification))
+                .ListProperty(MarginCall, nameof(MarginCall))
+                .ListProperty(PriceAlert, nameof(PriceAlert));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

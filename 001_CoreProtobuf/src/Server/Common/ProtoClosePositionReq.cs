@@ -31,12 +31,33 @@ namespace Core.Protobuf.Server.Common
         public void ResetStake() => __pbn__Stake = null;
         private long? __pbn__Stake;
 
+        [ProtoMember(5, Name = @"desiredVwap")]
+        public long DesiredVwap { get => __pbn__DesiredVwap.GetValueOrDefault(); set => __pbn__DesiredVwap = value; }
+        public bool ShouldSerializeDesiredVwap() => __pbn__DesiredVwap != null;
+        public void ResetDesiredVwap() => __pbn__DesiredVwap = null;
+        private long? __pbn__DesiredVwap;
+
+        [ProtoMember(6, Name = @"checkTolerance")]
+        public bool CheckTolerance { get => __pbn__CheckTolerance.GetValueOrDefault(); set => __pbn__CheckTolerance = value; }
+        public bool ShouldSerializeCheckTolerance() => __pbn__CheckTolerance != null;
+        public void ResetCheckTolerance() => __pbn__CheckTolerance = null;
+        private bool? __pbn__CheckTolerance;
+
+        [ProtoMember(7, Name = @"closeWithPositionId")]
+        public long CloseWithPositionId { get => __pbn__CloseWithPositionId.GetValueOrDefault(); set => __pbn__CloseWithPositionId = value; }
+        public bool ShouldSerializeCloseWithPositionId() => __pbn__CloseWithPositionId != null;
+        public void ResetCloseWithPositionId() => __pbn__CloseWithPositionId = null;
+        private long? __pbn__CloseWithPositionId;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(PositionId, nameof(PositionId))
                 .Property(Volume, nameof(Volume))
-                .Property(Stake, ShouldSerializeStake(), nameof(Stake));
+                .Property(Stake, ShouldSerializeStake(), nameof(Stake))
+                .Property(DesiredVwap, ShouldSerializeDesiredVwap(), nameof(DesiredVwap))
+                .Property(CheckTolerance, ShouldSerializeCheckTolerance(), nameof(CheckTolerance))
+                .Property(CloseWithPositionId, ShouldSerializeCloseWithPositionId(), nameof(CloseWithPositionId));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

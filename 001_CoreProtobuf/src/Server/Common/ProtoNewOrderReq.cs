@@ -136,6 +136,12 @@ namespace Core.Protobuf.Server.Common
         public bool ShouldSerializeChannel() => Channel != null;
         public void ResetChannel() => Channel = null;
 
+        [ProtoMember(24, Name = @"checkTolerance")]
+        public bool CheckTolerance { get => __pbn__CheckTolerance.GetValueOrDefault(); set => __pbn__CheckTolerance = value; }
+        public bool ShouldSerializeCheckTolerance() => __pbn__CheckTolerance != null;
+        public void ResetCheckTolerance() => __pbn__CheckTolerance = null;
+        private bool? __pbn__CheckTolerance;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -160,7 +166,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(PositionId, ShouldSerializePositionId(), nameof(PositionId))
                 .Property(Label, nameof(Label))
                 .Property(Comment, nameof(Comment))
-                .Property(Channel, nameof(Channel));
+                .Property(Channel, nameof(Channel))
+                .Property(CheckTolerance, ShouldSerializeCheckTolerance(), nameof(CheckTolerance));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -17,6 +17,8 @@ namespace Mobile.Domain.Application.Configuration
 {
     public interface IDynamicBrokerConfigurationSetProvider : IDisposable
     {
+        /// <summary>Broker configurations by immutable simplified name.</summary>
+        Dictionary<string, IBrokerConfiguration> Set { get; }
         event Action Changed;
 
         event Action BrokerConfigurationSetReceived;

@@ -6,5 +6,7 @@ namespace Mobile.Domain.CId.Configurations
     {
         Unknown,
         ErrorSendingRequest,
+        missingUrl,
+        notGotAuthToken,
     }
 }

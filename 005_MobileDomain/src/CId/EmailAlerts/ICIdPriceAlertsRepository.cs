@@ -9,7 +9,7 @@ namespace Mobile.Domain.CId.EmailAlerts
     /// <summary>
     /// The user's price alerts. PriceAlertTriggered fires when the server reports that an alert went off.
     /// </summary>
-    public interface ICIdPriceAlertsRepository : IReadyStatusProvider
+    public interface ICIdPriceAlertsRepository : IReadyStatusProvider, Mobile.Domain.Repositories.ILoadingStatusProvider
     {
         IRepositoryItems<IPriceAlert> Notifications { get; }
 

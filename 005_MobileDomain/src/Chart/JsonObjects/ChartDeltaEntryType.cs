@@ -46,5 +46,13 @@ namespace Mobile.Domain.Chart.JsonObjects
 
         [EnumMember(Value = nameof(UpdateCollection))]
         UpdateCollection = 11,
+        Drawing = UpdateDrawing,
+        Indicator = UpdateIndicator,
+        ChartPanel = UpdatePanel,
+        ChartColors = UpdateChartColors,
+        ChartOptions = UpdateChartOptions,
+        GeneralSettings = UpdateGeneralSettings,
+        CBot = UpdateBot,
+        Collection = UpdateCollection,
     }
 }

@@ -1,8 +1,10 @@
 using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Copy.Followers
 {
-    public interface IFollowerCurrencyDigitsValueSource
+    /// <summary>Digits of the deposit currency of the follower's parent account; 0 until it is known.</summary>
+    public interface IFollowerCurrencyDigitsValueSource : IValueSource<int>, IDisposable
     {
     }
 }

@@ -17,17 +17,13 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Copy.StrategyProviders
 {
-    public interface IFilteredStrategyProviderRepository : IReadyStatusProvider, IItemsRepository<IStrategyProvider>
+    public interface IFilteredStrategyProviderRepository : IReadyStatusProvider, IItemsRepository<IStrategyProvider>, ILoadingStatusProvider
     {
         event Action CanLoadMoreChanged;
         event Action SortingApplied;
         bool CanLoadMore { get; }
 
         IRepositoryItems<IStrategyProvider> StrategyProviders { get; }
-
-        bool IsLoading { get; }
-
-        event Action IsLoadingChanged;
 
         Task<IStrategyProvider> TryGetAsync(long id);
 

@@ -7,6 +7,8 @@ namespace Mobile.Domain.Drawings.PlacementMode
     {
         DefaultPlacement = 0,
         ManualPlacement = 1,
-        Manual = ManualPlacement
+        Manual = ManualPlacement,
+        Chart = 2,
+        DraggableHandler = 3,
     }
 }

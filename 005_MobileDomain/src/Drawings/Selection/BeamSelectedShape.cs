@@ -9,6 +9,7 @@ namespace Mobile.Domain.Drawings.Selection
         Middle = 1,
         End = 2,
         Frame = 3,
-        Line = Frame
+        Line = Frame,
+        BeamEnd = End,
     }
 }

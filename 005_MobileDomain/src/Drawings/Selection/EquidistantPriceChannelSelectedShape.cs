@@ -12,6 +12,7 @@ namespace Mobile.Domain.Drawings.Selection
         Frame = 4,
         StartPoint = Start,
         EndPoint = End,
-        DeviationPip = AdditionalMiddle
+        DeviationPip = AdditionalMiddle,
+        LowerLinePoint2 = 5,
     }
 }

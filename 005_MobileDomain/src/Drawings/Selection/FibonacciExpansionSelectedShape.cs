@@ -11,6 +11,7 @@ namespace Mobile.Domain.Drawings.Selection
         Frame = 3,
         APoint = A,
         BPoint = B,
-        CPoint = C
+        CPoint = C,
+        Left = 4,
     }
 }

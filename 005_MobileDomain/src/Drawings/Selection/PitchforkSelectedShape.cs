@@ -9,6 +9,7 @@ namespace Mobile.Domain.Drawings.Selection
         B = 1,
         C = 2,
         D = 3,
-        Frame = 4
+        Frame = 4,
+        DownLine = 5,
     }
 }

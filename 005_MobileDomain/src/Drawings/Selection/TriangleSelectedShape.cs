@@ -8,6 +8,7 @@ namespace Mobile.Domain.Drawings.Selection
         A = 0,
         B = 1,
         C = 2,
-        Frame = 3
+        Frame = 3,
+        LineRight = 4,
     }
 }

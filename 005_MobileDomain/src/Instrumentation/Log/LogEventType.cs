@@ -9,6 +9,8 @@ namespace Mobile.Domain.Instrumentation.Log
 
         Critical,
 
-        MemoryCritical
+        MemoryCritical,
+        CriticalOom = MemoryCritical,
+        NotCritical = Regular,
     }
 }

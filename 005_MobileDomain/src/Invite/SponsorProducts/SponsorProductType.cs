@@ -11,6 +11,7 @@ namespace Mobile.Domain.Invite.SponsorProducts
 
         SharedChart,
 
-        Automate
+        Automate,
+        Algo = Automate,
     }
 }

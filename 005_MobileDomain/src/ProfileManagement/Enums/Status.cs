@@ -36,6 +36,10 @@ namespace Mobile.Domain.ProfileManagement.Enums
         Expired,
         New,
         PendingVoucher,
-        Verified
+        Verified,
+        Error,
+        PendingApproval,
+        Approved = Validated,
+        Undefined = None,
     }
 }

@@ -4,5 +4,13 @@ namespace Mobile.Domain.Symbols.Quotes
     public interface ISymbolQuotes
     {
         Quote? Bid { get; }
+
+        Quote? Ask { get; }
+
+        /// <summary>The day's high.</summary>
+        Quote? High { get; }
+
+        /// <summary>The day's low.</summary>
+        Quote? Low { get; }
     }
 }

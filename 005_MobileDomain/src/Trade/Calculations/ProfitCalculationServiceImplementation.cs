@@ -27,5 +27,17 @@ namespace Mobile.Domain.Trade.Calculations
                 : difference * size.Stake * (decimal)System.Math.Pow(10, pipPosition);
             return System.Math.Round(profitInQuoteAsset * quoteToDepositConversionRate, depositDigits, System.MidpointRounding.AwayFromZero);
         }
+
+        public decimal? CalculatePnlConversionFee(Mobile.Domain.Symbols.IAsset quoteAsset, Mobile.Domain.Symbols.IAsset depositAsset,
+            decimal? grossProfit, decimal pnlConversionFeeRate)
+        {
+            if (!grossProfit.HasValue)
+                return null;
+
+            if (quoteAsset != null && depositAsset != null && quoteAsset.Name == depositAsset.Name)
+                return 0m;
+
+            return -System.Math.Abs(grossProfit.Value) * pnlConversionFeeRate;
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace Mobile.Domain.Trading.Orders
     /// <summary>
     /// The trader's pending orders.
     /// </summary>
-    public interface IPendingOrderRepository
+    public interface IPendingOrderRepository : Mobile.Domain.Repositories.ILoadingStatusProvider
     {
         IRepositoryItems<IOrder> Items { get; }
 

@@ -4,7 +4,7 @@ using System;
 
 namespace Mobile.Infrastructure.Invite.SponsorProducts
 {
-    public interface ISponsorProductAlgoInfo : IDisposable
+    public interface ISponsorProductAlgoInfo : ISponsorProduct
     {
         SponsorProductType ProductType { get; }
 

@@ -4,7 +4,7 @@ using System;
 
 namespace Mobile.Infrastructure.Invite.SponsorProducts
 {
-    public interface ISponsorProductPlatform
+    public interface ISponsorProductPlatform : ISponsorProduct
     {
         SponsorProductType ProductType { get; }
 

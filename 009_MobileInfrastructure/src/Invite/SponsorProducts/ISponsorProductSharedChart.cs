@@ -4,7 +4,7 @@ using System;
 
 namespace Mobile.Infrastructure.Invite.SponsorProducts
 {
-    public interface ISponsorProductSharedChart
+    public interface ISponsorProductSharedChart : ISponsorProduct
     {
         SponsorProductType ProductType { get; }
 

@@ -4,7 +4,7 @@ using System;
 
 namespace Mobile.Infrastructure.Invite.SponsorProducts
 {
-    public interface ISponsorProductStrategy
+    public interface ISponsorProductStrategy : ISponsorProduct
     {
         SponsorProductType ProductType { get; }
 

@@ -8,5 +8,8 @@ namespace Mobile.Infrastructure.Server.Application.ApplicationVersion
         Success = 0,
         ConnectionError,
         VersionMismatch,
+        OtherError,
+        Succeed = Success,
+        ApplicationIsNotCompatible = VersionMismatch,
     }
 }

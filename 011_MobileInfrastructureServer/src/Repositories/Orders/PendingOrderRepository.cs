@@ -29,6 +29,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
         private readonly IPrivateCancellationToken _cancellationToken;
         private readonly RepositoryDomainObjectsDictionary<IOrder> _items = new RepositoryDomainObjectsDictionary<IOrder>();
         private readonly SimpleEvent<OrderUpdatedEventArgs> _orderUpdatedEvent = new SimpleEvent<OrderUpdatedEventArgs>();
+        private bool _isLoading;
 
         public PendingOrderRepository(IServerCommunicator serverCommunicator,
             IServerConnectionStatusProvider serverConnectionStatusProvider, IExecutionEventValidator executionEventValidator,
@@ -54,6 +55,21 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
         public ISimpleEvent<OrderUpdatedEventArgs> OrderUpdatedEvent => _orderUpdatedEvent;
 
         public event Action<OrderErrorType, IOrder> OrderError;
+
+        /// <summary>True while the open orders requested on connection are being received.</summary>
+        public bool IsLoading
+        {
+            get => _isLoading;
+            private set
+            {
+                if (_isLoading == value)
+                    return;
+                _isLoading = value;
+                IsLoadingChanged?.Invoke();
+            }
+        }
+
+        public event Action IsLoadingChanged;
 
         private async void OnExecutionEvent(ProtoExecutionEvent executionEvent, string cmdId)
         {
@@ -106,10 +122,14 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
 
         private void RequestOrders()
         {
-            _serverCommunicator.SendRequestAsPromise(new ProtoReconcileReq()).OnSuccess(async result =>
+            IsLoading = true;
+            _serverCommunicator.SendRequestAsPromise(new ProtoReconcileReq()).OnFailure(() => IsLoading = false).OnSuccess(async result =>
             {
                 if (!(result.Response is ProtoReconcileRes reconcileRes))
+                {
+                    IsLoading = false;
                     return;
+                }
 
                 foreach (var protoOrder in reconcileRes.Order)
                 {
@@ -120,6 +140,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
                         _orderUpdatedEvent.Raise(new OrderUpdatedEventArgs(order, OrderUpdateType.Created));
                     }
                 }
+
+                IsLoading = false;
             });
         }
 

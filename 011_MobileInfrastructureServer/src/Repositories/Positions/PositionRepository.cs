@@ -111,7 +111,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
 
                 IsLoading = false;
                 IsReady = true;
-            });
+            }).OnFailure(() => IsLoading = false);
         }
 
         private async void OnExecutionEvent(ProtoExecutionEvent executionEvent, string cmdId)

@@ -12,5 +12,9 @@ namespace Mobile.Infrastructure.Server.Trading.Commands
             : base(context, symbolName, request)
         {
         }
+
+        public bool IsStopLossChanged { get; init; }
+
+        public bool IsTakeProfitChanged { get; init; }
     }
 }

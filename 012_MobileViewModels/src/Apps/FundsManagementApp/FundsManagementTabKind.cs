@@ -10,6 +10,8 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp
         /// </summary>
         Undefined,
         Withdrawal,
-        Deposits
+        Deposits,
+        FundOnline = Deposits,
+        FundsOperation = Deposits,
     }
 }

@@ -7,6 +7,9 @@ namespace Mobile.ViewModels.Controls.ActionBar
 	{
 		Connected,
 		Connecting,
-		WaitingForNetwork
+		WaitingForNetwork,
+		None,
+		NoInternetConnection,
+		ServerConnectionLost,
 	}
 }

@@ -7,6 +7,7 @@ namespace Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog
 	{
 		UrlOpened,
 		InternalBrowserOpened,
-		PellaroChanged
+		PellaroChanged,
+		TypeAccount,
 	}
 }

@@ -37,7 +37,7 @@ namespace Mobile.ViewModels.Kyc.Properties
             FromEnum<Domain.ProfileManagement.Enums.EmploymentArea, IEmploymentArea>(v => new Domain.ProfileManagement.EnumWrappers.EmploymentArea(v), v => v.ToText());
 
         public IListOptionViewModelWithValue<ILeverageQuestion>[] GetLeverageQuestion() =>
-            FromFields<ILeverageQuestion>(typeof(LeverageQuestion), w => YesNo(w.Value));
+            FromFields<LeverageQuestion>(typeof(LeverageQuestion), w => YesNo(w.Value));
 
         public IListOptionViewModelWithValue<IAnnualIncome>[] GetAnnualIncomes() =>
             FromEnum<Domain.ProfileManagement.Enums.AnnualIncome, IAnnualIncome>(v => new Domain.ProfileManagement.EnumWrappers.AnnualIncome(v), v => v.ToLocalizedString());
@@ -76,7 +76,7 @@ namespace Mobile.ViewModels.Kyc.Properties
             FromEnum<Domain.ProfileManagement.Enums.MarginQuestion, IMarginQuestion>(v => new Domain.ProfileManagement.EnumWrappers.MarginQuestion(v), v => v.ToString());
 
         public IListOptionViewModelWithValue<IStopOutQuestion>[] GetStopOutQuestion() =>
-            FromFields<IStopOutQuestion>(typeof(StopOutQuestion), w => YesNo(w.Value));
+            FromFields<StopOutQuestion>(typeof(StopOutQuestion), w => YesNo(w.Value));
 
         public IListOptionViewModelWithValue<IExpectedDepositQuestion>[] GetExpectedDeposit() =>
             FromFields<IExpectedDepositQuestion>(typeof(ExpectedDepositQuestion), w => w.Value.Value.ToText());

@@ -4,10 +4,8 @@ using Mobile.Domain.Traders;
 namespace Mobile.Domain.Blotter.Events.BrokerMessages
 {
     /// <summary>A broker message that proposes a new order on a symbol.</summary>
-    public interface IBrokerMessageCreateNewOrderItem : IBlotterItem
+    public interface IBrokerMessageCreateNewOrderItem : IBrokerMessageNewsItem
     {
-        string Title { get; }
-
         ISymbol SymbolModel { get; }
 
         TradeSide TradeSide { get; }

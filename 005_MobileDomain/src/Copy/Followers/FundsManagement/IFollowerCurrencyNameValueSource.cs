@@ -1,8 +1,10 @@
 using System;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Copy.Followers.FundsManagement
 {
-    public interface IFollowerCurrencyNameValueSource
+    /// <summary>Deposit currency of the follower's parent account; null until it is known.</summary>
+    public interface IFollowerCurrencyNameValueSource : IValueSource<string>, IDisposable
     {
     }
 }

@@ -54,7 +54,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
                     var gross = _profitCalculationService.CalculateGrossProfitInDepositAsset(position.TradeSide, closePrice.Value, position.EntryPrice,
                         position.Size, rate.Value, depositAsset.Info.Digits, position.SymbolPipPosition);
                     grossProfit = gross;
-                    netProfit = _profitCalculationService.CalculateNetProfit(gross, position.Swap, position.Commissions, -Math.Abs(gross) * position.PnlConversionFeeRate);
+                    netProfit = _profitCalculationService.CalculateNetProfit(gross, position.Swap, position.Commissions, 
+                        _profitCalculationService.CalculatePnlConversionFee(symbol.QuoteAsset, depositAsset, gross, position.PnlConversionFeeRate) ?? 0m);
                 }
             }
 

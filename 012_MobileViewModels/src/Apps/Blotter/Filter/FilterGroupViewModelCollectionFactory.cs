@@ -112,6 +112,33 @@ namespace Mobile.ViewModels.Apps.Blotter.Filter
 				_filterOptionFactory.CreateTypeOption(filter, MobileStrings.AccountCreated, BlotterItemType.AccountRegistration));
 		}
 
+		/// <summary>
+		/// One row for all broker messages; its settings button (per-broker choice) shows only in
+		/// cross-broker builds.
+		/// </summary>
+		private ICheckBoxTreeViewModel CreateBrokerMessagesItem(IMutableFilter filter)
+		{
+			return _optionViewModelFactory.Create(_filterOptionFactory.CreateBrokerMessagesGroupOption(filter,
+				MobileStrings.FilterGroupBrokerMessages, _buildConfiguration.CrossBrokerType != CrossBrokerType.None,
+				BlotterItemType.BrokerMessage));
+		}
+
+		private ICheckBoxTreeViewModel CreateCopyGroup(IMutableFilter filter)
+		{
+			return _groupFactory.Create(MobileStrings.CopyAppName,
+				_filterOptionFactory.CreateTypeOption(filter, MobileStrings.Strategies,
+					BlotterItemType.CopyStrategyProviderCreated, BlotterItemType.CopyStrategyProviderChanged,
+					BlotterItemType.CopyStrategyProviderStarted, BlotterItemType.CopyStrategyProviderStopped,
+					BlotterItemType.CopyStrategyProviderRemoved, BlotterItemType.CopyFollowingCreated,
+					BlotterItemType.CopyFollowingStarted, BlotterItemType.CopyFollowingStopped,
+					BlotterItemType.CopyFollowingStrategyProviderStopped, BlotterItemType.CopyFollowingStrategyProviderResumed,
+					BlotterItemType.CopyFollowingStrategyProviderRemoved),
+				_filterOptionFactory.CreateTypeOption(filter, MobileStrings.Copiers,
+					BlotterItemType.CopyFollowerCreatedCopying, BlotterItemType.CopyFollowerStartedCopying,
+					BlotterItemType.CopyFollowerStoppedCopying, BlotterItemType.CopyFollowerAddedFunds,
+					BlotterItemType.CopyFollowerWithdrewFunds));
+		}
+
 		private ICheckBoxTreeViewModel CreateTransactionsGroup(IMutableFilter filter)
 		{
 			// With copy enabled, the deposit option also covers manager profit deposits and the

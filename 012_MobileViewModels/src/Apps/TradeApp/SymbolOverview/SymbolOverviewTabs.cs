@@ -9,6 +9,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
         Positions,
         Orders,
         PriceAlerts,
-        History
+        History,
+        OrderForm,
+        MainTab = Overview,
+        MyPositions = Positions,
     }
 }

@@ -14,5 +14,6 @@ namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs
         History = 5,
         Transactions = 6,
         Bonuses = 7,
+        Watchlist = Watchlists,
     }
 }

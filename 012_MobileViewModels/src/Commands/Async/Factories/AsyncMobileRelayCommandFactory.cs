@@ -17,5 +17,25 @@ namespace Mobile.ViewModels.Commands.Async.Factories
             return new AsyncMobileRelayCommand(executeAction, canExecuteAction,
                 defaultCanExecuteValueBeforeCalculationInMainThread);
         }
+
+        public IAsyncMobileRelayCommand CreateSingularCommand(Func<Task> executeAction)
+        {
+            var isRunning = false;
+            return Create(async () =>
+            {
+                if (isRunning)
+                    return;
+
+                isRunning = true;
+                try
+                {
+                    await executeAction();
+                }
+                finally
+                {
+                    isRunning = false;
+                }
+            });
+        }
     }
 }

@@ -9,5 +9,10 @@ namespace Mobile.ViewModels.Commands.Async.Factories
 		/// Same defaults as the sync factory: null predicate and a true pre-calculation value.
 		/// </summary>
 		IAsyncMobileRelayCommand Create(Func<Task> executeAction, Func<bool> canExecuteAction = null, bool defaultCanExecuteValueBeforeCalculationInMainThread = true);
+
+		/// <summary>
+		/// Executes are ignored while the previous execution has not finished.
+		/// </summary>
+		IAsyncMobileRelayCommand CreateSingularCommand(Func<Task> executeAction);
 	}
 }

@@ -29,6 +29,7 @@ using Mobile.Domain.Trading.Commands;
 using Mobile.Domain.Trading.Delete;
 using Mobile.Domain.Trading.Orders;
 using Mobile.Domain.Trading.Protection;
+using Mobile.Domain.Trading.Modify;
 using Mobile.Domain.User;
 using Mobile.Domain.ValueSources;
 using Mobile.LocalizedStrings;

@@ -8,6 +8,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
         Modify,
         Protect,
         Details,
-        Chart
+        Chart,
+        Tp_And_Sl = Protect,
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers
 {
-    public interface IAlertPricePropertyProvider
+    public interface IAlertPricePropertyProvider : IInternalAnalyticEventPropertiesProvider
     {
         void AddPropertiesTo(IInternalAnalyticEvent internalAnalyticEvent);
     }

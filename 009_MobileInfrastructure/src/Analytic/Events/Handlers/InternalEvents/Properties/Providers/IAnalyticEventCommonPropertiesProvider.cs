@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers
 {
-    public interface IAnalyticEventCommonPropertiesProvider
+    public interface IAnalyticEventCommonPropertiesProvider : IInternalAnalyticEventPropertiesProvider
     {
         void AddPropertiesTo(IInternalAnalyticEvent internalAnalyticEvent);
     }

@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers
 {
-    public interface IApplicationThemePropertyProvider
+    public interface IApplicationThemePropertyProvider : IInternalAnalyticEventPropertiesProvider
     {
         void AddPropertiesTo(IInternalAnalyticEvent internalAnalyticEvent);
     }

@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers
 {
-    public interface IDepositAssetPropertyProvider
+    public interface IDepositAssetPropertyProvider : IInternalAnalyticEventPropertiesProvider
     {
         void AddPropertiesTo(IInternalAnalyticEvent internalAnalyticEvent);
     }

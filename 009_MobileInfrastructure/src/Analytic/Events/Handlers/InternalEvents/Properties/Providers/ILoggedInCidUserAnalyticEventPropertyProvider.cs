@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers
 {
-    public interface ILoggedInCidUserAnalyticEventPropertyProvider
+    public interface ILoggedInCidUserAnalyticEventPropertyProvider : IInternalAnalyticEventPropertiesProvider
     {
         void AddPropertiesTo(IInternalAnalyticEvent internalAnalyticEvent);
     }

@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers
 {
-    public interface ILoggedInTraderAccountEnvironmentAnalyticEventPropertyProvider
+    public interface ILoggedInTraderAccountEnvironmentAnalyticEventPropertyProvider : IInternalAnalyticEventPropertiesProvider
     {
         void AddPropertiesTo(IInternalAnalyticEvent internalAnalyticEvent);
     }
