@@ -43,7 +43,7 @@ namespace Core.Tools.Extensions
             return !source.Any();
         }
 
-        public static string JoinToString<T>(this IEnumerable<T> source, string separator)
+        public static string JoinToString<T>(this IEnumerable<T> source, string separator = ", ")
         {
             return string.Join(separator, source);
         }

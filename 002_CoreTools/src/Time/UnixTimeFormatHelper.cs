@@ -39,6 +39,17 @@ namespace Core.Tools.Time
             return Epoch.AddMinutes(minutes);
         }
 
+        /// <summary>The first moment of the date's month, of the same kind.</summary>
+        public static DateTime TruncateToMonth(this DateTime dateTime)
+        {
+            return new DateTime(dateTime.Year, dateTime.Month, 1, 0, 0, 0, dateTime.Kind);
+        }
+
+        public static long GetTotalSecondsFrom1970(this DateTime dateTime)
+        {
+            return dateTime.GetTotalMillisecondsFrom1970() / 1000;
+        }
+
         /// <summary>
         /// A local time is converted to UTC first.
         /// </summary>

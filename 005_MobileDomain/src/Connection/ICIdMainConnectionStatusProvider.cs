@@ -1,3 +1,4 @@
+using Mobile.Domain.ValueSources;
 using System;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.CId.Authentication;
@@ -9,6 +10,7 @@ namespace Mobile.Domain.Connection
         event Action<Error> LoginError;
 
         event Action ConnectionLost;
+        IVariableValueSource<ICIdConnectionStatus> Status { get; }
 
         event Action<CIdAuthEventArgs> AuthEventReceived;
     }

@@ -21,6 +21,7 @@ namespace Mobile.Domain.Connection
     {
         event Action<AuthenticatedArgs> Authenticated;
         event Action CurrentTraderAccountChanged;
+        event Action<DisconnectReason> Disconnected;
         ICIdTraderAccount CurrentTraderAccount { get; }
         ServerConnectionState State { get; }
     }

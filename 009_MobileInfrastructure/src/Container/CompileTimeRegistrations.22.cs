@@ -87,7 +87,7 @@ namespace Mobile.Infrastructure.Container
             // MyElronexMenuItemViewModel is used exactly as named; the literal must keep that
             // spelling to match.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.Menu.Items.NewAccount.IMyElronexMenuItemViewModel") {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Menu.Items.NewAccount.MyElronexMenuItemViewModel), InstanceKind.SharedSingleThreaded, Owned.Internally, new Type[] {
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Menu.Items.NewAccount.MyElronexMenuItemViewModel), Core.Container.Attributes.InstanceKind.SharedSingleThreaded, Core.Container.Build.Owned.Internally, new Type[] {
                             typeof(global::Mobile.ViewModels.Apps.Menu.Items.NewAccount.IMyElronexMenuItemViewModel)});
             }
             return EmptyArray;

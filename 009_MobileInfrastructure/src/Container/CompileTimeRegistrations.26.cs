@@ -125,7 +125,7 @@ namespace Mobile.Infrastructure.Container
         return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Copying.StartCopyingWarningPageViewModel), Core.Container.Attributes.InstanceKind.PerScope, Core.Container.Build.Owned.TransientOrScopeLifetimeInstances, typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStartCopyingWarningPageViewModel), typeof(Mobile.ViewModels.Apps.CopyApp.Copying.StartCopyingWarningPageViewModel));
       }
    if (serviceType.FullName == "Mobile.Infrastructure.Connection.IElronexActivityPingService")
-    return CreateRegistrations(typeof (Mobile.Infrastructure.Connection.ElronexActivityPingService), InstanceKind.Singleton, Owned.No, typeof (Mobile.Infrastructure.Connection.IElronexActivityPingService));
+    return CreateRegistrations(typeof (Mobile.Infrastructure.Connection.ElronexActivityPingService), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.No, typeof (Mobile.Infrastructure.Connection.IElronexActivityPingService));
       return EmptyArray;
     }
 

@@ -15,10 +15,10 @@ namespace Mobile.Tests.Apps
     public class RemoveFundsEquityStopLossTests
     {
         [Theory]
-        [InlineData(300, 600, false)]
-        [InlineData(400, 600, true)]
-        [InlineData(500, 600, true)]
-        [InlineData(900, null, false)]
+        [InlineData(300d, 600d, false)]
+        [InlineData(400d, 600d, true)]
+        [InlineData(500d, 600d, true)]
+        [InlineData(900d, null, false)]
         public void Removing_down_to_the_equity_stop_loss_requires_deactivating_it(double amount, double? threshold, bool expected)
         {
             var follower = Fake.Of<IFollower>(("EquityStopLossThreshold", threshold.HasValue ? (decimal?)threshold.Value : null));

@@ -19,7 +19,14 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"notification")]
+        public ProtoCHNotification Notification { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Notification, nameof(Notification));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Mobile.Domain.Connection.Managers
 {
-    public interface IShowCreateAccountPageIfNoTradingAccountsService : IDisposable
+    public interface IShowCreateAccountPageIfNoTradingAccountsService : IReadyStatusProvider, IDisposable
     {
         void StopRespondingToNavigationEvents();
 

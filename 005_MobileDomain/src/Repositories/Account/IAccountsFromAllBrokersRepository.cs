@@ -23,7 +23,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Repositories.Account
 {
-    public interface IAccountsFromAllBrokersRepository
+    public interface IAccountsFromAllBrokersRepository : IReadyStatusProvider
     {
         event Action<ProtoCHTraderAccountUpdateEvent> TraderAccountUpdateEventProcessed;
         Task RequestBalanceUpdatingAsync(IPublicCancellationToken cancellationToken);

@@ -98,6 +98,18 @@ public sealed class ShowCreateAccountPageIfNoTradingAccountsServiceProvider : IS
 
     public IEvent<IIsReadyChangedListener> IsReadyChangedEvent => _implementation.IsReadyChangedEvent;
 
+    public event Action Ready
+    {
+        add => _implementation.Ready += value;
+        remove => _implementation.Ready -= value;
+    }
+
+    public event Action NotReady
+    {
+        add => _implementation.NotReady += value;
+        remove => _implementation.NotReady -= value;
+    }
+
     public void StopRespondingToNavigationEvents()
     {
         _implementation.StopRespondingToNavigationEvents();

@@ -35,6 +35,7 @@ using Mobile.Infrastructure.Services;
 using Mobile.Infrastructure.Services.WhatsNew;
 using Mobile.Infrastructure.Threading;
 using Mobile.Infrastructure.Threading.Monitoring;
+using Mobile.ViewModels.Builders.Commands.Async;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation;
 using Mobile.ViewModels.Monitors;

@@ -17,6 +17,12 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;
 
+        public ActivateAccountAndTopUpTutorialState(ITutorialStateFactory tutorialStateFactory)
+            : base(TutorialStep.ActivateAccountAndTopUp)
+        {
+            _tutorialStateFactory = tutorialStateFactory;
+        }
+
         #region Tutorial properties
 
         public override string Id => "16b";

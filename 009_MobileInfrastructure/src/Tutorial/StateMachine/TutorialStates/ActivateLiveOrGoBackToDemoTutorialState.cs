@@ -22,6 +22,16 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         /// when this state is built.
         /// </summary>
         private readonly Lazy<ITutorialStateMachine> _tutorialStateMachineLazy;
+
+        public ActivateLiveOrGoBackToDemoTutorialState(ITopViewModelService topViewModelService, ITradingAccountInfoRepository tradingAccountInfoRepository, Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
+            : base(TutorialStep.ActivateLiveOrGoBackToDemo)
+        {
+            _topViewModelService = topViewModelService;
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _tutorialStateMachineLazy = tutorialStateMachineLazy;
+            _tradingAccountInfoRepository.TradingAccountInfo.LoginChanged += OnLoginChanged;
+            _topViewModelService.TypeOfNavigatableViewModelChanged += OnTypeOfNavigatableViewModelChanged;
+        }
         
         #region Tutorial properties
 

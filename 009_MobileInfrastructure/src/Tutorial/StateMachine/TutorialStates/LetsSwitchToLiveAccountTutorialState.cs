@@ -19,6 +19,14 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;
         private readonly Lazy<ITutorialStateMachine> _tutorialStateMachineLazy;
 
+        public LetsSwitchToLiveAccountTutorialState(ITradingAccountInfoRepository tradingAccountInfoRepository, Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
+            : base(TutorialStep.LetsSwitchToLiveAccount)
+        {
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _tutorialStateMachineLazy = tutorialStateMachineLazy;
+            _tradingAccountInfoRepository.TradingAccountInfo.LoginChanged += OnLoginChanged;
+        }
+
         public override string Id => "16d";
         public override int? AbsoluteProgressBarValueIncrease => default;
         public override double? PercentProgressBarValueIncrease => 100;

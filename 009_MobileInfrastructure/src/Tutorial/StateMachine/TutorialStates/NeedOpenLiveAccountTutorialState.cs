@@ -21,6 +21,14 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly ITopViewModelService _topViewModelService;
         private readonly Lazy<ITutorialStateMachine> _tutorialStateMachineLazy;
 
+        public NeedOpenLiveAccountTutorialState(ITopViewModelService topViewModelService, Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
+            : base(TutorialStep.NeedOpenLiveAccount)
+        {
+            _topViewModelService = topViewModelService;
+            _tutorialStateMachineLazy = tutorialStateMachineLazy;
+            _topViewModelService.TypeOfNavigatableViewModelChanged += OnTypeOfNavigatableViewModelChanged;
+        }
+
         public override string Id => "16a";
         public override int? AbsoluteProgressBarValueIncrease => default;
         /// <summary>

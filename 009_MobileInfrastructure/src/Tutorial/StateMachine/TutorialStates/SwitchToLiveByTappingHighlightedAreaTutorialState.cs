@@ -20,6 +20,15 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;
         private readonly Lazy<ITutorialStateMachine> _tutorialStateMachineLazy;
 
+        public SwitchToLiveByTappingHighlightedAreaTutorialState(IKycProfileRepository kycProfileRepository, ITradingAccountInfoRepository tradingAccountInfoRepository, Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
+            : base(TutorialStep.SwitchToLiveByTappingHighlightedArea)
+        {
+            _kycProfileRepository = kycProfileRepository;
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _tutorialStateMachineLazy = tutorialStateMachineLazy;
+            _tradingAccountInfoRepository.TradingAccountInfo.LoginChanged += OnLoginChanged;
+        }
+
         #region Properties
 
         public override string Id => "17b";

@@ -18,6 +18,12 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;
 
+        public YouHaveToActivateAccountTutorialState(ITutorialStateFactory tutorialStateFactory)
+            : base(TutorialStep.YouHaveToActivateAccount)
+        {
+            _tutorialStateFactory = tutorialStateFactory;
+        }
+
         #region Properties
 
         public override string Id => "18b";

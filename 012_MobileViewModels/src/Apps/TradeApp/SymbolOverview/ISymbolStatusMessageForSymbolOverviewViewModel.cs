@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 {
-    public interface ISymbolStatusMessageForSymbolOverviewViewModel
+    public interface ISymbolStatusMessageForSymbolOverviewViewModel : ISymbolStatusMessageViewModel
     {
     }
 }

@@ -284,6 +284,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs
             DesiredTabKind = TradeTabs.Watchlists;
         }
 
+        public TradeAppViewModelParameters(TradeTabs desiredTabKind)
+        {
+            DesiredTabKind = desiredTabKind;
+        }
+
         /// <summary>
         /// When true, initialization also starts the add-symbols flow.
         /// </summary>

@@ -15,5 +15,10 @@ namespace Mobile.ViewModels.Builders.Commands.Async
             get => _instance ?? (_instance = RootResolver.Instance.Resolve<IMobileCommandDispatcherFactory>());
             set => _instance = value;
         }
+
+        public static void SetInstance(IMobileCommandDispatcherFactory instance)
+        {
+            _instance = instance;
+        }
     }
 }

@@ -1,7 +1,7 @@
 
 namespace Mobile.ViewModels.Orders.Create.Persistence
 {
-    public interface INewOrdersVolumePersistenceService
+    public interface INewOrdersVolumePersistenceService : INewOrdersPersistenceService
     {
     }
 }

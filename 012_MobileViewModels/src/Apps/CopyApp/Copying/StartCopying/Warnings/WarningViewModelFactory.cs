@@ -129,6 +129,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying.Warnings
                     message = MobileStrings.Copy_CopyTradingIsDisabledForYourAccountPleaseContactYourBrokerToGetFullAccessToMiriNexCopyFeatures;
                     break;
                 case StartCopyRuleKind.IsFollowingOwnCopyingStrategy:
+                case StartCopyRuleKind.SelectedAccountAlreadyCopiesThisStrategyProvider:
                     message = MobileStrings.Copy_YouAreAlreadyCopyingThisStrategy;
                     break;
                 case StartCopyRuleKind.BrokerIsNotGuestMember:

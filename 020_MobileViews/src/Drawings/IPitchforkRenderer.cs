@@ -1,0 +1,7 @@
+namespace Mobile.Views.Drawings
+{
+    /// <summary>Container key of the PitchforkRenderer; no code of the project calls a member of it yet.</summary>
+    public interface IPitchforkRenderer
+    {
+    }
+}

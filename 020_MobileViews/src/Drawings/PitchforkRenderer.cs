@@ -1,0 +1,6 @@
+namespace Mobile.Views.Drawings
+{
+    public sealed class PitchforkRenderer : IPitchforkRenderer
+    {
+    }
+}
