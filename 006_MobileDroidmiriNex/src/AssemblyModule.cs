@@ -2,6 +2,8 @@ using Core.Container.Build;
 using Core.Container.Modules;
 using Core.Tools.Performance;
 using Mobile.Domain.Application;
+using Mobile.Domain.Application.Configuration;
+using Mobile.Domain.Chat.Attachments;
 using Mobile.Domain.Drawings.PlacementMode;
 using Mobile.Domain.Services;
 using Mobile.Droid.Infrastructure.Services;
@@ -41,7 +43,8 @@ namespace Mobile.Droid.miriNex
             builder.RegisterSingleInstance<DroidShareDealService, IDroidShareDealService>();
             builder.RegisterSingleInstance<DroidPermissionsService, IAppPermissionsService>();
             builder.RegisterSingleInstance<DroidSystemTrace, IPlatformSpecificSystemTrace>();
-            builder.RegisterSingleInstance<DroidSharedAttachmentReader, IDroidSharedAttachmentReader>();
+            builder.RegisterSingleInstance<DroidSharedAttachmentReader, IDroidSharedAttachmentReader, ISharedAttachmentReader>();
+            builder.RegisterSingleInstance<MimeTypeDetectionService, IMimeTypeDetectionService>();
             builder.RegisterSingleInstance<DroidDrawingPlacementModeDetectionService, IDrawingPlacementModeDetectionService>();
             builder.RegisterSingleInstance<ApplicationVersionProvider, IApplicationVersionProvider>();
             builder.RegisterSingleInstance<KillApplicationService, IKillApplicationService>();
@@ -49,6 +52,7 @@ namespace Mobile.Droid.miriNex
             builder.RegisterSingleInstance<DroidKeyboardUIThreadService, IKeyboardUIThreadEventsSource, IHideKeyboardUIThreadService>();
             builder.RegisterSingleInstance<DroidMainApplicationInitializer, IMainApplicationInitializer>();
             builder.RegisterSingleInstance<DroidMainApplicationIdleStateInitializer, IMainApplicationIdleStateInitializer>();
+            builder.RegisterSingleInstance<DroidPrecompiledBrokerConfigurationSetProvider, IPrecompiledBrokerConfigurationSetProvider>();
         }
     }
 }

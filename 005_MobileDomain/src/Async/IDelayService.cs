@@ -8,5 +8,7 @@ namespace Mobile.Domain.Async
     public interface IDelayService
     {
         Task Delay(int milliseconds, IPublicCancellationToken publicCancellationToken);
+
+        Task Delay(TimeSpan timeSpan, IPublicCancellationToken publicCancellationToken);
     }
 }

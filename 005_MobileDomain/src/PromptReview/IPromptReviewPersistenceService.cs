@@ -9,6 +9,9 @@ namespace Mobile.Domain.PromptReview
 {
     public interface IPromptReviewPersistenceService
     {
+        /// <summary>Null until the review dialog was shown once.</summary>
+        DateTime? LastPromptReviewDialogShown { get; set; }
+
         IList<DateTime> RedirectToStoreDates { get; }
 
         void AddRedirectDate(DateTime date);

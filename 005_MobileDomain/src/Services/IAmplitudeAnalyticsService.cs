@@ -5,6 +5,10 @@ namespace Mobile.Domain.Services
 {
     public interface IAmplitudeAnalyticsService
     {
-        void LogEvent(string eventName, IDictionary<string, object> eventProperties = null);
+        void LogEvent(string eventName, Dictionary<string, string> eventProperties = null);
+
+        void Identify(string userId);
+
+        void Reset();
     }
 }

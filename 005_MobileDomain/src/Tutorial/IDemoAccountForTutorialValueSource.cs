@@ -1,8 +1,11 @@
 using System;
+using Mobile.Domain.CId.Account;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Tutorial
 {
-    public interface IDemoAccountForTutorialValueSource
+    /// <summary>The demo account the tutorial trades on; null until there is one.</summary>
+    public interface IDemoAccountForTutorialValueSource : IValueSource<ICIdTraderAccount>
     {
     }
 }

@@ -73,7 +73,7 @@ public sealed class ReconnectWhenCriticalSymbolPropertiesChangesService : IRecon
     private void Log(CriticalSymbolPropertiesUpdateState state)
     {
         _logger.Info(
-            $@"Broker {_currentTraderAccountProvider.CurrentTraderAccount?.BrokerTitle} changed the ""{state.OldSymbolName}"" symbol properties. miriNex is reconnecting to apply the changes.");
+            $@"Broker {_currentTraderAccountProvider.CurrentTraderAccount?.BrokerTitle} changed the ""{state.SymbolName}"" symbol properties. miriNex is reconnecting to apply the changes.");
     }
 
     /// <summary>
@@ -101,7 +101,7 @@ public sealed class ReconnectWhenCriticalSymbolPropertiesChangesService : IRecon
             string.Format(
                 MobileStrings.ReconnectingSymbolMessage,
                 _currentTraderAccountProvider.CurrentTraderAccount?.BrokerTitle,
-                symbolNameChangedArg.OldSymbolName));
+                symbolNameChangedArg.SymbolName));
     }
 
     private ISingleStatePopupNotification CreateSecondNotification(CriticalSymbolPropertiesUpdateState symbolNameChangedArg)
@@ -111,7 +111,7 @@ public sealed class ReconnectWhenCriticalSymbolPropertiesChangesService : IRecon
             string.Format(
                 MobileStrings.ReconnectedSymbolMessage,
                 _currentTraderAccountProvider.CurrentTraderAccount?.BrokerTitle,
-                symbolNameChangedArg.OldSymbolName));
+                symbolNameChangedArg.SymbolName));
     }
 
     public void Dispose()

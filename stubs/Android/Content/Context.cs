@@ -190,6 +190,9 @@ namespace Android.Content
 
         public Stream OpenOutputStream(Android.Net.Uri uri) => File.Create(LocalPath(uri));
 
+        /// <summary>No provider here reports a type: null, as Android answers for file: URIs.</summary>
+        public string GetType(Android.Net.Uri uri) => null;
+
         /// <summary>Adds a file to the Downloads collection (a folder here); a taken name gets a number, as on Android.</summary>
         public Android.Net.Uri Insert(Android.Net.Uri uri, ContentValues values)
         {

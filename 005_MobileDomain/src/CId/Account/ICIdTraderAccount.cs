@@ -11,6 +11,9 @@ namespace Mobile.Domain.CId.Account
         event Action Updated;
         void UpdateFrom(ICIdTraderAccount otherAccount, bool persistTraderToken = false);
         void UpdateBalance(decimal? balance);
+
+        /// <summary>Applies the balance only when its version is newer than the last one applied.</summary>
+        void UpdateBalanceIfNeeded(decimal balance, long balanceVersion);
         long PellaroTraderAccountId { get; }
         long TraderLogin { get; }
         string AccountName { get; }

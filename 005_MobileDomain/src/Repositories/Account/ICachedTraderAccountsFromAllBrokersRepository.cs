@@ -27,5 +27,7 @@ namespace Mobile.Domain.Repositories.Account
     {
         event Action ExistingAccountsAreUpdated;
         void SetCachedTraderAccounts(IReadOnlyCollection<ICIdTraderAccount> accounts);
+
+        void RemoveAccount(long pellaroTraderAccountId);
     }
 }

@@ -391,7 +391,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId
             // The event name depends only on the Live flag, so a Removed or Changed action is
             // logged under the same created name with Action set.
             _amplitudeAnalyticsService.LogEvent(proto.PellaroTraderAccount.Live ? "LiveAccountCreated" : "DemoAccountCreated",
-                                                new Dictionary<string, object>
+                                                new Dictionary<string, string>
                                                 {
                                                     {"Action", proto.Action.ToString()},
                                                     {"DepositCurrency", proto.PellaroTraderAccount.DepositCurrency},

@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Analytic.Amplitude
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(AmplitudeAnalyticsService));
 
-        public void LogEvent(string eventName, IDictionary<string, object> eventProperties = null)
+        public void LogEvent(string eventName, Dictionary<string, string> eventProperties = null)
         {
             var buildConfiguration = (IBuildConfiguration)DroidBuildConfiguration.Instance;
             if (!buildConfiguration.IsAmplitudeAnalyticsEnabled || string.IsNullOrEmpty(buildConfiguration.AmplitudeApiKey))
@@ -24,6 +24,16 @@ namespace Mobile.Droid.miriNex.Infrastructure.Analytic.Amplitude
 
             _logger.Info("Amplitude event " + eventName +
                          (eventProperties == null ? string.Empty : ": " + string.Join(", ", eventProperties.Select(p => p.Key + "=" + p.Value))));
+        }
+
+        public void Identify(string userId)
+        {
+            _logger.Info("Amplitude identify " + userId);
+        }
+
+        public void Reset()
+        {
+            _logger.Info("Amplitude reset");
         }
     }
 }

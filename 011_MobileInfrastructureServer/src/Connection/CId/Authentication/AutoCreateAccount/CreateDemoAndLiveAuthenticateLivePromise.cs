@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount
+{
+    public class CreateDemoAndLiveAuthenticateLivePromise : ICreateDemoAndLiveAuthenticateLivePromise
+    {
+    }
+}

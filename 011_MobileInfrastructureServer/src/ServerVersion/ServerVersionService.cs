@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.ServerVersion
+{
+    public class ServerVersionService : IServerVersionService
+    {
+    }
+}

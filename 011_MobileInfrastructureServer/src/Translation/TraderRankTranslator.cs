@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Translation
+{
+    public class TraderRankTranslator : ITraderRankTranslator
+    {
+    }
+}

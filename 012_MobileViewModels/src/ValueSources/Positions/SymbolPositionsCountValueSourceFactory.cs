@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.ValueSources.Positions
+{
+    public class SymbolPositionsCountValueSourceFactory : ISymbolPositionsCountValueSourceFactory
+    {
+    }
+}
