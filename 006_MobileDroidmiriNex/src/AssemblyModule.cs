@@ -45,6 +45,8 @@ namespace Mobile.Droid.miriNex
             builder.RegisterSingleInstance<DroidSystemTrace, IPlatformSpecificSystemTrace>();
             builder.RegisterSingleInstance<DroidSharedAttachmentReader, IDroidSharedAttachmentReader, ISharedAttachmentReader>();
             builder.RegisterSingleInstance<MimeTypeDetectionService, IMimeTypeDetectionService>();
+            builder.RegisterSingleInstance<Infrastructure.Localization.DroidLanguageSwitchHandler, Mobile.Infrastructure.Localization.ILanguageSwitchHandler>();
+            builder.RegisterSingleInstance<Mobile.miriNex.ProxyListsBuildConfiguration, Mobile.Domain.Connection.IProxyListsBuildConfiguration>();
             builder.RegisterSingleInstance<DroidDrawingPlacementModeDetectionService, IDrawingPlacementModeDetectionService>();
             builder.RegisterSingleInstance<ApplicationVersionProvider, IApplicationVersionProvider>();
             builder.RegisterSingleInstance<KillApplicationService, IKillApplicationService>();

@@ -45,6 +45,7 @@ using Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools;
 using Mobile.ViewModels.Chart.Targets.Bbsp;
 using Mobile.ViewModels.Localization;
 using Mobile.ViewModels.Services;
+using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Services.Browser;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Navigation.BackStack;
@@ -85,6 +86,13 @@ namespace Mobile.Droid.Infrastructure
     private static void RegisterSingleInstance(IContainerBuilder builder)
     {
       builder.RegisterSingleInstance<DroidApplicationStartupHandler, IApplicationStartupHandler>();
+      builder.RegisterSingleInstance<DroidDownloadService, Mobile.Connection.Http.IDownloadService>();
+      builder.RegisterSingleInstance<DroidPublicSettingsGetRequestExceptionHandler, IPublicSettingsGetRequestExceptionHandler>();
+      builder.RegisterSingleInstance<Network.DroidPingApiWrapper, Mobile.Infrastructure.Network.Ping.IPingApiWrapper>();
+      builder.RegisterSingleInstance<Time.DroidTimeZoneService, Core.Tools.Time.ITimeZoneService>();
+      builder.RegisterSingleInstance<Themes.DroidThemeProvider, Mobile.Domain.Application.Themes.IThemeProvider>();
+      builder.RegisterSingleInstance<Analytic.GoogleAnalyticServiceStandIn, Mobile.Infrastructure.Analytic.IGoogleAnalyticService>();
+      builder.RegisterSingleInstance<Analytic.FacebookAppEventsLoggerStandIn, IFacebookAppEventsLogger>();
       // This is an open generic. Each closed ICacheUIThreadService<TKey, TValue> gets its own
       // single CacheUIThreadService, so caches of different key or value types never share a
       // dictionary.

@@ -17,6 +17,12 @@ namespace Mobile.Infrastructure
     /// </summary>
     public class BinaryPersistenceFormatter : IBinaryPersistenceFormatter
     {
+        // The BinaryFormatter package works only with this switch on.
+        static BinaryPersistenceFormatter()
+        {
+            AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
+        }
+
         public void Serialize(Dictionary<string, DynamicVariantType> storage, Stream memoryStream)
         {
             var binaryFormatter = new BinaryFormatter();

@@ -15,7 +15,7 @@ namespace Core.Protobuf.Blotter
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
         [ProtoMember(1, Name = @"symbol")]
-        public ProtoSymbol Symbol { get; set; }
+        public string Symbol { get; set; }
         public bool ShouldSerializeSymbol() => Symbol != null;
         public void ResetSymbol() => Symbol = null;
 

@@ -24,6 +24,13 @@ namespace Core.Tools.Extensions
             return dictionary.GetOrCreateItem(key, () => create(key));
         }
 
+        /// <summary>The value under the key; when there is none, a new TValue is stored and returned.</summary>
+        public static TValue GetOrCreateItem<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key)
+            where TValue : new()
+        {
+            return dictionary.GetOrCreateItem(key, () => new TValue());
+        }
+
         /// <summary>
         /// The value under the key, or the given default when there is none.
         /// </summary>

@@ -7,7 +7,7 @@ namespace Mobile.Connection.Serialization
     /// <summary>
     /// protobuf-net calls made one at a time, so that type models are never built by two threads at once.
     /// </summary>
-    internal static class ThreadSafeProtoSerializer
+    public static class ThreadSafeProtoSerializer
     {
         private static readonly object _lock = new object();
 

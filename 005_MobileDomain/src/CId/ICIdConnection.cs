@@ -4,7 +4,7 @@ using Mobile.Domain.Connection;
 
 namespace Mobile.Domain.CId
 {
-    public interface ICIdConnection : IReadyStatusProvider, IRequestSender, IRequestAsPromiseSender, IDisposable
+    public interface ICIdConnection : IReadyStatusProvider, IRequestSender, IRequestAsPromiseSender, Mobile.Domain.Connection.Tasks.IRequestAsTaskSender, IDisposable
     {
         event Action<DisconnectReason> Disconnected;
 

@@ -5,7 +5,7 @@ namespace Mobile.Domain.Connection
 {
     public interface IProxyInfo
     {
-        string IPAddress { get; }
+        string IPAddress { get; set; }
         TimeSpan? UserToProxyLatency { get; }
         string FriendlyName { get; }
         string HostName { get; }
@@ -30,7 +30,7 @@ namespace Mobile.Domain.Connection
             ProxyEnvironments = proxyEnvironments ?? Array.Empty<ProxyEnvironment>();
         }
 
-        public string IPAddress { get; }
+        public string IPAddress { get; set; }
         public TimeSpan? UserToProxyLatency { get; }
         public string FriendlyName { get; }
         public string HostName { get; }

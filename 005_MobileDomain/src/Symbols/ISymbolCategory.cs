@@ -8,6 +8,7 @@ namespace Mobile.Domain.Symbols
 {
     public interface ISymbolCategory
     {
+        long Id { get; }
         IAssetClass AssetClass { get; }
         Argb Argb { get; set; }
         bool Expanded { get; set; }

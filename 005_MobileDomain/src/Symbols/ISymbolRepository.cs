@@ -21,6 +21,9 @@ namespace Mobile.Domain.Symbols
     {
         IPromise<GetSymbolModelPromiseResult> GetSymbolModelById(long symbolId, IPublicCancellationToken cancellationToken);
         IPromise<GetSymbolModelPromiseResult> GetSymbolModelByName(string symbolName, IPublicCancellationToken cancellationToken);
+        IPromise<GetSymbolModelPromiseResult> GetSymbolByAutochartistAlias(string autochartistAlias, IPublicCancellationToken cancellationToken);
+        IPromise<GetSymbolModelPromiseResult> GetSymbolByTradingCentralAlias(string tradingCentralAlias, IPublicCancellationToken cancellationToken);
+        IPromise<GetSeveralSymbolModelsPromiseResult> GetSeveralSymbolModelsByIds(IEnumerable<long> symbolIds, IPublicCancellationToken cancellationToken);
         System.Threading.Tasks.Task<GetSeveralSymbolModelsPromiseResult> GetSeveralSymbolModelsByNames(IReadOnlyCollection<string> symbolNames, IPublicCancellationToken cancellationToken);
     }
 }

@@ -7,7 +7,7 @@ namespace Mobile.Domain.Time
     /// </summary>
     public struct DateTimeWithTimeZone
     {
-        private DateTimeWithTimeZone(DateTime dateTimeInUtc, TimeZoneInfo timeZone)
+        public DateTimeWithTimeZone(DateTime dateTimeInUtc, TimeZoneInfo timeZone)
         {
             DateTimeInUtc = dateTimeInUtc;
             TimeZone = timeZone;

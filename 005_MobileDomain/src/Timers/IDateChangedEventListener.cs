@@ -4,5 +4,6 @@ namespace Mobile.Domain.Timers
 {
     public interface IDateChangedEventListener
     {
+        void OnDateChanged();
     }
 }

@@ -81,7 +81,7 @@ namespace Mobile.Infrastructure.Http
             var proxy = _proxyProvider.Create();
 
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
-            httpWebRequest.Proxy = proxy.WebProxy;
+            httpWebRequest.Proxy = (IWebProxy)proxy.WebProxy;
 
             httpWebRequest.ContentType = contentType;
             httpWebRequest.Method = "POST";
@@ -113,7 +113,7 @@ namespace Mobile.Infrastructure.Http
         {
             var proxy = _proxyProvider.Create();
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
-            httpWebRequest.Proxy = proxy.WebProxy;
+            httpWebRequest.Proxy = (IWebProxy)proxy.WebProxy;
 
             // Must name the same boundary that WriteParameters writes between the parts.
             httpWebRequest.ContentType = "multipart/form-data; boundary=" + _httpRequestParameters.Boundary;

@@ -38,6 +38,8 @@ using Mobile.Infrastructure.Services.Time;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems.ViewModels;
 using Mobile.ViewModels.Apps.Menu.Items.LogLevels;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence;
+using Mobile.Domain.Trading.Positions.Aggregation;
+using Mobile.Domain.Persistence.Initialization;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert;
 using Mobile.ViewModels.Chart.Targets.Common.Settings;
 using Mobile.ViewModels.CId;

@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Services
     /// Builds a zip archive inside a MemoryStream. Add entries first, then take the bytes once with
     /// CloseAndGetBuffer.
     /// </summary>
-    public class InMemoryZipArchive : IInMemoryZipArchive
+    public class InMemoryZipArchive : IInMemoryZipArchive, IDisposable
     {
         private readonly MemoryStream _baseOutputStream;
 

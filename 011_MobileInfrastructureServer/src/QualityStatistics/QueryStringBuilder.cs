@@ -13,8 +13,14 @@ namespace Mobile.Infrastructure.Server.QualityStatistics
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(QueryStringBuilder));
         private readonly StringBuilder _stringBuilder = new StringBuilder();
 
-        public QueryStringBuilder Add(string name, string value, bool needToEscape = true)
+        /// <summary>With ignoreIfEmpty, a null or empty value adds nothing.</summary>
+        public QueryStringBuilder Add(string name, string value, bool needToEscape = true, bool ignoreIfEmpty = false)
         {
+            if (ignoreIfEmpty && string.IsNullOrEmpty(value))
+            {
+                return this;
+            }
+
             try
             {
                 // If escaping throws, nothing is appended and the pair is only logged.

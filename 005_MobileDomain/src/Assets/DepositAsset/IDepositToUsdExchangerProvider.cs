@@ -8,7 +8,7 @@ using System;
 
 namespace Mobile.Domain.Assets.DepositAsset
 {
-    public interface IDepositToUsdExchangerProvider
+    public interface IDepositToUsdExchangerProvider : IReadyStatusProvider
     {
         void Dispose();
         IDeferExchanger Value { get; }

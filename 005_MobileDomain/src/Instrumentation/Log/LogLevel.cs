@@ -23,6 +23,20 @@ namespace Mobile.Domain.Instrumentation.Log
 
         public string Name { get; }
 
+        /// <summary>The ordinals match LogLevelEnum's values.</summary>
+        public LogLevelEnum EnumValue => (LogLevelEnum)Ordinal;
+
+        public static LogLevel For(LogLevelEnum value) =>
+            value switch
+            {
+                LogLevelEnum.Trace => Trace,
+                LogLevelEnum.Debug => Debug,
+                LogLevelEnum.Info => Info,
+                LogLevelEnum.Warn => Warn,
+                LogLevelEnum.Error => Error,
+                _ => throw new ArgumentOutOfRangeException(nameof(value))
+            };
+
         public int CompareTo(LogLevel other) => Ordinal.CompareTo(other?.Ordinal ?? -1);
 
         public static bool operator <(LogLevel left, LogLevel right) => left.CompareTo(right) < 0;

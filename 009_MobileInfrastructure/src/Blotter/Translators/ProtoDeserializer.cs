@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Core.Container.Attributes;
 using Core.Protobuf.Common;
+using Mobile.Connection.Serialization;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {

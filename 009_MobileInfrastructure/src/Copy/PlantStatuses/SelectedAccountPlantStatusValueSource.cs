@@ -22,6 +22,7 @@ public class SelectedAccountPlantStatusValueSource : AbstractValueSource<PlantSt
 
     public SelectedAccountPlantStatusValueSource(ISelectedAccountProvider selectedAccountProvider,
         IPlantStatusProvider plantStatusProvider, IPrivateCancellationTokenFactory privateCancellationTokenFactory)
+        : base(Core.Tools.Threading.ThreadKind.MainThread)
     {
         _selectedAccountProvider = selectedAccountProvider;
         _plantStatusProvider = plantStatusProvider;

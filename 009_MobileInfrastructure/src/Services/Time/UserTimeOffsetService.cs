@@ -29,7 +29,7 @@ namespace Mobile.Infrastructure.Services.Time
 
         public IEvent<IUserTimeOffsetChangedEventListener> UserTimeOffsetChangedEvent => _userTimeOffsetChangedEvent;
 
-        public TimeSpan LocalMachineTimeOffset => TimeZoneInfo.Local.GetUtcOffset();
+        public TimeSpan LocalMachineTimeOffset => TimeZoneInfo.Local.GetUtcOffset(DateTime.Now);
 
         public TimeSpan UserTimeOffset
         {

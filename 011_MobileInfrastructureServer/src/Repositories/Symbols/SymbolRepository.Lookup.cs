@@ -34,7 +34,21 @@ namespace Mobile.Infrastructure.Server.Repositories.Symbols
                 names => _symbolByNameLoader.GetOrLoadSymbols(names), symbol => symbol.Name, cancellationToken);
         }
 
-        private IPromise<GetSeveralSymbolModelsPromiseResult> GetSeveralSymbolModelsByIds(IEnumerable<long> symbolIds,
+        // The storage is indexed by id and name only, so an alias lookup goes to its loader, which
+        // shares a pending request for the same alias.
+        public IPromise<GetSymbolModelPromiseResult> GetSymbolByAutochartistAlias(string autochartistAlias, IPublicCancellationToken cancellationToken)
+        {
+            return GetSymbolByAlias(autochartistAlias, alias => null, aliases => _symbolByAutochartistAliasLoader.GetOrLoadSymbols(aliases),
+                symbol => symbol.AutochartistAlias, cancellationToken);
+        }
+
+        public IPromise<GetSymbolModelPromiseResult> GetSymbolByTradingCentralAlias(string tradingCentralAlias, IPublicCancellationToken cancellationToken)
+        {
+            return GetSymbolByAlias(tradingCentralAlias, alias => null, aliases => _symbolByTradingCentralLoader.GetOrLoadSymbols(aliases),
+                symbol => symbol.TradingCentralAlias, cancellationToken);
+        }
+
+        public IPromise<GetSeveralSymbolModelsPromiseResult> GetSeveralSymbolModelsByIds(IEnumerable<long> symbolIds,
             IPublicCancellationToken cancellationToken)
         {
             return GetSymbols(symbolIds, id => _loadedSymbolStorage.TryGetLoadedSymbolById(id),

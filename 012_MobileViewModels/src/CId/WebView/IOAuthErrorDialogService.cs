@@ -15,7 +15,8 @@ namespace Mobile.ViewModels.CId.WebView
         {
             CloseApp,
             RetryAndCloseApp,
-            OkLoginAgain
+            OkLoginAgain,
+            GoBack
         }
 
         Task ShowSomethingWrong(AfterError afterError);

@@ -67,6 +67,10 @@ namespace Mobile.ViewModels.CId.WebView
                     await _dialogService.ShowMessageBoxAsync(MobileStrings.Error, MobileStrings.SomethingWentWrongPleaseTryAgain, MobileStrings.OK, PublicCancellationToken.None);
                     _navigationService.SetBackStack<OAuthWebViewSignInViewModel>();
                     break;
+                // Only the message: closing it leaves the user where the failed attempt started.
+                case IOAuthErrorDialogService.AfterError.GoBack:
+                    await _dialogService.ShowMessageBoxAsync(MobileStrings.Error, MobileStrings.SomethingWentWrongPleaseTryAgain, MobileStrings.OK, PublicCancellationToken.None);
+                    break;
                 default:
                     // Any new AfterError member needs its own case here, or it throws.
                     throw new ArgumentOutOfRangeException(nameof(afterError), afterError, null);

@@ -39,5 +39,17 @@ namespace Mobile.ViewModels.Chart.Extensions
 
 			return chartOptions | flag;
 		}
+
+		// The same two for the domain's option set (the chart settings service stores that one).
+		public static bool HasBitFlag(this Mobile.Domain.Chart.ChartOption chartOption, Mobile.Domain.Chart.ChartOption flag)
+		{
+			return (chartOption & flag) != 0;
+		}
+
+		public static Mobile.Domain.Chart.ChartOption AddFlagIfNeeded(this Mobile.Domain.Chart.ChartOption chartOptions,
+			Mobile.Domain.Chart.ChartOption flag, bool shouldAddFlag)
+		{
+			return shouldAddFlag ? chartOptions | flag : chartOptions;
+		}
 	}
 }

@@ -2,7 +2,17 @@ using System;
 
 namespace Mobile.Domain.Trading.Signals.TradingCentral
 {
-    public class TradingCentralTargetStory
+    public class TradingCentralTargetStory : ITradingCentralTargetStory
     {
+        public TradingCentralTargetStory(string title, string summary, string detailsSeparatedByBlankLines)
+        {
+            Title = title;
+            Summary = summary;
+            DetailsSeparatedByBlankLines = detailsSeparatedByBlankLines;
+        }
+
+        public string Title { get; }
+        public string Summary { get; }
+        public string DetailsSeparatedByBlankLines { get; }
     }
 }

@@ -22,6 +22,7 @@ public class FollowerAllTimeRoiValueSource : AbstractValueSource<decimal?>, IFol
 
     public FollowerAllTimeRoiValueSource(IFollower follower, IFollowerRoiService followerRoiService,
         IPrivateCancellationTokenFactory privateCancellationTokenFactory)
+        : base(Core.Tools.Threading.ThreadKind.MainThread)
     {
         ThreadAssert.IsMain();
         _follower = follower;

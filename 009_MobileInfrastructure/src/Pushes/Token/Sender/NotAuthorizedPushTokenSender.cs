@@ -4,6 +4,7 @@ using Core.Container.Attributes;
 using Core.Protobuf.CId.Messages;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
+using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Async;

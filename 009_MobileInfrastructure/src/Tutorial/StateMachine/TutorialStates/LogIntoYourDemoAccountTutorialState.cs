@@ -3,6 +3,7 @@ using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Mobile.Domain.Connection;
+using Mobile.Domain.Promises;
 using Mobile.Domain.Tutorial;
 using Mobile.Domain.Tutorial.StateMachine;
 using Mobile.Domain.Tutorial.StateMachine.TutorialStates;

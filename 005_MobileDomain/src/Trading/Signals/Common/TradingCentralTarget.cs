@@ -1,8 +1,0 @@
-using System;
-
-namespace Mobile.Domain.Trading.Signals.Common
-{
-    public class TradingCentralTarget
-    {
-    }
-}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Connection.Actions
+{
+    public class PartnerRequestPromise : IPartnerRequestPromise
+    {
+    }
+}

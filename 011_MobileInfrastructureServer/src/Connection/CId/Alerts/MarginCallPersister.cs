@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
+{
+    public class MarginCallPersister : IMarginCallPersister
+    {
+    }
+}

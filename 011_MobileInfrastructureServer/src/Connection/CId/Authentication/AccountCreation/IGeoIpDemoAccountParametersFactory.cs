@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Connection.CId.Authentication.AccountCreation
+{
+    public interface IGeoIpDemoAccountParametersFactory
+    {
+    }
+}

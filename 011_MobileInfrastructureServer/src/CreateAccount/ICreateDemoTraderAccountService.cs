@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.CreateAccount
+{
+    public interface ICreateDemoTraderAccountService
+    {
+    }
+}

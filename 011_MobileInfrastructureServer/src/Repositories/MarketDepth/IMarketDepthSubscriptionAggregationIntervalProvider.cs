@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Repositories.MarketDepth
+{
+    public interface IMarketDepthSubscriptionAggregationIntervalProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Repositories.MarketDepth
+{
+    public class MarketDepthSubscriptionAggregationIntervalProvider : IMarketDepthSubscriptionAggregationIntervalProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Repositories.Orders
+{
+    public interface IOrderSpecificationService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Repositories.Orders
+{
+    public class OrderSpecificationService : IOrderSpecificationService
+    {
+    }
+}

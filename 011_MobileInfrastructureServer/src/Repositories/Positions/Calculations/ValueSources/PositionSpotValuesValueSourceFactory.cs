@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations.ValueSources
+{
+    public class PositionSpotValuesValueSourceFactory : IPositionSpotValuesValueSourceFactory
+    {
+    }
+}

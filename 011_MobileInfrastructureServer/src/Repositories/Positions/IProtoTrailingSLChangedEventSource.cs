@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Repositories.Positions
+{
+    public interface IProtoTrailingSLChangedEventSource
+    {
+    }
+}

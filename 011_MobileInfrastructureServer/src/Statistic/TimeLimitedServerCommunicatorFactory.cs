@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Statistic
+{
+    public class TimeLimitedServerCommunicatorFactory : ITimeLimitedServerCommunicatorFactory
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Symbol.LightSymbols
+{
+    public interface IRepositoryItemByKeyMapFactory
+    {
+    }
+}

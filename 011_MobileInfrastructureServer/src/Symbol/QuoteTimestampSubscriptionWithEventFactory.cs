@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Symbol
+{
+    public class QuoteTimestampSubscriptionWithEventFactory : IQuoteTimestampSubscriptionWithEventFactory
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Symbol.Quotes
+{
+    public interface ISymbolQuotesUpdater
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.SymbolDescription
+{
+    public class SymbolDescriptionLoader : ISymbolDescriptionLoader
+    {
+    }
+}

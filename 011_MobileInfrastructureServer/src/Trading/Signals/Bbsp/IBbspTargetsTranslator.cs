@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Trading.Signals.Bbsp
+{
+    public interface IBbspTargetsTranslator
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Infrastructure.Server.Translators
+{
+    public class SwapCalculationRecordTranslator : ISwapCalculationRecordTranslator
+    {
+    }
+}

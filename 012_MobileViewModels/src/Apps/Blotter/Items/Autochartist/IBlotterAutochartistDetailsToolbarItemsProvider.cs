@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.Blotter.Items.Autochartist
+{
+    public interface IBlotterAutochartistDetailsToolbarItemsProvider
+    {
+    }
+}

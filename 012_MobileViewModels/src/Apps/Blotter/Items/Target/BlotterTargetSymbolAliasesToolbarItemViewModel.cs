@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.Blotter.Items.Target
+{
+    public class BlotterTargetSymbolAliasesToolbarItemViewModel : IBlotterTargetSymbolAliasesToolbarItemViewModel
+    {
+    }
+}

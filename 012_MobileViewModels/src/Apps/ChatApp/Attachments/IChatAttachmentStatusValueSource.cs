@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.ChatApp.Attachments
+{
+    public interface IChatAttachmentStatusValueSource
+    {
+    }
+}

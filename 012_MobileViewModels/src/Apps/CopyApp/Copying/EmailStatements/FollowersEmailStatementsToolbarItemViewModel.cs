@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.CopyApp.Copying.EmailStatements
+{
+    public class FollowersEmailStatementsToolbarItemViewModel : IFollowersEmailStatementsToolbarItemViewModel
+    {
+    }
+}

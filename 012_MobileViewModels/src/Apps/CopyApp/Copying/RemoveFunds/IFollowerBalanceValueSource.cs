@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds
+{
+    public interface IFollowerBalanceValueSource
+    {
+    }
+}

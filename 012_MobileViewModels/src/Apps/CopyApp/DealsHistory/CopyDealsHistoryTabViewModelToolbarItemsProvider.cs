@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory
+{
+    public class CopyDealsHistoryTabViewModelToolbarItemsProvider : ICopyDealsHistoryTabViewModelToolbarItemsProvider
+    {
+    }
+}

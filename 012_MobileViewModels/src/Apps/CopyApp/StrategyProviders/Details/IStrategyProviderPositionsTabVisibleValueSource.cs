@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
+{
+    public interface IStrategyProviderPositionsTabVisibleValueSource
+    {
+    }
+}

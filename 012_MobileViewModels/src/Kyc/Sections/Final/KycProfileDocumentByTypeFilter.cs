@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Kyc.Sections.Final
+{
+    public class KycProfileDocumentByTypeFilter : IKycProfileDocumentByTypeFilter
+    {
+    }
+}

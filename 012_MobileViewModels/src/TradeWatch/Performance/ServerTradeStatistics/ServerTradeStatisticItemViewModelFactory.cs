@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TradeWatch.Performance.ServerTradeStatistics
+{
+    public class ServerTradeStatisticItemViewModelFactory : IServerTradeStatisticItemViewModelFactory
+    {
+    }
+}

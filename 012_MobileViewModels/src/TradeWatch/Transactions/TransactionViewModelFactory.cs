@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TradeWatch.Transactions
+{
+    public class TransactionViewModelFactory : ITransactionViewModelFactory
+    {
+    }
+}

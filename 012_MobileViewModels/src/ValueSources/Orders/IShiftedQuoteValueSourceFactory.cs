@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.ValueSources.Orders
+{
+    public interface IShiftedQuoteValueSourceFactory
+    {
+    }
+}
