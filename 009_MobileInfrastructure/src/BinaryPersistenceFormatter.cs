@@ -15,6 +15,7 @@ namespace Mobile.Infrastructure
     /// Reads and writes the saved settings dictionary with BinaryFormatter. Reading goes through a
     /// binder that maps type names saved by older versions to the current types.
     /// </summary>
+#pragma warning disable SYSLIB0011 // BinaryFormatter is needed to read what older versions saved
     public class BinaryPersistenceFormatter : IBinaryPersistenceFormatter
     {
         // The BinaryFormatter package works only with this switch on.

@@ -33,7 +33,7 @@ namespace Core.Protobuf.Blotter
         public List<string> AutochartistSymbols { get; } = new List<string>();
 
         [ProtoMember(7, Name = @"assets")]
-        public List<ProtoAsset> Assets { get; } = new List<ProtoAsset>();
+        public List<string> Assets { get; } = new List<string>();
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {

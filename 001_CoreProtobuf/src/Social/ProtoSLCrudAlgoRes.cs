@@ -19,6 +19,9 @@ namespace Core.Protobuf.Social
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoSocialPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"algorithmId")]
+        public long AlgorithmId { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -14,7 +14,7 @@ using System.Linq;
 
 namespace Mobile.Domain.Autochartist
 {
-    public interface IAutochartistLoader
+    public interface IAutochartistLoader : IReadyStatusProvider
     {
         Promise<LoadingAutochartistResult> LoadAsync(string symbolAlias, string brokerName, IPublicCancellationToken cancellationToken);
     }

@@ -3,7 +3,7 @@ using System;
 
 namespace Mobile.Domain.Chat
 {
-    public interface IChatMessage
+    public interface IChatMessage : IDomainObjectWithId
     {
         long Id { get; }
         ChatMessageSender Sender { get; }

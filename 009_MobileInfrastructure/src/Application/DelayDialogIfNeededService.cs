@@ -55,7 +55,7 @@ namespace Mobile.Infrastructure.Application
             _navigationService = navigationService;
             _brokerIsSuspendedProvider = brokerIsSuspendedProvider;
 
-            _tryShowDialogsAsyncOperation = singularAsyncOperationFactory.Create(TryShowCachedDialog);
+            _tryShowDialogsAsyncOperation = singularAsyncOperationFactory.Create(nameof(DelayDialogIfNeededService), TryShowCachedDialog);
         }
         
         public async Task ShowMessageBoxAsync(string title, string content, string button, IPublicCancellationToken cancellationToken)

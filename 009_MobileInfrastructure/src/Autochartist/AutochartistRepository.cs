@@ -42,7 +42,7 @@ namespace Mobile.Infrastructure.Autochartist
 			var cachedAutochartist = new List<IAutochartist>();
 			if (GetFromCacheIfPossible(symbolAlias, cachedAutochartist))
 			{
-				return Promise.WithResult(new LoadingAutochartistResult(true, cachedAutochartist.ToArray()));
+				return new Promise<LoadingAutochartistResult>(new LoadingAutochartistResult(true, cachedAutochartist.ToArray()));
 			}
 
 			var fetchingPromise = new Promise<LoadingAutochartistResult>(cancellationToken);

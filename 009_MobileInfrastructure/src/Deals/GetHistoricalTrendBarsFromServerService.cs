@@ -30,7 +30,7 @@ public sealed class GetHistoricalTrendBarsFromServerService : IGetHistoricalTren
 	{
 		var promise =
 			_getHistoricalTrendBarsFromServerPromiseFactory.Create(
-				isZipped: false, symbol, timeFrame, from, to, cancellationToken.SystemThreadingToken);
+				isHeikinAshi: false, symbol, timeFrame, from, to, cancellationToken.SystemThreadingToken);
 
 		var response = await promise.Begin().HandleCancellation();
 		// A null response is passed on as null, not as an empty list, so callers can tell it apart

@@ -32,7 +32,7 @@ namespace Mobile.Infrastructure.Localization
 		{
 			_platformSpecificSettingsStorage = platformSpecificSettingsStorage;
 			// Listeners are notified on the main thread.
-			_currentCultureChangedEvent = new Event<ICurrentCultureChangedListener>(ThreadKind.Main, retainItemsOnDispose: true);
+			_currentCultureChangedEvent = new Event<ICurrentCultureChangedListener>(ThreadKind.Main);
 		}
 
 		public void ApplyCulture(string cultureName, CultureChangeType changeType)

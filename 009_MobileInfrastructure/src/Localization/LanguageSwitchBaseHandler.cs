@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Localization
 		{
 			_currentCultureService = currentCultureService;
 			_topViewModelService = topViewModelService;
-			_currentCultureService.CurrentCultureChangedEvent.AddListener(this, handleOnMainThread: true);
+			_currentCultureService.CurrentCultureChangedEvent.AddListener(this);
 		}
 
 		protected bool ShouldRestartApplication

@@ -41,7 +41,7 @@ namespace Mobile.Infrastructure.News {
 			var from = currentServerTime.Value.AddMinutes(-MobileEconomicCalendarConstants.IntervalInMinutesForNewsInPast);
 			var end = currentServerTime.Value.AddMinutes(MobileEconomicCalendarConstants.IntervalInMinutesForNewsInFuture);
 			var newsResult = await _economicCalendarRepository.GetAsync(symbolModel.BaseAsset.CalendarAliasOrName, symbolModel.QuoteAsset.CalendarAliasOrName,
-				new DateTimeInterval(from, end), includeCalculatedFields: true, cancellationToken);
+				new DateTimeInterval(from, end), useCache: true, cancellationToken);
 			var news = newsResult.Events;
 			if (news == null || news.Length == 0) {
 				_logger.Info("NewsLoader returns empty news collection");

@@ -46,7 +46,7 @@ namespace Mobile.Infrastructure.Services
 
             // Exceptions from the request itself propagate to the caller here, unlike the other
             // downloads, which return null.
-            var response = await HttpClient.GetAsync(uri, cancellationToken: cancellationToken.SystemThreadingToken, timeout: TimeoutInSeconds.Seconds());
+            var response = await HttpClient.GetAsync(uri, cancellationToken: cancellationToken.SystemThreadingToken, timeoutInSeconds: TimeoutInSeconds.Seconds());
 
             try
             {

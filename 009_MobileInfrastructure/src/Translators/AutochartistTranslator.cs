@@ -134,16 +134,18 @@ namespace Mobile.Infrastructure.Translators
 
 			// Each Fibonacci target is null on its own when absent. The container is built even
 			// when all seven are null.
-			var fibonacciChartTargetPrice = new FibonacciAutochartistTargets(
-				target3,
-				target5,
-				target6,
-				target7,
-				target10,
-				target12,
-				target16);
+			var fibonacciChartTargetPrice = new AutochartistTargets
+			{
+				Target3 = target3,
+				Target5 = target5,
+				Target6 = target6,
+				Target7 = target7,
+				Target10 = target10,
+				Target12 = target12,
+				Target16 = target16
+			};
 
-			return new Autochartist(
+			return new Mobile.Domain.Autochartist.Autochartist(
 				type,
 				proto.Interval,
 				proto.Symbol,

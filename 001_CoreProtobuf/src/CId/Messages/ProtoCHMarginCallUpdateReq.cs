@@ -19,7 +19,14 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"marginCall")]
+        public ProtoCHMarginCall MarginCall { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(MarginCall, nameof(MarginCall));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

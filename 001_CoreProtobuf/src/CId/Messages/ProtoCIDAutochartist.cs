@@ -158,9 +158,10 @@ namespace Core.Protobuf.CId.Messages
         private double? __pbn__Target16;
 
         [ProtoMember(25, Name = @"interval")]
-        public ProtoInterval Interval { get; set; }
-        public bool ShouldSerializeInterval() => Interval != null;
-        public void ResetInterval() => Interval = null;
+        public int Interval { get => __pbn__Interval.GetValueOrDefault(); set => __pbn__Interval = value; }
+        public bool ShouldSerializeInterval() => __pbn__Interval != null;
+        public void ResetInterval() => __pbn__Interval = null;
+        private int? __pbn__Interval;
 
         [ProtoMember(26, Name = @"symbol")]
         public string Symbol { get; set; }
@@ -174,7 +175,7 @@ namespace Core.Protobuf.CId.Messages
                 .Property(Clarity, ShouldSerializeClarity(), nameof(Clarity))
                 .Property(Direction, ShouldSerializeDirection(), nameof(Direction))
                 .Property(Initialtrend, ShouldSerializeInitialtrend(), nameof(Initialtrend))
-                .Property(Interval, nameof(Interval))
+                .Property(Interval, ShouldSerializeInterval(), nameof(Interval))
                 .Property(Length, ShouldSerializeLength(), nameof(Length))
                 .Property(Pattern, nameof(Pattern))
                 .Property(PatternEndTime, ShouldSerializePatternEndTime(), nameof(PatternEndTime))

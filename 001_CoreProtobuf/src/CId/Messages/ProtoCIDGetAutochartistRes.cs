@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using ProtoBuf;
@@ -7,7 +8,6 @@ using Core.Protobuf.Common;
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    [DebuggerDisplay("Pattern:{Pattern}")]
     public partial class ProtoCIDGetAutochartistRes : IExtensible, ILoggableProtoObject, IHasPayloadType
     {
         private IExtension __pbn__extensionData;
@@ -22,15 +22,9 @@ namespace Core.Protobuf.CId.Messages
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
         [ProtoMember(2, Name = @"pattern")]
-        public string Pattern { get; set; }
-        public bool ShouldSerializePattern() => Pattern != null;
-        public void ResetPattern() => Pattern = null;
+        public List<ProtoCIDAutochartist> Pattern { get; } = new List<ProtoCIDAutochartist>();
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
-        {
-            builder
-                .Property(Pattern, nameof(Pattern));
-        }
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -21,5 +21,8 @@ namespace Mobile.Domain.CId.Authentication
 
         public CIdUserProfile Profile { get; }
         public bool IsNewlyCreated { get; }
+
+        // The profile is left out of the log line.
+        public string FormatForLog() => $"Succeed: {Succeed}, IsNewlyCreated: {IsNewlyCreated}, Error: {Error}";
     }
 }

@@ -6,16 +6,13 @@ namespace Mobile.Domain.Connection.Promises
     /// <summary>
     /// The outcome of a server request with the received response message and, on failure, the error.
     /// </summary>
-    public class PromiseResultWithResponse : PromiseResult, IResultWithResponse
+    public class PromiseResultWithResponse : ServerResult, IResultWithResponse
     {
-        public PromiseResultWithResponse(bool succeed, object response, Error error) : base(succeed)
+        public PromiseResultWithResponse(bool succeed, object response, Error error) : base(succeed, error)
         {
             Response = response;
-            Error = error;
         }
 
         public object Response { get; }
-
-        public Error Error { get; }
     }
 }

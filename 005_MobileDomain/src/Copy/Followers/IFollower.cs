@@ -9,6 +9,7 @@ namespace Mobile.Domain.Copy.Followers
         string PlantId { get; }
 
         long TraderLogin { get; }
+        bool SendOwnStatement { get; }
 
         string Environment { get; }
 

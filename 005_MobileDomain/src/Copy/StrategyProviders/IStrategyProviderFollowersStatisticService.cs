@@ -13,5 +13,6 @@ namespace Mobile.Domain.Copy.StrategyProviders
 {
     public interface IStrategyProviderFollowersStatisticService
     {
+        Task<IStrategyProviderFollowersStatistic> GetFollowersStatisticAsync(long strategyProviderId, IPublicCancellationToken publicCancellationToken);
     }
 }

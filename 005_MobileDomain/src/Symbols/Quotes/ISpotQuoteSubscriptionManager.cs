@@ -14,5 +14,7 @@ namespace Mobile.Domain.Symbols.Quotes
     public interface ISpotQuoteSubscriptionManager
     {
         ISubscription SubscribeToSymbols(IEnumerable<ISymbol> symbols);
+
+        IList<ISymbol> GetSubscribedSymbols();
     }
 }

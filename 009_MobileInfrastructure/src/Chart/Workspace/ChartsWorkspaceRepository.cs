@@ -120,6 +120,32 @@ namespace Mobile.Infrastructure.Chart.Workspace
             IsReady = true;
         }
 
+        private async Task RecreateItemsIfNeeded(IPublicCancellationToken cancellationToken)
+        {
+            var workspaceIds = await _chartsWorkspaceLoader.LoadWorkspacesAsync(cancellationToken);
+            if (cancellationToken.IsCanceled)
+            {
+                return;
+            }
+
+            // The loader returns null when the list could not be loaded; the current items are kept.
+            IsOffline = workspaceIds == null;
+            OfflineStatusUpdated?.Invoke();
+            if (IsOffline || workspaceIds.SequenceEqual(_workspaces.Select(x => x.WorkspaceId)))
+            {
+                return;
+            }
+
+            var workspaces = workspaceIds.Select(_chartsWorkspaceRepositoryFactory.Create).ToList();
+            if (workspaces.Count == 0)
+            {
+                workspaces.Add(await _defaultWorkspaceCreatorService.CreateDefaultWorkspaceAsync(cancellationToken));
+            }
+
+            _workspaces.Clear();
+            _workspaces.AddRange(workspaces);
+        }
+
         /// <summary>
         /// Unsubscribes from the services so they stop holding this instance, then disposes the
         /// load operation.

@@ -1,5 +1,7 @@
+using System;
 using Core.Container.Attributes;
 using Core.Tools.Threading;
+using Mobile.Domain.Tutorial;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.ValueSources.Threading
@@ -12,9 +14,12 @@ namespace Mobile.ViewModels.ValueSources.Threading
     {
         private readonly IMainThreadDispatcher _mainThreadDispatcher;
         private readonly IUIThreadDispatcher _uiThreadDispatcher;
+        private readonly Lazy<ITutorialAvailabilityValueSource> _tutorialAvailabilityValueSource;
 
-        public UIThreadValueSourceFactory(IMainThreadDispatcher mainThreadDispatcher, IUIThreadDispatcher uiThreadDispatcher)
+        public UIThreadValueSourceFactory(IMainThreadDispatcher mainThreadDispatcher, IUIThreadDispatcher uiThreadDispatcher,
+            Lazy<ITutorialAvailabilityValueSource> tutorialAvailabilityValueSource)
         {
+            _tutorialAvailabilityValueSource = tutorialAvailabilityValueSource;
             _mainThreadDispatcher = mainThreadDispatcher;
             _uiThreadDispatcher = uiThreadDispatcher;
         }
@@ -26,6 +31,11 @@ namespace Mobile.ViewModels.ValueSources.Threading
         public IUIThreadValueSource<T> Create<T>(IValueSource<T> mainThreadValueSource)
         {
             return new UIThreadValueSource<T>(mainThreadValueSource, _mainThreadDispatcher, _uiThreadDispatcher);
+        }
+
+        public IUIThreadValueSource<bool> GetTutorialAvailabilityValueSource()
+        {
+            return Create<bool>(_tutorialAvailabilityValueSource.Value);
         }
     }
 }

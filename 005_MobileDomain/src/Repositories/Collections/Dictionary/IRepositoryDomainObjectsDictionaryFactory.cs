@@ -11,5 +11,6 @@ namespace Mobile.Domain.Repositories.Collections.Dictionary
         IRepositoryDomainObjectsDictionary<T> Create<T>(IEnumerable<T> items) where T : IDomainObjectWithId;
         IRepositoryDomainObjectsDictionary<T> Create<T>() where T : IDomainObjectWithId;
         IRepositoryDomainObjectsDictionary<T> CreateSorted<T>(IEnumerable<T> items) where T : IDomainObjectWithId;
+        IRepositoryDomainObjectsDictionary<T> CreateSorted<T>() where T : IDomainObjectWithId;
     }
 }

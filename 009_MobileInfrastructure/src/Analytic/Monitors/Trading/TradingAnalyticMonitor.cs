@@ -79,10 +79,10 @@ namespace Mobile.Infrastructure.Analytic.Monitors.Trading
 	            symbolName: command.SymbolName,
 	            volume: command.SubmittedSize.Volume,
 	            orderType: _orderTypeForAnalyticProvider.GetOrderTypeForClosePositionRequest(),
-	            source: command.MethodName,
-	            currentTraderAccount: currentTraderAccount,
-	            tradeSide: command.Position.TradeSide.Invert(),
-	            isClosing: true,
+	            methodName: command.MethodName,
+	            account: currentTraderAccount,
+	            direction: command.Position.TradeSide.Invert(),
+	            isClosingOrder: true,
 	            hasStopLoss: false,
 	            hasTakeProfit: false);
 	            
@@ -177,10 +177,10 @@ namespace Mobile.Infrastructure.Analytic.Monitors.Trading
 	            symbolName: command.SymbolName,
 	            volume: command.SubmittedSize.Volume,
 	            orderType: _orderTypeForAnalyticProvider.GetOrderTypeForClosePositionRequest(),
-	            source: command.MethodName,
-	            currentTraderAccount: currentTraderAccount,
-	            tradeSide: command.Position.TradeSide.Invert(),
-	            isClosing: true,
+	            methodName: command.MethodName,
+	            account: currentTraderAccount,
+	            direction: command.Position.TradeSide.Invert(),
+	            isClosingOrder: true,
 	            hasStopLoss: false,
 	            hasTakeProfit: false);
 	            

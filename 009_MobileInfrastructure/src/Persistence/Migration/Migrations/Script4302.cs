@@ -1,6 +1,7 @@
 using Core.Mapper;
 using Core.Tools;
 using JetBrains.Annotations;
+using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Infrastructure.Extensions;
 using Mobile.ViewModels.Chart.Extensions;
 
@@ -17,7 +18,7 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
             }
 
             // Overwrites any previous sorting choice with ROI whenever the filter settings exist.
-            settingsStorage["SortingType"] = (int) ESortingType.ROI;
+            settingsStorage["SortingType"] = (int) StrategyProvidersSortingType.ByROI;
         }
     }
 }

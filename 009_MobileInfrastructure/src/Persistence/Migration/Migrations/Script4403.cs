@@ -1,5 +1,6 @@
 using Core.Mapper;
 using JetBrains.Annotations;
+using Mobile.Domain.Copy.Roi;
 using Mobile.Infrastructure.Extensions;
 using Mobile.ViewModels.Chart.Extensions;
 
@@ -15,9 +16,9 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
                 return;
             }
 
-            // Replaces any chosen ROI period with LongPerformance whenever the filter settings
+            // Replaces any chosen ROI period with AllLife whenever the filter settings
             // exist.
-            storage["RoiPeriod"] = (int) DESC_Filters.LongPerformance;
+            storage["RoiPeriod"] = (int) StrategyRoiPeriod.AllLife;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Mobile.ViewModels.Commands.Async;
+using Mobile.ViewModels.Controls.SizeControl;
 using Mobile.ViewModels.Symbols.Trade.Quotes;
 
 namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
@@ -15,6 +16,8 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
         /// Exists only while activated.
         /// </summary>
         ISymbolTradeQuotesViewModel QuotesViewModel { get; }
+
+        ISizeViewModel SizeViewModel { get; }
 
         void Activate();
         void Deactivate();

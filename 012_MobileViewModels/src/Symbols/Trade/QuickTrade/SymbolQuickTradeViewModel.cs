@@ -4,6 +4,7 @@ using Core.Tools.Cancellation;
 using Mobile.Domain.Context;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Sizes;
+using Mobile.ViewModels.Controls.SizeControl;
 using Mobile.Domain.Trade;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading;
@@ -48,7 +49,8 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
             IFactory<ISymbolContext, SymbolStatusValueSource> symbolStatusValueSourceFactory,
             ISymbolTradeQuotesViewModelFactory symbolTradeQuotesViewModelFactory,
             IAsyncMobileRelayCommandFactory asyncMobileRelayCommandFactory,
-            IPrivateCancellationTokenFactory privateCancellationTokenFactory)
+            IPrivateCancellationTokenFactory privateCancellationTokenFactory,
+            ISizeViewModelFactory sizeViewModelFactory)
         {
             _symbolContext = symbolContext;
             _sizeContext = sizeContext;
@@ -62,6 +64,7 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
             _symbolTradeQuotesViewModelFactory = symbolTradeQuotesViewModelFactory;
             _cancellationToken = privateCancellationTokenFactory.Create();
             _symbolStatusValueSource = symbolStatusValueSourceFactory.Create(_symbolContext);
+            SizeViewModel = sizeViewModelFactory.Create(_sizeContext, _symbolContext);
 
             BuySingleTapCommand = asyncMobileRelayCommandFactory.Create(() => TradeSingleTap(TradeSide.Buy), () => CanTrade(TradeSide.Buy), false);
             BuyDoubleTapCommand = asyncMobileRelayCommandFactory.Create(() => TradeDoubleTap(TradeSide.Buy), () => CanTrade(TradeSide.Buy), false);
@@ -75,6 +78,7 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
         public IAsyncMobileCommand BuyDoubleTapCommand { get; }
         public IAsyncMobileCommand SellSingleTapCommand { get; }
         public IAsyncMobileCommand SellDoubleTapCommand { get; }
+        public ISizeViewModel SizeViewModel { get; }
 
         public ISymbolTradeQuotesViewModel QuotesViewModel
         {
@@ -195,6 +199,7 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
             SellDoubleTapCommand.Dispose();
             _symbolStatusValueSource.Dispose();
             QuotesViewModel?.Dispose();
+            SizeViewModel.Dispose();
         }
     }
 }

@@ -7,6 +7,7 @@ using Mobile.ViewModels.Kyc;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.QuickTrade;
 using Mobile.ViewModels.Symbols.Trade.Quotes;
+using Mobile.ViewModels.Controls.SizeControl;
 using SymbolStatusValueSource = Mobile.ViewModels.Symbols.Status.ISymbolStatusValueSource;
 
 namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
@@ -23,6 +24,7 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
         private readonly ISymbolTradeQuotesViewModelFactory _symbolTradeQuotesViewModelFactory;
         private readonly ITradeCommandFactory _tradeCommandFactory;
         private readonly ITradingCommandService _tradingCommandService;
+        private readonly ISizeViewModelFactory _sizeViewModelFactory;
 
         public SymbolQuickTradeViewModelFactory(IQuickTradeService quickTradeService, IQuickTradeSettingsService quickTradeSettingsService,
             ITapTradeConfirmationService confirmationService, IActivateAccountService activateAccountService,
@@ -30,7 +32,8 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
             IFactory<ISymbolContext, SymbolStatusValueSource> symbolStatusValueSourceFactory,
             ISymbolTradeQuotesViewModelFactory symbolTradeQuotesViewModelFactory,
             IAsyncMobileRelayCommandFactory asyncMobileRelayCommandFactory,
-            IPrivateCancellationTokenFactory privateCancellationTokenFactory)
+            IPrivateCancellationTokenFactory privateCancellationTokenFactory,
+            ISizeViewModelFactory sizeViewModelFactory)
         {
             _quickTradeService = quickTradeService;
             _quickTradeSettingsService = quickTradeSettingsService;
@@ -42,13 +45,14 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
             _symbolTradeQuotesViewModelFactory = symbolTradeQuotesViewModelFactory;
             _asyncMobileRelayCommandFactory = asyncMobileRelayCommandFactory;
             _privateCancellationTokenFactory = privateCancellationTokenFactory;
+            _sizeViewModelFactory = sizeViewModelFactory;
         }
 
         public ISymbolQuickTradeViewModel Create(ISymbolContext symbolContext, ISizeContext sizeContext, string methodName)
         {
             return new SymbolQuickTradeViewModel(symbolContext, sizeContext, methodName, _quickTradeService, _quickTradeSettingsService,
                 _confirmationService, _activateAccountService, _tradeCommandFactory, _tradingCommandService, _symbolStatusValueSourceFactory,
-                _symbolTradeQuotesViewModelFactory, _asyncMobileRelayCommandFactory, _privateCancellationTokenFactory);
+                _symbolTradeQuotesViewModelFactory, _asyncMobileRelayCommandFactory, _privateCancellationTokenFactory, _sizeViewModelFactory);
         }
     }
 }

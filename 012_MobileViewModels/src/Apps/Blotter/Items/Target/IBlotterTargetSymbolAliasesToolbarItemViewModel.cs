@@ -1,6 +1,8 @@
+using Mobile.ViewModels.Base.TabToolbarItems;
+
 namespace Mobile.ViewModels.Apps.Blotter.Items.Target
 {
-    public interface IBlotterTargetSymbolAliasesToolbarItemViewModel
+    public interface IBlotterTargetSymbolAliasesToolbarItemViewModel : IToolbarItemViewModel
     {
     }
 }

@@ -1,0 +1,75 @@
+using System;
+using System.Threading.Tasks;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Copy.StrategyProviders;
+using Mobile.ViewModels.Base;
+
+namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
+{
+    /// <summary>
+    /// Loads the followers statistic of the context's strategy provider once; the counts stay null
+    /// until it arrives or when the request fails. No server data gives the live following funds or
+    /// the monthly chart bars yet, so those stay null.
+    /// </summary>
+    public class StrategyProviderFollowersCardViewModel : ViewModel, IStrategyProviderFollowersCardViewModel
+    {
+        private readonly IPrivateCancellationToken _cancellationToken;
+        private bool _isLoading = true;
+        private long? _activeFollowersCount;
+        private long? _allTimeFollowersCount;
+
+        public StrategyProviderFollowersCardViewModel(IStrategyProviderContext strategyProviderContext,
+                                                      IStrategyProviderFollowersStatisticService followersStatisticService,
+                                                      IPrivateCancellationTokenFactory privateCancellationTokenFactory)
+        {
+            _cancellationToken = privateCancellationTokenFactory.Create();
+            LoadAsync(followersStatisticService, strategyProviderContext.StrategyProvider.Id);
+        }
+
+        public bool IsLoading
+        {
+            get => _isLoading;
+            private set => SetProperty(ref _isLoading, value);
+        }
+
+        public long? ActiveFollowersCount
+        {
+            get => _activeFollowersCount;
+            private set => SetProperty(ref _activeFollowersCount, value);
+        }
+
+        public long? AllTimeFollowersCount
+        {
+            get => _allTimeFollowersCount;
+            private set => SetProperty(ref _allTimeFollowersCount, value);
+        }
+
+        public string LiveFollowingFundsInUsdFormatted => null;
+
+        public IStrategyProviderFollowersChartViewModel FollowersChartViewModel => null;
+
+        private async void LoadAsync(IStrategyProviderFollowersStatisticService followersStatisticService, long strategyProviderId)
+        {
+            IStrategyProviderFollowersStatistic statistic;
+            try
+            {
+                statistic = await followersStatisticService.GetFollowersStatisticAsync(strategyProviderId, _cancellationToken.PublicToken);
+            }
+            catch (OperationCanceledException)
+            {
+                return;
+            }
+            if (statistic != null)
+            {
+                ActiveFollowersCount = statistic.ActiveFollowersCount;
+                AllTimeFollowersCount = statistic.AllTimeActiveFollowersCount;
+            }
+            IsLoading = false;
+        }
+
+        public void Dispose()
+        {
+            _cancellationToken.TryCancel();
+        }
+    }
+}
