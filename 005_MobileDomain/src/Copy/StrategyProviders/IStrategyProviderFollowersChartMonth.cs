@@ -1,7 +1,11 @@
+using System;
+
 namespace Mobile.Domain.Copy.StrategyProviders
 {
     /// <summary>One month of a provider's followers chart.</summary>
     public interface IStrategyProviderFollowersChartMonth
     {
+        DateTime Month { get; }
+        int AverageFollowersCount { get; }
     }
 }
