@@ -5,7 +5,7 @@ namespace Mobile.Domain.Persistence
     /// <summary>
     /// Whether the chart tutorial was shown.
     /// </summary>
-    public class ChartTutorialMemento
+    public class ChartTutorialMemento : IRootMemento, IStorableMemento
     {
         public bool IsShown { get; set; }
     }
@@ -21,7 +21,7 @@ namespace Mobile.Domain.Persistence
     /// <summary>
     /// Whether the hint of the drawings set-up switcher was shown.
     /// </summary>
-    public class ChartDrawingsSetUpSwitcherMemento
+    public class ChartDrawingsSetUpSwitcherMemento : IRootMemento, IStorableMemento
     {
         public bool IsShown { get; set; }
     }

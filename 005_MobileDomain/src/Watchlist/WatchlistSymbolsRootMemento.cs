@@ -1,3 +1,4 @@
+using Mobile.Domain.Persistence;
 using System;
 using Core.Mapper.Configuration;
 
@@ -6,7 +7,7 @@ namespace Mobile.Domain.Watchlist
     /// <summary>
     /// The saved symbols of the current watchlist, in their order.
     /// </summary>
-    public class WatchlistSymbolsRootMemento
+    public class WatchlistSymbolsRootMemento : IRootMemento, IStorableMemento
     {
         public WatchlistSymbolMemento[] Symbols { get; set; } = Array.Empty<WatchlistSymbolMemento>();
     }

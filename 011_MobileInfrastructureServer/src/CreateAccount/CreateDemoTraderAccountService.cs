@@ -1,6 +1,17 @@
+using Core.Protobuf.CId.Messages;
+using Mobile.Domain.Account.Params;
+using Mobile.Domain.CId.Authentication;
+using Mobile.Domain.CId.Linking;
+
 namespace Mobile.Infrastructure.Server.CreateAccount
 {
-    public class CreateDemoTraderAccountService : ICreateDemoTraderAccountService
+    public class CreateDemoTraderAccountService : CreateTraderAccountServiceBase<ProtoCHCreateDemoTraderAccountRes>, ICreateDemoTraderAccountService
     {
+        public CreateDemoTraderAccountService(ICIdCommunicator cIdCommunicator, ICIdAccountLinkingService cIdAccountLinkingService)
+            : base(cIdCommunicator, cIdAccountLinkingService, false)
+        {
+        }
+
+        protected override object CreateRequest(CreateAccountParameters createAccountParameters) => new ProtoCHCreateDemoTraderAccountReq();
     }
 }

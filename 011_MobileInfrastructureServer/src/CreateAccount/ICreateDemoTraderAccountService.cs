@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Server.CreateAccount
 {
-    public interface ICreateDemoTraderAccountService
+    public interface ICreateDemoTraderAccountService : ICreateTraderAccountService
     {
     }
 }

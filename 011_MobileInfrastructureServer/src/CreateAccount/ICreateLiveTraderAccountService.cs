@@ -1,6 +1,6 @@
 namespace Mobile.Infrastructure.Server.CreateAccount
 {
-    public interface ICreateLiveTraderAccountService
+    public interface ICreateLiveTraderAccountService : ICreateTraderAccountService
     {
     }
 }

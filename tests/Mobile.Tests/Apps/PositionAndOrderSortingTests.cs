@@ -1,71 +1,109 @@
 using System;
-using System.Collections.Generic;
-using System.Reflection;
+using System.Linq;
+using Core.Container;
+using Core.Tools.Application;
+using Core.Tools.Threading;
+using Mobile.Domain.Application;
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Domain.Repositories.Collections.Filtering;
+using Mobile.Domain.Trade;
+using Mobile.Domain.Trading.Orders;
+using Mobile.Domain.Trading.Positions;
+using Mobile.Domain.Trading.Positions.Aggregation;
 using Mobile.ViewModels.Apps.TradeApp.Orders;
 using Mobile.ViewModels.Apps.TradeApp.Positions;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.ValueSources.Threading;
 using Xunit;
 
 namespace Mobile.Tests.Apps
 {
     /// <summary>
-    /// The lists pass their items to these comparers with the arguments swapped (newest first);
-    /// aggregated positions are grouped per symbol in ordinal name order.
+    /// The main positions and orders tabs list their repository's items newest first; aggregated
+    /// positions come per symbol in ordinal name order.
     /// </summary>
     public class PositionAndOrderSortingTests
     {
-        private static Comparison<T> Comparer<T>(Type owner, string name)
+        static PositionAndOrderSortingTests()
         {
-            var method = owner.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static);
-            Assert.NotNull(method);
-            return (Comparison<T>)Delegate.CreateDelegate(typeof(Comparison<T>), method);
+            // The tabs hand their lists to the UI thread, and make their commands, through the root resolver.
+            lock (typeof(RootResolver))
+            {
+                if (!RootResolver.InitializedTask.IsCompleted)
+                {
+                    RootResolver.Initialize(new Root());
+                }
+            }
+        }
+
+        private sealed class Root : IComponentContextResolver
+        {
+            public T Resolve<T>() => (T)(typeof(T) == typeof(IUIThreadDispatcher)
+                ? Fake.Of<IUIThreadDispatcher>() : (object)new SingleThreadMobileCommandDispatcherFactory());
         }
 
         private static IThreadSafeValueSourceViewModel<DateTime?> Time(DateTime? time) =>
             Fake.Of<IThreadSafeValueSourceViewModel<DateTime?>>(("Value", time));
 
-        [Fact]
-        public void Positions_list_newest_first_and_those_without_time_on_top()
+        private static IFactory<TModel, TViewModel> Rows<TModel, TViewModel>(Func<TModel, TViewModel> row) =>
+            Fake.Of<IFactory<TModel, TViewModel>>(("Create", (Func<object[], object>)(args => row((TModel)args[0]))));
+
+        private static readonly IFilteredRepositoryItemsCollectionFactory Filtered =
+            new FilteredRepositoryItemsCollectionFactory(new RepositoryItemsCollectionFactory());
+
+        private static MainPositionsTabViewModel PositionsTab(DateTime?[] entryTimes, string[] symbols)
         {
-            var compare = Comparer<IPositionViewModel>(typeof(PositionsTabViewModelBase), "CompareEntryTime");
-            var older = Fake.Of<IPositionViewModel>(("EntryTime", Time(new DateTime(2024, 1, 1))));
-            var newer = Fake.Of<IPositionViewModel>(("EntryTime", Time(new DateTime(2024, 2, 1))));
-            var noTime = Fake.Of<IPositionViewModel>(("EntryTime", Time(null)));
-            var list = new List<IPositionViewModel> { older, noTime, newer };
-
-            list.Sort((first, second) => compare(second, first));
-
-            Assert.Same(noTime, list[0]);
-            Assert.Same(newer, list[1]);
-            Assert.Same(older, list[2]);
+            var positions = entryTimes.Select(_ => Fake.Of<IPosition>()).ToArray();
+            var aggregated = symbols.Select(_ => Fake.Of<IAggregatedPosition>()).ToArray();
+            return new MainPositionsTabViewModel(
+                Fake.Of<IPositionRepository>(("Positions", new RepositoryItemsCollection<IPosition>(positions))),
+                Fake.Of<IAggregatedPositionRepository>(("Positions", new RepositoryItemsCollection<IAggregatedPosition>(aggregated))),
+                Rows<IPosition, IPositionViewModel>(position => Fake.Of<IPositionViewModel>(
+                    ("Position", position), ("EntryTime", Time(entryTimes[Array.IndexOf(positions, position)])))),
+                Rows<IAggregatedPosition, IAggregatedPositionViewModel>(position => Fake.Of<IAggregatedPositionViewModel>(
+                    ("AggregatedPosition", position), ("SymbolName", symbols[Array.IndexOf(aggregated, position)]))),
+                Fake.Of<IFactory<Mobile.Domain.Repositories.ILoadingStatusProvider, Mobile.ViewModels.Controls.Progress.ILoadingStatusViewModel>>(),
+                new ViewModelCollectionFactory(), Filtered, Fake.Of<Mobile.ViewModels.Persistence.IMobileAggregatedPositionModeService>(),
+                Fake.Of<IFactory<IMainPositionsTabViewModelToolbarItemsProvider>>(), Fake.Of<ICreateOrderActionButtonCommandFactory>(),
+                new ExpandableCollectionAdapterFactory(),
+                Fake.Of<IFactory<IRepositoryItemsFilter<IPosition>, Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.INavigateToExtendedCloseFilteredPositionsCommand>>());
         }
 
         [Fact]
-        public void Orders_list_newest_first()
+        public void Positions_list_newest_first_and_those_without_time_on_top()
         {
-            var compare = Comparer<IOrderViewModel>(typeof(OrdersTabViewModelBase), "CompareOpenTime");
-            var older = Fake.Of<IOrderViewModel>(("OpenTime", Time(new DateTime(2024, 1, 1))));
-            var newer = Fake.Of<IOrderViewModel>(("OpenTime", Time(new DateTime(2024, 3, 1))));
-            var list = new List<IOrderViewModel> { older, newer };
+            var tab = PositionsTab(new DateTime?[] { new DateTime(2024, 1, 1), null, new DateTime(2024, 2, 1) }, new string[0]);
 
-            list.Sort((first, second) => compare(second, first));
-
-            Assert.Same(newer, list[0]);
+            Assert.Equal(new DateTime?[] { null, new DateTime(2024, 2, 1), new DateTime(2024, 1, 1) },
+                tab.Positions.Select(position => position.EntryTime.Value));
         }
 
         [Fact]
         public void Aggregated_positions_are_ordered_by_symbol_name_ordinally()
         {
-            var compare = Comparer<IAggregatedPositionViewModel>(typeof(PositionsTabViewModelBase), "CompareAggregatedPositions");
-            var gold = Fake.Of<IAggregatedPositionViewModel>(("SymbolName", "XAUUSD"));
-            var euro = Fake.Of<IAggregatedPositionViewModel>(("SymbolName", "EURUSD"));
-            var lower = Fake.Of<IAggregatedPositionViewModel>(("SymbolName", "eurgbp"));
-            var list = new List<IAggregatedPositionViewModel> { lower, gold, euro };
+            var tab = PositionsTab(new DateTime?[0], new[] { "eurgbp", "XAUUSD", "EURUSD" });
 
-            list.Sort(compare);
+            Assert.Equal(new[] { "EURUSD", "XAUUSD", "eurgbp" },
+                tab.AggregatedPositions.Cast<IAggregatedPositionViewModel>().Select(position => position.SymbolName));
+        }
 
-            Assert.Equal(new[] { "EURUSD", "XAUUSD", "eurgbp" }, list.ConvertAll(item => item.SymbolName));
+        [Fact]
+        public void Orders_list_newest_first_without_stop_outs()
+        {
+            IOrder Order(long id, OrderType type) => Fake.Of<IOrder>(("Id", id), ("OrderType", type));
+            var orders = new[] { Order(1, OrderType.Limit), Order(3, OrderType.Stop), Order(2, OrderType.StopOut) };
+            var tab = new MainOrdersTabViewModel(
+                Fake.Of<IPendingOrderRepository>(("Items", new RepositoryItemsCollection<IOrder>(orders))),
+                Fake.Of<Mobile.ViewModels.Services.Dialogs.IDialogService>(), Fake.Of<ICancelPendingOrdersService>(),
+                Fake.Of<IFactory<Mobile.Domain.Repositories.ILoadingStatusProvider, Mobile.ViewModels.Controls.Progress.ILoadingStatusViewModel>>(),
+                Rows<IOrder, IOrderViewModel>(order => Fake.Of<IOrderViewModel>(
+                    ("OrderId", order.Id), ("OpenTime", Time(new DateTime(2024, (int)order.Id, 1))))),
+                new ViewModelCollectionFactory(), Filtered, Fake.Of<ICreateOrderActionButtonCommandFactory>(),
+                Fake.Of<IFactory<IMainOrdersTabViewModelToolbarItemsProvider>>());
+
+            Assert.Equal(new long[] { 3, 1 }, tab.Items.Select(order => order.OrderId));
         }
     }
 }

@@ -27,5 +27,8 @@ namespace Mobile.Domain.Blotter.Filter
         event Action FilterUpdated;
         void Refresh();
         IBlotterFilter Filter { get; }
+
+        /// <summary>Sends the whole filter; returns whether the server accepted it.</summary>
+        Task<bool> UpdateFilterAsync(IBlotterFilter filter, IPublicCancellationToken cancellationToken);
     }
 }

@@ -10,5 +10,6 @@ namespace Mobile.Domain.Copy.Positions
 {
     public interface ICopyFollowerPositionLoaderFactory
     {
+        ICopyPositionLoader Create(long traderLogin, string plantId);
     }
 }

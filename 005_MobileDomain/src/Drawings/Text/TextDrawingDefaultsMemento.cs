@@ -6,7 +6,7 @@ namespace Mobile.Domain.Drawings.Text
     /// <summary>
     /// The text drawing style the user set last, used for new text drawings.
     /// </summary>
-    public class TextDrawingDefaultsMemento
+    public class TextDrawingDefaultsMemento : IRootMemento, IStorableMemento
     {
         public TextDrawingDefaultsMemento()
         {

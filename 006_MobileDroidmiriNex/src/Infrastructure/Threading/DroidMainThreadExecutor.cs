@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
+using Core.Tools.Threading.Asserts;
 using Mobile.Infrastructure.Threading;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Threading
@@ -18,6 +19,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Threading
         {
             _thread = new Thread(Run) { IsBackground = true, Name = "Main" };
             _thread.Start();
+            MainThreadAssert.Initialize(new CheckThreadStrategy(_thread.ManagedThreadId));
         }
 
         public int? ThreadId => _thread.ManagedThreadId;

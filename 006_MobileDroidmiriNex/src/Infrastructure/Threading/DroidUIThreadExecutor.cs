@@ -1,5 +1,6 @@
 using System;
 using Android.OS;
+using Core.Tools.Threading.Asserts;
 using Mobile.Infrastructure.Threading;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Threading
@@ -8,6 +9,11 @@ namespace Mobile.Droid.miriNex.Infrastructure.Threading
     public class DroidUIThreadExecutor : IUIThreadExecutor
     {
         private readonly Handler _handler = new Handler(Looper.MainLooper);
+
+        public DroidUIThreadExecutor()
+        {
+            UIThreadAssert.Initialize(new CheckThreadStrategy(Looper.MainLooper.Thread.ManagedThreadId));
+        }
 
         public int? ThreadId => Looper.MainLooper.Thread?.ManagedThreadId;
 

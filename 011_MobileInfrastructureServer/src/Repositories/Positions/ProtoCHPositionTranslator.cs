@@ -4,8 +4,8 @@ using Mobile.Domain.Copy.Positions;
 namespace Mobile.Infrastructure.Server.Repositories.Positions
 {
     /// <summary>
-    /// One copy position per listed server position; neither side carries fields yet, so there
-    /// is nothing more to carry over.
+    /// One copy position per listed server position; the server message carries no fields yet, so
+    /// the position keeps its default values.
     /// </summary>
     public sealed class ProtoCHPositionTranslator : IProtoCHPositionTranslator
     {

@@ -1,9 +1,10 @@
+using Mobile.Domain.Persistence;
 using System;
 using Mobile.Domain.Trade.History;
 
 namespace Mobile.ViewModels.Persistence.Mementoes
 {
-    public class HistoryFilterSymbolSettingsMemento
+    public class HistoryFilterSymbolSettingsMemento : IRootMemento, IStorableMemento
     {
         public HistoryFilterPeriod Period { get; set; }
 

@@ -10,5 +10,6 @@ namespace Mobile.Domain.Copy.StrategyProviders.History
 {
     public interface ICopyFollowerDealsLoaderFactory
     {
+        ICopyDealsLoader Create(IFollower follower);
     }
 }

@@ -25,7 +25,10 @@ using System.Threading.Tasks;
 
 namespace Mobile.Domain.Copy.StrategyProviders.Roi
 {
-    public interface IStrategyProviderTimeWeightedRoiRequestService : IDisposable
+    public interface IStrategyProviderTimeWeightedRoiRequestService : IReadyStatusProvider, IDisposable
     {
+        /// <summary>Null when canceled or when the request fails.</summary>
+        Task<ITimeWeightedRoi[]> LoadRoiAsync(IStrategyProvider strategyProvider, StrategyRoiPeriod strategyRoiPeriod,
+            IPublicCancellationToken cancellationToken);
     }
 }

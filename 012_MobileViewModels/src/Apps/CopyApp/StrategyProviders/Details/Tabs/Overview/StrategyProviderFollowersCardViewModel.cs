@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Core.Container;
 using Core.Tools.Cancellation;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.ViewModels.Base;
@@ -8,20 +9,26 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
 {
     /// <summary>
     /// Loads the followers statistic of the context's strategy provider once; the counts stay null
-    /// until it arrives or when the request fails. No server data gives the live following funds or
-    /// the monthly chart bars yet, so those stay null.
+    /// until it arrives or when the request fails; the monthly chart is built from its chart. No
+    /// server data gives the live following funds yet, so that stays null.
     /// </summary>
     public class StrategyProviderFollowersCardViewModel : ViewModel, IStrategyProviderFollowersCardViewModel
     {
         private readonly IPrivateCancellationToken _cancellationToken;
+        private readonly IStrategyProviderContext _strategyProviderContext;
+        private readonly IFactory<IStrategyProviderFollowersChart, IStrategyProviderDetails, IStrategyProviderFollowersChartViewModel> _followersChartViewModelFactory;
+        private IStrategyProviderFollowersChartViewModel _followersChartViewModel;
         private bool _isLoading = true;
         private long? _activeFollowersCount;
         private long? _allTimeFollowersCount;
 
         public StrategyProviderFollowersCardViewModel(IStrategyProviderContext strategyProviderContext,
                                                       IStrategyProviderFollowersStatisticService followersStatisticService,
-                                                      IPrivateCancellationTokenFactory privateCancellationTokenFactory)
+                                                      IPrivateCancellationTokenFactory privateCancellationTokenFactory,
+                                                      IFactory<IStrategyProviderFollowersChart, IStrategyProviderDetails, IStrategyProviderFollowersChartViewModel> followersChartViewModelFactory)
         {
+            _strategyProviderContext = strategyProviderContext;
+            _followersChartViewModelFactory = followersChartViewModelFactory;
             _cancellationToken = privateCancellationTokenFactory.Create();
             LoadAsync(followersStatisticService, strategyProviderContext.StrategyProvider.Id);
         }
@@ -46,7 +53,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
 
         public string LiveFollowingFundsInUsdFormatted => null;
 
-        public IStrategyProviderFollowersChartViewModel FollowersChartViewModel => null;
+        public IStrategyProviderFollowersChartViewModel FollowersChartViewModel
+        {
+            get => _followersChartViewModel;
+            private set => SetProperty(ref _followersChartViewModel, value);
+        }
 
         private async void LoadAsync(IStrategyProviderFollowersStatisticService followersStatisticService, long strategyProviderId)
         {
@@ -63,6 +74,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
             {
                 ActiveFollowersCount = statistic.ActiveFollowersCount;
                 AllTimeFollowersCount = statistic.AllTimeActiveFollowersCount;
+                var details = _strategyProviderContext.StrategyProvider.Details;
+                if (statistic.Chart != null && details != null)
+                    FollowersChartViewModel = _followersChartViewModelFactory.Create(statistic.Chart, details);
             }
             IsLoading = false;
         }
@@ -70,6 +84,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
         public void Dispose()
         {
             _cancellationToken.TryCancel();
+            FollowersChartViewModel?.Dispose();
         }
     }
 }
