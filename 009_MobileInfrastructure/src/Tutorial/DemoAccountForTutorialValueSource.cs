@@ -19,6 +19,16 @@ namespace Mobile.Infrastructure.Tutorial
         private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;
 
+        public DemoAccountForTutorialValueSource(ILoginableLinkedAccountRepository loginableLinkedAccountRepository,
+            ITradingAccountInfoRepository tradingAccountInfoRepository)
+        {
+            _loginableLinkedAccountRepository = loginableLinkedAccountRepository;
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _loginableLinkedAccountRepository.IsReadyChanged += Invalidate;
+            _loginableLinkedAccountRepository.Accounts.Changed += Invalidate;
+            _loginableLinkedAccountRepository.AccountUpdated += _ => Invalidate();
+        }
+
         protected override ICIdTraderAccount CalculateValue()
         {
             if (_loginableLinkedAccountRepository.IsNotReady())

@@ -12,6 +12,13 @@ namespace Mobile.Infrastructure.Tutorial
     {
         private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;
 
+        public HasLiveAccountValueSource(ILoginableLinkedAccountRepository loginableLinkedAccountRepository)
+        {
+            _loginableLinkedAccountRepository = loginableLinkedAccountRepository;
+            _loginableLinkedAccountRepository.IsReadyChanged += Invalidate;
+            _loginableLinkedAccountRepository.Accounts.Changed += Invalidate;
+        }
+
         /// <summary>
         /// Null means the linked accounts are not loaded yet. This keeps it distinct from false,
         /// meaning no live account.

@@ -33,6 +33,27 @@ namespace Mobile.Infrastructure.Tutorial
 
         private readonly ITutorialStateMachine _tutorialStateMachine;
 
+        public TutorialCurrentStepValueSource(IBrokerConfigurationRepository brokerConfigurationRepository,
+            IBuildConfiguration buildConfiguration,
+            IFluidOnBoardingAvailabilityValueSource fluidOnBoardingAvailabilityValueSource,
+            ICIdGuiSettingsStorage guiSettingsStorage, IHasLiveAccountValueSource hasLiveAccountValueSource,
+            IPlatformKindProvider platformKindProvider, IQuickTradeService quickTradeService,
+            ITutorialStateMachine tutorialStateMachine)
+        {
+            _brokerConfigurationRepository = brokerConfigurationRepository;
+            _buildConfiguration = buildConfiguration;
+            _fluidOnBoardingAvailabilityValueSource = fluidOnBoardingAvailabilityValueSource;
+            _guiSettingsStorage = guiSettingsStorage;
+            _hasLiveAccountValueSource = hasLiveAccountValueSource;
+            _platformKindProvider = platformKindProvider;
+            _quickTradeService = quickTradeService;
+            _tutorialStateMachine = tutorialStateMachine;
+
+            _tutorialStateMachine.StateChanged += OnTutorialStateChanged;
+            _fluidOnBoardingAvailabilityValueSource.Invalidated += OnFluidOnBoardingAvailabilityValueSourceInvalidated;
+            _hasLiveAccountValueSource.Invalidated += OnHasLiveAccountValueSourceInvalidated;
+        }
+
         /// <summary>
         /// Every gate that fails returns null, which availability treats as "tutorial not offered".
         /// Only when all gates pass is the state machine's current state exposed.

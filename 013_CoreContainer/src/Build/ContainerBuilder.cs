@@ -175,7 +175,13 @@ namespace Core.Container.Build
                 step(registry);
             }
 
-            return new RootLifetimeScope(registry, fallback);
+            var container = new RootLifetimeScope(registry, fallback);
+            if (fallback != null)
+            {
+                fallback.RootScope.Dependent = container;
+            }
+
+            return container;
         }
 
         private IRegistrationBuilder Add(Type implementationType, InstanceKind instanceKind, Owned owned, params Type[] serviceTypes)

@@ -91,14 +91,16 @@ namespace Core.Container.Lifetime
             }
 
             return ImplicitDependencies.TryResolve(this, serviceType, operation, out value)
-                   || RootScope.TryResolveFromFallback(serviceType, out value);
+                   || RootScope.TryResolveFromFallback(serviceType, out value)
+                   || (!viaFallback && RootScope.TryResolveFromDependent(serviceType, out value));
         }
 
         internal bool CanResolve(Type serviceType, bool viaFallback = false)
         {
             return RootScope.Registry.GetSources(serviceType, !viaFallback).Length > 0
                    || ImplicitDependencies.CanResolve(this, serviceType)
-                   || RootScope.CanResolveFromFallback(serviceType);
+                   || RootScope.CanResolveFromFallback(serviceType)
+                   || (!viaFallback && RootScope.CanResolveFromDependent(serviceType));
         }
 
         internal object GetInstance(InstanceKey key, IDependencyFactory factory, ResolutionContext context)

@@ -28,6 +28,12 @@ namespace Core.Container.Lifetime
 
         public LifetimeScope Fallback { get; }
 
+        /// <summary>
+        /// The latest container that falls back to this one. Components registered here may take
+        /// dependencies that only it holds, so it is asked last, unless the request came from it.
+        /// </summary>
+        internal RootLifetimeScope Dependent { get; set; }
+
         internal void OnWillCreateInstance(Type type, LifetimeScopeKind scopeKind, InstanceKind instanceKind)
         {
             WillCreateInstance?.Invoke(new WillCreateInstanceEventArgs(type, scopeKind, instanceKind));
@@ -52,6 +58,17 @@ namespace Core.Container.Lifetime
         internal bool CanResolveFromFallback(Type serviceType)
         {
             return Fallback != null && Fallback.CanResolve(serviceType, true);
+        }
+
+        internal bool TryResolveFromDependent(Type serviceType, out object value)
+        {
+            value = null;
+            return Dependent != null && Dependent.TryResolveService(serviceType, new ResolveOperation(), SuppliedArguments.None, true, out value);
+        }
+
+        internal bool CanResolveFromDependent(Type serviceType)
+        {
+            return Dependent != null && Dependent.CanResolve(serviceType, true);
         }
     }
 }

@@ -24,24 +24,27 @@ namespace Mobile.Tests.Apps
     /// The main positions and orders tabs list their repository's items newest first; aggregated
     /// positions come per symbol in ordinal name order.
     /// </summary>
+    [Collection("Root resolver")]
     public class PositionAndOrderSortingTests
     {
         static PositionAndOrderSortingTests()
         {
-            // The tabs hand their lists to the UI thread, and make their commands, through the root resolver.
-            lock (typeof(RootResolver))
-            {
-                if (!RootResolver.InitializedTask.IsCompleted)
-                {
-                    RootResolver.Initialize(new Root());
-                }
-            }
+            // The tabs hand their lists to the UI thread, and make their commands, through the root resolver
+            // (the started app's, when the start tests ran first, for everything else).
+            var previous = RootResolver.InitializedTask.IsCompleted ? RootResolver.Instance : null;
+            RootResolver.CleanUp();
+            RootResolver.Initialize(new Root(previous));
         }
 
         private sealed class Root : IComponentContextResolver
         {
-            public T Resolve<T>() => (T)(typeof(T) == typeof(IUIThreadDispatcher)
-                ? Fake.Of<IUIThreadDispatcher>() : (object)new SingleThreadMobileCommandDispatcherFactory());
+            private readonly IComponentContextResolver _previous;
+
+            public Root(IComponentContextResolver previous) => _previous = previous;
+
+            public T Resolve<T>() => typeof(T) == typeof(IUIThreadDispatcher) ? (T)Fake.Of<IUIThreadDispatcher>()
+                : typeof(T) == typeof(IMobileCommandDispatcherFactory) || _previous == null ? (T)(object)new SingleThreadMobileCommandDispatcherFactory()
+                : _previous.Resolve<T>();
         }
 
         private static IThreadSafeValueSourceViewModel<DateTime?> Time(DateTime? time) =>

@@ -142,6 +142,23 @@ namespace Mobile.Tests.Container
         }
 
         [Fact]
+        public void FallbackContext_LendsTheDependenciesOnlyTheContainerFallingBackToItHolds()
+        {
+            var rootBuilder = new ContainerBuilder();
+            rootBuilder.RegisterSingleInstance<Service, IService>();
+            using var root = rootBuilder.Build();
+            Assert.Throws<DependencyResolutionException>(() => root.Resolve<IService>());
+
+            var mainBuilder = new ContainerBuilder();
+            mainBuilder.RegisterSingleInstance<Dep, IDep>();
+            mainBuilder.RegisterFallbackContext(root);
+            using var main = mainBuilder.Build();
+
+            Assert.Same(main.Resolve<IDep>(), root.Resolve<IService>().Dep);
+            Assert.Throws<DependencyResolutionException>(() => root.Resolve<IGeneric<int>>());
+        }
+
+        [Fact]
         public void ExportAttributes_RegisterByReflection()
         {
             var builder = new ContainerBuilder();

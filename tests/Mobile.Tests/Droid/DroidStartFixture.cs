@@ -7,6 +7,7 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Core.Tools.Application;
+using Mobile.Domain.Application;
 using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Views.Main;
 
@@ -33,6 +34,8 @@ namespace Mobile.Tests.Droid
 					ResourceIdManager.ResourceDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
 					ResourceIdManager.Register(typeof(Resource));
 
+					// A test before may have set the root resolver; the app sets its own, as on a fresh start.
+					RootResolver.CleanUp();
 					var application = new DroidApplication();
 					application.OnCreate();
 					ActivityThread.StartActivity(application, new Intent(application, typeof(MainActivity)), -1);

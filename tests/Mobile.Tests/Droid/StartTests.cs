@@ -14,6 +14,7 @@ namespace Mobile.Tests.Droid
 	/// DroidApplication, then the main container from MainContainerFactoryBase with the compile-time registrations)
 	/// and the services the start resolves from them; then the first screen and its binding.
 	/// </summary>
+	[Collection("Root resolver")]
 	public class StartTests : IClassFixture<DroidStartFixture>
 	{
 		// What DroidApplication, RootBootstrapper, DroidRootBootstrapper, MainBootstrapper and MainActivity resolve
@@ -91,7 +92,7 @@ namespace Mobile.Tests.Droid
 		public void TheFirstScreenBindsItsFieldsAndButtons()
 		{
 			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
-			var signUp = _start.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdCreateAccountView>().FirstOrDefault(v => v.View != null));
+			var signUp = _start.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdCreateAccountView>().FirstOrDefault(v => v.View != null && v.DataContext != null));
 			Assert.NotNull(signUp);
 
 			// Typing goes to the view model's properties (two-way bindings).

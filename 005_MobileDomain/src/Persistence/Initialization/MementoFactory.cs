@@ -12,11 +12,6 @@ namespace Mobile.Domain.Persistence.Initialization
                 throw new ArgumentNullException(nameof(type));
             }
 
-            if (!typeof(IRootMemento).IsAssignableFrom(type))
-            {
-                throw new InvalidOperationException(type.FullName + " is not a root memento");
-            }
-
             var constructor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 
             if (constructor == null)

@@ -8,7 +8,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.Threading
 {
     /// <summary>
     /// The app's main thread: one background worker, apart from the UI thread, that runs the posted
-    /// actions one after another in the order they came.
+    /// actions one after another in the order they came. Like a looper thread, it has a
+    /// synchronization context, so code that awaits there resumes there.
     /// </summary>
     public class DroidMainThreadExecutor : IMainThreadExecutor
     {
@@ -31,10 +32,25 @@ namespace Mobile.Droid.miriNex.Infrastructure.Threading
 
         private void Run()
         {
+            SynchronizationContext.SetSynchronizationContext(new MainThreadSynchronizationContext(this));
             foreach (var action in _actions.GetConsumingEnumerable())
             {
                 action();
             }
+        }
+
+        private sealed class MainThreadSynchronizationContext : SynchronizationContext
+        {
+            private readonly DroidMainThreadExecutor _executor;
+
+            public MainThreadSynchronizationContext(DroidMainThreadExecutor executor)
+            {
+                _executor = executor;
+            }
+
+            public override void Post(SendOrPostCallback callback, object state) => _executor.Execute(() => callback(state));
+
+            public override SynchronizationContext CreateCopy() => this;
         }
     }
 }

@@ -29,6 +29,27 @@ namespace Mobile.Infrastructure.Connection.OAuth
         private readonly IThemeProvider _themeProvider;
         private readonly IUtmParametersStorage _utmParametersStorage;
 
+        public OAuthUrlValueSource(IBuildConfiguration buildConfiguration,
+            ICIdAuthenticationViewModelMementoService cIdAuthenticationViewModelMementoService,
+            ICurrentCultureService currentCultureService, IPartnerIdValueSource partnerIdValueSource,
+            IPlatformKindProvider platformKindProvider, IThemeProvider themeProvider,
+            IUtmParametersStorage utmParametersStorage)
+        {
+            _buildConfiguration = buildConfiguration;
+            _cIdAuthenticationViewModelMementoService = cIdAuthenticationViewModelMementoService;
+            _currentCultureService = currentCultureService;
+            _partnerIdValueSource = partnerIdValueSource;
+            _platformKindProvider = platformKindProvider;
+            _themeProvider = themeProvider;
+            _utmParametersStorage = utmParametersStorage;
+
+            _cIdAuthenticationViewModelMementoService.WasLoggedInUpdated += Invalidate;
+            _currentCultureService.CurrentCultureChangedByUser += Invalidate;
+            _partnerIdValueSource.Invalidated += Invalidate;
+            _themeProvider.MainThreadThemeChanged += Invalidate;
+            _utmParametersStorage.ParametersChanged += Invalidate;
+        }
+
         /// <summary>
         /// Returns null, not a partial address, when broker OAuth is off or no initial address is
         /// configured.

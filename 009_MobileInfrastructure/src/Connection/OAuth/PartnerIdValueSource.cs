@@ -19,6 +19,14 @@ namespace Mobile.Infrastructure.Connection.OAuth
         private readonly ILogger _logger;
         private readonly IPartnerIdLoader _partnerIdLoader;
 
+        public PartnerIdValueSource(IMiriNexIBParametersStorage miriNexIBParametersStorage, IPartnerIdLoader partnerIdLoader)
+        {
+            _miriNexIBParametersStorage = miriNexIBParametersStorage;
+            _logger = LoggerFactory.GetClassLogger(nameof(PartnerIdValueSource));
+            _partnerIdLoader = partnerIdLoader;
+            _partnerIdLoader.IsReadyChanged += Invalidate;
+        }
+
         /// <summary>
         /// Returns empty rather than null until the loader is ready or when no id is stored.
         /// OAuthUrlProvider then omits the partnerId parameter.

@@ -16,6 +16,12 @@ public class AuthenticationViewModelShownValueSource : ValueSource<bool>, IAuthe
 {
     private readonly ITopViewModelService _topViewModelService;
 
+    public AuthenticationViewModelShownValueSource(ITopViewModelService topViewModelService)
+    {
+        _topViewModelService = topViewModelService;
+        _topViewModelService.TypeOfNavigatableViewModelExceptDialogsChanged += Invalidate;
+    }
+
     protected override bool CalculateValue()
     {
         // Dialogs are excluded, so a dialog over an authentication screen still yields true.

@@ -21,6 +21,22 @@ namespace Mobile.Infrastructure.Server.Connection.CId
 		private readonly IFilteredRepositoryItemsCollection<ICIdTraderAccount> _filteredAccounts;
 		private readonly ISharingStatusDetectionService _sharingStatusDetectionService;
 
+		public EnabledLinkedAccountRepository(IAccountsFromAllBrokersRepository accountsFromAllBrokersRepository,
+			IBuildConfiguration buildConfiguration, IEnabledAccountService enabledAccountService,
+			ISharingStatusDetectionService sharingStatusDetectionService,
+			IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory)
+			: base(accountsFromAllBrokersRepository)
+		{
+			_buildConfiguration = buildConfiguration;
+			_enabledAccountService = enabledAccountService;
+			_sharingStatusDetectionService = sharingStatusDetectionService;
+			var allAccounts = accountsFromAllBrokersRepository.AllLinkedAccounts;
+			_filteredAccounts = filteredRepositoryItemsCollectionFactory.Create(allAccounts,
+				new RepositoryItemsRelayFilter<ICIdTraderAccount>(IsAccountLoginable));
+			ObserveUpdates(allAccounts);
+			allAccounts.ItemsAdded += ObserveUpdates;
+		}
+
 		public IRepositoryItems<ICIdTraderAccount> Accounts => _filteredAccounts;
 
 		public event Action<ICIdTraderAccount> AccountUpdated;
@@ -41,6 +57,14 @@ namespace Mobile.Infrastructure.Server.Connection.CId
 			// passes.
 			return sharingStatus != AccountSharingStatus.SharedWithMe
 				|| (_buildConfiguration.IsSharedWithMeAccountsAreVisible && _buildConfiguration.IsSharedAccessEnabled);
+		}
+
+		private void ObserveUpdates(System.Collections.Generic.IReadOnlyCollection<ICIdTraderAccount> accounts)
+		{
+			foreach (var account in accounts)
+			{
+				account.Updated += () => OnAccountUpdated(account);
+			}
 		}
 
 		private void OnAccountUpdated(ICIdTraderAccount account)

@@ -21,6 +21,19 @@ namespace Mobile.Infrastructure.Server.Connection.CId
 		private readonly IEnabledLinkedAccountRepository _enabledLinkedAccountRepository;
 		private readonly IFilteredRepositoryItemsCollection<ICIdTraderAccount> _filteredAccounts;
 
+		public LoginableLinkedAccountRepository(IEnabledLinkedAccountRepository enabledLinkedAccountRepository,
+			IBuildConfiguration buildConfiguration, ICIdLoggedInUserService cIdLoggedInUserService,
+			IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory)
+			: base(enabledLinkedAccountRepository)
+		{
+			_enabledLinkedAccountRepository = enabledLinkedAccountRepository;
+			_buildConfiguration = buildConfiguration;
+			_cIdLoggedInUserService = cIdLoggedInUserService;
+			_filteredAccounts = filteredRepositoryItemsCollectionFactory.Create(enabledLinkedAccountRepository.Accounts,
+				new RepositoryItemsRelayFilter<ICIdTraderAccount>(IsAccountLoginable));
+			enabledLinkedAccountRepository.AccountUpdated += OnAccountUpdated;
+		}
+
 		public IRepositoryItems<ICIdTraderAccount> Accounts => _filteredAccounts;
 
 		/// <summary>

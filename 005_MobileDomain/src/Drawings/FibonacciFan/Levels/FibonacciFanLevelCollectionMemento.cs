@@ -7,7 +7,7 @@ using Mobile.Domain.Drawings.Levels;
 
 namespace Mobile.Domain.Drawings.FibonacciFan.Levels
 {
-	public class FibonacciFanLevelCollectionMemento
+	public class FibonacciFanLevelCollectionMemento : Mobile.Domain.Persistence.IRootMemento, Mobile.Domain.Persistence.IStorableMemento
 	{
 		private static readonly DefaultDrawingLevel[] _defaultLevels =
 		{

@@ -13,6 +13,8 @@ using Mobile.Domain.Tutorial.StateMachine.TutorialStates;
 using Mobile.Domain.Tutorial.StateMachine.TutorialStates.ListOfSymbols;
 using Mobile.Domain.ValueSources;
 using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.TradeApp.Orders;
+using Mobile.ViewModels.Apps.TradeApp.Positions.ParametersFactory;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist.ToolbarItems;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
@@ -36,6 +38,25 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
         private readonly IEagerValueSource<ITutorialState> _tutorialCurrentStepValueSource;
         private readonly IFactory<IWatchlistHeaderViewModel> _watchlistHeaderFactory;
         private bool _isDisposed;
+
+        public WatchlistTabViewModel(IMainApplicationInitializedSignalService mainApplicationInitializedSignalService,
+            IFactory<IWatchlistSymbolListViewModel> symbolListFactory,
+            IFactory<IWatchlistHeaderViewModel> watchlistHeaderFactory,
+            IWatchlistTabViewModelToolbarItemsProvider toolbarItemsProvider,
+            ITutorialCurrentStepValueSource tutorialCurrentStepValueSource,
+            ICreateOrderActionButtonCommandFactory createOrderActionButtonCommandFactory)
+        {
+            _mainApplicationInitializedSignalService = mainApplicationInitializedSignalService;
+            _symbolListFactory = symbolListFactory;
+            _watchlistHeaderFactory = watchlistHeaderFactory;
+            _toolbarItemsProvider = toolbarItemsProvider;
+            _tutorialCurrentStepValueSource = tutorialCurrentStepValueSource.AsEager();
+            _tutorialCurrentStepValueSource.Invalidated += OnTutorialCurrentStepValueSourceInvalidated;
+            _showHeaderAndFooter = this.CreateCalculatedField(nameof(ShowHeaderAndFooter), CalculateShowHeaderAndFooter);
+            ActionButtonCommand = createOrderActionButtonCommandFactory.Create(new NotSpecifiedSymbolMarketOrderParametersFactory());
+            SupportedSteps = new[] { TutorialStep.ListOfSymbols, TutorialStep.CloserLookAtSymbol };
+            InitializePrivate();
+        }
 
         public string AnalyticScreenId => "Watchlist";
 

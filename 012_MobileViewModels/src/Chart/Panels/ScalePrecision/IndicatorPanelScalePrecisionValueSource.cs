@@ -19,6 +19,23 @@ namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
         private readonly IScalePrecisionCalculator _scalePrecisionCalculator;
         private readonly IUIThreadIndicatorInstanceRepository _uiThreadIndicatorInstanceRepository;
 
+        public IndicatorPanelScalePrecisionValueSource(IUIThreadIndicatorInstanceRepository uiThreadIndicatorInstanceRepository, IChartContext chartContext,
+            IScalePrecisionCalculator scalePrecisionCalculator)
+        {
+            _uiThreadIndicatorInstanceRepository = uiThreadIndicatorInstanceRepository;
+            _chartContext = chartContext;
+            _scalePrecisionCalculator = scalePrecisionCalculator;
+            _chartContext.SymbolWrapper.UIThreadReplaced += OnSymbolUIThreadReplaced;
+            _uiThreadIndicatorInstanceRepository.Instances.Changed += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _chartContext.SymbolWrapper.UIThreadReplaced -= OnSymbolUIThreadReplaced;
+            _uiThreadIndicatorInstanceRepository.Instances.Changed -= Invalidate;
+            base.Dispose();
+        }
+
         /// <summary>
         /// A symbol change can alter the digits, so the cached value is marked stale and
         /// recalculated on the next read.

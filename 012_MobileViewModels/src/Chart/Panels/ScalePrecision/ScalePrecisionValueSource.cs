@@ -21,6 +21,23 @@ namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
         private readonly IScalePrecisionCalculator _scalePrecisionCalculator;
         private readonly IUIThreadIndicatorInstanceRepository _uiThreadIndicatorInstanceRepository;
 
+        public ScalePrecisionValueSource(IUIThreadIndicatorInstanceRepository uiThreadIndicatorInstanceRepository, IChartContext chartContext,
+            IScalePrecisionCalculator scalePrecisionCalculator)
+        {
+            _uiThreadIndicatorInstanceRepository = uiThreadIndicatorInstanceRepository;
+            _chartContext = chartContext;
+            _scalePrecisionCalculator = scalePrecisionCalculator;
+            _chartContext.SymbolWrapper.UIThreadReplaced += OnSymbolUIThreadReplaced;
+            _uiThreadIndicatorInstanceRepository.Instances.Changed += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _chartContext.SymbolWrapper.UIThreadReplaced -= OnSymbolUIThreadReplaced;
+            _uiThreadIndicatorInstanceRepository.Instances.Changed -= Invalidate;
+            base.Dispose();
+        }
+
         /// <summary>
         /// A new symbol can change the digits, so the cached precision is thrown away.
         /// </summary>

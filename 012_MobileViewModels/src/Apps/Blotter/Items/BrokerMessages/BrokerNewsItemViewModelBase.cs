@@ -18,10 +18,10 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages
     /// </summary>
     public abstract class BrokerNewsItemViewModelBase : BlotterItemViewModelBase
     {
-        protected readonly IBrokerMessageNewsItem BrokerMessageNewsItem;
+        protected readonly IBlotterNewsItem BrokerMessageNewsItem;
 
         protected BrokerNewsItemViewModelBase(
-            IBrokerMessageNewsItem brokerMessageNewsItem,
+            IBlotterNewsItem brokerMessageNewsItem,
             IBlotterTimeValueSourceFactory blotterTimeValueSourceFactory,
             IFactory<string, IImageViewModel> imageViewModelFactory,
             IAnalyticService analyticService,

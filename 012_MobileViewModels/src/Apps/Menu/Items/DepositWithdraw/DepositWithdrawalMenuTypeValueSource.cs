@@ -18,6 +18,17 @@ namespace Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw
         private readonly IBuildConfiguration _buildConfiguration;
         private readonly IGuiSettings<FundsManagementSettingsSection> _fundsManagementSettingsSection;
 
+        public DepositWithdrawalMenuTypeValueSource(IAccountEnvironmentValueSource accountEnvironmentValueSource,
+            IBuildConfiguration buildConfiguration,
+            IGuiSettings<FundsManagementSettingsSection> fundsManagementSettingsSection)
+        {
+            _accountEnvironmentValueSource = accountEnvironmentValueSource;
+            _buildConfiguration = buildConfiguration;
+            _fundsManagementSettingsSection = fundsManagementSettingsSection;
+            _accountEnvironmentValueSource.Invalidated += Invalidate;
+            _fundsManagementSettingsSection.IsReadyChanged += Invalidate;
+        }
+
         /// <summary>
         /// Decision order: broker OAuth builds always use Default. Live accounts follow the
         /// embedded deposit/withdrawal build setting. Everything else follows the demo GUI

@@ -11,6 +11,14 @@ public sealed class LeverageChangeRequestAvailabilityValueSource : ValueSource<b
     private readonly IBuildConfiguration _buildConfiguration;
     private readonly IProfileManagementAvailabilityValueSource _profileManagementAvailabilityValueSource;
 
+    public LeverageChangeRequestAvailabilityValueSource(IBuildConfiguration buildConfiguration,
+        IProfileManagementAvailabilityValueSource profileManagementAvailabilityValueSource)
+    {
+        _buildConfiguration = buildConfiguration;
+        _profileManagementAvailabilityValueSource = profileManagementAvailabilityValueSource;
+        _profileManagementAvailabilityValueSource.Invalidated += Invalidate;
+    }
+
     protected override bool CalculateValue()
     {
         // A null profile-management value counts as unavailable.

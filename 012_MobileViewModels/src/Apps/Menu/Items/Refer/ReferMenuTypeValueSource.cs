@@ -11,6 +11,22 @@ namespace Mobile.ViewModels.Apps.Menu.Items.Refer
         ValueSourcePerDependency<ReferMenuType>,
         IReferMenuTypeValueSource
     {
+        public ReferMenuTypeValueSource(IBrokerConfigurationRepository brokerConfigurationRepository,
+            ICIdGuiSettingsStorage guiSettingsStorage)
+        {
+            _brokerConfigurationRepository = brokerConfigurationRepository;
+            _guiSettingsStorage = guiSettingsStorage;
+            _brokerConfigurationRepository.CurrentBrokerConfigurationChanged += Invalidate;
+            _guiSettingsStorage.IsReadyChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _brokerConfigurationRepository.CurrentBrokerConfigurationChanged -= Invalidate;
+            _guiSettingsStorage.IsReadyChanged -= Invalidate;
+            base.Dispose();
+        }
+
         /// <summary>
         /// Order matters: the partner center setting takes precedence over the broker flag. An
         /// enabled partner center gives ReferralProgram. Otherwise ShowRefer false gives None, and

@@ -16,6 +16,21 @@ namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
         private readonly IRepositoryItemsCollection<IEconomicCalendarItemInfo> _news;
         private readonly ITimeService _timeService;
 
+        public NextNewsItemIndexValueSource(IRepositoryItemsCollection<IEconomicCalendarItemInfo> news, ITimeService timeService)
+        {
+            _news = news;
+            _timeService = timeService;
+            _news.Changed += Invalidate;
+            _timeService.IsReadyChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _news.Changed -= Invalidate;
+            _timeService.IsReadyChanged -= Invalidate;
+            base.Dispose();
+        }
+
         /// <summary>
         /// Index in the full list, headers included, of the earliest event at or after server time;
         /// null if time is unknown or nothing is upcoming.
