@@ -59,6 +59,7 @@ namespace Mobile.Droid.miriNex
         {
             base.OnCreate();
             DeviceMetricsProvider.Initialize(Resources.DisplayMetrics);
+            Core.Tools.Instrumentation.TestTools.Initialize(((Core.Tools.Application.Configuration.IShowDevelopmentFeatures)DroidBuildConfiguration.Instance).ShowTestTools);
 
             var rootContainer = _rootContainer = new DroidRootContainerFactory(this).Create();
             // Lifecycle callbacks go in before any activity starts, so the first one is seen.

@@ -8,6 +8,7 @@ namespace Mobile.Domain.CId
         Google,
         Apple,
         EmailAndPassword,
-        Email,
+        // The analytics labels name the e-mail and password method Email.
+        Email = EmailAndPassword,
     }
 }

@@ -100,6 +100,8 @@ namespace Mobile.Infrastructure.Container {
             if (serviceType.FullName=="Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment.ISelectInvestmentBrokersFilter") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment.SelectInvestmentBrokersFilter), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment.ISelectInvestmentBrokersFilter));
             }
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Trade.IMarketOrderFilledItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.MarketOrderFilledItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.IMarketOrderFilledItemViewModel));
             return Mobile.Infrastructure.Container.CompileTimeRegistrations.EmptyArray;
         }
         /// <summary>
@@ -217,6 +219,8 @@ namespace Mobile.Infrastructure.Container {
             if (serviceType.FullName=="Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw.IAccountEnvironmentValueSource") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw.AccountEnvironmentValueSource), Core.Container.Attributes.InstanceKind.FixedThreadPool, Core.Container.Build.Owned.OnlyOnce, typeof(Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw.IAccountEnvironmentValueSource));
             }
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowerStoppedCopyingItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.CopyFollowerStoppedCopyingItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowerStoppedCopyingItemViewModel));
             return Mobile.Infrastructure.Container.CompileTimeRegistrations.EmptyArray;
         }
         /// <summary>

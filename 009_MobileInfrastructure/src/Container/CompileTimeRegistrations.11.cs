@@ -115,6 +115,8 @@ namespace Mobile.Infrastructure.Container
 				// method.
 				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel), InstanceKind.SingleThread, Owned.Connectional, new [] {  typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.INewsDetailsViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel) }) ;
 			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.PellaroLogin.IPellaroLoginItemViewModel")
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.PellaroLogin.PellaroLoginItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.PellaroLogin.IPellaroLoginItemViewModel));
 			return EmptyArray;
 		}
 
@@ -255,6 +257,8 @@ namespace Mobile.Infrastructure.Container
 				// request reaches it through this method.
 				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.CopyAppViewModel), InstanceKind.SingleThread, Owned.Connectional, new [] { typeof(Mobile.ViewModels.Apps.CopyApp.CopyAppViewModel), }) ;
 			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Deposit.IDepositItemViewModel")
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Deposit.DepositItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Deposit.IDepositItemViewModel));
 			return EmptyArray;
 		}
 
@@ -376,6 +380,8 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Range.ColorRangeCalculator), InstanceKind.Singleton, Owned.Exteded, new [] { typeof(Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Range.IColorRangeCalculator), }) ;
 			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowerAddedFundsItemViewModel")
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.CopyFollowerAddedFundsItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowerAddedFundsItemViewModel));
 			return EmptyArray;
 		}
 	}

@@ -180,6 +180,8 @@ namespace Mobile.Infrastructure.Container
 					Core.Container.Attributes.InstanceKind.InstancePerInjection, Core.Container.Build.Owned.No,
 					typeof(IVerticalLineRenderer));
 
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews.IFxStreetNewsItemViewModel")
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews.FxStreetNewsItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews.IFxStreetNewsItemViewModel));
 			return EmptyArray;
 		}
 		private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations115(Type serviceType)

@@ -256,6 +256,8 @@ namespace Mobile.Infrastructure.Container {
                 // A new validator is built for each stop-limit order tab that asks for one.
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.NewStopLimitPendingOrderTabViewModelValidator), Core.Container.Attributes.InstanceKind.Unique, Owned.Yes, typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModelValidator));
             }
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyStrategyItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.CopyStrategyItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyStrategyItemViewModel));
             return EmptyArray;
         }
         private static SingleThreadComponentRegistration[] GetRegistrations143(System.Type serviceType) {

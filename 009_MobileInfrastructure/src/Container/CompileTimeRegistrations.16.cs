@@ -78,6 +78,8 @@ namespace Mobile.Infrastructure.Container
       {
         return CreateRegistrations(typeof(global::Mobile.Infrastructure.CId.CIdTeldalioUrlService), InstanceKind.Singleton, Owned.No, typeof(global::Mobile.Domain.CId.Configurations.ICIdTeldalioUrlService));
       }
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Autochartist.IAutochartistItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Autochartist.AutochartistItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Autochartist.IAutochartistItemViewModel));
             return EmptyArray;
         }
 

@@ -223,6 +223,8 @@ namespace Mobile.Infrastructure.Container
       {
         return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.RoiChart.StrategyProviderTitleViewModel), InstanceKind.ScopedShared_NoUpdate, Owned.Yes, typeof(global::Mobile.ViewModels.Apps.CopyApp.RoiChart.IStrategyProviderTitleViewModel));
       }
+      if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Trade.IPendingOrderFilledItemViewModel")
+          return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.PendingOrderFilledItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.IPendingOrderFilledItemViewModel));
       return EmptyArray;
     }
     
@@ -417,6 +419,8 @@ namespace Mobile.Infrastructure.Container
       {
         return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Autochartists.Details.AutochartistDetailsViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(global::Mobile.ViewModels.Apps.TradeApp.Autochartists.Details.IAutochartistDetailsViewModelFactory));
       }
+      if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Trade.IOrderRejectedItemViewModel")
+          return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.OrderRejectedItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.IOrderRejectedItemViewModel));
       return EmptyArray;
     }
   }

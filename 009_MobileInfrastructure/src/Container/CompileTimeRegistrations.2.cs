@@ -114,6 +114,8 @@ namespace Mobile.Infrastructure.Container
 				return CreateRegistrations(typeof(TargetProtectionsViewModelFactory), InstanceKind.Factory, Owned.No, typeof(ITargetProtectionsViewModelFactory));
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Options.IChartGridOptionViewModel")
 				return CreateRegistrations(typeof(ChartGridOptionViewModel), InstanceKind.FactoryImplicit, Owned.Yes, typeof(IChartGridOptionViewModel));
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyReceivedCommissionsBlotterItemViewModel")
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.CopyReceivedCommissionsBlotterItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyReceivedCommissionsBlotterItemViewModel));
 			return EmptyArray;
 		}
 		private static SingleThreadComponentRegistration[] GetRegistrations3(System.Type serviceType)

@@ -52,6 +52,8 @@ namespace Mobile.Infrastructure.Container
             
             // EmptyArray is returned for every name not listed above. An unknown contract
             // therefore yields no registrations rather than null or an exception.
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Target.ITargetBlotterItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Target.TargetBlotterItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Target.ITargetBlotterItemViewModel));
             return EmptyArray;
         }
         #endregion

@@ -253,6 +253,8 @@ namespace Mobile.Infrastructure.Container
 				return CreateRegistrations(typeof(Mobile.Views.Drawings.ShapeRenderers.LineShapeRenderer), Core.Container.Attributes.InstanceKind.PerContainer, Core.Container.Build.Owned.No, typeof(Mobile.Views.Drawings.ShapeRenderers.ILineShapeRenderer));
 			}
 			
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowerStartedCreatedCopyingItemViewModel")
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.CopyFollowerStartedCreatedCopyingItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowerStartedCreatedCopyingItemViewModel));
 			return EmptyArray;
 		}
 		

@@ -52,6 +52,8 @@ namespace Mobile.Infrastructure.Container
             // Reached when none of the names above match, including a type handled by another
             // GetRegistrationsNNN method. This method returns an empty result rather than
             // throwing.
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowingViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.CopyFollowingViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowingViewModel));
             return EmptyArray;
         }
 

@@ -340,6 +340,8 @@ namespace Mobile.Infrastructure.Container
                 {
                     return CreateRegistrations(typeof(Mobile.ViewModels.Controls.ActionBar.ActionBarViewModel),InstanceKind.SingleInstancePerContext,Owned.Yes,new Type[]{typeof(Mobile.ViewModels.Controls.ActionBar.IActionBarViewModel)} );
                 }
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Unknown.IUnknownBlotterItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Unknown.UnknownBlotterItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Unknown.IUnknownBlotterItemViewModel));
             return EmptyArray;
         }
     }

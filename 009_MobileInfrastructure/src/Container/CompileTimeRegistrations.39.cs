@@ -324,6 +324,8 @@ namespace Mobile.Infrastructure.Container
                     {
                         typeof(Mobile.ViewModels.Chart.Tablet.ITabletFullScreenChartContext)
                     });
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Withdrawal.IWithdrawalItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Withdrawal.WithdrawalItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Withdrawal.IWithdrawalItemViewModel));
             return EmptyArray;
         }
 

@@ -125,6 +125,8 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing.Services.ClosingDealChartBarWidthCalculator),
                     global::Core.Container.Attributes.InstanceKind.UniqueInstance, global::Core.Container.Build.Owned.No, new global::System.Type[] { typeof(global::Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing.Services.IClosingDealChartBarWidthCalculator) });
             }
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar.IEconomicCalendarItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar.EconomicCalendarItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar.IEconomicCalendarItemViewModel));
             return EmptyArray;
         }
 
@@ -215,6 +217,8 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds.EquityStopLossDeactivationRequiredValueSourceFactory),
                     global::Core.Container.Attributes.InstanceKind.UniqueInstance, global::Core.Container.Build.Owned.No, new global::System.Type[] { typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds.IEquityStopLossDeactivationRequiredValueSourceFactory) });
             }
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowerWithdrewFundsItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.CopyFollowerWithdrewFundsItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyFollowerWithdrewFundsItemViewModel));
             return EmptyArray;
         }
 

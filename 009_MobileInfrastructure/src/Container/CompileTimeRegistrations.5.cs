@@ -226,6 +226,8 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(HorizontalLineInteractionStrategy), InstanceKind.Transient, Owned.Owned, new Type[] { typeof(IHorizontalLineInteractionStrategy) });
             }
 
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Trade.IPositionModifiedItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.PositionModifiedItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.IPositionModifiedItemViewModel));
             return EmptyArray;
         }
 

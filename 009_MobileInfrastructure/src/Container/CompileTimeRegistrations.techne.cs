@@ -239,6 +239,8 @@ namespace Mobile.Infrastructure.Container
 					"del")) {
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying.StartCopyingWarningsViewModel), global::Core.Container.Attributes.InstanceKind.InjectWithChildContainer, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying.IStartCopyingWarningsViewModel));
 			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyPaidCommissionsBlotterItemViewModel")
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.CopyPaidCommissionsBlotterItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Copy.ICopyPaidCommissionsBlotterItemViewModel));
 			return EmptyArray;
 		}
 		private static global::Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations78(global::System.Type serviceType) {

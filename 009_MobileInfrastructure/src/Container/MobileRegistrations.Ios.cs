@@ -355,6 +355,8 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing.Services.ClosingDealChartPointsCalculator), InstanceKind.Singleton, Owned.No, new System.Type[] { typeof(global::Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing.Services.IClosingDealChartPointsCalculator) });
             }
 
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Trade.IPositionClosedItemViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.PositionClosedItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Trade.IPositionClosedItemViewModel));
             return EmptyArray;
         }
 

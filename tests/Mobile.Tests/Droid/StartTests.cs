@@ -89,7 +89,7 @@ namespace Mobile.Tests.Droid
 		}
 
 		[Fact]
-		public void TheFirstScreenBindsItsFieldsAndButtons()
+		public void TheFirstScreensBindTheirFieldsAndButtons()
 		{
 			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
 			var signUp = _start.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdCreateAccountView>().FirstOrDefault(v => v.View != null && v.DataContext != null));
@@ -107,8 +107,20 @@ namespace Mobile.Tests.Droid
 
 			// The log-in button runs the command that shows the log-in screen.
 			_start.OnUIThread(() => signUp.View.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.SignUpShowLogInButton).PerformClick());
-			var logIn = _start.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdLoginView>().FirstOrDefault(v => v.View != null));
+			var logIn = _start.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdLoginView>().FirstOrDefault(v => v.View != null && v.DataContext != null));
 			Assert.NotNull(logIn);
+
+			// Its form refuses an empty login and a password under five characters, and takes them once filled in.
+			Func<string, string, bool> logInWith = (login, password) => _start.OnUIThread(() =>
+			{
+				logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Text = login;
+				logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInPasswordEditText).Text = password;
+				return logIn.View.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.LogInButton).PerformClick();
+			});
+			Assert.True(logInWith("", "abcd"));
+			Assert.NotNull(_start.WaitFor(() => logIn.DataContext.HasErrors ? logIn : null));
+			Assert.True(logInWith("trader@example.com", "secret"));
+			Assert.NotNull(_start.WaitFor(() => logIn.DataContext.HasErrors ? null : logIn));
 		}
 
 		private static Fragment[] Fragments()

@@ -1,3 +1,4 @@
+using Core.Container.Attributes;
 using Mobile.Domain.Account;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Blotter.Events;
@@ -9,6 +10,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.AccountCreated
     /// <summary>
     /// Card for a newly opened trading account.
     /// </summary>
+    [Export(InstanceKind.MultiInstance, typeof(IAccountCreatedItemViewModel))]
     public sealed class AccountCreatedItemViewModel : BlotterItemViewModelBase, IAccountCreatedItemViewModel
     {
         public AccountCreatedItemViewModel(AccountCreatedItem item, IBlotterTimeValueSourceFactory blotterTimeValueSourceFactory,

@@ -1,3 +1,4 @@
+using Core.Container.Attributes;
 using Mobile.Domain.Account;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Blotter.Events;
@@ -10,6 +11,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Deposit
     /// <summary>
     /// Card for money paid into a trading account.
     /// </summary>
+    [Export(InstanceKind.MultiInstance, typeof(IDepositItemViewModel))]
     public sealed class DepositItemViewModel : BlotterItemViewModelBase, IDepositItemViewModel
     {
         public DepositItemViewModel(DepositBlotterItem item, IBlotterTimeValueSourceFactory blotterTimeValueSourceFactory,

@@ -1,3 +1,4 @@
+using Core.Container.Attributes;
 using Core.Container;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Blotter.Events.FxStreetNews;
@@ -14,6 +15,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews
     /// News article card; it shows like a plain broker message and its details open the article's
     /// HTML in the generic viewer.
     /// </summary>
+    [Export(InstanceKind.MultiInstance, typeof(IFxStreetNewsItemViewModel))]
     public sealed class FxStreetNewsItemViewModel : BrokerNewsItemViewModelBase, IFxStreetNewsItemViewModel
     {
         private readonly IBlotterHtmlDescriptionProvider _htmlDescriptionProvider;

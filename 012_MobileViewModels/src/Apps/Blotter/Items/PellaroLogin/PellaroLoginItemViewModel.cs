@@ -1,3 +1,4 @@
+using Core.Container.Attributes;
 using Core.Binding.Core;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Blotter.Events;
@@ -13,6 +14,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.PellaroLogin
     /// Card for a sign-in to the user's account; its command opens the session management of the
     /// account.
     /// </summary>
+    [Export(InstanceKind.MultiInstance, typeof(IPellaroLoginItemViewModel))]
     public sealed class PellaroLoginItemViewModel : BlotterItemViewModelBase, IPellaroLoginItemViewModel
     {
         public PellaroLoginItemViewModel(PellaroLoginItem item, IBlotterTimeValueSourceFactory blotterTimeValueSourceFactory,

@@ -1,3 +1,4 @@
+using Core.Container.Attributes;
 using Core.Tools;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
@@ -31,6 +32,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Trade
     /// StopLoss change later, once their async formatting completes, and they raise change
     /// notifications through SetProperty.
     /// </summary>
+    [Export(InstanceKind.MultiInstance, typeof(IPositionClosedItemViewModel))]
     public class PositionClosedItemViewModel : BlotterItemViewModelBase, IPositionClosedItemViewModel
     {
         private readonly IBlotterSymbolValueFormatterService _blotterSymbolValueFormatterService;

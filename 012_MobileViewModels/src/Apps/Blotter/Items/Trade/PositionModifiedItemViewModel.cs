@@ -1,3 +1,4 @@
+using Core.Container.Attributes;
 using Mobile.Domain.CId.Account;
 using Core.Tools;
 using Core.Tools.Cancellation;
@@ -20,6 +21,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Trade
     /// Card for a modified position. It has no action command of its own; open-deal or
     /// switch-account behaviour comes from the PositionActionViewModel built from the same item.
     /// </summary>
+    [Export(InstanceKind.MultiInstance, typeof(IPositionModifiedItemViewModel))]
     public class PositionModifiedItemViewModel : BlotterItemViewModelBase, IPositionModifiedItemViewModel
     {
         private readonly IBlotterSymbolValueFormatterService _blotterSymbolValueFormatterService;

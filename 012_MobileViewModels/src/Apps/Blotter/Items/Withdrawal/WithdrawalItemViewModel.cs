@@ -1,3 +1,4 @@
+using Core.Container.Attributes;
 using Mobile.Domain.Account;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Blotter.Events;
@@ -10,6 +11,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Withdrawal
     /// <summary>
     /// Card for money withdrawn from a trading account.
     /// </summary>
+    [Export(InstanceKind.MultiInstance, typeof(IWithdrawalItemViewModel))]
     public sealed class WithdrawalItemViewModel : BlotterItemViewModelBase, IWithdrawalItemViewModel
     {
         public WithdrawalItemViewModel(WithdrawalBlotterItem item, IBlotterTimeValueSourceFactory blotterTimeValueSourceFactory,
