@@ -105,7 +105,14 @@ namespace Core.Container.Lifetime
 
         internal object GetInstance(InstanceKey key, IDependencyFactory factory, ResolutionContext context)
         {
-            switch (Lifetimes.Get(key.InstanceKind))
+            var lifetime = Lifetimes.Get(key.InstanceKind);
+            if (context.Arguments.Count > 0 && lifetime != LifetimeKind.InChildScope)
+            {
+                // Arguments handed in through a factory make the instance their own: it is not shared.
+                return Create(this, key, factory, context);
+            }
+
+            switch (lifetime)
             {
                 case LifetimeKind.PerResolve:
                     if (!context.Operation.TryGetShared(key, out var instance))

@@ -74,6 +74,19 @@ namespace Mobile.Tests.Container
         }
 
         [Fact]
+        public void SharedKinds_CreateAnInstanceForEachFactoryCallWithArguments()
+        {
+            var builder = new ContainerBuilder();
+            builder.RegisterSingleInstance<Service, IService>();
+            using var container = builder.Build();
+            var factory = container.Resolve<IFactory<IDep, IService>>();
+            IDep first = new Dep(), second = new Dep();
+
+            Assert.Same(first, factory.Create(first).Dep);
+            Assert.Same(second, factory.Create(second).Dep);
+        }
+
+        [Fact]
         public void PerParentScope_IsSharedBySiblingScopes()
         {
             using var container = ContainerTestHelper.Build(InstanceKind.SingleInstancePerParentScope);
