@@ -1,23 +1,72 @@
 using System;
+using System.Threading;
+using Core.Protobuf.Social;
+using Mobile.Domain.CId.Authentication;
+using Mobile.Domain.Connection;
+using Mobile.Domain.Invite;
+using Mobile.Domain.Persistence.Initialization;
 
 namespace Mobile.Domain.Repositories
 {
     /// <summary>
-    /// No invited-traders count is served to this client, so the count stays at zero and the badge
-    /// stays empty; resetting clears the local counter and tells listeners.
+    /// The count of active traders the user invited, asked from the server each time the CId connection gets ready
+    /// and kept per user; the badge shows those invited since the user last looked (ResetLocalCounter), and is
+    /// empty when there are none.
     /// </summary>
-    public class InvitedTradersCountRepository : IInvitedTradersCountRepository
+    public class InvitedTradersCountRepository : PerPellaroPersistenceServiceBase<InvitedTradersCountMemento>, IInvitedTradersCountRepository
     {
-        private int _count;
+        private readonly ICIdCommunicator _cIdCommunicator;
 
-        public string InvitedTradersCountDisplayString => _count > 0 ? _count.ToString() : string.Empty;
+        public InvitedTradersCountRepository(InvitedTradersCountPerPellaRoMemento memento,
+            ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider, IMementoFactory mementoFactory, ICIdCommunicator cIdCommunicator)
+            : base(memento, cIdMainConnectionStatusProvider, mementoFactory)
+        {
+            _cIdCommunicator = cIdCommunicator;
+            _cIdCommunicator.IsReadyChanged += RequestCount;
+            RequestCount();
+        }
+
+        public string InvitedTradersCountDisplayString
+        {
+            get
+            {
+                var count = MementoForCurrentUser.ServerInvitedTradersCount - MementoForCurrentUser.LocalInvitedTradersCount;
+                return count > 0 ? count.ToString() : string.Empty;
+            }
+        }
 
         public event Action InvitedTradersCountDisplayStringChanged;
 
         public void ResetLocalCounter()
         {
-            _count = 0;
+            MementoForCurrentUser.LocalInvitedTradersCount = MementoForCurrentUser.ServerInvitedTradersCount;
             InvitedTradersCountDisplayStringChanged?.Invoke();
+        }
+
+        public override void Dispose()
+        {
+            _cIdCommunicator.IsReadyChanged -= RequestCount;
+            base.Dispose();
+        }
+
+        protected override void OnMementoForCurrentUserChanged()
+        {
+            InvitedTradersCountDisplayStringChanged?.Invoke();
+        }
+
+        private async void RequestCount()
+        {
+            if (!_cIdCommunicator.IsReady)
+            {
+                return;
+            }
+
+            var result = await _cIdCommunicator.SendRequestAsTask<ProtoSLGetMyInvitedTradersRes>(new ProtoSLGetMyInvitedTradersReq(), CancellationToken.None);
+            if (result.Succeed)
+            {
+                MementoForCurrentUser.ServerInvitedTradersCount = (int)result.Response.TotalActiveInvitedTradersCount;
+                InvitedTradersCountDisplayStringChanged?.Invoke();
+            }
         }
     }
 }
