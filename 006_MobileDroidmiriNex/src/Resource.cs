@@ -98,7 +98,16 @@ namespace Mobile.Droid.miriNex
             public const int ComboBoxWithMultipleLayouts_arrowImageView = 0x7f060058;
             public const int ComboBoxWithMultipleLayouts_bottomLine = 0x7f060059;
             public const int ComboBoxWithMultipleLayouts_selectedItemContainer = 0x7f060057;
+            public const int ConfirmationCancelButton = 0x7f06008d;
+            public const int ConfirmationContentTextView = 0x7f06008b;
+            public const int ConfirmationOkButton = 0x7f06008c;
+            public const int ConfirmationTitleTextView = 0x7f06008a;
             public const int DrawingParametersSheetParameter_Image = 0x7f060056;
+            public const int ForgotPasswordCancelButton = 0x7f060092;
+            public const int ForgotPasswordDescriptionTextView = 0x7f06008f;
+            public const int ForgotPasswordEmailEditText = 0x7f060090;
+            public const int ForgotPasswordSendButton = 0x7f060091;
+            public const int ForgotPasswordTitleTextView = 0x7f06008e;
             public const int FundsManagementLive_View_LoadingIndicator = 0x7f060062;
             public const int FundsManagementLive_View_WebView = 0x7f060061;
             public const int HelpButtonView = 0x7f06000f;
@@ -241,6 +250,8 @@ namespace Mobile.Droid.miriNex
             public const int v_fav_chart_timeframe_item = 0x7f030025;
             public const int v_log_in = 0x7f030026;
             public const int v_sign_up = 0x7f030027;
+            public const int v_simple_confirmation_dialog = 0x7f030028;
+            public const int v_simple_input_dialog = 0x7f030029;
         }
 
         public partial class Style

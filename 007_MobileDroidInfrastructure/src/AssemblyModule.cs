@@ -129,6 +129,7 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<DroidSharedAttachmentUriParser, ISharedAttachmentUriParser>();
       builder.RegisterSingleInstance<MediaStoreDownloadsCollectionService, IMediaStoreDownloadsCollectionService>();
       builder.RegisterSingleInstance<MediaStoreDroidChatAttachmentStorage, IChatAttachmentStorage>();
+      builder.RegisterSingleInstance<Chat.DroidAttachmentByFilePathPreviewService, IAttachmentPreviewService>();
       builder.RegisterSingleInstance<DroidAlgoFileUriParser, IAlgoFileUriParser>();
       builder.RegisterSingleInstance<LongOperationLogger, ILongOperationLogger>();
       builder.RegisterSingleInstance<DroidBrowserService, IBrowserService>();

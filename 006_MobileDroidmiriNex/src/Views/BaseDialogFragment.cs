@@ -3,13 +3,19 @@ using Android.OS;
 using Android.Views;
 using AndroidX.Fragment.App;
 using Core.Binding.BindingContext;
+using Core.Tools.Threading;
+using Mobile.Domain.Application;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
+using Mobile.ViewModels.Services.Navigation.BackStack;
 
 namespace Mobile.Droid.miriNex.Views
 {
-    /// <summary>A dialog bound to its view model, as BaseFragment is.</summary>
-    public abstract class BaseDialogFragment<TViewModel> : DialogFragment, IMvxBindingContextOwner, IFragmentWithDataContext
+    /// <summary>
+    /// A dialog bound to its view model, as BaseFragment is: a back stack view shown over the screen below it,
+    /// whose data context is set as BaseFullScreenFragment's is.
+    /// </summary>
+    public abstract class BaseDialogFragment<TViewModel> : DialogFragment, IMvxBindingContextOwner, IFragmentWithDataContext, IBackStackView
     {
         private readonly MvxAndroidBindingContext _bindingContext = new MvxAndroidBindingContext(null, null);
         private ViewBinder<BaseDialogFragment<TViewModel>, TViewModel> _binder;
@@ -23,6 +29,25 @@ namespace Mobile.Droid.miriNex.Views
         }
 
         object IFragmentWithDataContext.DataContext => DataContext;
+
+        public IBackStackItem BackStackItem { get; set; }
+
+        public void Initialize()
+        {
+            if (BackStackItem.ViewModel != null)
+            {
+                DataContext = (TViewModel)BackStackItem.ViewModel;
+                return;
+            }
+
+            BackStackItem.ViewModelCreated += OnViewModelCreated;
+        }
+
+        private void OnViewModelCreated()
+        {
+            BackStackItem.ViewModelCreated -= OnViewModelCreated;
+            RootResolver.Instance.Resolve<IUIThreadDispatcher>().ExecuteAsync(() => DataContext = (TViewModel)BackStackItem.ViewModel);
+        }
 
         protected abstract int LayoutId { get; }
 

@@ -261,10 +261,27 @@ namespace Android.Views
             return true;
         }
 
+        /// <summary>Takes the focus from the view that held it in this view's window.</summary>
         public bool RequestFocus()
         {
+            var root = this;
+            while (root.Parent is View parent)
+            {
+                root = parent;
+            }
+
+            ClearFocusUnder(root);
             IsFocused = true;
             return true;
+        }
+
+        private static void ClearFocusUnder(View view)
+        {
+            view.IsFocused = false;
+            for (var i = 0; view is ViewGroup group && i < group.ChildCount; i++)
+            {
+                ClearFocusUnder(group.GetChildAt(i));
+            }
         }
 
         public void ClearFocus() => IsFocused = false;

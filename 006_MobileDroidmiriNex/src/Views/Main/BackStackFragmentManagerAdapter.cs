@@ -7,8 +7,9 @@ namespace Mobile.Droid.miriNex.Views.Main
 {
     /// <summary>
     /// Shows the back stack's screens in the activity's content frame: the top one is shown, the others
-    /// stay added but hidden. Transactions are committed to run on the UI thread's queue, so the lists
-    /// here are kept as they will be once the queued transactions ran.
+    /// stay added but hidden. A dialog is shown over the window and leaves the views under it shown, down to
+    /// the first screen. Transactions are committed to run on the UI thread's queue, so the lists here are
+    /// kept as they will be once the queued transactions ran.
     /// </summary>
     public class BackStackFragmentManagerAdapter : IBackStackViewsManagerAdapter
     {
@@ -50,16 +51,23 @@ namespace Mobile.Droid.miriNex.Views.Main
         public void AddAsync(IBackStackView view)
         {
             _views.Add(view);
-            HideOthers(view).Add(_containerViewId, (Fragment)view, view.BackStackItem?.Id).Commit();
+            HideOthers(view).Add(view is DialogFragment ? 0 : _containerViewId, (Fragment)view, view.BackStackItem?.Id).Commit();
             ProspectiveTop = view;
         }
 
         private FragmentTransaction HideOthers(IBackStackView view)
         {
             var transaction = _fragmentManager.BeginTransaction();
-            foreach (var other in _views)
+            var shown = view;
+            for (var i = _views.Count - 1; i >= 0; i--)
             {
-                if (other != view)
+                var other = _views[i];
+                if (other == shown && shown is DialogFragment && i > 0)
+                {
+                    shown = _views[i - 1];
+                    transaction.Show((Fragment)shown);
+                }
+                else if (other != shown && other != view)
                 {
                     transaction.Hide((Fragment)other);
                 }

@@ -9,7 +9,8 @@ namespace Mobile.ViewModels.Instrumentation.Collections
 {
     /// <summary>
     /// Keeps a snapshot of the source. A change of the source (collection change or
-    /// IViewModelCollection.Changed) is copied over on the UI thread, followed by a Reset.
+    /// IViewModelCollection.Changed) is copied over on the UI thread, followed by an Add of the
+    /// items appended, a Remove of the items taken from the end, or else a Reset.
     /// </summary>
     public class UIThreadCollection<T> : IUIThreadCollection<T>
     {
@@ -55,8 +56,22 @@ namespace Mobile.ViewModels.Instrumentation.Collections
 
         private void Refresh()
         {
+            var old = _items;
             _items = _source.ToList();
-            CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            CollectionChanged?.Invoke(this, ChangeFrom(old));
+        }
+
+        private NotifyCollectionChangedEventArgs ChangeFrom(List<T> old)
+        {
+            var common = System.Math.Min(old.Count, _items.Count);
+            if (old.Count == _items.Count || !old.Take(common).SequenceEqual(_items.Take(common)))
+            {
+                return new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset);
+            }
+
+            return old.Count < _items.Count
+                ? new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, _items.GetRange(common, _items.Count - common), common)
+                : new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, old.GetRange(common, old.Count - common), common);
         }
 
         public void Dispose()
