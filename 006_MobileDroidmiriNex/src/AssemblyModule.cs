@@ -48,6 +48,7 @@ namespace Mobile.Droid.miriNex
             builder.RegisterSingleInstance<Infrastructure.Localization.DroidLanguageSwitchHandler, Mobile.Infrastructure.Localization.ILanguageSwitchHandler>();
             builder.RegisterSingleInstance<Mobile.miriNex.ProxyListsBuildConfiguration, Mobile.Domain.Connection.IProxyListsBuildConfiguration>();
             builder.RegisterSingleInstance<DroidDrawingPlacementModeDetectionService, IDrawingPlacementModeDetectionService>();
+            builder.RegisterSingleInstance<Views.Chart.Dimensions, Mobile.ViewModels.Chart.Context.IDimensions>();
             builder.RegisterSingleInstance<ApplicationVersionProvider, IApplicationVersionProvider>();
             builder.RegisterSingleInstance<KillApplicationService, IKillApplicationService>();
             builder.RegisterSingleInstance<DroidPlatformStoreService, IPlatformStoreService>();

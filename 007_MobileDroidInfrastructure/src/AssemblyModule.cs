@@ -91,6 +91,8 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<Network.DroidPingApiWrapper, Mobile.Infrastructure.Network.Ping.IPingApiWrapper>();
       builder.RegisterSingleInstance<Time.DroidTimeZoneService, Core.Tools.Time.ITimeZoneService>();
       builder.RegisterSingleInstance<Themes.DroidThemeProvider, Mobile.Domain.Application.Themes.IThemeProvider>();
+      builder.RegisterSingleInstance<Broker.DroidBrokerLogoRepository, Mobile.Domain.Broker.IBrokerLogoRepository>();
+      builder.RegisterSingleInstance<Broker.DroidImageFromCommonResourcesProvider, Mobile.Infrastructure.Broker.IImageFromCommonResourcesProvider>();
       builder.RegisterSingleInstance<Analytic.GoogleAnalyticServiceStandIn, Mobile.Infrastructure.Analytic.IGoogleAnalyticService>();
       builder.RegisterSingleInstance<Analytic.FacebookAppEventsLoggerStandIn, IFacebookAppEventsLogger>();
       // This is an open generic. Each closed ICacheUIThreadService<TKey, TValue> gets its own
@@ -133,6 +135,9 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<DroidAlgoFileUriParser, IAlgoFileUriParser>();
       builder.RegisterSingleInstance<LongOperationLogger, ILongOperationLogger>();
       builder.RegisterSingleInstance<DroidBrowserService, IBrowserService>();
+      builder.RegisterSingleInstance<DroidExternalAppUrlService, IExternalAppUrlService>();
+      builder.RegisterSingleInstance<DroidCompressImageService, ICompressImageService>();
+      builder.RegisterSingleInstance<DroidCollectGarbageTestToolService, Mobile.ViewModels.TestTools.GC.ICollectGarbageTestToolService>();
       builder.RegisterSingleInstance<DroidDialogService, IDialogService>();
       builder.RegisterSingleInstance<DroidDetectOSLanguageService, IDetectOSLanguageService>();
       builder.RegisterSingleInstance<DroidConnectivity, IConnectivity>();

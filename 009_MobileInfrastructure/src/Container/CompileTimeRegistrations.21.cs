@@ -89,9 +89,9 @@ namespace Mobile.Infrastructure.Container
             // string.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistTabViewModel")
             {
-                // Singleton is always paired with Owned.Yes in this table. The container keeps the
-                // one shared instance and controls its lifetime, so consumers must not dispose it.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.WatchlistTabViewModel), InstanceKind.Singleton, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistTabViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.WatchlistTabViewModel));
+                // A new instance per dependency, as the class's Export says: each trade tabs provider
+                // registers and disposes its own tab.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.WatchlistTabViewModel), InstanceKind.ViewModel, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistTabViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.WatchlistTabViewModel));
             }
             return EmptyArray;
         }

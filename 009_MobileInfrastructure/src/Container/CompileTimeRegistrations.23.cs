@@ -17,6 +17,11 @@ namespace Mobile.Infrastructure.Container
         /// </summary>
         private static SingleThreadComponentRegistration[] GetRegistrations227(Type serviceType)
         {
+            if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.ITakeProfitBuySellPriceValidator")
+            {
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Controls.Protections.TakeProfitBuySellPriceValidator), global::Core.Container.Attributes.InstanceKind.Singleton, global::Core.Container.Build.Owned.No, typeof(global::Mobile.ViewModels.Controls.Protections.ITakeProfitBuySellPriceValidator));
+            }
+
             // Each branch compares full names as strings rather than Type identity. A type with
             // the same full name from another assembly would match too.
             if (serviceType.FullName == "Mobile.Infrastructure.Analytic.CustomInAppEvents.IFirebaseDynamicLinksSetter")

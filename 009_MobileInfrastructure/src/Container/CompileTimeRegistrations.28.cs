@@ -141,11 +141,14 @@ namespace Mobile.Infrastructure.Container
       {
         return CreateRegistrations(typeof(global::Mobile.Infrastructure.Server.Repositories.Bonuses.BonusTransactionPumpSource), InstanceKind.SingleInstance, Owned.No, typeof(global::Mobile.Infrastructure.Server.Repositories.Bonuses.IBonusTransactionPumpSource));
       }
+      if (serviceType.FullName == "Mobile.Infrastructure.Services.IShareService")
+      {
+        return CreateRegistrations(typeof(global::Mobile.Infrastructure.Services.ShareService), InstanceKind.SingleInstance, Owned.No, typeof(global::Mobile.Infrastructure.Services.IShareService));
+      }
       if (serviceType.FullName == "Mobile.Infrastructure.Automate.PostMessages.IAlgoPostMessageHandler")
       {
         return CreateRegistrations(typeof(global::Mobile.Infrastructure.Automate.PostMessages.AlgoPostMessageHandler), InstanceKind.SingleInstance, Owned.No, typeof(global::Mobile.Infrastructure.Automate.PostMessages.IAlgoPostMessageHandler));
       }
-      // This method has only two branches. Any other name returns EmptyArray.
       if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.AccountCreated.IAccountCreatedItemViewModel")
           return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.AccountCreated.AccountCreatedItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.AccountCreated.IAccountCreatedItemViewModel));
       return EmptyArray;

@@ -360,9 +360,9 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.ITradeTabsProvider")
             {
-                // TradeTabsProvider is per scope, so each scope resolves its own provider
-                // instance.
-                return CreateRegistrations(typeof(TradeTabsProvider), InstanceKind.PerLifetimeScope, Owned.External, new Type[]{typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.ITradeTabsProvider)});
+                // Transient, as the class's Export says: each trade app view model creates its own
+                // provider through IFactory and disposes it.
+                return CreateRegistrations(typeof(TradeTabsProvider), InstanceKind.Transient, Owned.External, new Type[]{typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.ITradeTabsProvider)});
             }
             // As with ChartsTabViewModel, the key is the concrete CreateNewAlertViewModel.
             // ICreateNewAlertViewModel is listed as provided but is not itself a key in this

@@ -376,6 +376,11 @@ namespace Mobile.Infrastructure.Container
         /// </summary>
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations377(System.Type serviceType)
         {
+            if (serviceType.FullName == "Mobile.Domain.Repositories.Collections.Converting.IConvertedRepositoryItemsCollectionFactory")
+            {
+                return CreateRegistrations(typeof(global::Mobile.Domain.Repositories.Collections.Converting.ConvertedRepositoryItemsCollectionFactory), global::Core.Container.Attributes.InstanceKind.Singleton, global::Core.Container.Build.Owned.No, typeof(global::Mobile.Domain.Repositories.Collections.Converting.IConvertedRepositoryItemsCollectionFactory));
+            }
+
             // The key is ITranslateSymbolModelPromise, but the implementation is
             // TranslateSymbolPromise in the Promises sub-namespace. The implementation name cannot
             // be derived from the interface name.

@@ -233,6 +233,8 @@ namespace Mobile.Infrastructure.Container
 			// after the class, plus its own concrete type. The key is still the concrete full
 			// name.
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Bonuses.BonusesTabViewModel") return CreateRegistrations(typeof(BonusesTabViewModel), InstanceKind.PerResolveContext, Owned.Yes, typeof(IMainBonusesTabViewModel), typeof(BonusesTabViewModel));
+			// Made through IFactory<ManageCredentialsCommand>; each command belongs to the view model that disposes it.
+			if (serviceType.FullName == "Mobile.ViewModels.Commands.ManageAccount.ManageCredentialsCommand") return CreateRegistrations(typeof(global::Mobile.ViewModels.Commands.ManageAccount.ManageCredentialsCommand), InstanceKind.InstancePerDependency, Owned.Yes, typeof(global::Mobile.ViewModels.Commands.ManageAccount.ManageCredentialsCommand));
 			return EmptyArray;
 		}
 	}

@@ -265,8 +265,9 @@ namespace Mobile.Infrastructure.Container
 			{
 				// The key is the Reader interface, but the implementation also serves
 				// ICopyAvailableRequestsStatusService. One registration gives read-only access and
-				// full access to the same service.
-				return CreateRegistrations(typeof(CopyAvailableRequestsStatusService), InstanceKind.Singleton, Owned.No, new Type[] { typeof(ICopyAvailableRequestsStatusReader), typeof(ICopyAvailableRequestsStatusService) });
+				// full access to the same service; the key matches GetRegistrations for the Service
+				// (Owned.Exteded), so both names give the one instance.
+				return CreateRegistrations(typeof(CopyAvailableRequestsStatusService), InstanceKind.Singleton, Owned.Exteded, new Type[] { typeof(ICopyAvailableRequestsStatusReader), typeof(ICopyAvailableRequestsStatusService) });
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.ChatApp.IChatMarkMessagesAsReadMonitor")
 			{

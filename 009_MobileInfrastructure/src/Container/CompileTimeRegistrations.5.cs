@@ -160,6 +160,11 @@ namespace Mobile.Infrastructure.Container
 
         private static SingleThreadComponentRegistration[] GetRegistrations33(Type serviceType)
         {
+            if (serviceType.FullName == "Mobile.ViewModels.Services.Application.IOpenedFromFullScreenChartScreensService")
+            {
+                return CreateRegistrations(typeof(Mobile.ViewModels.Services.Application.DummyOpenedFromFullScreenChartScreensService), InstanceKind.Singleton, Owned.No, new Type[] { typeof(Mobile.ViewModels.Services.Application.IOpenedFromFullScreenChartScreensService) });
+            }
+
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Targets.Bbsp.Details.IBbspTargetDetailsScreenViewModelFactory")
             {
                 return CreateRegistrations(typeof(BbspTargetDetailsScreenViewModelFactory), InstanceKind.Transient, Owned.Owned, new Type[] { typeof(IBbspTargetDetailsScreenViewModelFactory) });

@@ -174,6 +174,11 @@ namespace Mobile.Infrastructure.Container
 
         private static SingleThreadComponentRegistration[] GetRegistrations49(System.Type serviceType)
         {
+            if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.IStopLossBuySellPriceValidator")
+            {
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Controls.Protections.StopLossBuySellPriceValidator), global::Core.Container.Attributes.InstanceKind.Singleton, global::Core.Container.Build.Owned.No, typeof(global::Mobile.ViewModels.Controls.Protections.IStopLossBuySellPriceValidator));
+            }
+
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.IFinancialMarketIsNowClosedTutorialState") { return CreateRegistrations(typeof(FinancialMarketIsNowClosedTutorialState), InstanceKind.Singleton, Owned.Shared, new[] { typeof(IFinancialMarketIsNowClosedTutorialState) }); }
             // MobileReconnectionService is registered for IReconnectionService. The key is still
             // the interface's full name, so renaming the class does not change this literal.

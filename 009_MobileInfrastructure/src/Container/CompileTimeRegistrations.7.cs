@@ -530,6 +530,11 @@ namespace Mobile.Infrastructure.Container
         /// </summary>
         private static SingleThreadComponentRegistration[] GetRegistrations59(Type serviceType)
         {
+            if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.IMinStopLossPipsValueValidator")
+            {
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Controls.Protections.MinStopLossPipsValueValidator), global::Core.Container.Attributes.InstanceKind.Singleton, global::Core.Container.Build.Owned.No, typeof(global::Mobile.ViewModels.Controls.Protections.IMinStopLossPipsValueValidator));
+            }
+
             if (serviceType.FullName == "Mobile.Domain.Protection.StopLoss.IStopLossStateValueSource")
             {
                 // A value source registered as Instance, so each consumer observes its own object.

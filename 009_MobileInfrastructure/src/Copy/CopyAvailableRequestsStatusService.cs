@@ -1,4 +1,6 @@
 using System;
+using System.Threading;
+using System.Threading.Tasks;
 
 using Core.Container.Attributes;
 using Core.Tools.Application.Instrumentation.Log;
@@ -14,7 +16,7 @@ namespace Mobile.Infrastructure.Copy;
 	"Copy",
 	typeof(ICopyAvailableRequestsStatusReader),
 	typeof(ICopyAvailableRequestsStatusService))]
-public class CopyAvailableRequestsStatusService : ICopyAvailableRequestsStatusService, IDisposable
+public class CopyAvailableRequestsStatusService : ICopyAvailableRequestsStatusService, ICopyAvailableRequestsStatusReader, IDisposable
 {
 	/// <summary>
 	/// Each Set method logs after UpdateStatus, so the log shows the resulting status.
@@ -50,6 +52,32 @@ public class CopyAvailableRequestsStatusService : ICopyAvailableRequestsStatusSe
 	}
 
 	public event Action? StatusChanged;
+
+	public async Task WaitForStatus(AvailableStatus status, CancellationToken cancellationToken)
+	{
+		var reached = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+		void OnStatusChanged()
+		{
+			if (Status >= status)
+			{
+				reached.TrySetResult(true);
+			}
+		}
+
+		StatusChanged += OnStatusChanged;
+		try
+		{
+			OnStatusChanged();
+			using (cancellationToken.Register(() => reached.TrySetCanceled(cancellationToken)))
+			{
+				await reached.Task.ConfigureAwait(false);
+			}
+		}
+		finally
+		{
+			StatusChanged -= OnStatusChanged;
+		}
+	}
 
 	public void SetFilteredStrategiesLoaded()
 	{

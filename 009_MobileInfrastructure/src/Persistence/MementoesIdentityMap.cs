@@ -106,6 +106,7 @@ namespace Mobile.Infrastructure.Persistence
             Add<StatusPanelMemento>("StatusPanelMemento");
             Add<AssetsSettingsMemento>("AssetsSettingsMemento");
             Add<NewOrdersStakePersistenceServiceMemento>("NewOrdersStakePersistenceServiceMemento");
+            Add<NewOrdersLotPersistenceServiceMemento>("NewOrdersLotPersistenceServiceMemento");
             Add<CreateNewPriceAlertMemento>("CreateNewPriceAlertMemento");
             Add<StrategyProvidersViewModeMemento>("StrategyProvidersViewModeMemento");
             Add<NewOrdersVolumePersistenceServiceMemento>("NewOrdersVolumePersistenceServiceMemento");

@@ -32,6 +32,9 @@ namespace Android.Content.Res
 
         public string GetString(int resId) => Value(resId, "string");
 
+        /// <summary>The id of the named resource of the type; 0 when the app has none.</summary>
+        public int GetIdentifier(string name, string defType, string defPackage) => ResourceIdManager.GetId(defType, name);
+
         /// <summary>A dimension in pixels.</summary>
         public float GetDimension(int resId) => ParseDimension(Value(resId, "dimen"), DisplayMetrics.Density);
 

@@ -8,7 +8,7 @@ using Mobile.ViewModels.Instrumentation.Collections.Sorting;
 namespace Mobile.ViewModels.Apps.TradeApp.History
 {
     /// <summary>
-    /// One shared instance builds all twelve comparers once, and every Create call returns one of
+    /// One shared instance builds all comparers once, and every Create call returns one of
     /// these same comparer objects.
     /// </summary>
     [Export(InstanceKind.Singleton, typeof(IDealViewModelComparerFactory))]
@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
     {
         /// <summary>
         /// Outer key is the sort direction and inner key is the column. Each inner table must hold
-        /// all six columns, or Create throws for the missing one.
+        /// every column, or Create throws for the missing one.
         /// </summary>
         private readonly Dictionary<HistoryFilterSortingType, Dictionary<HistoryFilterSortByOptions, IItemsComparer<IDealViewModel>>> _comparers;
 
@@ -36,7 +36,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
                         { HistoryFilterSortByOptions.Symbol, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => string.Compare(secondDeal.SymbolName, firstDeal.SymbolName, StringComparison.InvariantCulture)) },
                         { HistoryFilterSortByOptions.Side, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => secondDeal.Side.CompareTo(firstDeal.Side)) },
                         { HistoryFilterSortByOptions.Size, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => dealSizeComparisonService.Compare(secondDeal.ClosingLightDeal.ClosedSize, secondDeal.ClosingLightDeal.BaseToUsdConversionRate, firstDeal.ClosingLightDeal.ClosedSize, firstDeal.ClosingLightDeal.BaseToUsdConversionRate))},
-                        { HistoryFilterSortByOptions.PL, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => secondDeal.NetPL.CompareTo(firstDeal.NetPL)) }
+                        { HistoryFilterSortByOptions.PL, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => secondDeal.NetPL.CompareTo(firstDeal.NetPL)) },
+                        { HistoryFilterSortByOptions.CloseAndOpenTime, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => CompareCloseAndOpenTime(secondDeal, firstDeal)) },
+                        { HistoryFilterSortByOptions.Aggregated, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => CompareCloseAndOpenTime(secondDeal, firstDeal)) }
                     }
                 },
                 {
@@ -47,12 +49,24 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
                         { HistoryFilterSortByOptions.Symbol, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => string.Compare(firstDeal.SymbolName, secondDeal.SymbolName, StringComparison.InvariantCulture)) },
                         { HistoryFilterSortByOptions.Side, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => firstDeal.Side.CompareTo(secondDeal.Side)) },
                         { HistoryFilterSortByOptions.Size, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => dealSizeComparisonService.Compare(firstDeal.ClosingLightDeal.ClosedSize, firstDeal.ClosingLightDeal.BaseToUsdConversionRate, secondDeal.ClosingLightDeal.ClosedSize, secondDeal.ClosingLightDeal.BaseToUsdConversionRate))},
-                        { HistoryFilterSortByOptions.PL, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => firstDeal.NetPL.CompareTo(secondDeal.NetPL)) }
+                        { HistoryFilterSortByOptions.PL, new ItemsRelayComparer<IDealViewModel>((firstDeal, secondDeal) => firstDeal.NetPL.CompareTo(secondDeal.NetPL)) },
+                        { HistoryFilterSortByOptions.CloseAndOpenTime, new ItemsRelayComparer<IDealViewModel>(CompareCloseAndOpenTime) },
+                        { HistoryFilterSortByOptions.Aggregated, new ItemsRelayComparer<IDealViewModel>(CompareCloseAndOpenTime) }
                     }
                 }
             };
         }
         
+        /// <summary>
+        /// The default sorting (CloseAndOpenTime, or Aggregated as the settings storage names it): by
+        /// closing time, then by opening time.
+        /// </summary>
+        private static int CompareCloseAndOpenTime(IDealViewModel firstDeal, IDealViewModel secondDeal)
+        {
+            var byClosingTime = firstDeal.ClosingLightDeal.ExecutionTimeUtc.CompareTo(secondDeal.ClosingLightDeal.ExecutionTimeUtc);
+            return byClosingTime != 0 ? byClosingTime : firstDeal.ClosingLightDeal.PositionOpenTime.CompareTo(secondDeal.ClosingLightDeal.PositionOpenTime);
+        }
+
         /// <summary>
         /// Throws ArgumentOutOfRangeException for any direction or column with no entry, including
         /// enum values cast from unlisted numbers. It never returns null.
