@@ -212,6 +212,15 @@ namespace Runner
             return text.ToString();
         }
 
+        /// <summary>A field's error (TextView.Error), which Android shows beside it.</summary>
+        private static void DescribeError(View view, StringBuilder line)
+        {
+            if (view is TextView { Error: { Length: > 0 } error })
+            {
+                line.Append(" error=\"").Append(error).Append('"');
+            }
+        }
+
         /// <summary>One line per shown view: its class, #id, text, states; a [number] for views that take taps or text.</summary>
         private static void Describe(View view, int depth, StringBuilder text)
         {
@@ -239,6 +248,7 @@ namespace Runner
                 line.Append(" '").Append(view.ContentDescription).Append('\'');
             }
 
+            DescribeError(view, line);
             if (view is CompoundButton compound)
             {
                 line.Append(compound.Checked ? " (checked)" : " (unchecked)");

@@ -50,6 +50,9 @@ namespace Android.Widget
 
         public string Hint { get; set; }
 
+        /// <summary>The field's error message (Android shows an error mark and the message); null clears it.</summary>
+        public string Error { get; set; }
+
         public float TextSize { get; set; } = 14f;
 
         public Typeface Typeface { get; private set; }

@@ -117,10 +117,14 @@ namespace Mobile.Tests.Droid
 				logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInPasswordEditText).Text = password;
 				return logIn.View.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.LogInButton).PerformClick();
 			});
+			// Each refusal shows the validator's message on its field (TextView.Error), and it goes once mended.
+			Func<string> emailError = () => logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Error;
 			Assert.True(logInWith("", "abcd"));
 			Assert.NotNull(_start.WaitFor(() => logIn.DataContext.HasErrors ? logIn : null));
+			Assert.Equal(Mobile.LocalizedStrings.MobileStrings.PELLARO_EnterYourEmailOrPELLARO, _start.WaitFor(emailError));
 			Assert.True(logInWith("trader@example.com", "secret"));
 			Assert.NotNull(_start.WaitFor(() => logIn.DataContext.HasErrors ? null : logIn));
+			Assert.NotNull(_start.WaitFor(() => emailError() == null ? logIn : null));
 		}
 
 		private static Fragment[] Fragments()

@@ -38,6 +38,8 @@ namespace Mobile.Droid.miriNex.Views.CId
             bindingSet.BindText(ProductNameTextView, vm => vm.ProductName)
                       .BindProperty(EmailOrMiriNexIdEditText, v => v.Text, vm => vm.EmailOrMiriNexId, BindingMode.TwoWay)
                       .BindProperty(PasswordEditText, v => v.Text, vm => vm.Password, BindingMode.TwoWay)
+                      .BindError(EmailOrMiriNexIdEditText, vm => vm.EmailOrMiriNexId)
+                      .BindError(PasswordEditText, vm => vm.Password)
                       .BindClickAndEnability(SignUpButton, vm => vm.SignUpCommand)
                       .BindVisibility(PrivacyPolicyTextView, vm => vm.IsPrivacyPolicyTextVisible)
                       .BindClick(PrivacyPolicyTextView, vm => vm.ShowPrivacyPolicyCommand)

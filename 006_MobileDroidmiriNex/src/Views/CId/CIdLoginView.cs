@@ -38,6 +38,8 @@ namespace Mobile.Droid.miriNex.Views.CId
             bindingSet.BindText(ProductNameTextView, vm => vm.ProductName)
                       .BindProperty(EmailOrPellaroEditText, v => v.Text, vm => vm.EmailOrPellaro, BindingMode.TwoWay)
                       .BindProperty(PasswordEditText, v => v.Text, vm => vm.Password, BindingMode.TwoWay)
+                      .BindError(EmailOrPellaroEditText, vm => vm.EmailOrPellaro)
+                      .BindError(PasswordEditText, vm => vm.Password)
                       .BindClickAndEnability(LogInButton, vm => vm.LoginCommand)
                       .BindClick(ForgotPasswordButton, vm => vm.ForgotPasswordCommand)
                       .BindClick(ShowCreateAccountButton, vm => vm.ShowHubCreateAccountViewCommand);

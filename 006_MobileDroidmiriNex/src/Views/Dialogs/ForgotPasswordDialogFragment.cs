@@ -2,9 +2,11 @@ using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
+using Core.Tools.Application;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Dialogs.ForgotPasswordDialog;
+using Mobile.ViewModels.Validation.Dialogs;
 
 namespace Mobile.Droid.miriNex.Views.Dialogs
 {
@@ -36,6 +38,7 @@ namespace Mobile.Droid.miriNex.Views.Dialogs
             bindingSet.BindText(TitleTextView, vm => vm.Title)
                       .BindText(DescriptionTextView, vm => vm.Description)
                       .BindProperty(EmailEditText, v => v.Text, vm => vm.Email, BindingMode.TwoWay)
+                      .BindError(EmailEditText, vm => vm.Email, Resolver.Instance.Resolve<ForgotPasswordDialogEmailValidator>())
                       .BindOneWay(EmailEditText, (v, focused) => { if (focused) v.RequestFocus(); }, vm => vm.InputTextFocused)
                       .BindClickAndEnability(SendButton, vm => vm.SubmitCommand)
                       .BindClick(CancelButton, vm => vm.CancelCommand);
