@@ -1,8 +1,8 @@
 // Stand-in for the Android host that starts the app: as the system does on a device, it creates the Application
 // (DroidApplication) and calls OnCreate, starts the launcher activity (MainActivity) and runs the UI thread's loop.
 // Instead of a display and a touch screen it prints the view tree of the activity on top as text and reads commands
-// from standard input:  tap <id or number>, type <id or number> <text>, back, quit  (an empty line prints the screen
-// again). When standard input ends or the last activity finishes, it exits.
+// from standard input:  tap <id or number>, type <id or number> <text>, back, open <link> (a link opened outside the
+// app), quit  (an empty line prints the screen again). When standard input ends or the last activity finishes, it exits.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,7 +27,7 @@ namespace Runner
         private static readonly List<View> _numbered = new List<View>();
         private static string _lastScreen;
 
-        private const string Help = "[runner] commands: tap <id|number>, type <id|number> <text>, back, quit; an empty line shows the screen";
+        private const string Help = "[runner] commands: tap <id|number>, type <id|number> <text>, back, open <link>, quit; an empty line shows the screen";
 
         public static void Main()
         {
@@ -91,6 +91,9 @@ namespace Runner
                 case "back":
                     ActivityThread.Back();
                     return;
+                case "open" when parts.Length >= 2:
+                    Open(parts[1]);
+                    return;
                 case "tap" when parts.Length >= 2:
                     var view = Find(parts[1]);
                     while (view != null && !view.Clickable)
@@ -121,6 +124,13 @@ namespace Runner
                     Console.WriteLine(Help);
                     return;
             }
+        }
+
+        /// <summary>A link opened outside the app (a browser, a mail): as Android does, its VIEW intent goes to the activity whose filter takes it.</summary>
+        private static void Open(string link)
+        {
+            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(link)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask);
+            Application.Context.StartActivity(intent);
         }
 
         /// <summary>A view shown on screen, by the number printed before it or by its id's name.</summary>

@@ -13,10 +13,11 @@ namespace Core.Tools.Threading
         TradingThread = Main,
         ViewModelOrHigher = Main,
         Client = Main,
+        // The repository collections made with it (their default) live on the main thread, with the view models.
+        Gui = Main,
         UIThread = UI,
         UiThread = UI,
         Ui = UI,
-        Gui = UI,
         Any = NotImportant,
         CalledThread = NotImportant,
         Current = NotImportant,

@@ -46,7 +46,7 @@ namespace Mobile.ViewModels.Services
             // here throws ArgumentOutOfRangeException, so adding a section needs a new arm.
             var redirectionNeeded = appToNavigateTo switch
             {
-                AppKind.Main or AppKind.Trade => false,
+                AppKind.Main => false,
                 AppKind.Copy => CheckIfRedirectionFromCopyNeeded(),
                 AppKind.Chat => CheckIfRedirectionFromChatNeeded(),
                 AppKind.Blotter => CheckIfRedirectionFromBlotterNeeded(),

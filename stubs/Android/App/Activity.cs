@@ -2,6 +2,7 @@
 // host side that Android plays: ActivityThread starts activities from intents and runs their lifecycle.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -157,6 +158,8 @@ namespace Android.App
 
         public virtual void OnBackPressed() => Finish();
 
+        public virtual void Recreate() => ActivityThread.Recreate(this);
+
         protected virtual void OnCreate(Bundle savedInstanceState)
         {
         }
@@ -195,6 +198,8 @@ namespace Android.App
 
         internal void PerformCreate(Bundle state) => OnCreate(state);
 
+        internal void PerformNewIntent(Intent intent) => OnNewIntent(intent);
+
         internal void PerformStart() => OnStart();
 
         internal void PerformRestart() => OnRestart();
@@ -211,7 +216,8 @@ namespace Android.App
     }
 
     /// <summary>
-    /// The part Android plays for activities: a back stack, started from intents that name an Activity class, with
+    /// The part Android plays for activities: a back stack, started from intents that name an Activity class or that
+    /// an activity's intent filter in the app's manifest takes (launch modes as the manifest gives them), with
     /// the lifecycle calls in Android's order. Intents for other apps (a browser, a chooser) have no handler here and
     /// are written to the console; one started for a result comes back cancelled.
     /// </summary>
@@ -227,7 +233,8 @@ namespace Android.App
         public static void StartActivity(Context from, Intent intent, int requestCode)
         {
             var caller = from as Activity;
-            if (intent.ComponentType == null || !typeof(Activity).IsAssignableFrom(intent.ComponentType))
+            var activityType = intent.ComponentType ?? ManifestIntentResolver.Resolve(intent);
+            if (activityType == null || !typeof(Activity).IsAssignableFrom(activityType))
             {
                 Console.WriteLine($"[intent] no activity here handles {intent}");
                 if (caller != null && requestCode >= 0)
@@ -238,7 +245,12 @@ namespace Android.App
                 return;
             }
 
-            var activity = (Activity)Activator.CreateInstance(intent.ComponentType, true);
+            if (TryDeliverNewIntent(activityType, intent))
+            {
+                return;
+            }
+
+            var activity = (Activity)Activator.CreateInstance(activityType, true);
             activity.Intent = intent;
             activity.ResultTo = requestCode >= 0 ? caller : null;
             activity.RequestCode = requestCode;
@@ -260,6 +272,34 @@ namespace Android.App
                 previous.PerformStop();
                 Callbacks(c => c.OnActivityStopped(previous));
             }
+        }
+
+        /// <summary>
+        /// As Android does for an activity whose launch mode keeps one instance (singleTask, singleInstance; singleTop
+        /// while it is on top): the activities above it finish and it gets the intent in OnNewIntent, paused around it.
+        /// </summary>
+        private static bool TryDeliverNewIntent(Type activityType, Intent intent)
+        {
+            var launchMode = ManifestIntentResolver.LaunchMode(activityType);
+            var existing = launchMode == "singleTop"
+                ? (Top?.GetType() == activityType ? Top : null)
+                : launchMode is "singleTask" or "singleInstance" ? _stack.LastOrDefault(a => a.GetType() == activityType) : null;
+            if (existing == null)
+            {
+                return false;
+            }
+
+            while (Top != existing)
+            {
+                Finish(Top);
+            }
+
+            existing.PerformPause();
+            Callbacks(c => c.OnActivityPaused(existing));
+            existing.PerformNewIntent(intent);
+            existing.PerformResume();
+            Callbacks(c => c.OnActivityResumed(existing));
+            return true;
         }
 
         /// <summary>The back key: the top activity handles it.</summary>
@@ -301,6 +341,45 @@ namespace Android.App
             if (activity.Window.DecorView.IsAttachedToWindow)
             {
                 activity.Window.DecorView.DispatchDetachedFromWindow();
+            }
+        }
+
+        /// <summary>As Android's Activity.recreate: the activity is destroyed and a new instance, with its intent, takes its place.</summary>
+        internal static void Recreate(Activity activity)
+        {
+            var index = _stack.IndexOf(activity);
+            if (index < 0)
+            {
+                return;
+            }
+
+            var wasTop = activity == Top;
+            if (wasTop)
+            {
+                activity.PerformPause();
+                Callbacks(c => c.OnActivityPaused(activity));
+            }
+
+            activity.PerformStop();
+            Callbacks(c => c.OnActivityStopped(activity));
+            activity.PerformDestroy();
+            activity.IsDestroyed = true;
+            Callbacks(c => c.OnActivityDestroyed(activity));
+            if (activity.Window.DecorView.IsAttachedToWindow)
+            {
+                activity.Window.DecorView.DispatchDetachedFromWindow();
+            }
+
+            var created = (Activity)Activator.CreateInstance(activity.GetType(), true);
+            created.Intent = activity.Intent;
+            created.ResultTo = activity.ResultTo;
+            created.RequestCode = activity.RequestCode;
+            _stack[index] = created;
+            created.PerformCreate(null);
+            Callbacks(c => c.OnActivityCreated(created, null));
+            if (wasTop)
+            {
+                Show(created);
             }
         }
 

@@ -83,6 +83,8 @@ namespace Android.Content
         public const string ActionGetContent = "android.intent.action.GET_CONTENT";
         public const string ActionMain = "android.intent.action.MAIN";
         public const string CategoryOpenable = "android.intent.category.OPENABLE";
+        public const string CategoryDefault = "android.intent.category.DEFAULT";
+        public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraText = "android.intent.extra.TEXT";
 
@@ -109,6 +111,8 @@ namespace Android.Content
         public string Action { get; set; }
 
         public Android.Net.Uri Data { get; set; }
+
+        public string DataString => Data?.ToString();
 
         public string Type { get; private set; }
 

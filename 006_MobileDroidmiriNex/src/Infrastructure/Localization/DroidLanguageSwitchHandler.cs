@@ -1,9 +1,7 @@
-using Android.Content;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading;
 using Mobile.Domain.Localization;
 using Mobile.Droid.miriNex.Services.MainActivity;
-using Mobile.Droid.miriNex.Views.Main;
 using Mobile.Infrastructure.Localization;
 using Mobile.ViewModels.Services.Navigation;
 
@@ -43,8 +41,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.Localization
                     return;
                 }
 
-                activity.StartActivity(new Intent(activity, typeof(MainActivity)));
-                activity.Finish();
+                // The main activity keeps one instance (singleTask), so it is recreated rather than started again.
+                activity.Recreate();
             }, PublicCancellationToken.None);
         }
     }

@@ -4,10 +4,13 @@ using Android.OS;
 using Android.Runtime;
 using AndroidX.Fragment.App;
 using Core.Tools.Application;
+using Core.Tools.Threading;
 using Mobile.Domain.Application;
 using Mobile.Droid.Infrastructure.Navigation;
 using Mobile.Droid.ViewModels.Navigation.BackStack;
+using Mobile.Infrastructure.Bootstrapper;
 using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
+using Mobile.Droid.miriNex.Services;
 using Mobile.Droid.miriNex.Services.MainActivity;
 
 namespace Mobile.Droid.miriNex.Views.Main
@@ -77,6 +80,23 @@ namespace Mobile.Droid.miriNex.Views.Main
         {
             _fragmentTransactionAvailabilityService.IsEnabled = false;
             base.OnStop();
+        }
+
+        /// <summary>
+        /// A link opened while the app runs (a VIEW intent that the manifest's filter takes, or a tapped notification)
+        /// reaches the one main activity here; it goes to the start handler on the main thread, as a start's link does. Before the main
+        /// container is there, the start reads it from the activity's intent.
+        /// </summary>
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            Intent = intent;
+            if (Resolver.Instance.InitializedTask.IsCompleted)
+            {
+                Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(() =>
+                    Resolver.Instance.Resolve<IApplicationStartupHandler>().Start(HandleIntentService.HandleIntent(intent).LaunchUri ?? intent.DataString),
+                    DispatcherPriority.Send);
+            }
         }
 
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)

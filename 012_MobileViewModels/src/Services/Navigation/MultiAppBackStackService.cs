@@ -41,7 +41,6 @@ namespace Mobile.ViewModels.Services.Navigation
         {
             switch (appKind)
             {
-                case AppKind.Main:
                 case AppKind.Trade:
                     // The parameter is cast with "as", so a parameter of another type reaches the
                     // factory as null instead of throwing.

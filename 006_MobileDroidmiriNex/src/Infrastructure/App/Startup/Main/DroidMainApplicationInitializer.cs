@@ -11,7 +11,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.App.Startup.Main
 {
     /// <summary>
     /// Starts the Android-only monitors with the shared services and starts the startup handler with
-    /// the link the main activity was launched with, if it is there yet.
+    /// the link the main activity was launched with, if it is there yet (a tapped notification's, else the opened link).
     /// </summary>
     public class DroidMainApplicationInitializer : MainApplicationInitializer
     {
@@ -31,7 +31,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.App.Startup.Main
         protected override void InvokeStartupHandler()
         {
             var intent = Resolve<IMainThreadMainActivityProvider>().MainActivity?.Intent;
-            var link = intent == null ? null : HandleIntentService.HandleIntent(intent).LaunchUri;
+            var link = intent == null ? null : HandleIntentService.HandleIntent(intent).LaunchUri ?? intent.DataString;
             Resolve<IApplicationStartupHandler>().Start(link);
         }
     }
