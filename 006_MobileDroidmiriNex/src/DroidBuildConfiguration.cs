@@ -19,19 +19,29 @@ namespace Mobile.Droid.miriNex
         /// </summary>
         public static IDroidBuildConfiguration Instance => _instance ?? (_instance = new DroidBuildConfiguration());
 
+        /// <summary>
+        /// STAND_IN_SERVER="http://host:port[,socketPort]" points the proxy list, the public settings, the maintenance
+        /// window and the log uploads at a stand-in server (stubs/Server prints the value); unset, the build's URLs stand.
+        /// </summary>
+        private static string[] StandInServer => Environment.GetEnvironmentVariable("STAND_IN_SERVER")?.Split(',');
+
+        private static string Url(string buildUrl, string standInPath) => StandInServer == null ? buildUrl : StandInServer[0].TrimEnd('/') + standInPath;
+
+        private static int SocketPort => StandInServer?.Length > 1 ? int.Parse(StandInServer[1]) : 443;
+
         bool Core.Tools.Application.Configuration.IShowDevelopmentFeatures.ShowTestTools => false;
 
         bool Core.Tools.Application.Configuration.IShowDevelopmentFeatures.ShowDevelopmentFeatures => false;
 
         string IBuildConfiguration.MarketUrl => "https://play.google.com/store/apps/details?id=com.brightmoor.ct";
 
-        int IBuildConfiguration.ServerWebSocketPort => 443;
+        int IBuildConfiguration.ServerWebSocketPort => SocketPort;
 
         int IBuildConfiguration.SocketConnectTimeoutInSeconds => 10;
 
         int IBuildConfiguration.SslStreamAuthenticateTimeoutInSeconds => 10;
 
-        string IBuildConfiguration.MaintenanceUrl => "https://plist.platform.example/brightmoor-maintenance.json";
+        string IBuildConfiguration.MaintenanceUrl => Url("https://plist.platform.example/brightmoor-maintenance.json", "/maintenance.json");
 
         /// <summary>
         /// Null means no proxy count is fixed here; the value is nullable so that "unset" stays
@@ -39,13 +49,13 @@ namespace Mobile.Droid.miriNex
         /// </summary>
         int? IBuildConfiguration.NewBpaProxyCount => null;
 
-        string IBuildConfiguration.NewBpaProxyListUrl => "https://plist.platformcloud.example/cs/brightmoor/plist";
+        string IBuildConfiguration.NewBpaProxyListUrl => Url("https://plist.platformcloud.example/cs/brightmoor/plist", "/plist");
 
         /// <summary>
         /// Empty rather than null, so consumers that check only for null will still see a value
-        /// here.
+        /// here. A stand-in server whose HTTP port is not the probe's 9444 maps its host to its probe URL here.
         /// </summary>
-        string IBuildConfiguration.NewBpaConnectionsTestUrl => "";
+        string IBuildConfiguration.NewBpaConnectionsTestUrl => StandInServer == null || new Uri(StandInServer[0]).Port == 9444 ? "" : Url("", "/connections-test");
 
         string IBuildConfiguration.Version => "5.0.65534.54560";
 
@@ -74,15 +84,15 @@ namespace Mobile.Droid.miriNex
 
         string IBuildConfiguration.MiriNexIdName => "miriNex ID";
 
-        string IBuildConfiguration.CBraltarUrl => "https://cbraltar3.platform.example/hello/";
+        string IBuildConfiguration.CBraltarUrl => Url("https://cbraltar3.platform.example/hello/", "/hello/");
 
-        string IBuildConfiguration.CBraltarTroubleshootingUrl => "https://cbraltar3.platform.example/troubleshooting/";
+        string IBuildConfiguration.CBraltarTroubleshootingUrl => Url("https://cbraltar3.platform.example/troubleshooting/", "/troubleshooting/");
 
         int IBuildConfiguration.MemoryLogMaxMessages => 10_000;
 
         string IBuildConfiguration.SSOUrl => "https://id-app.brightmoor.example";
 
-        int IBuildConfiguration.CIdWebSocketPort => 443;
+        int IBuildConfiguration.CIdWebSocketPort => SocketPort;
 
         /// <summary>
         /// Builds a new PartnerInfo and redirect array on every read, so callers should not rely on
@@ -167,7 +177,7 @@ namespace Mobile.Droid.miriNex
 
         Core.BrokerConfiguration.CrossBrokerType IBuildConfiguration.CrossBrokerType => Core.BrokerConfiguration.CrossBrokerType.None;
 
-        string IBuildConfiguration.BrokerSettingsUrl => "https://plist.platform.example/public_settings_mobile_hub_live.json";
+        string IBuildConfiguration.BrokerSettingsUrl => Url("https://plist.platform.example/public_settings_mobile_hub_live.json", "/public_settings.json");
 
         /// <summary>
         /// Loads five blotter items per request and asks for more when two remain unseen, so a
