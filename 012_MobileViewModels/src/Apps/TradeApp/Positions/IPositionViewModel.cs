@@ -23,6 +23,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
         IPosition Position { get; }
         IAsyncMobileCommand CloseSingleTapCommand { get; }
         IAsyncMobileCommand CloseDoubleTapCommand { get; }
+        IMobileCommand ShowPositionDetailsCommand { get; }
         IMobileCommand SelectCommand { get; }
         bool IsSelected { get; }
     }

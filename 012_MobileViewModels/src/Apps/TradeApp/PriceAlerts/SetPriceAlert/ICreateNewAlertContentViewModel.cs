@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert
         decimal PipSize { get; }
         int Digits { get; }
         ConditionType ConditionType { get; [UsedImplicitly] set; }
-        decimal SpotPrice { get; }
+        decimal SpotPrice { get; [UsedImplicitly] set; }
         bool ShowPopup { get; [UsedImplicitly] set; }
         /// <summary>
         /// Comment may be null; CommentMaxLength gives its length limit.

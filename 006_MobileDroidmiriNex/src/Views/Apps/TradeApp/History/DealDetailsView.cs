@@ -1,0 +1,34 @@
+using Android.Views;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.ViewModels.Apps.TradeApp.History.DealDetails;
+
+namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
+{
+    /// <summary>A deal's details: symbol and direction, size, prices, times, results and the deal's identity.</summary>
+    public class DealDetailsView : BaseFullScreenFragment<IDealDetailsViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.deal_details;
+
+        private TextView Text(int id) => FindViewById<TextView>(id);
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IDealDetailsViewModel>, IDealDetailsViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindText(Text(Resource.Id.DealDetailsTitleTextView), vm => vm.Title)
+                      .BindVisibility(FindViewById<View>(Resource.Id.DealDetailsProgressBar), vm => vm.IsLoading)
+                      .BindText(Text(Resource.Id.DealDetailsSymbolTextView), vm => vm.SymbolCardViewModel.SymbolName)
+                      .BindText(Text(Resource.Id.DealDetailsDirectionTextView), vm => vm.SymbolCardViewModel.OpeningDirection)
+                      .BindText(Text(Resource.Id.DealDetailsFilledSizeTextView), vm => vm.VolumeCardViewModel.FilledSizeValue)
+                      .BindText(Text(Resource.Id.DealDetailsEntryPriceTextView), vm => vm.PriceCardViewModel.EntryPrice)
+                      .BindText(Text(Resource.Id.DealDetailsClosingPriceTextView), vm => vm.PriceCardViewModel.ClosingPrice)
+                      .BindText(Text(Resource.Id.DealDetailsOpeningTimeTextView), vm => vm.TimeCardViewModel.OpeningTime)
+                      .BindText(Text(Resource.Id.DealDetailsClosingTimeTextView), vm => vm.TimeCardViewModel.ClosingTime)
+                      .BindText(Text(Resource.Id.DealDetailsGrossPnLTextView), vm => vm.ResultsAndFeeCardViewModel.GrossRealizedPnL)
+                      .BindText(Text(Resource.Id.DealDetailsNetPnLTextView), vm => vm.ResultsAndFeeCardViewModel.NetRealizedPnL)
+                      .BindText(Text(Resource.Id.DealDetailsIdTextView), vm => vm.InfoCardViewModel.DealID)
+                      .BindText(Text(Resource.Id.DealDetailsStatusTextView), vm => vm.InfoCardViewModel.StatusString);
+        }
+    }
+}
