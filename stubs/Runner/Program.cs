@@ -2,7 +2,7 @@
 // (DroidApplication) and calls OnCreate, starts the launcher activity (MainActivity) and runs the UI thread's loop.
 // Instead of a display and a touch screen it prints the view tree of the activity on top as text and reads commands
 // from standard input:  tap <id or number>, type <id or number> <text>, back, quit  (an empty line prints the screen
-// again). When standard input ends or the last activity finishes, it exits.
+// again). List rows and tabs are marked "- row N:" and "- tab N:"; rows and tabs that take taps are numbered. When standard input ends or the last activity finishes, it exits.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -212,6 +212,20 @@ namespace Runner
             return text.ToString();
         }
 
+        /// <summary>A list's row starts with "- row N:", a tab strip's tab with "- tab N:" (N from 1).</summary>
+        private static void MarkListRowOrTab(View view, StringBuilder line)
+        {
+            switch (view.Parent)
+            {
+                case AndroidX.RecyclerView.Widget.RecyclerView list:
+                    line.Append("- row ").Append(list.IndexOfChild(view) + 1).Append(": ");
+                    break;
+                case Google.Android.Material.TabLayout.TabLayout tabs:
+                    line.Append("- tab ").Append(tabs.IndexOfChild(view) + 1).Append(": ");
+                    break;
+            }
+        }
+
         /// <summary>One line per shown view: its class, #id, text, states; a [number] for views that take taps or text.</summary>
         private static void Describe(View view, int depth, StringBuilder text)
         {
@@ -220,7 +234,9 @@ namespace Runner
                 return;
             }
 
-            var line = new StringBuilder().Append(' ', depth * 2).Append(view.GetType().Name);
+            var line = new StringBuilder().Append(' ', depth * 2);
+            MarkListRowOrTab(view, line);
+            line.Append(view.GetType().Name);
             if (view.Id != View.NoId && ResourceIdManager.TryGetName(view.Id, out _, out var name))
             {
                 line.Append(" #").Append(name);

@@ -1,5 +1,5 @@
 // Stand-in for the Material Components API: MaterialButton, MaterialCheckBox, TextInputLayout, TextInputEditText
-// and TabLayout; MaterialColors reads a colour attribute from the app theme's style items.
+// and TabLayout (its tabs are tappable child views); MaterialColors reads a colour attribute from the app theme's style items.
 using Android.Content;
 using Android.Util;
 using Android.Widget;
@@ -107,14 +107,113 @@ namespace Google.Android.Material.TextField
 
 namespace Google.Android.Material.TabLayout
 {
-    public class TabLayout : global::Android.Widget.FrameLayout
+    /// <summary>A row of tabs, each shown as a tappable <see cref="TabView"/> child; one is selected at a time.</summary>
+    [global::Android.Runtime.Register("com/google/android/material/tabs/TabLayout")]
+    public class TabLayout : global::Android.Widget.LinearLayout
     {
+        private readonly System.Collections.Generic.List<Tab> _tabs = new System.Collections.Generic.List<Tab>();
+        private Tab _selected;
+
         public TabLayout(Context context) : base(context)
         {
         }
 
         public TabLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+        }
+
+        public event System.EventHandler<TabSelectedEventArgs> TabSelected;
+
+        public int TabCount => _tabs.Count;
+
+        public int SelectedTabPosition => _selected?.Position ?? -1;
+
+        public Tab NewTab() => new Tab(this);
+
+        public Tab GetTabAt(int index) => index >= 0 && index < _tabs.Count ? _tabs[index] : null;
+
+        public void AddTab(Tab tab) => AddTab(tab, _tabs.Count == 0);
+
+        /// <summary>Adds the tab at the end; the first tab added is selected, as on Android.</summary>
+        public void AddTab(Tab tab, bool setSelected)
+        {
+            _tabs.Add(tab);
+            AddView(tab.View);
+            if (setSelected)
+            {
+                SelectTab(tab);
+            }
+        }
+
+        public void RemoveAllTabs()
+        {
+            _tabs.Clear();
+            _selected = null;
+            RemoveAllViews();
+        }
+
+        public void SelectTab(Tab tab)
+        {
+            if (_selected == tab)
+            {
+                return;
+            }
+
+            _selected = tab;
+            foreach (var each in _tabs)
+            {
+                each.View.Selected = each == tab;
+            }
+
+            if (tab != null)
+            {
+                TabSelected?.Invoke(this, new TabSelectedEventArgs(tab));
+            }
+        }
+
+        public class Tab : Java.Lang.Object
+        {
+            private readonly TabLayout _parent;
+
+            internal Tab(TabLayout parent)
+            {
+                _parent = parent;
+                View = new TabView(parent.Context);
+                View.Click += (sender, args) => Select();
+            }
+
+            public TabView View { get; }
+
+            public string Text => View.Text;
+
+            public int Position => _parent._tabs.IndexOf(this);
+
+            public bool IsSelected => _parent._selected == this;
+
+            public Tab SetText(string text)
+            {
+                View.Text = text;
+                return this;
+            }
+
+            public void Select() => _parent.SelectTab(this);
+        }
+
+        public class TabView : global::Android.Widget.TextView
+        {
+            public TabView(Context context) : base(context)
+            {
+            }
+        }
+
+        public class TabSelectedEventArgs : System.EventArgs
+        {
+            public TabSelectedEventArgs(Tab tab)
+            {
+                Tab = tab;
+            }
+
+            public Tab Tab { get; }
         }
     }
 }

@@ -177,7 +177,7 @@ namespace Android.Views
             if (name.Contains('.'))
             {
                 var key = name.StartsWith("com.google.", StringComparison.Ordinal) ? name.Substring("com.".Length) : name;
-                return _viewTypes.TryGetValue(key.ToLowerInvariant(), out type);
+                return _viewTypes.TryGetValue(name.ToLowerInvariant(), out type) || _viewTypes.TryGetValue(key.ToLowerInvariant(), out type);
             }
 
             foreach (var ns in _frameworkNamespaces)

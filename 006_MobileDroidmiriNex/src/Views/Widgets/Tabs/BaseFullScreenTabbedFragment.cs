@@ -1,23 +1,28 @@
 using Android.Views;
 using AndroidX.ViewPager2.Widget;
+using Google.Android.Material.TabLayout;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Views.Controls.ViewPager;
+using Mobile.Droid.miriNex.Extensions;
 using Mobile.ViewModels.Base.Tabs;
 
 namespace Mobile.Droid.miriNex.Views.Widgets.Tabs
 {
-    /// <summary>A full-screen page of tabs: the page view model's tabs in a pager, its selected tab shown.</summary>
+    /// <summary>A full-screen page of tabs: the page view model's tabs in a strip over a pager, its selected tab shown.</summary>
     public abstract class BaseFullScreenTabbedFragment<TViewModel> : BaseFullScreenFragment<TViewModel>
         where TViewModel : class, ITabbedPageViewModel
     {
         private ViewPager2Adapter _viewPager2Adapter;
+        private TabLayoutAdapter _tabLayoutAdapter;
 
         protected override int LayoutId => Resource.Layout.tabbed_page;
 
         protected override void OnLayoutCreated()
         {
             base.OnLayoutCreated();
-            _viewPager2Adapter = new ViewPager2Adapter(RequireActivity(), FindViewById<ViewPager2>(Resource.Id.TabbedPage_Pager), false);
+            var viewPager = FindViewById<ViewPager2>(Resource.Id.TabbedPage_Pager);
+            _viewPager2Adapter = new ViewPager2Adapter(RequireActivity(), viewPager, false);
+            _tabLayoutAdapter = new TabLayoutAdapter(FindViewById<TabLayout>(Resource.Id.TabbedPage_Tabs), viewPager, _viewPager2Adapter);
         }
 
         /// <summary>The tabs are bound before the selected tab, so the selection is found among them.</summary>
@@ -25,11 +30,15 @@ namespace Mobile.Droid.miriNex.Views.Widgets.Tabs
         {
             base.CreateBindings(view, bindingSet);
             bindingSet.BindProperty(_viewPager2Adapter, v => v.TabViewModels, vm => vm.TabViewModelCollection)
-                      .BindProperty(_viewPager2Adapter, v => v.SelectedTabViewModel, vm => vm.SelectedTabViewModel);
+                      .BindProperty(_viewPager2Adapter, v => v.SelectedTabViewModel, vm => vm.SelectedTabViewModel)
+                      .BindProperty(_tabLayoutAdapter, v => v.TabViewModels, vm => vm.TabViewModelCollection)
+                      .BindVisibility(FindViewById<TabLayout>(Resource.Id.TabbedPage_Tabs), vm => vm.ShowTabBar);
         }
 
         protected override void OnLayoutDestroy()
         {
+            _tabLayoutAdapter?.Dispose();
+            _tabLayoutAdapter = null;
             _viewPager2Adapter?.Dispose();
             _viewPager2Adapter = null;
             base.OnLayoutDestroy();
