@@ -212,7 +212,6 @@ namespace Runner
             return text.ToString();
         }
 
-<<<<<<< HEAD
         /// <summary>A list's row starts with "- row N:", a tab strip's tab with "- tab N:" (N from 1).</summary>
         private static void MarkListRowOrTab(View view, StringBuilder line)
         {
@@ -224,14 +223,15 @@ namespace Runner
                 case Google.Android.Material.TabLayout.TabLayout tabs:
                     line.Append("- tab ").Append(tabs.IndexOfChild(view) + 1).Append(": ");
                     break;
-=======
+            }
+        }
+
         /// <summary>A field's error (TextView.Error), which Android shows beside it.</summary>
         private static void DescribeError(View view, StringBuilder line)
         {
             if (view is TextView { Error: { Length: > 0 } error })
             {
                 line.Append(" error=\"").Append(error).Append('"');
->>>>>>> h/nav
             }
         }
 
