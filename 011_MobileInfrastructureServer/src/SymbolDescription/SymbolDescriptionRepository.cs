@@ -1,23 +1,50 @@
+using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Core.Protobuf.Server.Common;
 using Mobile.Domain.Application.Ready;
+using Mobile.Domain.Connection;
+using Mobile.Domain.Connection.Tasks;
 using Mobile.Domain.SymbolDescription;
 
 namespace Mobile.Infrastructure.Server.SymbolDescription
 {
     /// <summary>
-    /// No symbol-description request is in the protocol, so a symbol has no description.
+    /// Asks the server for a symbol's description; ready with the server connection. A symbol without one, or a
+    /// failed request, gives no description.
     /// </summary>
-    public class SymbolDescriptionRepository : ReadyStatusProviderBase, ISymbolDescriptionRepository
+    public class SymbolDescriptionRepository : ReadyStatusWrapper, ISymbolDescriptionRepository
     {
-        public SymbolDescriptionRepository()
+        private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
+
+        private readonly IServerCommunicator _serverCommunicator;
+
+        public SymbolDescriptionRepository(IServerCommunicator serverCommunicator) : base(serverCommunicator)
         {
-            IsReady = true;
+            _serverCommunicator = serverCommunicator;
         }
 
-        public Task<GetSymbolDescriptionResult> GetAsync(long symbolId, CancellationToken cancellationToken)
+        public async Task<GetSymbolDescriptionResult> GetAsync(long symbolId, CancellationToken cancellationToken)
         {
-            return Task.FromResult(new GetSymbolDescriptionResult(null));
+            var result = await _serverCommunicator.SendRequestAsTaskWithTimeout<ProtoSymbolDescriptionRes>(
+                new ProtoSymbolDescriptionReq { SymbolId = symbolId }, Timeout, cancellationToken);
+            var response = result.Succeed ? result.Response : null;
+            return new GetSymbolDescriptionResult(string.IsNullOrEmpty(response?.DescriptionHtml)
+                ? null
+                : new Description(response.DescriptionHtml, response.Image));
+        }
+
+        private sealed class Description : ISymbolDescription
+        {
+            public Description(string descriptionHtml, byte[] imageByteArray)
+            {
+                DescriptionHtml = descriptionHtml;
+                ImageByteArray = imageByteArray;
+            }
+
+            public string DescriptionHtml { get; }
+
+            public byte[] ImageByteArray { get; }
         }
     }
 }

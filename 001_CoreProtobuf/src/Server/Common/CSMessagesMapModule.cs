@@ -88,6 +88,14 @@ namespace Core.Protobuf.Server.Common
                 case 176: return typeof(ProtoAmendPositionSLTPReq);
                 case 177: return typeof(ProtoAmendOrderReq);
                 case 178: return typeof(ProtoCancelOrderReq);
+                case 179: return typeof(ProtoPositionDetailsReq);
+                case 180: return typeof(ProtoSymbolDescriptionReq);
+                case 181: return typeof(ProtoSymbolDescriptionRes);
+                case 182: return typeof(ProtoDynamicLeverageReq);
+                case 183: return typeof(ProtoDynamicLeverageRes);
+                case 184: return typeof(ProtoBonusDepositWithdrawEvent);
+                case 185: return typeof(ProtoSubscribeDepthQuotesReq);
+                case 186: return typeof(ProtoUnsubscribeDepthQuotesReq);
                 default: return null;
             }
         }

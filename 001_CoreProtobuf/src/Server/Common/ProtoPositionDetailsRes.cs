@@ -1,10 +1,12 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using ProtoBuf;
 using Core.Protobuf.Common;
 
 namespace Core.Protobuf.Server.Common
 {
+    /// <summary>The deals that opened, changed and closed a position, oldest first.</summary>
     [ProtoContract()]
     public partial class ProtoPositionDetailsRes : IExtensible, ILoggableProtoObject, IHasPayloadType
     {
@@ -19,7 +21,18 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"positionId", IsRequired = true)]
+        public long PositionId { get; set; }
+
+        [ProtoMember(3, Name = @"deal")]
+        public List<ProtoDeal> Deal { get; } = new List<ProtoDeal>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(PositionId, nameof(PositionId))
+                .ListProperty(Deal, nameof(Deal));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -1,10 +1,12 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using ProtoBuf;
 using Core.Protobuf.Common;
 
 namespace Core.Protobuf.Server.Common
 {
+    /// <summary>Asks for one deal of the trader by its id.</summary>
     [ProtoContract()]
     public partial class ProtoTraderGetDealReq : IExtensible, ILoggableProtoObject, IHasPayloadType
     {
@@ -19,7 +21,14 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"dealId", IsRequired = true)]
+        public long DealId { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(DealId, nameof(DealId));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

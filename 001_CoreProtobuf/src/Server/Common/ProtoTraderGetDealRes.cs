@@ -1,10 +1,12 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using ProtoBuf;
 using Core.Protobuf.Common;
 
 namespace Core.Protobuf.Server.Common
 {
+    /// <summary>The deal asked for.</summary>
     [ProtoContract()]
     public partial class ProtoTraderGetDealRes : IExtensible, ILoggableProtoObject, IHasPayloadType
     {
@@ -19,7 +21,16 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"deal")]
+        public ProtoDeal Deal { get; set; }
+        public bool ShouldSerializeDeal() => Deal != null;
+        public void ResetDeal() => Deal = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(Deal, nameof(Deal));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

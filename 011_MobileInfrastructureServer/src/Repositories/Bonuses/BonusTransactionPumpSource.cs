@@ -1,28 +1,51 @@
 using System;
+using Core.Protobuf.Server.Common;
+using Core.Tools.Extensions;
 using Mobile.Domain.Bonuses;
+using Mobile.Domain.Connection;
 
 namespace Mobile.Infrastructure.Server.Repositories.Bonuses
 {
     /// <summary>
-    /// The protocol has no bonus event (only the PROTO_BONUS_HISTORY_LIST request), so an active
-    /// source receives nothing; history comes through the bonus history download.
+    /// Raises each bonus change that the server pushes (ProtoBonusDepositWithdrawEvent) while active; changes
+    /// that arrive while suspended are left to the bonus history download.
     /// </summary>
     public class BonusTransactionPumpSource : IBonusTransactionPumpSource
     {
-#pragma warning disable 67
+        private readonly IServerCommunicator _serverCommunicator;
+        private readonly IBonusTransactionTranslator _translator;
+        private bool _isActive;
+
+        public BonusTransactionPumpSource(IServerCommunicator serverCommunicator, IBonusTransactionTranslator translator)
+        {
+            _serverCommunicator = serverCommunicator;
+            _translator = translator;
+            _serverCommunicator.RegisterCallback<ProtoBonusDepositWithdrawEvent>(OnBonusEvent);
+        }
+
         public event Action<IBonusTransaction> Received;
-#pragma warning restore 67
 
         public void Activate()
         {
+            _isActive = true;
         }
 
         public void Suspend()
         {
+            _isActive = false;
         }
 
         public void Dispose()
         {
+            _serverCommunicator.UnregisterCallback<ProtoBonusDepositWithdrawEvent>(OnBonusEvent);
+        }
+
+        private void OnBonusEvent(ProtoBonusDepositWithdrawEvent bonusEvent, string _)
+        {
+            if (_isActive && bonusEvent.BonusDepositWithdraw != null)
+            {
+                Received.Raise(_translator.ToDomain(bonusEvent.BonusDepositWithdraw));
+            }
         }
     }
 }
