@@ -181,8 +181,8 @@ namespace Mobile.Infrastructure.Server.Symbol
 		}
 
 		/// <summary>
-		/// The scale depends on the commission type. Three types use the precise-money conversion,
-		/// while percent of value divides by PercentageMultiplier.
+		/// The scale depends on the commission type. Percent of value divides by PercentageMultiplier;
+		/// every other type, also those that ToCommissionType gives, uses the precise-money conversion.
 		/// </summary>
 		private static decimal ToDomainByCommissionType(long protoValue, CommissionType commissionType)
 		{
@@ -195,6 +195,10 @@ namespace Mobile.Infrastructure.Server.Symbol
 				case CommissionType.TotalUsd:
 				case CommissionType.PerLot:
 				case CommissionType.PercentPerUnits:
+				case CommissionType.Unspecified:
+				case CommissionType.OpenAndClose:
+				case CommissionType.OpenAndCloseIndividually:
+				case CommissionType.RoundTurn:
 					return protoValue.ToMoneyFromPrecise();
 				case CommissionType.PercentOfValue:
 					return protoDecimal / PercentageMultiplier;

@@ -1,0 +1,123 @@
+// Stand-in server (stubs/Server/Trading): the market requests of the trading socket: symbols, asset classes, symbol
+// details, spot and depth subscriptions, the current tick bar, trend bars, expected margin, the GSL schedule, price
+// snapshots, symbol descriptions and dynamic leverage.
+using System.Linq;
+using Core.Protobuf.Server.Common;
+
+namespace Server
+{
+    public sealed class MarketModule : IServerModule
+    {
+        private readonly ServerState _state;
+
+        public MarketModule(ServerState state)
+        {
+            _state = state;
+        }
+
+        private Market Market => Market.Of(_state);
+
+        public void Register(Dispatcher dispatcher)
+        {
+            dispatcher.On<ProtoSymbolsListReq>((connection, request, id) =>
+            {
+                var response = new ProtoSymbolsListRes();
+                response.Symbol.AddRange(MarketData.Symbols.Select(MarketData.ToLightProto));
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoAssetClassListReq>((connection, request, id) =>
+            {
+                var response = new ProtoAssetClassListRes();
+                response.AssetClass.AddRange(MarketData.AssetClasses);
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoSymbolByIdReq>((connection, request, id) =>
+            {
+                var response = new ProtoSymbolByIdRes();
+                response.Symbol.AddRange(request.SymbolId.Select(MarketData.Symbol).Where(symbol => symbol != null).Select(MarketData.ToProto));
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoSubscribeSpotQuotesReq>((connection, request, id) =>
+            {
+                var known = request.SymbolId.Where(symbolId => MarketData.Symbol(symbolId) != null).ToList();
+                if (known.Count == 0)
+                {
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                    return;
+                }
+                Market.SubscribeSpots(connection, known);
+                // The answer is the first symbol's current price; then every symbol's, so that a new subscriber
+                // needn't wait for the next move.
+                connection.Send(Market.CurrentSpotEvent(known[0]), id);
+                foreach (var symbolId in known)
+                    connection.Send(Market.CurrentSpotEvent(symbolId));
+            });
+            dispatcher.On<ProtoUnsubscribeSpotQuotesReq>((connection, request, id) =>
+            {
+                Market.UnsubscribeSpots(connection, request.SymbolId);
+                connection.Send(new ProtoUnsubscribeSpotQuotesReq(), id);
+            });
+            dispatcher.On<ProtoSubscribeDepthQuotesReq>((connection, request, id) => Market.SubscribeDepth(connection, request.SymbolId));
+            dispatcher.On<ProtoUnsubscribeDepthQuotesReq>((connection, request, id) => Market.UnsubscribeDepth(connection, request.SymbolId));
+            dispatcher.On<ProtoCurrentTickbarReq>((connection, request, id) =>
+            {
+                if (MarketData.Symbol((long)request.SymbolId) == null)
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                else
+                    connection.Send(Market.CurrentSpotEvent((long)request.SymbolId), id);
+            });
+            dispatcher.On<ProtoTrendbarListReq>((connection, request, id) =>
+            {
+                var response = new ProtoTrendbarListRes { Type = request.Type };
+                response.Trendbar.AddRange(Market.TrendBars(request.SymbolId, request.Period, request.FromTimestamp, request.ToTimestamp));
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoCalculateExpectedMarginReq>((connection, request, id) =>
+            {
+                var symbol = MarketData.Symbol(request.SymbolId);
+                if (symbol == null || connection.Account == null)
+                {
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                    return;
+                }
+                var engine = OrderEngine.Of(_state);
+                var (bid, ask) = Market.GetQuote(symbol.Id);
+                var response = new ProtoCalculateExpectedMarginRes();
+                foreach (var volume in request.Volume ?? new long[0])
+                {
+                    response.Margin.Add(new ProtoExpectedMargin
+                    {
+                        Volume = volume,
+                        BuyMargin = engine.Margin(connection.Account, symbol, volume, ask),
+                        SellMargin = engine.Margin(connection.Account, symbol, volume, bid)
+                    });
+                }
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoTraderGetGSLScheduleReq>((connection, request, id) =>
+            {
+                var schedule = new ProtoGSLSchedule { ScheduleId = (long)request.ScheduleId, Name = "Guaranteed stop loss" };
+                // The charge multiplier grows towards the weekend (start times in seconds from Monday 00:00 UTC).
+                schedule.Tiers.Add(new ProtoGSLScheduleTier { StartTime = 0, Multiplier = 100 });
+                schedule.Tiers.Add(new ProtoGSLScheduleTier { StartTime = 4 * 86400 + 20 * 3600, Multiplier = 200 });
+                connection.Send(new ProtoTraderGetGSLScheduleRes { Schedule = schedule }, id);
+            });
+            dispatcher.On<ProtoTraderGetPriceSnapshotReq>((connection, request, id) => connection.Send(new ProtoTraderGetPriceSnapshotRes(), id));
+            dispatcher.On<ProtoSymbolDescriptionReq>((connection, request, id) =>
+            {
+                var symbol = MarketData.Symbol(request.SymbolId);
+                var response = new ProtoSymbolDescriptionRes { SymbolId = request.SymbolId };
+                if (symbol != null)
+                    response.DescriptionHtml = symbol.DescriptionHtml ?? $"<p>{symbol.Description}</p>";
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoDynamicLeverageReq>((connection, request, id) =>
+            {
+                var response = new ProtoDynamicLeverageRes { SymbolId = request.SymbolId };
+                foreach (var (volume, leverage) in MarketData.Symbol(request.SymbolId)?.LeverageTiers ?? new (long, int)[0])
+                    response.Tier.Add(new ProtoDynamicLeverageTier { Volume = volume, Leverage = leverage });
+                connection.Send(response, id);
+            });
+        }
+    }
+}
