@@ -1,35 +1,25 @@
 using System;
 using Core.Protobuf.Blotter;
+using Core.Tools.Time;
 using Mobile.Domain.EconomicCalendar;
 
 namespace Mobile.Infrastructure.Server.Translators
 {
     /// <summary>
-    /// ProtoCIDNews carries no fields, so the event holds no data.
+    /// An economic event of the calendar (ProtoCIDNews); two events with the same fields are equal.
     /// </summary>
     public class NewsTranslator : INewsTranslator
     {
         public IEconomicEventInfo ToDomain(ProtoCIDNews proto)
         {
-            return new EconomicEventInfo();
+            return new EconomicEventInfo(proto.Id, proto.Currency, proto.CountryCode, proto.Volatility,
+                proto.UtcTimestamp.GetDateTimeFromMilliseconds(), proto.Name, (decimal?)proto.Actual, (decimal?)proto.Consensus,
+                (decimal?)proto.Previous, proto.Unit, proto.HtmlDescription, proto.Description, (EconomicEventType)proto.EventType,
+                proto.IsAllDay);
         }
 
-        private sealed class EconomicEventInfo : IEconomicEventInfo
-        {
-            public string Id => null;
-            public string Currency => null;
-            public string CountryCode => null;
-            public int Volatility => 0;
-            public DateTime UtcDateTime => default;
-            public string Name => null;
-            public decimal? ActualResult => null;
-            public decimal? ConsensusResult => null;
-            public decimal? PreviousResult => null;
-            public string Unit => null;
-            public string HtmlDescription => null;
-            public string Description => null;
-            public EconomicEventType Type => default;
-            public bool IsAllDay => false;
-        }
+        private sealed record EconomicEventInfo(string Id, string Currency, string CountryCode, int Volatility,
+            DateTime UtcDateTime, string Name, decimal? ActualResult, decimal? ConsensusResult, decimal? PreviousResult,
+            string Unit, string HtmlDescription, string Description, EconomicEventType Type, bool IsAllDay) : IEconomicEventInfo;
     }
 }

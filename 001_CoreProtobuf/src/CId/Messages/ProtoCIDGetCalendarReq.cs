@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel;
 using ProtoBuf;
@@ -19,7 +20,22 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"fromTimestamp")]
+        public long FromTimestamp { get; set; }
+
+        [ProtoMember(3, Name = @"toTimestamp")]
+        public long ToTimestamp { get; set; }
+
+        [ProtoMember(4, Name = @"assetName")]
+        public List<string> AssetName { get; } = new List<string>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .TimestampProperty(FromTimestamp, nameof(FromTimestamp))
+                .TimestampProperty(ToTimestamp, nameof(ToTimestamp))
+                .ListProperty(AssetName, nameof(AssetName));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

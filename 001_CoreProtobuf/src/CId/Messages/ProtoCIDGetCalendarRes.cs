@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel;
 using ProtoBuf;
@@ -19,7 +20,14 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"news")]
+        public List<Core.Protobuf.Blotter.ProtoCIDNews> News { get; } = new List<Core.Protobuf.Blotter.ProtoCIDNews>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Count(News, nameof(News));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel;
 using ProtoBuf;
@@ -19,7 +20,18 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"symbol")]
+        public List<string> Symbol { get; } = new List<string>();
+
+        [ProtoMember(3, Name = @"term")]
+        public ProtoCIDAnalyticalDataTargetTerm Term { get; set; } = ProtoCIDAnalyticalDataTargetTerm.CIdTcSignalTargetTermShort;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .ListProperty(Symbol, nameof(Symbol))
+                .Property(Term, nameof(Term));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }
