@@ -25,11 +25,16 @@ namespace Core.Protobuf.CId.Messages
         [ProtoMember(3, Name = @"triggered")]
         public bool Triggered { get; set; }
 
+        /// <summary>The alert was deleted: the app drops it from its list.</summary>
+        [ProtoMember(4, Name = @"deleted")]
+        public bool Deleted { get; set; }
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(PriceAlert, nameof(PriceAlert))
-                .Property(Triggered, nameof(Triggered));
+                .Property(Triggered, nameof(Triggered))
+                .Property(Deleted, nameof(Deleted));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -16,7 +16,8 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
 {
     /// <summary>
     /// The user's price alerts: the list of the notification list once it is in, kept current by
-    /// price alert update events (a triggered alert also raises PriceAlertTriggered) and by
+    /// price alert update events (a deleted alert leaves the list, a triggered one also raises
+    /// PriceAlertTriggered) and by
     /// UpdatedAsync, which requests the list again and is loading meanwhile.
     /// </summary>
     public sealed class CIdPriceAlertsRepository : ReadyStatusProviderBase, ICIdPriceAlertsRepository, IDisposable
@@ -101,6 +102,11 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
             if (_items.ContainsKey(alert.Id))
             {
                 _items.RemoveByKey(alert.Id);
+            }
+
+            if (updateEvent.Deleted)
+            {
+                return;
             }
 
             if (updateEvent.Triggered)
