@@ -13,5 +13,7 @@ namespace Mobile.Domain.Copy
 
         void SetPlantStatusesLoaded();
 
+        void SetFollowersLoaded();
+
     }
 }

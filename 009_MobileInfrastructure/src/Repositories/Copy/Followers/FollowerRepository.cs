@@ -22,10 +22,13 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(FollowerRepository));
         private readonly RepositoryItemsCollection<IFollower> _followers = new RepositoryItemsCollection<IFollower>(ThreadKind.Main);
         private readonly IFollowersLoadingService _followersLoadingService;
+        private readonly Mobile.Domain.Copy.ICopyAvailableRequestsStatusService _availableRequestsStatusService;
         private PrivateCancellationToken _loadCancellationToken = new PrivateCancellationToken();
 
-        public FollowerRepository(IFollowersLoadingService followersLoadingService)
+        public FollowerRepository(IFollowersLoadingService followersLoadingService,
+            Mobile.Domain.Copy.ICopyAvailableRequestsStatusService availableRequestsStatusService)
         {
+            _availableRequestsStatusService = availableRequestsStatusService;
             _followersLoadingService = followersLoadingService;
             _followersLoadingService.IsReadyChanged += OnLoadingServiceIsReadyChanged;
             _followersLoadingService.FollowerCreated += AddOrReplace;
@@ -77,6 +80,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
                 _followers.Clear();
                 _followers.AddRange(followers);
                 IsReady = true;
+                _availableRequestsStatusService.SetFollowersLoaded();
             }
             catch (OperationCanceledException)
             {
