@@ -1,0 +1,206 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using Android.Views;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Core.Binding.Core;
+using Mobile.Droid.miriNex.CoreBinding.Binding;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Controls.CheckBoxTree;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.Blotter;
+using Mobile.ViewModels.Apps.Blotter.Filter;
+using Mobile.ViewModels.Apps.Blotter.Items;
+using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages;
+using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages.Details;
+using Mobile.ViewModels.Apps.Blotter.Items.Deposit;
+using Mobile.ViewModels.Apps.Blotter.Items.Trade;
+using Mobile.ViewModels.Browser.HtmlViewer;
+using Mobile.ViewModels.Controls.WebView;
+using AndroidRecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
+
+namespace Mobile.Droid.miriNex.Views.Apps.Blotter
+{
+    /// <summary>
+    /// The events feed: its cards, newest first, the filter, the button that pulls in new events and the retry after an
+    /// error.
+    /// </summary>
+    public class BlotterAppView : BaseFullScreenFragment<BlotterAppViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.blotter_app;
+
+        private Button FilterButton => FindViewById<Button>(Resource.Id.BlotterApp_FilterButton);
+        private Button ShowNewEventsButton => FindViewById<Button>(Resource.Id.BlotterApp_ShowNewEventsButton);
+        private Button RetryButton => FindViewById<Button>(Resource.Id.BlotterApp_RetryButton);
+        private TextView NoEventsTextView => FindViewById<TextView>(Resource.Id.BlotterApp_NoEventsTextView);
+        private DecoratedRecyclerView Items => FindViewById<DecoratedRecyclerView>(Resource.Id.BlotterApp_Items);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            Items.SetItemTemplateSelector(new BlotterItemTemplateSelector());
+            FilterButton.Click += (sender, args) =>
+            {
+                var filter = DataContext?.ToolbarItems.FirstOrDefault();
+                if (filter != null && filter.Command.CanExecute())
+                {
+                    filter.Command.Execute();
+                }
+            };
+        }
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            RetryButton.Text = MobileStrings.Retry;
+            FilterButton.Text = MobileStrings.Filter;
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<BlotterAppViewModel>, BlotterAppViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindVisibility(ShowNewEventsButton, vm => vm.HasNewEventsViewModel.Value)
+                      .BindClick(ShowNewEventsButton, vm => vm.ShowNewEventsCommand)
+                      .BindClickAndEnability(RetryButton, vm => vm.RetryCommand)
+                      .BindVisibility(NoEventsTextView, vm => vm.IsNoEventsFoundTextVisible)
+                      .BindVisibility(Items, vm => vm.AreItemsVisible)
+                      .BindItemsSource(Items, vm => vm.Items);
+        }
+    }
+
+    /// <summary>A feed card as a plain row: its title and message, and its command where it has one.</summary>
+    public sealed class BlotterItemTemplateSelector : IViewHolderTemplateSelector
+    {
+        private static readonly (Type Kind, Func<View, IMvxAndroidBindingContext, AndroidRecyclerView.ViewHolder> Create)[] Rows =
+        {
+            Row<IMarketOrderFilledItemViewModel>(vm => vm.Title, vm => vm.MainMessageText),
+            Row<IPendingOrderFilledItemViewModel>(vm => vm.Title, vm => vm.MainMessageText),
+            Row<IOrderRejectedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText),
+            Row<IPositionClosedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText, vm => vm.ActionCommand),
+            Row<IPositionModifiedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText),
+            Row<IBrokerNewsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand),
+            Row<IBrokerNewsCreateOrderItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand),
+            Row<IBrokerNewsAffectedSymbolsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand),
+            Row<IDepositItemViewModel>(vm => vm.Title, vm => vm.Description),
+            Row<IBlotterItemViewModel>(vm => vm.ItemType, vm => vm.TimeViewModel.Value),
+        };
+
+        public int GetItemViewType(object forItemObject) => Array.FindIndex(Rows, row => row.Kind.IsInstanceOfType(forItemObject));
+
+        public int ItemTemplateId { get; set; } = Resource.Layout.text_row;
+
+        public int GetItemLayoutId(int fromViewType) => ItemTemplateId;
+
+        public AndroidRecyclerView.ViewHolder CreateViewHolder(View itemView, IMvxAndroidBindingContext context, int viewType) => Rows[viewType].Create(itemView, context);
+
+        private static (Type, Func<View, IMvxAndroidBindingContext, AndroidRecyclerView.ViewHolder>) Row<TItem>(Expression<Func<TItem, object>> title,
+            Expression<Func<TItem, object>> value, Expression<Func<TItem, IMobileCommand>> command = null) =>
+            (typeof(TItem), (view, context) => new TextRowViewHolder<TItem>(view, context, title, value, command, "Details"));
+    }
+
+    /// <summary>The feed's filter: its groups of event kinds, each a check-box tree.</summary>
+    public class FilterEventsView : BaseFullScreenFragment<FilterEventsViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.simple_list;
+
+        private DecoratedRecyclerView Groups => FindViewById<DecoratedRecyclerView>(Resource.Id.SimpleList_RecyclerView);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            CheckBoxTreeTemplateSelector.Use(Groups);
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<FilterEventsViewModel>, FilterEventsViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindItemsSource(Groups, vm => vm.Groups);
+        }
+    }
+
+    /// <summary>A filter group's own settings (broker messages, symbol aliases): the tree under "all".</summary>
+    public class BlotterFilterSettingsView : BaseFullScreenFragment<IBlotterFilterSettingsViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.simple_list;
+
+        private DecoratedRecyclerView Groups => FindViewById<DecoratedRecyclerView>(Resource.Id.SimpleList_RecyclerView);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            CheckBoxTreeTemplateSelector.Use(Groups);
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IBlotterFilterSettingsViewModel>, IBlotterFilterSettingsViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindOneWayNullifyOnDispose(Groups, (v, group) => v.ItemsSource = group == null ? null : new[] { group }, vm => vm.AllItemsGroupViewModel);
+        }
+    }
+
+    /// <summary>A page of HTML (a broker message, a page the app shows): its title and the page.</summary>
+    public abstract class HtmlViewerViewBase<TViewModel> : BaseFullScreenFragment<TViewModel> where TViewModel : class, IWebViewContainer
+    {
+        protected override int LayoutId => Resource.Layout.html_viewer;
+
+        protected TextView TitleTextView => FindViewById<TextView>(Resource.Id.HtmlViewer_Title);
+        protected Button Button => FindViewById<Button>(Resource.Id.HtmlViewer_Button);
+        protected Android.Webkit.WebView WebView => FindViewById<Android.Webkit.WebView>(Resource.Id.HtmlViewer_WebView);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            Button.Visibility = ViewStates.Gone;
+        }
+
+        protected void ShowHtml(string html)
+        {
+            if (html != null)
+            {
+                WebView.LoadData(html, "text/html", "utf-8");
+            }
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindViewInteraction(WebView, v => v.GoBack(), vm => vm.GoBackViewInteraction);
+        }
+    }
+
+    public class HtmlViewerView : HtmlViewerViewBase<HtmlViewerViewModel>
+    {
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<HtmlViewerViewModel>, HtmlViewerViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindText(TitleTextView, vm => vm.Title)
+                      .BindOneWay(this, (v, html) => v.ShowHtml(html), vm => vm.Html);
+        }
+    }
+
+    public class CreateOrderHtmlView : HtmlViewerViewBase<CreateOrderHtmlViewModel>
+    {
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<CreateOrderHtmlViewModel>, CreateOrderHtmlViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindText(TitleTextView, vm => vm.Title)
+                      .BindOneWay(this, (v, html) => v.ShowHtml(html), vm => vm.Html);
+        }
+    }
+
+    /// <summary>A broker message about some symbols, with the button that lists them.</summary>
+    public class ShowAffectedSymbolsHtmlView : HtmlViewerViewBase<ShowAffectedSymbolsHtmlViewModel>
+    {
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<ShowAffectedSymbolsHtmlViewModel>, ShowAffectedSymbolsHtmlViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            Button.Visibility = ViewStates.Visible;
+            Button.Text = "Symbols";
+            bindingSet.BindText(TitleTextView, vm => vm.Title)
+                      .BindOneWay(this, (v, html) => v.ShowHtml(html), vm => vm.Html)
+                      .BindClickAndEnability(Button, vm => vm.ShowAffectedSymbolsCommand);
+        }
+    }
+}
