@@ -15,6 +15,8 @@ namespace Server
         public string AuthToken { get; set; }
         public long CreatedMs { get; set; }
         public string PreferredLanguage { get; set; } = "en";
+        /// <summary>The key of the user's algo files (asked for after sign-in).</summary>
+        public string AlgoKey { get; set; }
         public List<TraderAccount> Accounts { get; set; } = new List<TraderAccount>();
     }
 

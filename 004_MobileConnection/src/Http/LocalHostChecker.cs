@@ -11,8 +11,6 @@ namespace Mobile.Connection.Http
     [Export(typeof(ILocalHostChecker))]
     public class LocalHostChecker : ILocalHostChecker
     {
-        private delegate IPHostEntry GetHostEntryHandler(string ip);
-
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("LocalHostChecker");
 
         /// <summary>
@@ -52,19 +50,17 @@ namespace Mobile.Connection.Http
         }
         
         /// <summary>
-        /// Runs the blocking DNS call on a delegate and waits at most the timeout; the call itself
+        /// Runs the blocking DNS call on a task and waits at most the timeout; the call itself
         /// keeps running after a timeout.
         /// </summary>
         private static IPHostEntry GetHostEntryWithTimeout(string hostName, TimeSpan timeout)
         {
             try
             {
-                var getHostEntryHandler = new GetHostEntryHandler(Dns.GetHostEntry);
-                var result = getHostEntryHandler.BeginInvoke(hostName, null, null);
-                var success = result.AsyncWaitHandle.WaitOne(timeout, false);
-                if (success)
+                var lookup = Task.Run(() => Dns.GetHostEntry(hostName));
+                if (lookup.Wait(timeout))
                 {
-                    return getHostEntryHandler.EndInvoke(result);
+                    return lookup.Result;
                 }
 
                 _logger.Warn($"Dns for {hostName} timed out");

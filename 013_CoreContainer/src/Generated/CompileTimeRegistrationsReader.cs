@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Core.Container.Registration.ServiceSource;
 using Core.Container.Registry;
 
@@ -9,25 +10,29 @@ namespace Core.Container.Generated
     {
         /// <summary>
         /// The generated lookup returns the registrations of every service type of the matching
-        /// implementation; only those for the requested type are taken.
+        /// implementation. One registration is one instance: its sources are kept in
+        /// <paramref name="read"/> for each type it names, and serve those types when they are asked
+        /// for later, instead of the registrations their own lookups would make again.
         /// </summary>
-        public static IEnumerable<IServiceSource> Read(ICompileTimeRegistrations registrations, Type serviceType)
+        public static IEnumerable<IServiceSource> Read(ICompileTimeRegistrations registrations, Type serviceType, Dictionary<Type, IServiceSource[]> read)
         {
-            var found = registrations.GetRegistrations(serviceType);
-            if (found == null)
+            lock (read)
             {
-                yield break;
-            }
-
-            foreach (var registration in found)
-            {
-                if (registration.ServiceType == serviceType)
+                if (!read.TryGetValue(serviceType, out var sources))
                 {
-                    foreach (var source in registration.Sources)
+                    foreach (var group in (registrations.GetRegistrations(serviceType) ?? Array.Empty<Build.SingleThreadComponentRegistration>()).GroupBy(r => r.ServiceType))
                     {
-                        yield return source;
+                        if (group.Key == serviceType || !read.ContainsKey(group.Key))
+                        {
+                            read[group.Key] = group.SelectMany(r => r.Sources).ToArray();
+                        }
                     }
+
+                    sources = read.TryGetValue(serviceType, out var found) ? found : Array.Empty<IServiceSource>();
+                    read[serviceType] = sources;
                 }
+
+                return sources;
             }
         }
     }

@@ -53,6 +53,7 @@ namespace Core.Container.Lifetime
                 case InstanceKind.SingleForProcess:
                 case InstanceKind.SingleForBounded:
                 case InstanceKind.SingleThread:
+                case InstanceKind.SingleThreadTransient:
                 case InstanceKind.PerApplication:
                 case InstanceKind.PerAppInstance:
                 case InstanceKind.PerApplicationSinglton:

@@ -21,6 +21,7 @@ namespace Core.Container.Registry
         private readonly List<OpenGenericRegistration> _generics = new List<OpenGenericRegistration>();
         private readonly List<(IDynamicRegistrationSource Source, bool OwnContainerOnly)> _dynamicSources =
             new List<(IDynamicRegistrationSource, bool)>();
+        private readonly Dictionary<Type, IServiceSource[]> _compileTimeSources = new Dictionary<Type, IServiceSource[]>();
         private readonly ConcurrentDictionary<(Type, bool), IServiceSource[]> _cache =
             new ConcurrentDictionary<(Type, bool), IServiceSource[]>();
 
@@ -64,7 +65,7 @@ namespace Core.Container.Registry
             var result = new List<IServiceSource>();
             if (CompileTimeRegistrations != null)
             {
-                result.AddRange(CompileTimeRegistrationsReader.Read(CompileTimeRegistrations, serviceType));
+                result.AddRange(CompileTimeRegistrationsReader.Read(CompileTimeRegistrations, serviceType, _compileTimeSources));
             }
 
             foreach (var generic in _generics)

@@ -83,6 +83,16 @@ namespace Server
             Send(new ProtoErrorRes { ErrorCode = errorCode, Description = description }, clientMsgId);
         }
 
+        /// <summary>The signed-in user; when there is none, answers the request with an error and gives null.</summary>
+        public User RequireUser(string clientMsgId)
+        {
+            if (User == null)
+            {
+                SendError(clientMsgId, "CH_PELLARO_NOT_AUTHENTICATED", "Sign in first");
+            }
+            return User;
+        }
+
         public void Close()
         {
             IsOpen = false;

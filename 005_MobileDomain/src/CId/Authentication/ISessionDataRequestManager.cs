@@ -22,7 +22,9 @@ namespace Mobile.Domain.CId.Authentication
         void ClearCidSessionId();
         void UpdateCServerSessionIdIfNeeded();
         void ClearCServerSessionId();
+        Task SendUnauthCidSessionDataRequest(IRequestSender requestSender, IPublicCancellationToken cancellationToken);
         void SendAuthCidSessionDataRequest(IRequestSender requestSender);
+        void SendSessionDataRequest(IRequestSender requestSender);
         bool IsUnauthRequestResponseGotForCurrentCidSession { get; }
     }
 }

@@ -217,6 +217,7 @@ namespace Mobile.Infrastructure.Server.Connection.Server
             RaiseAuthenticated();
             _heartbeatService.Start();
             _isAuthenticated = true;
+            _sessionDataRequestManager.SendSessionDataRequest(this);
         }
 
         private void RaiseAuthenticated() => Authenticated.Raise();
@@ -382,7 +383,7 @@ namespace Mobile.Infrastructure.Server.Connection.Server
             // returns null.
             try
             {
-                isLocalHost = _localHostChecker.IsLocalHost($"https://{_currentEndpoint.Host}");
+                isLocalHost = _localHostChecker.IsLocalHost($"https://{_currentEndpoint.GetHostOrIp()}");
             }
             catch (SocketException)
             {

@@ -42,7 +42,8 @@ namespace Mobile.Infrastructure.Server.Connections.BestProxy
             public async Task<IProxyConfiguration> GetProxyListAsync(string url, TimeSpan timeout, IPublicCancellationToken cancellationToken)
             {
                 var content = await _downloadService.DownloadAsStringAsync(url, cancellationToken, timeout);
-                return _parser.Parse(content);
+                // A failed download (null) is no list.
+                return content == null ? null : _parser.Parse(content);
             }
         }
     }

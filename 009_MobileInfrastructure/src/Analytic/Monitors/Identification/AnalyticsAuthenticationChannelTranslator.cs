@@ -18,8 +18,10 @@ namespace Mobile.Infrastructure.Analytic.Monitors.Identification
             // ArgumentOutOfRangeException rather than reporting an empty channel.
             switch (loginMethod)
             {
+                case CIdLoginMethod.Credentials:
                 case CIdLoginMethod.Email:
                     return "email";
+                case CIdLoginMethod.ActiveToken:
                 case CIdLoginMethod.Token:
                     return "token";
                 case CIdLoginMethod.Facebook:

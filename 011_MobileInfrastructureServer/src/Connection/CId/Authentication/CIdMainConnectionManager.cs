@@ -83,6 +83,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Authentication
             _connection.RegisterCallback<ProtoCHPellaroTokenIsNotAuthenticatedEvent>(
                 OnPellaRoTokenIsNotAuthenticatedEvent);
             _connection.Disconnected += OnCIdConnectionDisconnected;
+            _connection.Ready += OnCIdConnectionReady;
 
             // Holds pending sign-in work. LogOut cancels and replaces it; Dispose cancels it for
             // good.
@@ -446,6 +447,14 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Authentication
                 false);
         }
 
+        /// <summary>
+        /// Each connect opens an identity session, whose first session data request goes before sign-in.
+        /// </summary>
+        private void OnCIdConnectionReady()
+        {
+            _ = _sessionDataRequestManager.SendUnauthCidSessionDataRequest(this, _cancellationToken!.PublicToken);
+        }
+
         private void OnCIdConnectionDisconnected(DisconnectReason disconnectReason)
         {
             // LogOut and failed authentication set this state before disconnecting. That lands
@@ -535,6 +544,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Authentication
             _connection.UnregisterCallback<ProtoCHPellaroTokenIsNotAuthenticatedEvent>(
                 OnPellaRoTokenIsNotAuthenticatedEvent);
             _connection.Disconnected -= OnCIdConnectionDisconnected;
+            _connection.Ready -= OnCIdConnectionReady;
             Status.Invalidated -= OnStateChanged;
             // Handlers are removed first, so the disconnect below raises nothing on this manager.
             _cancellationToken!.Cancel();

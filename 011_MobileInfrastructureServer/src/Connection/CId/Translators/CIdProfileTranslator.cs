@@ -25,7 +25,8 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
             // ungated.
             bool isAccountGated = (protoObject.PellaroStatus == ProtoCHPellaroStatus.PellaroStatusIncompleteSetupGatedAccessUserCreated);
 
-            PellaRoStatus pellaRoStatus = (PellaRoStatus)protoObject.PellaroStatus;
+            // The gated status of a user whose setup is not complete is pending; any other is registered.
+            PellaRoStatus pellaRoStatus = isAccountGated ? PellaRoStatus.Pending : PellaRoStatus.Registered;
             CIdUserProfileRulesRoot inAppRules;
             try
             {

@@ -4,7 +4,7 @@ using Mobile.Domain.Connection;
 namespace Mobile.Infrastructure.Server.Managers.CidStateMachine.States
 {
     /// <summary>
-    /// The initial and fallback state. It leaves once the identity connection reports Connected.
+    /// The initial and fallback state. It leaves once the identity connection reports Authenticated.
     /// </summary>
     public class CidDisconnectedState : CidConnectionStateBase
     {
@@ -29,7 +29,7 @@ namespace Mobile.Infrastructure.Server.Managers.CidStateMachine.States
 
         private void OnCIdConnectionStatusInvalidated()
         {
-            if (CIdMainConnectionManager.Status.Value.State == CIdMainConnectionState.Connected)
+            if (CIdMainConnectionManager.Status.Value.State == CIdMainConnectionState.Authenticated)
             {
                 Transition.MoveToCreateAccountIfNeededState();
             }
