@@ -20,13 +20,6 @@ namespace Mobile.ViewModels.Apps
 		{
 			switch (appKind)
 			{
-				// The trade app's own tabs (the last shown app starts as its watchlist) and the main app are the trade app.
-				case AppKind.Main:
-				case AppKind.TradeApp:
-				case AppKind.Watchlist:
-				case AppKind.Portfolio:
-				case AppKind.Chart:
-				case AppKind.Menu:
 				case AppKind.Trade:
 				{
 					return typeof(TradeAppViewModel);
