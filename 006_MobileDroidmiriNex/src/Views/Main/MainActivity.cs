@@ -6,6 +6,7 @@ using AndroidX.Fragment.App;
 using Core.Tools.Application;
 using Mobile.Domain.Application;
 using Mobile.Droid.Infrastructure.Navigation;
+using Mobile.Droid.ViewModels.Main;
 using Mobile.Droid.ViewModels.Navigation.BackStack;
 using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
 using Mobile.Droid.miriNex.Services.MainActivity;
@@ -35,7 +36,7 @@ namespace Mobile.Droid.miriNex.Views.Main
         }
 
         /// <summary>
-        /// The screens of the back stack are shown here once the main container is there; the
+        /// The main page (menus, balance line, ribbon) and the screens of the back stack are shown here once the main container is there; the
         /// continuation comes back on the UI thread.
         /// </summary>
         private async void StartBackStackSynchronization()
@@ -46,6 +47,7 @@ namespace Mobile.Droid.miriNex.Views.Main
                 return;
             }
 
+            new MainPageView(Window.DecorView).Show(Resolver.Instance.Resolve<IDroidMainPageViewModel>());
             _backStackSynchronizationService = Resolver.Instance.Resolve<IBackStackSynchronizationServiceFactory>().Create(
                 new BackStackFragmentActivator(),
                 new BackStackFragmentManagerAdapter(SupportFragmentManager, Resource.Id.main_content),

@@ -1,0 +1,47 @@
+using Android.Views;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Controls.ComboBoxes;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Settings;
+using Mobile.ViewModels.Settings.Language;
+
+namespace Mobile.Droid.miriNex.Views.Settings
+{
+    /// <summary>General settings: language, status panel, sounds, the version and the contact form.</summary>
+    public class GeneralSettingsTabView : TabFragment<IGeneralSettingsTabViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.settings_general_tab;
+
+        private TextView LanguageTitleText => FindViewById<TextView>(Resource.Id.GeneralSettings_LanguageTitleText);
+        private ComboBox LanguageComboBox => FindViewById<ComboBox>(Resource.Id.GeneralSettings_LanguageComboBox);
+        private CheckBox ShowStatusPanelCheckBox => FindViewById<CheckBox>(Resource.Id.GeneralSettings_ShowStatusPanelCheckBox);
+        private CheckBox EnableSoundsCheckBox => FindViewById<CheckBox>(Resource.Id.GeneralSettings_EnableSoundsCheckBox);
+        private TextView VersionText => FindViewById<TextView>(Resource.Id.GeneralSettings_VersionText);
+        private Button ContactFormButton => FindViewById<Button>(Resource.Id.GeneralSettings_ContactFormButton);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            LanguageComboBox.Adapter.SetPlainTextItemView<ILanguageViewModel>(language => language.DisplayName);
+        }
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            LanguageTitleText.Text = MobileStrings.Language;
+            ContactFormButton.Text = MobileStrings.ContactUsTitle;
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IGeneralSettingsTabViewModel>, IGeneralSettingsTabViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindComboBox(LanguageComboBox, vm => vm.Languages, vm => vm.SelectedLanguage)
+                      .BindProperty(ShowStatusPanelCheckBox, v => v.Checked, vm => vm.ShowStatusPanel, Core.Binding.Bindings.BindingMode.TwoWay)
+                      .BindProperty(EnableSoundsCheckBox, v => v.Checked, vm => vm.EnableSounds, Core.Binding.Bindings.BindingMode.TwoWay)
+                      .BindText(VersionText, vm => vm.Version)
+                      .BindClick(ContactFormButton, vm => vm.ContactFormCommand);
+        }
+    }
+}
