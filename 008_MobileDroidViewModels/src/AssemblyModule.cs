@@ -149,6 +149,8 @@ namespace Mobile.Droid.ViewModels
             // rather than as a type argument.
             builder.RegisterSingleInstance<DroidBalanceLineVisibleOnCurrentScreenService>()
                 .As<IBalanceLineVisibleOnCurrentScreenService>();
+            builder.RegisterInstancePerDependency<DroidBalanceLineViewModel, IBalanceLineViewModel>();
+            builder.RegisterSingleInstance<DroidKeyboardBasedHideBalanceLineValueSource, IKeyboardBasedHideBalanceLineValueSource>();
 
             builder.RegisterInstancePerDependency<DroidChatShowAttachmentSourcePickerCommand, IChatShowAttachmentSourcePickerCommand>();
             // AsSelf keeps the concrete class resolvable alongside its interface.
