@@ -50,7 +50,15 @@ namespace Mobile.Droid.miriNex.Views.Main
                 return;
             }
 
-            new MainPageView(Window.DecorView).Show(Resolver.Instance.Resolve<IDroidMainPageViewModel>());
+            // The main page's view models are created on the main thread, as every view model is.
+            IDroidMainPageViewModel mainPage = null;
+            await Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(() => mainPage = Resolver.Instance.Resolve<IDroidMainPageViewModel>(), DispatcherPriority.Send);
+            if (_isDestroyed)
+            {
+                return;
+            }
+
+            new MainPageView(Window.DecorView).Show(mainPage);
             _backStackSynchronizationService = Resolver.Instance.Resolve<IBackStackSynchronizationServiceFactory>().Create(
                 new BackStackFragmentActivator(),
                 new BackStackFragmentManagerAdapter(SupportFragmentManager, Resource.Id.main_content),

@@ -50,7 +50,7 @@ namespace Mobile.Infrastructure.Server.Copy.Roi
 
         public IReadOnlyList<Domain.Copy.Roi.Roi> Rois { get; private set; } = Array.Empty<Domain.Copy.Roi.Roi>();
 
-        public Domain.Copy.Roi.Roi PeriodRoi => Rois.Count > 0 ? Rois[Rois.Count - 1] : null;
+        public Domain.Copy.Roi.Roi PeriodRoi => Rois.Count > 0 ? Rois[Rois.Count - 1] : default;
 
         public bool? IsLive => _isLive();
 

@@ -40,7 +40,7 @@ namespace Mobile.ViewModels.Apps.Blotter
 	/// the user scrolls near the end. An error code hides the items and enables retry.
 	/// </summary>
 	[Export(InstanceKind.OwnedByContainer, "Blotter", typeof(BlotterAppViewModel))]
-	public class BlotterAppViewModel : PageViewModel<BlotterAppViewModelParameters>, IAppViewModel, IPageViewModelWithoutBackStack, IPageViewModelWithoutTradeTabsBelow
+	public class BlotterAppViewModel : PageViewModel<BlotterAppViewModelParameters>, IAppViewModel, IPageViewModelWithoutBackStack, IPageViewModelWithoutTradeTabsBelow, IDroidSpecificCustomBackPressedHandlerViewModel
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("BlotterAppViewModel");
 		

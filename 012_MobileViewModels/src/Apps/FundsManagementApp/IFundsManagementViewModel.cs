@@ -6,7 +6,7 @@ using Mobile.ViewModels.Base.Tabs;
 
 namespace Mobile.ViewModels.Apps.FundsManagementApp
 {
-    public interface IFundsManagementViewModel : ITabbedPageViewModel, ICurrentCultureChangedListener, IDisposable
+    public interface IFundsManagementViewModel : ITabbedPageViewModel, ICurrentCultureChangedListener, IDisposable, IAppViewModelWithDynamicMenus, Base.IDroidSpecificCustomBackPressedHandlerViewModel
     {
         string Title { get; }
         void HandleBackPressed();
