@@ -57,7 +57,8 @@ namespace Mobile.Connection.Http
         {
             try
             {
-                var lookup = Task.Run(() => Dns.GetHostEntry(hostName));
+                // The host's addresses: an address given as the host is its own (no reverse lookup).
+                var lookup = Task.Run(() => new IPHostEntry { HostName = hostName, AddressList = Dns.GetHostAddresses(hostName) });
                 if (lookup.Wait(timeout))
                 {
                     return lookup.Result;

@@ -10,6 +10,7 @@ namespace Mobile.Infrastructure.Server.PersistingMechanism
 	{
 		public ServerMementoMapModule()
 		{
+			Register(() => new CIdLoginMementoMap());
 			Register(() => new CIdUserProfileMementoMap());
 			Register(() => new CIdUserProfileRibbonRuleMementoMap());
 			Register(() => new CIdUserProfileRibbonRuleActionMementoMap());

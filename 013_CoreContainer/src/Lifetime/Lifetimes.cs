@@ -54,6 +54,7 @@ namespace Core.Container.Lifetime
                 case InstanceKind.SingleForBounded:
                 case InstanceKind.SingleThread:
                 case InstanceKind.SingleThreadTransient:
+                case InstanceKind.SingleInstancePerDependency:
                 case InstanceKind.PerApplication:
                 case InstanceKind.PerAppInstance:
                 case InstanceKind.PerApplicationSinglton:
