@@ -13,6 +13,8 @@ namespace Server
         public MarketModule(ServerState state)
         {
             _state = state;
+            // Made at start, so that other modules find it in the state (state.Get<Market>()).
+            Market.Of(state);
         }
 
         private Market Market => Market.Of(_state);
@@ -69,7 +71,8 @@ namespace Server
             dispatcher.On<ProtoTrendbarListReq>((connection, request, id) =>
             {
                 var response = new ProtoTrendbarListRes { Type = request.Type };
-                response.Trendbar.AddRange(Market.TrendBars(request.SymbolId, request.Period, request.FromTimestamp, request.ToTimestamp));
+                var bars = Market.TrendBars(request.SymbolId, request.Period, request.FromTimestamp, request.ToTimestamp);
+                response.Trendbar.AddRange(request.Type == ProtoTrendbarType.HaTrendbarType ? HeikinAshi(bars) : bars);
                 connection.Send(response, id);
             });
             dispatcher.On<ProtoCalculateExpectedMarginReq>((connection, request, id) =>
@@ -118,6 +121,27 @@ namespace Server
                     response.Tier.Add(new ProtoDynamicLeverageTier { Volume = volume, Leverage = leverage });
                 connection.Send(response, id);
             });
+        }
+
+        /// <summary>Heikin-Ashi bars from plain ones: the close is the mean of open, high, low and close; the open the
+        /// mean of the previous bar's open and close.</summary>
+        private static System.Collections.Generic.IEnumerable<ProtoTrendbar> HeikinAshi(System.Collections.Generic.List<ProtoTrendbar> bars)
+        {
+            long previousOpen = 0, previousClose = 0;
+            foreach (var bar in bars)
+            {
+                long open = bar.Low + bar.DeltaOpen, high = bar.Low + bar.DeltaHigh, close = bar.Low + (long)bar.DeltaClose;
+                var haClose = (open + high + bar.Low + close) / 4;
+                var haOpen = previousClose == 0 ? (open + close) / 2 : (previousOpen + previousClose) / 2;
+                var haHigh = System.Math.Max(high, System.Math.Max(haOpen, haClose));
+                var haLow = System.Math.Min(bar.Low, System.Math.Min(haOpen, haClose));
+                (previousOpen, previousClose) = (haOpen, haClose);
+                yield return new ProtoTrendbar
+                {
+                    UtcTimestampInMinutes = bar.UtcTimestampInMinutes, Low = haLow, DeltaOpen = haOpen - haLow,
+                    DeltaHigh = haHigh - haLow, DeltaClose = (ulong)(haClose - haLow), Volume = bar.Volume
+                };
+            }
         }
     }
 }

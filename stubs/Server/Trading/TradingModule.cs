@@ -13,6 +13,8 @@ namespace Server
         public TradingModule(ServerState state)
         {
             _state = state;
+            // Made at start, so that other modules find it in the state (state.Get<OrderEngine>()).
+            OrderEngine.Of(state);
         }
 
         private OrderEngine Engine => OrderEngine.Of(_state);
