@@ -21,6 +21,8 @@ namespace Server
 
         public void Register(Dispatcher dispatcher)
         {
+            // The hub's price alerts check each quote.
+            Market.Quote += (symbol, bid, ask) => _state.Get<AlertsModule>()?.CheckQuote(symbol.Name, bid, ask);
             dispatcher.On<ProtoSymbolsListReq>((connection, request, id) =>
             {
                 var response = new ProtoSymbolsListRes();
