@@ -1,6 +1,6 @@
 // Stand-in server (stubs/Server): the trading server's login. A trading connection authorizes with a trader
 // account's token (from the hub's account list); then the app asks for the assets, the trader (its balance and
-// leverage), the open positions and orders (reconcile), the server time and the closed deals.
+// leverage), the open positions and orders (reconcile, from the order engine), the server time and the closed deals.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,13 +10,6 @@ namespace Server.Trading
 {
     public sealed class TradingLoginModule : IServerModule
     {
-        /// <summary>The assets the server knows: currencies an account may hold its deposit in, and the ones its symbols quote.</summary>
-        public static readonly IReadOnlyList<ProtoAsset> Assets = new[]
-        {
-            Asset(1, "USD", true), Asset(2, "EUR", true), Asset(3, "GBP", true), Asset(4, "JPY", false),
-            Asset(5, "CHF", false), Asset(6, "AUD", false), Asset(7, "CAD", false), Asset(8, "NZD", false)
-        };
-
         private readonly ServerState _state;
 
         public TradingLoginModule(ServerState state)
@@ -24,15 +17,17 @@ namespace Server.Trading
             _state = state;
         }
 
-        public static long DepositAssetId(TraderAccount account) => Assets.First(asset => asset.Name == account.DepositCurrency).AssetId;
+        public static long DepositAssetId(TraderAccount account) => OrderEngine.DepositAssetId(account);
 
         public void Register(Dispatcher dispatcher)
         {
             dispatcher.On<ProtoTraderAuthTokenReq>(Authorize);
             dispatcher.On<ProtoAssetListReq>((connection, request, id) =>
             {
+                // The market's assets: currencies an account may hold its deposit in, and the ones its symbols trade.
                 var response = new ProtoAssetListRes();
-                response.Asset.AddRange(Assets);
+                var depositAssetId = connection.Account == null ? 0 : DepositAssetId(connection.Account);
+                response.Asset.AddRange(MarketData.Assets.Select(asset => MarketData.ToProto(asset, depositAssetId)));
                 connection.Send(response, id);
             });
             dispatcher.On<ProtoTraderReq>((connection, request, id) =>
@@ -45,18 +40,20 @@ namespace Server.Trading
             });
             dispatcher.On<ProtoReconcileReq>((connection, request, id) =>
             {
-                if (RequireAccount(connection, id) != null)
+                var account = RequireAccount(connection, id);
+                if (account != null)
                 {
-                    connection.Send(new ProtoReconcileRes(), id);
+                    connection.Send(OrderEngine.Of(_state).Reconcile(account), id);
                 }
             });
             dispatcher.On<ProtoServerTimeReq>((connection, request, id) =>
                 connection.Send(new ProtoServerTimeRes { TimeInMillis = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }, id));
             dispatcher.On<ProtoLightDealListReq>((connection, request, id) =>
             {
-                if (RequireAccount(connection, id) != null)
+                var account = RequireAccount(connection, id);
+                if (account != null)
                 {
-                    connection.Send(new ProtoLightDealListRes { HasMore = false }, id);
+                    connection.Send(OrderEngine.Of(_state).LightDeals(account, request.FromTimestamp, request.ToTimestamp, request.MaxRows), id);
                 }
             });
         }
@@ -98,11 +95,6 @@ namespace Server.Trading
                 LeverageInCents = account.Leverage * 100L,
                 RegistrationTimestamp = account.RegistrationMs
             };
-        }
-
-        private static ProtoAsset Asset(long id, string name, bool depositable)
-        {
-            return new ProtoAsset { AssetId = id, Name = name, DisplayName = name, Type = ProtoAssetType.Currency, Depositable = depositable, DepositAsset = depositable, Digits = 2 };
         }
     }
 }
