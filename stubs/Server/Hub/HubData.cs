@@ -23,6 +23,8 @@ namespace Server
         public List<int> ConfirmedAgreements { get; set; } = new List<int>();
         /// <summary>The user's time-zone shift in minutes, as the settings screen saves it.</summary>
         public long TimezoneShiftMinutes { get; set; }
+        /// <summary>The trader logins the user asked to make partners.</summary>
+        public List<long> PartnerRequests { get; set; } = new List<long>();
     }
 
     /// <summary>A hub cloud object: an opaque serialized message (watchlist or watchlist order) under a key.</summary>

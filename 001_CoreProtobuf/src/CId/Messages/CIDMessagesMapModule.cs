@@ -836,6 +836,14 @@ namespace Core.Protobuf.CId.Messages
                 // Code 1302 maps only a request class. No response class is listed for it.
                 case 1302:
                     return typeof(ProtoCIDUserLogoutReq);
+                case 1303:
+                    return typeof(ProtoCIDGetPartnerRanksReq);
+                case 1304:
+                    return typeof(ProtoCIDGetPartnerRanksRes);
+                case 1305:
+                    return typeof(ProtoCIDRequestPartnerStatusReq);
+                case 1306:
+                    return typeof(ProtoCIDRequestPartnerStatusRes);
                 // Any code not listed above, including 0, returns null.
                 default:
                     return null;
