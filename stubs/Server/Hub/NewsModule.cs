@@ -1,7 +1,7 @@
 // Stand-in server (stubs/Server/Hub): the economic calendar (ProtoCIDGetCalendarReq 1234/1235), the news of a symbol's
 // assets: the server's own few events per currency, every other day at 12:30 UTC within two weeks of today, with the
-// actual figure once the event is past; and Trading Central targets (1256/1257) around the last quote the alerts
-// module saw of each symbol.
+// actual figure once the event is past; and Trading Central targets (1256/1257) around the last quote of each symbol
+// (as the alerts module saw it on the trading side's market).
 using System;
 using System.Collections.Generic;
 using System.Linq;
