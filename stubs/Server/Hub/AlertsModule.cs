@@ -27,7 +27,6 @@ namespace Server
         {
             _state = state;
             state.Set(this);
-            Market.Of(state).Quote += (symbol, bid, ask) => CheckQuote(symbol.Name, bid, ask);
         }
 
         public void Register(Dispatcher dispatcher)
