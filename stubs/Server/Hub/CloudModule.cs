@@ -88,12 +88,11 @@ namespace Server
         /// <summary>Runs the handler for the connection's signed-in user; a connection without one gets an error.</summary>
         internal static void Signed(Connection connection, string id, Action<User> handler)
         {
-            if (connection.User == null)
+            var user = connection.RequireUser(id);
+            if (user != null)
             {
-                connection.SendError(id, "NOT_AUTHENTICATED", "Sign in first");
-                return;
+                handler(user);
             }
-            handler(connection.User);
         }
 
         /// <summary>Sends an event to every open hub connection of the user (but the one left out).</summary>

@@ -2,12 +2,16 @@
 // users.json: cloud objects (watchlists and their order), price alerts, notification and margin-call settings and
 // the agreements the user has confirmed.
 using System.Collections.Generic;
+using Core.Protobuf.CId.Messages;
 
 namespace Server
 {
     public sealed partial class User
     {
         public HubData Hub { get; set; } = new HubData();
+
+        /// <summary>The agreements the user has confirmed.</summary>
+        public List<ProtoCIDAgreementType> ConfirmedAgreements { get; set; } = new List<ProtoCIDAgreementType>();
     }
 
     public sealed class HubData
@@ -19,8 +23,6 @@ namespace Server
         public Dictionary<int, NotificationSetting> Notifications { get; set; } = new Dictionary<int, NotificationSetting>();
         /// <summary>Per notification type: the margin level (percent) that raises a margin call.</summary>
         public Dictionary<int, int> MarginCalls { get; set; } = new Dictionary<int, int>();
-        /// <summary>Confirmed agreements (ProtoCIDAgreementType values).</summary>
-        public List<int> ConfirmedAgreements { get; set; } = new List<int>();
         /// <summary>The user's time-zone shift in minutes, as the settings screen saves it.</summary>
         public long TimezoneShiftMinutes { get; set; }
         /// <summary>The trader logins the user asked to make partners.</summary>
