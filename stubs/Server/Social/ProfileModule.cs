@@ -1,0 +1,157 @@
+// Stand-in server (stubs/Server/Social): the user's KYC profile (1190-1212) and the funds requests. The profile is
+// kept with the user; an update merges the fields the app changed, each filled field counts as valid, a document
+// upload is kept by name and type, and a submit with the required fields valid moves the status from Draft to
+// Submitted (pushed as a KYC update event, which the activate-profile screen reads). Funds: one-time tokens and
+// session ids for the web pages the app opens (deposit, withdrawal, manage profile, invite pages), and live trader
+// account creation.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using Core.Protobuf.CId.Messages;
+using ProtoBuf;
+
+namespace Server
+{
+    public sealed partial class User
+    {
+        /// <summary>The KYC profile (a serialized ProtoCIDPellaroKyc, base64), or null before the first change.</summary>
+        public string Kyc { get; set; }
+        public List<KycDocument> KycDocuments { get; set; } = new List<KycDocument>();
+    }
+
+    public sealed class KycDocument
+    {
+        public string Name { get; set; }
+        public int Type { get; set; }
+        public long Length { get; set; }
+    }
+
+    public sealed class ProfileModule : IServerModule
+    {
+        /// <summary>The fields a profile must have to be submitted.</summary>
+        public static readonly string[] RequiredFields =
+        {
+            nameof(ProtoCIDPellaroKyc.FirstName), nameof(ProtoCIDPellaroKyc.Surname), nameof(ProtoCIDPellaroKyc.DateOfBirth),
+            nameof(ProtoCIDPellaroKyc.Phone), nameof(ProtoCIDPellaroKyc.StreetAddress), nameof(ProtoCIDPellaroKyc.City), nameof(ProtoCIDPellaroKyc.Zip)
+        };
+
+        private static readonly (PropertyInfo Field, PropertyInfo Valid)[] ValidityFlags = typeof(ProtoCIDPellaroKyc).GetProperties()
+            .Where(p => p.PropertyType == typeof(bool) && p.Name.EndsWith("Valid") && p.CanWrite)
+            .Select(p => (typeof(ProtoCIDPellaroKyc).GetProperty(p.Name.Substring(0, p.Name.Length - "Valid".Length)), p))
+            .Where(pair => pair.Item1 != null && pair.Item1.CanRead)
+            .ToArray();
+
+        private readonly ServerState _state;
+
+        public ProfileModule(ServerState state)
+        {
+            _state = state;
+        }
+
+        public static ProtoCIDPellaroKyc Kyc(User user)
+        {
+            var kyc = user.Kyc == null
+                ? new ProtoCIDPellaroKyc { Email = user.Email, Status = ProtoCIDPellaroKycStatus.Draft, SkipDocumentsIsAvailable = true }
+                : EventFeed.Deserialize<ProtoCIDPellaroKyc>(Convert.FromBase64String(user.Kyc));
+            foreach (var (field, valid) in ValidityFlags)
+                valid.SetValue(kyc, IsFilled(field.GetValue(kyc)));
+            return kyc;
+        }
+
+        public void Register(Dispatcher d)
+        {
+            On<ProtoCIDPellaroGetKycUserReq>(d, (c, user, r, id) => c.Send(new ProtoCIDPellaroGetKycUserRes { Kyc = Kyc(user) }, id));
+            On<ProtoCIDPellaroKycUpdateUserReq>(d, (c, user, r, id) => Update(c, user, r.Kyc, id, new ProtoCIDPellaroKycUpdateUserRes()));
+            On<ProtoCIDPellaroKycUpdateBrokerReq>(d, (c, user, r, id) => Update(c, user, r.Kyc, id, new ProtoCIDPellaroKycUpdateBrokerRes()));
+            On<ProtoCIDPellaroKycDocumentUploadUserReq>(d, (c, user, r, id) =>
+            {
+                if (string.IsNullOrEmpty(r.Content))
+                {
+                    c.SendError(id, "CH_KYC_DOCUMENT_EMPTY", "The document is empty");
+                    return;
+                }
+                user.KycDocuments.Add(new KycDocument { Name = r.Name, Type = (int)r.DocumentType, Length = r.Content.Length });
+                _state.Save();
+                c.Send(new ProtoCIDPellaroKycDocumentUploadUserRes(), id);
+            });
+            On<ProtoCIDPellaroKycSkipDocReq>(d, (c, user, r, id) =>
+            {
+                var kyc = Kyc(user);
+                kyc.SkipKYCDocumentsTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                Save(user, kyc);
+                c.Send(new ProtoCIDPellaroKycSkipDocRes(), id);
+            });
+            On<ProtoCIDPellaroSubmitKycReq>(d, (c, user, r, id) =>
+            {
+                var kyc = Kyc(user);
+                var missing = RequiredFields.Where(name => !IsFilled(typeof(ProtoCIDPellaroKyc).GetProperty(name).GetValue(kyc))).ToList();
+                if (kyc.Status != ProtoCIDPellaroKycStatus.Draft && kyc.Status != ProtoCIDPellaroKycStatus.RevisionRequired || missing.Count > 0)
+                {
+                    c.SendError(id, "CH_KYC_NOT_COMPLETE", missing.Count > 0 ? "Fill in: " + string.Join(", ", missing) : "The profile is already " + kyc.Status);
+                    return;
+                }
+                kyc.Status = ProtoCIDPellaroKycStatus.Submitted;
+                Save(user, kyc);
+                c.Send(new ProtoCIDPellaroSubmitKycRes(), id);
+                EventFeed.Push(_state, user, new ProtoCIDPellaroKycUpdateEvent { Kyc = Kyc(user) });
+            });
+
+            On<ProtoCIDGetOneTimeAuthTokenReq>(d, (c, user, r, id) => c.Send(new ProtoCIDGetOneTimeAuthTokenRes { OneTimeAuthToken = Token() }, id));
+            On<ProtoCHGetSessionIdReq>(d, (c, user, r, id) => c.Send(new ProtoCHGetSessionIdRes { SessionId = Token() }, id));
+            On<ProtoCIDBrokerOneTimeTokenForActionReq>(d, (c, user, r, id) => c.Send(new ProtoCIDBrokerOneTimeTokenForActionRes { OneTimeToken = Token() }, id));
+            On<ProtoCIDCreateTraderAccountReq>(d, (c, user, r, id) =>
+            {
+                var login = _state.NextId();
+                user.Accounts.Add(new TraderAccount
+                {
+                    Id = login, Login = login, Token = Token(), Live = true, Environment = "live", RegistrationMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
+                });
+                _state.Save();
+                c.Send(new ProtoCIDCreateTraderAccountRes(), id);
+            });
+        }
+
+        /// <summary>Merges the changed fields into the profile; the status stays the server's.</summary>
+        private void Update(Connection c, User user, ProtoCIDPellaroKyc changes, string id, Core.Protobuf.Common.IHasPayloadType response)
+        {
+            var kyc = Kyc(user);
+            var status = kyc.Status;
+            using (var stream = new MemoryStream(EventFeed.Serialize(changes ?? new ProtoCIDPellaroKyc())))
+                kyc = Serializer.Merge(stream, kyc);
+            kyc.Status = status;
+            Save(user, kyc);
+            c.Send(response, id);
+            EventFeed.Push(_state, user, new ProtoCIDPellaroKycUpdateEvent { Kyc = Kyc(user) });
+        }
+
+        private void Save(User user, ProtoCIDPellaroKyc kyc)
+        {
+            user.Kyc = Convert.ToBase64String(EventFeed.Serialize(kyc));
+            _state.Save();
+        }
+
+        private static bool IsFilled(object value) => value switch
+        {
+            null => false,
+            string text => !string.IsNullOrWhiteSpace(text),
+            bool flag => flag,
+            Enum choice => Convert.ToInt64(choice) != 0,
+            long number => number != 0,
+            _ => true
+        };
+
+        private static string Token() => Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
+
+        private static void On<TReq>(Dispatcher d, Action<Connection, User, TReq, string> handler) where TReq : Core.Protobuf.Common.IHasPayloadType, new() =>
+            d.On<TReq>((c, r, id) =>
+            {
+                if (c.User == null)
+                    c.SendError(id, "NOT_AUTHORIZED", "Sign in first");
+                else
+                    handler(c, c.User, r, id);
+            });
+    }
+}
