@@ -16,7 +16,7 @@ namespace Server
     {
         public const string NotEnoughMoney = "JM_NOT_ENOUGH_MONEY";
         public const string InvalidEquityThreshold = "Invalid Equity Threshold was specified";
-        private static readonly long[] RoiFilter = { 0, 0, 100, 500, 1000, 1500, 2500, 5000, 1, 500, 1000, 1500, 2500, 5000 };
+        private static readonly long[] RoiFilter = { long.MinValue, long.MinValue, 100, 500, 1000, 1500, 2500, 5000, 1, 500, 1000, 1500, 2500, 5000 };
         private static readonly int[] FollowersFilter = { 0, 0, 10, 50, 100, 250, 500, 10, 50, 100, 250, 500 };
         private static readonly long[] FundsFilter = { 0, 0, 1000, 10000, 50000, 100000, 500000, 1000000, 1000, 10000, 50000, 100000, 500000, 1000000 };
         private static readonly (ProtoTimeFrameRoi Frame, int Days)[] RoiFrames =
