@@ -1,8 +1,9 @@
 // Stand-in server (stubs/Server/Social): the user's KYC profile (1190-1212) and the funds requests. The profile is
 // kept with the user; an update merges the fields the app changed, each filled field counts as valid, a document
 // upload is kept by name and type, and a submit with the required fields valid moves the status from Draft to
-// Submitted (pushed as a KYC update event, which the activate-profile screen reads). Funds: one-time tokens and
-// session ids for the web pages the app opens (deposit, withdrawal, manage profile, invite pages), and live trader
+// Submitted (pushed as a KYC update event, which the activate-profile screen reads). Funds: the broker's GUI settings
+// (6052-6055) with the web addresses of live deposit and withdrawal and the profile switch, one-time tokens and session
+// ids that the app adds to the web pages it opens (deposit, withdrawal, manage profile, invite pages), and live trader
 // account creation.
 using System;
 using System.Collections.Generic;
@@ -43,6 +44,20 @@ namespace Server
             .Select(p => (typeof(ProtoCIDPellaroKyc).GetProperty(p.Name.Substring(0, p.Name.Length - "Valid".Length)), p))
             .Where(pair => pair.Item1 != null && pair.Item1.CanRead)
             .ToArray();
+
+        /// <summary>The broker's GUI settings (JSON of the app's GUISettings, sent unzipped, which the app accepts).</summary>
+        public static readonly string GuiSettings = @"{
+  ""Format"": 1, ""ImmutableSimplifiedBrokerName"": ""brightmoor"",
+  ""FundsManagement"": {
+    ""DepositWireTransfer"": { ""OpenWebPageUrl"": ""https://id-app.brightmoor.example/app/funds/deposit"" },
+    ""RequestWithdrawal"": { ""Url"": ""https://id-app.brightmoor.example/app/funds/withdrawal"" },
+    ""DemoDepositWithdrawal"": { ""AllowDemoDepositWithdrawalFromApplication"": true }
+  },
+  ""ProfileManagement"": { ""IsEnabled"": true },
+  ""LiveDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" },
+  ""DemoDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" }
+}";
+        public const string GuiSettingsVersion = "1";
 
         private readonly ServerState _state;
 
@@ -99,6 +114,10 @@ namespace Server
                 EventFeed.Push(_state, user, new ProtoCIDPellaroKycUpdateEvent { Kyc = Kyc(user) });
             });
 
+            d.On<ProtoCIDGuiSettingsVersionReq>((c, r, id) => WithGuiSettings(c, id, r.BrokerName, r.SettingsType,
+                () => c.Send(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = GuiSettingsVersion }, id)));
+            d.On<ProtoCIDGetGuiSettingsReq>((c, r, id) => WithGuiSettings(c, id, r.BrokerName, r.SettingsType,
+                () => c.Send(new ProtoCIDGetGuiSettingsRes { Settings = System.Text.Encoding.UTF8.GetBytes(GuiSettings), CurrentVersion = GuiSettingsVersion }, id)));
             On<ProtoCIDGetOneTimeAuthTokenReq>(d, (c, user, r, id) => c.Send(new ProtoCIDGetOneTimeAuthTokenRes { OneTimeAuthToken = Token() }, id));
             On<ProtoCHGetSessionIdReq>(d, (c, user, r, id) => c.Send(new ProtoCHGetSessionIdRes { SessionId = Token() }, id));
             On<ProtoCIDBrokerOneTimeTokenForActionReq>(d, (c, user, r, id) => c.Send(new ProtoCIDBrokerOneTimeTokenForActionRes { OneTimeToken = Token() }, id));
@@ -112,6 +131,15 @@ namespace Server
                 _state.Save();
                 c.Send(new ProtoCIDCreateTraderAccountRes(), id);
             });
+        }
+
+        /// <summary>Only the built-in settings of this broker are held.</summary>
+        private static void WithGuiSettings(Connection c, string id, string brokerName, ProtoCIDGuiSettingsType type, Action send)
+        {
+            if (brokerName != "brightmoor" || type != ProtoCIDGuiSettingsType.CidGuiSettingsTypeBUILTIN)
+                c.SendError(id, "CH_GUI_SETTINGS_NOT_FOUND", "No GUI settings of this kind for " + brokerName);
+            else
+                send();
         }
 
         /// <summary>Merges the changed fields into the profile; the status stays the server's.</summary>
