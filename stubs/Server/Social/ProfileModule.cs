@@ -55,7 +55,9 @@ namespace Server
   },
   ""ProfileManagement"": { ""IsEnabled"": true },
   ""LiveDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" },
-  ""DemoDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" }
+  ""DemoDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" },
+  ""CreateDemoAccount"": {}, ""CreateLiveAccount"": {}, ""Charts"": {}, ""PELLARO"": {}, ""Leverages"": {}, ""DepositCurrencies"": {},
+  ""Language"": {}, ""Partners"": {}, ""Jurisdiction"": {}, ""PopularMarketsPerCountry"": {}, ""ContactInformation"": {}, ""BrokerOAuth"": {}
 }";
         public const string GuiSettingsVersion = "1";
 
