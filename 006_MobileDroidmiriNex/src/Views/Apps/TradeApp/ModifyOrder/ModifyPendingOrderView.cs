@@ -1,0 +1,31 @@
+using Android.Views;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Core.Binding.Bindings;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Modify;
+using Mobile.ViewModels.Converters;
+
+namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder
+{
+    /// <summary>Modify a pending order: its volume and entry price (each with its error), modify and cancel the order.</summary>
+    public class ModifyPendingOrderView : BaseFullScreenFragment<IModifyPendingOrderViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.modify_pending_order;
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IModifyPendingOrderViewModel>, IModifyPendingOrderViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            var volume = FindViewById<EditText>(Resource.Id.ModifyOrderVolumeEditText);
+            var price = FindViewById<EditText>(Resource.Id.ModifyOrderEntryPriceEditText);
+            bindingSet.BindText(FindViewById<TextView>(Resource.Id.ModifyOrderTitleTextView), vm => vm.Title)
+                      .BindProperty(volume, v => v.Text, vm => vm.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel.Value, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindOneWay(volume, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Value"]) ? null : errors["Value"],
+                                  vm => vm.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel.Errors)
+                      .BindProperty(price, v => v.Text, vm => vm.EntryPriceViewModel.Price, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
+                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyOrderModifyButton), vm => vm.ModifyCommand)
+                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyOrderCancelButton), vm => vm.CancelCommand);
+        }
+    }
+}

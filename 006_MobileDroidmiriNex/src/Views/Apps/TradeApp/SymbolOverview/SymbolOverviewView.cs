@@ -1,0 +1,127 @@
+using Android.Views;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Core.Container;
+using Core.Tools.Application;
+using Mobile.Domain.Context;
+using Mobile.Droid.miriNex.CoreBinding.Binding;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Widgets.Tabs;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards;
+using Mobile.ViewModels.Chart.EmbeddedChart;
+using Mobile.ViewModels.Symbols.Info;
+using Mobile.ViewModels.Symbols.Trade;
+using Mobile.ViewModels.Symbols.Trade.RegularTrade;
+
+namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
+{
+    /// <summary>
+    /// A symbol's overview: its Overview, Positions, Orders, Alerts and History tabs, and the symbol's market depth
+    /// card (its page opens from the button), which the view makes for the overview's symbol.
+    /// </summary>
+    public class SymbolOverviewView : BaseFullScreenTabbedFragment<ISymbolOverviewViewModel>
+    {
+        private ISymbolOverviewMarketDepthCardViewModel _marketDepthCard;
+
+        protected override int LayoutId => Resource.Layout.symbol_overview;
+
+        private Button MarketDepthButton => FindViewById<Button>(Resource.Id.SymbolOverviewMarketDepthButton);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            MarketDepthButton.Click += (sender, args) => _marketDepthCard?.NavigateToMarketDepthPageCommand.Execute();
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<ISymbolOverviewViewModel>, ISymbolOverviewViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindOneWayNullifyOnDispose(this, (v, context) => v.ShowMarketDepthCard(context), vm => vm.SymbolContext);
+        }
+
+        private void ShowMarketDepthCard(ISymbolContext symbolContext)
+        {
+            (_marketDepthCard as System.IDisposable)?.Dispose();
+            _marketDepthCard = symbolContext?.Value == null
+                ? null
+                : Resolver.Instance.Resolve<IFactory<ISymbolContext, ISymbolOverviewMarketDepthCardViewModel>>().Create(symbolContext);
+            MarketDepthButton.Visibility = (_marketDepthCard?.IsEnabledForSymbol ?? false).ToViewState();
+        }
+    }
+
+    /// <summary>
+    /// The Overview tab: the symbol's quotes with buy and sell, and its cards: chart (opens the full-screen chart),
+    /// sentiment, news, description, Autochartist and details.
+    /// </summary>
+    public abstract class SymbolOverviewMainTabViewBase<TViewModel> : TabFragment<TViewModel> where TViewModel : ISymbolOverviewMainTabViewModelBase
+    {
+        protected override int LayoutId => Resource.Layout.symbol_overview_main_tab;
+
+        private TextView Text(int id) => FindViewById<TextView>(id);
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            var properties = FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.SymbolOverviewPropertiesRecyclerView);
+            properties.SetViewHolderCreator((itemView, context) => new SymbolPropertyViewHolder(itemView, context));
+            bindingSet.BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewChartButton), vm => ((IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel).ShowFullScreenChartCommand)
+                      .BindOneWay(Text(Resource.Id.SymbolOverviewSentimentTextView), (v, buy) => v.Text = buy + "% / " + (100 - buy) + "%", vm => vm.SymbolOverviewSentimentsCardViewModel.BuyPercentage)
+                      .BindVisibility(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.IsVisible)
+                      .BindText(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.MainNewsInfoViewModel.Name)
+                      .BindClick(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.ShowDetailsCommand)
+                      .BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewMoreNewsButton), vm => vm.SymbolOverviewNewsCardViewModel.MoreEventsCommand)
+                      .BindText(Text(Resource.Id.SymbolOverviewDescriptionTextView), vm => vm.SymbolOverviewSymbolDescriptionCardViewModel.DescriptionHtml)
+                      .BindVisibility(Text(Resource.Id.SymbolOverviewDescriptionTextView), vm => vm.SymbolOverviewSymbolDescriptionCardViewModel.IsVisible)
+                      .BindVisibility(FindViewById<Button>(Resource.Id.SymbolOverviewAutochartistButton), vm => vm.SymbolOverviewAutochartistsCardViewModel.IsVisible)
+                      .BindText(FindViewById<Button>(Resource.Id.SymbolOverviewAutochartistButton), vm => vm.SymbolOverviewAutochartistsCardViewModel.SelectedAutochartistAndCountString)
+                      .BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewAutochartistButton), vm => vm.SymbolOverviewAutochartistsCardViewModel.ShowDetailsCommand)
+                      .BindText(Text(Resource.Id.SymbolOverviewDetailsTextView), vm => vm.SymbolOverviewDetailsCardViewModel.SymbolDescription)
+                      .BindItemsSource(properties, vm => vm.SymbolOverviewDetailsCardViewModel.PropertiesBlock);
+        }
+    }
+
+    /// <summary>The Overview tab of regular trading: the header's quotes, buy and sell open create order.</summary>
+    public class SymbolOverviewRegularTradeMainTabView : SymbolOverviewMainTabViewBase<ISymbolOverviewRegularTradeMainTabViewModel>
+    {
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<ISymbolOverviewRegularTradeMainTabViewModel>, ISymbolOverviewRegularTradeMainTabViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindText(FindViewById<TextView>(Resource.Id.SymbolOverviewNameTextView), vm => ((SymbolTradeHeaderViewModel)vm.SymbolOverviewMainCardViewModel.SymbolTradeHeaderViewModel).InfoViewModel.Name)
+                      .BindOneWay(FindViewById<TextView>(Resource.Id.SymbolOverviewBidTextView), (v, q) => v.Text = q?.GetFormattedPrice(), vm => ((SymbolTradeHeaderViewModel)vm.SymbolOverviewMainCardViewModel.SymbolTradeHeaderViewModel).InfoViewModel.Bid)
+                      .BindOneWay(FindViewById<TextView>(Resource.Id.SymbolOverviewAskTextView), (v, q) => v.Text = q?.GetFormattedPrice(), vm => ((SymbolTradeHeaderViewModel)vm.SymbolOverviewMainCardViewModel.SymbolTradeHeaderViewModel).InfoViewModel.Ask)
+                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.SymbolOverviewSellButton), vm => ((SymbolRegularTradeViewModel)vm.SymbolOverviewMainCardViewModel.TradeViewModel).SellCommand)
+                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.SymbolOverviewBuyButton), vm => ((SymbolRegularTradeViewModel)vm.SymbolOverviewMainCardViewModel.TradeViewModel).BuyCommand);
+        }
+    }
+
+    /// <summary>The Overview tab of quick trading: the quotes, and buy and sell at once.</summary>
+    public class SymbolOverviewQuickTradeMainTabView : SymbolOverviewMainTabViewBase<ISymbolOverviewQuickTradeMainTabViewModel>
+    {
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<ISymbolOverviewQuickTradeMainTabViewModel>, ISymbolOverviewQuickTradeMainTabViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindText(FindViewById<TextView>(Resource.Id.SymbolOverviewNameTextView), vm => ((SymbolTradeHeaderViewModel)vm.SymbolOverviewMainCardViewModel.SymbolTradeHeaderViewModel).InfoViewModel.Name)
+                      .BindOneWay(FindViewById<TextView>(Resource.Id.SymbolOverviewBidTextView), (v, q) => v.Text = q?.GetFormattedPrice(), vm => vm.SymbolOverviewMainCardViewModel.TradeViewModel.QuotesViewModel.Bid)
+                      .BindOneWay(FindViewById<TextView>(Resource.Id.SymbolOverviewAskTextView), (v, q) => v.Text = q?.GetFormattedPrice(), vm => vm.SymbolOverviewMainCardViewModel.TradeViewModel.QuotesViewModel.Ask)
+                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.SymbolOverviewSellButton), vm => vm.SymbolOverviewMainCardViewModel.TradeViewModel.SellSingleTapCommand)
+                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.SymbolOverviewBuyButton), vm => vm.SymbolOverviewMainCardViewModel.TradeViewModel.BuySingleTapCommand);
+        }
+    }
+
+    /// <summary>A row of the details card: the property's name and value.</summary>
+    public class SymbolPropertyViewHolder : BaseRecyclerViewHolder<ISymbolPropertyViewModel>
+    {
+        public SymbolPropertyViewHolder(View itemView, IMvxAndroidBindingContext context) : base(itemView, context)
+        {
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<ISymbolPropertyViewModel>, ISymbolPropertyViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindText(FindViewById<TextView>(Resource.Id.SymbolPropertyHeaderTextView), vm => vm.Header.Value)
+                      .BindText(FindViewById<TextView>(Resource.Id.SymbolPropertyValueTextView), vm => vm.ValueSource.Value);
+        }
+    }
+}
