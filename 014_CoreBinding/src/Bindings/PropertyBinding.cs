@@ -10,8 +10,8 @@ namespace Core.Binding.Bindings
 {
     /// <summary>
     /// Keeps a target property and a source path in step. Source changes come through
-    /// INotifyPropertyChanged; target changes through the target's "NameChanged" event or its
-    /// INotifyPropertyChanged. The converter goes source to target in Convert and back in ConvertBack.
+    /// INotifyPropertyChanged; target changes through the target's "NameChanged" event (Android's
+    /// "NameChange", as CompoundButton.CheckedChange) or its INotifyPropertyChanged. The converter goes source to target in Convert and back in ConvertBack.
     /// </summary>
     internal sealed class PropertyBinding : IMvxUpdateableBinding
     {
@@ -73,7 +73,7 @@ namespace Core.Binding.Bindings
 
         private IDisposable SubscribeToTarget()
         {
-            var changedEvent = _target.GetType().GetEvent(_targetProperty.Name + "Changed");
+            var changedEvent = _target.GetType().GetEvent(_targetProperty.Name + "Changed") ?? _target.GetType().GetEvent(_targetProperty.Name + "Change");
             if (changedEvent != null)
             {
                 return new EventSubscription(_target, changedEvent, UpdateSource);
