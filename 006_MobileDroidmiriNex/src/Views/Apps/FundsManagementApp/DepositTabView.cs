@@ -43,6 +43,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.FundsManagementApp
                       .BindText(BalanceTextView, vm => vm.DepositDemoViewModel.BalanceFormatted)
                       .BindText(CurrencyTextView, vm => vm.DepositDemoViewModel.DepositCurrencyName)
                       .BindProperty(AmountEditText, v => v.Text, vm => vm.DepositDemoViewModel.Amount, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindError(AmountEditText, vm => vm.DepositDemoViewModel, form => form.Amount)
                       .BindProperty(CommentEditText, v => v.Text, vm => vm.DepositDemoViewModel.Comment, BindingMode.TwoWay)
                       .BindClickAndEnability(ApplyButton, vm => vm.DepositDemoViewModel.ApplyCommand);
         }

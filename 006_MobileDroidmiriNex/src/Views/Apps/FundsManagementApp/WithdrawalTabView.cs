@@ -43,6 +43,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.FundsManagementApp
                       .BindText(BalanceTextView, vm => vm.WithdrawalDemoViewModel.AvailableForWithdrawalFormatted)
                       .BindText(CurrencyTextView, vm => vm.WithdrawalDemoViewModel.DepositCurrencyName)
                       .BindProperty(AmountEditText, v => v.Text, vm => vm.WithdrawalDemoViewModel.Amount, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindError(AmountEditText, vm => vm.WithdrawalDemoViewModel, form => form.Amount)
                       .BindProperty(CommentEditText, v => v.Text, vm => vm.WithdrawalDemoViewModel.Comment, BindingMode.TwoWay)
                       .BindClickAndEnability(ApplyButton, vm => vm.WithdrawalDemoViewModel.ApplyCommand);
         }
