@@ -1,29 +1,51 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using AndroidX.Fragment.App;
+using Core.Container;
 using Core.Tools.Application;
 using Core.Tools.Threading;
+using Core.Binding.BindingContext;
 using Mobile.Tests.Droid;
 using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.Tests.Views
 {
-    /// <summary>Opens a screen as the app does (the navigation service's push) in the started app and finds its view.</summary>
+    /// <summary>
+    /// Shows a screen in the started app as the back stack does: its view model made by the container on the main
+    /// thread and initialized with its parameter, the screen's fragment over the main content with it as data context.
+    /// </summary>
     public static class ScreenHost
     {
-        public static T Open<T>(DroidStartFixture start, Type viewModelType, object parameter = null) where T : Fragment
+        public static TViewModel Create<TViewModel>(object parameter = null) => OnMainThread(() =>
         {
-            OnMainThread(() => Resolver.Instance.Resolve<INavigationService>().Push(viewModelType, parameter));
-            return Find<T>(start);
-        }
+            var viewModel = Resolver.Instance.Resolve<IFactory<TViewModel>>().Create();
+            return (viewModel as IInitializableViewModel)?.InitializeAsync(parameter).ContinueWith(_ => viewModel) ?? Task.FromResult(viewModel);
+        });
 
-        /// <summary>Runs on the app's main thread (where view models live) and waits for it.</summary>
-        public static void OnMainThread(Action action) =>
-            Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(action).Wait(TimeSpan.FromSeconds(30));
+        public static TFragment Show<TFragment>(DroidStartFixture start, object viewModel) where TFragment : Fragment, new()
+        {
+            start.OnUIThread(() =>
+            {
+                var fragment = new TFragment();
+                ((IMvxBindingContextOwner)fragment).BindingContext.DataContext = viewModel;
+                ((FragmentActivity)Android.App.ActivityThread.Top).SupportFragmentManager.BeginTransaction()
+                    .Add(Mobile.Droid.miriNex.Resource.Id.main_content, fragment).CommitNow();
+                return fragment;
+            });
+            return Find<TFragment>(start);
+        }
 
         /// <summary>The shown fragment of that class, once its view and view model are there.</summary>
         public static T Find<T>(DroidStartFixture start) where T : Fragment => start.WaitFor(() =>
             (Android.App.ActivityThread.Top as FragmentActivity)?.SupportFragmentManager.Fragments.OfType<T>()
             .FirstOrDefault(f => f.View != null && ((Mobile.Droid.Infrastructure.Views.IFragmentWithDataContext)f).DataContext != null));
+
+        public static T OnMainThread<T>(Func<Task<T>> func)
+        {
+            var result = new TaskCompletionSource<Task<T>>();
+            Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(() => result.SetResult(func()));
+            return result.Task.Result.Wait(TimeSpan.FromSeconds(30)) ? result.Task.Result.Result : throw new TimeoutException();
+        }
     }
 }

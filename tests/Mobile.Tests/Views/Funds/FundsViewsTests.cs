@@ -22,7 +22,8 @@ namespace Mobile.Tests.Views.Funds
         public void TheDepositTabBindsTheDemoFormAndItsErrors()
         {
             Assert.True(_start.MainContainerBuilt);
-            var tab = ScreenHost.Open<DepositTabView>(_start, typeof(FundsManagementViewModel), new FundsManagementViewModelParameters());
+            ScreenHost.Show<FundsManagementAppView>(_start, ScreenHost.Create<FundsManagementViewModel>(new FundsManagementViewModelParameters()));
+            var tab = ScreenHost.Find<DepositTabView>(_start);
             Assert.NotNull(tab);
 
             var amount = _start.OnUIThread(() => tab.View.FindViewById<EditText>(Resource.Id.FundsDepositTab_AmountEditText));
