@@ -2,12 +2,13 @@ using System.Linq;
 using AndroidX.Fragment.App;
 using Mobile.Droid.Infrastructure.ActivityLifecycle;
 using Mobile.Droid.Infrastructure.Views;
+using Mobile.ViewModels.Base;
 
 namespace Mobile.Droid.Infrastructure.Navigation
 {
   /// <summary>
-  /// The top fragment is the last one added to the main activity that is not hidden; dialogs are
-  /// added after the screens, so an open dialog is the top.
+  /// The top fragment is the last screen or dialog (a fragment showing a navigatable view model, not a tab's page)
+  /// added to the main activity that is not hidden; dialogs are added after the screens, so an open dialog is the top.
   /// </summary>
   public class TopFragmentUIThreadService : ITopFragmentUIThreadService
   {
@@ -20,6 +21,6 @@ namespace Mobile.Droid.Infrastructure.Navigation
 
     public IFragmentWithDataContext TopFragment =>
       (_mainActivityState.MainActivity as FragmentActivity)?.SupportFragmentManager.Fragments
-      .LastOrDefault(fragment => fragment is IFragmentWithDataContext && fragment.IsAdded && !fragment.IsHidden) as IFragmentWithDataContext;
+      .LastOrDefault(fragment => fragment is IFragmentWithDataContext { DataContext: INavigatableViewModel } && fragment.IsAdded && !fragment.IsHidden) as IFragmentWithDataContext;
   }
 }

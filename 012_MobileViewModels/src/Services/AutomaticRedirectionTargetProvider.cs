@@ -80,7 +80,8 @@ namespace Mobile.ViewModels.Services
 
         private async Task<bool> CheckIfRedirectionFromFundsManagementNeeded(IPublicCancellationToken publicCancellationToken)
         {
-            if (await _fundsManagementActionCalculator.GetAvailableFundsManagementAction(null, publicCancellationToken) == FundsManagementAction.None)
+            // As the automatic navigation's rule: any action but None means the section has something to offer.
+            if (await _fundsManagementActionCalculator.GetAvailableFundsManagementAction(null, publicCancellationToken) != FundsManagementAction.None)
                 return false;
 
             return true;
