@@ -10,6 +10,7 @@ using Core.Tools.Application;
 using Mobile.Domain.Application;
 using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Views.Main;
+using Xunit;
 
 namespace Mobile.Tests.Droid
 {
@@ -18,6 +19,18 @@ namespace Mobile.Tests.Droid
 	/// root container and starts the chain that builds the main container, then the launcher activity, with the
 	/// UI thread's loop on a thread of its own.
 	/// </summary>
+	/// <summary>The app is started once, for all the test classes that look at it.</summary>
+	[CollectionDefinition("Droid start")]
+	public sealed class DroidStartCollection : ICollectionFixture<DroidStartFixture>
+	{
+	}
+
+	/// <summary>Tests that put a root resolver of their own run alone, after the others (the started app's included).</summary>
+	[CollectionDefinition("Root resolver", DisableParallelization = true)]
+	public sealed class RootResolverCollection
+	{
+	}
+
 	public sealed class DroidStartFixture : IDisposable
 	{
 		private readonly Handler _uiThread;

@@ -14,8 +14,8 @@ namespace Mobile.Tests.Droid
 	/// DroidApplication, then the main container from MainContainerFactoryBase with the compile-time registrations)
 	/// and the services the start resolves from them; then the first screen and its binding.
 	/// </summary>
-	[Collection("Root resolver")]
-	public class StartTests : IClassFixture<DroidStartFixture>
+	[Collection("Droid start")]
+	public class StartTests
 	{
 		// What DroidApplication, RootBootstrapper, DroidRootBootstrapper, MainBootstrapper and MainActivity resolve
 		// from the root container.

@@ -8,8 +8,8 @@ using Xunit;
 namespace Mobile.Tests.Views.Funds
 {
     /// <summary>The funds, KYC, invite and feed screens, opened through the navigation as the app opens them.</summary>
-    [Collection("Root resolver")]
-    public class FundsViewsTests : IClassFixture<DroidStartFixture>
+    [Collection("Droid start")]
+    public class FundsViewsTests
     {
         private readonly DroidStartFixture _start;
 

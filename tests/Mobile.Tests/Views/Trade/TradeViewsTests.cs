@@ -63,8 +63,8 @@ namespace Mobile.Tests.Views.Trade
 	/// values (list rows included), writes its inputs back, shows the form's errors on their fields, and runs the
 	/// view model's commands from its buttons and rows.
 	/// </summary>
-	[Collection("Root resolver")]
-	public class TradeViewsTests : IClassFixture<DroidStartFixture>
+	[Collection("Droid start")]
+	public class TradeViewsTests
 	{
 		private readonly DroidStartFixture _start;
 		private readonly List<string> _ran = new List<string>();
