@@ -363,7 +363,8 @@ namespace Mobile.Infrastructure.Container
 		{
 			if (serviceType.FullName == "Mobile.Connection.Handlers.Inbound.IFinalInboundHandler")
 			{
-				return CreateRegistrations(typeof(FinalInboundHandler), InstanceKind.SingleInstancePerScope, Owned.Yes, new Type[] { typeof(IFinalInboundHandler) });
+				// One per pipeline, as its export says: a shared one hands every connection's replies to all of them.
+				return CreateRegistrations(typeof(FinalInboundHandler), InstanceKind.Transient, Owned.Yes, new Type[] { typeof(IFinalInboundHandler) });
 			}
 			if (serviceType.FullName == "Mobile.Infrastructure.Repositories.Countries.IFundsManagementRestrictedCountriesAlpha2CodesProvider")
 			{

@@ -42,6 +42,11 @@ namespace Mobile.ViewModels.Services.Navigation
             switch (appKind)
             {
                 case AppKind.Main:
+                case AppKind.TradeApp:
+                case AppKind.Watchlist:
+                case AppKind.Portfolio:
+                case AppKind.Chart:
+                case AppKind.Menu:
                 case AppKind.Trade:
                     // The parameter is cast with "as", so a parameter of another type reaches the
                     // factory as null instead of throwing.

@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Mobile.Domain.Connection;
+using Server;
+using Server.Identity;
+using Xunit;
+using Core.Tools.Application;
+
+namespace Mobile.Tests.StandIn
+{
+	/// <summary>
+	/// Sign-up and log-in through the app's own connection code (the connection manager, the CId connection and its
+	/// authenticator, as the start joins them) against the stand-in server started in this process.
+	/// </summary>
+	[Collection("Root resolver")]
+	public class SignInTests : IClassFixture<StandInAppFixture>
+	{
+		private const string Password = "Passw0rd!";
+		private readonly StandInAppFixture _stand;
+
+		public SignInTests(StandInAppFixture stand)
+		{
+			_stand = stand;
+			Assert.True(_stand.App.MainContainerBuilt, "the main container was not built within a minute");
+		}
+
+		private static IConnectionManager Connections => Resolver.Instance.Resolve<IConnectionManager>();
+
+		[Fact]
+		public void SignUpCreatesTheUserWhoseDemoAccountTheAppCreatesAndTradesWith()
+		{
+			var email = NewEmail();
+
+			var result = _stand.OnMainThread(() => Connections.SignUpToCId(email, Password, false));
+
+			Assert.True(result.Succeed, result.Error?.Description);
+			var user = _stand.Server.State.FindUser(email);
+			Assert.NotNull(user);
+			Assert.Equal(Password, user.Password);
+			// After sign-up the app asks for the first account itself, then logs in to trading with it.
+			var trading = WaitFor(() => _stand.Server.State.Connections.FirstOrDefault(c => c.Kind == ConnectionKind.Trading && c.Account != null && c.User == user));
+			Assert.NotNull(trading);
+			Assert.Equal(user.Accounts.Single(), trading.Account);
+			Assert.Equal("demo", trading.Account.Environment);
+		}
+
+		[Fact]
+		public void LogInWithThePasswordSignsTheUserIn()
+		{
+			var user = AddUser();
+
+			var result = _stand.OnMainThread(() => Connections.LoginToCIdWithCredentials(user.Email, Password, false));
+
+			Assert.True(result.Succeed, result.Error?.Description);
+			Assert.Equal(user.Id, Resolver.Instance.Resolve<ICIdLoggedInUserService>().LoggedInUser.UserId);
+		}
+
+		[Fact]
+		public void AWrongPasswordIsRefusedWithTheServersError()
+		{
+			var user = AddUser();
+
+			var result = _stand.OnMainThread(() => Connections.LoginToCIdWithCredentials(user.Email, "wrong-password", false));
+
+			Assert.False(result.Succeed);
+			Assert.Equal(IdentityModule.AuthFailure, result.Error.ErrorCode);
+		}
+
+		private User AddUser()
+		{
+			var user = new User { Id = _stand.Server.State.NextId(), Email = NewEmail(), Password = Password, Nickname = "trader", AuthToken = Guid.NewGuid().ToString("N") };
+			_stand.Server.State.Users.Add(user);
+			return user;
+		}
+
+		private static string NewEmail() => "trader-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+
+		private static T WaitFor<T>(Func<T> find, int seconds = 60) where T : class
+		{
+			for (var waited = 0; waited < seconds * 1000; waited += 200)
+			{
+				var found = find();
+				if (found != null)
+				{
+					return found;
+				}
+
+				Thread.Sleep(200);
+			}
+
+			return null;
+		}
+	}
+}
