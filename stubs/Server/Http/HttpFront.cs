@@ -44,7 +44,18 @@ namespace Server
                 {
                     return;
                 }
-                ThreadPool.QueueUserWorkItem(_ => Serve(context));
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    try
+                    {
+                        Serve(context);
+                    }
+                    catch (Exception e)
+                    {
+                        // The client went away or the server is stopping.
+                        Log.Line($"HTTP request failed: {e.Message}");
+                    }
+                });
             }
         }
 

@@ -27,11 +27,22 @@ namespace Mobile.Tests.StandIn
 
 		private static IConnectionManager Connections => Resolver.Instance.Resolve<IConnectionManager>();
 
+		/// <summary>Each test starts signed out, as the sign-up and log-in screens are reached.</summary>
+		private void SignOut()
+		{
+			_stand.OnMainThread(async () =>
+			{
+				await Connections.LogOutFromCId(DisconnectReason.ByUserLogout);
+				return true;
+			});
+		}
+
 		[Fact]
 		public void SignUpCreatesTheUserWhoseDemoAccountTheAppCreatesAndTradesWith()
 		{
 			var email = NewEmail();
 
+			SignOut();
 			var result = _stand.OnMainThread(() => Connections.SignUpToCId(email, Password, false));
 
 			Assert.True(result.Succeed, result.Error?.Description);
@@ -39,7 +50,7 @@ namespace Mobile.Tests.StandIn
 			Assert.NotNull(user);
 			Assert.Equal(Password, user.Password);
 			// After sign-up the app asks for the first account itself, then logs in to trading with it.
-			var trading = WaitFor(() => _stand.Server.State.Connections.FirstOrDefault(c => c.Kind == ConnectionKind.Trading && c.Account != null && c.User == user));
+			var trading = WaitForTrading(user);
 			Assert.NotNull(trading);
 			Assert.Equal(user.Accounts.Single(), trading.Account);
 			Assert.Equal("demo", trading.Account.Environment);
@@ -49,17 +60,21 @@ namespace Mobile.Tests.StandIn
 		public void LogInWithThePasswordSignsTheUserIn()
 		{
 			var user = AddUser();
+			SignOut();
 
 			var result = _stand.OnMainThread(() => Connections.LoginToCIdWithCredentials(user.Email, Password, false));
 
 			Assert.True(result.Succeed, result.Error?.Description);
 			Assert.Equal(user.Id, Resolver.Instance.Resolve<ICIdLoggedInUserService>().LoggedInUser.UserId);
+			// Then the trading login with the user's account.
+			Assert.NotNull(WaitForTrading(user));
 		}
 
 		[Fact]
 		public void AWrongPasswordIsRefusedWithTheServersError()
 		{
 			var user = AddUser();
+			SignOut();
 
 			var result = _stand.OnMainThread(() => Connections.LoginToCIdWithCredentials(user.Email, "wrong-password", false));
 
@@ -67,11 +82,20 @@ namespace Mobile.Tests.StandIn
 			Assert.Equal(IdentityModule.AuthFailure, result.Error.ErrorCode);
 		}
 
+		/// <summary>A user with a demo account, as a sign-up leaves one.</summary>
 		private User AddUser()
 		{
-			var user = new User { Id = _stand.Server.State.NextId(), Email = NewEmail(), Password = Password, Nickname = "trader", AuthToken = Guid.NewGuid().ToString("N") };
-			_stand.Server.State.Users.Add(user);
+			var state = _stand.Server.State;
+			var user = new User { Id = state.NextId(), Email = NewEmail(), Password = Password, Nickname = "trader", AuthToken = Guid.NewGuid().ToString("N") };
+			state.Users.Add(user);
+			var id = state.NextId();
+			user.Accounts.Add(new TraderAccount { Id = id, Login = id, Token = Guid.NewGuid().ToString("N"), Balance = 1_000_000 });
 			return user;
+		}
+
+		private global::Server.Connection WaitForTrading(User user)
+		{
+			return WaitFor(() => _stand.Server.State.Connections.FirstOrDefault(c => c.Kind == ConnectionKind.Trading && c.Account != null && c.User == user));
 		}
 
 		private static string NewEmail() => "trader-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
