@@ -23,7 +23,7 @@ namespace Core.Protobuf.CId.Messages
         [ProtoMember(2, Name = @"symbol")]
         public List<string> Symbol { get; } = new List<string>();
 
-        [ProtoMember(3, Name = @"term")]
+        [ProtoMember(3, Name = @"term", IsRequired = true)]
         public ProtoCIDAnalyticalDataTargetTerm Term { get; set; } = ProtoCIDAnalyticalDataTargetTerm.CIdTcSignalTargetTermShort;
 
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
