@@ -4,10 +4,14 @@ using Android.OS;
 using Android.Runtime;
 using AndroidX.Fragment.App;
 using Core.Tools.Application;
+using Core.Tools.Threading;
 using Mobile.Domain.Application;
 using Mobile.Droid.Infrastructure.Navigation;
+using Mobile.Droid.ViewModels.Main;
 using Mobile.Droid.ViewModels.Navigation.BackStack;
+using Mobile.Infrastructure.Bootstrapper;
 using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
+using Mobile.Droid.miriNex.Services;
 using Mobile.Droid.miriNex.Services.MainActivity;
 
 namespace Mobile.Droid.miriNex.Views.Main
@@ -35,7 +39,7 @@ namespace Mobile.Droid.miriNex.Views.Main
         }
 
         /// <summary>
-        /// The screens of the back stack are shown here once the main container is there; the
+        /// The main page (menus, balance line, ribbon) and the screens of the back stack are shown here once the main container is there; the
         /// continuation comes back on the UI thread.
         /// </summary>
         private async void StartBackStackSynchronization()
@@ -46,6 +50,7 @@ namespace Mobile.Droid.miriNex.Views.Main
                 return;
             }
 
+            new MainPageView(Window.DecorView).Show(Resolver.Instance.Resolve<IDroidMainPageViewModel>());
             _backStackSynchronizationService = Resolver.Instance.Resolve<IBackStackSynchronizationServiceFactory>().Create(
                 new BackStackFragmentActivator(),
                 new BackStackFragmentManagerAdapter(SupportFragmentManager, Resource.Id.main_content),
@@ -77,6 +82,23 @@ namespace Mobile.Droid.miriNex.Views.Main
         {
             _fragmentTransactionAvailabilityService.IsEnabled = false;
             base.OnStop();
+        }
+
+        /// <summary>
+        /// A link opened while the app runs (a VIEW intent that the manifest's filter takes, or a tapped notification)
+        /// reaches the one main activity here; it goes to the start handler on the main thread, as a start's link does. Before the main
+        /// container is there, the start reads it from the activity's intent.
+        /// </summary>
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            Intent = intent;
+            if (Resolver.Instance.InitializedTask.IsCompleted)
+            {
+                Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(() =>
+                    Resolver.Instance.Resolve<IApplicationStartupHandler>().Start(HandleIntentService.HandleIntent(intent).LaunchUri ?? intent.DataString),
+                    DispatcherPriority.Send);
+            }
         }
 
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
