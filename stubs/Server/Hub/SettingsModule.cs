@@ -1,6 +1,7 @@
 // Stand-in server (stubs/Server/Hub): the agreements a user has to confirm (6058/6059: the licence, until the user
-// confirms it with 6056/6057), the GUI settings version (6054: none kept), the Geo-IP country (1174) and the
+// confirms it with 6056/6057), the Geo-IP country (1174) and the
 // profile settings the settings screen saves (ProtoCIDChangePellaroProfileReq: the preferred language and the time-zone shift).
+// The GUI settings (6052-6055) are served by Social/ProfileModule.
 using System.Linq;
 using Core.Protobuf.CId.Messages;
 
@@ -34,10 +35,6 @@ namespace Server
                 }
                 connection.Send(new ProtoCIDSetAgreementConfirmationRes(), id);
             }));
-            // The server keeps no GUI settings of its own: the version is refused, so the app keeps its built-in set
-            // (and the popular markets come from the symbols the trading side enables).
-            dispatcher.On<ProtoCIDGuiSettingsVersionReq>((connection, request, id) =>
-                connection.SendError(id, "CID_GUI_SETTINGS_NOT_FOUND", "The stand-in server keeps no GUI settings"));
             // The app's address is a loopback one, where a Geo-IP lookup finds no country: the reply names none.
             dispatcher.On<ProtoCHGeoIpCountryReq>((connection, request, id) => connection.Send(new ProtoCHGeoIpCountryRes(), id));
             dispatcher.On<ProtoCIDChangePellaroProfileReq>((connection, request, id) => CloudModule.Signed(connection, id, user =>
