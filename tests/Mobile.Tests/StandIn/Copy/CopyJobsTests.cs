@@ -1,0 +1,181 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Core.Tools.Cancellation;
+using Mobile.Domain.CId.ProfileManagement;
+using Mobile.Domain.Copy;
+using Mobile.Domain.Copy.Followers;
+using Mobile.Domain.Copy.Followers.CopyingManagement;
+using Mobile.Domain.Copy.Followers.FundsManagement;
+using Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss;
+using Mobile.Domain.Copy.PlantStatuses;
+using Mobile.Domain.Copy.Roi;
+using Mobile.Domain.Copy.StrategyProviders;
+using Mobile.Domain.Copy.StrategyProviders.Filter;
+using Mobile.Domain.Copy.StrategyProviders.Filter.Options;
+using Mobile.Domain.ProfileManagement.Enums;
+using Mobile.Domain.Repositories;
+using Mobile.Domain.Repositories.Account;
+using Mobile.Domain.Blotter.Events.Trade;
+using Mobile.Infrastructure.Blotter.Items;
+using Server;
+using Xunit;
+
+namespace Mobile.Tests.StandIn.Copy
+{
+	/// <summary>
+	/// The copy, KYC, invite and events-feed jobs through the app's own services, signed in to the stand-in server
+	/// in this process (the user and the account that the fixture gives).
+	/// </summary>
+	[Collection(CopyStandInFixture.Collection)]
+	public class CopyJobsTests
+	{
+		private readonly CopyStandInFixture _app;
+
+		public CopyJobsTests(CopyStandInFixture app)
+		{
+			_app = app;
+		}
+
+		[Fact]
+		public void ProvidersAreListedThroughTheFilterAndSortedByRoi()
+		{
+			var storage = _app.Resolve<IStrategyProvidersFilterSettingsStorage>();
+			var repository = _app.Resolve<IFilteredStrategyProviderRepository>();
+			var live = Settings(StrategyProviderAccountType.Live, StrategyProvidersSortingType.FutureProfitRateDescending);
+			_app.OnMain(() => storage.ApplySettings(live));
+
+			var book = CopyBook.Of(_app.Server.State);
+			var now = CopyBook.Now;
+			var expected = book.Providers.Where(p => p.Live).OrderByDescending(p => CopyBook.Roi(p, p.CreatedMs, now)).Select(p => p.Id).ToArray();
+			var listed = _app.WaitFor(() => repository.StrategyProviders.Select(p => p.Id).ToArray(), ids => ids.SequenceEqual(expected));
+
+			Assert.Equal(expected, listed);
+			Assert.True(expected.Length > 1 && expected.Length < book.Providers.Count);
+		}
+
+		[Fact]
+		public void CopyRequestsOpenStepByStepUpToPlantStatusesAndFavourites()
+		{
+			_app.Resolve<IFilteredStrategyProviderRepository>();
+			_app.Resolve<IFollowerRepository>();
+			var plantStatus = _app.Await(() => _app.Resolve<IPlantStatusProvider>().GetPlantStatusAsync(_app.Account.PlantId, PublicCancellationToken.None));
+
+			Assert.Equal(PlantStatus.Copy, plantStatus);
+			var reader = _app.Resolve<ICopyAvailableRequestsStatusReader>();
+			Assert.Equal(AvailableStatus.Loaded, _app.WaitFor(() => reader.Status, status => status == AvailableStatus.Loaded));
+			Assert.True(_app.Resolve<Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IFavoriteStrategyProviderLoader>().IsReady);
+		}
+
+		[Fact]
+		public void OneProviderIsFavouredAndListedAmongTheFavourites()
+		{
+			var favourites = _app.Resolve<IFavoriteStrategyProviderRepository>();
+			var provider = _app.Await(() => _app.Resolve<IFilteredStrategyProviderRepository>().TryGetAsync(503));
+
+			Assert.True(_app.Await(() => _app.Resolve<IFavoriteStrategyProvidersService>().ToggleIsFavorite(provider, PublicCancellationToken.None)));
+
+			Assert.NotNull(_app.WaitFor(() => favourites.StrategyProviders.FirstOrDefault(p => p.Id == 503), p => p != null));
+			Assert.Contains(503L, _app.User.FavoriteProviderIds);
+		}
+
+		[Fact]
+		public void CopyingStartsWithAnInvestmentFromTheBalanceGetsFundsAndAnEquityStopLossAndStops()
+		{
+			var account = _app.WaitFor(() => _app.Resolve<ILoginableLinkedAccountRepository>().FindTraderAccount(_app.Account.Login), a => a != null);
+			var provider = _app.Await(() => _app.Resolve<IFilteredStrategyProviderRepository>().TryGetAsync(501));
+			var copying = _app.Resolve<ICopyingManagementRequestService>();
+			var followers = _app.Resolve<IFollowerRepository>();
+			var balanceBefore = _app.Account.Balance;
+
+			var started = _app.Await(() => copying.SendStartCopyingAsync(provider, account, 2000m, 0m, PublicCancellationToken.None));
+			Assert.True(started.Succeed);
+			Assert.Equal(balanceBefore - 200_000, _app.Account.Balance);
+
+			var follower = _app.WaitFor(() => followers.Followers.FirstOrDefault(f => f.StrategyProvider.Id == 501), f => f != null);
+			Assert.Equal(DepositInvestmentResult.Success,
+				_app.Await(() => _app.Resolve<IFollowerFundsManagementRequestService>().SendAddFundsRequestAsync(follower, 500m, PublicCancellationToken.None)));
+			Assert.Equal(balanceBefore - 250_000, _app.Account.Balance);
+
+			var stopLoss = _app.Await(() => _app.Resolve<ISetEquityStopLossService>().SetAsync(1000m, follower, PublicCancellationToken.None));
+			Assert.Equal(SetEquityThresholdResultCode.Success, stopLoss.Code);
+			Assert.Equal(100_000, _app.User.Followers.Single(f => f.ProviderId == 501).EquityStopLoss);
+
+			Assert.True(_app.Await(() => copying.SendStopCopyingAsync(follower, PublicCancellationToken.None)));
+			Assert.Null(_app.WaitFor(() => followers.Followers.FirstOrDefault(f => f.Id == follower.Id && f.FollowerStatus == FollowerStatus.Active), f => f == null));
+			Assert.Equal(balanceBefore, _app.Account.Balance);
+		}
+
+		[Fact]
+		public void CopyingRefusesMoneyTheAccountLacksAndAStopLossAboveItsEquity()
+		{
+			var account = _app.WaitFor(() => _app.Resolve<ILoginableLinkedAccountRepository>().FindTraderAccount(_app.Account.Login), a => a != null);
+			var provider = _app.Await(() => _app.Resolve<IFilteredStrategyProviderRepository>().TryGetAsync(502));
+			var copying = _app.Resolve<ICopyingManagementRequestService>();
+			var followers = _app.Resolve<IFollowerRepository>();
+
+			Assert.False(_app.Await(() => copying.SendStartCopyingAsync(provider, account, 1_000_000m, 0m, PublicCancellationToken.None)).Succeed);
+			Assert.True(_app.Await(() => copying.SendStartCopyingAsync(provider, account, 1000m, 0m, PublicCancellationToken.None)).Succeed);
+			var follower = _app.WaitFor(() => followers.Followers.FirstOrDefault(f => f.StrategyProvider.Id == 502), f => f != null);
+			try
+			{
+				Assert.Equal(DepositInvestmentResult.NotEnoughFunds, _app.Await(() =>
+					_app.Resolve<IFollowerFundsManagementRequestService>().SendAddFundsRequestAsync(follower, 1_000_000m, PublicCancellationToken.None)));
+				Assert.Equal(SetEquityThresholdResultCode.InvalidEquityThreshold,
+					_app.Await(() => _app.Resolve<ISetEquityStopLossService>().SetAsync(5000m, follower, PublicCancellationToken.None)).Code);
+			}
+			finally
+			{
+				_app.Await(() => copying.SendStopCopyingAsync(follower, PublicCancellationToken.None));
+			}
+		}
+
+		[Fact]
+		public void KycProfileFilledAndSubmittedShowsItsNewStatus()
+		{
+			var repository = _app.Resolve<IKycProfileRepository>();
+			_app.WaitFor(() => repository.IsReady ? repository : null, r => r != null);
+			_app.OnMain(() =>
+			{
+				var profile = repository.KycProfile;
+				profile.FirstName = "Alice";
+				profile.Surname = "Stand";
+				profile.DateOfBirth = new DateTime(1990, 5, 1);
+				profile.Phone = "+100200300";
+				profile.StreetAddress = "1 Loopback Street";
+				profile.City = "Localhost";
+				profile.Zip = "12701";
+			});
+			Assert.True(_app.AwaitPromise(() => repository.Save()).Succeed);
+			Assert.True(_app.AwaitPromise(() => repository.ActivateAccount()).Succeed);
+
+			Assert.Equal(Status.Submitted, _app.WaitFor(() => repository.KycProfile.Status, status => status == Status.Submitted));
+		}
+
+		[Fact]
+		public void InviteLinkShowsAndTheInvitedCountComesFromTheServer()
+		{
+			var count = _app.Resolve<IInvitedTradersCountRepository>();
+
+			Assert.Equal("1", _app.WaitFor(() => count.InvitedTradersCountDisplayString, text => text == "1"));
+			var link = _app.WaitFor(() => _app.Resolve<Mobile.ViewModels.Services.IUserShareLinkService>().GetPlatformUrl(), url => url.Contains(_app.User.Nickname));
+			Assert.Contains("u=" + _app.User.Nickname, link);
+		}
+
+		[Fact]
+		public void EventsFeedListsADealJustMade()
+		{
+			var deal = _app.MakeDeal();
+
+			var items = _app.Await(() => _app.Resolve<IBlotterItemLoader>().LoadNewest(PublicCancellationToken.None));
+
+			var item = Assert.IsType<OrderBlotterItem>(items.First());
+			Assert.Equal(deal.PositionId, item.PositionId);
+			Assert.Equal(deal.Login, item.TraderAccount.TraderLogin);
+		}
+
+		private static ImmutableStrategyProvidersFilterSettings Settings(StrategyProviderAccountType accountType, StrategyProvidersSortingType sorting) =>
+			new ImmutableStrategyProvidersFilterSettings(accountType, StrategyAge.Any, StrategyRoi.All, StrategyRoiPeriod.AllLife,
+				StrategyFollowersAmount.All, StrategyFundsInManagement.All, sorting, string.Empty, 0m, 0m, 0m);
+	}
+}
