@@ -99,6 +99,13 @@ namespace Mobile.Droid.miriNex.Extensions
             return set.BindProperty(view, v => v.Checked, isChecked);
         }
 
+        /// <summary>The tick and the view model's value follow each other: a tap on the box changes the value.</summary>
+        public static BindingDescriptionSet<TOwner, TSource> BindCheckedTwoWay<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set,
+            CompoundButton view, Expression<Func<TSource, bool>> isChecked) where TOwner : class, IMvxBindingContextOwner
+        {
+            return set.BindProperty(new CheckedState(view), v => v.Checked, isChecked, BindingMode.TwoWay);
+        }
+
         public static BindingDescriptionSet<TOwner, TSource> BindTrueToBold<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set,
             TextView view, Expression<Func<TSource, bool>> bold) where TOwner : class, IMvxBindingContextOwner
         {
@@ -186,6 +193,26 @@ namespace Mobile.Droid.miriNex.Extensions
                     return visible ? ViewStates.Visible : ViewStates.Gone;
                 default:
                     return value != null ? ViewStates.Visible : ViewStates.Gone;
+            }
+        }
+
+        /// <summary>A compound button's tick with the change event a two-way binding listens to (CheckedChanged).</summary>
+        private sealed class CheckedState
+        {
+            private readonly CompoundButton _view;
+
+            public CheckedState(CompoundButton view)
+            {
+                _view = view;
+                _view.CheckedChange += (sender, args) => CheckedChanged?.Invoke(this, EventArgs.Empty);
+            }
+
+            public event EventHandler CheckedChanged;
+
+            public bool Checked
+            {
+                get => _view.Checked;
+                set => _view.Checked = value;
             }
         }
 

@@ -3,7 +3,9 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using AndroidX.Fragment.App;
+using System.Threading;
 using Core.Tools.Application;
+using Core.Tools.Threading;
 using Mobile.Domain.Application;
 using Mobile.Droid.Infrastructure.Navigation;
 using Mobile.Droid.ViewModels.Main;
@@ -47,11 +49,21 @@ namespace Mobile.Droid.miriNex.Views.Main
                 return;
             }
 
-            new MainPageView(Window.DecorView).Show(Resolver.Instance.Resolve<IDroidMainPageViewModel>());
             _backStackSynchronizationService = Resolver.Instance.Resolve<IBackStackSynchronizationServiceFactory>().Create(
                 new BackStackFragmentActivator(),
                 new BackStackFragmentManagerAdapter(SupportFragmentManager, Resource.Id.main_content),
                 _fragmentTransactionAvailabilityService);
+
+            // The main page's view model is made on the main thread, as its parts require.
+            IDroidMainPageViewModel mainPage = null;
+            await Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(
+                () => mainPage = Resolver.Instance.Resolve<IDroidMainPageViewModel>(), DispatcherPriority.Normal, CancellationToken.None);
+            if (_isDestroyed)
+            {
+                return;
+            }
+
+            new MainPageView(Window.DecorView).Show(mainPage);
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace Mobile.Droid.miriNex.Views.Settings
             base.CreateBindings(view, bindingSet);
             bindingSet.BindProperty(EmailEditText, v => v.Text, vm => vm.Email, BindingMode.TwoWay)
                       .BindProperty(CommentEditText, v => v.Text, vm => vm.Comment, BindingMode.TwoWay)
-                      .BindProperty(ConsentCheckBox, v => v.Checked, vm => vm.Consent, BindingMode.TwoWay)
+                      .BindCheckedTwoWay(ConsentCheckBox, vm => vm.Consent)
                       .BindClick(PrivacyPolicyButton, vm => vm.OpenPrivacyPolicyCommand)
                       .BindClickAndEnability(SendButton, vm => vm.SendCommand);
         }

@@ -38,8 +38,8 @@ namespace Mobile.Droid.miriNex.Views.Settings
         {
             base.CreateBindings(view, bindingSet);
             bindingSet.BindComboBox(LanguageComboBox, vm => vm.Languages, vm => vm.SelectedLanguage)
-                      .BindProperty(ShowStatusPanelCheckBox, v => v.Checked, vm => vm.ShowStatusPanel, Core.Binding.Bindings.BindingMode.TwoWay)
-                      .BindProperty(EnableSoundsCheckBox, v => v.Checked, vm => vm.EnableSounds, Core.Binding.Bindings.BindingMode.TwoWay)
+                      .BindCheckedTwoWay(ShowStatusPanelCheckBox, vm => vm.ShowStatusPanel)
+                      .BindCheckedTwoWay(EnableSoundsCheckBox, vm => vm.EnableSounds)
                       .BindText(VersionText, vm => vm.Version)
                       .BindClick(ContactFormButton, vm => vm.ContactFormCommand);
         }

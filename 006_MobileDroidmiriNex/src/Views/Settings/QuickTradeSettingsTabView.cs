@@ -21,7 +21,7 @@ namespace Mobile.Droid.miriNex.Views.Settings
             base.CreateBindings(view, bindingSet);
             bindingSet.BindText(BrokerText, vm => vm.BrokerName)
                       .BindVisibility(MarketRangeCheckBox, vm => vm.MarketRangeViewModel.IsAvailable)
-                      .BindProperty(MarketRangeCheckBox, v => v.Checked, vm => vm.MarketRangeViewModel.IsEnabled, BindingMode.TwoWay)
+                      .BindCheckedTwoWay(MarketRangeCheckBox, vm => vm.MarketRangeViewModel.IsEnabled)
                       .BindOneWay(MarketRangeText, (v, value) => v.Text = value.ToString(System.Globalization.CultureInfo.CurrentCulture), vm => vm.MarketRangeViewModel.Value)
                       .BindVisibility(MarketRangeText, vm => vm.MarketRangeViewModel.IsEnabled);
         }

@@ -1,0 +1,266 @@
+using System;
+using System.Linq;
+using Android.Views;
+using Android.Widget;
+using AndroidX.Fragment.App;
+using Core.Binding.BindingContext;
+using Core.Tools.Application;
+using Google.Android.Material.TabLayout;
+using Mobile.Droid.miriNex.Views;
+using Mobile.Droid.miriNex.Views.Accounts;
+using Mobile.Droid.miriNex.Views.AgreementConfirm;
+using Mobile.Droid.miriNex.Views.Apps.TradeApp;
+using Mobile.Droid.miriNex.Views.CreateAccount;
+using Mobile.Droid.miriNex.Views.Dialogs;
+using Mobile.Droid.miriNex.Views.Pages;
+using Mobile.Droid.miriNex.Views.PickerPage;
+using Mobile.Droid.miriNex.Views.Settings;
+using Mobile.Droid.ViewModels.AgreementConfirm;
+using Mobile.Droid.ViewModels.Main;
+using Mobile.Tests.Droid;
+using Mobile.ViewModels.Accounts;
+using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
+using Mobile.ViewModels.Browser.Internal;
+using Mobile.ViewModels.CreateAccount.Demo;
+using Mobile.ViewModels.CreateAccount.Live;
+using Mobile.ViewModels.Dialogs.Base;
+using Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog;
+using Mobile.ViewModels.Dialogs.NotAllowedInLocation;
+using Mobile.ViewModels.Dialogs.PromptReview;
+using Mobile.ViewModels.Dialogs.SelectLanguageDialog;
+using Mobile.ViewModels.Dialogs.ShareAccountDialog;
+using Mobile.ViewModels.MaintenanceMode;
+using Mobile.ViewModels.PickerPage;
+using Mobile.ViewModels.PlatformDeactivatedPage;
+using Mobile.ViewModels.Services.Navigation;
+using Mobile.ViewModels.Settings;
+using Mobile.ViewModels.Settings.AssetsSettings;
+using Mobile.ViewModels.Settings.ContactForm;
+using Mobile.ViewModels.Settings.QuickTrade;
+using Mobile.ViewModels.WhatsNew;
+using Xunit;
+using R = Mobile.Droid.miriNex.Resource.Id;
+
+namespace Mobile.Tests.Views.Shell
+{
+	/// <summary>
+	/// The shell's screens (main page, trade app, accounts, settings, dialogs and pages) in the started app: the
+	/// navigation finds each screen's view, and each view shows its view model's values, passes typing and ticks
+	/// back and runs its commands.
+	/// </summary>
+	[Collection("Root resolver")]
+	public class ShellViewsTests : IClassFixture<DroidStartFixture>
+	{
+		private readonly DroidStartFixture _start;
+
+		public ShellViewsTests(DroidStartFixture start)
+		{
+			_start = start;
+		}
+
+		[Fact]
+		public void EachShellScreenIsShownByItsView()
+		{
+			var screens = new (Type ViewModel, Type View)[]
+			{
+				(typeof(TradeAppViewModel), typeof(TradeAppView)),
+				(typeof(DroidEulaViewModel), typeof(EulaDialogView)),
+				(typeof(CreateFirstAccountInBrowserDialogViewModel), typeof(CreateFirstAccountInBrowserDialogView)),
+				(typeof(TradingAccountsViewModel), typeof(TradingAccountsView)),
+				(typeof(PickerViewModel<ITradingAccountGroupedViewModel>), typeof(PickerView)),
+				(typeof(CreateDemoAccountViewModel), typeof(CreateDemoAccountView)),
+				(typeof(CreateLiveAccountViewModel), typeof(CreateLiveAccountView)),
+				(typeof(ManageProfileViewModel), typeof(ManageProfileView)),
+				(typeof(SettingsViewModel), typeof(SettingsView)),
+				(typeof(SelectLanguageDialogViewModel), typeof(SelectLanguageDialogView)),
+				(typeof(ContactFormViewModel), typeof(ContactFormView)),
+				(typeof(MaintenanceModeViewModel), typeof(MaintenanceModeView)),
+				(typeof(PlatformDeactivatedViewModel), typeof(PlatformDeactivatedView)),
+				(typeof(BrowserViewModel), typeof(BrowserView)),
+				(typeof(WhatsNewViewModel), typeof(WhatsNewView)),
+				(typeof(PromptReviewViewModel), typeof(PromptReviewDialogView)),
+				(typeof(NotAllowedInLocationDialogViewModel), typeof(NotAllowedInLocationDialogView)),
+				(typeof(ShareAccountDialogViewModel), typeof(ShareAccountDialogView)),
+			};
+			var tabs = new (Type ViewModel, Type View)[]
+			{
+				(typeof(GeneralSettingsTabViewModel), typeof(GeneralSettingsTabView)),
+				(typeof(AssetsSettingsTabViewModel), typeof(AssetsSettingsTabView)),
+				(typeof(Mobile.Droid.ViewModels.Settings.Alerts.DroidAlertsSettingsTabViewModel), typeof(AlertsSettingsTabView)),
+				(typeof(GenericQuickTradeSettingsTabViewModel), typeof(QuickTradeSettingsTabView)),
+			};
+
+			// As BackStackFragmentActivator and ViewPager2Adapter look them up.
+			foreach (var (viewModel, view) in screens)
+			{
+				var kind = typeof(IDialogViewModel).IsAssignableFrom(viewModel) ? typeof(BaseDialogFragment<>) : typeof(BaseFullScreenFragment<>);
+				Assert.Equal(view, FragmentTypes.Find(kind, viewModel));
+			}
+
+			foreach (var (viewModel, view) in tabs)
+			{
+				Assert.Equal(view, FragmentTypes.Find(typeof(TabFragment<>), viewModel));
+			}
+		}
+
+		[Fact]
+		public void TheMainPageShowsItsMenusAndTheDrawerFollowsTheMenu()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+			// The main activity has it made on the main thread; it is one for the app.
+			IDroidMainPageViewModel page = null;
+			Resolver.Instance.Resolve<Core.Tools.Threading.IMainThreadDispatcher>()
+			        .ExecuteAsync(() => page = Resolver.Instance.Resolve<IDroidMainPageViewModel>(), Core.Tools.Threading.DispatcherPriority.Normal, System.Threading.CancellationToken.None)
+			        .Wait(TimeSpan.FromSeconds(20));
+			var menu = _start.WaitFor(() => page.MenuViewModel);
+			Assert.NotNull(menu);
+
+			// A row per menu entry and per bottom menu entry, titled by it.
+			_start.WaitFor(() => Rows(R.MainPage_MenuItems).Length == menu.MenuItems.Count ? menu : null);
+			Assert.Equal(menu.MenuItems.Count, _start.OnUIThread(() => Rows(R.MainPage_MenuItems).Length));
+			Assert.Equal(menu.MenuItems.Select(i => i.Title), _start.OnUIThread(() => Rows(R.MainPage_MenuItems).Select(r => ((TextView)r).Text).ToArray()));
+			Assert.Equal(page.BottomMenuViewModel.VisibleBottomItems.Select(i => i.Caption),
+			             _start.OnUIThread(() => Rows(R.MainPage_BottomMenu).Select(r => ((TextView)r).Text).ToArray()));
+
+			// Opening the menu opens the drawer; closing the drawer closes the menu.
+			_start.OnUIThread(() => menu.IsOpened = true);
+			Assert.NotNull(_start.WaitFor(() => MainView(R.MainPage_SideMenu).Visibility == ViewStates.Visible ? menu : null));
+			_start.OnUIThread(() =>
+			{
+				((AndroidX.DrawerLayout.Widget.DrawerLayout)MainView(R.MainPage_Drawer)).CloseDrawers();
+				return 0;
+			});
+			Assert.NotNull(_start.WaitFor(() => menu.IsOpened ? null : menu));
+			Assert.Equal(ViewStates.Gone, _start.OnUIThread(() => MainView(R.MainPage_SideMenu).Visibility));
+		}
+
+		[Fact]
+		public void TheSettingsShowTheirTabsAndTheGeneralTabChangesItsSettings()
+		{
+			var settings = Create<SettingsViewModel>();
+			var view = Show<SettingsView>(settings);
+			try
+			{
+				var tabs = _start.WaitFor(() => view.View?.FindViewById<TabLayout>(R.TabbedPage_Tabs) is { TabCount: > 0 } strip ? strip : null);
+				Assert.NotNull(tabs);
+				Assert.Equal(settings.TabViewModelCollection.Select(t => t.Title), _start.OnUIThread(() => Enumerable.Range(0, tabs.TabCount).Select(i => tabs.GetTabAt(i).Text).ToArray()));
+
+				// A tap on a tab selects its page.
+				var general = settings.TabViewModelCollection.OfType<IGeneralSettingsTabViewModel>().Single();
+				var index = settings.TabViewModelCollection.ToList().IndexOf(general);
+				_start.OnUIThread(() => tabs.GetTabAt(index).View.PerformClick());
+				Assert.NotNull(_start.WaitFor(() => settings.SelectedTabViewModel == general ? general : null));
+				var tab = _start.WaitFor(() => Fragments().OfType<GeneralSettingsTabView>().FirstOrDefault(f => f.View != null));
+				Assert.NotNull(tab);
+
+				// Its ticks go to the settings, and the settings' values show.
+				var before = general.EnableSounds;
+				_start.OnUIThread(() => tab.View.FindViewById<CheckBox>(R.GeneralSettings_EnableSoundsCheckBox).Checked = !before);
+				Assert.NotNull(_start.WaitFor(() => general.EnableSounds != before ? general : null));
+				Assert.Equal(general.Version, _start.OnUIThread(() => tab.View.FindViewById<TextView>(R.GeneralSettings_VersionText).Text));
+				Assert.True(_start.OnUIThread(() => tab.View.FindViewById<Button>(R.GeneralSettings_ContactFormButton).Clickable));
+				_start.OnUIThread(() => tab.View.FindViewById<CheckBox>(R.GeneralSettings_EnableSoundsCheckBox).Checked = before);
+			}
+			finally
+			{
+				Remove(view);
+			}
+		}
+
+		[Fact]
+		public void TheAccountAndProfileScreensShowTheirValuesAndRunTheirCommands()
+		{
+			var accounts = Create<TradingAccountsViewModel>();
+			var accountsView = Show<TradingAccountsView>(accounts);
+			var profile = Create<ManageProfileViewModel>();
+			var profileView = Show<ManageProfileView>(profile);
+			try
+			{
+				Assert.Equal(accounts.Title, _start.OnUIThread(() => accountsView.View.FindViewById<TextView>(R.TradingAccounts_TitleText).Text));
+				Assert.Equal(accounts.Accounts.Count, _start.OnUIThread(() => ((ViewGroup)accountsView.View.FindViewById<View>(R.TradingAccounts_List)).ChildCount));
+
+				Assert.Equal(profile.Title, _start.OnUIThread(() => profileView.View.FindViewById<TextView>(R.ManageProfile_TitleText).Text));
+				foreach (var button in new[] { R.ManageProfile_PellaroButton, R.ManageProfile_CredentialsButton, R.ManageProfile_SessionsButton, R.ManageProfile_NotificationsButton, R.ManageProfile_DeleteAccountButton })
+				{
+					Assert.True(_start.OnUIThread(() => profileView.View.FindViewById<Button>(button).Clickable));
+				}
+			}
+			finally
+			{
+				Remove(accountsView);
+				Remove(profileView);
+			}
+		}
+
+		[Fact]
+		public void TheContactFormPassesItsFieldsToItsViewModel()
+		{
+			var form = Create<ContactFormViewModel>();
+			var view = Show<ContactFormView>(form);
+			try
+			{
+				_start.OnUIThread(() =>
+				{
+					view.View.FindViewById<EditText>(R.ContactForm_EmailEditText).Text = "trader@example.com";
+					view.View.FindViewById<EditText>(R.ContactForm_CommentEditText).Text = "Hello";
+					view.View.FindViewById<CheckBox>(R.ContactForm_ConsentCheckBox).Checked = true;
+					return 0;
+				});
+				Assert.NotNull(_start.WaitFor(() => form.Email == "trader@example.com" && form.Comment == "Hello" && form.Consent ? form : null));
+				Assert.True(_start.OnUIThread(() => view.View.FindViewById<Button>(R.ContactForm_PrivacyPolicyButton).Clickable));
+				Assert.True(_start.OnUIThread(() => view.View.FindViewById<Button>(R.ContactForm_SendButton).Clickable));
+			}
+			finally
+			{
+				Remove(view);
+			}
+		}
+
+		private T Create<T>() where T : class
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+			// As a back stack item makes its view model: created, then initialized on the main thread.
+			var viewModel = Resolver.Instance.Resolve<IViewModelFactory>().Create(typeof(T));
+			Resolver.Instance.Resolve<Core.Tools.Threading.IMainThreadDispatcher>()
+			        .ExecuteAsync(() => Resolver.Instance.Resolve<IThreadZoneAwareInitializationService>().Initialize(viewModel, null),
+			                      Core.Tools.Threading.DispatcherPriority.Normal, System.Threading.CancellationToken.None)
+			        .Wait(TimeSpan.FromSeconds(20));
+			return (T)viewModel;
+		}
+
+		/// <summary>The view over the top screen, bound to the view model, as the back stack shows a screen.</summary>
+		private TFragment Show<TFragment>(object viewModel) where TFragment : Fragment, new()
+		{
+			var fragment = _start.OnUIThread(() =>
+			{
+				var shown = new TFragment();
+				((IMvxBindingContextOwner)shown).BindingContext.DataContext = viewModel;
+				Activity().SupportFragmentManager.BeginTransaction().Add(shown, "shell-test").CommitNow();
+				return shown;
+			});
+			Assert.NotNull(_start.WaitFor(() => fragment.View));
+			return fragment;
+		}
+
+		private void Remove(Fragment fragment)
+		{
+			_start.OnUIThread(() =>
+			{
+				Activity().SupportFragmentManager.BeginTransaction().Remove(fragment).CommitNow();
+				return 0;
+			});
+		}
+
+		private static FragmentActivity Activity() => (FragmentActivity)Android.App.ActivityThread.Top;
+
+		private static Fragment[] Fragments() => Activity()?.SupportFragmentManager.Fragments.ToArray() ?? Array.Empty<Fragment>();
+
+		private static View MainView(int id) => Activity().Window.DecorView.FindViewById<View>(id);
+
+		private static View[] Rows(int listId)
+		{
+			var list = (ViewGroup)MainView(listId);
+			return Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).ToArray();
+		}
+	}
+}
