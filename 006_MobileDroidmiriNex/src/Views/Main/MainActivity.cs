@@ -27,6 +27,7 @@ namespace Mobile.Droid.miriNex.Views.Main
         private readonly FragmentTransactionAvailabilityService _fragmentTransactionAvailabilityService = new FragmentTransactionAvailabilityService();
         private IUIThreadMainActivityProvider _mainActivityProvider;
         private IBackStackSynchronizationService _backStackSynchronizationService;
+        private MainPageView _mainPageView;
         private bool _isDestroyed;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -65,7 +66,8 @@ namespace Mobile.Droid.miriNex.Views.Main
                 return;
             }
 
-            new MainPageView(Window.DecorView).Show(mainPage);
+            _mainPageView = new MainPageView(Window.DecorView);
+            _mainPageView.Show(mainPage);
         }
 
         /// <summary>

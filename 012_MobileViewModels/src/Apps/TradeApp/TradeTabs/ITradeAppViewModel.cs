@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs
 {
-    public interface ITradeAppViewModel : ITabbedPageViewModel, ICurrentCultureChangedListener, IDisposable
+    public interface ITradeAppViewModel : ITabbedPageViewModel, IAppViewModel, ICurrentCultureChangedListener, IDisposable
     {
         bool IsSecondInitializationAllowed { get; }
         ILinkedAccountsSelectorViewModel LinkedAccountsSelectorViewModel { get; }
