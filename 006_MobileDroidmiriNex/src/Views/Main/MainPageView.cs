@@ -34,7 +34,17 @@ namespace Mobile.Droid.miriNex.Views.Main
             Drawer.DrawerOpened += (sender, args) => IsMenuOpened = true;
             Drawer.DrawerClosed += (sender, args) => IsMenuOpened = false;
             MenuButton.Click += (sender, args) => Drawer.OpenDrawer(GravityCompat.Start);
-            MenuItems.SetViewHolderCreator((itemView, context) => new MenuItemViewHolder(itemView, context));
+            MenuItems.SetViewHolderCreator((itemView, context) =>
+            {
+                // A tap on an entry closes the menu, as a tap on a header button does.
+                itemView.Click += (sender, args) => IsMenuOpened = false;
+                return new MenuItemViewHolder(itemView, context);
+            });
+            foreach (var headerButton in new[] { AccountButton, ManageAccountsButton, OpenAccountButton })
+            {
+                headerButton.Click += (sender, args) => IsMenuOpened = false;
+            }
+
             BottomMenu.SetViewHolderCreator((itemView, context) => new BottomMenuItemViewHolder(itemView, context));
             ManageAccountsButton.Text = MobileStrings.ManageTradingAccountsMenu;
             OpenAccountButton.Text = MobileStrings.CreateAccount;
@@ -94,7 +104,9 @@ namespace Mobile.Droid.miriNex.Views.Main
 
         private void CreateBindings(BindingDescriptionSet<MainPageView, IDroidMainPageViewModel> bindingSet)
         {
+            // Where the screen shows no menu, the menu is closed.
             bindingSet.BindVisibility(MenuButton, vm => vm.DrawerViewModel.ShowMainMenu)
+                      .BindOneWay(this, (v, show) => v.IsMenuOpened = v.IsMenuOpened && show, vm => vm.DrawerViewModel.ShowMainMenu)
                       .BindProperty(this, v => v.IsMenuOpened, vm => vm.MenuViewModel.IsOpened, BindingMode.TwoWay)
                       .BindItemsSource(MenuItems, vm => vm.MenuViewModel.MenuItems)
                       .BindText(UserNameText, vm => vm.MenuViewModel.NavigationHeaderViewModel.CurrentCIdDetailsViewModel.UserName)
