@@ -47,6 +47,8 @@ using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Chart.EmbeddedChart;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Controls.BalanceLine;
+using Mobile.ViewModels.Services.Application;
+using Mobile.ViewModels.Settings;
 using Mobile.ViewModels.Controls.Drawer;
 using Mobile.ViewModels.Dialogs.ColorPicker.Custom;
 using Mobile.ViewModels.Dialogs.ColorPicker.Standard;
@@ -150,6 +152,8 @@ namespace Mobile.Droid.ViewModels
             builder.RegisterSingleInstance<DroidBalanceLineVisibleOnCurrentScreenService>()
                 .As<IBalanceLineVisibleOnCurrentScreenService>();
             builder.RegisterInstancePerDependency<DroidBalanceLineViewModel, IBalanceLineViewModel>();
+            builder.RegisterSingleInstance<ApplicationThreeComponentVersionService, IApplicationThreeComponentVersionService>();
+            builder.RegisterSingleInstance<DefaultTabletPanelsStateService, ITabletPanelsStateService>();
             builder.RegisterSingleInstance<DroidKeyboardBasedHideBalanceLineValueSource, IKeyboardBasedHideBalanceLineValueSource>();
 
             builder.RegisterInstancePerDependency<DroidChatShowAttachmentSourcePickerCommand, IChatShowAttachmentSourcePickerCommand>();

@@ -35,16 +35,7 @@ namespace Mobile.Tests.Droid
 	{
 		private readonly Handler _uiThread;
 
-		// The app starts once a test process: its resolvers and UI thread are the process's, as on a device, so the
-		// test classes that use this fixture share one start.
-		private static readonly Lazy<(Handler UIThread, bool MainContainerBuilt)> Started = new Lazy<(Handler, bool)>(Start);
-
 		public DroidStartFixture()
-		{
-			(_uiThread, MainContainerBuilt) = Started.Value;
-		}
-
-		private static (Handler, bool) Start()
 		{
 			var looperReady = new TaskCompletionSource<Handler>();
 			new Thread(() =>
@@ -72,8 +63,8 @@ namespace Mobile.Tests.Droid
 				Looper.MainLooper.Loop();
 			}) { IsBackground = true, Name = "ui" }.Start();
 
-			var uiThread = looperReady.Task.GetAwaiter().GetResult();
-			return (uiThread, Resolver.Instance.InitializedTask.Wait(TimeSpan.FromSeconds(60)));
+			_uiThread = looperReady.Task.GetAwaiter().GetResult();
+			MainContainerBuilt = Resolver.Instance.InitializedTask.Wait(TimeSpan.FromSeconds(60));
 		}
 
 		public bool MainContainerBuilt { get; }
@@ -112,9 +103,9 @@ namespace Mobile.Tests.Droid
 			return null;
 		}
 
-		/// <summary>The app runs on until the test process ends, for the next test class that uses it.</summary>
 		public void Dispose()
 		{
+			_uiThread.Post(() => Looper.MainLooper.Quit());
 		}
 	}
 }

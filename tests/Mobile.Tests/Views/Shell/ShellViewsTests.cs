@@ -5,7 +5,6 @@ using Android.Widget;
 using AndroidX.Fragment.App;
 using Core.Binding.BindingContext;
 using Core.Tools.Application;
-using Google.Android.Material.TabLayout;
 using Mobile.Droid.miriNex.Views;
 using Mobile.Droid.miriNex.Views.Accounts;
 using Mobile.Droid.miriNex.Views.AgreementConfirm;
@@ -48,8 +47,8 @@ namespace Mobile.Tests.Views.Shell
 	/// navigation finds each screen's view, and each view shows its view model's values, passes typing and ticks
 	/// back and runs its commands.
 	/// </summary>
-	[Collection("Root resolver")]
-	public class ShellViewsTests : IClassFixture<DroidStartFixture>
+	[Collection("Droid start")]
+	public class ShellViewsTests
 	{
 		private readonly DroidStartFixture _start;
 
@@ -108,10 +107,7 @@ namespace Mobile.Tests.Views.Shell
 		{
 			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
 			// The main activity has it made on the main thread; it is one for the app.
-			IDroidMainPageViewModel page = null;
-			Resolver.Instance.Resolve<Core.Tools.Threading.IMainThreadDispatcher>()
-			        .ExecuteAsync(() => page = Resolver.Instance.Resolve<IDroidMainPageViewModel>(), Core.Tools.Threading.DispatcherPriority.Normal, System.Threading.CancellationToken.None)
-			        .Wait(TimeSpan.FromSeconds(20));
+			var page = OnMainThread(() => Resolver.Instance.Resolve<IDroidMainPageViewModel>());
 			var menu = _start.WaitFor(() => page.MenuViewModel);
 			Assert.NotNull(menu);
 
@@ -135,35 +131,27 @@ namespace Mobile.Tests.Views.Shell
 		}
 
 		[Fact]
-		public void TheSettingsShowTheirTabsAndTheGeneralTabChangesItsSettings()
+		public void TheGeneralSettingsTabChangesItsSettings()
 		{
-			var settings = Create<SettingsViewModel>();
-			var view = Show<SettingsView>(settings);
+			// The settings' tabs come once a trading account is in; the general tab as the settings screen makes it.
+			var general = OnMainThread(() => Resolver.Instance.Resolve<IGeneralSettingsTabViewModel>());
+			var tab = Show<GeneralSettingsTabView>(general);
 			try
 			{
-				var tabs = _start.WaitFor(() => view.View?.FindViewById<TabLayout>(R.TabbedPage_Tabs) is { TabCount: > 0 } strip ? strip : null);
-				Assert.NotNull(tabs);
-				Assert.Equal(settings.TabViewModelCollection.Select(t => t.Title), _start.OnUIThread(() => Enumerable.Range(0, tabs.TabCount).Select(i => tabs.GetTabAt(i).Text).ToArray()));
-
-				// A tap on a tab selects its page.
-				var general = settings.TabViewModelCollection.OfType<IGeneralSettingsTabViewModel>().Single();
-				var index = settings.TabViewModelCollection.ToList().IndexOf(general);
-				_start.OnUIThread(() => tabs.GetTabAt(index).View.PerformClick());
-				Assert.NotNull(_start.WaitFor(() => settings.SelectedTabViewModel == general ? general : null));
-				var tab = _start.WaitFor(() => Fragments().OfType<GeneralSettingsTabView>().FirstOrDefault(f => f.View != null));
-				Assert.NotNull(tab);
-
 				// Its ticks go to the settings, and the settings' values show.
-				var before = general.EnableSounds;
-				_start.OnUIThread(() => tab.View.FindViewById<CheckBox>(R.GeneralSettings_EnableSoundsCheckBox).Checked = !before);
-				Assert.NotNull(_start.WaitFor(() => general.EnableSounds != before ? general : null));
+				var before = general.ShowStatusPanel;
+				Assert.Equal(before, _start.OnUIThread(() => tab.View.FindViewById<CheckBox>(R.GeneralSettings_ShowStatusPanelCheckBox).Checked));
+				_start.OnUIThread(() => tab.View.FindViewById<CheckBox>(R.GeneralSettings_ShowStatusPanelCheckBox).Checked = !before);
+				Assert.NotNull(_start.WaitFor(() => general.ShowStatusPanel != before ? general : null));
+				_start.OnUIThread(() => tab.View.FindViewById<CheckBox>(R.GeneralSettings_ShowStatusPanelCheckBox).Checked = before);
+				Assert.NotNull(_start.WaitFor(() => general.ShowStatusPanel == before ? general : null));
+
 				Assert.Equal(general.Version, _start.OnUIThread(() => tab.View.FindViewById<TextView>(R.GeneralSettings_VersionText).Text));
 				Assert.True(_start.OnUIThread(() => tab.View.FindViewById<Button>(R.GeneralSettings_ContactFormButton).Clickable));
-				_start.OnUIThread(() => tab.View.FindViewById<CheckBox>(R.GeneralSettings_EnableSoundsCheckBox).Checked = before);
 			}
 			finally
 			{
-				Remove(view);
+				Remove(tab);
 			}
 		}
 
@@ -216,15 +204,25 @@ namespace Mobile.Tests.Views.Shell
 			}
 		}
 
+		private static T OnMainThread<T>(Func<T> func)
+		{
+			var result = default(T);
+			Resolver.Instance.Resolve<Core.Tools.Threading.IMainThreadDispatcher>()
+			        .ExecuteAsync(() => result = func(), Core.Tools.Threading.DispatcherPriority.Normal, System.Threading.CancellationToken.None)
+			        .Wait(TimeSpan.FromSeconds(20));
+			return result;
+		}
+
 		private T Create<T>() where T : class
 		{
 			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
 			// As a back stack item makes its view model: created, then initialized on the main thread.
 			var viewModel = Resolver.Instance.Resolve<IViewModelFactory>().Create(typeof(T));
-			Resolver.Instance.Resolve<Core.Tools.Threading.IMainThreadDispatcher>()
-			        .ExecuteAsync(() => Resolver.Instance.Resolve<IThreadZoneAwareInitializationService>().Initialize(viewModel, null),
-			                      Core.Tools.Threading.DispatcherPriority.Normal, System.Threading.CancellationToken.None)
-			        .Wait(TimeSpan.FromSeconds(20));
+			OnMainThread(() =>
+			{
+				Resolver.Instance.Resolve<IThreadZoneAwareInitializationService>().Initialize(viewModel, null);
+				return 0;
+			});
 			return (T)viewModel;
 		}
 
