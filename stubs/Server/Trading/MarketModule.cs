@@ -1,6 +1,7 @@
 // Stand-in server (stubs/Server/Trading): the market requests of the trading socket: symbols, asset classes, symbol
 // details, spot and depth subscriptions, the current tick bar, trend bars, expected margin, the GSL schedule, price
 // snapshots, symbol descriptions and dynamic leverage.
+using System;
 using System.Linq;
 using Core.Protobuf.Server.Common;
 
@@ -39,6 +40,13 @@ namespace Server
             {
                 var response = new ProtoSymbolByIdRes();
                 response.Symbol.AddRange(request.SymbolId.Select(MarketData.Symbol).Where(symbol => symbol != null).Select(MarketData.ToProto));
+                connection.Send(response, id);
+            });
+            // Symbols asked for by name (the app's symbol-by-name loader) come back as the by-id response it reads.
+            dispatcher.On<ProtoSymbolByNameReq>((connection, request, id) =>
+            {
+                var response = new ProtoSymbolByIdRes();
+                response.Symbol.AddRange(MarketData.Symbols.Where(symbol => request.SymbolName.Contains(symbol.Name, StringComparer.OrdinalIgnoreCase)).Select(MarketData.ToProto));
                 connection.Send(response, id);
             });
             dispatcher.On<ProtoSubscribeSpotQuotesReq>((connection, request, id) =>

@@ -228,6 +228,7 @@ namespace Mobile.ViewModels.Base.Tabs
 				RemoveTabs(removedTabs);
 
 				ITabViewModel[] addedTabs = InsertTabsIfNeeded(tabs);
+				TabViewModelCollection ??= _tabViewModels.AsUIThreadCollection();
 				AddChildrenForValidation(addedTabs.OfType<IViewModelWithValidation>());
 
 				SetInitialSelectedTabViewModel();
