@@ -17,11 +17,19 @@ namespace Mobile.Tests.Views
     /// </summary>
     public static class ScreenHost
     {
-        public static TViewModel Create<TViewModel>(object parameter = null) => OnMainThread(() =>
+        /// <summary>The view model, its initialization started (some wait for the server, which the tests do not have).</summary>
+        public static TViewModel Create<TViewModel>(object parameter = null)
         {
-            var viewModel = Resolver.Instance.Resolve<IFactory<TViewModel>>().Create();
-            return (viewModel as IInitializableViewModel)?.InitializeAsync(parameter).ContinueWith(_ => viewModel) ?? Task.FromResult(viewModel);
-        });
+            var initialization = Task.CompletedTask;
+            var viewModel = OnMainThread(() =>
+            {
+                var created = Resolver.Instance.Resolve<IFactory<TViewModel>>().Create();
+                initialization = (created as IInitializableViewModel)?.InitializeAsync(parameter) ?? initialization;
+                return Task.FromResult(created);
+            });
+            initialization.Wait(TimeSpan.FromSeconds(2));
+            return viewModel;
+        }
 
         public static TFragment Show<TFragment>(DroidStartFixture start, object viewModel) where TFragment : Fragment, new()
         {

@@ -1,8 +1,18 @@
 using Android.Widget;
 using Mobile.Droid.miriNex;
+using Mobile.Droid.miriNex.Views.Apps.Blotter;
 using Mobile.Droid.miriNex.Views.Apps.FundsManagementApp;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.Droid.miriNex.Views.FollowUs;
+using Mobile.Droid.miriNex.Views.Kyc;
+using Mobile.Droid.miriNex.Views.PartnerProgram;
 using Mobile.Tests.Droid;
+using Mobile.ViewModels.Apps.Blotter;
 using Mobile.ViewModels.Apps.FundsManagementApp;
+using Mobile.ViewModels.Browser.HtmlViewer;
+using Mobile.ViewModels.FollowUs;
+using Mobile.ViewModels.Kyc;
+using Mobile.ViewModels.PartnerProgram.PartnerCenter;
 using Xunit;
 
 namespace Mobile.Tests.Views.Funds
@@ -36,6 +46,44 @@ namespace Mobile.Tests.Views.Funds
 
             _start.OnUIThread(() => amount.Text = "-5");
             Assert.NotNull(_start.WaitFor(() => amount.Error));
+        }
+    
+
+        [Fact]
+        public void TheKycPartnerAndFollowUsScreensBindTheirCommands()
+        {
+            Assert.True(_start.MainContainerBuilt);
+            // The KYC sections come with the profile from the server; the page's own command is there before.
+            var kyc = ScreenHost.Show<ActivateAccountView>(_start, ScreenHost.Create<IActivateAccountViewModel>(new ActivateAccountViewModelParameters()));
+            var activate = _start.OnUIThread(() => kyc.View.FindViewById<Button>(Resource.Id.KycActivate_ContinueOrActivate));
+            Assert.Equal(_start.OnUIThread(() => kyc.DataContext.ContinueOrActivateCommandText ?? ""), _start.OnUIThread(() => activate.Text ?? ""));
+            Assert.Equal(_start.OnUIThread(() => kyc.DataContext.ContinueOrActivateCommand.CanExecute()), _start.OnUIThread(() => activate.Enabled));
+
+            ScreenHost.Show<PartnerCenterView>(_start, ScreenHost.Create<PartnerCenterViewModel>());
+            var refer = ScreenHost.Find<ReferTabView>(_start);
+            Assert.NotNull(refer);
+            Assert.Equal(_start.OnUIThread(() => refer.DataContext.ReferralShareLinkViewModel.Link ?? ""),
+                         _start.OnUIThread(() => refer.View.FindViewById<TextView>(Resource.Id.PartnerRefer_Link).Text ?? ""));
+
+            var followUs = ScreenHost.Show<FollowUsView>(_start, ScreenHost.Create<IFollowUsViewModel>());
+            Assert.Equal(_start.OnUIThread(() => followUs.DataContext.TelegramCommand.CanExecute()),
+                         _start.OnUIThread(() => followUs.View.FindViewById<Button>(Resource.Id.FollowUs_TelegramButton).Enabled));
+        }
+
+        [Fact]
+        public void TheFeedAndTheHtmlViewerBindTheirViewModels()
+        {
+            Assert.True(_start.MainContainerBuilt);
+            var feed = ScreenHost.Show<BlotterAppView>(_start, ScreenHost.Create<BlotterAppViewModel>());
+            Assert.NotNull(feed);
+            Assert.Equal(_start.OnUIThread(() => feed.DataContext.Items.Count),
+                         _start.OnUIThread(() => feed.View.FindViewById<DecoratedRecyclerView>(Resource.Id.BlotterApp_Items).Adapter.ItemCount));
+            Assert.Equal(_start.OnUIThread(() => feed.DataContext.IsNoEventsFoundTextVisible),
+                         _start.OnUIThread(() => feed.View.FindViewById<TextView>(Resource.Id.BlotterApp_NoEventsTextView).Visibility == Android.Views.ViewStates.Visible));
+
+            var html = ScreenHost.Show<HtmlViewerView>(_start, ScreenHost.Create<HtmlViewerViewModel>(new HtmlViewerViewModelParameters { Title = "Notice", Html = "<p>Markets close early</p>" }));
+            Assert.Equal("Notice", _start.OnUIThread(() => html.View.FindViewById<TextView>(Resource.Id.HtmlViewer_Title).Text));
+            Assert.Contains("Markets close early", _start.OnUIThread(() => html.View.FindViewById<Android.Webkit.WebView>(Resource.Id.HtmlViewer_WebView).Url));
         }
     }
 }
