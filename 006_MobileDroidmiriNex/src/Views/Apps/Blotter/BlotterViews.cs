@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Linq.Expressions;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
@@ -19,7 +18,6 @@ using Mobile.ViewModels.Apps.Blotter.Items.Deposit;
 using Mobile.ViewModels.Apps.Blotter.Items.Trade;
 using Mobile.ViewModels.Browser.HtmlViewer;
 using Mobile.ViewModels.Controls.WebView;
-using AndroidRecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
 
 namespace Mobile.Droid.miriNex.Views.Apps.Blotter
 {
@@ -40,7 +38,18 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
         protected override void OnLayoutCreated()
         {
             base.OnLayoutCreated();
-            Items.SetItemTemplateSelector(new BlotterItemTemplateSelector());
+            // A feed card as a plain row: its title and message, and its command where it has one.
+            Items.SetItemTemplateSelector(new TextRowTemplateSelector()
+                .Row<IMarketOrderFilledItemViewModel>(vm => vm.Title, vm => vm.MainMessageText)
+                .Row<IPendingOrderFilledItemViewModel>(vm => vm.Title, vm => vm.MainMessageText)
+                .Row<IOrderRejectedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText)
+                .Row<IPositionClosedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText, vm => vm.ActionCommand, "Details")
+                .Row<IPositionModifiedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText)
+                .Row<IBrokerNewsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
+                .Row<IBrokerNewsCreateOrderItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
+                .Row<IBrokerNewsAffectedSymbolsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
+                .Row<IDepositItemViewModel>(vm => vm.Title, vm => vm.Description)
+                .Row<IBlotterItemViewModel>(vm => vm.ItemType, vm => vm.TimeViewModel.Value));
             FilterButton.Click += (sender, args) =>
             {
                 var filter = DataContext?.ToolbarItems.FirstOrDefault();
@@ -68,36 +77,6 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
                       .BindVisibility(Items, vm => vm.AreItemsVisible)
                       .BindItemsSource(Items, vm => vm.Items);
         }
-    }
-
-    /// <summary>A feed card as a plain row: its title and message, and its command where it has one.</summary>
-    public sealed class BlotterItemTemplateSelector : IViewHolderTemplateSelector
-    {
-        private static readonly (Type Kind, Func<View, IMvxAndroidBindingContext, AndroidRecyclerView.ViewHolder> Create)[] Rows =
-        {
-            Row<IMarketOrderFilledItemViewModel>(vm => vm.Title, vm => vm.MainMessageText),
-            Row<IPendingOrderFilledItemViewModel>(vm => vm.Title, vm => vm.MainMessageText),
-            Row<IOrderRejectedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText),
-            Row<IPositionClosedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText, vm => vm.ActionCommand),
-            Row<IPositionModifiedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText),
-            Row<IBrokerNewsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand),
-            Row<IBrokerNewsCreateOrderItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand),
-            Row<IBrokerNewsAffectedSymbolsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand),
-            Row<IDepositItemViewModel>(vm => vm.Title, vm => vm.Description),
-            Row<IBlotterItemViewModel>(vm => vm.ItemType, vm => vm.TimeViewModel.Value),
-        };
-
-        public int GetItemViewType(object forItemObject) => Array.FindIndex(Rows, row => row.Kind.IsInstanceOfType(forItemObject));
-
-        public int ItemTemplateId { get; set; } = Resource.Layout.text_row;
-
-        public int GetItemLayoutId(int fromViewType) => ItemTemplateId;
-
-        public AndroidRecyclerView.ViewHolder CreateViewHolder(View itemView, IMvxAndroidBindingContext context, int viewType) => Rows[viewType].Create(itemView, context);
-
-        private static (Type, Func<View, IMvxAndroidBindingContext, AndroidRecyclerView.ViewHolder>) Row<TItem>(Expression<Func<TItem, object>> title,
-            Expression<Func<TItem, object>> value, Expression<Func<TItem, IMobileCommand>> command = null) =>
-            (typeof(TItem), (view, context) => new TextRowViewHolder<TItem>(view, context, title, value, command, "Details"));
     }
 
     /// <summary>The feed's filter: its groups of event kinds, each a check-box tree.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq.Expressions;
 using Android.Views;
 using Android.Widget;
@@ -57,5 +58,28 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
                 bindingSet.BindClickAndEnability(Button, _command);
             }
         }
+    }
+
+    /// <summary>Plain rows for a list of items of several kinds: the first row kind whose item type the item has.</summary>
+    public sealed class TextRowTemplateSelector : IViewHolderTemplateSelector
+    {
+        private readonly List<(Type Kind, Func<View, IMvxAndroidBindingContext, AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder> Create)> _rows =
+            new List<(Type, Func<View, IMvxAndroidBindingContext, AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder>)>();
+
+        public int ItemTemplateId { get; set; } = Resource.Layout.text_row;
+
+        public TextRowTemplateSelector Row<TItem>(Expression<Func<TItem, object>> title, Expression<Func<TItem, object>> value = null,
+            Expression<Func<TItem, IMobileCommand>> command = null, string buttonText = null)
+        {
+            _rows.Add((typeof(TItem), (view, context) => new TextRowViewHolder<TItem>(view, context, title, value, command, buttonText)));
+            return this;
+        }
+
+        public int GetItemViewType(object forItemObject) => _rows.FindIndex(row => row.Kind.IsInstanceOfType(forItemObject));
+
+        public int GetItemLayoutId(int fromViewType) => ItemTemplateId;
+
+        public AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder CreateViewHolder(View itemView, IMvxAndroidBindingContext context, int viewType) =>
+            _rows[viewType].Create(itemView, context);
     }
 }

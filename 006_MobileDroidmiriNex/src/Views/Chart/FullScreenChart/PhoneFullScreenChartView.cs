@@ -1,0 +1,92 @@
+using System;
+using System.Linq.Expressions;
+using Android.Views;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Core.Binding.Core;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.ViewModels.Chart.FullScreenChart;
+using Mobile.ViewModels.Chart.FullScreenChart.Sheet;
+using Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
+using Mobile.ViewModels.Chart.Settings.Parameters;
+using Mobile.ViewModels.Converters;
+
+namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
+{
+    /// <summary>
+    /// The full-screen chart: the chart, the main tools (period, plot type, indicators, drawings, crosshair, options), the
+    /// selected drawing's tools, and the sheet that a tool opens (periods, indicators, drawings to place, options, drawing
+    /// levels), each shown while it is the selected sheet.
+    /// </summary>
+    public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenChartViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.phone_full_screen_chart;
+
+        private T View<T>(int id) where T : View => FindViewById<T>(id);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_Periods).SetItemTemplateSelector(new TextRowTemplateSelector()
+                .Row<IFavoriteChartFramePeriodViewModel>(vm => vm.Title, vm => vm.IsSelected, vm => vm.ClickCommand, "Select")
+                .Row<IChartFramePeriodFooterViewModel>(vm => vm, null, vm => vm.ClickCommand, "Open"));
+            View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_RecentIndicators).SetItemTemplateSelector(new TextRowTemplateSelector()
+                .Row<IIndicatorItemViewModelBase>(vm => vm.Name, null, vm => vm.SelectCommand, "Add"));
+            View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingLevels).SetItemTemplateSelector(new TextRowTemplateSelector()
+                .Row<INamedParameterViewModel>(vm => vm.Name)
+                .Row<IParameterViewModel>(vm => vm));
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindClick(View<Button>(Resource.Id.FullScreenChart_Back), vm => vm.BackCommand)
+                      .BindOneWay(View<TextView>(Resource.Id.FullScreenChart_ConnectionStatus), (v, status) => v.Text = status.ToString(), vm => vm.ConnectionStatus)
+                      .BindDataContext(View<ChartView>(Resource.Id.FullScreenChart_Chart), vm => vm.ChartViewModel)
+                      .BindText(View<Button>(Resource.Id.FullScreenChart_PeriodButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartFramePeriod, ChartFramePeriodToStringConverter.Instance)
+                      .BindOneWay(View<Button>(Resource.Id.FullScreenChart_PlotTypeButton), (v, type) => v.Text = type.ToString(), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartPlotType)
+                      .BindOneWay(View<View>(Resource.Id.FullScreenChart_MainTools), (v, panel) => v.Visibility = (panel != SelectedToolsPanel.Drawing).ToViewState(), vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel)
+                      .BindOneWay(View<View>(Resource.Id.FullScreenChart_DrawingTools), (v, panel) => v.Visibility = (panel == SelectedToolsPanel.Drawing).ToViewState(), vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_PeriodButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartFramePeriodShortTapCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_PlotTypeButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.PlotTypeShortTapCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_IndicatorsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.IndicatorShortTapCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.DrawingShortTapCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_CrosshairButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.CrosshairShortTapCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_SettingsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.SettingsShortTapCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingRemoveButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.RemoveCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingLevelsButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.OpenDrawingLevelsSheetCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingLockButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.ToggleLockCommand);
+
+            bindingSet.BindOneWay(View<View>(Resource.Id.FullScreenChart_Sheet), (v, sheet) => v.Visibility = (sheet != null).ToViewState(), vm => vm.ChartSheetViewModel.SelectedSheet)
+                      .BindClick(View<Button>(Resource.Id.FullScreenChart_HideSheetButton), vm => vm.ChartSheetViewModel.HideCommand);
+            Sheet(bindingSet, Resource.Id.FullScreenChart_Periods, ChartSheetKind.ChartFramePeriod)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_Periods), vm => vm.ChartSheetViewModel.FramePeriodSheetViewModel.Items);
+            Sheet(bindingSet, Resource.Id.FullScreenChart_IndicatorSheet, ChartSheetKind.Indicators)
+                .BindClick(View<Button>(Resource.Id.FullScreenChart_AddIndicatorButton), vm => vm.ChartSheetViewModel.IndicatorSheetViewModel.Search)
+                .BindClick(View<Button>(Resource.Id.FullScreenChart_IndicatorListButton), vm => vm.ChartSheetViewModel.IndicatorSheetViewModel.Edit)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_RecentIndicators), vm => vm.ChartSheetViewModel.IndicatorSheetViewModel.RecentlyUsedIndicators);
+            Sheet(bindingSet, Resource.Id.FullScreenChart_DrawingsSheet, ChartSheetKind.Drawings)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddHorizontalLineButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddHorizontalLineCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddVerticalLineButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddVerticalLineCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddTrendLineButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddTrendLineCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddRayButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddRayCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddFibonacciRetracementButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddFibonacciRetracementCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddRectangleButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddRectangleCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddTextButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddTextCommand);
+            Sheet(bindingSet, Resource.Id.FullScreenChart_OptionsSheet, ChartSheetKind.Options)
+                .BindDataContext(View<ChartOptionsSheetView>(Resource.Id.FullScreenChart_OptionsSheet), vm => vm.ChartSheetViewModel.OptionsSheetViewModel);
+            Sheet(bindingSet, Resource.Id.FullScreenChart_DrawingLevels, ChartSheetKind.DrawingLevels)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingLevels), vm => vm.ChartSheetViewModel.DrawingLevelsSheetViewModel.Parameters);
+        }
+
+        private void MainTool(BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet, int id,
+            Expression<Func<IPhoneFullScreenChartViewModel, IMobileCommand>> command) => bindingSet.BindClickAndEnability(View<Button>(id), command);
+
+        /// <summary>A sheet's part shows while that sheet is the selected one.</summary>
+        private BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> Sheet(
+            BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet, int id, ChartSheetKind kind) =>
+            bindingSet.BindOneWay(View<View>(id), (v, sheet) => v.Visibility = (sheet == kind).ToViewState(), vm => vm.ChartSheetViewModel.SelectedSheet);
+    }
+}
