@@ -302,12 +302,52 @@ namespace Runner
             }
 
             text.AppendLine(line.ToString());
+            DescribeChart(view, depth + 1, text);
             if (view is ViewGroup group)
             {
                 for (var i = 0; i < group.ChildCount; i++)
                 {
                     Describe(group.GetChildAt(i), depth + 1, text);
                 }
+            }
+        }
+
+        /// <summary>
+        /// What a chart computed, as the canvas would show it: the bars (count, the last one), each indicator's last values
+        /// and each drawing with its points.
+        /// </summary>
+        private static void DescribeChart(View view, int depth, StringBuilder text)
+        {
+            if (!(view is Mobile.Droid.miriNex.Views.Chart.ChartView { DataContext: { ChartContext: { } context } chart }))
+            {
+                return;
+            }
+
+            var indent = new string(' ', depth * 2);
+            var data = context.UIThreadDataManager;
+            var last = data.RecordCount - 1;
+            text.Append(indent).Append("chart ").Append(context.SymbolName).Append(' ').Append(data.ChartFramePeriod).Append(": ").Append(data.RecordCount).Append(" bars");
+            if (last >= 0)
+            {
+                text.Append(FormattableString.Invariant($", last {data.OpenTime[last]:yyyy-MM-dd HH:mm} O {data.Open[last]} H {data.High[last]} L {data.Low[last]} C {data.Close[last]}"));
+            }
+
+            text.AppendLine();
+            var panels = chart.PanelsCollectionViewModel;
+            foreach (var panel in new Mobile.ViewModels.Chart.Panels.IPanelViewModel[] { panels.MainPanelViewModel }.Concat(panels.IndicatorPanels))
+            {
+                foreach (var line in panel.IndicatorLineCollectionViewModel.IndicatorLines)
+                {
+                    text.Append(indent).Append("indicator ").Append(line.IndicatorInstance.Settings.Metadata.ShortName).Append(' ').Append(line.DataSeries.Identity)
+                        .Append(FormattableString.Invariant($": last {line.DataSeries.LastValue}, {line.DataSeries.Count} values")).AppendLine();
+                }
+            }
+
+            foreach (var drawing in context.UIThreadDrawingRepository.Items)
+            {
+                var points = drawing.GetType().GetProperty("Points")?.GetValue(drawing) as System.Collections.IEnumerable;
+                text.Append(indent).Append("drawing ").Append(drawing.DrawingType).Append(' ').Append(drawing.DrawingId)
+                    .Append(points == null ? "" : ": " + string.Join(" ", points.Cast<object>())).AppendLine();
             }
         }
     }

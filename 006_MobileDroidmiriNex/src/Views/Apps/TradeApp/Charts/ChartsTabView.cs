@@ -187,10 +187,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Charts
             // ChartViewModel. That outer object still owns the full-screen command.
             bindingSet.BindDataContext(ChartView, vm => vm.ChartViewModel.ChartViewModel);
             bindingSet.BindDoubleClick(view, vm => vm.ChartViewModel.ShowFullScreenChartCommand);
+            bindingSet.BindDataContext(TopButtonsView, vm => vm.ChartViewModel);
 
         }
 
         private Chart.EmbeddedChartView ChartView => FindViewById<Chart.EmbeddedChartView>(Resource.Id.ChartView);
+        private Chart.EmbeddedChartTopButtonsView TopButtonsView => FindViewById<Chart.EmbeddedChartTopButtonsView>(Resource.Id.ChartTopButtons);
         private TextView TitleTextView => FindViewById<TextView>(Resource.Id.TitleTextView);
     }
 
