@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Mobile.Tests.Views.Funds
 {
-    /// <summary>The funds, KYC, invite and feed screens, opened through the navigation as the app opens them.</summary>
+    /// <summary>The funds, KYC, partner, follow-us and feed screens with view models that the app's container makes.</summary>
     [Collection("Droid start")]
     public class FundsViewsTests
     {

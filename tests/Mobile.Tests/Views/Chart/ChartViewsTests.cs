@@ -1,0 +1,50 @@
+using System.Linq;
+using Android.Widget;
+using Mobile.Droid.miriNex;
+using Mobile.Droid.miriNex.Views.Chart;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.Droid.ViewModels.Chart;
+using Mobile.Tests.Droid;
+using Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher;
+using Mobile.ViewModels.Controls.ColorPicker;
+using Mobile.ViewModels.Dialogs.ColorPicker.Standard;
+using Xunit;
+
+namespace Mobile.Tests.Views.Chart
+{
+    /// <summary>The chart's screens that stand without a symbol from the server: tutorial, set-up switcher, colour picker.</summary>
+    [Collection("Droid start")]
+    public class ChartViewsTests
+    {
+        private readonly DroidStartFixture _start;
+
+        public ChartViewsTests(DroidStartFixture start)
+        {
+            _start = start;
+        }
+
+        [Fact]
+        public void TheTutorialSwitcherAndColourPickerBindTheirViewModels()
+        {
+            Assert.True(_start.MainContainerBuilt);
+            var tutorial = ScreenHost.Show<ChartTutorialDialogFragment>(_start, ScreenHost.Create<ChartTutorialDialogFragmentViewModel>());
+            var first = _start.OnUIThread(() => tutorial.DataContext.ChartTutorialViewModel.SelectedChartTutorialSlideViewModel);
+            Assert.Equal(_start.OnUIThread(() => tutorial.DataContext.ChartTutorialViewModel.NextOrDoneButtonText),
+                         _start.OnUIThread(() => tutorial.View.FindViewById<Button>(Resource.Id.ListPage_Button2).Text));
+            _start.OnUIThread(() => tutorial.View.FindViewById<Button>(Resource.Id.ListPage_Button2).PerformClick());
+            Assert.NotNull(_start.WaitFor(() => tutorial.DataContext.ChartTutorialViewModel.SelectedChartTutorialSlideViewModel != first ? tutorial : null));
+
+            var switcher = ScreenHost.Show<ChartDrawingsSetUpSwitcherDialogFragment>(_start, ScreenHost.Create<IChartDrawingsSetUpSwitcherViewModel>());
+            Assert.Equal(_start.OnUIThread(() => switcher.DataContext.DescriptionText ?? ""),
+                         _start.OnUIThread(() => switcher.View.FindViewById<TextView>(Resource.Id.ListPage_Text).Text ?? ""));
+
+            // A colour's row selects it.
+            var picker = ScreenHost.Show<StandardColorPickerView>(_start, ScreenHost.Create<IStandardColorPickerPageViewModel>(new ColorPickerViewModelParameters()));
+            var list = _start.OnUIThread(() => picker.View.FindViewById<DecoratedRecyclerView>(Resource.Id.ListPage_List));
+            var colours = _start.OnUIThread(() => picker.DataContext.StandardColorPickerViewModel.Rows.SelectMany(row => row.Colors).ToList());
+            Assert.Equal(colours.Count, _start.OnUIThread(() => list.Adapter.ItemCount));
+            _start.OnUIThread(() => list.GetChildAt(1).FindViewById<Button>(Resource.Id.TextRow_Button).PerformClick());
+            Assert.NotNull(_start.WaitFor(() => colours[1].IsSelected ? colours[1] : null));
+        }
+    }
+}
