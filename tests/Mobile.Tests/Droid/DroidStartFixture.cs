@@ -10,15 +10,12 @@ using Core.Tools.Application;
 using Mobile.Domain.Application;
 using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Views.Main;
+using Mobile.Tests.StandIn;
+using Server;
 using Xunit;
 
 namespace Mobile.Tests.Droid
 {
-	/// <summary>
-	/// Starts the app once, as Android (and stubs/Runner) does: the Application and its OnCreate, which builds the
-	/// root container and starts the chain that builds the main container, then the launcher activity, with the
-	/// UI thread's loop on a thread of its own.
-	/// </summary>
 	/// <summary>The app is started once, for all the test classes that look at it.</summary>
 	[CollectionDefinition("Droid start")]
 	public sealed class DroidStartCollection : ICollectionFixture<DroidStartFixture>
@@ -31,11 +28,46 @@ namespace Mobile.Tests.Droid
 	{
 	}
 
+	/// <summary>
+	/// Starts the app once, as Android (and stubs/Runner) does: the Application and its OnCreate, which builds the
+	/// root container and starts the chain that builds the main container, then the launcher activity, with the
+	/// UI thread's loop on a thread of its own.
+	/// </summary>
 	public sealed class DroidStartFixture : IDisposable
 	{
+		private static readonly object _gate = new object();
+		private static Handler _sharedUiThread;
+		private static bool _mainContainerBuilt;
+		private static StandInServerFixture _server;
 		private readonly Handler _uiThread;
 
+		/// <summary>
+		/// The app can start once in a process (as on a device): the first fixture starts the stand-in server in this
+		/// process and the app against it, with the setting the server gives and an app data folder of its own; every
+		/// fixture after it shares them.
+		/// </summary>
 		public DroidStartFixture()
+		{
+			lock (_gate)
+			{
+				if (_sharedUiThread == null)
+				{
+					_server = new StandInServerFixture();
+					Environment.SetEnvironmentVariable(StandInServer.AppSettingName, _server.Server.AppSetting);
+					Environment.SetEnvironmentVariable("APP_DATA_ROOT", Path.Combine(Path.GetTempPath(), "stand-in-app-" + Guid.NewGuid().ToString("N")));
+					_sharedUiThread = Start();
+					_mainContainerBuilt = Resolver.Instance.InitializedTask.Wait(TimeSpan.FromSeconds(60));
+				}
+			}
+
+			_uiThread = _sharedUiThread;
+			MainContainerBuilt = _mainContainerBuilt;
+		}
+
+		/// <summary>The stand-in server the app reaches.</summary>
+		public StandInServerFixture Server => _server;
+
+		private static Handler Start()
 		{
 			var looperReady = new TaskCompletionSource<Handler>();
 			new Thread(() =>
@@ -63,8 +95,7 @@ namespace Mobile.Tests.Droid
 				Looper.MainLooper.Loop();
 			}) { IsBackground = true, Name = "ui" }.Start();
 
-			_uiThread = looperReady.Task.GetAwaiter().GetResult();
-			MainContainerBuilt = Resolver.Instance.InitializedTask.Wait(TimeSpan.FromSeconds(60));
+			return looperReady.Task.GetAwaiter().GetResult();
 		}
 
 		public bool MainContainerBuilt { get; }
@@ -105,7 +136,7 @@ namespace Mobile.Tests.Droid
 
 		public void Dispose()
 		{
-			_uiThread.Post(() => Looper.MainLooper.Quit());
+			// The app and the server live as long as the test process, as the app does on a device.
 		}
 	}
 }

@@ -10,21 +10,14 @@ namespace Mobile.Tests.StandIn
 {
 	/// <summary>
 	/// The stand-in server in this process and the app started against it, as the runner does with the setting the
-	/// server prints (STAND_IN_SERVER), with an app data folder of its own. Both the setting and the folder are put back
-	/// when the fixture ends, so other tests of the "Root resolver" collection start the app as before.
+	/// server prints (STAND_IN_SERVER), with an app data folder of its own (both shared by every test of the process).
 	/// </summary>
 	public sealed class StandInAppFixture : IDisposable
 	{
-		private readonly string _appData = Path.Combine(Path.GetTempPath(), "stand-in-app-" + Guid.NewGuid().ToString("N"));
-		private readonly string _oldSetting = Environment.GetEnvironmentVariable(StandInServer.AppSettingName);
-		private readonly string _oldAppData = Environment.GetEnvironmentVariable("APP_DATA_ROOT");
-
 		public StandInAppFixture()
 		{
-			Server = new StandInServerFixture();
-			Environment.SetEnvironmentVariable(StandInServer.AppSettingName, Server.Server.AppSetting);
-			Environment.SetEnvironmentVariable("APP_DATA_ROOT", _appData);
 			App = new DroidStartFixture();
+			Server = App.Server;
 		}
 
 		public StandInServerFixture Server { get; }
@@ -42,10 +35,6 @@ namespace Mobile.Tests.StandIn
 
 		public void Dispose()
 		{
-			App.Dispose();
-			Server.Dispose();
-			Environment.SetEnvironmentVariable(StandInServer.AppSettingName, _oldSetting);
-			Environment.SetEnvironmentVariable("APP_DATA_ROOT", _oldAppData);
 		}
 	}
 }
