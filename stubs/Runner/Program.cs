@@ -1,8 +1,8 @@
 // Stand-in for the Android host that starts the app: as the system does on a device, it creates the Application
 // (DroidApplication) and calls OnCreate, starts the launcher activity (MainActivity) and runs the UI thread's loop.
 // Instead of a display and a touch screen it prints the view tree of the activity on top as text and reads commands
-// from standard input:  tap <id or number>, type <id or number> <text>, back, quit  (an empty line prints the screen
-// again). When standard input ends or the last activity finishes, it exits.
+// from standard input:  tap <id or number>, type <id or number> <text>, back, open <link> (a link opened outside the
+// app), quit  (an empty line prints the screen again). List rows and tabs are marked "- row N:" and "- tab N:"; rows and tabs that take taps are numbered. When standard input ends or the last activity finishes, it exits.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,7 +27,7 @@ namespace Runner
         private static readonly List<View> _numbered = new List<View>();
         private static string _lastScreen;
 
-        private const string Help = "[runner] commands: tap <id|number>, type <id|number> <text>, back, quit; an empty line shows the screen";
+        private const string Help = "[runner] commands: tap <id|number>, type <id|number> <text>, back, open <link>, quit; an empty line shows the screen";
 
         public static void Main()
         {
@@ -91,6 +91,9 @@ namespace Runner
                 case "back":
                     ActivityThread.Back();
                     return;
+                case "open" when parts.Length >= 2:
+                    Open(parts[1]);
+                    return;
                 case "tap" when parts.Length >= 2:
                     var view = Find(parts[1]);
                     while (view != null && !view.Clickable)
@@ -121,6 +124,13 @@ namespace Runner
                     Console.WriteLine(Help);
                     return;
             }
+        }
+
+        /// <summary>A link opened outside the app (a browser, a mail): as Android does, its VIEW intent goes to the activity whose filter takes it.</summary>
+        private static void Open(string link)
+        {
+            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(link)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask);
+            Application.Context.StartActivity(intent);
         }
 
         /// <summary>A view shown on screen, by the number printed before it or by its id's name.</summary>
@@ -212,6 +222,20 @@ namespace Runner
             return text.ToString();
         }
 
+        /// <summary>A list's row starts with "- row N:", a tab strip's tab with "- tab N:" (N from 1).</summary>
+        private static void MarkListRowOrTab(View view, StringBuilder line)
+        {
+            switch (view.Parent)
+            {
+                case AndroidX.RecyclerView.Widget.RecyclerView list:
+                    line.Append("- row ").Append(list.IndexOfChild(view) + 1).Append(": ");
+                    break;
+                case Google.Android.Material.TabLayout.TabLayout tabs:
+                    line.Append("- tab ").Append(tabs.IndexOfChild(view) + 1).Append(": ");
+                    break;
+            }
+        }
+
         /// <summary>A field's error (TextView.Error), which Android shows beside it.</summary>
         private static void DescribeError(View view, StringBuilder line)
         {
@@ -229,7 +253,9 @@ namespace Runner
                 return;
             }
 
-            var line = new StringBuilder().Append(' ', depth * 2).Append(view.GetType().Name);
+            var line = new StringBuilder().Append(' ', depth * 2);
+            MarkListRowOrTab(view, line);
+            line.Append(view.GetType().Name);
             if (view.Id != View.NoId && ResourceIdManager.TryGetName(view.Id, out _, out var name))
             {
                 line.Append(" #").Append(name);
@@ -276,12 +302,52 @@ namespace Runner
             }
 
             text.AppendLine(line.ToString());
+            DescribeChart(view, depth + 1, text);
             if (view is ViewGroup group)
             {
                 for (var i = 0; i < group.ChildCount; i++)
                 {
                     Describe(group.GetChildAt(i), depth + 1, text);
                 }
+            }
+        }
+
+        /// <summary>
+        /// What a chart computed, as the canvas would show it: the bars (count, the last one), each indicator's last values
+        /// and each drawing with its points.
+        /// </summary>
+        private static void DescribeChart(View view, int depth, StringBuilder text)
+        {
+            if (!(view is Mobile.Droid.miriNex.Views.Chart.ChartView { DataContext: { ChartContext: { } context } chart }))
+            {
+                return;
+            }
+
+            var indent = new string(' ', depth * 2);
+            var data = context.UIThreadDataManager;
+            var last = data.RecordCount - 1;
+            text.Append(indent).Append("chart ").Append(context.SymbolName).Append(' ').Append(data.ChartFramePeriod).Append(": ").Append(data.RecordCount).Append(" bars");
+            if (last >= 0)
+            {
+                text.Append(FormattableString.Invariant($", last {data.OpenTime[last]:yyyy-MM-dd HH:mm} O {data.Open[last]} H {data.High[last]} L {data.Low[last]} C {data.Close[last]}"));
+            }
+
+            text.AppendLine();
+            var panels = chart.PanelsCollectionViewModel;
+            foreach (var panel in new Mobile.ViewModels.Chart.Panels.IPanelViewModel[] { panels.MainPanelViewModel }.Concat(panels.IndicatorPanels))
+            {
+                foreach (var line in panel.IndicatorLineCollectionViewModel.IndicatorLines)
+                {
+                    text.Append(indent).Append("indicator ").Append(line.IndicatorInstance.Settings.Metadata.ShortName).Append(' ').Append(line.DataSeries.Identity)
+                        .Append(FormattableString.Invariant($": last {line.DataSeries.LastValue}, {line.DataSeries.Count} values")).AppendLine();
+                }
+            }
+
+            foreach (var drawing in context.UIThreadDrawingRepository.Items)
+            {
+                var points = drawing.GetType().GetProperty("Points")?.GetValue(drawing) as System.Collections.IEnumerable;
+                text.Append(indent).Append("drawing ").Append(drawing.DrawingType).Append(' ').Append(drawing.DrawingId)
+                    .Append(points == null ? "" : ": " + string.Join(" ", points.Cast<object>())).AppendLine();
             }
         }
     }

@@ -46,7 +46,7 @@ namespace Mobile.ViewModels.Services
             // here throws ArgumentOutOfRangeException, so adding a section needs a new arm.
             var redirectionNeeded = appToNavigateTo switch
             {
-                AppKind.Main or AppKind.Trade => false,
+                AppKind.Main => false,
                 AppKind.Copy => CheckIfRedirectionFromCopyNeeded(),
                 AppKind.Chat => CheckIfRedirectionFromChatNeeded(),
                 AppKind.Blotter => CheckIfRedirectionFromBlotterNeeded(),
@@ -80,7 +80,8 @@ namespace Mobile.ViewModels.Services
 
         private async Task<bool> CheckIfRedirectionFromFundsManagementNeeded(IPublicCancellationToken publicCancellationToken)
         {
-            if (await _fundsManagementActionCalculator.GetAvailableFundsManagementAction(null, publicCancellationToken) == FundsManagementAction.None)
+            // As the automatic navigation's rule: any action but None means the section has something to offer.
+            if (await _fundsManagementActionCalculator.GetAvailableFundsManagementAction(null, publicCancellationToken) != FundsManagementAction.None)
                 return false;
 
             return true;

@@ -3,11 +3,16 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using AndroidX.Fragment.App;
+using System.Threading;
 using Core.Tools.Application;
+using Core.Tools.Threading;
 using Mobile.Domain.Application;
 using Mobile.Droid.Infrastructure.Navigation;
+using Mobile.Droid.ViewModels.Main;
 using Mobile.Droid.ViewModels.Navigation.BackStack;
+using Mobile.Infrastructure.Bootstrapper;
 using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
+using Mobile.Droid.miriNex.Services;
 using Mobile.Droid.miriNex.Services.MainActivity;
 
 namespace Mobile.Droid.miriNex.Views.Main
@@ -22,6 +27,7 @@ namespace Mobile.Droid.miriNex.Views.Main
         private readonly FragmentTransactionAvailabilityService _fragmentTransactionAvailabilityService = new FragmentTransactionAvailabilityService();
         private IUIThreadMainActivityProvider _mainActivityProvider;
         private IBackStackSynchronizationService _backStackSynchronizationService;
+        private MainPageView _mainPageView;
         private bool _isDestroyed;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -35,7 +41,7 @@ namespace Mobile.Droid.miriNex.Views.Main
         }
 
         /// <summary>
-        /// The screens of the back stack are shown here once the main container is there; the
+        /// The main page (menus, balance line, ribbon) and the screens of the back stack are shown here once the main container is there; the
         /// continuation comes back on the UI thread.
         /// </summary>
         private async void StartBackStackSynchronization()
@@ -50,6 +56,18 @@ namespace Mobile.Droid.miriNex.Views.Main
                 new BackStackFragmentActivator(),
                 new BackStackFragmentManagerAdapter(SupportFragmentManager, Resource.Id.main_content),
                 _fragmentTransactionAvailabilityService);
+
+            // The main page's view model is made on the main thread, as its parts require.
+            IDroidMainPageViewModel mainPage = null;
+            await Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(
+                () => mainPage = Resolver.Instance.Resolve<IDroidMainPageViewModel>(), DispatcherPriority.Normal, CancellationToken.None);
+            if (_isDestroyed)
+            {
+                return;
+            }
+
+            _mainPageView = new MainPageView(Window.DecorView);
+            _mainPageView.Show(mainPage);
         }
 
         /// <summary>
@@ -77,6 +95,23 @@ namespace Mobile.Droid.miriNex.Views.Main
         {
             _fragmentTransactionAvailabilityService.IsEnabled = false;
             base.OnStop();
+        }
+
+        /// <summary>
+        /// A link opened while the app runs (a VIEW intent that the manifest's filter takes, or a tapped notification)
+        /// reaches the one main activity here; it goes to the start handler on the main thread, as a start's link does. Before the main
+        /// container is there, the start reads it from the activity's intent.
+        /// </summary>
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            Intent = intent;
+            if (Resolver.Instance.InitializedTask.IsCompleted)
+            {
+                Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(() =>
+                    Resolver.Instance.Resolve<IApplicationStartupHandler>().Start(HandleIntentService.HandleIntent(intent).LaunchUri ?? intent.DataString),
+                    DispatcherPriority.Send);
+            }
         }
 
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)

@@ -1,0 +1,157 @@
+// Stand-in server (stubs/Server/Trading): the market requests of the trading socket: symbols, asset classes, symbol
+// details, spot and depth subscriptions, the current tick bar, trend bars, expected margin, the GSL schedule, price
+// snapshots, symbol descriptions and dynamic leverage.
+using System;
+using System.Linq;
+using Core.Protobuf.Server.Common;
+
+namespace Server
+{
+    public sealed class MarketModule : IServerModule
+    {
+        private readonly ServerState _state;
+
+        public MarketModule(ServerState state)
+        {
+            _state = state;
+            // Made at start, so that other modules find it in the state (state.Get<Market>()).
+            Market.Of(state);
+        }
+
+        private Market Market => Market.Of(_state);
+
+        public void Register(Dispatcher dispatcher)
+        {
+            // The hub's price alerts check each quote.
+            Market.Quote += (symbol, bid, ask) => _state.Get<AlertsModule>()?.CheckQuote(symbol.Name, bid, ask);
+            dispatcher.On<ProtoSymbolsListReq>((connection, request, id) =>
+            {
+                var response = new ProtoSymbolsListRes();
+                response.Symbol.AddRange(MarketData.Symbols.Select(MarketData.ToLightProto));
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoAssetClassListReq>((connection, request, id) =>
+            {
+                var response = new ProtoAssetClassListRes();
+                response.AssetClass.AddRange(MarketData.AssetClasses);
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoSymbolByIdReq>((connection, request, id) =>
+            {
+                var response = new ProtoSymbolByIdRes();
+                response.Symbol.AddRange(request.SymbolId.Select(MarketData.Symbol).Where(symbol => symbol != null).Select(MarketData.ToProto));
+                connection.Send(response, id);
+            });
+            // Symbols asked for by name (the app's symbol-by-name loader) come back as the by-id response it reads.
+            dispatcher.On<ProtoSymbolByNameReq>((connection, request, id) =>
+            {
+                var response = new ProtoSymbolByIdRes();
+                response.Symbol.AddRange(MarketData.Symbols.Where(symbol => request.SymbolName.Contains(symbol.Name, StringComparer.OrdinalIgnoreCase)).Select(MarketData.ToProto));
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoSubscribeSpotQuotesReq>((connection, request, id) =>
+            {
+                var known = request.SymbolId.Where(symbolId => MarketData.Symbol(symbolId) != null).ToList();
+                if (known.Count == 0)
+                {
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                    return;
+                }
+                Market.SubscribeSpots(connection, known);
+                // The answer is the first symbol's current price; then every symbol's, so that a new subscriber
+                // needn't wait for the next move.
+                connection.Send(Market.CurrentSpotEvent(known[0]), id);
+                foreach (var symbolId in known)
+                    connection.Send(Market.CurrentSpotEvent(symbolId));
+            });
+            dispatcher.On<ProtoUnsubscribeSpotQuotesReq>((connection, request, id) =>
+            {
+                Market.UnsubscribeSpots(connection, request.SymbolId);
+                connection.Send(new ProtoUnsubscribeSpotQuotesReq(), id);
+            });
+            dispatcher.On<ProtoSubscribeDepthQuotesReq>((connection, request, id) => Market.SubscribeDepth(connection, request.SymbolId));
+            dispatcher.On<ProtoUnsubscribeDepthQuotesReq>((connection, request, id) => Market.UnsubscribeDepth(connection, request.SymbolId));
+            dispatcher.On<ProtoCurrentTickbarReq>((connection, request, id) =>
+            {
+                if (MarketData.Symbol((long)request.SymbolId) == null)
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                else
+                    connection.Send(Market.CurrentSpotEvent((long)request.SymbolId), id);
+            });
+            dispatcher.On<ProtoTrendbarListReq>((connection, request, id) =>
+            {
+                var response = new ProtoTrendbarListRes { Type = request.Type };
+                var bars = Market.TrendBars(request.SymbolId, request.Period, request.FromTimestamp, request.ToTimestamp);
+                response.Trendbar.AddRange(request.Type == ProtoTrendbarType.HaTrendbarType ? HeikinAshi(bars) : bars);
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoCalculateExpectedMarginReq>((connection, request, id) =>
+            {
+                var symbol = MarketData.Symbol(request.SymbolId);
+                if (symbol == null || connection.Account == null)
+                {
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                    return;
+                }
+                var engine = OrderEngine.Of(_state);
+                var (bid, ask) = Market.GetQuote(symbol.Id);
+                var response = new ProtoCalculateExpectedMarginRes();
+                foreach (var volume in request.Volume ?? new long[0])
+                {
+                    response.Margin.Add(new ProtoExpectedMargin
+                    {
+                        Volume = volume,
+                        BuyMargin = engine.Margin(connection.Account, symbol, volume, ask),
+                        SellMargin = engine.Margin(connection.Account, symbol, volume, bid)
+                    });
+                }
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoTraderGetGSLScheduleReq>((connection, request, id) =>
+            {
+                var schedule = new ProtoGSLSchedule { ScheduleId = (long)request.ScheduleId, Name = "Guaranteed stop loss" };
+                // The charge multiplier grows towards the weekend (start times in seconds from Monday 00:00 UTC).
+                schedule.Tiers.Add(new ProtoGSLScheduleTier { StartTime = 0, Multiplier = 100 });
+                schedule.Tiers.Add(new ProtoGSLScheduleTier { StartTime = 4 * 86400 + 20 * 3600, Multiplier = 200 });
+                connection.Send(new ProtoTraderGetGSLScheduleRes { Schedule = schedule }, id);
+            });
+            dispatcher.On<ProtoTraderGetPriceSnapshotReq>((connection, request, id) => connection.Send(new ProtoTraderGetPriceSnapshotRes(), id));
+            dispatcher.On<ProtoSymbolDescriptionReq>((connection, request, id) =>
+            {
+                var symbol = MarketData.Symbol(request.SymbolId);
+                var response = new ProtoSymbolDescriptionRes { SymbolId = request.SymbolId };
+                if (symbol != null)
+                    response.DescriptionHtml = symbol.DescriptionHtml ?? $"<p>{symbol.Description}</p>";
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoDynamicLeverageReq>((connection, request, id) =>
+            {
+                var response = new ProtoDynamicLeverageRes { SymbolId = request.SymbolId };
+                foreach (var (volume, leverage) in MarketData.Symbol(request.SymbolId)?.LeverageTiers ?? new (long, int)[0])
+                    response.Tier.Add(new ProtoDynamicLeverageTier { Volume = volume, Leverage = leverage });
+                connection.Send(response, id);
+            });
+        }
+
+        /// <summary>Heikin-Ashi bars from plain ones: the close is the mean of open, high, low and close; the open the
+        /// mean of the previous bar's open and close.</summary>
+        private static System.Collections.Generic.IEnumerable<ProtoTrendbar> HeikinAshi(System.Collections.Generic.List<ProtoTrendbar> bars)
+        {
+            long previousOpen = 0, previousClose = 0;
+            foreach (var bar in bars)
+            {
+                long open = bar.Low + bar.DeltaOpen, high = bar.Low + bar.DeltaHigh, close = bar.Low + (long)bar.DeltaClose;
+                var haClose = (open + high + bar.Low + close) / 4;
+                var haOpen = previousClose == 0 ? (open + close) / 2 : (previousOpen + previousClose) / 2;
+                var haHigh = System.Math.Max(high, System.Math.Max(haOpen, haClose));
+                var haLow = System.Math.Min(bar.Low, System.Math.Min(haOpen, haClose));
+                (previousOpen, previousClose) = (haOpen, haClose);
+                yield return new ProtoTrendbar
+                {
+                    UtcTimestampInMinutes = bar.UtcTimestampInMinutes, Low = haLow, DeltaOpen = haOpen - haLow,
+                    DeltaHigh = haHigh - haLow, DeltaClose = (ulong)(haClose - haLow), Volume = bar.Volume
+                };
+            }
+        }
+    }
+}
