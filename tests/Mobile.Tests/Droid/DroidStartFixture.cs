@@ -31,11 +31,38 @@ namespace Mobile.Tests.Droid
 	{
 	}
 
+	/// <remarks>
+	/// An app starts once per process (its main thread and resolvers are the process's), so every fixture that asks
+	/// for it gets the one started app. It starts against the stand-in server, started in this process first
+	/// (<see cref="StandIn"/>), with an app data folder of its own.
+	/// </remarks>
 	public sealed class DroidStartFixture : IDisposable
 	{
+		private static readonly object _startLock = new object();
+		private static Handler _startedUiThread;
 		private readonly Handler _uiThread;
 
+		/// <summary>The stand-in server the app talks to (stubs/Server, in this process).</summary>
+		public static Mobile.Tests.StandIn.StandInServerFixture StandIn { get; private set; }
+
 		public DroidStartFixture()
+		{
+			lock (_startLock)
+			{
+				if (_startedUiThread == null)
+				{
+					StandIn = new Mobile.Tests.StandIn.StandInServerFixture();
+					Environment.SetEnvironmentVariable(global::Server.StandInServer.AppSettingName, StandIn.Server.AppSetting);
+					Environment.SetEnvironmentVariable("APP_DATA_ROOT", Path.Combine(Path.GetTempPath(), "stand-in-app-" + Guid.NewGuid().ToString("N")));
+					_startedUiThread = Start();
+				}
+			}
+
+			_uiThread = _startedUiThread;
+			MainContainerBuilt = Resolver.Instance.InitializedTask.Wait(TimeSpan.FromSeconds(60));
+		}
+
+		private static Handler Start()
 		{
 			var looperReady = new TaskCompletionSource<Handler>();
 			new Thread(() =>
@@ -63,8 +90,7 @@ namespace Mobile.Tests.Droid
 				Looper.MainLooper.Loop();
 			}) { IsBackground = true, Name = "ui" }.Start();
 
-			_uiThread = looperReady.Task.GetAwaiter().GetResult();
-			MainContainerBuilt = Resolver.Instance.InitializedTask.Wait(TimeSpan.FromSeconds(60));
+			return looperReady.Task.GetAwaiter().GetResult();
 		}
 
 		public bool MainContainerBuilt { get; }
@@ -103,9 +129,9 @@ namespace Mobile.Tests.Droid
 			return null;
 		}
 
+		/// <summary>The app runs until the process ends: other fixtures share it.</summary>
 		public void Dispose()
 		{
-			_uiThread.Post(() => Looper.MainLooper.Quit());
 		}
 	}
 }

@@ -110,21 +110,29 @@ namespace Mobile.Tests.Droid
 			var logIn = _start.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdLoginView>().FirstOrDefault(v => v.View != null && v.DataContext != null));
 			Assert.NotNull(logIn);
 
+			// The screen may be shown again once the stand-in server's public settings arrive: it is looked up each time
+			// (on the UI thread).
+			Func<Mobile.Droid.miriNex.Views.CId.CIdLoginView> current = () => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdLoginView>().FirstOrDefault(v => v.View != null && v.DataContext != null);
 			// Its form refuses an empty login and a password under five characters, and takes them once filled in.
-			Func<string, string, bool> logInWith = (login, password) => _start.OnUIThread(() =>
+			Func<string, string, bool> logInWith = (login, password) =>
 			{
-				logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Text = login;
-				logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInPasswordEditText).Text = password;
-				return logIn.View.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.LogInButton).PerformClick();
-			});
+				Assert.NotNull(_start.WaitFor(current));
+				return _start.OnUIThread(() =>
+				{
+					var view = current().View;
+					view.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Text = login;
+					view.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInPasswordEditText).Text = password;
+					return view.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.LogInButton).PerformClick();
+				});
+			};
 			// Each refusal shows the validator's message on its field (TextView.Error), and it goes once mended.
-			Func<string> emailError = () => logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Error;
+			Func<string> emailError = () => current()?.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Error;
 			Assert.True(logInWith("", "abcd"));
-			Assert.NotNull(_start.WaitFor(() => logIn.DataContext.HasErrors ? logIn : null));
+			Assert.NotNull(_start.WaitFor(() => current()?.DataContext.HasErrors == true ? current() : null));
 			Assert.Equal(Mobile.LocalizedStrings.MobileStrings.PELLARO_EnterYourEmailOrPELLARO, _start.WaitFor(emailError));
 			Assert.True(logInWith("trader@example.com", "secret"));
-			Assert.NotNull(_start.WaitFor(() => logIn.DataContext.HasErrors ? null : logIn));
-			Assert.NotNull(_start.WaitFor(() => emailError() == null ? logIn : null));
+			Assert.NotNull(_start.WaitFor(() => current()?.DataContext.HasErrors == false ? current() : null));
+			Assert.NotNull(_start.WaitFor(() => current() != null && emailError() == null ? current() : null));
 		}
 
 		private static Fragment[] Fragments()

@@ -6,6 +6,7 @@ using Server;
 using Server.Identity;
 using Xunit;
 using Core.Tools.Application;
+using Mobile.Tests.Droid;
 
 namespace Mobile.Tests.StandIn
 {
@@ -13,16 +14,28 @@ namespace Mobile.Tests.StandIn
 	/// Sign-up and log-in through the app's own connection code (the connection manager, the CId connection and its
 	/// authenticator, as the start joins them) against the stand-in server started in this process.
 	/// </summary>
-	[Collection("Root resolver")]
-	public class SignInTests : IClassFixture<StandInAppFixture>
+	/// <summary>Sign-in changes the one started app: these tests run alone, after the others of the "Droid start" collection.</summary>
+	[CollectionDefinition(Name, DisableParallelization = true)]
+	public sealed class SignInCollection : ICollectionFixture<DroidStartFixture>
+	{
+		public const string Name = "Stand-in sign-in";
+	}
+
+	[Collection(SignInCollection.Name)]
+	public class SignInTests : IDisposable
 	{
 		private const string Password = "Passw0rd!";
-		private readonly StandInAppFixture _stand;
+		private readonly StandInServerFixture _stand = DroidStartFixture.StandIn;
 
-		public SignInTests(StandInAppFixture stand)
+		public SignInTests(DroidStartFixture app)
 		{
-			_stand = stand;
-			Assert.True(_stand.App.MainContainerBuilt, "the main container was not built within a minute");
+			Assert.True(app.MainContainerBuilt, "the main container was not built within a minute");
+		}
+
+		/// <summary>Each test leaves the app signed out, as it found it.</summary>
+		public void Dispose()
+		{
+			SignOut();
 		}
 
 		private static IConnectionManager Connections => Resolver.Instance.Resolve<IConnectionManager>();
@@ -30,7 +43,7 @@ namespace Mobile.Tests.StandIn
 		/// <summary>Each test starts signed out, as the sign-up and log-in screens are reached.</summary>
 		private void SignOut()
 		{
-			_stand.OnMainThread(async () =>
+			StandInServerFixture.OnMainThread(async () =>
 			{
 				await Connections.LogOutFromCId(DisconnectReason.ByUserLogout);
 				return true;
@@ -43,10 +56,10 @@ namespace Mobile.Tests.StandIn
 			var email = NewEmail();
 
 			SignOut();
-			var result = _stand.OnMainThread(() => Connections.SignUpToCId(email, Password, false));
+			var result = StandInServerFixture.OnMainThread(() => Connections.SignUpToCId(email, Password, false));
 
 			Assert.True(result.Succeed, result.Error?.Description);
-			var user = _stand.Server.State.FindUser(email);
+			var user = _stand.State.FindUser(email);
 			Assert.NotNull(user);
 			Assert.Equal(Password, user.Password);
 			// After sign-up the app asks for the first account itself, then logs in to trading with it.
@@ -62,7 +75,7 @@ namespace Mobile.Tests.StandIn
 			var user = AddUser();
 			SignOut();
 
-			var result = _stand.OnMainThread(() => Connections.LoginToCIdWithCredentials(user.Email, Password, false));
+			var result = StandInServerFixture.OnMainThread(() => Connections.LoginToCIdWithCredentials(user.Email, Password, false));
 
 			Assert.True(result.Succeed, result.Error?.Description);
 			Assert.Equal(user.Id, Resolver.Instance.Resolve<ICIdLoggedInUserService>().LoggedInUser.UserId);
@@ -76,7 +89,7 @@ namespace Mobile.Tests.StandIn
 			var user = AddUser();
 			SignOut();
 
-			var result = _stand.OnMainThread(() => Connections.LoginToCIdWithCredentials(user.Email, "wrong-password", false));
+			var result = StandInServerFixture.OnMainThread(() => Connections.LoginToCIdWithCredentials(user.Email, "wrong-password", false));
 
 			Assert.False(result.Succeed);
 			Assert.Equal(IdentityModule.AuthFailure, result.Error.ErrorCode);
@@ -85,7 +98,7 @@ namespace Mobile.Tests.StandIn
 		/// <summary>A user with a demo account, as a sign-up leaves one.</summary>
 		private User AddUser()
 		{
-			var state = _stand.Server.State;
+			var state = _stand.State;
 			var user = new User { Id = state.NextId(), Email = NewEmail(), Password = Password, Nickname = "trader", AuthToken = Guid.NewGuid().ToString("N") };
 			state.Users.Add(user);
 			var id = state.NextId();
@@ -95,7 +108,7 @@ namespace Mobile.Tests.StandIn
 
 		private global::Server.Connection WaitForTrading(User user)
 		{
-			return WaitFor(() => _stand.Server.State.Connections.FirstOrDefault(c => c.Kind == ConnectionKind.Trading && c.Account != null && c.User == user));
+			return WaitFor(() => _stand.State.Connections.FirstOrDefault(c => c.Kind == ConnectionKind.Trading && c.Account != null && c.User == user));
 		}
 
 		private static string NewEmail() => "trader-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";

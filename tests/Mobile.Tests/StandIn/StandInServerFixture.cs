@@ -3,12 +3,16 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
+using System.Threading.Tasks;
+using Core.Tools.Application;
+using Core.Tools.Threading;
 using Server;
 
 namespace Mobile.Tests.StandIn
 {
 	/// <summary>
-	/// The stand-in server (stubs/Server) started in this process on its own loopback address and free ports, with an
+	/// The stand-in server (stubs/Server) started in this process (DroidStartFixture starts one before the app and
+	/// keeps it in DroidStartFixture.StandIn) on its own loopback address and free ports, with an
 	/// empty data folder of its own, so that parallel runs do not collide. The app trusts its certificate through the
 	/// current user's root store, which .NET on Linux trusts beside the system's roots (SSL_CERT_FILE is read natively
 	/// at start, so it can't be set from here): the root is kept in one folder under the temporary folder, so the store
@@ -46,6 +50,15 @@ namespace Mobile.Tests.StandIn
 			catch (IOException)
 			{
 			}
+		}
+
+		/// <summary>Runs the call on the app's main thread (as its view models do) and waits for what it gives.</summary>
+		public static T OnMainThread<T>(Func<Task<T>> call, int seconds = 60)
+		{
+			var result = new TaskCompletionSource<Task<T>>();
+			Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(() => result.SetResult(call()), DispatcherPriority.Middle, System.Threading.CancellationToken.None);
+			var task = result.Task.Wait(TimeSpan.FromSeconds(seconds)) ? result.Task.Result : throw new TimeoutException("the main thread is blocked");
+			return task.Wait(TimeSpan.FromSeconds(seconds)) ? task.Result : throw new TimeoutException("no answer within " + seconds + " s");
 		}
 
 		private static int FreePort()

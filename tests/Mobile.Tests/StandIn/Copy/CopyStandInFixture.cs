@@ -23,25 +23,19 @@ namespace Mobile.Tests.StandIn.Copy
 	}
 
 	/// <summary>
-	/// The stand-in server in this process on this helper's loopback address, a user with a demo account (and one
+	/// The stand-in server of this process (DroidStartFixture.StandIn), a user with a demo account (and one
 	/// trader they invited), and the app started as on a device and signed in as that user.
 	/// </summary>
 	public sealed class CopyStandInFixture : IDisposable
 	{
 		public const string Collection = "Copy stand-in";
-		private const string Address = "127.1.0.4";
 		private const string Password = "Secret123!";
-		private readonly X509Store _roots;
 
 		public CopyStandInFixture()
 		{
-			var data = Path.Combine(Path.GetTempPath(), "copy-standin-" + Guid.NewGuid().ToString("N"));
-			Server = new StandInServer(Address, 0, FreePort(), Path.Combine(data, "server"));
-			// The app trusts the server's root as a device would one the user installed (in this process the roots
-			// were read before SSL_CERT_FILE could point at it).
-			_roots = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-			_roots.Open(OpenFlags.ReadWrite);
-			_roots.Add(Server.RootCertificate);
+			// The one app of this process, started against the stand-in server of this process.
+			App = new DroidStartFixture();
+			Server = DroidStartFixture.StandIn.Server;
 			User = new User { Id = 5001, Email = "copier@brightmoor.example", Password = Password, Nickname = "copier", CreatedMs = 1 };
 			Account = new TraderAccount { Id = 5002, Login = 5002, Token = "copier-token", Balance = 1_000_000, RegistrationMs = 2 };
 			User.Accounts.Add(Account);
@@ -52,9 +46,6 @@ namespace Mobile.Tests.StandIn.Copy
 			Server.State.Users.Add(invited);
 			Server.State.Save();
 
-			Environment.SetEnvironmentVariable(StandInServer.AppSettingName, Server.AppSetting);
-			Environment.SetEnvironmentVariable("APP_DATA_ROOT", Path.Combine(data, "app"));
-			App = new DroidStartFixture();
 			var signedIn = Await(() => Resolve<IConnectionManager>().LoginToCIdWithCredentials(User.Email, Password, false));
 			if (!signedIn.Succeed)
 			{
@@ -153,21 +144,9 @@ namespace Mobile.Tests.StandIn.Copy
 			return (account.Login, account.Positions.Last().Id);
 		}
 
+		/// <summary>The app and the server are the process's: they stay for the other tests.</summary>
 		public void Dispose()
 		{
-			App.Dispose();
-			Server.Dispose();
-			_roots.Remove(Server.RootCertificate);
-			_roots.Dispose();
-		}
-
-		private static int FreePort()
-		{
-			var listener = new TcpListener(IPAddress.Parse(Address), 0);
-			listener.Start();
-			var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
 		}
 	}
 }
