@@ -40,7 +40,7 @@ namespace Mobile.Tests.StandIn
 
 		private static IConnectionManager Connections => Resolver.Instance.Resolve<IConnectionManager>();
 
-		/// <summary>Each test starts signed out, as the sign-up and log-in screens are reached.</summary>
+		/// <summary>Each test starts signed out, as the sign-up and log-in screens are reached; the trading socket closes.</summary>
 		private void SignOut()
 		{
 			StandInServerFixture.OnMainThread(async () =>
@@ -48,6 +48,7 @@ namespace Mobile.Tests.StandIn
 				await Connections.LogOutFromCId(DisconnectReason.ByUserLogout);
 				return true;
 			});
+			WaitFor(() => _stand.State.Connections.Any(c => c.Kind == ConnectionKind.Trading) ? null : _stand);
 		}
 
 		[Fact]
