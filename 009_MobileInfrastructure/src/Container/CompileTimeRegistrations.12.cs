@@ -337,7 +337,7 @@ namespace Mobile.Infrastructure.Container
 		private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations121(Type serviceType)
 		{
 			if (serviceType.FullName == "Mobile.Domain.Repositories.ISymbolCategoryRepository")
-				return CreateRegistrations(typeof(SymbolCategoryRepository), Core.Container.Attributes.InstanceKind.InstancePerInjection,
+				return CreateRegistrations(typeof(SymbolCategoryRepository), Core.Container.Attributes.InstanceKind.Singleton,
 					Core.Container.Build.Owned.No, typeof(ISymbolCategoryRepository));
 			if (serviceType.FullName == "Mobile.Domain.User.ILastLoggedInCidAccountPersistenceService")
 				return CreateRegistrations(typeof(LastLoggedInCidAccountPersistenceService),

@@ -9,6 +9,8 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Repositories.Assets;
 
+using Mobile.Infrastructure.Server.Repositories.Assets;
+
 namespace Mobile.Infrastructure.Server.Repositories
 {
     /// <summary>
@@ -20,12 +22,15 @@ namespace Mobile.Infrastructure.Server.Repositories
     public sealed class TradingAccountInfoRepository : ReadyStatusProviderBase, ITradingAccountInfoRepository, IDisposable
     {
         private readonly IAssetRepository _assetRepository;
+        private readonly IManagedDepositAssetProvider _depositAssetProvider;
         private readonly IServerCommunicator _serverCommunicator;
 
-        public TradingAccountInfoRepository(IServerCommunicator serverCommunicator, IAssetRepository assetRepository) : base(ThreadKind.Main)
+        public TradingAccountInfoRepository(IServerCommunicator serverCommunicator, IAssetRepository assetRepository,
+            IManagedDepositAssetProvider depositAssetProvider) : base(ThreadKind.Main)
         {
             _serverCommunicator = serverCommunicator;
             _assetRepository = assetRepository;
+            _depositAssetProvider = depositAssetProvider;
 
             _serverCommunicator.IsReadyChanged += OnServerCommunicatorIsReadyChanged;
             _serverCommunicator.RegisterCallback<ProtoTraderUpdatedEvent>(OnTraderUpdated);
@@ -85,6 +90,8 @@ namespace Mobile.Infrastructure.Server.Repositories
             info.IsLimitedRisk = trader.IsLimitedRisk;
             info.Leverage = trader.LeverageInCents.ToMoneyFromCents();
             info.RegistrationDate = DateTimeOffset.FromUnixTimeMilliseconds(trader.RegistrationTimestamp).UtcDateTime;
+            // The deposit asset provider serves the trader's deposit asset (positions exchange their profits to it).
+            _depositAssetProvider.SetDepositAssetId(trader.DepositAssetId);
 
             _assetRepository.GetAssetByIdAsync(trader.DepositAssetId).OnSuccess(assetResult =>
             {

@@ -1,5 +1,5 @@
 // Stand-in server (stubs/Server/Trading): the market requests of the trading socket: symbols, asset classes, symbol
-// details, spot and depth subscriptions, the current tick bar, trend bars, expected margin, the GSL schedule, price
+// categories, symbol details, spot and depth subscriptions, the current tick bar, trend bars, expected margin, the GSL schedule, price
 // snapshots, symbol descriptions and dynamic leverage.
 using System.Linq;
 using Core.Protobuf.Server.Common;
@@ -33,6 +33,16 @@ namespace Server
             {
                 var response = new ProtoAssetClassListRes();
                 response.AssetClass.AddRange(MarketData.AssetClasses);
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoSymbolCategoryListReq>((connection, request, id) =>
+            {
+                // One category for each asset class, under its id (ProtoSymbol.symbolCategoryId).
+                var response = new ProtoSymbolCategoryListRes();
+                response.SymbolCategory.AddRange(MarketData.AssetClasses.Select(assetClass => new ProtoSymbolCategory
+                {
+                    Id = assetClass.Id, AssetClassId = assetClass.Id, Name = assetClass.Name, SortingNumber = (int)assetClass.SortingNumber
+                }));
                 connection.Send(response, id);
             });
             dispatcher.On<ProtoSymbolByIdReq>((connection, request, id) =>

@@ -96,6 +96,8 @@ namespace Core.Protobuf.Server.Common
                 case 184: return typeof(ProtoBonusDepositWithdrawEvent);
                 case 185: return typeof(ProtoSubscribeDepthQuotesReq);
                 case 186: return typeof(ProtoUnsubscribeDepthQuotesReq);
+                case 187: return typeof(ProtoSymbolCategoryListReq);
+                case 188: return typeof(ProtoSymbolCategoryListRes);
                 default: return null;
             }
         }

@@ -1,6 +1,8 @@
 using System;
 using System.Threading;
+using System.Threading.Tasks;
 using Core.Protobuf.Server.Common;
+using Mobile.Domain.Extensions;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Repositories.Assets;
@@ -11,7 +13,7 @@ namespace Mobile.Infrastructure.Server.Symbol.Promises
 {
 	/// <summary>
 	/// Loads the base and quote assets of the proto symbol, looks up its category (which gives the
-	/// asset class), then translates the symbol. Fails when either asset cannot be loaded.
+	/// asset class) once the categories are in, then translates the symbol. Fails when either asset cannot be loaded.
 	/// </summary>
 	public sealed class TranslateSymbolPromise : Promise<SymbolModelPromiseResult>, ITranslateSymbolModelPromise
 	{
@@ -34,9 +36,20 @@ namespace Mobile.Infrastructure.Server.Symbol.Promises
 					return;
 				}
 
-				var symbolCategory = symbolCategoryRepository.GetById(protoSymbol.SymbolCategoryId);
-				var symbol = symbolTranslator.Translate(protoSymbol, symbolCategory?.AssetClass, symbolCategory, assets.Results[0].Asset, assets.Results[1].Asset);
-				RaiseCompleted(SymbolModelPromiseResult.CreateSuccess(symbol));
+				// The category list comes with the connection; a symbol asked for before it is in waits for it.
+				void Translate()
+				{
+					var symbolCategory = symbolCategoryRepository.GetById(protoSymbol.SymbolCategoryId);
+					var symbol = symbolTranslator.Translate(protoSymbol, symbolCategory?.AssetClass, symbolCategory, assets.Results[0].Asset, assets.Results[1].Asset);
+					RaiseCompleted(SymbolModelPromiseResult.CreateSuccess(symbol));
+				}
+
+				var categoriesReady = symbolCategoryRepository.ReadyAsync(cancellationToken);
+				if (categoriesReady.IsCompleted)
+					Translate();
+				else
+					categoriesReady.ContinueWith(_ => Translate(), cancellationToken, TaskContinuationOptions.OnlyOnRanToCompletion,
+						SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Current);
 			});
 		}
 	}

@@ -1,0 +1,28 @@
+using System;
+using System.ComponentModel;
+using System.Collections.Generic;
+using ProtoBuf;
+using Core.Protobuf.Common;
+
+namespace Core.Protobuf.Server.Common
+{
+    /// <summary>Asks for the symbol categories (each in an asset class).</summary>
+    [ProtoContract()]
+    public partial class ProtoSymbolCategoryListReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_SYMBOL_CATEGORY_LIST_REQ)]
+        public ProtoCSPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_SYMBOL_CATEGORY_LIST_REQ; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCSPayloadType? __pbn__PayloadType;
+
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}
