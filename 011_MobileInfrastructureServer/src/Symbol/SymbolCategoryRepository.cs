@@ -1,34 +1,34 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading.Tasks;
 using Core.Protobuf.Server.Common;
 using Core.Tools.Threading;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Connection;
-using Mobile.Domain.Extensions;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Symbols;
+using Mobile.Infrastructure.Server.Translators;
 
 namespace Mobile.Infrastructure.Server.Symbol
 {
     /// <summary>
-    /// Symbol categories by id, with their asset classes. The list is requested each time the server connection
-    /// becomes ready, and the repository is ready once it is in (or refused: then every id is unknown); a symbol of
-    /// an unknown id is translated without category and asset class.
+    /// Symbol categories by id, with their asset classes. Both lists are requested each time the server connection
+    /// becomes ready, and the repository is ready once they are in (a refused list counts as empty); a symbol of an
+    /// unknown category is translated without category and asset class.
     /// </summary>
     public sealed class SymbolCategoryRepository : ReadyStatusProviderBase, ISymbolCategoryRepository
     {
         private readonly IServerCommunicator _serverCommunicator;
-        private readonly IAssetClassRepository _assetClassRepository;
+        private readonly IAssetClassTranslator _assetClassTranslator;
         private readonly Dictionary<long, SymbolCategory> _categories = new Dictionary<long, SymbolCategory>();
         private IReadOnlyList<ProtoSymbolCategory> _protoCategories = new ProtoSymbolCategory[0];
+        private IReadOnlyList<IAssetClass> _assetClasses = new IAssetClass[0];
 
-        public SymbolCategoryRepository(IServerCommunicator serverCommunicator, IAssetClassRepository assetClassRepository)
+        public SymbolCategoryRepository(IServerCommunicator serverCommunicator, IAssetClassTranslator assetClassTranslator)
             : base(ThreadKind.Main)
         {
             _serverCommunicator = serverCommunicator;
-            _assetClassRepository = assetClassRepository;
+            _assetClassTranslator = assetClassTranslator;
             _serverCommunicator.IsReadyChanged += OnServerCommunicatorIsReadyChanged;
             if (_serverCommunicator.IsReady)
             {
@@ -44,7 +44,7 @@ namespace Mobile.Infrastructure.Server.Symbol
             }
 
             var proto = _protoCategories.FirstOrDefault(c => c.Id == symbolCategoryId);
-            var assetClass = proto == null ? null : _assetClassRepository.AssetClasses.FirstOrDefault(a => a.Id == proto.AssetClassId);
+            var assetClass = proto == null ? null : _assetClasses.FirstOrDefault(a => a.Id == proto.AssetClassId);
             if (assetClass == null)
             {
                 return null;
@@ -69,12 +69,15 @@ namespace Mobile.Infrastructure.Server.Symbol
 
         private void Load()
         {
-            _serverCommunicator.SendRequestAsPromise(new ProtoSymbolCategoryListReq()).OnCompleted(result =>
+            _serverCommunicator.SendRequestAsPromise(new ProtoAssetClassListReq()).OnCompleted(assetClasses =>
             {
-                _protoCategories = (result.Response as ProtoSymbolCategoryListRes)?.SymbolCategory.ToArray() ?? new ProtoSymbolCategory[0];
-                _categories.Clear();
-                // A category needs its asset class.
-                _assetClassRepository.ReadyAsync().ContinueWith(_ => IsReady = true, TaskScheduler.FromCurrentSynchronizationContext());
+                _serverCommunicator.SendRequestAsPromise(new ProtoSymbolCategoryListReq()).OnCompleted(categories =>
+                {
+                    _assetClasses = (assetClasses.Response as ProtoAssetClassListRes)?.AssetClass.Select(_assetClassTranslator.ToDomain).ToArray() ?? new IAssetClass[0];
+                    _protoCategories = (categories.Response as ProtoSymbolCategoryListRes)?.SymbolCategory.ToArray() ?? new ProtoSymbolCategory[0];
+                    _categories.Clear();
+                    IsReady = true;
+                });
             });
         }
     }

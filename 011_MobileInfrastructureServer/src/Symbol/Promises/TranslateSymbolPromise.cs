@@ -1,8 +1,6 @@
 using System;
 using System.Threading;
-using System.Threading.Tasks;
 using Core.Protobuf.Server.Common;
-using Mobile.Domain.Extensions;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Repositories.Assets;
@@ -44,12 +42,22 @@ namespace Mobile.Infrastructure.Server.Symbol.Promises
 					RaiseCompleted(SymbolModelPromiseResult.CreateSuccess(symbol));
 				}
 
-				var categoriesReady = symbolCategoryRepository.ReadyAsync(cancellationToken);
-				if (categoriesReady.IsCompleted)
+				if (symbolCategoryRepository.IsReady)
+				{
 					Translate();
-				else
-					categoriesReady.ContinueWith(_ => Translate(), cancellationToken, TaskContinuationOptions.OnlyOnRanToCompletion,
-						SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Current);
+					return;
+				}
+
+				void OnCategoriesReady()
+				{
+					if (!symbolCategoryRepository.IsReady)
+						return;
+					symbolCategoryRepository.IsReadyChanged -= OnCategoriesReady;
+					if (!cancellationToken.IsCancellationRequested)
+						Translate();
+				}
+
+				symbolCategoryRepository.IsReadyChanged += OnCategoriesReady;
 			});
 		}
 	}

@@ -1,0 +1,188 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Core.Tools.Application;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Account;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Sizes;
+using Mobile.Domain.Trade;
+using Mobile.Domain.Traders;
+using Mobile.Domain.Trading;
+using Mobile.Domain.Trading.Commands;
+using Mobile.Domain.Trading.Deals;
+using Mobile.Domain.Trading.Orders;
+using Mobile.Domain.Trading.Parameters;
+using Mobile.Domain.Trading.Positions;
+using Mobile.Domain.Trading.Protection;
+using Server;
+using Xunit;
+
+namespace Mobile.Tests.StandIn.Trading
+{
+    /// <summary>
+    /// The trade jobs through the app's own trade commands (as its trade screens run them), against the stand-in
+    /// trading server in-process: what the app then holds (positions, orders, balance, deals) and what the server did.
+    /// </summary>
+    [Collection("Root resolver")]
+    public class TradeJobsTests : IClassFixture<TradingStandInFixture>
+    {
+        private readonly TradingStandInFixture _stand;
+
+        public TradeJobsTests(TradingStandInFixture stand)
+        {
+            _stand = stand;
+            Assert.True(stand.TradingReady, "the app's trading connection to the stand-in was not ready");
+        }
+
+        private static ITradeCommandFactory Commands => Resolver.Instance.Resolve<ITradeCommandFactory>();
+
+        private IPositionRepository _positions;
+
+        /// <summary>The app's position repository for this test (resolved once: each one reconciles with the server).</summary>
+        private IPositionRepository Positions => _positions ??= _stand.OnMain(() => Resolver.Instance.Resolve<IPositionRepository>());
+
+        private T Resolve<T>() => _stand.OnMain(() => Resolver.Instance.Resolve<T>());
+
+        [Fact]
+        public void MarketBuyOpensAPositionWhoseProfitMovesWithTheQuotes()
+        {
+            var position = OpenEurUsd(TradeSide.Buy, 10_000m);
+
+            Assert.Equal((TradeSide.Buy, 1.08510m, 10_000m), (position.TradeSide, position.EntryPrice, position.Volume));
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_610, 108_620);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => position.Profits?.GrossProfit) == 10.00m), "the profit did not follow the bid");
+        }
+
+        [Fact]
+        public void StopLossAndTakeProfitAreSetOnAPosition()
+        {
+            var position = OpenEurUsd(TradeSide.Buy, 10_000m);
+
+            var (done, error) = Run(() => Commands.ModifyPositionCommand(position, AbsoluteStopLoss.TryCreate(1.08000m, OrderTriggerMethod.Trade, false, false), 1.09000m));
+
+            Assert.True(done, error?.Error?.Description);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (position.StopLoss, position.TakeProfit)) == (1.08000m, 1.09000m)));
+            var onServer = _stand.Account.Positions.Single(p => p.Id == position.Id);
+            Assert.Equal((108_000L, 109_000L), (onServer.StopLoss, onServer.TakeProfit));
+        }
+
+        [Fact]
+        public void PartAndFullCloseChangeTheBalanceByTheProfitAndTheDealsAreInTheHistory()
+        {
+            var deals = Resolve<ILightDealRepository>();
+            var account = Resolve<ITradingAccountInfoRepository>().TradingAccountInfo;
+            var position = OpenEurUsd(TradeSide.Buy, 20_000m);
+            var balance = _stand.OnMain(() => account.Balance);
+
+            // 10,000 units closed 10 points up: +10.00; the other 10,000 20 points down: -20.00.
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_610, 108_620);
+            var (done, error) = Run(() => Commands.ClosePositionCommand(new PartialClosePositionParameter(position, Size.FromVolume(10_000m, position.Symbol.LotSize), "test", VwapCalculationMode.Close)));
+            Assert.True(done, error?.Error?.Description);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (account.Balance, position.Volume)) == (balance + 10.00m, 10_000m)));
+
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_310, 108_320);
+            (done, error) = Run(() => Commands.ClosePositionCommand(new ClosePositionParameter(position, "test", VwapCalculationMode.Close)));
+            Assert.True(done, error?.Error?.Description);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => account.Balance) == balance - 10.00m));
+            Assert.Null(_stand.OnMain(() => Positions.GetPositionById(position.Id)));
+            var closing = _stand.Account.Deals.Where(d => d.PositionId == position.Id && d.IsClosing).Select(d => d.Id).ToList();
+            Assert.Equal(2, closing.Count);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => closing.All(id => deals.Items.Any(deal => deal.Id == id)))), "the closing deals are not in the history");
+        }
+
+        [Fact]
+        public void LimitOrderFillsWhenThePriceReachesIt()
+        {
+            var orders = Resolve<IPendingOrderRepository>();
+            Assert.NotNull(Positions);
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+
+            var (done, error) = Run(() => Commands.CreateLimitPendingOrderCommand("test", symbol, Size.FromVolume(10_000m, symbol.LotSize), 1.08300m,
+                TradeSide.Buy, null, null, null, null, null));
+
+            Assert.True(done, error?.Error?.Description);
+            var orderId = _stand.Account.Orders.Last().Id;
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => orders.Items.Any(o => ((Mobile.Domain.Instrumentation.IDomainObjectWithId)o).Id == orderId))));
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_280, 108_290);
+            var filled = _stand.Account.Deals.Single(d => d.OrderId == orderId);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => Positions.GetPositionById(filled.PositionId)?.EntryPrice) == 1.08290m));
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => orders.Items.All(o => ((Mobile.Domain.Instrumentation.IDomainObjectWithId)o).Id != orderId))));
+        }
+
+        [Fact]
+        public void PendingOrderIsCancelled()
+        {
+            var orders = Resolve<IPendingOrderRepository>();
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+            Assert.True(Run(() => Commands.CreateLimitPendingOrderCommand("test", symbol, Size.FromVolume(10_000m, symbol.LotSize), 1.00000m,
+                TradeSide.Buy, null, null, null, null, null)).Done);
+            var orderId = _stand.Account.Orders.Last().Id;
+            IOrder order = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (order = _stand.OnMain(() => orders.Items.FirstOrDefault(o => ((Mobile.Domain.Instrumentation.IDomainObjectWithId)o).Id == orderId))) != null));
+
+            var (done, error) = Run(() => Commands.CancelOrderCommand(order));
+
+            Assert.True(done, error?.Error?.Description);
+            Assert.DoesNotContain(_stand.Account.Orders, o => o.Id == orderId);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => orders.Items.All(o => ((Mobile.Domain.Instrumentation.IDomainObjectWithId)o).Id != orderId))));
+        }
+
+        [Fact]
+        public void VolumeAboveTheSymbolsMaximumIsRefusedWithTheAppsMessage()
+        {
+            var symbol = Symbol(MarketData.EurUsd);
+            var positions = _stand.Account.Positions.Count;
+
+            var (done, error) = Run(() => Commands.CreateMarketOrderCommand(new MarketOrderParameter("test", TradeSide.Buy, symbol,
+                Size.FromVolume(20_000_000m, symbol.LotSize), VwapCalculationMode.Base)));
+
+            Assert.False(done);
+            Assert.Equal((OrderEngine.BadVolume, Mobile.LocalizedStrings.MobileStrings.OrderRejected), (error.Error.ErrorCode, error.Error.Description));
+            Assert.Equal(positions, _stand.Account.Positions.Count);
+        }
+
+        /// <summary>A market order at 1.08500/1.08510, and the position the app then holds.</summary>
+        private IPosition OpenEurUsd(TradeSide side, decimal volume)
+        {
+            Assert.NotNull(Positions);
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+            var (done, error) = Run(() => Commands.CreateMarketOrderCommand(new MarketOrderParameter("test", side, symbol, Size.FromVolume(volume, symbol.LotSize), VwapCalculationMode.Base)));
+            Assert.True(done, error?.Error?.Description);
+            var id = _stand.Account.Positions.Last().Id;
+            IPosition position = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (position = _stand.OnMain(() => Positions.GetPositionById(id))) != null), "the app does not hold the new position");
+            return position;
+        }
+
+        private ISymbol Symbol(long id)
+        {
+            var found = new TaskCompletionSource<ISymbol>();
+            _stand.OnMain(() =>
+            {
+                var promise = Resolver.Instance.Resolve<ISymbolRepository>().GetSymbolModelById(id, PublicCancellationToken.None);
+                promise.Completed += result => found.TrySetResult(result.SymbolModel);
+                return 0;
+            });
+            return found.Task.Wait(TimeSpan.FromSeconds(20)) ? found.Task.Result : throw new TimeoutException("symbol " + id);
+        }
+
+        /// <summary>Executes a command on the main thread and waits for its Done or Error.</summary>
+        private (bool Done, OrderErrorEventArgs Error) Run(Func<ITradeCommand> create)
+        {
+            var finished = new TaskCompletionSource<(bool, OrderErrorEventArgs)>();
+            _stand.OnMain(() =>
+            {
+                var command = create();
+                command.Done += _ => finished.TrySetResult((true, null));
+                command.Error += (_, e) => finished.TrySetResult((false, e));
+                command.Execute();
+                return 0;
+            });
+            return finished.Task.Wait(TimeSpan.FromSeconds(20)) ? finished.Task.Result : throw new TimeoutException("the command got no answer");
+        }
+    }
+}
