@@ -10,7 +10,8 @@ using Mobile.Domain.Trade;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Commands;
-using Mobile.Domain.Trading.Deals;
+using Mobile.Domain.Deals;
+using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Trading.Orders;
 using Mobile.Domain.Trading.Parameters;
 using Mobile.Domain.Trading.Positions;
@@ -47,11 +48,15 @@ namespace Mobile.Tests.StandIn.Trading
         [Fact]
         public void MarketBuyOpensAPositionWhoseProfitMovesWithTheQuotes()
         {
+            // The order screen subscribes to its symbol's quotes.
+            var symbol = Symbol(MarketData.EurUsd);
+            var quotes = _stand.OnMain(() => Resolver.Instance.Resolve<ISpotQuoteSubscriptionManager>().SubscribeToSymbols(new[] { symbol }));
             var position = OpenEurUsd(TradeSide.Buy, 10_000m);
 
             Assert.Equal((TradeSide.Buy, 1.08510m, 10_000m), (position.TradeSide, position.EntryPrice, position.Volume));
             _stand.Market.SetQuote(MarketData.EurUsd, 108_610, 108_620);
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => position.Profits?.GrossProfit) == 10.00m), "the profit did not follow the bid");
+            _stand.OnMain(() => { quotes.Unsubscribe(); return 0; });
         }
 
         [Fact]
@@ -70,7 +75,7 @@ namespace Mobile.Tests.StandIn.Trading
         [Fact]
         public void PartAndFullCloseChangeTheBalanceByTheProfitAndTheDealsAreInTheHistory()
         {
-            var deals = Resolve<ILightDealRepository>();
+            var deals = Resolve<IDealByIdService>();
             var account = Resolve<ITradingAccountInfoRepository>().TradingAccountInfo;
             var position = OpenEurUsd(TradeSide.Buy, 20_000m);
             var balance = _stand.OnMain(() => account.Balance);
@@ -86,9 +91,14 @@ namespace Mobile.Tests.StandIn.Trading
             Assert.True(done, error?.Error?.Description);
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => account.Balance) == balance - 10.00m));
             Assert.Null(_stand.OnMain(() => Positions.GetPositionById(position.Id)));
+            // Each closing deal opens in the deal details (deal by id).
             var closing = _stand.Account.Deals.Where(d => d.PositionId == position.Id && d.IsClosing).Select(d => d.Id).ToList();
             Assert.Equal(2, closing.Count);
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => closing.All(id => deals.Items.Any(deal => deal.Id == id)))), "the closing deals are not in the history");
+            foreach (var dealId in closing)
+            {
+                var deal = _stand.OnMain(() => deals.GetEntity(dealId, PublicCancellationToken.None)).Result.Entity;
+                Assert.Equal((dealId, 10_000m, TradeSide.Sell), (deal.Id, deal.FilledVolume, deal.TradeSide));
+            }
         }
 
         [Fact]
