@@ -62,7 +62,8 @@ namespace Mobile.Domain.Repositories
             }
 
             var result = await _cIdCommunicator.SendRequestAsTask<ProtoSLGetMyInvitedTradersRes>(new ProtoSLGetMyInvitedTradersReq(), CancellationToken.None);
-            if (result.Succeed)
+            // The user may have signed out (or another signed in) while the request ran: then no user's count is kept.
+            if (result.Succeed && MementoForCurrentUser != null)
             {
                 MementoForCurrentUser.ServerInvitedTradersCount = (int)result.Response.TotalActiveInvitedTradersCount;
                 InvitedTradersCountDisplayStringChanged?.Invoke();

@@ -140,11 +140,11 @@ namespace Mobile.Connection.Connection.PipelineManagement
             // is matched by id.
             var cmdId = request is ProtoProxyPingReq ? null : _cmdIdGenerator.GetNext();
 
-            SendMessage(new SendRequestMessage(request, cmdId));
-
             // The request is bound to the current final handler, which it uses to match the
-            // response by cmdId.
-            return _serverRequestFactory.CreateServerRequest(cmdId, _finalHandler);
+            // response by cmdId; it listens before the request goes out, so a quick reply is not missed.
+            var serverRequest = _serverRequestFactory.CreateServerRequest(cmdId, _finalHandler);
+            SendMessage(new SendRequestMessage(request, cmdId));
+            return serverRequest;
         }
 
         protected virtual void SubscribeToMessages(IFinalInboundHandler finalHandler)

@@ -15,18 +15,25 @@ namespace Mobile.Connection.Connection.ServerRequests
     {
         private readonly IFinalInboundHandler _finalInboundHandler;
         private readonly IProtoErrorCodeTranslator _protoErrorCodeTranslator;
+        private readonly object _sync = new object();
         private bool _isExecuted;
+        private OperationResultArgs _result;
         
         public event Action<OperationResultArgs> Complete
         {
             add
             {
-                // Late subscribers would never be called, so subscribing after completion throws.
-                if (_isExecuted)
+                // The reply can come (on the connection's thread) before its caller subscribes: a late
+                // subscriber gets the outcome at once.
+                lock (_sync)
                 {
-                    throw new InvalidOperationException("ServerRequest is already executed");
+                    if (!_isExecuted)
+                    {
+                        _complete += value;
+                        return;
+                    }
                 }
-                _complete += value;
+                value(_result);
             }
             remove
             {
@@ -38,11 +45,18 @@ namespace Mobile.Connection.Connection.ServerRequests
         {
             add
             {
-                if (_isExecuted)
+                lock (_sync)
                 {
-                    throw new InvalidOperationException("ServerRequest is already executed");
+                    if (!_isExecuted)
+                    {
+                        _success += value;
+                        return;
+                    }
                 }
-                _success += value;
+                if (_result.OperationResult == OperationResult.Success)
+                {
+                    value();
+                }
             }
             remove
             {
@@ -69,12 +83,8 @@ namespace Mobile.Connection.Connection.ServerRequests
 
         private void OnDisconnectedMessageReceived(DisconnectedMessage pipelineClosedMessage)
         {
-            // Set before raising, so a handler subscribing during the callback gets the exception.
-            _isExecuted = true;
-            var args = new OperationResultArgs(OperationResult.NetworkError);
-            // Raise is called with no subscriber check here, so behaviour with no listener depends
-            // on that extension.
-            _complete.Raise(args);
+            // Set before raising, so a handler subscribing during the callback gets the outcome at once.
+            Execute(new OperationResultArgs(OperationResult.NetworkError));
             Dispose();
         }
 
@@ -99,20 +109,33 @@ namespace Mobile.Connection.Connection.ServerRequests
 
         private void HandleSuccess(ReceivedResponseOrEventPipelineMessage orEventPipelineMessage)
         {
-            _isExecuted = true;
-            var args = new OperationResultArgs(OperationResult.Success, orEventPipelineMessage.ResponseOrEvent);
-            _complete.Raise(args);
             // Success fires only for non-error replies and after Complete.
-            _success.Raise();
+            Execute(new OperationResultArgs(OperationResult.Success, orEventPipelineMessage.ResponseOrEvent)).Raise();
         }
 
         private void HandleError(ReceivedResponseOrEventPipelineMessage orEventPipelineMessage, IErrorResponse errorResponse)
         {
-            _isExecuted = true;
             // The reply is still attached to the result, so callers can inspect the error payload.
             var operationResult = _protoErrorCodeTranslator.Translate(errorResponse.ErrorCode);
-            var args = new OperationResultArgs(operationResult, orEventPipelineMessage.ResponseOrEvent);
-            _complete.Raise(args);
+            Execute(new OperationResultArgs(operationResult, orEventPipelineMessage.ResponseOrEvent));
+        }
+
+        /// <summary>Keeps the outcome, raises Complete and gives the Success handlers to raise next.</summary>
+        private Action Execute(OperationResultArgs args)
+        {
+            Action<OperationResultArgs> complete;
+            Action success;
+            lock (_sync)
+            {
+                _result = args;
+                _isExecuted = true;
+                complete = _complete;
+                success = _success;
+            }
+            // Raise is called with no subscriber check here, so behaviour with no listener depends
+            // on that extension.
+            complete.Raise(args);
+            return success;
         }
 
         private void Dispose()
