@@ -80,10 +80,12 @@ namespace Mobile.Tests.StandIn.Hub
 				"far below", true, PublicCancellationToken.None)).Value;
 			Wait(() => Main(() => alerts.Notifications.Count(alert => alert.Id == id || alert.Id == other)) == 2);
 
-			var edited = _stand.OnMainThread(() => service.UpdatePriceAlertAsync(Alert(alerts, id), bid * 1.5m, ConditionType.GreaterOrEqual,
+			// Prices travel with five decimals.
+			var target = Math.Round(bid * 1.5m, 5);
+			var edited = _stand.OnMainThread(() => service.UpdatePriceAlertAsync(Alert(alerts, id), target, ConditionType.GreaterOrEqual,
 				PublicCancellationToken.None));
 			Assert.True(edited);
-			Wait(() => Main(() => Alert(alerts, id)?.Price) == bid * 1.5m);
+			Wait(() => Main(() => Alert(alerts, id)?.Price) == target);
 			_stand.OnMainThread(async () =>
 			{
 				await service.RemovePriceAlertAsync(Alert(alerts, other), PublicCancellationToken.None);
@@ -98,7 +100,7 @@ namespace Mobile.Tests.StandIn.Hub
 
 			Wait(() => fired);
 			Assert.Equal(id, fired.Id);
-			Assert.Equal(bid * 1.5m, fired.Price);
+			Assert.Equal(target, fired.Price);
 			Wait(() => Main(() => Alert(alerts, id)) == null);
 			Assert.Empty(User(email).Hub.PriceAlerts);
 		}
