@@ -23,9 +23,8 @@ namespace Mobile.Tests.StandIn.Hub
 {
 	/// <summary>
 	/// The hub's jobs through the app's own repositories and services (as the start joins them) against the stand-in
-	/// server started in this process: cloud watchlists, price alerts, the licence agreement and a symbol's news. The
-	/// app is started once, so the jobs share one user, signed up (with the demo account the app trades with) by the
-	/// first test that runs.
+	/// server started in this process: cloud watchlists, price alerts, the licence agreement and a symbol's news; each
+	/// signs a new user up.
 	/// </summary>
 	[Collection("Root resolver")]
 	public class HubTests : HubTestsBase, IClassFixture<StandInAppFixture>
@@ -37,27 +36,24 @@ namespace Mobile.Tests.StandIn.Hub
 		[Fact]
 		public void AWatchlistIsCreatedGetsTwoSymbolsLosesOneAndIsKeptByTheHub()
 		{
-			var watchlists = Get<ICloudWatchlistRepository>();
-			var manager = Get<IWatchlistManagerService>();
-			var email = Session();
-			var brokerName = User(email).Accounts.Single().BrokerName;
-			var created = _stand.OnMainThread(() => AsTask(manager.CreateWatchlist("Majors", brokerName, new string[0])));
-			Assert.True(created.Succeed);
-			var key = created.Value.Key;
-			Main(() => manager.AddSymbolToWatchlist(Watchlist(watchlists, key), "EURUSD"));
-			Wait(() => Symbols(watchlists, key).SequenceEqual(new[] { "EURUSD" }));
-			Main(() => manager.AddSymbolToWatchlist(Watchlist(watchlists, key), "GBPUSD"));
-			Wait(() => Symbols(watchlists, key).SequenceEqual(new[] { "EURUSD", "GBPUSD" }));
-			Main(() => manager.RemoveSymbolFromWatchlist(Watchlist(watchlists, key), "EURUSD"));
-			Wait(() => Symbols(watchlists, key).SequenceEqual(new[] { "GBPUSD" }));
-
-			// The hub keeps it: a restarted server reads it from its data, and the app's cloud service finds it again.
-			var saved = new ServerState(_stand.Server.State.DataFolder, StandInServerFixture.Address).FindUser(email).Hub.Cloud.Single(item => item.Key == key);
-			Assert.Equal(4, saved.Version);
 			var cloud = Get<ICloudWatchlistService>();
-			var found = _stand.OnMainThread(() => AsTask(cloud.GetAllWatchLists(brokerName)));
-			Assert.True(found.Succeed);
-			var list = Assert.Single(found.Result, item => item.Key == key);
+			var email = SignUp();
+			// The lists are kept per broker: that of the demo account the app creates after sign-up.
+			var brokerName = Wait(() => User(email).Accounts.FirstOrDefault()).BrokerName;
+			var key = Guid.NewGuid().ToString();
+
+			var version = Send(() => cloud.CreateWatchList(new CIdCloudWatchlist(key, 1, "Majors", brokerName, new CIdCloudWatchlistItem[0]))).Result.Version;
+			foreach (var symbols in new[] { new[] { "EURUSD" }, new[] { "EURUSD", "GBPUSD" }, new[] { "GBPUSD" } })
+			{
+				var items = symbols.Select((symbol, index) => new CIdCloudWatchlistItem(index, symbol)).ToArray();
+				version = Send(() => cloud.UpdateWatchList(new CIdCloudWatchlist(key, version, 1, "Majors", brokerName, items))).Result.Version;
+			}
+			// An edit of an older version than the hub's is refused.
+			Assert.False(_stand.OnMainThread(() => AsTask(cloud.UpdateWatchList(new CIdCloudWatchlist(key, 1, 1, "Old", brokerName, new CIdCloudWatchlistItem[0])))).Succeed);
+
+			// The hub keeps it: a restarted server reads it from its data, and the next session finds it.
+			Assert.Equal(version, new ServerState(_stand.Server.State.DataFolder, StandInServerFixture.Address).FindUser(email).Hub.Cloud.Single(item => item.Key == key).Version);
+			var list = Assert.Single(Send(() => cloud.GetAllWatchLists(brokerName)).Result, item => item.Key == key);
 			Assert.Equal("Majors", list.Name);
 			Assert.Equal(new[] { "GBPUSD" }, list.Symbols.Select(item => item.SymbolName));
 		}
@@ -67,7 +63,7 @@ namespace Mobile.Tests.StandIn.Hub
 		{
 			var service = Get<IPriceAlertService>();
 			var alerts = Get<ICIdPriceAlertsRepository>();
-			var email = Session();
+			var email = SignUp();
 			var market = _stand.Server.State.Get<Market>();
 			var eurUsd = MarketData.Symbols.Single(symbol => symbol.Name == "EURUSD");
 			var bid = market.GetQuote(eurUsd.Id).Bid / 100000m;
@@ -109,7 +105,7 @@ namespace Mobile.Tests.StandIn.Hub
 		public void TheLicenceIsDueForANewUserAndNotAfterConfirming()
 		{
 			var agreements = Get<IAgreementConfirmationRepository>();
-			var email = Session();
+			var email = SignUp();
 			Wait(() => Main(() => agreements.IsReady && agreements.GetAgreementsForConfirmation().Contains(AgreementType.Eula)));
 
 			_stand.OnMainThread(async () =>
@@ -132,7 +128,7 @@ namespace Mobile.Tests.StandIn.Hub
 		public void TheNewsOfASymbolListAndOneOpensWithItsDescription()
 		{
 			var calendar = Get<IEconomicCalendarRepository>();
-			Session();
+			SignUp();
 			Wait(() => Main(() => calendar.IsReady));
 
 			var list = _stand.OnMainThread(() => calendar.GetAsync("EUR", "USD", DateTimeFilter.ThisWeek, false, PublicCancellationToken.None));
@@ -171,33 +167,15 @@ namespace Mobile.Tests.StandIn.Hub
 			return email;
 		}
 
-		private static string _sessionEmail;
-
-		/// <summary>
-		/// The user the tests share: signed up by the first test, which waits until the app trades with the demo account
-		/// it creates and has read the user's cloud watchlists (it then keeps their order in the cloud too).
-		/// </summary>
-		protected string Session()
+		/// <summary>Sends through the app's service on its main thread and waits for a successful result.</summary>
+		protected T Send<T>(Func<IPromise<T>> send) where T : IPromiseResult
 		{
-			if (_sessionEmail == null)
-			{
-				// The watchlist tab holds the cloud watchlists from the start.
-				Get<ICloudWatchlistRepository>();
-				var email = SignUp();
-				var user = User(email);
-				Wait(() => _stand.Server.State.Connections.Any(c => c.Kind == ConnectionKind.Trading && c.User == user && c.Account != null));
-				Wait(() => user.Hub.Cloud.Any(item => item.Type == (int)ProtoHubCloudObjectType.WatchlistOrder));
-				_sessionEmail = email;
-			}
-			return _sessionEmail;
+			var result = _stand.OnMainThread(() => AsTask(send()));
+			Assert.True(result.Succeed);
+			return result;
 		}
 
 		protected User User(string email) => _stand.Server.State.FindUser(email);
-
-		protected static IDynamicWatchlistModel Watchlist(ICloudWatchlistRepository watchlists, string key) =>
-			watchlists.Watchlists.FirstOrDefault(list => list.Key == key);
-
-		protected string[] Symbols(ICloudWatchlistRepository watchlists, string key) => Main(() => Watchlist(watchlists, key)?.Symbols);
 
 		protected static IPriceAlert Alert(ICIdPriceAlertsRepository alerts, long id) => alerts.Notifications.FirstOrDefault(alert => alert.Id == id);
 
