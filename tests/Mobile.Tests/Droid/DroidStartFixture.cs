@@ -37,6 +37,8 @@ namespace Mobile.Tests.Droid
 
 		public DroidStartFixture()
 		{
+			// The app starts once in a process: against the process's stand-in server, so that tests can sign in.
+			_ = Mobile.Tests.StandIn.StandInProcess.Server;
 			var looperReady = new TaskCompletionSource<Handler>();
 			new Thread(() =>
 			{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Tools.Cancellation;
@@ -16,7 +17,10 @@ using Mobile.Domain.Copy.StrategyProviders.Filter.Options;
 using Mobile.Domain.ProfileManagement.Enums;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Repositories.Account;
+using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Blotter.Events.Trade;
+using Mobile.Domain.Blotter.Filter;
+using Mobile.Domain.CId.Account;
 using Mobile.Infrastructure.Blotter.Items;
 using Server;
 using Xunit;
@@ -163,8 +167,13 @@ namespace Mobile.Tests.StandIn.Copy
 		}
 
 		[Fact]
-		public void EventsFeedListsADealJustMade()
+		public void EventsFeedListsADealJustMadeThroughTheFilterTheAppSends()
 		{
+			// The user's feed filtered to trading: the copy events of the other tests are left out by the server.
+			var copyTypes = Enum.GetValues<BlotterItemType>().Where(type => type.ToString().StartsWith("Copy")).ToArray();
+			var filter = new BlotterFilter(copyTypes, Array.Empty<ICIdTraderAccount>(), Array.Empty<ICIdTraderAccount>(), Array.Empty<BlotterFilterAccount>(),
+				Array.Empty<BlotterFilterAccount>(), Array.Empty<string>(), Array.Empty<string>(), Array.Empty<string>(), new Dictionary<string, bool>());
+			Assert.True(_app.Await(() => _app.Resolve<IBlotterFilterRepository>().UpdateFilterAsync(filter, PublicCancellationToken.None)));
 			var deal = _app.MakeDeal();
 
 			var items = _app.Await(() => _app.Resolve<IBlotterItemLoader>().LoadNewest(PublicCancellationToken.None));
@@ -172,6 +181,7 @@ namespace Mobile.Tests.StandIn.Copy
 			var item = Assert.IsType<OrderBlotterItem>(items.First());
 			Assert.Equal(deal.PositionId, item.PositionId);
 			Assert.Equal(deal.Login, item.TraderAccount.TraderLogin);
+			Assert.DoesNotContain(items, listed => copyTypes.Contains(listed.ItemType));
 		}
 
 		private static ImmutableStrategyProvidersFilterSettings Settings(StrategyProviderAccountType accountType, StrategyProvidersSortingType sorting) =>

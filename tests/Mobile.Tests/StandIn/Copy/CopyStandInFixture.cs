@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Core.Protobuf.Server.Common;
 using Core.Tools.Application;
 using Core.Tools.Threading;
+using Mobile.Domain.Async;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Promises;
 using Mobile.Tests.Droid;
@@ -23,25 +24,17 @@ namespace Mobile.Tests.StandIn.Copy
 	}
 
 	/// <summary>
-	/// The stand-in server in this process on this helper's loopback address, a user with a demo account (and one
-	/// trader they invited), and the app started as on a device and signed in as that user.
+	/// The stand-in server of this process (<see cref="StandInProcess"/>) with a user who has two demo accounts (and one
+	/// trader they invited), and the app (started here, or joined when another test started it) signed in as that user.
 	/// </summary>
 	public sealed class CopyStandInFixture : IDisposable
 	{
 		public const string Collection = "Copy stand-in";
-		private const string Address = "127.1.0.4";
 		private const string Password = "Secret123!";
-		private readonly X509Store _roots;
 
 		public CopyStandInFixture()
 		{
-			var data = Path.Combine(Path.GetTempPath(), "copy-standin-" + Guid.NewGuid().ToString("N"));
-			Server = new StandInServer(Address, 0, FreePort(), Path.Combine(data, "server"));
-			// The app trusts the server's root as a device would one the user installed (in this process the roots
-			// were read before SSL_CERT_FILE could point at it).
-			_roots = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-			_roots.Open(OpenFlags.ReadWrite);
-			_roots.Add(Server.RootCertificate);
+			Server = StandInProcess.Server;
 			User = new User { Id = 5001, Email = "copier@brightmoor.example", Password = Password, Nickname = "copier", CreatedMs = 1 };
 			Account = new TraderAccount { Id = 5002, Login = 5002, Token = "copier-token", Balance = 1_000_000, RegistrationMs = 2 };
 			User.Accounts.Add(Account);
@@ -52,9 +45,20 @@ namespace Mobile.Tests.StandIn.Copy
 			Server.State.Users.Add(invited);
 			Server.State.Save();
 
-			Environment.SetEnvironmentVariable(StandInServer.AppSettingName, Server.AppSetting);
-			Environment.SetEnvironmentVariable("APP_DATA_ROOT", Path.Combine(data, "app"));
-			App = new DroidStartFixture();
+			if (MainThread.TaskFactory == null)
+			{
+				App = new DroidStartFixture();
+			}
+			else if (Resolve<IConnectionManager>().CId.IsReady)
+			{
+				// The app starts once in a process: a started one is joined, and a user signed in before signed out.
+				Await(async () =>
+				{
+					await Resolver.Instance.Resolve<IConnectionManager>().LogOutFromCId(DisconnectReason.ByUserLogout);
+					return true;
+				});
+			}
+
 			var signedIn = Await(() => Resolve<IConnectionManager>().LoginToCIdWithCredentials(User.Email, Password, false));
 			if (!signedIn.Succeed)
 			{
@@ -64,6 +68,7 @@ namespace Mobile.Tests.StandIn.Copy
 
 		public StandInServer Server { get; }
 
+		/// <summary>The app this fixture started, or null when it joined one started before.</summary>
 		public DroidStartFixture App { get; }
 
 		public User User { get; }
@@ -155,19 +160,7 @@ namespace Mobile.Tests.StandIn.Copy
 
 		public void Dispose()
 		{
-			App.Dispose();
-			Server.Dispose();
-			_roots.Remove(Server.RootCertificate);
-			_roots.Dispose();
-		}
-
-		private static int FreePort()
-		{
-			var listener = new TcpListener(IPAddress.Parse(Address), 0);
-			listener.Start();
-			var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
+			App?.Dispose();
 		}
 	}
 }
