@@ -3,6 +3,7 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using AndroidX.Fragment.App;
+using System.Threading;
 using Core.Tools.Application;
 using Core.Tools.Threading;
 using Mobile.Domain.Application;
@@ -26,6 +27,7 @@ namespace Mobile.Droid.miriNex.Views.Main
         private readonly FragmentTransactionAvailabilityService _fragmentTransactionAvailabilityService = new FragmentTransactionAvailabilityService();
         private IUIThreadMainActivityProvider _mainActivityProvider;
         private IBackStackSynchronizationService _backStackSynchronizationService;
+        private MainPageView _mainPageView;
         private bool _isDestroyed;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -50,11 +52,22 @@ namespace Mobile.Droid.miriNex.Views.Main
                 return;
             }
 
-            new MainPageView(Window.DecorView).Show(Resolver.Instance.Resolve<IDroidMainPageViewModel>());
             _backStackSynchronizationService = Resolver.Instance.Resolve<IBackStackSynchronizationServiceFactory>().Create(
                 new BackStackFragmentActivator(),
                 new BackStackFragmentManagerAdapter(SupportFragmentManager, Resource.Id.main_content),
                 _fragmentTransactionAvailabilityService);
+
+            // The main page's view model is made on the main thread, as its parts require.
+            IDroidMainPageViewModel mainPage = null;
+            await Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(
+                () => mainPage = Resolver.Instance.Resolve<IDroidMainPageViewModel>(), DispatcherPriority.Normal, CancellationToken.None);
+            if (_isDestroyed)
+            {
+                return;
+            }
+
+            _mainPageView = new MainPageView(Window.DecorView);
+            _mainPageView.Show(mainPage);
         }
 
         /// <summary>

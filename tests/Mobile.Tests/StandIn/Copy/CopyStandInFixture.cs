@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using Core.Protobuf.Server.Common;
 using Core.Tools.Application;
 using Core.Tools.Threading;
-using Mobile.Domain.Async;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Promises;
 using Mobile.Tests.Droid;
@@ -24,8 +23,8 @@ namespace Mobile.Tests.StandIn.Copy
 	}
 
 	/// <summary>
-	/// The stand-in server of this process (<see cref="StandInProcess"/>) with a user who has two demo accounts (and one
-	/// trader they invited), and the app (started here, or joined when another test started it) signed in as that user.
+	/// The stand-in server in this process and the app started against it (shared by the tests of the process), a user
+	/// with a demo account (and one trader they invited), and the app signed in as that user.
 	/// </summary>
 	public sealed class CopyStandInFixture : IDisposable
 	{
@@ -34,7 +33,8 @@ namespace Mobile.Tests.StandIn.Copy
 
 		public CopyStandInFixture()
 		{
-			Server = StandInProcess.Server;
+			App = new DroidStartFixture();
+			Server = App.Server.Server;
 			User = new User { Id = 5001, Email = "copier@brightmoor.example", Password = Password, Nickname = "copier", CreatedMs = 1 };
 			Account = new TraderAccount { Id = 5002, Login = 5002, Token = "copier-token", Balance = 1_000_000, RegistrationMs = 2 };
 			User.Accounts.Add(Account);
@@ -45,20 +45,11 @@ namespace Mobile.Tests.StandIn.Copy
 			Server.State.Users.Add(invited);
 			Server.State.Save();
 
-			if (MainThread.TaskFactory == null)
+			Await(async () =>
 			{
-				App = new DroidStartFixture();
-			}
-			else if (Resolve<IConnectionManager>().CId.IsReady)
-			{
-				// The app starts once in a process: a started one is joined, and a user signed in before signed out.
-				Await(async () =>
-				{
-					await Resolver.Instance.Resolve<IConnectionManager>().LogOutFromCId(DisconnectReason.ByUserLogout);
-					return true;
-				});
-			}
-
+				await Resolve<IConnectionManager>().LogOutFromCId(DisconnectReason.ByUserLogout);
+				return true;
+			});
 			var signedIn = Await(() => Resolve<IConnectionManager>().LoginToCIdWithCredentials(User.Email, Password, false));
 			if (!signedIn.Succeed)
 			{
@@ -68,7 +59,6 @@ namespace Mobile.Tests.StandIn.Copy
 
 		public StandInServer Server { get; }
 
-		/// <summary>The app this fixture started, or null when it joined one started before.</summary>
 		public DroidStartFixture App { get; }
 
 		public User User { get; }
@@ -160,7 +150,6 @@ namespace Mobile.Tests.StandIn.Copy
 
 		public void Dispose()
 		{
-			App?.Dispose();
 		}
 	}
 }
