@@ -169,6 +169,9 @@ namespace Mobile.Tests.StandIn.Copy
 		[Fact]
 		public void EventsFeedListsADealJustMadeThroughTheFilterTheAppSends()
 		{
+			// The filter goes with the trading session's broker, so the app is trading first.
+			var trading = _app.Resolve<Mobile.Domain.Connection.IConnectionManager>().Server;
+			Assert.NotNull(_app.WaitFor(() => trading.CurrentTraderAccount, account => account != null));
 			// The user's feed filtered to trading: the copy events of the other tests are left out by the server.
 			var copyTypes = Enum.GetValues<BlotterItemType>().Where(type => type.ToString().StartsWith("Copy")).ToArray();
 			var filter = new BlotterFilter(copyTypes, Array.Empty<ICIdTraderAccount>(), Array.Empty<ICIdTraderAccount>(), Array.Empty<BlotterFilterAccount>(),
