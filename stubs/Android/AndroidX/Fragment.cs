@@ -218,12 +218,39 @@ namespace AndroidX.Fragment.App
 
         internal void Add(Fragment fragment, int containerViewId, string tag)
         {
+            // A screen hidden under the top one may hold a container of the same id (two tabbed screens): the shown
+            // container is taken first.
             var container = containerViewId == 0
                 ? (ViewGroup)Activity.Window.DecorView
-                : Activity.FindViewById<ViewGroup>(containerViewId)
+                : ShownView(Activity.Window.DecorView, containerViewId) as ViewGroup
+                  ?? Activity.FindViewById<ViewGroup>(containerViewId)
                   ?? throw new ArgumentException($"No view found for id 0x{containerViewId:x} for fragment {fragment}");
             _fragments.Add(fragment);
             fragment.PerformAdd(this, container, tag);
+        }
+
+        private static View ShownView(View view, int id)
+        {
+            if (view.Visibility != ViewStates.Visible)
+            {
+                return null;
+            }
+
+            if (view.Id == id)
+            {
+                return view;
+            }
+
+            for (var i = 0; view is ViewGroup group && i < group.ChildCount; i++)
+            {
+                var found = ShownView(group.GetChildAt(i), id);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+
+            return null;
         }
 
         internal void Remove(Fragment fragment)

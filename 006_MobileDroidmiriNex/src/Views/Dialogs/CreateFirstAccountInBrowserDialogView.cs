@@ -17,6 +17,13 @@ namespace Mobile.Droid.miriNex.Views.Dialogs
         private Button DemoButton => FindViewById<Button>(Resource.Id.CreateFirstAccount_DemoButton);
         private Button ChangeIdButton => FindViewById<Button>(Resource.Id.CreateFirstAccount_ChangeIdButton);
 
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            LiveButton.Text = MobileStrings.OpenLiveAccount;
+            DemoButton.Text = MobileStrings.OpenDemoAccount;
+        }
+
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseDialogFragment<ICreateFirstAccountInBrowserDialogViewModel>, ICreateFirstAccountInBrowserDialogViewModel> bindingSet)
         {
             base.CreateBindings(view, bindingSet);

@@ -8,8 +8,8 @@ using Mobile.ViewModels.Settings.ContactForm;
 
 namespace Mobile.Droid.miriNex.Views.Settings
 {
-    /// <summary>The contact form: e-mail, comment, consent (with the privacy policy) and send.</summary>
-    public class ContactFormView : BaseFullScreenFragment<IContactFormViewModel>
+    /// <summary>The contact form: e-mail, comment (each with its validation error), consent (with the privacy policy) and send.</summary>
+    public class ContactFormView : BaseFullScreenFragment<ContactFormViewModel>
     {
         protected override int LayoutId => Resource.Layout.contact_form;
 
@@ -24,13 +24,16 @@ namespace Mobile.Droid.miriNex.Views.Settings
         {
             base.Localize(view);
             TitleText.Text = MobileStrings.ContactUsTitle;
+            PrivacyPolicyButton.Text = MobileStrings.PrivacyPolicy;
         }
 
-        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IContactFormViewModel>, IContactFormViewModel> bindingSet)
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<ContactFormViewModel>, ContactFormViewModel> bindingSet)
         {
             base.CreateBindings(view, bindingSet);
             bindingSet.BindProperty(EmailEditText, v => v.Text, vm => vm.Email, BindingMode.TwoWay)
+                      .BindError(EmailEditText, vm => vm.Email)
                       .BindProperty(CommentEditText, v => v.Text, vm => vm.Comment, BindingMode.TwoWay)
+                      .BindError(CommentEditText, vm => vm.Comment)
                       .BindCheckedTwoWay(ConsentCheckBox, vm => vm.Consent)
                       .BindClick(PrivacyPolicyButton, vm => vm.OpenPrivacyPolicyCommand)
                       .BindClickAndEnability(SendButton, vm => vm.SendCommand);

@@ -187,6 +187,10 @@ namespace Mobile.Tests.Views.Shell
 			var view = Show<ContactFormView>(form);
 			try
 			{
+				// A wrong e-mail shows its validation error on the field, and the error goes once mended.
+				Func<string> emailError = () => view.View.FindViewById<EditText>(R.ContactForm_EmailEditText).Error;
+				_start.OnUIThread(() => view.View.FindViewById<EditText>(R.ContactForm_EmailEditText).Text = "not an e-mail");
+				Assert.NotNull(_start.WaitFor(emailError));
 				_start.OnUIThread(() =>
 				{
 					view.View.FindViewById<EditText>(R.ContactForm_EmailEditText).Text = "trader@example.com";
@@ -195,6 +199,7 @@ namespace Mobile.Tests.Views.Shell
 					return 0;
 				});
 				Assert.NotNull(_start.WaitFor(() => form.Email == "trader@example.com" && form.Comment == "Hello" && form.Consent ? form : null));
+				Assert.NotNull(_start.WaitFor(() => emailError() == null ? form : null));
 				Assert.True(_start.OnUIThread(() => view.View.FindViewById<Button>(R.ContactForm_PrivacyPolicyButton).Clickable));
 				Assert.True(_start.OnUIThread(() => view.View.FindViewById<Button>(R.ContactForm_SendButton).Clickable));
 			}
