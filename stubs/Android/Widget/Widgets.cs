@@ -123,16 +123,20 @@ namespace Android.Widget
     {
         private bool _checked;
 
+        // A check box or radio button takes taps by itself, as on Android.
         public CompoundButton(Context context) : base(context)
         {
+            Clickable = true;
         }
 
         public CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            Clickable = true;
         }
 
         public CompoundButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
         {
+            Clickable = true;
         }
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
