@@ -27,6 +27,7 @@ namespace Mobile.ViewModels.Persistence
             Register(() => new Mementoes.ParameterValuesMementoMap());
             Register(() => new Mementoes.ParameterValueMementoMap());
             Register(() => new Mementoes.LineStyleMementoMap());
+            Register(() => new Mementoes.StatusPanelMementoMap());
             Register(() => new Controls.ColorPicker.Custom.Palette.CustomColorsPaletteServiceMementoMap());
             Register(() => new Services.QuickTrade.ElronexQuickTradeCheckToleranceSettingsServiceMementoMap());
         }
