@@ -64,10 +64,11 @@ namespace Mobile.Tests.Views.Trade
 	/// view model's commands from its buttons and rows.
 	/// </summary>
 	[Collection("Droid start")]
-	public class TradeViewsTests
+	public class TradeViewsTests : IDisposable
 	{
 		private readonly DroidStartFixture _start;
 		private readonly List<string> _ran = new List<string>();
+		private readonly List<Fragment> _shown = new List<Fragment>();
 
 		public TradeViewsTests(DroidStartFixture start)
 		{
@@ -235,7 +236,23 @@ namespace Mobile.Tests.Views.Trade
 				("InfoCard", Fake.Of<Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.Details.IPositionDetailsInfoCardViewModel>(("PositionIdString", "#42"))),
 				("ProtectionsCard", Fake.Of<Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.Details.IPositionDetailsProtectionsCardViewModel>(("StopLoss", "1.0900")))));
 			Assert.Equal(new[] { "#42", "1.0900" }, Texts(positionDetails, Resource.Id.PositionDetailsIdTextView, Resource.Id.PositionDetailsStopLossTextView));
+
+			var autochartist = Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.Autochartists.AutochartistDetailsView>(Fake.Of<Mobile.ViewModels.Apps.TradeApp.Autochartists.Details.IAutochartistDetailsViewModel>(
+				("SymbolName", "EURUSD"), ("ShowCopyright", true), ("ShowCopyrightCommand", Command<IMobileCommand>("copyright")),
+				("AutochartistViewModel", Fake.Of<Mobile.ViewModels.Apps.TradeApp.Autochartists.Details.IExtendedAutochartistViewModel>(("Quality", (int?)7)))));
+			Assert.Equal(new[] { "EURUSD", "7" }, Texts(autochartist, Resource.Id.AutochartistDetailsSymbolTextView, Resource.Id.AutochartistDetailsQualityTextView));
+			Click(autochartist, Resource.Id.AutochartistDetailsCopyrightButton);
+			Assert.Equal(new[] { "copyright" }, _ran);
 		}
+
+		/// <summary>The screens shown go, so the app's own screens are on top again for the next tests.</summary>
+		public void Dispose() => _start.OnUIThread(() =>
+		{
+			var transaction = ((FragmentActivity)ActivityThread.Top).SupportFragmentManager.BeginTransaction();
+			_shown.ForEach(fragment => transaction.Remove(fragment));
+			transaction.Commit();
+			return 0;
+		});
 
 		private T Show<T>(object viewModel) where T : Fragment, new()
 		{
@@ -244,6 +261,7 @@ namespace Mobile.Tests.Views.Trade
 				var shown = new T();
 				((IMvxBindingContextOwner)shown).BindingContext.DataContext = viewModel;
 				((FragmentActivity)ActivityThread.Top).SupportFragmentManager.BeginTransaction().Add(Resource.Id.main_content, shown).Commit();
+				_shown.Add(shown);
 				return shown;
 			});
 			return _start.WaitFor(() => fragment.View != null ? fragment : null);
