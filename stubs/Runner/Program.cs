@@ -313,11 +313,16 @@ namespace Runner
         }
 
         /// <summary>
-        /// What a chart computed, as the canvas would show it: the bars (count, the last one), each indicator's last values
-        /// and each drawing with its points.
+        /// What a web page or a chart would show: the page's address; the chart's bars (count, the last one), each indicator's
+        /// last values and each drawing with its points.
         /// </summary>
         private static void DescribeChart(View view, int depth, StringBuilder text)
         {
+            if (view is Android.Webkit.WebView { Url: { } url })
+            {
+                text.Append(' ', depth * 2).Append("page ").AppendLine(url);
+            }
+
             if (!(view is Mobile.Droid.miriNex.Views.Chart.ChartView { DataContext: { ChartContext: { } context } chart }))
             {
                 return;

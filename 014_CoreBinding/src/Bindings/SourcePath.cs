@@ -84,7 +84,8 @@ namespace Core.Binding.Bindings
             var coerced = ValueCoercion.Coerce(value, GetMemberType(last));
             if (last is PropertyInfo property)
             {
-                property.SetValue(owner, coerced);
+                // A property read through an interface without a setter is written through the object's own property.
+                (property.CanWrite ? property : owner.GetType().GetProperty(property.Name) ?? property).SetValue(owner, coerced);
             }
             else
             {

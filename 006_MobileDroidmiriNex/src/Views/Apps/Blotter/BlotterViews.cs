@@ -52,11 +52,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
                 .Row<IBlotterItemViewModel>(vm => vm.ItemType, vm => vm.TimeViewModel.Value));
             FilterButton.Click += (sender, args) =>
             {
-                var filter = DataContext?.ToolbarItems.FirstOrDefault();
-                if (filter != null && filter.Command.CanExecute())
-                {
-                    filter.Command.Execute();
-                }
+                // The command checks on the main thread whether it can run.
+                DataContext?.ToolbarItems.FirstOrDefault()?.Command.Execute();
             };
         }
 
