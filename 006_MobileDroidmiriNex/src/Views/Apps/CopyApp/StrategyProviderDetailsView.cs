@@ -1,0 +1,75 @@
+using Android.Views;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.Droid.miriNex.Views.Widgets.Tabs;
+using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details;
+using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Description;
+using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview;
+using Mobile.ViewModels.Controls.ActionMenu;
+
+namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
+{
+    /// <summary>A strategy provider's details: its tabs (overview, description), start or restart copying, and its action menu.</summary>
+    public class StrategyProviderDetailsTabbedView : BaseFullScreenTabbedFragment<IStrategyProviderDetailsTabbedViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.copy_provider_details;
+
+        private Button StartButton => FindViewById<Button>(Resource.Id.CopyProviderDetails_StartButton);
+        private DecoratedRecyclerView ActionMenuList => FindViewById<DecoratedRecyclerView>(Resource.Id.CopyProviderDetails_ActionMenuList);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            TextRowViewHolder<IActionMenuItemViewModel>.Use(ActionMenuList, vm => vm.Caption, vm => vm.Subtitle, vm => vm.Command, ">");
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IStrategyProviderDetailsTabbedViewModel>, IStrategyProviderDetailsTabbedViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindText(StartButton, vm => vm.StartOrRestartCopyingButtonTitle)
+                      .BindClickAndEnability(StartButton, vm => vm.StartOrRestartCopyingCommand)
+                      .BindVisibility(ActionMenuList, vm => vm.IsActionMenuVisible)
+                      .BindItemsSource(ActionMenuList, vm => vm.ActionMenuItems);
+        }
+    }
+
+    /// <summary>The overview tab of a strategy provider: its main details, fees and followers, and the way to one's own copying of it.</summary>
+    public class StrategyProviderOverviewTabView : TabFragment<IStrategyProviderOverviewTabViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.copy_provider_overview_tab;
+
+        private TextView Text(int id) => FindViewById<TextView>(id);
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IStrategyProviderOverviewTabViewModel>, IStrategyProviderOverviewTabViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            var related = FindViewById<Button>(Resource.Id.CopyOverview_RelatedFollowerButton);
+            bindingSet.BindText(Text(Resource.Id.CopyOverview_NameTextView), vm => vm.DetailsCardViewModel.MainDetailsViewModel.StrategyProviderName)
+                      .BindOneWay(Text(Resource.Id.CopyOverview_RoiTextView), (v, roi) => v.Text = $"ROI {roi}%", vm => vm.DetailsCardViewModel.MainDetailsViewModel.ProviderAllTimeTwroi)
+                      .BindText(Text(Resource.Id.CopyOverview_MinInvestmentTextView), vm => vm.DetailsCardViewModel.MainDetailsViewModel.MinInvestment)
+                      .BindOneWay(Text(Resource.Id.CopyOverview_ManagementFeeTextView), (v, fee) => v.Text = $"{fee}%", vm => vm.DetailsCardViewModel.MainDetailsViewModel.ManagementFeeInPercent)
+                      .BindOneWay(Text(Resource.Id.CopyOverview_PerformanceFeeTextView), (v, fee) => v.Text = $"{fee}%", vm => vm.DetailsCardViewModel.MainDetailsViewModel.PerformanceFeeInPercent)
+                      .BindText(Text(Resource.Id.CopyOverview_CommissionTextView), vm => vm.DetailsCardViewModel.MainDetailsViewModel.CommissionRateInUsdFormatted)
+                      .BindOneWay(Text(Resource.Id.CopyOverview_ActiveFollowersTextView), (v, count) => v.Text = count?.ToString(), vm => vm.FollowersCardViewModel.ActiveFollowersCount)
+                      .BindOneWay(Text(Resource.Id.CopyOverview_AllTimeFollowersTextView), (v, count) => v.Text = count?.ToString(), vm => vm.FollowersCardViewModel.AllTimeFollowersCount)
+                      .BindText(Text(Resource.Id.CopyOverview_FundsTextView), vm => vm.FollowersCardViewModel.LiveFollowingFundsInUsdFormatted)
+                      .BindVisibility(related, vm => vm.CanNavigateToRelatedFollower)
+                      .BindClick(related, vm => vm.NavigateToRelatedFollowerCommand);
+        }
+    }
+
+    /// <summary>The description tab of a strategy provider: its description as a page.</summary>
+    public class StrategyProviderDescriptionTabView : TabFragment<IStrategyProviderDescriptionTabViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.copy_provider_description_tab;
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IStrategyProviderDescriptionTabViewModel>, IStrategyProviderDescriptionTabViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindOneWay(FindViewById<Android.Webkit.WebView>(Resource.Id.CopyDescription_WebView),
+                (v, html) => v.LoadData(html ?? string.Empty, "text/html", "utf-8"), vm => vm.DescriptionAsHtml);
+        }
+    }
+}
