@@ -42,10 +42,10 @@ namespace Mobile.Droid.ViewModels.Apps.Copy
 
             // Command names and sorting types differ: ROI maps to Performance, copying capital to
             // CopiersFunds and rank to CopiersProfit. Keep this mapping when renaming.
-            SortByRoiCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.Performance));
-            SortByCopiersCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.Copiers));
-            SortByCopyingCapitalCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.CopiersFunds));
-            SortByRankCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.CopiersProfit));
+            SortByRoiCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.ByROI));
+            SortByCopiersCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.ByCopiers));
+            SortByCopyingCapitalCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.ByNominalValue));
+            SortByRankCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.ByRank));
             CancelCommand = navigationCommandFactory.Create(Close);
         }
 

@@ -23,9 +23,9 @@ public class StrategyProvidersSearchTypeToProtoTypeConverter : IStrategyProvider
 		return strategyProvidersSortingType switch
 		{
 			StrategyProvidersSortingType.None                           => ProtoJMSearchSortingType.JSortNone,
-			StrategyProvidersSortingType.FutureProfitRateDescending     => ProtoJMSearchSortingType.JSortRoiHigh,
-			StrategyProvidersSortingType.NumberOfFollowersDescending    => ProtoJMSearchSortingType.JSortFollowerHigh,
-			StrategyProvidersSortingType.YellowBubbleScoreFuturePerformance => ProtoJMSearchSortingType.JSortBubbleScoreHigh,
+			StrategyProvidersSortingType.FutureProfitRateDescending or StrategyProvidersSortingType.ByROI => ProtoJMSearchSortingType.JSortRoiHigh,
+			StrategyProvidersSortingType.NumberOfFollowersDescending or StrategyProvidersSortingType.ByCopiers => ProtoJMSearchSortingType.JSortFollowerHigh,
+			StrategyProvidersSortingType.YellowBubbleScoreFuturePerformance or StrategyProvidersSortingType.ByRank => ProtoJMSearchSortingType.JSortBubbleScoreHigh,
 			_ => throw new ArgumentOutOfRangeException(nameof(strategyProvidersSortingType), strategyProvidersSortingType, null)
 		};
 	}
