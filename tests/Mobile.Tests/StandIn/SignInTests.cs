@@ -25,11 +25,12 @@ namespace Mobile.Tests.StandIn
 	public class SignInTests : IDisposable
 	{
 		private const string Password = "Passw0rd!";
-		private readonly StandInServerFixture _stand = DroidStartFixture.StandIn;
+		private readonly StandInServerFixture _stand;
 
 		public SignInTests(DroidStartFixture app)
 		{
 			Assert.True(app.MainContainerBuilt, "the main container was not built within a minute");
+			_stand = app.Server;
 		}
 
 		/// <summary>Each test leaves the app signed out, as it found it.</summary>

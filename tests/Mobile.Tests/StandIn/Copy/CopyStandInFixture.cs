@@ -23,8 +23,8 @@ namespace Mobile.Tests.StandIn.Copy
 	}
 
 	/// <summary>
-	/// The stand-in server of this process (DroidStartFixture.StandIn), a user with a demo account (and one
-	/// trader they invited), and the app started as on a device and signed in as that user.
+	/// The stand-in server in this process and the app started against it (shared by the tests of the process), a user
+	/// with a demo account (and one trader they invited), and the app signed in as that user.
 	/// </summary>
 	public sealed class CopyStandInFixture : IDisposable
 	{
@@ -33,9 +33,8 @@ namespace Mobile.Tests.StandIn.Copy
 
 		public CopyStandInFixture()
 		{
-			// The one app of this process, started against the stand-in server of this process.
 			App = new DroidStartFixture();
-			Server = DroidStartFixture.StandIn.Server;
+			Server = App.Server.Server;
 			User = new User { Id = 5001, Email = "copier@brightmoor.example", Password = Password, Nickname = "copier", CreatedMs = 1 };
 			Account = new TraderAccount { Id = 5002, Login = 5002, Token = "copier-token", Balance = 1_000_000, RegistrationMs = 2 };
 			User.Accounts.Add(Account);
@@ -46,6 +45,11 @@ namespace Mobile.Tests.StandIn.Copy
 			Server.State.Users.Add(invited);
 			Server.State.Save();
 
+			Await(async () =>
+			{
+				await Resolve<IConnectionManager>().LogOutFromCId(DisconnectReason.ByUserLogout);
+				return true;
+			});
 			var signedIn = Await(() => Resolve<IConnectionManager>().LoginToCIdWithCredentials(User.Email, Password, false));
 			if (!signedIn.Succeed)
 			{
@@ -144,7 +148,6 @@ namespace Mobile.Tests.StandIn.Copy
 			return (account.Login, account.Positions.Last().Id);
 		}
 
-		/// <summary>The app and the server are the process's: they stay for the other tests.</summary>
 		public void Dispose()
 		{
 		}
