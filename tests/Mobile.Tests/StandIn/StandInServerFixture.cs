@@ -12,7 +12,7 @@ namespace Mobile.Tests.StandIn
 {
 	/// <summary>
 	/// The stand-in server (stubs/Server) started in this process (DroidStartFixture starts one before the app and
-	/// keeps it in DroidStartFixture.StandIn) on its own loopback address and free ports, with an
+	/// shares it as DroidStartFixture.Server) on its own loopback address and free ports, with an
 	/// empty data folder of its own, so that parallel runs do not collide. The app trusts its certificate through the
 	/// current user's root store, which .NET on Linux trusts beside the system's roots (SSL_CERT_FILE is read natively
 	/// at start, so it can't be set from here): the root is kept in one folder under the temporary folder, so the store
