@@ -176,7 +176,15 @@ namespace Mobile.Tests.StandIn.Copy
 			var copyTypes = Enum.GetValues<BlotterItemType>().Where(type => type.ToString().StartsWith("Copy")).ToArray();
 			var filter = new BlotterFilter(copyTypes, Array.Empty<ICIdTraderAccount>(), Array.Empty<ICIdTraderAccount>(), Array.Empty<BlotterFilterAccount>(),
 				Array.Empty<BlotterFilterAccount>(), Array.Empty<string>(), Array.Empty<string>(), Array.Empty<string>(), new Dictionary<string, bool>());
-			Assert.True(_app.Await(() => _app.Resolve<IBlotterFilterRepository>().UpdateFilterAsync(filter, PublicCancellationToken.None)));
+			var filters = _app.Resolve<IBlotterFilterRepository>();
+			var accepted = false;
+			for (var tries = 0; tries < 40 && !accepted; tries++)
+			{
+				// Refused until the session the app trades in is the signed-in user's.
+				accepted = _app.Await(() => filters.UpdateFilterAsync(filter, PublicCancellationToken.None)) || !SleepASecond();
+			}
+
+			Assert.True(accepted);
 			var deal = _app.MakeDeal();
 
 			var items = _app.Await(() => _app.Resolve<IBlotterItemLoader>().LoadNewest(PublicCancellationToken.None));
@@ -185,6 +193,12 @@ namespace Mobile.Tests.StandIn.Copy
 			Assert.Equal(deal.PositionId, item.PositionId);
 			Assert.Equal(deal.Login, item.TraderAccount.TraderLogin);
 			Assert.DoesNotContain(items, listed => copyTypes.Contains(listed.ItemType));
+		}
+
+		private static bool SleepASecond()
+		{
+			System.Threading.Thread.Sleep(1000);
+			return true;
 		}
 
 		private static ImmutableStrategyProvidersFilterSettings Settings(StrategyProviderAccountType accountType, StrategyProvidersSortingType sorting) =>
