@@ -28,44 +28,38 @@ namespace Mobile.Tests.Droid
 	{
 	}
 
-	/// <summary>
-	/// Starts the app once, as Android (and stubs/Runner) does: the Application and its OnCreate, which builds the
-	/// root container and starts the chain that builds the main container, then the launcher activity, with the
-	/// UI thread's loop on a thread of its own.
-	/// </summary>
+	/// <remarks>
+	/// An app starts once per process (its main thread and resolvers are the process's), so every fixture that asks
+	/// for it gets the one started app. It starts against the stand-in server, started in this process first
+	/// (<see cref="StandIn"/>), with an app data folder of its own.
+	/// </remarks>
 	public sealed class DroidStartFixture : IDisposable
 	{
-		private static readonly object _gate = new object();
-		private static Handler _sharedUiThread;
-		private static bool _mainContainerBuilt;
-		private static StandInServerFixture _server;
+		private static readonly object _startLock = new object();
+		private static Handler _startedUiThread;
 		private readonly Handler _uiThread;
 
-		/// <summary>
-		/// The app can start once in a process (as on a device): the first fixture starts the stand-in server in this
-		/// process and the app against it, with the setting the server gives and an app data folder of its own; every
-		/// fixture after it shares them.
-		/// </summary>
+		/// <summary>The stand-in server the app talks to (stubs/Server, in this process).</summary>
+		public static Mobile.Tests.StandIn.StandInServerFixture StandIn { get; private set; }
+
+		public Mobile.Tests.StandIn.StandInServerFixture Server => StandIn;
+
 		public DroidStartFixture()
 		{
-			lock (_gate)
+			lock (_startLock)
 			{
-				if (_sharedUiThread == null)
+				if (_startedUiThread == null)
 				{
-					_server = new StandInServerFixture();
-					Environment.SetEnvironmentVariable(StandInServer.AppSettingName, _server.Server.AppSetting);
+					StandIn = new Mobile.Tests.StandIn.StandInServerFixture();
+					Environment.SetEnvironmentVariable(global::Server.StandInServer.AppSettingName, StandIn.Server.AppSetting);
 					Environment.SetEnvironmentVariable("APP_DATA_ROOT", Path.Combine(Path.GetTempPath(), "stand-in-app-" + Guid.NewGuid().ToString("N")));
-					_sharedUiThread = Start();
-					_mainContainerBuilt = Resolver.Instance.InitializedTask.Wait(TimeSpan.FromSeconds(60));
+					_startedUiThread = Start();
 				}
 			}
 
-			_uiThread = _sharedUiThread;
-			MainContainerBuilt = _mainContainerBuilt;
+			_uiThread = _startedUiThread;
+			MainContainerBuilt = Resolver.Instance.InitializedTask.Wait(TimeSpan.FromSeconds(60));
 		}
-
-		/// <summary>The stand-in server the app reaches.</summary>
-		public StandInServerFixture Server => _server;
 
 		private static Handler Start()
 		{
@@ -134,9 +128,9 @@ namespace Mobile.Tests.Droid
 			return null;
 		}
 
+		/// <summary>The app runs until the process ends: other fixtures share it.</summary>
 		public void Dispose()
 		{
-			// The app and the server live as long as the test process, as the app does on a device.
 		}
 	}
 }

@@ -1,0 +1,215 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Core.Tools.Application;
+using Core.Protobuf.CId.Messages;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Account;
+using Mobile.Domain.AgreementConfirmation;
+using Mobile.Domain.CId.Authentication;
+using Mobile.Domain.CId.EmailAlerts;
+using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
+using Mobile.Domain.CId.Watchlist;
+using Mobile.Domain.Connection;
+using Mobile.Domain.EconomicCalendar.Repositories;
+using Mobile.Domain.EconomicCalendar.TimeFilter;
+using Mobile.Domain.Promises;
+using Mobile.Domain.Symbols;
+using Server;
+using Xunit;
+
+namespace Mobile.Tests.StandIn.Hub
+{
+	/// <summary>
+	/// The hub's jobs through the app's own repositories and services (as the start joins them) against the stand-in
+	/// server started in this process: cloud watchlists, price alerts, the licence agreement and a symbol's news; each
+	/// signs a new user up.
+	/// </summary>
+	[Collection("Root resolver")]
+	public class HubTests : HubTestsBase, IClassFixture<StandInAppFixture>
+	{
+		public HubTests(StandInAppFixture stand) : base(stand)
+		{
+		}
+
+		[Fact]
+		public void AWatchlistIsCreatedGetsTwoSymbolsLosesOneAndIsKeptByTheHub()
+		{
+			var cloud = Get<ICloudWatchlistService>();
+			var email = SignUp();
+			// The lists are kept per broker: that of the demo account the app creates after sign-up.
+			var brokerName = Wait(() => User(email).Accounts.FirstOrDefault()).BrokerName;
+			var key = Guid.NewGuid().ToString();
+
+			var version = Send(() => cloud.CreateWatchList(new CIdCloudWatchlist(key, 1, "Majors", brokerName, new CIdCloudWatchlistItem[0]))).Result.Version;
+			foreach (var symbols in new[] { new[] { "EURUSD" }, new[] { "EURUSD", "GBPUSD" }, new[] { "GBPUSD" } })
+			{
+				var items = symbols.Select((symbol, index) => new CIdCloudWatchlistItem(index, symbol)).ToArray();
+				version = Send(() => cloud.UpdateWatchList(new CIdCloudWatchlist(key, version, 1, "Majors", brokerName, items))).Result.Version;
+			}
+			// An edit of an older version than the hub's is refused.
+			Assert.False(_stand.OnMainThread(() => AsTask(cloud.UpdateWatchList(new CIdCloudWatchlist(key, 1, 1, "Old", brokerName, new CIdCloudWatchlistItem[0])))).Succeed);
+
+			// The hub keeps it: a restarted server reads it from its data, and the next session finds it.
+			Assert.Equal(version, new ServerState(_stand.Server.State.DataFolder, StandInServerFixture.Address).FindUser(email).Hub.Cloud.Single(item => item.Key == key).Version);
+			var list = Assert.Single(Send(() => cloud.GetAllWatchLists(brokerName)).Result, item => item.Key == key);
+			Assert.Equal("Majors", list.Name);
+			Assert.Equal(new[] { "GBPUSD" }, list.Symbols.Select(item => item.SymbolName));
+		}
+
+		[Fact]
+		public void APriceAlertIsCreatedEditedAndFiresWhenTheQuoteCrossesItAndAnotherIsDeleted()
+		{
+			var service = Get<IPriceAlertService>();
+			var alerts = Get<ICIdPriceAlertsRepository>();
+			var email = SignUp();
+			var market = _stand.Server.State.Get<Market>();
+			var eurUsd = MarketData.Symbols.Single(symbol => symbol.Name == "EURUSD");
+			var bid = market.GetQuote(eurUsd.Id).Bid / 100000m;
+			IPriceAlert fired = null;
+			Main(() => alerts.PriceAlertTriggered += alert => fired = alert);
+
+			var id = _stand.OnMainThread(() => service.AddPriceAlertAsync("EURUSD", QuoteType.Bid, ConditionType.GreaterOrEqual, bid * 2,
+				"far above", true, PublicCancellationToken.None)).Value;
+			var other = _stand.OnMainThread(() => service.AddPriceAlertAsync("EURUSD", QuoteType.Bid, ConditionType.LessOrEqual, bid / 2,
+				"far below", true, PublicCancellationToken.None)).Value;
+			Wait(() => Main(() => alerts.Notifications.Count(alert => alert.Id == id || alert.Id == other)) == 2);
+
+			// Prices travel with five decimals.
+			var target = Math.Round(bid * 1.5m, 5);
+			var edited = _stand.OnMainThread(() => service.UpdatePriceAlertAsync(Alert(alerts, id), target, ConditionType.GreaterOrEqual,
+				PublicCancellationToken.None));
+			Assert.True(edited);
+			Wait(() => Main(() => Alert(alerts, id)?.Price) == target);
+			_stand.OnMainThread(async () =>
+			{
+				await service.RemovePriceAlertAsync(Alert(alerts, other), PublicCancellationToken.None);
+				return true;
+			});
+			Wait(() => Main(() => Alert(alerts, other)) == null);
+			Assert.DoesNotContain(User(email).Hub.PriceAlerts, alert => alert.Id == other);
+			Assert.Null(fired);
+
+			var above = (long)(bid * 1.6m * 100000);
+			market.SetQuote(eurUsd.Id, above, above + 10);
+
+			Wait(() => fired);
+			Assert.Equal(id, fired.Id);
+			Assert.Equal(target, fired.Price);
+			Wait(() => Main(() => Alert(alerts, id)) == null);
+			Assert.Empty(User(email).Hub.PriceAlerts);
+		}
+
+		[Fact]
+		public void TheLicenceIsDueForANewUserAndNotAfterConfirming()
+		{
+			var agreements = Get<IAgreementConfirmationRepository>();
+			var email = SignUp();
+			Wait(() => Main(() => agreements.IsReady && agreements.GetAgreementsForConfirmation().Contains(AgreementType.Eula)));
+
+			_stand.OnMainThread(async () =>
+			{
+				await agreements.ConfirmAgreementAsync(AgreementType.Eula, PublicCancellationToken.None);
+				return true;
+			});
+			Assert.Contains(ProtoCIDAgreementType.Term, User(email).ConfirmedAgreements);
+
+			Assert.DoesNotContain(AgreementType.Eula, Main(() => agreements.GetAgreementsForConfirmation().ToArray()));
+			// The hub lists nothing more to confirm, as the next session asks it.
+			var communicator = Get<ICIdCommunicator>();
+			var next = _stand.OnMainThread(() => communicator.SendRequestAsTask<ProtoCIDAgreementConfirmationListRes>(
+				new ProtoCIDAgreementConfirmationListReq(), CancellationToken.None));
+			Assert.True(next.Succeed);
+			Assert.Empty(next.Response.AgreementType);
+		}
+
+		[Fact]
+		public void TheNewsOfASymbolListAndOneOpensWithItsDescription()
+		{
+			var calendar = Get<IEconomicCalendarRepository>();
+			SignUp();
+			Wait(() => Main(() => calendar.IsReady));
+
+			var list = _stand.OnMainThread(() => calendar.GetAsync("EUR", "USD", DateTimeFilter.ThisWeek, false, PublicCancellationToken.None));
+
+			Assert.True(list.Succeed);
+			Assert.NotEmpty(list.Events);
+			Assert.All(list.Events, item => Assert.Contains(item.Currency, new[] { "EUR", "USD" }));
+			Assert.Equal(list.Events.OrderBy(item => item.UtcDateTime), list.Events);
+			var chosen = list.Events.First();
+			var opened = _stand.OnMainThread(() => calendar.GetByIdAsync(chosen.Currency, chosen.Id, chosen.UtcDateTime, false, PublicCancellationToken.None));
+			Assert.True(opened.Succeed);
+			Assert.Equal(chosen.Name, opened.EventInfo.Name);
+			Assert.False(string.IsNullOrEmpty(opened.EventInfo.Description));
+		}
+	}
+
+	public abstract class HubTestsBase
+	{
+		private const string Password = "Passw0rd!";
+		protected readonly StandInAppFixture _stand;
+
+		protected HubTestsBase(StandInAppFixture stand)
+		{
+			_stand = stand;
+			Assert.True(_stand.App.MainContainerBuilt, "the main container was not built within a minute");
+		}
+
+		protected T Get<T>() => Main(() => Resolver.Instance.Resolve<T>());
+
+		protected string SignUp()
+		{
+			var email = "hub-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+			var connections = Get<IConnectionManager>();
+			var result = _stand.OnMainThread(() => connections.SignUpToCId(email, Password, false));
+			Assert.True(result.Succeed, result.Error?.Description);
+			return email;
+		}
+
+		/// <summary>Sends through the app's service on its main thread and waits for a successful result.</summary>
+		protected T Send<T>(Func<IPromise<T>> send) where T : IPromiseResult
+		{
+			var result = _stand.OnMainThread(() => AsTask(send()));
+			Assert.True(result.Succeed);
+			return result;
+		}
+
+		protected User User(string email) => _stand.Server.State.FindUser(email);
+
+		protected static IPriceAlert Alert(ICIdPriceAlertsRepository alerts, long id) => alerts.Notifications.FirstOrDefault(alert => alert.Id == id);
+
+		protected T Main<T>(Func<T> read) => _stand.OnMainThread(() => Task.FromResult(read()));
+
+		protected void Main(Action action) => Main(() =>
+		{
+			action();
+			return true;
+		});
+
+		protected static Task<T> AsTask<T>(IPromise<T> promise) where T : IPromiseResult
+		{
+			var done = new TaskCompletionSource<T>();
+			promise.OnCompleted(result => done.TrySetResult(result));
+			return done.Task;
+		}
+
+		protected static void Wait(Func<bool> condition, int seconds = 60) => Assert.True(Wait(() => condition() ? "" : null, seconds) != null, "timed out");
+
+		protected static T Wait<T>(Func<T> find, int seconds = 60) where T : class
+		{
+			for (var waited = 0; waited < seconds * 1000; waited += 200)
+			{
+				var found = find();
+				if (found != null)
+				{
+					return found;
+				}
+
+				Thread.Sleep(200);
+			}
+
+			return null;
+		}
+	}
+}
