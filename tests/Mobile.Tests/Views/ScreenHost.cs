@@ -17,6 +17,8 @@ namespace Mobile.Tests.Views
     /// </summary>
     public static class ScreenHost
     {
+        private static readonly System.Collections.Generic.List<Fragment> Shown = new System.Collections.Generic.List<Fragment>();
+
         /// <summary>The view model, its initialization started (some wait for the server, which the tests do not have).</summary>
         public static TViewModel Create<TViewModel>(object parameter = null)
         {
@@ -39,10 +41,21 @@ namespace Mobile.Tests.Views
                 ((IMvxBindingContextOwner)fragment).BindingContext.DataContext = viewModel;
                 ((FragmentActivity)Android.App.ActivityThread.Top).SupportFragmentManager.BeginTransaction()
                     .Add(Mobile.Droid.miriNex.Resource.Id.main_content, fragment).CommitNow();
+                Shown.Add(fragment);
                 return fragment;
             });
             return Find<TFragment>(start);
         }
+
+        /// <summary>Takes away the screens shown here, so the app's own screens are on top again for other tests.</summary>
+        public static void CloseAll(DroidStartFixture start) => start.OnUIThread(() =>
+        {
+            var transaction = ((FragmentActivity)Android.App.ActivityThread.Top).SupportFragmentManager.BeginTransaction();
+            Shown.ForEach(fragment => transaction.Remove(fragment));
+            Shown.Clear();
+            transaction.CommitNow();
+            return 0;
+        });
 
         /// <summary>The shown fragment of that class, once its view and view model are there.</summary>
         public static T Find<T>(DroidStartFixture start) where T : Fragment => start.WaitFor(() =>

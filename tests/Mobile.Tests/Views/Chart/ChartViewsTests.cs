@@ -14,7 +14,7 @@ namespace Mobile.Tests.Views.Chart
 {
     /// <summary>The chart's screens that stand without a symbol from the server: tutorial, set-up switcher, colour picker.</summary>
     [Collection("Droid start")]
-    public class ChartViewsTests
+    public class ChartViewsTests : System.IDisposable
     {
         private readonly DroidStartFixture _start;
 
@@ -22,6 +22,8 @@ namespace Mobile.Tests.Views.Chart
         {
             _start = start;
         }
+
+        public void Dispose() => ScreenHost.CloseAll(_start);
 
         [Fact]
         public void TheTutorialSwitcherAndColourPickerBindTheirViewModels()

@@ -19,7 +19,7 @@ namespace Mobile.Tests.Views.Funds
 {
     /// <summary>The funds, KYC, partner, follow-us and feed screens with view models that the app's container makes.</summary>
     [Collection("Droid start")]
-    public class FundsViewsTests
+    public class FundsViewsTests : System.IDisposable
     {
         private readonly DroidStartFixture _start;
 
@@ -27,6 +27,8 @@ namespace Mobile.Tests.Views.Funds
         {
             _start = start;
         }
+
+        public void Dispose() => ScreenHost.CloseAll(_start);
 
         [Fact]
         public void TheDepositTabBindsTheDemoFormAndItsErrors()
