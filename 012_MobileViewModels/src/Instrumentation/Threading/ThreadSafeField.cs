@@ -107,6 +107,9 @@ namespace Mobile.ViewModels.Instrumentation.Threading
         {
             lock (_lock)
             {
+                if (_disposed)
+                    return;
+
                 _disposed = true;
                 _mainThreadScheduleCancellationTokenSource.CancelAndDispose();
             }
