@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Server.Symbol.Promises
 {
 	/// <summary>
 	/// Loads the base and quote assets of the proto symbol, looks up its category (which gives the
-	/// asset class), then translates the symbol. Fails when either asset cannot be loaded.
+	/// asset class) once the categories are in, then translates the symbol. Fails when either asset cannot be loaded.
 	/// </summary>
 	public sealed class TranslateSymbolPromise : Promise<SymbolModelPromiseResult>, ITranslateSymbolModelPromise
 	{
@@ -34,9 +34,30 @@ namespace Mobile.Infrastructure.Server.Symbol.Promises
 					return;
 				}
 
-				var symbolCategory = symbolCategoryRepository.GetById(protoSymbol.SymbolCategoryId);
-				var symbol = symbolTranslator.Translate(protoSymbol, symbolCategory?.AssetClass, symbolCategory, assets.Results[0].Asset, assets.Results[1].Asset);
-				RaiseCompleted(SymbolModelPromiseResult.CreateSuccess(symbol));
+				// The category list comes with the connection; a symbol asked for before it is in waits for it.
+				void Translate()
+				{
+					var symbolCategory = symbolCategoryRepository.GetById(protoSymbol.SymbolCategoryId);
+					var symbol = symbolTranslator.Translate(protoSymbol, symbolCategory?.AssetClass, symbolCategory, assets.Results[0].Asset, assets.Results[1].Asset);
+					RaiseCompleted(SymbolModelPromiseResult.CreateSuccess(symbol));
+				}
+
+				if (symbolCategoryRepository.IsReady)
+				{
+					Translate();
+					return;
+				}
+
+				void OnCategoriesReady()
+				{
+					if (!symbolCategoryRepository.IsReady)
+						return;
+					symbolCategoryRepository.IsReadyChanged -= OnCategoriesReady;
+					if (!cancellationToken.IsCancellationRequested)
+						Translate();
+				}
+
+				symbolCategoryRepository.IsReadyChanged += OnCategoriesReady;
 			});
 		}
 	}
