@@ -27,7 +27,8 @@ namespace Mobile.Domain.Exchangers
 
         public IDeferExchanger CreateExchangerForToAsset(IAsset toAsset)
         {
-            return _deferExchangerFactory.CreateExchanger(_depositAssetProvider.DepositAsset, toAsset);
+            // None while the deposit asset is not known yet (after a reconnection the asset list comes before the trader).
+            return _depositAssetProvider.IsReady ? _deferExchangerFactory.CreateExchanger(_depositAssetProvider.DepositAsset, toAsset) : null;
         }
     }
 }
