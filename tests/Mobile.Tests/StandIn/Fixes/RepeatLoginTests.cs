@@ -42,6 +42,31 @@ namespace Mobile.Tests.StandIn.Fixes
 			StandInServerFixture.OnMainThread(async () => { await Connections.LogOutFromCId(DisconnectReason.ByUserLogout); return true; });
 		}
 
+		/// <summary>Right after a log-in, EURUSD is translated with its asset class, whose settings the create-order forms read.</summary>
+		[Fact]
+		public void ASymbolAskedForRightAfterLogInHasItsAssetClass()
+		{
+			var user = AddUser();
+			StandInServerFixture.OnMainThread(async () => { await Connections.LogOutFromCId(DisconnectReason.ByUserLogout); return true; });
+			Assert.True(StandInServerFixture.OnMainThread(() => Connections.LoginToCIdWithCredentials(user.Email, Password, false)).Succeed);
+			Assert.True(WaitFor(() => StandInServerFixture.OnMainThread(() => System.Threading.Tasks.Task.FromResult(Resolver.Instance.Resolve<IServerCommunicator>().IsReady))));
+
+			var found = new System.Threading.Tasks.TaskCompletionSource<Mobile.Domain.Symbols.ISymbol>();
+			StandInServerFixture.OnMainThread(() =>
+			{
+				Resolver.Instance.Resolve<Mobile.Domain.Symbols.ISymbolRepository>().GetSymbolModelById(MarketData.EurUsd, Core.Tools.Cancellation.PublicCancellationToken.None)
+					.Completed += r => found.TrySetResult(r.SymbolModel);
+				return System.Threading.Tasks.Task.FromResult(true);
+			});
+			Assert.True(found.Task.Wait(TimeSpan.FromSeconds(30)), "EURUSD did not come");
+			var symbol = found.Task.Result;
+
+			Assert.NotNull(symbol.AssetClass);
+			Assert.NotNull(StandInServerFixture.OnMainThread(() => System.Threading.Tasks.Task.FromResult(
+				Resolver.Instance.Resolve<Mobile.ViewModels.Services.AssetClass.IAssetClassSettingsService>().GetSettings(symbol.AssetClass))));
+			StandInServerFixture.OnMainThread(async () => { await Connections.LogOutFromCId(DisconnectReason.ByUserLogout); return true; });
+		}
+
 		private User AddUser()
 		{
 			var state = _stand.State;
