@@ -13,7 +13,8 @@ namespace Mobile.Tests.Views
 {
     /// <summary>
     /// Shows a screen in the started app as the back stack does: its view model made by the container on the main
-    /// thread and initialized with its parameter, the screen's fragment over the main content with it as data context.
+    /// thread and initialized with its parameter, the screen's fragment in a main content container with it as data
+    /// context (in an activity of its own over the app's, closed after each test).
     /// </summary>
     public static class ScreenHost
     {
@@ -39,6 +40,11 @@ namespace Mobile.Tests.Views
             {
                 var fragment = new TFragment();
                 ((IMvxBindingContextOwner)fragment).BindingContext.DataContext = viewModel;
+                if (!(Android.App.ActivityThread.Top is HostActivity))
+                {
+                    Android.App.ActivityThread.StartActivity(Android.App.ActivityThread.Top, new Android.Content.Intent(Android.App.ActivityThread.Top, typeof(HostActivity)), -1);
+                }
+
                 ((FragmentActivity)Android.App.ActivityThread.Top).SupportFragmentManager.BeginTransaction()
                     .Add(Mobile.Droid.miriNex.Resource.Id.main_content, fragment).CommitNow();
                 Shown.Add(fragment);
@@ -47,13 +53,11 @@ namespace Mobile.Tests.Views
             return Find<TFragment>(start);
         }
 
-        /// <summary>Takes away the screens shown here, so the app's own screens are on top again for other tests.</summary>
+        /// <summary>Closes the activity the screens were shown in, so the app's own activity is on top again for other tests.</summary>
         public static void CloseAll(DroidStartFixture start) => start.OnUIThread(() =>
         {
-            var transaction = ((FragmentActivity)Android.App.ActivityThread.Top).SupportFragmentManager.BeginTransaction();
-            Shown.ForEach(fragment => transaction.Remove(fragment));
+            (Android.App.ActivityThread.Top as HostActivity)?.Finish();
             Shown.Clear();
-            transaction.CommitNow();
             return 0;
         });
 
@@ -67,6 +71,16 @@ namespace Mobile.Tests.Views
             var result = new TaskCompletionSource<Task<T>>();
             Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(() => result.SetResult(func()));
             return result.Task.Result.Wait(TimeSpan.FromSeconds(30)) ? result.Task.Result.Result : throw new TimeoutException();
+        }
+
+        /// <summary>An activity of its own for the screens shown here, with the main content container the screens go in.</summary>
+        public sealed class HostActivity : FragmentActivity
+        {
+            protected override void OnCreate(Android.OS.Bundle savedInstanceState)
+            {
+                base.OnCreate(savedInstanceState);
+                SetContentView(new Android.Widget.FrameLayout(this) { Id = Mobile.Droid.miriNex.Resource.Id.main_content });
+            }
         }
     }
 }

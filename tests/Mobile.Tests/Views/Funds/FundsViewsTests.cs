@@ -77,6 +77,8 @@ namespace Mobile.Tests.Views.Funds
         {
             Assert.True(_start.MainContainerBuilt);
             var feed = ScreenHost.Show<BlotterAppView>(_start, ScreenHost.Create<BlotterAppViewModel>());
+            // The feed is an app the main page follows; it goes when the test ends.
+            using var feedViewModel = feed.DataContext;
             Assert.NotNull(feed);
             Assert.Equal(_start.OnUIThread(() => feed.DataContext.Items.Count),
                          _start.OnUIThread(() => feed.View.FindViewById<DecoratedRecyclerView>(Resource.Id.BlotterApp_Items).Adapter.ItemCount));
