@@ -69,7 +69,7 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.Domain.Repositories.ILoadedSymbolStorage")
             {
-                return CreateRegistrations(typeof(Mobile.Domain.Repositories.LoadedSymbolStorage), InstanceKind.Transient, Owned.Default, typeof(Mobile.Domain.Repositories.ILoadedSymbolStorage));
+                return CreateRegistrations(typeof(Mobile.Domain.Repositories.LoadedSymbolStorage), InstanceKind.Singleton, Owned.Default, typeof(Mobile.Domain.Repositories.ILoadedSymbolStorage));
             }
             
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.IKycProfileUploadDocumentErrorsProvider")
@@ -124,10 +124,10 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.Domain.Trading.Positions.IPositionRepository")
             {
-                // One transient PositionRepository is also exposed as
+                // One shared PositionRepository (the positions that the recalculation updates are the ones every screen shows) is also exposed as
                 // IRepositoryForContextWatcher<IPosition>. That generic alias is not a key here,
                 // so it is only reachable through another lookup that matches it.
-                return CreateRegistrations(typeof(Mobile.Infrastructure.Server.Repositories.Positions.PositionRepository), InstanceKind.Transient, Owned.Default, typeof(Mobile.Domain.Trading.Positions.IPositionRepository), typeof(Mobile.Domain.Repositories.IRepositoryForContextWatcher<Mobile.Domain.Trading.Positions.IPosition>));
+                return CreateRegistrations(typeof(Mobile.Infrastructure.Server.Repositories.Positions.PositionRepository), InstanceKind.SingleInstance, Owned.Default, typeof(Mobile.Domain.Trading.Positions.IPositionRepository), typeof(Mobile.Domain.Repositories.IRepositoryForContextWatcher<Mobile.Domain.Trading.Positions.IPosition>));
             }
             
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Properties.IKycProfileAgreementPropertyViewModelFactory")

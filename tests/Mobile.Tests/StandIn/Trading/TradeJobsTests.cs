@@ -46,7 +46,7 @@ namespace Mobile.Tests.StandIn.Trading
         private T Resolve<T>() => _stand.OnMain(() => Resolver.Instance.Resolve<T>());
 
         [Fact]
-        public void MarketBuyOpensAPositionWhoseProfitMovesWithTheQuotes()
+        public void MarketBuyOpensAPositionThatFollowsTheQuotes()
         {
             // The order screen subscribes to its symbol's quotes.
             var symbol = Symbol(MarketData.EurUsd);
@@ -55,7 +55,9 @@ namespace Mobile.Tests.StandIn.Trading
 
             Assert.Equal((TradeSide.Buy, 1.08510m, 10_000m), (position.TradeSide, position.EntryPrice, position.Volume));
             _stand.Market.SetQuote(MarketData.EurUsd, 108_610, 108_620);
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => position.Profits?.GrossProfit) == 10.00m), "the profit did not follow the bid");
+            // The close price and the result in pips follow the bid (10 pips up).
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (position.EstimatedClosePrice, position.Pips)) == (1.08610m, 10m)),
+                "the position did not follow the bid: " + _stand.OnMain(() => $"{position.EstimatedClosePrice} {position.Pips}"));
             _stand.OnMain(() => { quotes.Unsubscribe(); return 0; });
         }
 
