@@ -25,6 +25,8 @@ namespace Mobile.Tests.StandIn
 
 		public StandInServerFixture()
 		{
+			// The tests set the prices they need: the market's quotes don't move by themselves.
+			Environment.SetEnvironmentVariable(Market.QuotePeriodSetting, "0");
 			Server = new StandInServer(Address, 0, FreePort(), _dataFolder, Path.Combine(Path.GetTempPath(), "stand-in-server-root"));
 			using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
 			{

@@ -1,12 +1,7 @@
 using System;
-using System.IO;
-using System.Runtime.CompilerServices;
-using System.Security.Cryptography.X509Certificates;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Android.Widget;
-using AndroidX.Fragment.App;
 using Core.Tools.Application;
 using Core.Tools.Threading;
 using Mobile.Domain.Connection;
@@ -16,59 +11,43 @@ using Server;
 namespace Mobile.Tests.StandIn.Trading
 {
     /// <summary>
-    /// The stand-in server in-process (prices move only when a test sets them) with one user and a demo account, made
-    /// when the test assembly loads so that every start of the app in this process points at it; and the app,
-    /// logged in until its trading connection is ready: started as Android starts it and logged in through its
-    /// log-in screen, or, when an earlier test class of this process started it, logged in as that screen does.
+    /// The process's one app and stand-in server (DroidStartFixture; its prices move only when a test sets them), with
+    /// one more user and a demo account, and the app logged in as that user until its trading connection is ready.
     /// </summary>
     public sealed class TradingStandInFixture : IDisposable
     {
         public const string Email = "trade-jobs@example.com";
         public const string Password = "secret1";
 
-        private static readonly string Folder = Path.Combine(Path.GetTempPath(), "s21-trading-" + Guid.NewGuid().ToString("N"));
-        private static X509Certificate2 _root;
-        private static StandInServer _server;
-        private static TraderAccount _account;
-
-        [ModuleInitializer]
-        internal static void StartServer()
-        {
-            Environment.SetEnvironmentVariable(Market.QuotePeriodSetting, "0");
-            // A loopback address of its own (the HTTP front's port is fixed), so that runs at the same time don't meet.
-            var address = $"127.1.{Random.Shared.Next(100, 250)}.{Random.Shared.Next(1, 250)}";
-            _server = new StandInServer(address, 0, 9444, Path.Combine(Folder, "server"), Path.Combine(Folder, "root"));
-            _account = new TraderAccount { Id = 7001, Login = 7001, Token = "trading-token", Balance = 10_000_00, Leverage = 100 };
-            _server.State.Users.Add(new User { Id = 7000, Email = Email, Password = Password, Nickname = "trader", Accounts = { _account } });
-            _server.State.Save();
-            Environment.SetEnvironmentVariable(StandInServer.AppSettingName, _server.AppSetting);
-            Environment.SetEnvironmentVariable("APP_DATA_ROOT", Path.Combine(Folder, "app"));
-            // SSL_CERT_FILE set in this process is not seen by the TLS library, so the app trusts the server's root
-            // through the user's root store (which .NET consults on Linux) while the tests run.
-            _root = X509CertificateLoader.LoadCertificate(_server.RootCertificate.RawData);
-            using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
-            {
-                store.Open(OpenFlags.ReadWrite);
-                store.Add(_root);
-            }
-            AppDomain.CurrentDomain.ProcessExit += (_, _) => StopServer();
-        }
+        private readonly StandInServer _server;
+        private readonly TraderAccount _account;
 
         public TradingStandInFixture()
         {
-            var started = Mobile.Domain.Async.MainThread.TaskFactory == null;
-            if (started)
+            App = new DroidStartFixture();
+            _server = App.Server.Server;
+            lock (_server.State)
             {
-                App = new DroidStartFixture();
-                LogIn();
+                var user = _server.State.FindUser(Email);
+                if (user == null)
+                {
+                    user = new User { Id = 7000, Email = Email, Password = Password, Nickname = "trader" };
+                    user.Accounts.Add(new TraderAccount { Id = 7001, Login = 7001, Token = "trading-token", Balance = 10_000_00, Leverage = 100 });
+                    _server.State.Users.Add(user);
+                    _server.State.Save();
+                }
+
+                _account = user.Accounts.Single();
             }
+
             var communicator = Resolver.Instance.Resolve<IServerCommunicator>();
-            TradingReady = started && WaitFor(() => OnMain(() => communicator.IsReady), 90);
-            // A log-in of an earlier test may still be under way: the attempt is made again after it.
+            var connections = Resolver.Instance.Resolve<IConnectionManager>();
+            // Whoever an earlier test signed in signs out first, as the log-out does.
+            OnMain(() => connections.LogOutFromCId(DisconnectReason.ByUserLogout)).Wait(TimeSpan.FromSeconds(30));
             for (var attempt = 0; attempt < 3 && !TradingReady; attempt++)
             {
-                OnMain(() => Resolver.Instance.Resolve<IConnectionManager>().LoginToCIdWithCredentials(Email, Password, false)).Wait(TimeSpan.FromSeconds(30));
-                TradingReady = WaitFor(() => OnMain(() => communicator.IsReady), 30);
+                OnMain(() => connections.LoginToCIdWithCredentials(Email, Password, false)).Wait(TimeSpan.FromSeconds(30));
+                TradingReady = WaitFor(() => OnMain(() => communicator.IsReady && _server.State.Connections.Any(c => c.Kind == ConnectionKind.Trading && c.Account == _account)), 60);
             }
         }
 
@@ -76,9 +55,7 @@ namespace Mobile.Tests.StandIn.Trading
 
         public TraderAccount Account => _account;
 
-        /// <summary>The app this fixture started, or null when an earlier test class started it.</summary>
         public DroidStartFixture App { get; }
-
 
         public bool TradingReady { get; }
 
@@ -115,36 +92,6 @@ namespace Mobile.Tests.StandIn.Trading
 
         public void Dispose()
         {
-            App?.Dispose();
-        }
-
-        private static void StopServer()
-        {
-            _server.Dispose();
-            using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
-            {
-                store.Open(OpenFlags.ReadWrite);
-                store.Remove(_root);
-            }
-            Directory.Delete(Folder, true);
-        }
-
-        private void LogIn()
-        {
-            var signUp = App.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdCreateAccountView>().FirstOrDefault(v => v.View != null && v.DataContext != null), 60);
-            App.OnUIThread(() => signUp.View.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.SignUpShowLogInButton).PerformClick());
-            var logIn = App.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdLoginView>().FirstOrDefault(v => v.View != null && v.DataContext != null));
-            App.OnUIThread(() =>
-            {
-                logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Text = Email;
-                logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInPasswordEditText).Text = Password;
-                return logIn.View.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.LogInButton).PerformClick();
-            });
-        }
-
-        private static Fragment[] Fragments()
-        {
-            return (Android.App.ActivityThread.Top as FragmentActivity)?.SupportFragmentManager.Fragments.ToArray() ?? Array.Empty<Fragment>();
         }
     }
 }
