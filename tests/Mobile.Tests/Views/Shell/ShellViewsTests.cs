@@ -119,7 +119,7 @@ namespace Mobile.Tests.Views.Shell
 			             _start.OnUIThread(() => Rows(R.MainPage_BottomMenu).Select(r => ((TextView)r).Text).ToArray()));
 
 			// Opening the menu opens the drawer; closing the drawer closes the menu.
-			_start.OnUIThread(() => menu.IsOpened = true);
+			OnMainThread(() => menu.IsOpened = true);
 			Assert.NotNull(_start.WaitFor(() => MainView(R.MainPage_SideMenu).Visibility == ViewStates.Visible ? menu : null));
 			_start.OnUIThread(() =>
 			{
