@@ -48,10 +48,11 @@ namespace Mobile.Tests.Views.Copy
 	/// commands from its buttons and rows.
 	/// </summary>
 	[Collection("Droid start")]
-	public class CopyViewsTests
+	public class CopyViewsTests : IDisposable
 	{
 		private readonly DroidStartFixture _start;
 		private readonly List<string> _ran = new List<string>();
+		private readonly List<Fragment> _shown = new List<Fragment>();
 
 		public CopyViewsTests(DroidStartFixture start)
 		{
@@ -179,6 +180,15 @@ namespace Mobile.Tests.Views.Copy
 			Assert.Equal(new[] { "add funds", "stop menu", "add", "remove", "apply stop-loss", "stop", "copy link" }, _ran);
 		}
 
+		/// <summary>The screens shown go, so the app's own screens are on top again for the next tests.</summary>
+		public void Dispose() => _start.OnUIThread(() =>
+		{
+			var transaction = ((FragmentActivity)ActivityThread.Top).SupportFragmentManager.BeginTransaction();
+			_shown.ForEach(fragment => transaction.Remove(fragment));
+			transaction.Commit();
+			return 0;
+		});
+
 		private T Show<T>(object viewModel) where T : Fragment, new()
 		{
 			var fragment = _start.OnUIThread(() =>
@@ -186,6 +196,7 @@ namespace Mobile.Tests.Views.Copy
 				var shown = new T();
 				((IMvxBindingContextOwner)shown).BindingContext.DataContext = viewModel;
 				((FragmentActivity)ActivityThread.Top).SupportFragmentManager.BeginTransaction().Add(Resource.Id.main_content, shown).Commit();
+				_shown.Add(shown);
 				return shown;
 			});
 			return _start.WaitFor(() => fragment.View != null ? fragment : null);
