@@ -1,11 +1,7 @@
 using System;
-using System.IO;
-using System.Security.Cryptography.X509Certificates;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Android.Widget;
-using AndroidX.Fragment.App;
 using Core.Tools.Application;
 using Core.Tools.Threading;
 using Mobile.Domain.Connection;
@@ -15,45 +11,49 @@ using Server;
 namespace Mobile.Tests.StandIn.Trading
 {
     /// <summary>
-    /// The stand-in server in-process (prices move only when a test sets them) with one user and a demo account,
-    /// and the app started against it as Android starts it, logged in through its log-in screen until its trading
-    /// connection is ready.
+    /// The process's one app and stand-in server (DroidStartFixture; its prices move only when a test sets them), with
+    /// one more user and a demo account, and the app logged in as that user until its trading connection is ready.
     /// </summary>
     public sealed class TradingStandInFixture : IDisposable
     {
-        public const string Email = "trader@example.com";
+        public const string Email = "trade-jobs@example.com";
         public const string Password = "secret1";
 
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "s21-trading-" + Guid.NewGuid().ToString("N"));
-        private readonly X509Certificate2 _root;
+        private readonly StandInServer _server;
+        private readonly TraderAccount _account;
 
         public TradingStandInFixture()
         {
-            Environment.SetEnvironmentVariable(Market.QuotePeriodSetting, "0");
-            Server = new StandInServer("127.1.0.2", 0, 9444, Path.Combine(_folder, "server"), Path.Combine(_folder, "root"));
-            Account = new TraderAccount { Id = 7001, Login = 7001, Token = "trading-token", Balance = 10_000_00, Leverage = 100 };
-            Server.State.Users.Add(new User { Id = 7000, Email = Email, Password = Password, Nickname = "trader", Accounts = { Account } });
-            Server.State.Save();
-            Environment.SetEnvironmentVariable(StandInServer.AppSettingName, Server.AppSetting);
-            // SSL_CERT_FILE set in this process is not seen by the TLS library, so the app trusts the server's root
-            // through the user's root store (which .NET consults on Linux) while the tests run.
-            _root = X509CertificateLoader.LoadCertificate(Server.RootCertificate.RawData);
-            using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
-            {
-                store.Open(OpenFlags.ReadWrite);
-                store.Add(_root);
-            }
-            Environment.SetEnvironmentVariable("APP_DATA_ROOT", Path.Combine(_folder, "app"));
-
             App = new DroidStartFixture();
-            LogIn();
+            _server = App.Server.Server;
+            lock (_server.State)
+            {
+                var user = _server.State.FindUser(Email);
+                if (user == null)
+                {
+                    user = new User { Id = 7000, Email = Email, Password = Password, Nickname = "trader" };
+                    user.Accounts.Add(new TraderAccount { Id = 7001, Login = 7001, Token = "trading-token", Balance = 10_000_00, Leverage = 100 });
+                    _server.State.Users.Add(user);
+                    _server.State.Save();
+                }
+
+                _account = user.Accounts.Single();
+            }
+
             var communicator = Resolver.Instance.Resolve<IServerCommunicator>();
-            TradingReady = WaitFor(() => OnMain(() => communicator.IsReady), 90);
+            var connections = Resolver.Instance.Resolve<IConnectionManager>();
+            // Whoever an earlier test signed in signs out first, as the log-out does.
+            OnMain(() => connections.LogOutFromCId(DisconnectReason.ByUserLogout)).Wait(TimeSpan.FromSeconds(30));
+            for (var attempt = 0; attempt < 3 && !TradingReady; attempt++)
+            {
+                OnMain(() => connections.LoginToCIdWithCredentials(Email, Password, false)).Wait(TimeSpan.FromSeconds(30));
+                TradingReady = WaitFor(() => OnMain(() => communicator.IsReady && _server.State.Connections.Any(c => c.Kind == ConnectionKind.Trading && c.Account == _account)), 60);
+            }
         }
 
-        public StandInServer Server { get; }
+        public StandInServer Server => _server;
 
-        public TraderAccount Account { get; }
+        public TraderAccount Account => _account;
 
         public DroidStartFixture App { get; }
 
@@ -92,33 +92,6 @@ namespace Mobile.Tests.StandIn.Trading
 
         public void Dispose()
         {
-            App.Dispose();
-            Server.Dispose();
-            Environment.SetEnvironmentVariable(StandInServer.AppSettingName, null);
-            using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
-            {
-                store.Open(OpenFlags.ReadWrite);
-                store.Remove(_root);
-            }
-            Directory.Delete(_folder, true);
-        }
-
-        private void LogIn()
-        {
-            var signUp = App.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdCreateAccountView>().FirstOrDefault(v => v.View != null && v.DataContext != null), 60);
-            App.OnUIThread(() => signUp.View.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.SignUpShowLogInButton).PerformClick());
-            var logIn = App.WaitFor(() => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdLoginView>().FirstOrDefault(v => v.View != null && v.DataContext != null));
-            App.OnUIThread(() =>
-            {
-                logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Text = Email;
-                logIn.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInPasswordEditText).Text = Password;
-                return logIn.View.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.LogInButton).PerformClick();
-            });
-        }
-
-        private static Fragment[] Fragments()
-        {
-            return (Android.App.ActivityThread.Top as FragmentActivity)?.SupportFragmentManager.Fragments.ToArray() ?? Array.Empty<Fragment>();
         }
     }
 }
