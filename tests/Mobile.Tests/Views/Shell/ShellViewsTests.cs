@@ -14,7 +14,7 @@ using Mobile.Droid.miriNex.Views.Dialogs;
 using Mobile.Droid.miriNex.Views.Pages;
 using Mobile.Droid.miriNex.Views.PickerPage;
 using Mobile.Droid.miriNex.Views.Settings;
-using Mobile.Droid.ViewModels.AgreementConfirm;
+using Mobile.ViewModels.AgreementConfirm;
 using Mobile.Droid.ViewModels.Main;
 using Mobile.Tests.Droid;
 using Mobile.ViewModels.Accounts;
@@ -63,7 +63,7 @@ namespace Mobile.Tests.Views.Shell
 			var screens = new (Type ViewModel, Type View)[]
 			{
 				(typeof(TradeAppViewModel), typeof(TradeAppView)),
-				(typeof(DroidEulaViewModel), typeof(EulaDialogView)),
+				(typeof(IEulaViewModel), typeof(EulaDialogView)),
 				(typeof(CreateFirstAccountInBrowserDialogViewModel), typeof(CreateFirstAccountInBrowserDialogView)),
 				(typeof(TradingAccountsViewModel), typeof(TradingAccountsView)),
 				(typeof(PickerViewModel<ITradingAccountGroupedViewModel>), typeof(PickerView)),
