@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Server.Symbol.LightSymbols
 {
     /// <summary>
     /// Requests the server's symbol list (ProtoSymbolsListReq) on the first LoadSymbolsIfNeeded of
-    /// a server session. A lost connection makes it not ready and lets the next demand load again;
+    /// a server session, or when the session becomes ready after one. A lost connection makes it not ready and lets the next demand load again;
     /// the last list stays until then.
     /// </summary>
     public sealed class LightSymbolStorage : ReadyStatusProviderBase, ILightSymbolStorage, IDisposable
@@ -48,12 +48,18 @@ namespace Mobile.Infrastructure.Server.Symbol.LightSymbols
 
         public void LoadSymbolsIfNeeded()
         {
-            if (_isLoadRequested || !_serverCommunicator.IsReady)
+            if (_isLoadRequested)
             {
                 return;
             }
 
+            // A demand made before the session is ready is kept and sent when it becomes ready.
             _isLoadRequested = true;
+            if (!_serverCommunicator.IsReady)
+            {
+                return;
+            }
+
             _serverCommunicator.SendRequestAsPromise(new ProtoSymbolsListReq()).OnSuccess(result =>
             {
                 if (!(result.Response is ProtoSymbolsListRes response))
