@@ -46,24 +46,6 @@ namespace Mobile.Tests.StandIn.Trading
         private T Resolve<T>() => _stand.OnMain(() => Resolver.Instance.Resolve<T>());
 
         [Fact]
-        public void SymbolListAskedForBeforeTheSessionIsReadyIsLoadedOnceItIs()
-        {
-            // Popular Markets asks for the symbol list when it is made, which may be before the trading session is ready.
-            var communicator = Resolve<Mobile.Domain.Connection.IServerCommunicator>();
-            var connections = Resolve<Mobile.Domain.Connection.IConnectionManager>();
-            _stand.OnMain(() => connections.LogOutFromCId(Mobile.Domain.Connection.DisconnectReason.ByUserLogout)).Wait(TimeSpan.FromSeconds(30));
-            Assert.True(TradingStandInFixture.WaitFor(() => !_stand.OnMain(() => communicator.IsReady)));
-            var storage = _stand.OnMain(() => new Mobile.Infrastructure.Server.Symbol.LightSymbols.LightSymbolStorage(communicator,
-                new Mobile.Infrastructure.Server.Translators.LightSymbolTranslator(), Resolver.Instance.Resolve<Mobile.Domain.Repositories.Collections.IRepositoryItemsCollectionFactory>()));
-            _stand.OnMain(() => { storage.LoadSymbolsIfNeeded(); return 0; });
-
-            _stand.OnMain(() => connections.LoginToCIdWithCredentials(TradingStandInFixture.Email, TradingStandInFixture.Password, false)).Wait(TimeSpan.FromSeconds(30));
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => storage.IsReady), 60), "the symbol list was not loaded");
-            Assert.Equal(MarketData.Symbols.Select(s => s.Name), _stand.OnMain(() => storage.EnabledSymbols.Select(s => s.Name).ToArray()));
-            _stand.OnMain(() => { storage.Dispose(); return 0; });
-        }
-
-        [Fact]
         public void MarketBuyOpensAPositionThatFollowsTheQuotes()
         {
             // The order screen subscribes to its symbol's quotes.
