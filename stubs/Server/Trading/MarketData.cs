@@ -75,10 +75,10 @@ namespace Server
 
         public static readonly IReadOnlyList<ProtoAssetClass> AssetClasses = new[]
         {
-            new ProtoAssetClass { Id = 1, Name = "Forex", SortingNumber = 1 },
-            new ProtoAssetClass { Id = 2, Name = "Metals", SortingNumber = 2 },
-            new ProtoAssetClass { Id = 3, Name = "Indices", SortingNumber = 3 },
-            new ProtoAssetClass { Id = 4, Name = "Crypto", SortingNumber = 4 },
+            new ProtoAssetClass { Id = 1, Name = "Forex", SortingNumber = 1, DefaultLots = true },
+            new ProtoAssetClass { Id = 2, Name = "Metals", SortingNumber = 2, DefaultLots = true },
+            new ProtoAssetClass { Id = 3, Name = "Indices", SortingNumber = 3, DefaultLots = true },
+            new ProtoAssetClass { Id = 4, Name = "Crypto", SortingNumber = 4, DefaultLots = true },
         };
 
         public static readonly IReadOnlyList<MarketSymbol> Symbols = new[]
