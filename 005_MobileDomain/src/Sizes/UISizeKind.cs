@@ -7,12 +7,12 @@ namespace Mobile.Domain.Sizes
         Stake,
         Lot,
         Volume,
-        Units,
-        Unit,
+        Units = Volume,
+        Unit = Volume,
         Amount,
         FakeStakes,
         DecimalUnits,
-        FakeStake,
-        Lots,
+        FakeStake = FakeStakes,
+        Lots = Lot,
     }
 }

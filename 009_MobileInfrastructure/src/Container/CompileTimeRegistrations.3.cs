@@ -52,8 +52,9 @@ namespace Mobile.Infrastructure.Container
             {
                 // The trailing arguments are every service type this registration answers to, here
                 // the interface and the class itself. Dropping one removes that alias for this
-                // registration.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel), InstanceKind.Scoped, Owned.Externally, typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ICreateOrderViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel));
+                // registration. A new page for each navigation: the back stack disposes it when it
+                // closes, and a disposed page never initializes again.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ICreateOrderViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel));
             }
             
             // Reached for every type not listed above. The caller gets an empty array, never null,

@@ -35,9 +35,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
 				{
 					case UISizeKind.Volume:
 						return Size.Volume;
-					// Units and DecimalUnits both map to Quantity; they are expected to differ
+					// Lots and DecimalUnits both map to Quantity; they are expected to differ
 					// only in display.
-					case UISizeKind.Units:
+					case UISizeKind.Lot:
 					case UISizeKind.DecimalUnits:
 						return Size.Quantity;
 					case UISizeKind.Stake:
