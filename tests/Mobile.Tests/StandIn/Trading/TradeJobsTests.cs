@@ -48,17 +48,14 @@ namespace Mobile.Tests.StandIn.Trading
         [Fact]
         public void MarketBuyOpensAPositionThatFollowsTheQuotes()
         {
-            // The order screen subscribes to its symbol's quotes.
-            var symbol = Symbol(MarketData.EurUsd);
-            var quotes = _stand.OnMain(() => Resolver.Instance.Resolve<ISpotQuoteSubscriptionManager>().SubscribeToSymbols(new[] { symbol }));
+            // No screen holds the symbol's quotes: the app's positions keep them coming themselves.
             var position = OpenEurUsd(TradeSide.Buy, 10_000m);
 
             Assert.Equal((TradeSide.Buy, 1.08510m, 10_000m), (position.TradeSide, position.EntryPrice, position.Volume));
             _stand.Market.SetQuote(MarketData.EurUsd, 108_610, 108_620);
-            // The close price and the result in pips follow the bid (10 pips up).
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (position.EstimatedClosePrice, position.Pips)) == (1.08610m, 10m)),
-                "the position did not follow the bid: " + _stand.OnMain(() => $"{position.EstimatedClosePrice} {position.Pips}"));
-            _stand.OnMain(() => { quotes.Unsubscribe(); return 0; });
+            // The close price, the result in pips and in money follow the bid (10 pips up on 10,000: +10.00).
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (position.EstimatedClosePrice, position.Pips, position.Profits.NetProfit)) == (1.08610m, 10m, 10.00m)),
+                "the position did not follow the bid: " + _stand.OnMain(() => $"{position.EstimatedClosePrice} {position.Pips} {position.Profits.NetProfit}"));
         }
 
         [Fact]

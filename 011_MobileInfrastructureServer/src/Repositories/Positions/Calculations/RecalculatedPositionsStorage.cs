@@ -10,16 +10,20 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
 {
     /// <summary>
     /// Tells which open position must be calculated again: a position when it is added or
-    /// updated, and every position of a symbol whose quotes changed.
+    /// updated, and every position of a symbol whose quotes changed. It keeps the quotes of the
+    /// positions' symbols coming while it holds a position of that symbol.
     /// </summary>
     public sealed class RecalculatedPositionsStorage : IRecalculatedPositionsStorage, IRepositoryItemsEventsListener<IPosition>, IDisposable
     {
         private readonly IPositionRepository _positionRepository;
         private readonly Dictionary<ISymbol, Action<QuoteType>> _symbolHandlers = new Dictionary<ISymbol, Action<QuoteType>>();
+        private readonly Dictionary<ISymbol, ISubscription> _quoteSubscriptions = new Dictionary<ISymbol, ISubscription>();
+        private readonly ISpotQuoteSubscriptionManager _spotQuoteSubscriptionManager;
 
-        public RecalculatedPositionsStorage(IPositionRepository positionRepository)
+        public RecalculatedPositionsStorage(IPositionRepository positionRepository, ISpotQuoteSubscriptionManager spotQuoteSubscriptionManager)
         {
             _positionRepository = positionRepository;
+            _spotQuoteSubscriptionManager = spotQuoteSubscriptionManager;
             _positionRepository.Positions.ItemsEvents.AddListener(this, true);
             OnItemsAdded(_positionRepository.Positions.ToArray());
         }
@@ -34,6 +38,12 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
             }
 
             _symbolHandlers.Clear();
+            foreach (var subscription in _quoteSubscriptions.Values)
+            {
+                subscription.Unsubscribe();
+            }
+
+            _quoteSubscriptions.Clear();
         }
 
         public void OnItemsAdded(IReadOnlyCollection<IPosition> items)
@@ -47,6 +57,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
                     Action<QuoteType> handler = _ => OnQuotesChanged(symbol);
                     _symbolHandlers.Add(symbol, handler);
                     symbol.QuotesChanged += handler;
+                    _quoteSubscriptions.Add(symbol, _spotQuoteSubscriptionManager.SubscribeToSymbols(new[] { symbol }));
                 }
 
                 Raise(position);
@@ -63,6 +74,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
                 {
                     symbol.QuotesChanged -= handler;
                     _symbolHandlers.Remove(symbol);
+                    _quoteSubscriptions[symbol].Unsubscribe();
+                    _quoteSubscriptions.Remove(symbol);
                 }
             }
         }
