@@ -156,7 +156,7 @@ namespace Mobile.Infrastructure.Container
 		private static SingleThreadComponentRegistration[] GetRegistrations5(System.Type serviceType)
 		{
 			if (serviceType.FullName == "Mobile.Domain.Symbols.Quotes.ISpotQuoteSubscriptionManager")
-				return CreateRegistrations(typeof(SpotQuoteSubscriptionManager), InstanceKind.Factory, Owned.No, typeof(ISpotQuoteSubscriptionManager));
+				return CreateRegistrations(typeof(SpotQuoteSubscriptionManager), InstanceKind.Singleton, Owned.No, typeof(ISpotQuoteSubscriptionManager));
 			if (serviceType.FullName == "Mobile.Domain.Assets.IMinCommissionAssetProviderFactory")
 				return CreateRegistrations(typeof(MinCommissionAssetProviderFactory), InstanceKind.Factory, Owned.No, typeof(IMinCommissionAssetProviderFactory));
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Targets.Bbsp.Shared.LongShort.IBbspLongShortTargetSheetHeaderViewModel")

@@ -52,6 +52,9 @@ namespace Mobile.Tests.StandIn.Trading
             var position = OpenEurUsd(TradeSide.Buy, 10_000m);
 
             Assert.Equal((TradeSide.Buy, 1.08510m, 10_000m), (position.TradeSide, position.EntryPrice, position.Volume));
+            // A screen that showed the symbol lets its quotes go (as the order screen does when it closes).
+            _stand.OnMain(() => { Resolver.Instance.Resolve<ISpotQuoteSubscriptionManager>().SubscribeToSymbols(new[] { position.Symbol }).Unsubscribe(); return 0; });
+            System.Threading.Thread.Sleep(1000);
             _stand.Market.SetQuote(MarketData.EurUsd, 108_610, 108_620);
             // The close price, the result in pips and in money follow the bid (10 pips up on 10,000: +10.00).
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (position.EstimatedClosePrice, position.Pips, position.Profits.NetProfit)) == (1.08610m, 10m, 10.00m)),
