@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
 {
     /// <summary>
     /// Builds the change, percent, high and low text for the context symbol. It is recalculated on
-    /// the UI thread when quotes, the symbol or the daily change move.
+    /// the main thread, where quotes, the symbol and the daily change move.
     /// </summary>
     [Export(InstanceKind.Singleton, typeof(ISymbolDailyChangeHighLowDescriptionContextValueSource))]
     public class SymbolDailyChangeHighLowDescriptionContextValueSource :
@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
         public SymbolDailyChangeHighLowDescriptionContextValueSource
             ([NotNull]ISymbolContext symbolContext,
             [NotNull]IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory)
-            : base(ThreadKind.UiThread)
+            : base(ThreadKind.Main)
         {
             _symbolContext = symbolContext;
             _symbolContext.QuotesChanged += SymbolContextOnQuotesChanged;
