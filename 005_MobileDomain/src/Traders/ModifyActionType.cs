@@ -9,6 +9,6 @@ namespace Mobile.Domain.Traders
         Close,
         Add,
         Reverse,
-        EmptyResult,
+        EmptyResult = LeaveIntact,
     }
 }
