@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Symbols.DailyChange
         private IValueSourcePerDependency<PriceDeviation?> _dailyChangeValueSource;
 
         public DailyChangeContextValueSource(ISymbolContext symbolContext, IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory)
-            : base(ThreadKind.UiThread)
+            : base(ThreadKind.Main)
         {
             _symbolContext = symbolContext;
             _priceDeviationValueSourceFactory = priceDeviationValueSourceFactory;
