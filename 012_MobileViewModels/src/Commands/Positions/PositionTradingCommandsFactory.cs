@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Core.Tools.Cancellation;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Symbols.SymbolStatus.Factories;
 using Mobile.Domain.Trade;
@@ -103,7 +104,7 @@ namespace Mobile.ViewModels.Commands.Positions
         private async Task<bool> Confirm(string action, IPosition position)
         {
             var content = action == null ? position.SymbolName : action + " " + position.SymbolName;
-            var result = await _dialogService.ShowModalConfirmationAsync(MobileStrings.ConfirmationRequiredTitle, content, MobileStrings.Yes, MobileStrings.Cancel, null);
+            var result = await _dialogService.ShowModalConfirmationAsync(MobileStrings.ConfirmationRequiredTitle, content, MobileStrings.Yes, MobileStrings.Cancel, PublicCancellationToken.None);
             return result.SucceededWith(true);
         }
     }
