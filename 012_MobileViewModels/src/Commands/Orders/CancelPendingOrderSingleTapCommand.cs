@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Core.Tools.Cancellation;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Orders;
@@ -46,7 +47,7 @@ namespace Mobile.ViewModels.Commands.Orders
         private async Task<bool> Confirm()
         {
             var result = await _dialogService.ShowModalConfirmationAsync(MobileStrings.ConfirmationRequiredTitle, MobileStrings.Cancel + " " + Order.SymbolName,
-                MobileStrings.Yes, MobileStrings.Cancel, null);
+                MobileStrings.Yes, MobileStrings.Cancel, PublicCancellationToken.None);
             return result.SucceededWith(true);
         }
     }
