@@ -111,8 +111,9 @@ namespace Mobile.Tests.StandIn.Trading
             _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
             var symbol = Symbol(MarketData.EurUsd);
 
-            var (done, error) = Run(() => Commands.CreateLimitPendingOrderCommand("test", symbol, Size.FromVolume(10_000m, symbol.LotSize), 1.08300m,
-                TradeSide.Buy, null, null, null, null, null));
+            // As the order screen's limit tab places it.
+            var (done, error) = Run(() => Resolver.Instance.Resolve<Mobile.ViewModels.Orders.Factories.IOrderCommandFactory>().CreateLimitPendingOrderCommand("test", symbol,
+                Size.FromVolume(10_000m, symbol.LotSize), new Quote(symbol.DigitsInfo, 1.08300m), TradeSide.Buy, null, null, null, null));
 
             Assert.True(done, error?.Error?.Description);
             var orderId = _stand.Account.Orders.Last().Id;
