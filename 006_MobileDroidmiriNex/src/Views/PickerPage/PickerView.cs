@@ -70,6 +70,8 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
                     return account.Title;
                 case IAccountSharingStatusGroupViewModel group:
                     return group.Title;
+                case Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistViewModel watchlist:
+                    return watchlist.Name;
                 case ITitleProvider titled:
                     return titled.Title;
                 default:
