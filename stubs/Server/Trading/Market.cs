@@ -293,11 +293,14 @@ namespace Server
         {
             long high = prices.Bid, low = prices.Bid;
             var dayStart = prices.Bars[^1].Minute / 1440 * 1440;
-            for (var i = prices.Bars.Count - 1; i >= 0 && prices.Bars[i].Minute >= dayStart; i--)
+            var i = prices.Bars.Count - 1;
+            for (; i >= 0 && prices.Bars[i].Minute >= dayStart; i--)
             {
                 high = Math.Max(high, prices.Bars[i].High);
                 low = Math.Min(low, prices.Bars[i].Low);
             }
+            // The previous session's close: the last bar before today's (the client's daily change is from it).
+            var sessionClose = i >= 0 ? prices.Bars[i].Close : prices.Bars[0].Open;
             return new ProtoSpotEvent
             {
                 SymbolId = prices.Symbol.Id,
@@ -305,6 +308,7 @@ namespace Server
                 Ask = prices.Ask,
                 High = high,
                 Low = low,
+                SessionClose = sessionClose,
                 Timestamp = prices.Timestamp
             };
         }
