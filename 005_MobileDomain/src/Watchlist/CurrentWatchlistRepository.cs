@@ -10,7 +10,7 @@ using Mobile.Domain.Persistence;
 
 namespace Mobile.Domain.Watchlist
 {
-	[Export(InstanceKind.Transient, typeof(ICurrentWatchlistRepository))]
+	[Export(InstanceKind.Singleton, typeof(ICurrentWatchlistRepository))]
 	public class CurrentWatchlistRepository : ReadyStatusProviderBase, ICurrentWatchlistRepository, ISymbolsChangedEventListener, IDisposable
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("CurrentWatchlistRepository");

@@ -61,7 +61,7 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.Domain.Watchlist.ICurrentWatchlistRepository")
             {
-                return CreateRegistrations(typeof(global::Mobile.Domain.Watchlist.CurrentWatchlistRepository), Core.Container.Attributes.InstanceKind.Transient, Core.Container.Build.Owned.No, new Type[] { typeof(global::Mobile.Domain.Watchlist.ICurrentWatchlistRepository) });
+                return CreateRegistrations(typeof(global::Mobile.Domain.Watchlist.CurrentWatchlistRepository), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.No, new Type[] { typeof(global::Mobile.Domain.Watchlist.ICurrentWatchlistRepository) });
             }
             if (serviceType.FullName == "Mobile.Domain.ProfileManagement.IKycProfileManagementAppropriatenessTestService")
             {
