@@ -254,7 +254,7 @@ namespace Mobile.Infrastructure.Container
             if (name == "Mobile.Infrastructure.Chart.IChartMetadataTranslator")
                 return CreateRegistrations(typeof(ChartMetadataTranslator), InstanceKind.Singleton, Owned.ByContainer, new[] { typeof(IChartMetadataTranslator) });
 
-            if (name == "Mobile.ViewModels.Symbols.Info.ISymbolFuturesSettingsViewModelFactory")
+            if (name == "Mobile.ViewModels.Symbols.ISymbolFuturesSettingsViewModelFactory")
                 return CreateRegistrations(typeof(SymbolFuturesSettingsViewModelFactory), InstanceKind.Singleton, Owned.ByContainer, new[] { typeof(ISymbolFuturesSettingsViewModelFactory) });
 
             if (name == "Mobile.ViewModels.Kyc.Sections.Final.IKycProfileSingleDocumentViewModel")

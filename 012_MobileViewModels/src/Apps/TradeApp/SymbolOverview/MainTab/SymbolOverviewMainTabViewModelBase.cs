@@ -33,9 +33,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
         private readonly IFactory<ISymbolContext, ISymbolOverviewSymbolDescriptionCardViewModel> _descriptionCardFactory;
         private readonly IFactory<ISymbolContext, ISymbolOverviewAutochartistsCardViewModel> _autochartistsCardFactory;
         private readonly IFactory<ISymbolContext, ISymbolOverviewDetailsCardViewModel> _detailsCardFactory;
-        private readonly IFactory<ISymbolContext, ISymbolOverviewTradeStatisticsCardViewModel> _tradeStatisticsCardFactory;
-        private readonly IFactory<ISymbolContext, ISymbolOverviewMarketHoursCardViewModel> _marketHoursCardFactory;
-        private readonly IFactory<ISymbolContext, ISymbolOverviewLeverageCardViewModel> _leverageCardFactory;
+        private readonly ISymbolOverviewTradeStatisticsCardViewModelFactory _tradeStatisticsCardFactory;
+        private readonly ISymbolOverviewMarketHoursCardViewModelFactory _marketHoursCardFactory;
+        private readonly ISymbolOverviewLeverageCardViewModelFactory _leverageCardFactory;
         private bool _areCardsInitialized;
 
         protected SymbolOverviewMainTabViewModelBase(
@@ -46,9 +46,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
             IFactory<ISymbolContext, ISymbolOverviewSymbolDescriptionCardViewModel> descriptionCardFactory,
             IFactory<ISymbolContext, ISymbolOverviewAutochartistsCardViewModel> autochartistsCardFactory,
             IFactory<ISymbolContext, ISymbolOverviewDetailsCardViewModel> detailsCardFactory,
-            IFactory<ISymbolContext, ISymbolOverviewTradeStatisticsCardViewModel> tradeStatisticsCardFactory,
-            IFactory<ISymbolContext, ISymbolOverviewMarketHoursCardViewModel> marketHoursCardFactory,
-            IFactory<ISymbolContext, ISymbolOverviewLeverageCardViewModel> leverageCardFactory)
+            ISymbolOverviewTradeStatisticsCardViewModelFactory tradeStatisticsCardFactory,
+            ISymbolOverviewMarketHoursCardViewModelFactory marketHoursCardFactory,
+            ISymbolOverviewLeverageCardViewModelFactory leverageCardFactory)
         {
             SymbolContext = symbolContext;
             _chartCardFactory = chartCardFactory;

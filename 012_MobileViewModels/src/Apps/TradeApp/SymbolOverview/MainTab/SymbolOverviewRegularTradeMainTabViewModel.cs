@@ -27,9 +27,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
             IFactory<ISymbolContext, ISymbolOverviewSymbolDescriptionCardViewModel> descriptionCardFactory,
             IFactory<ISymbolContext, ISymbolOverviewAutochartistsCardViewModel> autochartistsCardFactory,
             IFactory<ISymbolContext, ISymbolOverviewDetailsCardViewModel> detailsCardFactory,
-            IFactory<ISymbolContext, ISymbolOverviewTradeStatisticsCardViewModel> tradeStatisticsCardFactory,
-            IFactory<ISymbolContext, ISymbolOverviewMarketHoursCardViewModel> marketHoursCardFactory,
-            IFactory<ISymbolContext, ISymbolOverviewLeverageCardViewModel> leverageCardFactory)
+            ISymbolOverviewTradeStatisticsCardViewModelFactory tradeStatisticsCardFactory,
+            ISymbolOverviewMarketHoursCardViewModelFactory marketHoursCardFactory,
+            ISymbolOverviewLeverageCardViewModelFactory leverageCardFactory)
             : base(symbolContext, chartCardFactory, sentimentsCardFactory, newsCardFactory, descriptionCardFactory,
                 autochartistsCardFactory, detailsCardFactory, tradeStatisticsCardFactory, marketHoursCardFactory, leverageCardFactory)
         {
