@@ -59,6 +59,11 @@ namespace Server
   ""CreateDemoAccount"": {}, ""CreateLiveAccount"": {}, ""Charts"": {}, ""PELLARO"": {}, ""Leverages"": {}, ""DepositCurrencies"": {},
   ""Language"": {}, ""Partners"": {}, ""Jurisdiction"": {}, ""PopularMarketsPerCountry"": {}, ""ContactInformation"": {}, ""BrokerOAuth"": {}
 }";
+        /// <summary>The broker's KYC settings (JSON of the app's KycGuiSettings): which questions and documents the profile asks for.</summary>
+        public static readonly string KycGuiSettings = @"{
+  ""KycPerCountrySettingsSection"": { ""IsIDOrPassportEnabled"": true, ""IsProofOfAddressEnabled"": true, ""IsEmploymentStatusEnabled"": true, ""IsAnnualIncomeEnabled"": true },
+  ""KycLocalizedExplanationSettingsSection"": { ""DefaultExplanation"": ""Complete your profile to activate your live account."" }
+}";
         public const string GuiSettingsVersion = "1";
 
         private readonly ServerState _state;
@@ -117,9 +122,9 @@ namespace Server
             });
 
             d.On<ProtoCIDGuiSettingsVersionReq>((c, r, id) => WithGuiSettings(c, id, r.BrokerName, r.SettingsType,
-                () => c.Send(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = GuiSettingsVersion }, id)));
+                settings => c.Send(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = GuiSettingsVersion }, id)));
             d.On<ProtoCIDGetGuiSettingsReq>((c, r, id) => WithGuiSettings(c, id, r.BrokerName, r.SettingsType,
-                () => c.Send(new ProtoCIDGetGuiSettingsRes { Settings = System.Text.Encoding.UTF8.GetBytes(GuiSettings), CurrentVersion = GuiSettingsVersion }, id)));
+                settings => c.Send(new ProtoCIDGetGuiSettingsRes { Settings = System.Text.Encoding.UTF8.GetBytes(settings), CurrentVersion = GuiSettingsVersion }, id)));
             On<ProtoCIDGetOneTimeAuthTokenReq>(d, (c, user, r, id) => c.Send(new ProtoCIDGetOneTimeAuthTokenRes { OneTimeAuthToken = Token() }, id));
             On<ProtoCHGetSessionIdReq>(d, (c, user, r, id) => c.Send(new ProtoCHGetSessionIdRes { SessionId = Token() }, id));
             On<ProtoCIDBrokerOneTimeTokenForActionReq>(d, (c, user, r, id) => c.Send(new ProtoCIDBrokerOneTimeTokenForActionRes { OneTimeToken = Token() }, id));
@@ -135,13 +140,16 @@ namespace Server
             });
         }
 
-        /// <summary>Only the built-in settings of this broker are held.</summary>
-        private static void WithGuiSettings(Connection c, string id, string brokerName, ProtoCIDGuiSettingsType type, Action send)
+        /// <summary>Only the built-in and the KYC settings of this broker are held.</summary>
+        private static void WithGuiSettings(Connection c, string id, string brokerName, ProtoCIDGuiSettingsType type, Action<string> send)
         {
-            if (brokerName != "brightmoor" || type != ProtoCIDGuiSettingsType.CidGuiSettingsTypeBUILTIN)
+            var settings = brokerName != "brightmoor" ? null
+                : type == ProtoCIDGuiSettingsType.CidGuiSettingsTypeBUILTIN ? GuiSettings
+                : type == ProtoCIDGuiSettingsType.Kyc ? KycGuiSettings : null;
+            if (settings == null)
                 c.SendError(id, "CH_GUI_SETTINGS_NOT_FOUND", "No GUI settings of this kind for " + brokerName);
             else
-                send();
+                send(settings);
         }
 
         /// <summary>Merges the changed fields into the profile; the status stays the server's.</summary>
