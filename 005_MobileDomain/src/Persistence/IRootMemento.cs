@@ -2,7 +2,11 @@ using System;
 
 namespace Mobile.Domain.Persistence
 {
-    public interface IRootMemento
+    /// <summary>
+    /// A memento kept in a file of its own; storable through its class map (the maps of
+    /// root mementoes that name only this interface are registered too).
+    /// </summary>
+    public interface IRootMemento : IStorableMemento
     {
     }
 }

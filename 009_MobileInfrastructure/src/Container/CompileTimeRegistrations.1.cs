@@ -346,9 +346,9 @@ namespace Mobile.Infrastructure.Container {
             }
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.ITradeAppViewModel") {
-                // Shared and registered under both the interface and the class, so one
-                // TradeAppViewModel answers both.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel), InstanceKind.SharedSingleThreaded, Owned.Internally, new Type[] {
+                // Registered under both the interface and the class; transient as its Export (see
+                // the class's registration): the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel), InstanceKind.Transient, Owned.Yes, new Type[] {
                             typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.ITradeAppViewModel),
                             typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel)});
             }

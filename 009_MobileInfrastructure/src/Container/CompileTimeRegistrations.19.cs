@@ -365,7 +365,9 @@ namespace Mobile.Infrastructure.Container
         // Keyed by the concrete class, with ITradeAppViewModel listed beside it as a second
         // service type. Its namespace has no using directive, which the global:: qualification
         // makes unnecessary.
-        return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel), InstanceKind.ScopedShared_NoUpdate, Owned.Yes, typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.ITradeAppViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel));
+        // Transient as its Export: the back stack disposes the screen it closes, so a shared
+        // instance would come back disposed, its tabs no longer registered.
+        return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel), InstanceKind.Transient, Owned.Yes, typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.ITradeAppViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel));
       }
       else if ((serviceType.FullName == "Mobile.Views.Drawings.ShapeRenderers.IRayShapeRenderer"))
       {

@@ -305,7 +305,8 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.Invite.InviteTabs.IInviteAppTabsProvider")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppTabsProvider), Core.Container.Attributes.InstanceKind.ManagedByContainerUsingReferenceCounting, Core.Container.Build.Owned.ViewModel
+                // Transient as its Export: each invite app disposes its own provider with the tabs.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppTabsProvider), Core.Container.Attributes.InstanceKind.Transient, Core.Container.Build.Owned.Yes
                     , new [] {typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.IInviteAppTabsProvider)});
             }
             return EmptyArray;

@@ -85,7 +85,8 @@ namespace Mobile.Infrastructure.Container {
             // exposes both IInviteAppViewModel and the class itself, so a request by concrete type
             // yields a registration usable through either.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel") {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel), InstanceKind.SingleInstancePerParentScope, Owned.ExternallyGuarded, typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.IInviteAppViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel));
+                // Transient as its Export: the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel), InstanceKind.Transient, Owned.Yes, typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.IInviteAppViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel));
             }
             // Reached only when none of the eight names above matched.
             return EmptyArray;

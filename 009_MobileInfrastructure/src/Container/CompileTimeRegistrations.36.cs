@@ -169,7 +169,8 @@ namespace Mobile.Infrastructure.Container
 			// InviteAppViewModel.
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.Invite.InviteTabs.IInviteAppViewModel")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel), InstanceKind.Singleton, Owned.Shared, new Type[]
+				// Transient as its Export: the back stack disposes the screen it closes.
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel), InstanceKind.Transient, Owned.Yes, new Type[]
 				{
 					typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.IInviteAppViewModel),
 					typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel)

@@ -28,6 +28,8 @@ namespace Mobile.ViewModels.Persistence
             Register(() => new Mementoes.ParameterValueMementoMap());
             Register(() => new Mementoes.LineStyleMementoMap());
             Register(() => new Mementoes.StatusPanelMementoMap());
+            Register(() => new Mementoes.AssetsSettingsMementoMap());
+            Register(() => new Mementoes.TradingModeMementoMap());
             Register(() => new Controls.ColorPicker.Custom.Palette.CustomColorsPaletteServiceMementoMap());
             Register(() => new Services.QuickTrade.ElronexQuickTradeCheckToleranceSettingsServiceMementoMap());
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Core.Mapper;
 using Core.Tools.Application.Instrumentation.Log;
@@ -26,6 +27,11 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
         private readonly IMobileStorageMigrator _storageMigrator;
         private readonly Dictionary<Type, IRootMemento> _mementoes = new Dictionary<Type, IRootMemento>();
         private readonly object _sync = new object();
+        /// <summary>
+        /// One save at a time: two saves of a memento write the same "~temp" file, and the second
+        /// move finds it gone.
+        /// </summary>
+        private readonly SemaphoreSlim _saving = new SemaphoreSlim(1, 1);
         private Dictionary<string, DynamicVariantType> _migratedStorages;
         private Task _loadingTask;
 
@@ -195,6 +201,7 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
                 return;
             }
 
+            await _saving.WaitAsync().ConfigureAwait(false);
             try
             {
                 await _mementoFileStorage.SaveAsync(_mementoesIdentityMap.GetMementoIdentity(type), storage).ConfigureAwait(false);
@@ -202,6 +209,10 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
             catch (Exception exception)
             {
                 _logger.Warn(exception, $"Can not save memento {type.Name}");
+            }
+            finally
+            {
+                _saving.Release();
             }
         }
     }
