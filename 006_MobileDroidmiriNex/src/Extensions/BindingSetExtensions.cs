@@ -99,11 +99,13 @@ namespace Mobile.Droid.miriNex.Extensions
             return set.BindProperty(view, v => v.Checked, isChecked);
         }
 
-        /// <summary>The tick and the view model's value follow each other: a tap on the box changes the value.</summary>
-        public static BindingDescriptionSet<TOwner, TSource> BindCheckedTwoWay<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set,
-            CompoundButton view, Expression<Func<TSource, bool>> isChecked) where TOwner : class, IMvxBindingContextOwner
+        /// <summary>The tick and the view model's value follow each other: a tap on the box changes the value
+        /// (through the converter, when the value is not a bool).</summary>
+        public static BindingDescriptionSet<TOwner, TSource> BindCheckedTwoWay<TOwner, TSource, TValue>(this BindingDescriptionSet<TOwner, TSource> set,
+            CompoundButton view, Expression<Func<TSource, TValue>> isChecked, IValueConverter converter = null, object converterParameter = null)
+            where TOwner : class, IMvxBindingContextOwner
         {
-            return set.BindProperty(new CheckedState(view), v => v.Checked, isChecked, BindingMode.TwoWay);
+            return set.BindProperty(new CheckedState(view), v => v.Checked, isChecked, BindingMode.TwoWay, converter, converterParameter);
         }
 
         public static BindingDescriptionSet<TOwner, TSource> BindTrueToBold<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set,

@@ -1,14 +1,20 @@
+using System.Linq;
 using Android.Views;
+using Android.Widget;
 using AndroidX.ViewPager2.Widget;
 using Google.Android.Material.TabLayout;
 using Core.Binding.BindingContext;
+using Mobile.Droid.miriNex.CoreBinding.Binding;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Controls.ViewPager;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Base.Tabs;
 
 namespace Mobile.Droid.miriNex.Views.Widgets.Tabs
 {
-    /// <summary>A full-screen page of tabs: the page view model's tabs in a strip over a pager, its selected tab shown.</summary>
+    /// <summary>A full-screen page of tabs: the page view model's tabs in a strip over a pager, its selected tab shown;
+    /// where the layout has a toolbar list, the selected tab's toolbar items (a menu's items in its place).</summary>
     public abstract class BaseFullScreenTabbedFragment<TViewModel> : BaseFullScreenFragment<TViewModel>
         where TViewModel : class, ITabbedPageViewModel
     {
@@ -33,6 +39,15 @@ namespace Mobile.Droid.miriNex.Views.Widgets.Tabs
                       .BindProperty(_viewPager2Adapter, v => v.SelectedTabViewModel, vm => vm.SelectedTabViewModel)
                       .BindProperty(_tabLayoutAdapter, v => v.TabViewModels, vm => vm.TabViewModelCollection)
                       .BindVisibility(FindViewById<TabLayout>(Resource.Id.TabbedPage_Tabs), vm => vm.ShowTabBar);
+
+            var toolbarItems = FindViewById<DecoratedRecyclerView>(Resource.Id.TabbedPage_ToolbarItems);
+            if (toolbarItems != null)
+            {
+                toolbarItems.SetViewHolderCreator((itemView, context) => new TabToolbarItemViewHolder(itemView, context));
+                bindingSet.BindOneWayNullifyOnDispose(toolbarItems, (v, tab) => v.ItemsSource = tab?.TabToolbarItemViewModelCollection
+                              .SelectMany(item => item is IToolbarMenuViewModel menu ? menu.MenuItems : new[] { item }).ToList(),
+                          vm => vm.SelectedTabViewModel);
+            }
         }
 
         protected override void OnLayoutDestroy()
@@ -42,6 +57,23 @@ namespace Mobile.Droid.miriNex.Views.Widgets.Tabs
             _viewPager2Adapter?.Dispose();
             _viewPager2Adapter = null;
             base.OnLayoutDestroy();
+        }
+    }
+
+    /// <summary>A toolbar item: its title (its kind when it has none), shown while visible; a tap runs its command.</summary>
+    public class TabToolbarItemViewHolder : BaseRecyclerViewHolder<IToolbarItemViewModel>
+    {
+        public TabToolbarItemViewHolder(View itemView, IMvxAndroidBindingContext context) : base(itemView, context)
+        {
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<IToolbarItemViewModel>, IToolbarItemViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            var button = (Button)view;
+            bindingSet.BindOneWay(button, (v, title) => v.Text = string.IsNullOrEmpty(title) ? DataContext?.Kind.ToString() : title, vm => vm.Title)
+                      .BindVisibility(button, vm => vm.IsVisible)
+                      .BindClickAndEnability(button, vm => vm.Command);
         }
     }
 }

@@ -37,12 +37,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
                       .BindText(SymbolButton, vm => vm.ContentViewModel.SymbolSelectorViewModel.SelectedSymbol.Title)
                       .BindClick(SymbolButton, vm => vm.ContentViewModel.SymbolSelectorViewModel.SelectSymbolCommand)
                       .BindText(QuotesTextView, vm => vm.ContentViewModel.SymbolSelectorViewModel.SelectedSymbolQuotes)
-                      .BindProperty(BidCheckBox, v => v.Checked, vm => vm.ContentViewModel.SpotPriceType, BindingMode.TwoWay, EqualsToBooleanConverter.Instance, SpotPriceType.Bid)
-                      .BindProperty(AskCheckBox, v => v.Checked, vm => vm.ContentViewModel.SpotPriceType, BindingMode.TwoWay, EqualsToBooleanConverter.Instance, SpotPriceType.Ask)
-                      .BindProperty(AboveCheckBox, v => v.Checked, vm => vm.ContentViewModel.ConditionType, BindingMode.TwoWay, ConditionTypeToIsSwitchRightItemSelectedConverter.Instance)
+                      .BindCheckedTwoWay(BidCheckBox, vm => vm.ContentViewModel.SpotPriceType, EqualsToBooleanConverter.Instance, SpotPriceType.Bid)
+                      .BindCheckedTwoWay(AskCheckBox, vm => vm.ContentViewModel.SpotPriceType, EqualsToBooleanConverter.Instance, SpotPriceType.Ask)
+                      .BindCheckedTwoWay(AboveCheckBox, vm => vm.ContentViewModel.ConditionType, ConditionTypeToIsSwitchRightItemSelectedConverter.Instance)
                       .BindProperty(PriceEditText, v => v.Text, vm => vm.ContentViewModel.SpotPrice, BindingMode.TwoWay, DecimalToStringConverter.Instance)
                       .BindProperty(CommentEditText, v => v.Text, vm => vm.ContentViewModel.Comment, BindingMode.TwoWay)
-                      .BindProperty(ShowPopupCheckBox, v => v.Checked, vm => vm.ContentViewModel.ShowPopup, BindingMode.TwoWay)
+                      .BindCheckedTwoWay(ShowPopupCheckBox, vm => vm.ContentViewModel.ShowPopup)
                       .BindClickAndEnability(CreateButton, vm => vm.ContentViewModel.CreateAlertCommand);
         }
     }

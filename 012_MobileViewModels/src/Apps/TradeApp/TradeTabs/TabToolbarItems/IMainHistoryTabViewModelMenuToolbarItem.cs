@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems
 {
-    public interface IMainHistoryTabViewModelMenuToolbarItem : IViewModel, IToolbarItemViewModel
+    public interface IMainHistoryTabViewModelMenuToolbarItem : IViewModel, IToolbarMenuViewModel
     {
         TabToolbarItemKind Kind { get; }
         bool IsVisible { get; }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems
 {
-    public interface ISymbolHistoryTabViewModelMenuToolbarItem : IViewModel, IToolbarItemViewModel
+    public interface ISymbolHistoryTabViewModelMenuToolbarItem : IViewModel, IToolbarMenuViewModel
     {
         TabToolbarItemKind Kind { get; }
         bool IsVisible { get; }

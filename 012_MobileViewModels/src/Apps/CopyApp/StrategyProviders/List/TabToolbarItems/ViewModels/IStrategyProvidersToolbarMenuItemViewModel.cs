@@ -6,7 +6,7 @@ using Mobile.ViewModels.Base.TabToolbarItems;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems.ViewModels
 {
-    public interface IStrategyProvidersToolbarMenuItemViewModel : IViewModel, IToolbarItemViewModel
+    public interface IStrategyProvidersToolbarMenuItemViewModel : IViewModel, IToolbarMenuViewModel
     {
         TabToolbarItemKind Kind { get; }
         bool IsVisible { get; }
