@@ -46,7 +46,7 @@ namespace Mobile.ViewModels.Commands.Orders
         private async Task<bool> Confirm()
         {
             var result = await _dialogService.ShowModalConfirmationAsync(MobileStrings.ConfirmationRequiredTitle, MobileStrings.Cancel + " " + Order.SymbolName,
-                MobileStrings.Yes, MobileStrings.Cancel, null);
+                MobileStrings.Yes, MobileStrings.Cancel, Core.Tools.Cancellation.PublicCancellationToken.None);
             return result.SucceededWith(true);
         }
     }

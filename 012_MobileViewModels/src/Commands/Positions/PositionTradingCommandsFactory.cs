@@ -103,7 +103,7 @@ namespace Mobile.ViewModels.Commands.Positions
         private async Task<bool> Confirm(string action, IPosition position)
         {
             var content = action == null ? position.SymbolName : action + " " + position.SymbolName;
-            var result = await _dialogService.ShowModalConfirmationAsync(MobileStrings.ConfirmationRequiredTitle, content, MobileStrings.Yes, MobileStrings.Cancel, null);
+            var result = await _dialogService.ShowModalConfirmationAsync(MobileStrings.ConfirmationRequiredTitle, content, MobileStrings.Yes, MobileStrings.Cancel, Core.Tools.Cancellation.PublicCancellationToken.None);
             return result.SucceededWith(true);
         }
     }
