@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Core.Container;
 using Core.Container.Attributes;
@@ -103,6 +104,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 
             _tabsProvider = _tabsProviderFactory.Create(_symbolContext);
             SetUpTabs(_tabsProvider.Tabs);
+            // The main tab's cards (chart, sentiment, news, ...) are built once its tab exists.
+            await _tabsProvider.Tabs.OfType<MainTab.ISymbolOverviewMainTabViewModelBase>().Single().InitializeCards();
 
             await base.InitializeAsync(parameters, cancellationToken);
         }

@@ -67,6 +67,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
             var properties = FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.SymbolOverviewPropertiesRecyclerView);
             properties.SetViewHolderCreator((itemView, context) => new SymbolPropertyViewHolder(itemView, context));
             bindingSet.BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewChartButton), vm => ((IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel).ShowFullScreenChartCommand)
+                      .BindDataContext(FindViewById<Chart.EmbeddedChartTopButtonsView>(Resource.Id.SymbolOverviewChartTopButtons), vm => (IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel)
+                      .BindDataContext(FindViewById<Chart.EmbeddedChartView>(Resource.Id.SymbolOverviewEmbeddedChart), vm => ((IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel).ChartViewModel)
                       .BindOneWay(Text(Resource.Id.SymbolOverviewSentimentTextView), (v, buy) => v.Text = buy + "% / " + (100 - buy) + "%", vm => vm.SymbolOverviewSentimentsCardViewModel.BuyPercentage)
                       .BindVisibility(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.IsVisible)
                       .BindText(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.MainNewsInfoViewModel.Name)
