@@ -7,6 +7,7 @@ namespace Mobile.Domain.Symbols.Trend
         Same,
         Up,
         Down,
-        Invariable,
+        // The price did not move: the quote side and the symbol overview name it both ways.
+        Invariable = Same,
     }
 }

@@ -23,6 +23,10 @@ using Mobile.ViewModels.Chart.PriceAlerts;
 using Mobile.ViewModels.Chart.Tablet;
 using Mobile.ViewModels.Chart.Trades.PendingOrders;
 using Mobile.ViewModels.Chart.Trades.Positions;
+using Mobile.ViewModels.Chart.Trades.Positions.Filter;
+using Mobile.ViewModels.Chart.Trades.PendingOrders.Filter;
+using Mobile.ViewModels.Chart.PriceAlerts.Filter;
+using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Services.Dialogs;
@@ -43,6 +47,7 @@ namespace Mobile.ViewModels.Chart.Trades
 		private readonly IChartPositionCollection _positions;
 		private readonly IChartPendingOrderCollection _orders;
 		private readonly IChartPriceAlertsCollection _priceAlerts;
+		private readonly IDisposable[] _filters;
 		private readonly IViewModelCollection<IChartPriceScrollableViewModel>[] _collections;
 		private readonly IDialogService _dialogService;
 		private readonly ItemsSource _itemsSource = new ItemsSource();
@@ -50,9 +55,12 @@ namespace Mobile.ViewModels.Chart.Trades
 		private bool _isWarningImageVisible;
 
 		public MainThreadChartPriceScrollableCollectionViewModel(IPanelContext panelContext,
-		                                                         IChartPositionCollection positions,
-		                                                         IChartPendingOrderCollection orders,
-		                                                         IChartPriceAlertsCollection priceAlerts,
+		                                                         IFactory<IRepositoryItemsFilter<IPosition>, IChartPositionCollection> positionsFactory,
+		                                                         IFactory<IRepositoryItemsFilter<IOrder>, IChartPendingOrderCollection> ordersFactory,
+		                                                         IFactory<IRepositoryItemsFilter<IPriceAlert>, IChartPriceAlertsCollection> priceAlertsFactory,
+		                                                         IChartPositionFilterFactory positionFilterFactory,
+		                                                         IChartPendingOrderFilterFactory orderFilterFactory,
+		                                                         IFactory<IChartContext, IChartPriceAlertFilter> priceAlertFilterFactory,
 		                                                         IHighlightedChartPriceScrollableItemsRepository highlightedItemsRepository,
 		                                                         IFactory<IPosition, IPanelContext, IChartPositionViewModel> positionViewModelFactory,
 		                                                         IFactory<IOrder, IPanelContext, IChartPendingOrderViewModel> orderViewModelFactory,
@@ -67,9 +75,14 @@ namespace Mobile.ViewModels.Chart.Trades
 		{
 			ThreadAssert.IsMain();
 
-			_positions = positions;
-			_orders = orders;
-			_priceAlerts = priceAlerts;
+			// Each collection shows what its filter lets through for this panel's chart.
+			var positionFilter = positionFilterFactory.Create(panelContext.ChartContext);
+			var orderFilter = orderFilterFactory.Create(panelContext.ChartContext);
+			var priceAlertFilter = priceAlertFilterFactory.Create(panelContext.ChartContext);
+			_filters = new IDisposable[] { positionFilter, orderFilter, priceAlertFilter };
+			var positions = _positions = positionsFactory.Create(positionFilter);
+			var orders = _orders = ordersFactory.Create(orderFilter);
+			var priceAlerts = _priceAlerts = priceAlertsFactory.Create(priceAlertFilter);
 			_dialogService = dialogService;
 
 			_collections = new IViewModelCollection<IChartPriceScrollableViewModel>[]
@@ -159,6 +172,10 @@ namespace Mobile.ViewModels.Chart.Trades
 			_positions.Dispose();
 			_orders.Dispose();
 			_priceAlerts.Dispose();
+			foreach (var filter in _filters)
+			{
+				filter.Dispose();
+			}
 		}
 
 		private sealed class ItemsSource : IEnumerable<IChartPriceScrollableViewModel>, INotifyCollectionChanged
