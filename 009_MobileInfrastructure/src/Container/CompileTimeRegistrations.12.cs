@@ -273,11 +273,11 @@ namespace Mobile.Infrastructure.Container
 		private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations118(Type serviceType)
 		{
 			// Keyed on the writable interface, with the read-only IBlotterItemRepository listed as
-			// a served type too. Instances are per injection, so a reader and a writer injected
-			// separately are different repository objects through this registration.
+			// a served type too. A single instance, as the class exports itself: the same key as the
+			// read interface's registration, so the controller writes what the feed reads.
 			if (serviceType.FullName == "Mobile.Infrastructure.Blotter.Items.IWritableBlotterItemRepository")
 				return CreateRegistrations(typeof(BlotterItemRepository),
-					Core.Container.Attributes.InstanceKind.InstancePerInjection, Core.Container.Build.Owned.No,
+					Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.No,
 					typeof(IBlotterItemRepository), typeof(IWritableBlotterItemRepository));
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Targets.Common.Trade.ITargetTradeValidator")
 				return CreateRegistrations(typeof(TargetTradeValidator), Core.Container.Attributes.InstanceKind.InstancePerInjection,

@@ -99,7 +99,8 @@ namespace Mobile.ViewModels.Kyc.Properties
         private IListOptionViewModelWithValue<TAnswer>[] FromEnum<TEnum, TAnswer>(Func<TEnum, TAnswer> wrap, Func<TEnum, string> title)
             where TEnum : struct, Enum
         {
-            return Enum.GetValues(typeof(TEnum)).Cast<TEnum>()
+            // Distinct: an enum's other names for a value (AnnualIncome's bands) are the same member.
+            return Enum.GetValues(typeof(TEnum)).Cast<TEnum>().Distinct()
                 .Where(v => !string.IsNullOrEmpty(title(v)))
                 .Select(v => _optionFactory.Create(() => title(v), wrap(v)))
                 .ToArray();
