@@ -152,7 +152,8 @@ namespace Mobile.Infrastructure.Container
             
             if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementViewModel), InstanceKind.Scoped, Owned.Externally, typeof(Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementViewModel), typeof(Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementViewModel));
+                // Transient as its Export: the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementViewModel), InstanceKind.Transient, Owned.Yes, typeof(Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementViewModel), typeof(Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementViewModel));
             }
             
             return EmptyArray;
