@@ -171,7 +171,7 @@ namespace Mobile.Infrastructure.Container
             
             if (serviceType.FullName == "Mobile.Domain.Trade.History.IHistoryFilterSettingsStorage")
             {
-                return CreateRegistrations(typeof(Mobile.Infrastructure.Trade.History.HistoryFilterSettingsStorage), InstanceKind.Transient, Owned.Default, typeof(Mobile.Domain.Trade.History.IHistoryFilterSettingsStorage));
+                return CreateRegistrations(typeof(Mobile.Infrastructure.Trade.History.HistoryFilterSettingsStorage), InstanceKind.Singleton, Owned.Default, typeof(Mobile.Domain.Trade.History.IHistoryFilterSettingsStorage));
             }
             
             if (serviceType.FullName == "Mobile.Infrastructure.DeepLinks.IInvitePlatformDeepLinkHandler")

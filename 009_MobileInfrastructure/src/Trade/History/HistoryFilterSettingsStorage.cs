@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Trade.History
     /// <summary>
     /// Storage for the data of history filter settings.
     /// </summary>
-    [Export(InstanceKind.Request, typeof(IHistoryFilterSettingsStorage))]
+    [Export(InstanceKind.Singleton, typeof(IHistoryFilterSettingsStorage))]
     public sealed class HistoryFilterSettingsStorage : IHistoryFilterSettingsStorage
     {
         #region Instance Fields

@@ -4,6 +4,7 @@ using Android.Widget;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.ViewModels.Apps.TradeApp.History.Filter;
+using Mobile.ViewModels.Extensions;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
 {
@@ -24,11 +25,11 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
         {
             base.CreateBindings(view, bindingSet);
             bindingSet.BindText(TitleTextView, vm => vm.Title)
-                      .BindOneWay(SortByButton, (v, sortBy) => v.Text = sortBy.ToString(), vm => vm.SortBy)
+                      .BindOneWay(SortByButton, (v, sortBy) => v.Text = sortBy.ToDisplayName(), vm => vm.SortBy)
                       .BindClickAndEnability(SortByButton, vm => vm.ChooseSortByCommand)
-                      .BindOneWay(SortTypeButton, (v, type) => v.Text = type.ToString(), vm => vm.SortingType)
+                      .BindOneWay(SortTypeButton, (v, type) => v.Text = type.ToDisplayName(), vm => vm.SortingType)
                       .BindClickAndEnability(SortTypeButton, vm => vm.ChooseTypeCommand)
-                      .BindOneWay(PeriodButton, (v, period) => v.Text = period.ToString(), vm => vm.Period)
+                      .BindOneWay(PeriodButton, (v, period) => v.Text = period.ToDisplayName(), vm => vm.Period)
                       .BindClickAndEnability(PeriodButton, vm => vm.ChoosePeriodCommand)
                       .BindOneWay(FromTextView, (v, date) => v.Text = date.ToShortDateString(), vm => vm.FromDate)
                       .BindOneWay(ToTextView, (v, date) => v.Text = date.ToShortDateString(), vm => vm.ToDate)
