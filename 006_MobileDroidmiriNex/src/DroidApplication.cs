@@ -60,6 +60,9 @@ namespace Mobile.Droid.miriNex
             base.OnCreate();
             DeviceMetricsProvider.Initialize(Resources.DisplayMetrics);
             Core.Tools.Instrumentation.TestTools.Initialize(((Core.Tools.Application.Configuration.IShowDevelopmentFeatures)DroidBuildConfiguration.Instance).ShowTestTools);
+            // The process-wide switch of the events feed's filter: this app's feed carries the trading
+            // events (deals, transactions, accounts), so their groups are offered.
+            Mobile.ViewModels.Apps.Blotter.Filter.FilterGroupViewModelCollectionFactory.ShowTradingEvents = true;
 
             var rootContainer = _rootContainer = new DroidRootContainerFactory(this).Create();
             // Lifecycle callbacks go in before any activity starts, so the first one is seen.
