@@ -3,6 +3,7 @@ using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Container;
 using Core.Tools.Application;
+using Core.Tools.Threading;
 using Mobile.Domain.Context;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
@@ -66,6 +67,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
             base.CreateBindings(view, bindingSet);
             var properties = FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.SymbolOverviewPropertiesRecyclerView);
             properties.SetViewHolderCreator((itemView, context) => new SymbolPropertyViewHolder(itemView, context));
+            // The tab's cards are built once its view shows it.
+            bindingSet.BindOneWay(view, (v, tab) => Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(() => tab?.InitializeCards()), vm => vm);
             bindingSet.BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewChartButton), vm => ((IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel).ShowFullScreenChartCommand)
                       .BindOneWay(Text(Resource.Id.SymbolOverviewSentimentTextView), (v, buy) => v.Text = buy + "% / " + (100 - buy) + "%", vm => vm.SymbolOverviewSentimentsCardViewModel.BuyPercentage)
                       .BindVisibility(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.IsVisible)
