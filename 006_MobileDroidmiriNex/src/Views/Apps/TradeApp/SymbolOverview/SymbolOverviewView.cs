@@ -3,7 +3,6 @@ using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Container;
 using Core.Tools.Application;
-using Core.Tools.Threading;
 using Mobile.Domain.Context;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
@@ -67,8 +66,6 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
             base.CreateBindings(view, bindingSet);
             var properties = FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.SymbolOverviewPropertiesRecyclerView);
             properties.SetViewHolderCreator((itemView, context) => new SymbolPropertyViewHolder(itemView, context));
-            // The tab's cards are built once its view shows it.
-            bindingSet.BindOneWay(view, (v, tab) => Resolver.Instance.Resolve<IMainThreadDispatcher>().ExecuteAsync(() => tab?.InitializeCards()), vm => vm);
             bindingSet.BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewChartButton), vm => ((IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel).ShowFullScreenChartCommand)
                       .BindDataContext(FindViewById<Chart.EmbeddedChartTopButtonsView>(Resource.Id.SymbolOverviewChartTopButtons), vm => (IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel)
                       .BindDataContext(FindViewById<Chart.EmbeddedChartView>(Resource.Id.SymbolOverviewEmbeddedChart), vm => ((IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel).ChartViewModel)
