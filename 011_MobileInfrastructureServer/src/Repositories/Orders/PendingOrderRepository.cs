@@ -91,7 +91,11 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
                 if (existing is Order existingOrder)
                 {
                     existingOrder.Update(order);
-                    _orderUpdatedEvent.Raise(new OrderUpdatedEventArgs(existingOrder, OrderUpdateType.Modified));
+                    // A pending order's Modified update is read as a partial fill (an amended order is only updated).
+                    if (executionEvent.ExecutionType == ProtoExecutionType.OrderPartialFill)
+                    {
+                        _orderUpdatedEvent.Raise(new OrderUpdatedEventArgs(existingOrder, OrderUpdateType.Modified));
+                    }
                 }
                 else
                 {
