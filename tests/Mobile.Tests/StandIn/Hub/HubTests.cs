@@ -131,7 +131,8 @@ namespace Mobile.Tests.StandIn.Hub
 			SignUp();
 			Wait(() => Main(() => calendar.IsReady));
 
-			var list = _stand.OnMainThread(() => calendar.GetAsync("EUR", "USD", DateTimeFilter.ThisWeek, false, PublicCancellationToken.None));
+			// The news timeline first asks for every event, with no end date.
+			var list = _stand.OnMainThread(() => calendar.GetAsync("EUR", "USD", DateTimeFilter.Everywhere, false, PublicCancellationToken.None));
 
 			Assert.True(list.Succeed);
 			Assert.NotEmpty(list.Events);
