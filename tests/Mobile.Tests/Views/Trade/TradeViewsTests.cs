@@ -182,13 +182,16 @@ namespace Mobile.Tests.Views.Trade
 
 			// Create a price alert: its price, comment and create.
 			var content = Fake.Of<ICreateNewAlertContentViewModel>(("SpotPrice", 1.2m), ("set_SpotPrice", Setter(written, "alert price")),
+				("set_SpotPriceType", Setter(written, "price type")), ("set_ShowPopup", Setter(written, "popup")),
 				("set_Comment", Setter(written, "comment")), ("CreateAlertCommand", Command<INavigationCommand>("create alert")),
 				("SymbolSelectorViewModel", Fake.Of<ISymbolSelectorViewModelWithQuotes>(("SelectedSymbolQuotes", "1.1998 / 1.2000"))));
 			var createAlert = Show<CreateNewAlertView>(Fake.Of<ICreateNewAlertViewModel>(("ContentViewModel", content)));
 			Assert.Equal(new[] { "1.1998 / 1.2000", "1.2" }, Texts(createAlert, Resource.Id.CreateAlertQuotesTextView, Resource.Id.CreateAlertPriceEditText));
 			Type(createAlert, (Resource.Id.CreateAlertPriceEditText, "1.25"), (Resource.Id.CreateAlertCommentEditText, "target"));
-			Click(createAlert, Resource.Id.CreateAlertCreateButton);
+			Click(createAlert, Resource.Id.CreateAlertAskCheckBox, Resource.Id.CreateAlertShowPopupCheckBox, Resource.Id.CreateAlertCreateButton);
 			Assert.Equal(1.25m, written["alert price"]);
+			Assert.Equal(Mobile.Domain.Symbols.SpotPriceType.Ask, written["price type"]);
+			Assert.Equal(true, written["popup"]);
 			Assert.Equal("target", written["comment"]);
 
 			// Find and add: the search text, a found symbol's toggle, done.
@@ -243,6 +246,56 @@ namespace Mobile.Tests.Views.Trade
 			Assert.Equal(new[] { "EURUSD", "7" }, Texts(autochartist, Resource.Id.AutochartistDetailsSymbolTextView, Resource.Id.AutochartistDetailsQualityTextView));
 			Click(autochartist, Resource.Id.AutochartistDetailsCopyrightButton);
 			Assert.Equal(new[] { "copyright" }, _ran);
+		}
+
+		[Fact]
+		public void TheTradeAppShowsItsSelectedTabsToolbarItemsAndRunsThem()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+
+			// The history tab's menu stands for its items: the filter entry is a button that runs its command.
+			var filter = Fake.Of<Mobile.ViewModels.Base.TabToolbarItems.IToolbarItemViewModel>(("Title", "History filter"), ("IsVisible", true),
+				("Command", Command<IMobileCommand>("filter")));
+			var menu = Fake.Of<Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IMainHistoryTabViewModelMenuToolbarItem>(
+				("MenuItems", new[] { filter }));
+			var tab = Fake.Of<IHistoryTabViewModel>(("TabToolbarItemViewModelCollection", new[] { menu }));
+			var app = Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.TradeAppView>(Fake.Of<Mobile.ViewModels.Apps.TradeApp.TradeTabs.ITradeAppViewModel>(
+				("SelectedTabViewModel", tab)));
+			Assert.Equal(new[] { "History filter" }, Texts(app, Resource.Id.TabToolbarItem_Button));
+			Click(app, Resource.Id.TabToolbarItem_Button);
+			Assert.Equal(new[] { "filter" }, _ran);
+		}
+
+		[Fact]
+		public void AHistoryFilterChangeReachesTheHistoryTab()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+
+			// The filter screen and the history tab each ask the container for the settings storage.
+			var (filterStorage, tabStorage) = OnMain(() => (Resolve(), Resolve()));
+			var changed = 0;
+			tabStorage.PeriodChangedForAll += () => changed++;
+			var now = DateTime.UtcNow;
+			OnMain(() =>
+			{
+				filterStorage.ApplyAllSymbolsSettings(new Mobile.Domain.Trade.History.ImmutableHistoryFilterSymbolSettings(
+					filterStorage.CurrentAllSymbolsSettings.Period == Mobile.Domain.Trade.History.HistoryFilterPeriod.Today
+						? Mobile.Domain.Trade.History.HistoryFilterPeriod.ForTheLastMonth : Mobile.Domain.Trade.History.HistoryFilterPeriod.Today,
+					Mobile.Domain.Trade.History.HistoryFilterSortByOptions.CloseAndOpenTime, Mobile.Domain.Trade.History.HistoryFilterSortingType.Ascending, now, now));
+				return 0;
+			});
+			Assert.Equal(1, changed);
+
+			static T OnMain<T>(Func<T> func)
+			{
+				var done = new System.Threading.Tasks.TaskCompletionSource<T>();
+				Core.Tools.Application.Resolver.Instance.Resolve<Core.Tools.Threading.IMainThreadDispatcher>().ExecuteAsync(() => done.SetResult(func()),
+					Core.Tools.Threading.DispatcherPriority.Middle, System.Threading.CancellationToken.None);
+				return done.Task.Wait(TimeSpan.FromSeconds(30)) ? done.Task.Result : throw new TimeoutException("main thread is blocked");
+			}
+
+			static Mobile.Domain.Trade.History.IHistoryFilterSettingsStorage Resolve() =>
+				Core.Tools.Application.Resolver.Instance.Resolve<Mobile.Domain.Trade.History.IHistoryFilterSettingsStorage>();
 		}
 
 		/// <summary>The screens shown go, so the app's own screens are on top again for the next tests.</summary>
