@@ -9,7 +9,7 @@ using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist
 {
     /// <summary>
-    /// The watchlist tab: the selected watchlist's name, its commands (add and edit symbols, new watchlist)
+    /// The watchlist tab: the selected watchlist's name (a tap picks another), its commands (add and edit symbols, new watchlist)
     /// and its symbols, a row each with the quotes, the daily change and buy and sell.
     /// </summary>
     public class WatchlistTabView : TabFragment<IWatchlistTabViewModel>
@@ -30,6 +30,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist
             SymbolsRecyclerView.SetViewHolderCreator((itemView, context) => new WatchlistSymbolViewHolder(itemView, context));
 
             bindingSet.BindText(NameTextView, vm => vm.HeaderViewModel.SelectedWatchlist.Name)
+                      .BindClick(NameTextView, vm => vm.HeaderViewModel.SelectWatchlistCommand)
                       .BindClickAndEnability(AddSymbolsButton, vm => vm.HeaderViewModel.AddSymbolsCommand)
                       .BindClickAndEnability(EditSymbolsButton, vm => vm.HeaderViewModel.EditSymbolsCommand)
                       .BindClickAndEnability(CreateWatchlistButton, vm => vm.HeaderViewModel.CreateWatchlistCommand)
