@@ -72,6 +72,8 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
                     return group.Title;
                 case ITitleProvider titled:
                     return titled.Title;
+                case Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistViewModel watchlist:
+                    return watchlist.Name;
                 default:
                     return item?.ToString();
             }
