@@ -70,10 +70,10 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
                     return account.Title;
                 case IAccountSharingStatusGroupViewModel group:
                     return group.Title;
-                case ITitleProvider titled:
-                    return titled.Title;
                 case Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistViewModel watchlist:
                     return watchlist.Name;
+                case ITitleProvider titled:
+                    return titled.Title;
                 default:
                     return item?.ToString();
             }
