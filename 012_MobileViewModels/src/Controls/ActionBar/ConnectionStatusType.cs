@@ -8,8 +8,9 @@ namespace Mobile.ViewModels.Controls.ActionBar
 		Connected,
 		Connecting,
 		WaitingForNetwork,
-		None,
-		NoInternetConnection,
-		ServerConnectionLost,
+		// The names the connection status value source sets, for the same three states.
+		None = Connected,
+		NoInternetConnection = WaitingForNetwork,
+		ServerConnectionLost = Connecting,
 	}
 }
