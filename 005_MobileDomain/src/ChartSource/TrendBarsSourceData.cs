@@ -68,6 +68,32 @@ namespace Mobile.Domain.ChartSource
                 Add(other.GetOpenTimeByIndex(i), other.Open[i], other.High[i], other.Low[i], other.Close[i], other.Volume[i]);
         }
 
+        /// <summary>
+        /// Takes in live bars, oldest first: a bar at the last bar's open time replaces it, a later one is added, an
+        /// earlier one is dropped. The live data is emptied.
+        /// </summary>
+        public void ApplyLive(TrendBarsSourceData live)
+        {
+            for (var i = 0; i < live.Count; i++)
+            {
+                var last = Count - 1;
+                if (last < 0 || live.OpenTime[i] > OpenTime[last])
+                {
+                    Add(live.GetOpenTimeByIndex(i), live.Open[i], live.High[i], live.Low[i], live.Close[i], live.Volume[i]);
+                }
+                else if (live.OpenTime[i] == OpenTime[last])
+                {
+                    Open[last] = live.Open[i];
+                    High[last] = live.High[i];
+                    Low[last] = live.Low[i];
+                    Close[last] = live.Close[i];
+                    Volume[last] = live.Volume[i];
+                }
+            }
+
+            live.Clear();
+        }
+
         public DateTimeKey GetOpenTimeByIndex(int index)
         {
             return new DateTimeKey(OpenTime[index], OpenTimeOffset[index]);

@@ -155,7 +155,7 @@ namespace Mobile.Infrastructure.Server.ChartSource
 
         protected abstract IPromise<ChartSourcePromiseResult> OnHistoryLoad(ISymbol symbolModel, CancellationToken cancellationToken);
 
-        /// <summary>Applies pending live data; the base only tells listeners that the last bar changed.</summary>
+        /// <summary>Tells the listeners that the last bar changed; a source that keeps pending live bars puts them into Data first.</summary>
         protected virtual void OnLiveDataUpdate(bool isNewBar)
         {
             RaiseLiveDataUpdated(1, isNewBar);

@@ -190,6 +190,10 @@ namespace Server
                 }
                 if (current != null)
                     bars.Add(ToProto(currentStart, current));
+                // The bar that the latest quote went into is still forming: it carries the time of its last update.
+                var latest = prices.Bars.Count > 0 ? prices.Bars[^1] : null;
+                if (current != null && latest != null && latest.Minute < toMinute && PeriodStart(latest.Minute, period) == currentStart)
+                    bars[^1].UtcLastUpdateTimestamp = prices.Timestamp;
                 return bars;
             }
         }

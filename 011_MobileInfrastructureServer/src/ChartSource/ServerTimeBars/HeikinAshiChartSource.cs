@@ -225,6 +225,13 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
             HandleLiveBar(heikinAshiBar, true);
         }
 
+        // The pending live bars go into the data before the listeners read its last bar.
+        protected override void OnLiveDataUpdate(bool isNewBar)
+        {
+            Data.ApplyLive(_pendingLiveData);
+            base.OnLiveDataUpdate(isNewBar);
+        }
+
         private void HandleLiveBar(HeikinAshiBar heikinAshiBar, bool isNewBar)
         {
             // Once an error is set, live updates stop entirely.

@@ -173,6 +173,13 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
             }
         }
 
+        // The pending live bars go into the data before the listeners read its last bar.
+        protected override void OnLiveDataUpdate(bool isNewBar)
+        {
+            Data.ApplyLive(_pendingLiveData);
+            base.OnLiveDataUpdate(isNewBar);
+        }
+
         private void HandleLiveTrendbar(TrendBar trendBar, bool isNewBar)
         {
             // After an error, live bars are discarded rather than added to the data.
