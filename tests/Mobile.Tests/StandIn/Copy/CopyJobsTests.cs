@@ -22,6 +22,7 @@ using Mobile.Domain.Blotter.Events.Trade;
 using Mobile.Domain.Blotter.Filter;
 using Mobile.Domain.CId.Account;
 using Mobile.Infrastructure.Blotter.Items;
+using Mobile.ViewModels.Kyc.Properties;
 using Server;
 using Xunit;
 
@@ -138,7 +139,9 @@ namespace Mobile.Tests.StandIn.Copy
 		public void KycProfileFilledAndSubmittedShowsItsNewStatus()
 		{
 			var repository = _app.Resolve<IKycProfileRepository>();
-			_app.WaitFor(() => repository.IsReady ? repository : null, r => r != null);
+			// Ready once the broker's KYC settings are in too (the appropriateness test waits for them); the menu's
+			// Activate account acts only then.
+			Assert.True(_app.WaitFor(() => _app.Resolve<Mobile.ViewModels.Kyc.Dialogs.IKycProfileStatusProvider>().IsReady, ready => ready));
 			_app.OnMain(() =>
 			{
 				var profile = repository.KycProfile;
@@ -154,6 +157,9 @@ namespace Mobile.Tests.StandIn.Copy
 			Assert.True(_app.AwaitPromise(() => repository.ActivateAccount()).Succeed);
 
 			Assert.Equal(Status.Submitted, _app.WaitFor(() => repository.KycProfile.Status, status => status == Status.Submitted));
+			// A list question offers each answer once (AnnualIncome's bands have two names each).
+			var incomes = _app.OnMain(() => _app.Resolve<IKycProfileListValueViewModelsFactory>().GetAnnualIncomes().Select(option => option.Title).ToArray());
+			Assert.Equal(incomes.Distinct(), incomes);
 		}
 
 		[Fact]
@@ -193,6 +199,11 @@ namespace Mobile.Tests.StandIn.Copy
 			Assert.Equal(deal.PositionId, item.PositionId);
 			Assert.Equal(deal.Login, item.TraderAccount.TraderLogin);
 			Assert.DoesNotContain(items, listed => copyTypes.Contains(listed.ItemType));
+			// What the controller loads is what the feed's view model reads, and its filter offers the trading events.
+			Assert.Same(_app.Resolve<IWritableBlotterItemRepository>(), _app.Resolve<Mobile.Domain.Blotter.IBlotterItemRepository>());
+			var groups = _app.OnMain(() => _app.Resolve<Mobile.ViewModels.Apps.Blotter.Filter.IFilterGroupViewModelCollectionFactory>()
+				.CreateGroups(_app.Resolve<Mobile.ViewModels.Apps.Blotter.Filter.IMutableFilterFactory>().ToMutable(filter)).Select(group => group.Title).ToArray());
+			Assert.Contains(Mobile.LocalizedStrings.MobileStrings.TradingNotification_TradingEvents, groups);
 		}
 
 		private static bool SleepASecond()
