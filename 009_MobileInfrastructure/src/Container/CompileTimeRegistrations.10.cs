@@ -59,7 +59,8 @@ namespace Mobile.Infrastructure.Container {
                 return CreateRegistrations(typeof(Mobile.Infrastructure.Translators.FollowerSingleTranslator), Core.Container.Attributes.InstanceKind.FixedThreadPool, Core.Container.Build.Owned.OnlyOnce, typeof(Mobile.Infrastructure.Translators.IFollowerSingleTranslator));
             }
             if (serviceType.FullName=="Mobile.ViewModels.Settings.QuickTrade.IQuickTradeMarketRangeViewModel") {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.QuickTrade.QuickTradeMarketRangeViewModel), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Settings.QuickTrade.IQuickTradeMarketRangeViewModel));
+                // Transient as its Export: each quick-trade tab makes and disposes its own.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.QuickTrade.QuickTradeMarketRangeViewModel), Core.Container.Attributes.InstanceKind.Transient, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Settings.QuickTrade.IQuickTradeMarketRangeViewModel));
             }
             if (serviceType.FullName=="Mobile.ViewModels.Chart.Trades.IPositionEntryPriceViewModelFactory") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Trades.PositionEntryPriceViewModelFactory), Core.Container.Attributes.InstanceKind.FixedThreadPool, Core.Container.Build.Owned.OnlyOnce, typeof(Mobile.ViewModels.Chart.Trades.IPositionEntryPriceViewModelFactory));

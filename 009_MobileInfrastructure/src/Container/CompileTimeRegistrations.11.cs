@@ -322,9 +322,9 @@ namespace Mobile.Infrastructure.Container
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.CreateAccount.Demo.CreateDemoAccountViewModel")
 			{
-				// The key is the concrete class itself, with a per-connection lifetime, so each
-				// connection gets its own CreateDemoAccountViewModel.
-				return CreateRegistrations(typeof(Mobile.ViewModels.CreateAccount.Demo.CreateDemoAccountViewModel), InstanceKind.SingleThread, Owned.Connectional, new [] { typeof(Mobile.ViewModels.CreateAccount.Demo.CreateDemoAccountViewModel), }) ;
+				// The key is the concrete class itself; transient: the back stack disposes the
+				// screen it closes, and each opening gets its own CreateDemoAccountViewModel.
+				return CreateRegistrations(typeof(Mobile.ViewModels.CreateAccount.Demo.CreateDemoAccountViewModel), InstanceKind.Transient, Owned.Yes, new [] { typeof(Mobile.ViewModels.CreateAccount.Demo.CreateDemoAccountViewModel), }) ;
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.IUpdateMainThreadDrawingService")
 			{

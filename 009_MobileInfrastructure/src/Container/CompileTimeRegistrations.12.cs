@@ -362,7 +362,8 @@ namespace Mobile.Infrastructure.Container
 			// Keyed on and serving only the concrete class, as one shared instance owned by the
 			// container. Requests by any interface it implements do not match here.
 			if (serviceType.FullName == "Mobile.ViewModels.CreateAccount.Live.CreateLiveAccountViewModel")
-				return CreateRegistrations(typeof(CreateLiveAccountViewModel), Core.Container.Attributes.InstanceKind.SingleInstance,
+				// Transient: the back stack disposes the screen it closes.
+				return CreateRegistrations(typeof(CreateLiveAccountViewModel), Core.Container.Attributes.InstanceKind.Transient,
 					Core.Container.Build.Owned.Yes, typeof(CreateLiveAccountViewModel));
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.IChartMainToolsPanelViewModelFactory")
 				return CreateRegistrations(typeof(ChartMainToolsPanelViewModelFactory),

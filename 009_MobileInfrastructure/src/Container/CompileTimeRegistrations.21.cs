@@ -348,9 +348,9 @@ namespace Mobile.Infrastructure.Container
             // interface name is not matched here.
             if (serviceType.FullName == "Mobile.ViewModels.Accounts.ManageProfileViewModel")
             {
-                // The provided-types list puts the class before the interface. The same single
-                // instance is served under both.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Accounts.ManageProfileViewModel), InstanceKind.Singleton, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Accounts.ManageProfileViewModel), typeof(Mobile.ViewModels.Accounts.IManageProfileViewModel));
+                // The provided-types list puts the class before the interface. Transient as under
+                // the interface: the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Accounts.ManageProfileViewModel), InstanceKind.Transient, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Accounts.ManageProfileViewModel), typeof(Mobile.ViewModels.Accounts.IManageProfileViewModel));
             }
             return EmptyArray;
         }

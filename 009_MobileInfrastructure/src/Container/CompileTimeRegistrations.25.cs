@@ -229,7 +229,8 @@ namespace Mobile.Infrastructure.Container
             // ISettingsViewModel and SettingsViewModel. A lookup by the ISettingsViewModel name is
             // not matched anywhere in this method.
             if (serviceType.FullName == "Mobile.ViewModels.Settings.SettingsViewModel")
-                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.SettingsViewModel), InstanceKind.SingleInstancePerOwner, Owned.Transient, new Type[]{typeof(Mobile.ViewModels.Settings.ISettingsViewModel), typeof(Mobile.ViewModels.Settings.SettingsViewModel)});
+                // Transient as on iOS: the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.SettingsViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{typeof(Mobile.ViewModels.Settings.ISettingsViewModel), typeof(Mobile.ViewModels.Settings.SettingsViewModel)});
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.ISymbolOverviewNewsCardViewModel")
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.SymbolOverviewNewsCardViewModel), InstanceKind.SingleInstancePerOwner, Owned.Transient, new Type[]{typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.ISymbolOverviewNewsCardViewModel)});
             // The interface is in Followers.StartCopying, while the implementation is in the

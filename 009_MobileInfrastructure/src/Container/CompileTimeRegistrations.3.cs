@@ -188,8 +188,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.IActivateAccountViewModel")
             {
                 // Exposed under both IActivateAccountViewModel and the concrete
-                // ActivateAccountViewModel.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.ActivateAccountViewModel), InstanceKind.Scoped, Owned.Externally, typeof(Mobile.ViewModels.Kyc.IActivateAccountViewModel), typeof(Mobile.ViewModels.Kyc.ActivateAccountViewModel));
+                // ActivateAccountViewModel; transient as its Export: the back stack disposes the screen.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.ActivateAccountViewModel), InstanceKind.Transient, Owned.Yes, typeof(Mobile.ViewModels.Kyc.IActivateAccountViewModel), typeof(Mobile.ViewModels.Kyc.ActivateAccountViewModel));
             }
             
             if (serviceType.FullName == "Mobile.ViewModels.Apps.BottomMenu.IBottomMenuViewModel")

@@ -237,7 +237,8 @@ namespace Mobile.Infrastructure.Container {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Symbols.Info.SymbolHolidayViewModel), InstanceKind.SingleInstancePerParentScope, Owned.ExternallyGuarded, typeof(Mobile.ViewModels.Symbols.Info.ISymbolHolidayViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Settings.QuickTrade.IQuickTradeStopLossViewModel") {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.QuickTrade.QuickTradeStopLossViewModel), InstanceKind.SingleInstancePerParentScope, Owned.ExternallyGuarded, typeof(Mobile.ViewModels.Settings.QuickTrade.IQuickTradeStopLossViewModel));
+                // Transient as the take-profit one: each quick-trade tab makes and disposes its own.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.QuickTrade.QuickTradeStopLossViewModel), InstanceKind.Transient, Owned.Yes, typeof(Mobile.ViewModels.Settings.QuickTrade.IQuickTradeStopLossViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Services.Navigation.IAfterOrderPlaceNavigationService") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Services.Navigation.AfterOrderPlaceNavigationService), InstanceKind.SingleInstancePerDependency, Owned.ByContainer, typeof(Mobile.ViewModels.Services.Navigation.IAfterOrderPlaceNavigationService));

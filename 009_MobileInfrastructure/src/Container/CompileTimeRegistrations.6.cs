@@ -111,7 +111,8 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations44(System.Type serviceType)
         {
             if (serviceType.FullName == "Mobile.Domain.Copy.Followers.CopyingManagement.ICopyingManagementService") { return CreateRegistrations(typeof(CopyingManagementService), InstanceKind.Dependency, Owned.External, new[] { typeof(ICopyingManagementService) }); }
-            if (serviceType.FullName == "Mobile.ViewModels.Settings.Tabs.ISettingsTabProvider") { return CreateRegistrations(typeof(SettingsTabProvider), InstanceKind.Singleton, Owned.Shared, new[] { typeof(ISettingsTabProvider) }); }
+            // Transient as its Export: each settings screen disposes its own provider with the tabs.
+            if (serviceType.FullName == "Mobile.ViewModels.Settings.Tabs.ISettingsTabProvider") { return CreateRegistrations(typeof(SettingsTabProvider), InstanceKind.Transient, Owned.Yes, new[] { typeof(ISettingsTabProvider) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Notifications.PopupNotifications.Notifications.Trading.Formatting.ITradeCommandFormattingService") { return CreateRegistrations(typeof(TradeCommandFormattingService), InstanceKind.Dependency, Owned.External, new[] { typeof(ITradeCommandFormattingService) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details.IPositionDetailsViewModel") { return CreateRegistrations(typeof(PositionDetailsViewModel), InstanceKind.Singleton, Owned.Shared, new[] { typeof(IPositionDetailsViewModel) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Symbol.IChartSymbolProvider") { return CreateRegistrations(typeof(ChartSymbolProvider), InstanceKind.Singleton, Owned.Shared, new[] { typeof(IChartSymbolProvider) }); }
