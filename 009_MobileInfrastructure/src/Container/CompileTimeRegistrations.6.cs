@@ -165,7 +165,9 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations48(System.Type serviceType)
         {
             if (serviceType.FullName == "Mobile.Domain.User.ILastLoggedUserMementoMigrator") { return CreateRegistrations(typeof(LastLoggedUserMementoMigrator), InstanceKind.Dependency, Owned.External, new[] { typeof(ILastLoggedUserMementoMigrator) }); }
-            if (serviceType.FullName == "Mobile.ViewModels.Services.ILastLoggedInUserInformationService") { return CreateRegistrations(typeof(LastLoggedInUserInformationService), InstanceKind.Dependency, Owned.External, new[] { typeof(ILastLoggedInUserInformationService) }); }
+            // One for the app as its Export: the instances share the memento, so only the first to see a
+            // new login raised LoginChanged, and the others' account selectors kept the old account.
+            if (serviceType.FullName == "Mobile.ViewModels.Services.ILastLoggedInUserInformationService") { return CreateRegistrations(typeof(LastLoggedInUserInformationService), InstanceKind.Singleton, Owned.Shared, new[] { typeof(ILastLoggedInUserInformationService) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies.IArrowLineMessageStrategy") { return CreateRegistrations(typeof(ArrowLineMessageStrategy), InstanceKind.Dependency, Owned.External, new[] { typeof(IArrowLineMessageStrategy) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.IFibonacciFanCoordinateParametersFactory") { return CreateRegistrations(typeof(FibonacciFanCoordinateParametersFactory), InstanceKind.Dependency, Owned.External, new[] { typeof(IFibonacciFanCoordinateParametersFactory) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector.Items.IParentAccountSelectorItemViewModel") { return CreateRegistrations(typeof(ParentAccountSelectorItemViewModel), InstanceKind.Singleton, Owned.Shared, new[] { typeof(IParentAccountSelectorItemViewModel) }); }

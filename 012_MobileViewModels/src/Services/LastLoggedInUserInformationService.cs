@@ -118,6 +118,9 @@ namespace Mobile.ViewModels.Services
     /// </summary>
     protected override void OnMementoForCurrentUserChanged()
     {
+      // The trading account may be authenticated before the CId user logs in: it is written to this
+      // user's memento too, which else keeps the account of an earlier session.
+      Update();
       LoginChanged.Raise();
       Updated.Raise();
     }
