@@ -17,6 +17,7 @@ using Mobile.ViewModels.Controls.ColorPicker;
 using Mobile.ViewModels.Controls.ColorPicker.Standard;
 using Mobile.ViewModels.Dialogs.ColorPicker.Custom;
 using Mobile.ViewModels.Dialogs.ColorPicker.Standard;
+using Mobile.ViewModels.Dialogs.ChartTutorialConfirmationDialog;
 
 namespace Mobile.Droid.miriNex.Views.Chart
 {
@@ -196,6 +197,25 @@ namespace Mobile.Droid.miriNex.Views.Chart
                       .BindClick(FindViewById<Button>(Resource.Id.ListPage_Button2), vm => vm.ChartTutorialViewModel.NextOrDoneCommand)
                       .BindVisibility(FindViewById<Button>(Resource.Id.ListPage_Button3), vm => vm.ChartTutorialViewModel.IsSkipOrDoneButtonVisible)
                       .BindClick(FindViewById<Button>(Resource.Id.ListPage_Button3), vm => vm.ChartTutorialViewModel.SkipOrDoneCommand);
+        }
+    }
+
+    /// <summary>The offer of the chart tutorial: its title, start, later and no thanks.</summary>
+    public class ChartTutorialConfirmationDialogFragment : BaseDialogFragment<IChartTutorialConfirmationDialogFragmentViewModel>
+    {
+        protected override int LayoutId => Resource.Layout.list_page;
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseDialogFragment<IChartTutorialConfirmationDialogFragmentViewModel>, IChartTutorialConfirmationDialogFragmentViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            FindViewById<View>(Resource.Id.ListPage_EditText).Visibility = ViewStates.Gone;
+            FindViewById<Button>(Resource.Id.ListPage_Button1).Text = "Start";
+            FindViewById<Button>(Resource.Id.ListPage_Button2).Text = "Later";
+            FindViewById<Button>(Resource.Id.ListPage_Button3).Text = "No thanks";
+            bindingSet.BindText(FindViewById<TextView>(Resource.Id.ListPage_Text), vm => vm.Title)
+                      .BindClick(FindViewById<Button>(Resource.Id.ListPage_Button1), vm => vm.StartCommand)
+                      .BindClick(FindViewById<Button>(Resource.Id.ListPage_Button2), vm => vm.LaterCommand)
+                      .BindClick(FindViewById<Button>(Resource.Id.ListPage_Button3), vm => vm.NoThanksCommand);
         }
     }
 }

@@ -1,4 +1,3 @@
-using Core.Tools.Threading;
 using Mobile.Domain.Context;
 using Mobile.Domain.Symbols.Quotes.ValueSources;
 using Mobile.Domain.ValueSources;
@@ -6,7 +5,8 @@ using Mobile.Domain.ValueSources;
 namespace Mobile.ViewModels.Symbols.DailyChange
 {
     /// <summary>
-    /// Daily change of the context symbol; the inner source is replaced when the symbol changes.
+    /// Daily change of the context symbol; the inner source is replaced when the symbol changes. It follows the
+    /// quotes on the main thread, where its readers' calculated fields refresh.
     /// </summary>
     public class DailyChangeContextValueSource : ValueSourcePerDependency<PriceDeviation?>, IDailyChangeValueSource
     {
@@ -15,7 +15,6 @@ namespace Mobile.ViewModels.Symbols.DailyChange
         private IValueSourcePerDependency<PriceDeviation?> _dailyChangeValueSource;
 
         public DailyChangeContextValueSource(ISymbolContext symbolContext, IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory)
-            : base(ThreadKind.UiThread)
         {
             _symbolContext = symbolContext;
             _priceDeviationValueSourceFactory = priceDeviationValueSourceFactory;

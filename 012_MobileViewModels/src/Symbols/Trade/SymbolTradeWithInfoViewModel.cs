@@ -92,7 +92,7 @@ namespace Mobile.ViewModels.Symbols.Trade
             // price. A long press before any edit sends these to the form.
             _tradeSideContext = contextFactory.CreateTradeSideContext(TradeSide.Buy);
             _commentContext = contextFactory.CreateCommentContext(string.Empty);
-            _entryPriceContext = contextFactory.CreateEntryPriceContext(new EntryPrice(null));
+            _entryPriceContext = contextFactory.CreateEntryPriceContext(default);
             _orderExpiryContext = contextFactory.CreateOrderExpiryContext();
             _stopLossContext = contextFactory.CreateStopLossContext();
             _takeProfitContext = contextFactory.CreateTakeProfitContext();

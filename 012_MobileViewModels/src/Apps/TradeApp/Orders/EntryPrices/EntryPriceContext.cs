@@ -7,7 +7,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
 {
   /// <summary>
   /// A mutable holder shared between the entry price, stop loss and take profit screens. Each
-  /// setter raises its event only on a real change.
+  /// setter raises its event only on a real change. A default (null) entry price is held as one
+  /// with no value, which is what the readers of Value.Value expect.
   /// </summary>
   public class EntryPriceContext : IEntryPriceContext
   {
@@ -15,8 +16,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
     private OrderTriggerMethod? _orderTriggerMethod;
     public EntryPriceContext(EntryPrice entryPrice)
     {
-      _entryPrice = entryPrice;
+      _entryPrice = entryPrice ?? NoPrice;
     }
+
+    private static readonly EntryPrice NoPrice = new EntryPrice(null);
 
     public event Action ValueChanged;
     public event Action OrderTriggerMethodChanged;
@@ -25,6 +28,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
       get => _entryPrice;
       set
       {
+        value ??= NoPrice;
         // Uses EntryPrice equality, so assigning an equal price raises no ValueChanged.
         if (Equals(_entryPrice, value))
         {
