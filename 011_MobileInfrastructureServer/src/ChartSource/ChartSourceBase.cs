@@ -238,8 +238,9 @@ namespace Mobile.Infrastructure.Server.ChartSource
             SetErrorIfNeeded(result);
             _cacheProvider.UpdateCache(SymbolName, FramePeriod, Data);
             IsInitialLoaded = true;
-            CreateLiveTrendbarAndApplyScheduledQuotes(result.LiveTrendBar);
+            // The listeners take the loaded bars first; the live bar then comes as a live update on top of them.
             InitialLoaded?.Invoke();
+            CreateLiveTrendbarAndApplyScheduledQuotes(result.LiveTrendBar);
         }
 
         private void HandleHistoryLoadResult(ChartSourcePromiseResult result)
