@@ -29,6 +29,7 @@ namespace Mobile.Domain.Account
             _marginCalculationStrategyProvider = marginCalculationStrategyProvider;
 
             _tradingAccountInfoRepository.IsReadyChanged += Recalculate;
+            _tradingAccountInfoRepository.TradingAccountInfo.Updated += Recalculate;
             _positionRepository.Positions.Changed += Recalculate;
             _positionRecalculationService.PositionsRecalculated += OnPositionsRecalculated;
             Calculate();
@@ -86,6 +87,7 @@ namespace Mobile.Domain.Account
         public void Dispose()
         {
             _tradingAccountInfoRepository.IsReadyChanged -= Recalculate;
+            _tradingAccountInfoRepository.TradingAccountInfo.Updated -= Recalculate;
             _positionRepository.Positions.Changed -= Recalculate;
             _positionRecalculationService.PositionsRecalculated -= OnPositionsRecalculated;
         }

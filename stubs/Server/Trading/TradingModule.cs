@@ -65,13 +65,15 @@ namespace Server
             }));
             dispatcher.On<ProtoChangeBalanceByTraderReq>(Authorized<ProtoChangeBalanceByTraderReq>((connection, request, id) =>
             {
-                // Only demo accounts take money from nowhere; a withdrawal can't take more than the balance.
-                if (connection.Account.Live || request.Amount == 0 || connection.Account.Balance + request.Amount < 0)
+                // Only demo accounts take money from nowhere; a withdrawal (the type DepositWithdral, its amount
+                // positive as a deposit's) can't take more than the balance.
+                var amount = request.Type == ProtoChangeBalanceType.DepositWithdral ? -request.Amount : request.Amount;
+                if (connection.Account.Live || amount == 0 || connection.Account.Balance + amount < 0)
                 {
                     connection.SendError(id, connection.Account.Live ? "ACCESS_DENIED" : "TRADING_BAD_AMOUNT");
                     return;
                 }
-                Engine.ChangeBalance(connection.Account, request.Amount, request.ExternalNote ?? (request.Amount > 0 ? "Deposit" : "Withdrawal"));
+                Engine.ChangeBalance(connection.Account, amount, request.ExternalNote ?? (amount > 0 ? "Deposit" : "Withdrawal"));
                 connection.Send(new ProtoChangeBalanceByTraderRes(), id);
             }));
         }

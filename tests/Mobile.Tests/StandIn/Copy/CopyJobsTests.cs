@@ -163,6 +163,26 @@ namespace Mobile.Tests.StandIn.Copy
 		}
 
 		[Fact]
+		public void DemoDepositRaisesTheBalanceAndAWithdrawalLowersIt()
+		{
+			var trading = _app.Resolve<Mobile.Domain.Connection.IConnectionManager>().Server;
+			Assert.NotNull(_app.WaitFor(() => trading.CurrentTraderAccount, account => account != null));
+			var requests = _app.Resolve<Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementRequestService>();
+			var account = _app.Resolve<Mobile.Domain.Account.ITradingAccountInfoRepository>().TradingAccountInfo;
+			var calculated = _app.Resolve<Mobile.Domain.Account.IAccountCalculatedInfoProvider>();
+			Assert.True(_app.WaitFor(() => requests.IsReady, ready => ready));
+			var before = _app.OnMain(() => account.Balance);
+
+			Assert.True(_app.Await(() => requests.SendDepositDemoAsync(500m, "stand-in deposit")));
+			Assert.Equal(before + 500m, _app.WaitFor(() => account.Balance, balance => balance == before + 500m));
+			// The account's values follow its balance (the withdrawal tab shows what is available from them).
+			Assert.Equal(before + 500m, _app.WaitFor(() => calculated.CashEquity - calculated.NetProfit, balance => balance == before + 500m));
+
+			Assert.True(_app.Await(() => requests.SendWithdrawalDemoAsync(200m, null)));
+			Assert.Equal(before + 300m, _app.WaitFor(() => account.Balance, balance => balance == before + 300m));
+		}
+
+		[Fact]
 		public void InviteLinkShowsAndTheInvitedCountComesFromTheServer()
 		{
 			var count = _app.Resolve<IInvitedTradersCountRepository>();
