@@ -95,6 +95,7 @@ namespace Mobile.Droid.Infrastructure
       builder.RegisterSingleInstance<Broker.DroidImageFromCommonResourcesProvider, Mobile.Infrastructure.Broker.IImageFromCommonResourcesProvider>();
       builder.RegisterSingleInstance<Analytic.GoogleAnalyticServiceStandIn, Mobile.Infrastructure.Analytic.IGoogleAnalyticService>();
       builder.RegisterSingleInstance<Analytic.FacebookAppEventsLoggerStandIn, IFacebookAppEventsLogger>();
+      builder.RegisterSingleInstance<Analytic.FirebaseAnalyticsServiceStandIn, Mobile.Infrastructure.Analytic.CustomInAppEvents.IFirebaseAnalyticsService>();
       // This is an open generic. Each closed ICacheUIThreadService<TKey, TValue> gets its own
       // single CacheUIThreadService, so caches of different key or value types never share a
       // dictionary.

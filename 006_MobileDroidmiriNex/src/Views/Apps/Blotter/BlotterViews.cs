@@ -12,10 +12,12 @@ using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.Blotter;
 using Mobile.ViewModels.Apps.Blotter.Filter;
 using Mobile.ViewModels.Apps.Blotter.Items;
+using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;
 using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages;
 using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages.Details;
 using Mobile.ViewModels.Apps.Blotter.Items.Deposit;
 using Mobile.ViewModels.Apps.Blotter.Items.Trade;
+using Mobile.ViewModels.Apps.Blotter.Items.Withdrawal;
 using Mobile.ViewModels.Browser.HtmlViewer;
 using Mobile.ViewModels.Controls.WebView;
 
@@ -49,6 +51,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
                 .Row<IBrokerNewsCreateOrderItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
                 .Row<IBrokerNewsAffectedSymbolsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
                 .Row<IDepositItemViewModel>(vm => vm.Title, vm => vm.Description)
+                .Row<IWithdrawalItemViewModel>(vm => vm.Title, vm => vm.Description)
+                .Row<IAccountCreatedItemViewModel>(vm => vm.Title, vm => vm.AccountTypeString)
                 .Row<IBlotterItemViewModel>(vm => vm.ItemType, vm => vm.TimeViewModel.Value));
             FilterButton.Click += (sender, args) =>
             {
