@@ -1,3 +1,4 @@
+using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Account;
 using Mobile.Domain.Async;
@@ -9,7 +10,8 @@ using Mobile.ViewModels.TradeWatch.Performance.ServerTradeStatistics;
 
 namespace Mobile.ViewModels.Symbols.Info
 {
-    public interface ISymbolOverviewTradeStatisticsCardViewModelFactory
+    /// <summary>The card's factory, also what the overview's main tab asks for to make the card.</summary>
+    public interface ISymbolOverviewTradeStatisticsCardViewModelFactory : IFactory<ISymbolContext, ISymbolOverviewTradeStatisticsCardViewModel>
     {
         ISymbolOverviewTradeStatisticsCardViewModel Create(ISymbolContext symbolContext);
     }
