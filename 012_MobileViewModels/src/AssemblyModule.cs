@@ -1,6 +1,8 @@
 using Core.Binding.Interaction;
+using Core.Container;
 using Core.Container.Build;
 using Core.Container.Modules;
+using Mobile.Domain.Context;
 using Mobile.Domain.Symbols.Quotes.Vwap;
 using Mobile.Domain.Trading.Signals.Bbsp;
 using Mobile.Domain.Trading.Signals.Common;
@@ -17,6 +19,7 @@ using Mobile.ViewModels.Orders.Factories;
 using Mobile.ViewModels.Orders.Protection;
 using Mobile.ViewModels.Settings.AssetsSettings;
 using Mobile.ViewModels.Symbols;
+using Mobile.ViewModels.Symbols.Info;
 
 namespace Mobile.ViewModels
 {
@@ -53,6 +56,11 @@ namespace Mobile.ViewModels
             builder.RegisterInstancePerDependency<BbspTargetChartSheetViewModelFactory<IBbspLongShortTargetChartSheetContentViewModel>, IBbspTargetChartSheetViewModelFactory<IBbspLongShortTargetChartSheetContentViewModel>>();
 
             builder.RegisterInstancePerDependency<ViewInteraction, IViewInteraction>();
+
+            // The overview's main tab asks for these cards as IFactory<ISymbolContext, card>: their factories.
+            builder.RegisterSingleInstance<SymbolOverviewTradeStatisticsCardViewModelFactory, IFactory<ISymbolContext, ISymbolOverviewTradeStatisticsCardViewModel>>();
+            builder.RegisterSingleInstance<SymbolOverviewMarketHoursCardViewModelFactory, IFactory<ISymbolContext, ISymbolOverviewMarketHoursCardViewModel>>();
+            builder.RegisterSingleInstance<SymbolOverviewLeverageCardViewModelFactory, IFactory<ISymbolContext, ISymbolOverviewLeverageCardViewModel>>();
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Symbols.Info;
 /// Singleton that holds only shared services; every Create call returns a new card view model built
 /// from them.
 /// </summary>
-[Export(InstanceKind.Singleton, typeof(ISymbolOverviewLeverageCardViewModelFactory), typeof(IFactory<ISymbolContext, ISymbolOverviewLeverageCardViewModel>))]
+[Export(InstanceKind.Singleton, typeof(ISymbolOverviewLeverageCardViewModelFactory))]
 public class SymbolOverviewLeverageCardViewModelFactory : ISymbolOverviewLeverageCardViewModelFactory
 {
     private readonly ICurrentCultureService _currentCultureService;

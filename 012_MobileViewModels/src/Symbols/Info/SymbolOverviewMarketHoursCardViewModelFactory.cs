@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Symbols.Info;
 /// Singleton holding shared services. Each Create builds a new card that subscribes to the symbol
 /// context, the clock and the calculator, so the caller must dispose it.
 /// </summary>
-[Export(InstanceKind.Singleton, typeof(ISymbolOverviewMarketHoursCardViewModelFactory), typeof(IFactory<ISymbolContext, ISymbolOverviewMarketHoursCardViewModel>))]
+[Export(InstanceKind.Singleton, typeof(ISymbolOverviewMarketHoursCardViewModelFactory))]
 public sealed class SymbolOverviewMarketHoursCardViewModelFactory : ISymbolOverviewMarketHoursCardViewModelFactory
 {
     private readonly IActiveStateClockService  _activeStateClockService;

@@ -1,5 +1,4 @@
 #nullable enable
-using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Account;
 using Mobile.Domain.Async;
@@ -15,7 +14,7 @@ namespace Mobile.ViewModels.Symbols.Info;
 /// Singleton that only forwards its shared services. Each card it creates starts loading statistics
 /// in its constructor and must be disposed to detach its event handlers.
 /// </summary>
-[Export(InstanceKind.Singleton, typeof(ISymbolOverviewTradeStatisticsCardViewModelFactory), typeof(IFactory<ISymbolContext, ISymbolOverviewTradeStatisticsCardViewModel>))]
+[Export(InstanceKind.Singleton, typeof(ISymbolOverviewTradeStatisticsCardViewModelFactory))]
 public class SymbolOverviewTradeStatisticsCardViewModelFactory : ISymbolOverviewTradeStatisticsCardViewModelFactory
 {
  private readonly ICurrentCultureService _currentCultureService;
