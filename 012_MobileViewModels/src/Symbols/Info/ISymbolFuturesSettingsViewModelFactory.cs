@@ -1,6 +1,6 @@
 using Mobile.Domain.Symbols;
 
-namespace Mobile.ViewModels.Symbols
+namespace Mobile.ViewModels.Symbols.Info
 {
     public interface ISymbolFuturesSettingsViewModelFactory
     {
