@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Core.Container;
 using Core.Container.Attributes;
@@ -8,6 +9,7 @@ using Core.Tools.Threading;
 using Mobile.Domain.Async;
 using Mobile.Domain.Context;
 using Mobile.Domain.Localization;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Instrumentation.Threading;
@@ -103,6 +105,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 
             _tabsProvider = _tabsProviderFactory.Create(_symbolContext);
             SetUpTabs(_tabsProvider.Tabs);
+            // The Overview tab's cards are built here, as the position page awaits its details tab.
+            await _tabsProvider.Tabs.OfType<ISymbolOverviewMainTabViewModelBase>().Single().InitializeCards();
 
             await base.InitializeAsync(parameters, cancellationToken);
         }
