@@ -7,6 +7,6 @@ namespace Mobile.Domain.Symbols.Trend
         Same,
         Up,
         Down,
-        Invariable,
+        Invariable = Same,
     }
 }
