@@ -6,6 +6,8 @@ using Core.Tools.Threading;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.MarketDepth;
+using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Symbols.Promises;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.Orders;
@@ -26,6 +28,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
   {
     private readonly IMarketDepthItemsCollectionViewModelFactory _marketDepthItemsCollectionViewModelFactory;
     private readonly ISymbolRepository _symbolRepository;
+    private readonly IMarketDepthSubscriptionManager _marketDepthSubscriptionManager;
+    private ISubscription _depthSubscription;
     private long _symbolId;
     private string _symbolName;
 
@@ -34,11 +38,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
                                     ICreateOrderActionButtonCommandFactory createOrderActionButtonCommandFactory,
                                     IMarketDepthItemsCollectionViewModelFactory marketDepthItemsCollectionViewModelFactory,
                                     ISymbolRepository symbolRepository,
-                                    IValidationAdapterFactory validationAdapterFactory)
+                                    IValidationAdapterFactory validationAdapterFactory,
+                                    IMarketDepthSubscriptionManager marketDepthSubscriptionManager)
             : base(mainThreadDispatcher, privateCancellationTokenFactory, validationAdapterFactory)
     {
       _marketDepthItemsCollectionViewModelFactory = marketDepthItemsCollectionViewModelFactory;
       _symbolRepository = symbolRepository;
+      _marketDepthSubscriptionManager = marketDepthSubscriptionManager;
       // The button reads the symbol name through this callback when it needs it, so it picks up
       // the name set later in InitializeAsync. Before initialization the name is null.
       ActionButtonCommand = createOrderActionButtonCommandFactory.Create(GetCreateOrderNavigationParameters);
@@ -63,6 +69,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
       // Stays null until initialization completes. This is why Dispose uses a null-conditional
       // call on it.
       CollectionViewModel = _marketDepthItemsCollectionViewModelFactory.Create(getSymbolResult.SymbolModel);
+      RaisePropertyChanged(nameof(CollectionViewModel));
+      // The symbol's depth quotes come while the page is open.
+      _depthSubscription = _marketDepthSubscriptionManager.Subscribe(_symbolId);
     }
 
     private CreateOrderViewModelParameters GetCreateOrderNavigationParameters()
@@ -76,6 +85,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
     public override void Dispose()
     {
       ActionButtonCommand.Dispose();
+      _depthSubscription?.Unsubscribe();
       CollectionViewModel?.Dispose();
       base.Dispose();
     }
