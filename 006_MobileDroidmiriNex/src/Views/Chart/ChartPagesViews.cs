@@ -70,7 +70,10 @@ namespace Mobile.Droid.miriNex.Views.Chart
             bindingSet.BindProperty(EditText, v => v.Text, vm => vm.FilterText, BindingMode.TwoWay)
                       .BindClick(Button(1, "Clear"), vm => vm.ClearFilterCommand)
                       .BindOneWayNullifyOnDispose(List, (v, filtered) => v.ItemsSource = filtered ? (System.Collections.IEnumerable)DataContext.FilteredIndicators : DataContext.GroupedIndicators,
-                          vm => vm.IsFilteredListVisible);
+                          vm => vm.IsFilteredListVisible)
+                      // The lists are made when the page initializes, after the view is bound.
+                      .BindOneWayNullifyOnDispose(List, (v, grouped) => v.ItemsSource = DataContext.IsFilteredListVisible ? (System.Collections.IEnumerable)DataContext.FilteredIndicators : grouped,
+                          vm => vm.GroupedIndicators);
         }
     }
 
