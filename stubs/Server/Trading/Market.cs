@@ -190,6 +190,10 @@ namespace Server
                 }
                 if (current != null)
                     bars.Add(ToProto(currentStart, current));
+                // The bar that the latest quote went into is still forming: it carries the time of its last update.
+                var latest = prices.Bars.Count > 0 ? prices.Bars[^1] : null;
+                if (current != null && latest != null && latest.Minute < toMinute && PeriodStart(latest.Minute, period) == currentStart)
+                    bars[^1].UtcLastUpdateTimestamp = prices.Timestamp;
                 return bars;
             }
         }
@@ -293,11 +297,14 @@ namespace Server
         {
             long high = prices.Bid, low = prices.Bid;
             var dayStart = prices.Bars[^1].Minute / 1440 * 1440;
-            for (var i = prices.Bars.Count - 1; i >= 0 && prices.Bars[i].Minute >= dayStart; i--)
+            var i = prices.Bars.Count - 1;
+            for (; i >= 0 && prices.Bars[i].Minute >= dayStart; i--)
             {
                 high = Math.Max(high, prices.Bars[i].High);
                 low = Math.Min(low, prices.Bars[i].Low);
             }
+            // The previous session's close: the last bar before today's (the client's daily change is from it).
+            var sessionClose = i >= 0 ? prices.Bars[i].Close : prices.Bars[0].Open;
             return new ProtoSpotEvent
             {
                 SymbolId = prices.Symbol.Id,
@@ -305,6 +312,7 @@ namespace Server
                 Ask = prices.Ask,
                 High = high,
                 Low = low,
+                SessionClose = sessionClose,
                 Timestamp = prices.Timestamp
             };
         }

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Core.Tools.Cancellation;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Orders;
@@ -47,7 +46,7 @@ namespace Mobile.ViewModels.Commands.Orders
         private async Task<bool> Confirm()
         {
             var result = await _dialogService.ShowModalConfirmationAsync(MobileStrings.ConfirmationRequiredTitle, MobileStrings.Cancel + " " + Order.SymbolName,
-                MobileStrings.Yes, MobileStrings.Cancel, PublicCancellationToken.None);
+                MobileStrings.Yes, MobileStrings.Cancel, Core.Tools.Cancellation.PublicCancellationToken.None);
             return result.SucceededWith(true);
         }
     }

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Core.Tools.Cancellation;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Symbols.SymbolStatus.Factories;
 using Mobile.Domain.Trade;
@@ -104,7 +103,7 @@ namespace Mobile.ViewModels.Commands.Positions
         private async Task<bool> Confirm(string action, IPosition position)
         {
             var content = action == null ? position.SymbolName : action + " " + position.SymbolName;
-            var result = await _dialogService.ShowModalConfirmationAsync(MobileStrings.ConfirmationRequiredTitle, content, MobileStrings.Yes, MobileStrings.Cancel, PublicCancellationToken.None);
+            var result = await _dialogService.ShowModalConfirmationAsync(MobileStrings.ConfirmationRequiredTitle, content, MobileStrings.Yes, MobileStrings.Cancel, Core.Tools.Cancellation.PublicCancellationToken.None);
             return result.SucceededWith(true);
         }
     }
