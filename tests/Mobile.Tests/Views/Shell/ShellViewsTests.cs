@@ -103,6 +103,39 @@ namespace Mobile.Tests.Views.Shell
 		}
 
 		[Fact]
+		public void AScreenOpenedAgainAfterItsCloseIsANewOne()
+		{
+			// The back stack disposes the screen it closes; the next navigation to it must not get that one back
+			// (its tabs were unregistered, and closing it again threw and stopped the navigation).
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+			foreach (var type in new[] { typeof(TradeAppViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel), typeof(SettingsViewModel) })
+			{
+				// On the main thread, as a back stack item makes its view model.
+				var first = OnMainThread(() => Resolver.Instance.Resolve<IViewModelFactory>().Create(type));
+				OnMainThread(() => { ((IDisposable)first).Dispose(); return 0; });
+				var second = OnMainThread(() => Resolver.Instance.Resolve<IViewModelFactory>().Create(type));
+				Assert.NotNull(second);
+				Assert.NotSame(first, second);
+				OnMainThread(() => { ((IDisposable)second).Dispose(); return 0; });
+			}
+		}
+
+		[Fact]
+		public void TheAssetsModesAndTheWhatsNewFlagAreStored()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+			// As the persistence service saves and loads them, through the app's maps.
+			var translator = Resolver.Instance.Resolve<Mobile.Infrastructure.Persistence.Translators.IStorageTranslator>();
+			var assets = new Mobile.ViewModels.Persistence.Mementoes.AssetsSettingsMemento();
+			assets.AssetClasses[2] = new Mobile.ViewModels.Persistence.Mementoes.TradingModeMemento { AssetClassTradingMode = Mobile.ViewModels.Services.AssetClass.AssetClassTradingMode.Lots };
+			var restored = (Mobile.ViewModels.Persistence.Mementoes.AssetsSettingsMemento)translator.TryToTranslateToMemento("AssetsSettingsMemento", translator.TryTranslateToStorage(assets));
+			Assert.Equal(Mobile.ViewModels.Services.AssetClass.AssetClassTradingMode.Lots, restored.AssetClasses[2].AssetClassTradingMode);
+
+			// A root memento that names no other interface is stored too.
+			Assert.NotNull(translator.TryTranslateToStorage(new Mobile.Infrastructure.Services.WhatsNew.WhatsNewMemento { IsShown = true }));
+		}
+
+		[Fact]
 		public void TheMainPageShowsItsMenusAndTheDrawerFollowsTheMenu()
 		{
 			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
