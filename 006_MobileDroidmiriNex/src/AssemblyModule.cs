@@ -36,6 +36,9 @@ namespace Mobile.Droid.miriNex
             builder.RegisterSingleInstance<ToastService, IToastService>();
             builder.RegisterSingleInstance<DroidChoreographer, IChoreographer>();
             builder.RegisterSingleInstance<DroidVibrationService, IVibrationService>();
+            builder.RegisterSingleInstance<Views.GestureRecognizers.ChartGestureRecognizerFactory, Mobile.ViewModels.Base.MvcAbstractions.ISingleTapGestureRecognizerFactory,
+                Mobile.ViewModels.Base.MvcAbstractions.ILongTapGestureRecognizerFactory, Mobile.ViewModels.Base.MvcAbstractions.ITouchGestureRecognizerFactory,
+                Mobile.ViewModels.Base.MvcAbstractions.ISinglePointerScrollGestureRecognizerFactory>();
             builder.RegisterSingleInstance<DroidHttpClientFactory, IHttpClientFactory>();
             builder.RegisterSingleInstance<DeviceMetricsProvider, IDeviceMetricsProvider, IDeviceTypeProvider>();
             builder.RegisterSingleInstance<RecyclerViewEvents, IRecyclerViewEvents>();

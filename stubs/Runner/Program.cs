@@ -1,7 +1,7 @@
 // Stand-in for the Android host that starts the app: as the system does on a device, it creates the Application
 // (DroidApplication) and calls OnCreate, starts the launcher activity (MainActivity) and runs the UI thread's loop.
 // Instead of a display and a touch screen it prints the view tree of the activity on top as text and reads commands
-// from standard input:  tap <id or number>, type <id or number> <text>, back, open <link> (a link opened outside the
+// from standard input:  tap <id or number>, press <id or number> (a long tap; a tap on a view that takes touches, such as a chart's area, is a touch at its middle), type <id or number> <text>, back, open <link> (a link opened outside the
 // app), quit  (an empty line prints the screen again). List rows and tabs are marked "- row N:" and "- tab N:"; rows and tabs that take taps are numbered. When standard input ends or the last activity finishes, it exits.
 using System;
 using System.Collections.Generic;
@@ -27,7 +27,7 @@ namespace Runner
         private static readonly List<View> _numbered = new List<View>();
         private static string _lastScreen;
 
-        private const string Help = "[runner] commands: tap <id|number>, type <id|number> <text>, back, open <link>, quit; an empty line shows the screen";
+        private const string Help = "[runner] commands: tap <id|number>, press <id|number>, type <id|number> <text>, back, open <link>, quit; an empty line shows the screen";
 
         public static void Main()
         {
@@ -94,8 +94,20 @@ namespace Runner
                 case "open" when parts.Length >= 2:
                     Open(parts[1]);
                     return;
+                case "press" when parts.Length >= 2:
+                    if (!(Find(parts[1])?.PerformLongClick() ?? false))
+                    {
+                        Console.WriteLine($"[runner] nothing to press at '{parts[1]}'");
+                    }
+
+                    return;
                 case "tap" when parts.Length >= 2:
                     var view = Find(parts[1]);
+                    if (view != null && !view.Clickable && TouchDownAndUp(view))
+                    {
+                        return;
+                    }
+
                     while (view != null && !view.Clickable)
                     {
                         // The touch goes to the innermost clickable view under the finger.
@@ -124,6 +136,15 @@ namespace Runner
                     Console.WriteLine(Help);
                     return;
             }
+        }
+
+        /// <summary>A finger down and up at the middle of a view that takes touches (a chart's area); false when it takes none.</summary>
+        private static bool TouchDownAndUp(View view)
+        {
+            var time = Environment.TickCount64;
+            float x = view.Width / 2f, y = view.Height / 2f;
+            return view.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, x, y, 0))
+                   && view.DispatchTouchEvent(MotionEvent.Obtain(time, time + 50, MotionEventActions.Up, x, y, 0));
         }
 
         /// <summary>A link opened outside the app (a browser, a mail): as Android does, its VIEW intent goes to the activity whose filter takes it.</summary>
@@ -350,9 +371,11 @@ namespace Runner
 
             foreach (var drawing in context.UIThreadDrawingRepository.Items)
             {
+                // A drawing's points, or the price or time of a horizontal or vertical line.
                 var points = drawing.GetType().GetProperty("Points")?.GetValue(drawing) as System.Collections.IEnumerable;
+                var at = points == null ? drawing.GetType().GetProperty("Price")?.GetValue(drawing) ?? drawing.GetType().GetProperty("Time")?.GetValue(drawing) : null;
                 text.Append(indent).Append("drawing ").Append(drawing.DrawingType).Append(' ').Append(drawing.DrawingId)
-                    .Append(points == null ? "" : ": " + string.Join(" ", points.Cast<object>())).AppendLine();
+                    .Append(points == null ? at == null ? "" : FormattableString.Invariant($": {at}") : ": " + string.Join(" ", points.Cast<object>())).AppendLine();
             }
         }
     }

@@ -173,11 +173,11 @@ namespace Mobile.Droid.miriNex.Views.Chart
             FindViewById<View>(Resource.Id.ListPage_EditText).Visibility = ViewStates.Gone;
             FindViewById<Button>(Resource.Id.ListPage_Button1).Text = "Drawn shape's set-up";
             FindViewById<Button>(Resource.Id.ListPage_Button2).Text = "Default set-up";
-            FindViewById<Button>(Resource.Id.ListPage_Button3).Text = "Cancel";
+            FindViewById<Button>(Resource.Id.ListPage_Button3).Text = "OK";
             bindingSet.BindText(FindViewById<TextView>(Resource.Id.ListPage_Text), vm => vm.DescriptionText)
                       .BindClick(FindViewById<Button>(Resource.Id.ListPage_Button1), vm => vm.DrawingShapeCommand)
                       .BindClick(FindViewById<Button>(Resource.Id.ListPage_Button2), vm => vm.DefaultShapeCommand)
-                      .BindClick(FindViewById<Button>(Resource.Id.ListPage_Button3), vm => vm.CancelCommand);
+                      .BindClick(FindViewById<Button>(Resource.Id.ListPage_Button3), vm => vm.SubmitCommand);
         }
     }
 

@@ -55,6 +55,11 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.DrawingShortTapCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_CrosshairButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.CrosshairShortTapCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_SettingsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.SettingsShortTapCommand);
+            // A long tap on a tool opens its screen: period selector, indicator list, drawings list, settings.
+            bindingSet.BindLongClick(View<Button>(Resource.Id.FullScreenChart_PeriodButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartFramePeriodLongTapCommand)
+                      .BindLongClick(View<Button>(Resource.Id.FullScreenChart_IndicatorsButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.IndicatorLongTapCommand)
+                      .BindLongClick(View<Button>(Resource.Id.FullScreenChart_DrawingsButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.DrawingLongTapCommand)
+                      .BindLongClick(View<Button>(Resource.Id.FullScreenChart_SettingsButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.SettingsLongTapCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingRemoveButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.RemoveCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingLevelsButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.OpenDrawingLevelsSheetCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingLockButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.ToggleLockCommand);
