@@ -1,42 +1,70 @@
 using System;
-using Mobile.Domain.Application.Events;
+using System.Linq;
+using Core.Protobuf.JavaMirror.Messages;
+using Core.Tools.Threading;
+using Mobile.Domain.Application.Ready;
+using Mobile.Domain.CId.Authentication;
+using Mobile.Domain.Promises;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Trade;
 using Mobile.Domain.Transactions;
+using Mobile.Domain.User;
+using Mobile.Infrastructure.Server.Translators;
 
 namespace Mobile.Infrastructure.Server.Repositories
 {
     /// <summary>
-    /// Keeps the transactions list. No server message carries transactions yet, so loading completes at once
-    /// with the items held.
+    /// The current trader account's balance changes (deposits, withdrawals), asked of the hub
+    /// (ProtoCHPellaroTraderAccountDepositWithdrawHistoryReq) when they are first wanted; ready once they are in.
     /// </summary>
-    public class LazyTransactionRepository : ILazyTransactionRepository
+    public class LazyTransactionRepository : ReadyStatusProviderBase, ILazyTransactionRepository
     {
         private readonly RepositoryItemsCollection<ITransaction> _transactions = new RepositoryItemsCollection<ITransaction>();
-        private readonly Event<Mobile.Domain.Application.Ready.IIsReadyChangedListener> _isReadyChangedEvent =
-            new Event<Mobile.Domain.Application.Ready.IIsReadyChangedListener>();
+        private readonly ICIdCommunicator _cIdCommunicator;
+        private readonly ICurrentTraderAccountProvider _currentTraderAccountProvider;
+        private readonly ITransactionTranslator _translator;
+        private bool _isLoading;
+
+        public LazyTransactionRepository(ICIdCommunicator cIdCommunicator, ICurrentTraderAccountProvider currentTraderAccountProvider,
+            ITransactionTranslator translator) : base(ThreadKind.Main)
+        {
+            _cIdCommunicator = cIdCommunicator;
+            _currentTraderAccountProvider = currentTraderAccountProvider;
+            _translator = translator;
+        }
 
         public IRepositoryItems<ITransaction> Transactions => _transactions;
 
-        public bool IsLoading => false;
-
-        public bool IsReady { get; private set; }
-
-        public IEvent<Mobile.Domain.Application.Ready.IIsReadyChangedListener> IsReadyChangedEvent => _isReadyChangedEvent;
+        public bool IsLoading
+        {
+            get => _isLoading;
+            private set
+            {
+                _isLoading = value;
+                IsLoadingChanged?.Invoke();
+            }
+        }
 
         public event Action IsLoadingChanged;
-        public event Action Ready;
-        public event Action NotReady;
-        public event Action IsReadyChanged;
 
         public void LoadTransactionsIfNeeded()
         {
-            if (IsReady)
+            if (IsReady || IsLoading)
                 return;
-            IsReady = true;
-            Ready?.Invoke();
-            IsReadyChanged?.Invoke();
-            _isReadyChangedEvent.ForEachListener(listener => listener.OnIsReadyChanged(this));
+            IsLoading = true;
+            var request = new ProtoCHPellaroTraderAccountDepositWithdrawHistoryReq
+            {
+                PellaroTraderAccountId = _currentTraderAccountProvider.CurrentTraderAccount?.PellaroTraderAccountId ?? 0
+            };
+            _cIdCommunicator.SendRequestAsPromise(request).OnFailure(() => IsLoading = false).OnSuccess(result =>
+            {
+                if (result.Response is ProtoCHPellaroTraderAccountDepositWithdrawHistoryRes response)
+                {
+                    _transactions.AddRange(response.DepositWithdraw.Select(_translator.ToDomain));
+                    IsReady = true;
+                }
+                IsLoading = false;
+            });
         }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in server (stubs/Server/Trading): the trading requests of the trading socket: new order, close position,
 // amend position SL/TP, amend order, cancel order (through the order engine), and the account's history: deal
-// offsets, deal by id, position details, bonus history, and the demo deposit.
+// offsets, deal by id, position details, bonus history, and the demo deposit; on the hub socket, a trader account's
+// balance changes.
 using System.Linq;
+using Core.Protobuf.JavaMirror.Messages;
 using Core.Protobuf.Server.Common;
 
 namespace Server
@@ -76,6 +78,22 @@ namespace Server
                 Engine.ChangeBalance(connection.Account, amount, request.ExternalNote ?? (amount > 0 ? "Deposit" : "Withdrawal"));
                 connection.Send(new ProtoChangeBalanceByTraderRes(), id);
             }));
+            dispatcher.On<ProtoCHPellaroTraderAccountDepositWithdrawHistoryReq>((connection, request, id) =>
+            {
+                var user = connection.RequireUser(id);
+                var account = user?.Accounts.FirstOrDefault(a => a.Id == request.PellaroTraderAccountId);
+                if (user != null && account == null)
+                    connection.SendError(id, "CH_TRADER_ACCOUNT_NOT_FOUND", "No such trader account");
+                if (account == null)
+                    return;
+                var response = new ProtoCHPellaroTraderAccountDepositWithdrawHistoryRes();
+                lock (Market.Of(_state).Sync)
+                    response.DepositWithdraw.AddRange(account.BalanceChanges.Select(b => new ProtoDepositWithdraw
+                    {
+                        BalanceHistoryId = b.Id, Delta = b.Delta, Balance = b.BalanceAfter, ExternalNote = b.Note, ChangeBalanceTimestamp = b.TimeMs
+                    }));
+                connection.Send(response, id);
+            });
         }
 
         /// <summary>Refuses the request on a connection that no trader account is authorized on.</summary>

@@ -19,7 +19,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"pellaroTraderAccountId", IsRequired = true)]
+        public long PellaroTraderAccountId { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder) => builder.Property(PellaroTraderAccountId, nameof(PellaroTraderAccountId));
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

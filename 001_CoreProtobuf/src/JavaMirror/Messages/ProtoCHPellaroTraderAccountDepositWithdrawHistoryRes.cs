@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using ProtoBuf;
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Common;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
@@ -19,7 +21,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoJMPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"depositWithdraw")]
+        public List<ProtoDepositWithdraw> DepositWithdraw { get; } = new List<ProtoDepositWithdraw>();
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder) => builder.ListProperty(DepositWithdraw, nameof(DepositWithdraw));
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -6,7 +6,7 @@ using Core.Protobuf.Common;
 namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
-    [DebuggerDisplay("Balance:{Balance};BalanceHistoryId:{BalanceHistoryId};Delta:{Delta};ExternalNote:{ExternalNote};MoneyDigits:{MoneyDigits}")]
+    [DebuggerDisplay("Balance:{Balance};BalanceHistoryId:{BalanceHistoryId};ChangeBalanceTimestamp:{ChangeBalanceTimestamp};Delta:{Delta};ExternalNote:{ExternalNote};MoneyDigits:{MoneyDigits}")]
     public partial class ProtoDepositWithdraw : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
@@ -34,11 +34,18 @@ namespace Core.Protobuf.Server.Common
         public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
         private uint? __pbn__MoneyDigits;
 
+        [ProtoMember(6, Name = @"changeBalanceTimestamp")]
+        public long ChangeBalanceTimestamp { get => __pbn__ChangeBalanceTimestamp.GetValueOrDefault(); set => __pbn__ChangeBalanceTimestamp = value; }
+        public bool ShouldSerializeChangeBalanceTimestamp() => __pbn__ChangeBalanceTimestamp != null;
+        public void ResetChangeBalanceTimestamp() => __pbn__ChangeBalanceTimestamp = null;
+        private long? __pbn__ChangeBalanceTimestamp;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(Balance, nameof(Balance))
                 .Property(BalanceHistoryId, nameof(BalanceHistoryId))
+                .TimestampProperty(ChangeBalanceTimestamp, ShouldSerializeChangeBalanceTimestamp(), nameof(ChangeBalanceTimestamp))
                 .Property(Delta, nameof(Delta))
                 .Property(ExternalNote, nameof(ExternalNote))
                 .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits));

@@ -10,7 +10,8 @@ namespace Mobile.Domain.Trading.Orders
 {
     /// <summary>
     /// An order as the server sent it. Server values change through <see cref="Update"/> (raises Updated);
-    /// the distance from the market through <see cref="Recalculate"/> (raises Recalculated).
+    /// the distance from the market through <see cref="Recalculate"/> (raises Recalculated), which each quote of the
+    /// symbol runs while Recalculated has handlers.
     /// </summary>
     [DebuggerDisplay("OID{Id} {OrderType} {SymbolName} {TradeSide}")]
     public class Order : IOrder, IHasUtcLastUpdateTime
@@ -47,8 +48,25 @@ namespace Mobile.Domain.Trading.Orders
             UtcLastUpdateTime = utcLastUpdateTime;
         }
 
+        private Action _recalculated;
+
         public event Action Updated;
-        public event Action Recalculated;
+
+        public event Action Recalculated
+        {
+            add
+            {
+                if (_recalculated == null && Symbol != null)
+                    Symbol.QuotesChanged += OnQuotesChanged;
+                _recalculated += value;
+            }
+            remove
+            {
+                _recalculated -= value;
+                if (_recalculated == null && Symbol != null)
+                    Symbol.QuotesChanged -= OnQuotesChanged;
+            }
+        }
 
         public long Id { get; }
         public ISymbol Symbol { get; }
@@ -117,7 +135,9 @@ namespace Mobile.Domain.Trading.Orders
             var pipSize = Symbol?.DigitsInfo?.PipSize ?? 0m;
             Distance = quote == null || pipSize == 0m ? (decimal?) null : Math.Abs(EntryPrice - quote.Value.Value) / pipSize;
 
-            Recalculated?.Invoke();
+            _recalculated?.Invoke();
         }
+
+        private void OnQuotesChanged(QuoteType quoteType) => Recalculate();
     }
 }

@@ -143,6 +143,36 @@ namespace Mobile.Tests.StandIn.Trading
         }
 
         [Fact]
+        public void OrdersTabShowsAPendingOrdersDistanceFromThePrice()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+            var tab = Resolve<Mobile.ViewModels.Apps.TradeApp.Orders.IMainOrdersTabViewModel>();
+            Assert.True(Run(() => Commands.CreateLimitPendingOrderCommand("test", symbol, Size.FromVolume(10_000m, symbol.LotSize), 1.08000m,
+                TradeSide.Buy, null, null, null, null, null)).Done);
+            var orderId = _stand.Account.Orders.Last().Id;
+            Mobile.ViewModels.Apps.TradeApp.Orders.IOrderViewModel row = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (row = _stand.OnMain(() => tab.Items.FirstOrDefault(r => r.OrderId == orderId))) != null));
+
+            // A buy limit at 1.08000 is 60 pips below an ask of 1.08600, then 50 below 1.08500.
+            Assert.True(TradingStandInFixture.WaitFor(() => { _stand.Market.SetQuote(MarketData.EurUsd, 108_590, 108_600); return _stand.OnMain(() => row.Distance) == 60m; }));
+            Assert.True(TradingStandInFixture.WaitFor(() => { _stand.Market.SetQuote(MarketData.EurUsd, 108_490, 108_500); return _stand.OnMain(() => row.Distance) == 50m; }));
+        }
+
+        [Fact]
+        public void TransactionsTabListsADemoDeposit()
+        {
+            var funds = Resolve<Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementRequestService>();
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => funds.IsReady)));
+            var sent = _stand.OnMain(() => funds.SendDepositDemoAsync(250m, "transactions test"));
+            Assert.True(sent.Wait(TimeSpan.FromSeconds(20)) && sent.Result);
+
+            var tab = Resolve<Mobile.ViewModels.Apps.TradeApp.Transactions.ITransactionsTabViewModel>();
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() =>
+                tab.Items.Any(t => (t.Type, t.Amount, t.ExternalNote) == (TransactionType.Deposit, 250m, "transactions test")))));
+        }
+
+        [Fact]
         public void VolumeAboveTheSymbolsMaximumIsRefusedWithTheAppsMessage()
         {
             var symbol = Symbol(MarketData.EurUsd);
