@@ -28,6 +28,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
         private readonly IDialogService _dialogService;
         private readonly IWatchlistManagerService _watchlistManagerService;
         private readonly ResettableViewModelCollection<IWatchlistModel, IWatchlistViewModel> _watchlists;
+        private IWatchlistViewModel _selectedWatchlist;
 
         public WatchlistHeaderViewModel(IAddSymbolsCommand addSymbolsCommand,
             IEditSymbolsCommand editSymbolsCommand,
@@ -54,6 +55,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
                 () => Watchlists,
                 () => SelectedWatchlist);
 
+            UpdateSelectedWatchlist();
             _watchlists.CollectionChanged += OnWatchlistsChanged;
             _currentWatchlistRepository.CurrentChanged += OnCurrentChanged;
             _watchlistManagerService.IsReadyChanged += _createWatchlistCommand.RaiseCanExecuteChanged;
@@ -70,11 +72,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 
         public IWatchlistViewModel SelectedWatchlist
         {
-            get
-            {
-                IWatchlistModel current = _currentWatchlistRepository.Current;
-                return current == null ? null : _watchlists.FirstOrDefault(x => x.Key == current.Key);
-            }
+            // Bindings read it on the UI thread; the repository's current list is read on the main thread only.
+            get => _selectedWatchlist;
             set
             {
                 if (value == null || value.Key == _currentWatchlistRepository.Current?.Key)
@@ -107,10 +106,17 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
         private void OnWatchlistsChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             RaisePropertyChanged(nameof(Watchlists));
-            RaisePropertyChanged(nameof(SelectedWatchlist));
+            UpdateSelectedWatchlist();
         }
 
-        private void OnCurrentChanged() => RaisePropertyChanged(nameof(SelectedWatchlist));
+        private void OnCurrentChanged() => UpdateSelectedWatchlist();
+
+        private void UpdateSelectedWatchlist()
+        {
+            IWatchlistModel current = _currentWatchlistRepository.Current;
+            _selectedWatchlist = current == null ? null : _watchlists.FirstOrDefault(x => x.Key == current.Key);
+            RaisePropertyChanged(nameof(SelectedWatchlist));
+        }
 
         public void Dispose()
         {
