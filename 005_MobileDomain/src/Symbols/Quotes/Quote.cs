@@ -1,11 +1,12 @@
+using System;
 using System.Globalization;
 
 namespace Mobile.Domain.Symbols.Quotes
 {
     /// <summary>
-    /// A price together with the precision of its symbol.
+    /// A price together with the precision of its symbol; quotes compare by price.
     /// </summary>
-    public struct Quote
+    public struct Quote : IComparable<Quote>
     {
         public Quote(DigitsInfo digitsInfo, decimal value)
         {
@@ -25,6 +26,11 @@ namespace Mobile.Domain.Symbols.Quotes
         public static Quote operator -(Quote left, Quote right)
         {
             return new Quote(left.DigitsInfo ?? right.DigitsInfo, left.Value - right.Value);
+        }
+
+        public int CompareTo(Quote other)
+        {
+            return Value.CompareTo(other.Value);
         }
 
         public string GetFormattedPrice()
