@@ -56,7 +56,8 @@ namespace Core.Tools.Time
         public static long GetTotalMillisecondsFrom1970(this DateTime dateTime)
         {
             var utc = dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime;
-            return (long)(utc - Epoch).TotalMilliseconds;
+            // Whole ticks, so every DateTime (its MinValue and MaxValue too) maps back to a DateTime.
+            return (utc.Ticks - Epoch.Ticks) / TimeSpan.TicksPerMillisecond;
         }
     }
 }
