@@ -85,7 +85,8 @@ namespace Mobile.Infrastructure.Container {
             // exposes both IInviteAppViewModel and the class itself, so a request by concrete type
             // yields a registration usable through either.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel") {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel), InstanceKind.SingleInstancePerParentScope, Owned.ExternallyGuarded, typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.IInviteAppViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel));
+                // Transient as its Export: the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel), InstanceKind.Transient, Owned.Yes, typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.IInviteAppViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel));
             }
             // Reached only when none of the eight names above matched.
             return EmptyArray;
@@ -236,7 +237,8 @@ namespace Mobile.Infrastructure.Container {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Symbols.Info.SymbolHolidayViewModel), InstanceKind.SingleInstancePerParentScope, Owned.ExternallyGuarded, typeof(Mobile.ViewModels.Symbols.Info.ISymbolHolidayViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Settings.QuickTrade.IQuickTradeStopLossViewModel") {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.QuickTrade.QuickTradeStopLossViewModel), InstanceKind.SingleInstancePerParentScope, Owned.ExternallyGuarded, typeof(Mobile.ViewModels.Settings.QuickTrade.IQuickTradeStopLossViewModel));
+                // Transient as the take-profit one: each quick-trade tab makes and disposes its own.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.QuickTrade.QuickTradeStopLossViewModel), InstanceKind.Transient, Owned.Yes, typeof(Mobile.ViewModels.Settings.QuickTrade.IQuickTradeStopLossViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Services.Navigation.IAfterOrderPlaceNavigationService") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Services.Navigation.AfterOrderPlaceNavigationService), InstanceKind.SingleInstancePerDependency, Owned.ByContainer, typeof(Mobile.ViewModels.Services.Navigation.IAfterOrderPlaceNavigationService));

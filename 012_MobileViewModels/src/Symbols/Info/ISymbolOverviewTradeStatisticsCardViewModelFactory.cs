@@ -1,4 +1,3 @@
-using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Account;
 using Mobile.Domain.Async;
@@ -10,8 +9,7 @@ using Mobile.ViewModels.TradeWatch.Performance.ServerTradeStatistics;
 
 namespace Mobile.ViewModels.Symbols.Info
 {
-    /// <summary>The card's factory, also what the overview's main tab asks for to make the card.</summary>
-    public interface ISymbolOverviewTradeStatisticsCardViewModelFactory : IFactory<ISymbolContext, ISymbolOverviewTradeStatisticsCardViewModel>
+    public interface ISymbolOverviewTradeStatisticsCardViewModelFactory
     {
         ISymbolOverviewTradeStatisticsCardViewModel Create(ISymbolContext symbolContext);
     }

@@ -9,7 +9,6 @@ using Core.Tools.Threading;
 using Mobile.Domain.Async;
 using Mobile.Domain.Context;
 using Mobile.Domain.Localization;
-using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Instrumentation.Threading;
@@ -105,8 +104,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 
             _tabsProvider = _tabsProviderFactory.Create(_symbolContext);
             SetUpTabs(_tabsProvider.Tabs);
-            // The Overview tab's cards are built here, as the position page awaits its details tab.
-            await _tabsProvider.Tabs.OfType<ISymbolOverviewMainTabViewModelBase>().Single().InitializeCards();
+            // The main tab's cards (chart, sentiment, news, ...) are built once its tab exists.
+            await _tabsProvider.Tabs.OfType<MainTab.ISymbolOverviewMainTabViewModelBase>().Single().InitializeCards();
 
             await base.InitializeAsync(parameters, cancellationToken);
         }

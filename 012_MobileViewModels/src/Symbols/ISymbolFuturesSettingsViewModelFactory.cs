@@ -1,6 +1,6 @@
 using Mobile.Domain.Symbols;
 
-namespace Mobile.ViewModels.Symbols.Info
+namespace Mobile.ViewModels.Symbols
 {
     public interface ISymbolFuturesSettingsViewModelFactory
     {
