@@ -6,8 +6,7 @@ using Mobile.Domain.EconomicCalendar.TimeFilter;
 namespace Mobile.Infrastructure.Server.EconomicCalendar
 {
     /// <summary>
-    /// Turns a date filter into a UTC interval; days start at midnight and weeks on Monday. An open end stops at the
-    /// last whole day, which a Unix timestamp in milliseconds can name both ways.
+    /// Turns a date filter into a UTC interval; days start at midnight and weeks on Monday.
     /// </summary>
     public class DateTimeFilterToIntervalService : ReadyStatusProviderBase, IDateTimeFilterToIntervalService
     {
@@ -37,9 +36,9 @@ namespace Mobile.Infrastructure.Server.EconomicCalendar
                 case DateTimeFilter.NextWeek:
                     return new DateTimeInterval(weekStart.AddDays(7), weekStart.AddDays(14));
                 case DateTimeFilter.FutureWeeks:
-                    return new DateTimeInterval(weekStart.AddDays(14), DateTime.MaxValue.Date);
+                    return new DateTimeInterval(weekStart.AddDays(14), DateTime.MaxValue);
                 default:
-                    return new DateTimeInterval(DateTime.MinValue, DateTime.MaxValue.Date);
+                    return new DateTimeInterval(DateTime.MinValue, DateTime.MaxValue);
             }
         }
     }
