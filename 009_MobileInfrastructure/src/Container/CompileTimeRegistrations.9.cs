@@ -245,9 +245,9 @@ namespace Mobile.Infrastructure.Container
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ICreateOrderViewModel")
 			{
-				// The view model is a container-owned Singleton exposed as both its interface and
-				// its concrete type.
-				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.ContainerControlled, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ICreateOrderViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel),  });
+				// The view model is exposed as both its interface and its concrete type: a new page for
+				// each navigation, as the entry for the concrete type (the back stack disposes it).
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ICreateOrderViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel),  });
 			}
 			return EmptyArray;
 		}
