@@ -8,11 +8,12 @@ using Mobile.Tests.Droid;
 using Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher;
 using Mobile.ViewModels.Controls.ColorPicker;
 using Mobile.ViewModels.Dialogs.ColorPicker.Standard;
+using Mobile.ViewModels.Dialogs.ChartTutorialConfirmationDialog;
 using Xunit;
 
 namespace Mobile.Tests.Views.Chart
 {
-    /// <summary>The chart's screens that stand without a symbol from the server: tutorial, set-up switcher, colour picker.</summary>
+    /// <summary>The chart's screens that stand without a symbol from the server: tutorial and its offer, set-up switcher, colour picker.</summary>
     [Collection("Droid start")]
     public class ChartViewsTests : System.IDisposable
     {
@@ -35,6 +36,16 @@ namespace Mobile.Tests.Views.Chart
                          _start.OnUIThread(() => tutorial.View.FindViewById<Button>(Resource.Id.ListPage_Button2).Text));
             _start.OnUIThread(() => tutorial.View.FindViewById<Button>(Resource.Id.ListPage_Button2).PerformClick());
             Assert.NotNull(_start.WaitFor(() => tutorial.DataContext.ChartTutorialViewModel.SelectedChartTutorialSlideViewModel != first ? tutorial : null));
+
+            // The tutorial's offer: its title, and a button gives the chart its answer.
+            var answer = new System.Threading.Tasks.TaskCompletionSource<ChartTutorialConfirmationResult>();
+            var offer = ScreenHost.Show<ChartTutorialConfirmationDialogFragment>(_start, _start.OnUIThread(() => new ChartTutorialConfirmationDialogFragmentViewModel(answer,
+                Core.Tools.Application.Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>(),
+                Core.Tools.Application.Resolver.Instance.Resolve<Mobile.ViewModels.Commands.Navigation.INavigationCommandFactory>())));
+            Assert.Equal(_start.OnUIThread(() => offer.DataContext.Title), _start.OnUIThread(() => offer.View.FindViewById<TextView>(Resource.Id.ListPage_Text).Text));
+            _start.OnUIThread(() => offer.View.FindViewById<Button>(Resource.Id.ListPage_Button2).PerformClick());
+            Assert.True(answer.Task.Wait(System.TimeSpan.FromSeconds(20)));
+            Assert.Equal(ChartTutorialConfirmationResult.Later, answer.Task.Result);
 
             var switcher = ScreenHost.Show<ChartDrawingsSetUpSwitcherDialogFragment>(_start, ScreenHost.Create<IChartDrawingsSetUpSwitcherViewModel>());
             Assert.Equal(_start.OnUIThread(() => switcher.DataContext.DescriptionText ?? ""),
