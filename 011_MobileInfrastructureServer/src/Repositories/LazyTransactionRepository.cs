@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Core.Protobuf.JavaMirror.Messages;
 using Core.Tools.Threading;
+using Mobile.Domain.Account;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Promises;
@@ -15,22 +16,28 @@ namespace Mobile.Infrastructure.Server.Repositories
 {
     /// <summary>
     /// The current trader account's balance changes (deposits, withdrawals), asked of the hub
-    /// (ProtoCHPellaroTraderAccountDepositWithdrawHistoryReq) when they are first wanted; ready once they are in.
+    /// (ProtoCHPellaroTraderAccountDepositWithdrawHistoryReq) once they are wanted and an account is traded, and again
+    /// each time the account's balance changes; ready once they are in.
     /// </summary>
     public class LazyTransactionRepository : ReadyStatusProviderBase, ILazyTransactionRepository
     {
         private readonly RepositoryItemsCollection<ITransaction> _transactions = new RepositoryItemsCollection<ITransaction>();
         private readonly ICIdCommunicator _cIdCommunicator;
         private readonly ICurrentTraderAccountProvider _currentTraderAccountProvider;
+        private readonly ITradingAccountInfo _tradingAccountInfo;
         private readonly ITransactionTranslator _translator;
         private bool _isLoading;
+        private bool _isWanted;
+        private long? _loadedBalanceVersion;
 
         public LazyTransactionRepository(ICIdCommunicator cIdCommunicator, ICurrentTraderAccountProvider currentTraderAccountProvider,
-            ITransactionTranslator translator) : base(ThreadKind.Main)
+            ITradingAccountInfoRepository tradingAccountInfoRepository, ITransactionTranslator translator) : base(ThreadKind.Main)
         {
             _cIdCommunicator = cIdCommunicator;
             _currentTraderAccountProvider = currentTraderAccountProvider;
+            _tradingAccountInfo = tradingAccountInfoRepository.TradingAccountInfo;
             _translator = translator;
+            _tradingAccountInfo.Updated += LoadIfBalanceChanged;
         }
 
         public IRepositoryItems<ITransaction> Transactions => _transactions;
@@ -49,21 +56,30 @@ namespace Mobile.Infrastructure.Server.Repositories
 
         public void LoadTransactionsIfNeeded()
         {
-            if (IsReady || IsLoading)
+            _isWanted = true;
+            LoadIfBalanceChanged();
+        }
+
+        private void LoadIfBalanceChanged()
+        {
+            var account = _currentTraderAccountProvider.CurrentTraderAccount;
+            var balanceVersion = _tradingAccountInfo.BalanceVersion;
+            if (!_isWanted || IsLoading || account == null || balanceVersion == _loadedBalanceVersion)
                 return;
             IsLoading = true;
-            var request = new ProtoCHPellaroTraderAccountDepositWithdrawHistoryReq
-            {
-                PellaroTraderAccountId = _currentTraderAccountProvider.CurrentTraderAccount?.PellaroTraderAccountId ?? 0
-            };
+            var request = new ProtoCHPellaroTraderAccountDepositWithdrawHistoryReq { PellaroTraderAccountId = account.PellaroTraderAccountId };
             _cIdCommunicator.SendRequestAsPromise(request).OnFailure(() => IsLoading = false).OnSuccess(result =>
             {
                 if (result.Response is ProtoCHPellaroTraderAccountDepositWithdrawHistoryRes response)
                 {
+                    _loadedBalanceVersion = balanceVersion;
+                    _transactions.Clear();
                     _transactions.AddRange(response.DepositWithdraw.Select(_translator.ToDomain));
                     IsReady = true;
                 }
                 IsLoading = false;
+                // A change while this load ran is loaded next.
+                LoadIfBalanceChanged();
             });
         }
     }

@@ -162,12 +162,13 @@ namespace Mobile.Tests.StandIn.Trading
         [Fact]
         public void TransactionsTabListsADemoDeposit()
         {
+            // The tab is made with the trade app, before the deposit.
+            var tab = Resolve<Mobile.ViewModels.Apps.TradeApp.Transactions.ITransactionsTabViewModel>();
             var funds = Resolve<Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementRequestService>();
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => funds.IsReady)));
             var sent = _stand.OnMain(() => funds.SendDepositDemoAsync(250m, "transactions test"));
             Assert.True(sent.Wait(TimeSpan.FromSeconds(20)) && sent.Result);
 
-            var tab = Resolve<Mobile.ViewModels.Apps.TradeApp.Transactions.ITransactionsTabViewModel>();
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() =>
                 tab.Items.Any(t => (t.Type, t.Amount, t.ExternalNote) == (TransactionType.Deposit, 250m, "transactions test")))));
         }
