@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Server.Symbol
 {
     /// <summary>
     /// Symbol categories by id, with their asset classes. Both lists are requested each time the server connection
-    /// becomes ready, and the repository is ready once they are in (a refused list counts as empty); a symbol of an
+    /// becomes ready, and the repository is ready once they are in while the connection is (a refused list counts as empty); a symbol of an
     /// unknown category is translated without category and asset class.
     /// </summary>
     public sealed class SymbolCategoryRepository : ReadyStatusProviderBase, ISymbolCategoryRepository
@@ -73,6 +73,9 @@ namespace Mobile.Infrastructure.Server.Symbol
             {
                 _serverCommunicator.SendRequestAsPromise(new ProtoSymbolCategoryListReq()).OnCompleted(categories =>
                 {
+                    // A load whose connection went away in between counts for nothing; the next ready connection loads again.
+                    if (!_serverCommunicator.IsReady)
+                        return;
                     _assetClasses = (assetClasses.Response as ProtoAssetClassListRes)?.AssetClass.Select(_assetClassTranslator.ToDomain).ToArray() ?? new IAssetClass[0];
                     _protoCategories = (categories.Response as ProtoSymbolCategoryListRes)?.SymbolCategory.ToArray() ?? new ProtoSymbolCategory[0];
                     _categories.Clear();
