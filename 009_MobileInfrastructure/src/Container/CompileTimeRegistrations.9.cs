@@ -245,9 +245,10 @@ namespace Mobile.Infrastructure.Container
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ICreateOrderViewModel")
 			{
-				// The view model is a container-owned Singleton exposed as both its interface and
-				// its concrete type.
-				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.ContainerControlled, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ICreateOrderViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel),  });
+				// The view model is exposed as both its interface and its concrete type; read first (the
+				// navigation's factories ask for the interface), this entry answers the class too. A new
+				// page for each navigation, owned by the back stack that disposes it on close.
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ICreateOrderViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel),  });
 			}
 			return EmptyArray;
 		}

@@ -187,6 +187,17 @@ namespace Mobile.Tests.StandIn.Trading
             Assert.Equal(positions, _stand.Account.Positions.Count);
         }
 
+        [Fact]
+        public void EachCreateOrderNavigationGetsANewPageAfterTheBackStackDisposedTheLast()
+        {
+            var factory = Resolve<Mobile.ViewModels.Services.Navigation.IViewModelFactory>();
+            var type = typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel);
+            var first = _stand.OnMain(() => factory.Create(type));
+            _stand.OnMain(() => { ((IDisposable)first).Dispose(); return 0; });
+
+            Assert.NotSame(first, _stand.OnMain(() => factory.Create(type)));
+        }
+
         /// <summary>A market order at 1.08500/1.08510, and the position the app then holds.</summary>
         private IPosition OpenEurUsd(TradeSide side, decimal volume)
         {

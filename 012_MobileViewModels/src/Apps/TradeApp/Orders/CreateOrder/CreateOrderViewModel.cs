@@ -26,13 +26,13 @@ using Mobile.ViewModels.Validation;
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 {
     /// <summary>
-    /// The new order form: one page warmed up once and opened again for each order. Every opening
+    /// The new order form: a new page for each order, disposed by the back stack on close. Every opening
     /// builds the tabs over fresh contexts for the symbol and values in the parameters, and the page
     /// closes when its symbol disappears. The caller's completion source is completed by the tab
     /// that places the order; the after-place context carries it, with the navigation wanted after
     /// placing.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(CreateOrderViewModel), typeof(ICreateOrderViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(CreateOrderViewModel), typeof(ICreateOrderViewModel))]
     public sealed class CreateOrderViewModel : TabbedPageViewModel<CreateOrderViewModelParameters, CreateOrderTabKind>, ICreateOrderViewModel
     {
         private readonly ISymbolContextFactoryWithoutLifetimeScope _symbolContextFactory;
