@@ -354,12 +354,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
                 _takeProfitContext.PipsValue,
                 _stopLimitRangeContext.Value));
 
-            var action = _afterPlaceOrderNavigationActionContext.Action;
-            if (action.HasValue)
-            {
-                _afterOrderPlaceNavigationService.NavigateTo(action.Value, SymbolContext.Value.Name,
-                    _afterPlaceOrderNavigationActionContext.CloseScreenService);
-            }
+            // As the market tab, the screen moves on after placing: to the action the caller asked for,
+            // else to the orders, where a pending order is listed.
+            _afterOrderPlaceNavigationService.NavigateTo(
+                _afterPlaceOrderNavigationActionContext.Action ?? AfterPlaceOrderNavigationAction.NavigateToOrders,
+                SymbolContext.Value.Name, _afterPlaceOrderNavigationActionContext.CloseScreenService);
         }
 
         private void OnQuotesChanged(QuoteType quoteType)
