@@ -113,7 +113,8 @@ namespace Mobile.Infrastructure.Container
 				// The concrete NewsDetailsViewModel is also a service type, but only the interface
 				// name is tested. A direct request for the class returns EmptyArray from this
 				// method.
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel), InstanceKind.SingleThread, Owned.Connectional, new [] {  typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.INewsDetailsViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel) }) ;
+				// Transient as its Export: the back stack disposes the screen it closes.
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel), InstanceKind.Transient, Owned.Yes, new [] {  typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.INewsDetailsViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel) }) ;
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.PellaroLogin.IPellaroLoginItemViewModel")
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.PellaroLogin.PellaroLoginItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.PellaroLogin.IPellaroLoginItemViewModel));

@@ -287,7 +287,8 @@ namespace Mobile.Infrastructure.Container
             // matches, so there is no interface route to it here.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Help.CopyHelpViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Help.CopyHelpViewModel), InstanceKind.Singleton, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.CopyApp.Help.CopyHelpViewModel));
+                // Transient as its Export: the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Help.CopyHelpViewModel), InstanceKind.Transient, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.CopyApp.Help.CopyHelpViewModel));
             }
             return EmptyArray;
         }
@@ -338,10 +339,10 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(typeof(Mobile.Infrastructure.Services.ShareTextService), InstanceKind.NewInstance, Core.Container.Build.Owned.No, typeof(Mobile.ViewModels.Services.IShareTextService));
             }
-            // A singleton tabs provider, so all strategy provider details share one instance.
+            // Transient: each strategy provider's details make theirs from its context and dispose it with the tabs.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.IStrategyProviderDetailsTabsProvider")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.StrategyProviderDetailsTabsProvider), InstanceKind.Singleton, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.IStrategyProviderDetailsTabsProvider));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.StrategyProviderDetailsTabsProvider), InstanceKind.Transient, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.IStrategyProviderDetailsTabsProvider));
             }
             // As with the invite link tab, the key is the concrete ManageProfileViewModel.
             // IManageProfileViewModel appears only in the provided-types list, so a request by the

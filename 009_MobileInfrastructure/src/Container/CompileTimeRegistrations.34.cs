@@ -292,7 +292,8 @@ namespace Mobile.Infrastructure.Container
             // registration lists the interface alongside the class.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel")
                 {
-                    return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel),InstanceKind.SingleInstancePerContext,Owned.Yes,new Type[]{typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.IFindAndAddSymbolTreeViewModel),typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel)} );
+                    // Transient as under the interface: the back stack disposes the screen it closes.
+                    return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel),InstanceKind.Transient,Owned.Yes,new Type[]{typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.IFindAndAddSymbolTreeViewModel),typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel)} );
                 }
             // As above, the match is on the concrete page view model name, and the registration
             // lists both the interface and the class.

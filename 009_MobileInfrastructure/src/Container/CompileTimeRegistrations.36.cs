@@ -60,9 +60,9 @@ namespace Mobile.Infrastructure.Container
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.StrategyProviderDetailsTabbedViewModel")
 			{
 				// The last argument lists every service type this registration answers for. Here
-				// it lists both the interface and the class, so they share one Singleton/Shared
-				// registration.
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.StrategyProviderDetailsTabbedViewModel), InstanceKind.Singleton, Owned.Shared, new Type[]
+				// it lists both the interface and the class; transient as under the interface: the
+				// back stack disposes the screen it closes.
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.StrategyProviderDetailsTabbedViewModel), InstanceKind.Transient, Owned.Yes, new Type[]
 				{
 					typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.IStrategyProviderDetailsTabbedViewModel),
 					typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.StrategyProviderDetailsTabbedViewModel)
@@ -452,7 +452,8 @@ namespace Mobile.Infrastructure.Container
 			// interface in the service list does not make an interface request match here.
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.MarketDepth.MarketDepthPageViewModel")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.MarketDepth.MarketDepthPageViewModel), InstanceKind.Singleton, Owned.Shared, new Type[]
+				// Transient as its Export: the back stack disposes the screen it closes.
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.MarketDepth.MarketDepthPageViewModel), InstanceKind.Transient, Owned.Yes, new Type[]
 				{
 					typeof(Mobile.ViewModels.Apps.TradeApp.MarketDepth.IMarketDepthPageViewModel),
 					typeof(Mobile.ViewModels.Apps.TradeApp.MarketDepth.MarketDepthPageViewModel)

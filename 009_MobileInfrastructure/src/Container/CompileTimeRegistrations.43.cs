@@ -130,7 +130,8 @@ namespace Mobile.Infrastructure.Container
 				// The concrete MarketDepthPageViewModel is listed beside its interface, so this
 				// registration also serves requests for the class itself. Only the interface name
 				// is used as the key here.
-				return CreateRegistrations(typeof(MarketDepthPageViewModel), InstanceKind.SingleInstancePerScope, Owned.Yes, new Type[] { typeof(IMarketDepthPageViewModel), typeof(MarketDepthPageViewModel) });
+				// Transient as its Export: the back stack disposes the screen it closes.
+				return CreateRegistrations(typeof(MarketDepthPageViewModel), InstanceKind.Transient, Owned.Yes, new Type[] { typeof(IMarketDepthPageViewModel), typeof(MarketDepthPageViewModel) });
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.RoiChartWithAxes.IAxisYViewModel")
 			{

@@ -126,7 +126,8 @@ namespace Mobile.Infrastructure.Container
                 // The key is the concrete class name, not INewsDetailsViewModel, though both are
                 // listed as served. Asking this method for the interface returns EmptyArray; only
                 // a request for NewsDetailsViewModel itself reaches this entry.
-                return CreateRegistrations(typeof(NewsDetailsViewModel), InstanceKind.Singleton, Owned.NotOwned, new Type[] { typeof(INewsDetailsViewModel), typeof(NewsDetailsViewModel) });
+                // Transient as its Export: the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(NewsDetailsViewModel), InstanceKind.Transient, Owned.Yes, new Type[] { typeof(INewsDetailsViewModel), typeof(NewsDetailsViewModel) });
             }
 
             // No match gives EmptyArray, never null, so callers can test Length instead of
@@ -190,7 +191,8 @@ namespace Mobile.Infrastructure.Container
             {
                 // This entry follows the same scheme: the interface key, with both the interface
                 // and FollowerDetailsViewModel in the served list.
-                return CreateRegistrations(typeof(FollowerDetailsViewModel), InstanceKind.Singleton, Owned.NotOwned, new Type[] { typeof(IFollowerDetailsViewModel), typeof(FollowerDetailsViewModel) });
+                // Transient as its Export: the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(FollowerDetailsViewModel), InstanceKind.Transient, Owned.Yes, new Type[] { typeof(IFollowerDetailsViewModel), typeof(FollowerDetailsViewModel) });
             }
 
             return EmptyArray;
