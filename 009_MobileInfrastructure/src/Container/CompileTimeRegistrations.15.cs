@@ -342,7 +342,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Services.IMainMenuVisibilityService")
 			{
-				return CreateRegistrations(typeof(MainMenuVisibilityService), InstanceKind.Transient, Owned.Internally, new System.Type[] { typeof(IMainMenuVisibilityService) });
+				return CreateRegistrations(typeof(MainMenuVisibilityService), InstanceKind.Singleton, Owned.Internally, new System.Type[] { typeof(IMainMenuVisibilityService) });
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Services.Advertising.IUtmParametersStorage")
 			{
