@@ -39,6 +39,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
                       .BindOneWay(volume, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Value"]) ? null : errors["Value"],
                                   vm => vm.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel.Errors)
                       .BindText(Text(Resource.Id.ModifyPositionMessageTextView), vm => vm.ModifyMessage)
+                      .BindText(FindViewById<Button>(Resource.Id.ModifyPositionModifyButton), vm => vm.StickyButtonTitle)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyPositionModifyButton), vm => vm.ModifyCommand)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyPositionDoubleButton), vm => vm.DoubleCommand)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyPositionReverseButton), vm => vm.ReverseCommand)
