@@ -71,7 +71,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
-                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime);
+                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime)
+                      .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled);
         }
     }
 
@@ -88,7 +89,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
-                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime);
+                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime)
+                      .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled);
         }
     }
 
@@ -105,7 +107,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
-                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime);
+                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime)
+                      .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled);
             bindingSet.BindProperty(view.FindViewById<EditText>(Resource.Id.NewOrderLimitRangeEditText), v => v.Text, vm => vm.LimitRange, BindingMode.TwoWay, DecimalToStringConverter.Instance);
         }
     }
