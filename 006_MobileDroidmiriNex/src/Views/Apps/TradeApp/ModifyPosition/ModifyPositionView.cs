@@ -90,8 +90,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
                       .BindText(Text(Resource.Id.PositionDetailsStopLossTextView), vm => vm.ProtectionsCard.StopLoss)
                       .BindText(Text(Resource.Id.PositionDetailsTakeProfitTextView), vm => vm.ProtectionsCard.TakeProfit)
                       .BindText(Text(Resource.Id.PositionDetailsSwapTextView), vm => vm.ProfitCard.Swap)
-                      .BindText(Text(Resource.Id.PositionDetailsGrossProfitTextView), vm => vm.ProfitCard.GrossProfit)
-                      .BindText(Text(Resource.Id.PositionDetailsNetProfitTextView), vm => vm.ProfitCard.NetProfit);
+                      .BindText(Text(Resource.Id.PositionDetailsGrossProfitTextView), vm => vm.UnrealizedPnLCard.GrossProfit)
+                      .BindText(Text(Resource.Id.PositionDetailsNetProfitTextView), vm => vm.UnrealizedPnLCard.NetProfit);
         }
     }
 
