@@ -39,6 +39,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
                       .BindOneWay(volume, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Value"]) ? null : errors["Value"],
                                   vm => vm.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel.Errors)
                       .BindText(Text(Resource.Id.ModifyPositionMessageTextView), vm => vm.ModifyMessage)
+                      .BindText(FindViewById<Button>(Resource.Id.ModifyPositionModifyButton), vm => vm.StickyButtonTitle)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyPositionModifyButton), vm => vm.ModifyCommand)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyPositionDoubleButton), vm => vm.DoubleCommand)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyPositionReverseButton), vm => vm.ReverseCommand)
@@ -89,8 +90,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
                       .BindText(Text(Resource.Id.PositionDetailsStopLossTextView), vm => vm.ProtectionsCard.StopLoss)
                       .BindText(Text(Resource.Id.PositionDetailsTakeProfitTextView), vm => vm.ProtectionsCard.TakeProfit)
                       .BindText(Text(Resource.Id.PositionDetailsSwapTextView), vm => vm.ProfitCard.Swap)
-                      .BindText(Text(Resource.Id.PositionDetailsGrossProfitTextView), vm => vm.ProfitCard.GrossProfit)
-                      .BindText(Text(Resource.Id.PositionDetailsNetProfitTextView), vm => vm.ProfitCard.NetProfit);
+                      .BindText(Text(Resource.Id.PositionDetailsGrossProfitTextView), vm => vm.UnrealizedPnLCard.GrossProfit)
+                      .BindText(Text(Resource.Id.PositionDetailsNetProfitTextView), vm => vm.UnrealizedPnLCard.NetProfit);
         }
     }
 
