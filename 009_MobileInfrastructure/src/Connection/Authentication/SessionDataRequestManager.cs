@@ -53,6 +53,7 @@ namespace Mobile.Infrastructure.Connection.Authentication
         private bool _isAuthRequestSentForCurrentCidSession;
         private bool _isSessionRequestSentForCurrentServerSession;
         private bool _isUnauthRequestSentForCurrentCidSession;
+        private IRequestSender _sessionRequestSenderWaitingForAuthStart;
         private IServerRequest _unauthServerRequest;
         private DateTime? _unauthSessionStartTime;
 
@@ -106,6 +107,7 @@ namespace Mobile.Infrastructure.Connection.Authentication
         {
             _cServerSessionId = null;
             _isSessionRequestSentForCurrentServerSession = false;
+            _sessionRequestSenderWaitingForAuthStart = null;
         }
 
         #region Unauth session data request
@@ -170,6 +172,9 @@ namespace Mobile.Infrastructure.Connection.Authentication
 
             requestSender.SendRequest(message);
             _logger.Info($"Second {nameof(ProtoCIDSessionDataReq)} sent.");
+
+            if (_sessionRequestSenderWaitingForAuthStart != null)
+                SendSessionDataRequest(_sessionRequestSenderWaitingForAuthStart);
         }
 
         public void SendCidDropSessionDataRequest(IRequestSender requestSender)
@@ -184,12 +189,16 @@ namespace Mobile.Infrastructure.Connection.Authentication
         #region Server session data request
 
         /// <summary>
-        /// Sends once per trading server session and carries both identity start times. Those must
-        /// already be set by the unauth and auth requests, or the not-null checks on them fail.
+        /// Sends once per trading server session and carries both identity start times. A trading
+        /// server that authenticates first (a saved token at start) waits for the auth request.
         /// </summary>
         public void SendSessionDataRequest(IRequestSender requestSender)
         {
             if (_isSessionRequestSentForCurrentServerSession)
+                return;
+
+            _sessionRequestSenderWaitingForAuthStart = _authSessionStartTime == null ? requestSender : null;
+            if (_sessionRequestSenderWaitingForAuthStart != null)
                 return;
 
             _isSessionRequestSentForCurrentServerSession = true;
