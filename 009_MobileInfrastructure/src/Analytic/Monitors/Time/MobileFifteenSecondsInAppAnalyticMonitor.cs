@@ -1,6 +1,8 @@
 using System;
 using Core.Container.Attributes;
+using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
+using Core.Tools.Threading;
 using Core.Tools.Threading.Timers;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events;
@@ -23,12 +25,15 @@ namespace Mobile.Infrastructure.Analytic.Monitors.Time
         private readonly ICIdMainConnectionStatusProvider _connectionStatusProvider;
         private readonly IEventWithThrottling _deferCall;
         private readonly IForegroundApplicationState _foregroundApplicationState;
+        private readonly IMainThreadDispatcher _mainThreadDispatcher;
 
         public MobileFifteenSecondsInAppAnalyticMonitor(IAnalyticService analyticService,
             ICIdMainConnectionStatusProvider connectionStatusProvider,
             IForegroundApplicationState foregroundApplicationState,
-            IEventWithThrottlingFactory deferCallFactory)
+            IEventWithThrottlingFactory deferCallFactory,
+            IMainThreadDispatcher mainThreadDispatcher)
         {
+            _mainThreadDispatcher = mainThreadDispatcher;
             _analyticService = analyticService;
             _connectionStatusProvider = connectionStatusProvider;
             _foregroundApplicationState = foregroundApplicationState;
@@ -56,7 +61,16 @@ namespace Mobile.Infrastructure.Analytic.Monitors.Time
             _deferCall.RaiseIfNeeded();
         }
 
+        /// <summary>
+        /// The throttling timer ticks on the UI thread; the connection state and the tracked
+        /// event's properties are read on the main thread.
+        /// </summary>
         private void OnDeferCalled()
+        {
+            _mainThreadDispatcher.ExecuteAsync(TrackIfReady, PublicCancellationToken.None);
+        }
+
+        private void TrackIfReady()
         {
             // If the connection is not ready when the delay elapses, the handler stays attached
             // and waits for a later raise.
