@@ -10,7 +10,8 @@ namespace Mobile.ViewModels.Instrumentation.Collections
     /// <summary>
     /// Keeps a snapshot of the source. A change of the source (collection change or
     /// IViewModelCollection.Changed) is copied over on the UI thread, followed by an Add of the
-    /// items appended, a Remove of the items taken from the end, or else a Reset.
+    /// items appended, a Remove of the items taken from the end, or else a Reset. The source is read
+    /// on the thread that reports its change, as it may be a main-thread-only collection.
     /// </summary>
     public class UIThreadCollection<T> : IUIThreadCollection<T>
     {
@@ -51,13 +52,14 @@ namespace Mobile.ViewModels.Instrumentation.Collections
 
         private void OnSourceChanged()
         {
-            _uiThreadDispatcher.ExecuteAsync(Refresh, DispatcherPriority.Middle, _cancellationTokenSource.Token);
+            var items = _source.ToList();
+            _uiThreadDispatcher.ExecuteAsync(() => Refresh(items), DispatcherPriority.Middle, _cancellationTokenSource.Token);
         }
 
-        private void Refresh()
+        private void Refresh(List<T> items)
         {
             var old = _items;
-            _items = _source.ToList();
+            _items = items;
             CollectionChanged?.Invoke(this, ChangeFrom(old));
         }
 

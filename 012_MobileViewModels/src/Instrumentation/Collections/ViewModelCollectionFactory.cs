@@ -12,6 +12,13 @@ namespace Mobile.ViewModels.Instrumentation.Collections
     /// </summary>
     public class ViewModelCollectionFactory : IViewModelCollectionFactory
     {
+        private readonly IMainThreadDispatcher _mainThreadDispatcher;
+
+        public ViewModelCollectionFactory(IMainThreadDispatcher mainThreadDispatcher = null)
+        {
+            _mainThreadDispatcher = mainThreadDispatcher;
+        }
+
         public IViewModelCollection<TViewModel> Create<TModel, TViewModel>(IRepositoryItems<TModel> sourceCollection, Func<TModel, TViewModel> viewModelFactory,
             Func<TModel, TViewModel, bool> equaler) where TViewModel : IDisposable
         {
@@ -27,25 +34,25 @@ namespace Mobile.ViewModels.Instrumentation.Collections
         public ISortedViewModelCollection<TViewModel> CreateSorted<TViewModel>(IViewModelCollection<TViewModel> viewModelCollection, IItemsComparer<TViewModel> comparer,
             params string[] sortingProperties) where TViewModel : INotifyPropertyChanged, IDisposable
         {
-            return new SortedViewModelCollection<TViewModel>(viewModelCollection, comparer, sortingProperties);
+            return new SortedViewModelCollection<TViewModel>(viewModelCollection, comparer, _mainThreadDispatcher, sortingProperties);
         }
 
         public ISortedViewModelCollection<TViewModel> CreateSorted<TModel, TViewModel>(IRepositoryItems<TModel> sourceCollection, Func<TModel, TViewModel> viewModelFactory,
             IItemsComparer<TViewModel> comparer, params string[] sortingProperties) where TViewModel : INotifyPropertyChanged, IDisposable
         {
-            return new SortedViewModelCollection<TViewModel>(new ViewModelCollection<TModel, TViewModel>(sourceCollection, viewModelFactory), comparer, sortingProperties);
+            return new SortedViewModelCollection<TViewModel>(new ViewModelCollection<TModel, TViewModel>(sourceCollection, viewModelFactory), comparer, _mainThreadDispatcher, sortingProperties);
         }
 
         public ISortedViewModelCollection<TViewModel> CreateSorted<TModel, TViewModel>(IRepositoryItems<TModel> sourceCollection, Func<TModel, TViewModel> viewModelFactory,
             Func<TModel, TViewModel, bool> equaler, IItemsComparer<TViewModel> comparer) where TViewModel : INotifyPropertyChanged, IDisposable
         {
-            return new SortedViewModelCollection<TViewModel>(new ViewModelCollection<TModel, TViewModel>(sourceCollection, viewModelFactory, equaler), comparer);
+            return new SortedViewModelCollection<TViewModel>(new ViewModelCollection<TModel, TViewModel>(sourceCollection, viewModelFactory, equaler), comparer, _mainThreadDispatcher);
         }
 
         public ISortedViewModelCollection<TViewModel> CreateSorted<TModel, TViewModel>(IRepositoryItems<TModel> sourceCollection, Func<TModel, TViewModel> viewModelFactory,
             Func<TModel, TViewModel, bool> equaler, IItemsComparer<TViewModel> comparer, ThreadKind threadKind) where TViewModel : INotifyPropertyChanged, IDisposable
         {
-            return new SortedViewModelCollection<TViewModel>(new ViewModelCollection<TModel, TViewModel>(sourceCollection, viewModelFactory, equaler), comparer);
+            return new SortedViewModelCollection<TViewModel>(new ViewModelCollection<TModel, TViewModel>(sourceCollection, viewModelFactory, equaler), comparer, _mainThreadDispatcher);
         }
 
         public IViewModelCollection<TViewModel> Create<TModel, TViewModel>(IRepositoryItems<TModel> sourceCollection, Func<TModel, TViewModel> viewModelFactory)
