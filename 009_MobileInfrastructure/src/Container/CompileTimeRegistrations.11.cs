@@ -256,7 +256,9 @@ namespace Mobile.Infrastructure.Container
 			{
 				// A concrete view model is its own key and its own only service type. No interface
 				// request reaches it through this method.
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.CopyAppViewModel), InstanceKind.SingleThread, Owned.Connectional, new [] { typeof(Mobile.ViewModels.Apps.CopyApp.CopyAppViewModel), }) ;
+				// Per request as its Export: the back stack disposes the screen it closes, so a shared one came back
+				// disposed, its tabs no longer registered, and leaving it again stopped the navigation.
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.CopyAppViewModel), InstanceKind.PerRequest, Owned.Yes, new [] { typeof(Mobile.ViewModels.Apps.CopyApp.CopyAppViewModel), }) ;
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Items.Deposit.IDepositItemViewModel")
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Deposit.DepositItemViewModel), global::Core.Container.Attributes.InstanceKind.FactoryImplicit, global::Core.Container.Build.Owned.Yes, typeof(global::Mobile.ViewModels.Apps.Blotter.Items.Deposit.IDepositItemViewModel));

@@ -108,7 +108,7 @@ namespace Mobile.Tests.Views.Shell
 			// The back stack disposes the screen it closes; the next navigation to it must not get that one back
 			// (its tabs were unregistered, and closing it again threw and stopped the navigation).
 			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
-			foreach (var type in new[] { typeof(TradeAppViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel), typeof(SettingsViewModel),
+			foreach (var type in new[] { typeof(TradeAppViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel), typeof(SettingsViewModel), typeof(Mobile.ViewModels.Apps.CopyApp.CopyAppViewModel),
 				typeof(Mobile.ViewModels.Apps.TradeApp.MarketDepth.MarketDepthPageViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel),
 				typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel), typeof(Mobile.ViewModels.Apps.CopyApp.Help.CopyHelpViewModel),
 				typeof(Mobile.ViewModels.Apps.CopyApp.Copying.Details.FollowerDetailsViewModel),
