@@ -164,6 +164,23 @@ namespace Mobile.Tests.Views.Shell
 		}
 
 		[Fact]
+		public void BackWithTheMenuOpenClosesTheMenu()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+			var menu = _start.WaitFor(() => OnMainThread(() => Resolver.Instance.Resolve<IDroidMainPageViewModel>()).MenuViewModel);
+			OnMainThread(() => menu.IsOpened = true);
+			Assert.NotNull(_start.WaitFor(() => MainView(R.MainPage_SideMenu).Visibility == ViewStates.Visible ? menu : null));
+
+			// As the main activity hands the back key on: the open menu takes it and closes.
+			_start.OnUIThread(() =>
+			{
+				Resolver.Instance.Resolve<Mobile.Droid.Infrastructure.Navigation.IBackPressedUIThreadHandler>().OnBackPressed(true);
+				return 0;
+			});
+			Assert.NotNull(_start.WaitFor(() => menu.IsOpened ? null : menu));
+		}
+
+		[Fact]
 		public void TheGeneralSettingsTabChangesItsSettings()
 		{
 			// The settings' tabs come once a trading account is in; the general tab as the settings screen makes it.
