@@ -5,13 +5,19 @@ using Core.Container;
 using Core.Tools.Application;
 using Core.Tools.Threading;
 using Core.Tools.Time;
+using System.Linq;
+using Android.Widget;
+using Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition;
+using Mobile.Tests.Apps;
+using Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs;
+using Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.Details;
 using Mobile.Tests.Droid;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Xunit;
 
 namespace Mobile.Tests.Views.Trade
 {
-	/// <summary>Faults that stopped the order and news screens in the runner.</summary>
+	/// <summary>Faults that stopped or misled the order, position and news screens in the runner.</summary>
 	[Collection("Droid start")]
 	public class TradeScreenFaultsTests
 	{
@@ -47,6 +53,24 @@ namespace Mobile.Tests.Views.Trade
 			// The news timeline asks the calendar from DateTime.MinValue to DateTime.MaxValue; logging that request threw.
 			Assert.Equal(DateTime.MaxValue.Date, DateTime.MaxValue.GetTotalMillisecondsFrom1970().GetDateTimeFromMilliseconds().Date);
 			Assert.Equal(DateTime.MinValue, DateTime.MinValue.GetTotalMillisecondsFrom1970().GetDateTimeFromMilliseconds());
+		}
+
+		[Fact]
+		public void PositionDetailsShowTheOpenPositionsProfit()
+		{
+			// The realized card is 0 for an open position; the row shows the unrealized P&L.
+			var details = ScreenHost.Show<ModifyPositionDetailsTabView>(_start, Fake.Of<IModifyPositionDetailsTabViewModel>(
+				("ProfitCard", Fake.Of<IPositionDetailsProfitCardViewModel>(("GrossProfit", "0.00"), ("NetProfit", "0.00"))),
+				("UnrealizedPnLCard", Fake.Of<IPositionDetailsUnrealizedPnLCardViewModel>(("GrossProfit", "1.25"), ("NetProfit", "1.20")))));
+			try
+			{
+				Assert.Equal(new[] { "1.25", "1.20" }, _start.OnUIThread(() => new[] { Mobile.Droid.miriNex.Resource.Id.PositionDetailsGrossProfitTextView, Mobile.Droid.miriNex.Resource.Id.PositionDetailsNetProfitTextView }
+					.Select(id => details.View.FindViewById<TextView>(id).Text).ToArray()));
+			}
+			finally
+			{
+				ScreenHost.CloseAll(_start);
+			}
 		}
 
 		private static T OnMain<T>(Func<T> func)
