@@ -49,15 +49,17 @@ namespace Mobile.ViewModels.Instrumentation.Collections
             OnSourceChanged();
         }
 
+        // The source is copied on the thread that changed it, where no other change runs beside the copy.
         private void OnSourceChanged()
         {
-            _uiThreadDispatcher.ExecuteAsync(Refresh, DispatcherPriority.Middle, _cancellationTokenSource.Token);
+            var items = _source.ToList();
+            _uiThreadDispatcher.ExecuteAsync(() => Refresh(items), DispatcherPriority.Middle, _cancellationTokenSource.Token);
         }
 
-        private void Refresh()
+        private void Refresh(List<T> items)
         {
             var old = _items;
-            _items = _source.ToList();
+            _items = items;
             CollectionChanged?.Invoke(this, ChangeFrom(old));
         }
 
