@@ -50,7 +50,6 @@ namespace Mobile.ViewModels.Instrumentation.Collections
             OnSourceChanged();
         }
 
-        // The source is copied on the thread that changed it, where no other change runs beside the copy.
         private void OnSourceChanged()
         {
             var items = _source.ToList();
