@@ -114,17 +114,17 @@ namespace Mobile.Tests.Droid
 			// (on the UI thread).
 			Func<Mobile.Droid.miriNex.Views.CId.CIdLoginView> current = () => Fragments().OfType<Mobile.Droid.miriNex.Views.CId.CIdLoginView>().FirstOrDefault(v => v.View != null && v.DataContext != null);
 			// Its form refuses an empty login and a password under five characters, and takes them once filled in.
-			Func<string, string, bool> logInWith = (login, password) =>
+			Func<string, string, bool> logInWith = (login, password) => _start.WaitFor(() =>
 			{
-				Assert.NotNull(_start.WaitFor(current));
-				return _start.OnUIThread(() =>
+				var view = current()?.View;
+				if (view == null)
 				{
-					var view = current().View;
-					view.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Text = login;
-					view.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInPasswordEditText).Text = password;
-					return view.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.LogInButton).PerformClick();
-				});
-			};
+					return null;
+				}
+				view.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Text = login;
+				view.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInPasswordEditText).Text = password;
+				return (object)view.FindViewById<Button>(Mobile.Droid.miriNex.Resource.Id.LogInButton).PerformClick();
+			}) is true;
 			// Each refusal shows the validator's message on its field (TextView.Error), and it goes once mended.
 			Func<string> emailError = () => current()?.View.FindViewById<EditText>(Mobile.Droid.miriNex.Resource.Id.LogInEmailOrPellaroEditText).Error;
 			Assert.True(logInWith("", "abcd"));
