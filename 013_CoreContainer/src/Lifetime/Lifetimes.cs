@@ -112,7 +112,6 @@ namespace Core.Container.Lifetime
                 case InstanceKind.Contextual:
                 case InstanceKind.PerOwner:
                 case InstanceKind.SingleInstancePerOwner:
-                case InstanceKind.SingleInstancePerOwned:
                 case InstanceKind.RestPerOwnerLifetime:
                 case InstanceKind.PerTag:
                 case InstanceKind.PerNavigationStack:
@@ -126,6 +125,7 @@ namespace Core.Container.Lifetime
                     return LifetimeKind.PerParentScope;
 
                 case InstanceKind.PerResolve:
+                case InstanceKind.SingleInstancePerOwned:
                 case InstanceKind.PerResolveContext:
                 case InstanceKind.PerResolveRoot:
                 case InstanceKind.PerResolveWithSharedNested:
