@@ -6,6 +6,7 @@ using Core.Binding.Bindings;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.ViewModels.Chart;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Chart.Drawings;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
 using Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher;
@@ -86,6 +87,8 @@ namespace Mobile.Droid.miriNex.Views.Chart
             List.SetItemTemplateSelector(new TextRowTemplateSelector()
                 .Row<IIndicatorItemViewModel>(vm => vm.Name, vm => vm.Parameters, vm => vm.RemoveCommand, "Remove")
                 .Row<IIndicatorGroupViewModel>(vm => vm.Name, null, vm => vm.RemoveCommand, "Remove")
+                .Row<IOnChartIndicatorGroupViewModel>(vm => MobileStrings.Chart, null, vm => vm.TogglePinCommand, "Pin")
+                .Row<ICreateNewIndicatorGroupViewModel>(vm => MobileStrings.Panel)
                 .Row<INamedParameterViewModel>(vm => vm.Name)
                 .Row<object>(vm => vm));
         }

@@ -47,7 +47,15 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<TItem>, TItem> bindingSet)
         {
             base.CreateBindings(view, bindingSet);
-            bindingSet.BindOneWay(TitleTextView, (v, text) => v.Text = text?.ToString(), _title);
+            // A title that does not read the item (a group's caption) is set once.
+            if (_title.Body is MemberExpression { Expression: null } || _title.Body is UnaryExpression { Operand: MemberExpression { Expression: null } })
+            {
+                TitleTextView.Text = _title.Compile()(default)?.ToString();
+            }
+            else
+            {
+                bindingSet.BindOneWay(TitleTextView, (v, text) => v.Text = text?.ToString(), _title);
+            }
             if (_value != null)
             {
                 bindingSet.BindOneWay(ValueTextView, (v, text) => v.Text = text?.ToString(), _value);
