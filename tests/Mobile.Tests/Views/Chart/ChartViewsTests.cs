@@ -59,5 +59,15 @@ namespace Mobile.Tests.Views.Chart
             _start.OnUIThread(() => list.GetChildAt(1).FindViewById<Button>(Resource.Id.TextRow_Button).PerformClick());
             Assert.NotNull(_start.WaitFor(() => colours[1].IsSelected ? colours[1] : null));
         }
+
+        [Fact]
+        public void EachPanelGetsIndicatorInstancesOfItsOwn()
+        {
+            // A chart's panels, and the charts of one symbol, each make their repository through this factory; one
+            // shared repository drew each indicator once per panel that heard of it.
+            Assert.True(_start.MainContainerBuilt);
+            var factory = Core.Tools.Application.Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Chart.Panels.Indicators.IUIThreadIndicatorInstanceRepository>>();
+            Assert.NotSame(_start.OnUIThread(() => factory.Create()), _start.OnUIThread(() => factory.Create()));
+        }
     }
 }
