@@ -765,7 +765,7 @@ namespace Mobile.Droid.miriNex
             public const int invalidDataWarning = 0x7f060066;
             public const int ivFullScreen = 0x7f0602af;
             public const int limit_trades_count_warning_image_holder_view = 0x7f060041;
-            public const int ll_invalidDataWarning = 0x7f0602ae;
+            public const int ll_invalidDataWarning = 0x7f0602ad;
             public const int mainPanelHolder = 0x7f060063;
             public const int main_content = 0x7f0601ac;
             public const int main_panel_grid_area = 0x7f060037;
@@ -782,7 +782,7 @@ namespace Mobile.Droid.miriNex
             public const int tvChartFramePeriod = 0x7f0602b1;
             public const int tvChartFramePeriodName = 0x7f0602b2;
             public const int tvTitle = 0x7f06029d;
-            public const int tv_text = 0x7f0602ad;
+            public const int tv_text = 0x7f0602ae;
             public const int txt_chart_symbol_selector = 0x7f060044;
             public const int x_axis = 0x7f060034;
             public const int x_axis_separator_view = 0x7f060032;
