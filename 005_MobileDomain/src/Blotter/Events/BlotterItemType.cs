@@ -22,11 +22,6 @@ namespace Mobile.Domain.Blotter.Events
         PositionModifiedItem,
         PositionClosedItem,
         PendingOrderRejectedItem,
-        // The same kinds under the names that the items and translators use.
-        TradingCentral = TradingCentralMessage,
-        Autochartist = AutochartistMessage,
-        Deposit = DepositRequest,
-        PaymentWithdrawal = WithdrawalRequest,
         Unknown,
         BrokerMessage,
         CopyFollowingStarted,
@@ -45,5 +40,10 @@ namespace Mobile.Domain.Blotter.Events
         CopyStrategyProviderRemoved,
         CopyStrategyProviderStarted,
         CopyStrategyProviderStopped,
+        // The same kinds under the names that the items and translators use.
+        TradingCentral = TradingCentralMessage,
+        Autochartist = AutochartistMessage,
+        Deposit = DepositRequest,
+        PaymentWithdrawal = WithdrawalRequest,
     }
 }
