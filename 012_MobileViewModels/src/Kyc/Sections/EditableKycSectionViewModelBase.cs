@@ -11,6 +11,9 @@ using Mobile.Domain.CId.ProfileManagement;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Kyc.Properties;
+using Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties;
+using Mobile.ViewModels.Kyc.Properties.Editable.StringProperties;
+using Mobile.ViewModels.Kyc.Properties.Selectable;
 using Mobile.ViewModels.Kyc.Properties.State;
 using Mobile.ViewModels.Kyc.Sections.State;
 using Mobile.ViewModels.Services.Dialogs;
@@ -118,7 +121,13 @@ namespace Mobile.ViewModels.Kyc.Sections
 
             foreach (var added in current.Where(p => !_stateProviders.ContainsKey(p)))
             {
-                var stateProvider = _stateProvidersFactory.Create(added);
+                var stateProvider = added switch
+                {
+                    IKycProfileStringPropertyViewModel text => _stateProvidersFactory.CreateForStringProperty(text),
+                    IKycProfileDatePropertyViewModel date => _stateProvidersFactory.CreateForDateProperty(date),
+                    IKycProfileListPropertyViewModel list => _stateProvidersFactory.CreateForListProperty(list),
+                    _ => _stateProvidersFactory.Create(added)
+                };
                 _stateProviders.Add(added, stateProvider);
                 _stateCalculator.AddStateProvider(stateProvider);
                 GetOrCreateGroup(added.GroupId).AddProperty(added);
