@@ -221,6 +221,7 @@ namespace Mobile.LocalizedStrings
 		public static string DateFromShouldBeLessThanToDate => Get();
 		public static string Dec => Get();
 		public static string DeclineAccess => Get();
+		public static string DeleteAccount => Get();
 		public static string Demo => Get();
 		public static string DepositAppName => Get();
 		public static string DepositAppTitle => Get();
@@ -300,6 +301,7 @@ namespace Mobile.LocalizedStrings
 		public static string EmailAlertsView_miriNexIdEmail => Get();
 		public static string EmailOff => Get();
 		public static string EmailOn => Get();
+		public static string EnableSounds => Get();
 		public static string EnjoyYourChartTradingExperience => Get();
 		public static string EntryPrice => Get();
 		public static string EntryPriceForThisDealIsVolumeWeightedAverageEntryPriceOfAllOpeningDealsThatThisDealIsClosing => Get();
@@ -370,6 +372,7 @@ namespace Mobile.LocalizedStrings
 		public static string HiddenEmailRibbonText => Get();
 		public static string HideMyEmailformiriNexIDDetectedText => Get();
 		public static string HideMyEmailIssuesText => Get();
+		public static string Hide => Get();
 		public static string HigherThanOrEqualTo => Get();
 		public static string History => Get();
 		public static string HistoryFilter => Get();
@@ -496,6 +499,7 @@ namespace Mobile.LocalizedStrings
 		public static string NotEnoughFundsTheAmountMustBeEqualOrGreaterThan_0_ => Get();
 		public static string NotEnoughMoneyDialogService_DialogMessage => Get();
 		public static string NotEnoughMoneyDialogService_DialogTitle => Get();
+		public static string Notifications => Get();
 		public static string NoUserFoundForThisEmailMiriNexID => Get();
 		public static string Nov => Get();
 		public static string Oct => Get();
@@ -693,6 +697,7 @@ namespace Mobile.LocalizedStrings
 		public static string Sep => Get();
 		public static string SeparateByDash => Get();
 		public static string ServiceIsNotAvailableAtThisMomentPleaseTryAgainLater => Get();
+		public static string Sessions => Get();
 		public static string SetEquityStopLoss => Get();
 		public static string Settings => Get();
 		public static string Settings_TimeframeForSparkCharts => Get();
@@ -712,6 +717,7 @@ namespace Mobile.LocalizedStrings
 		public static string ShortlyTapOnNewOrderButtonToOpenAPositionOrPlaceAPendingOrderUsingTheQuickTradePanel => Get();
 		public static string ShowAngle => Get();
 		public static string ShowPrices => Get();
+		public static string ShowStatusPanel => Get();
 		public static string SingleTap_Default => Get();
 		public static string SingleTapWithConfirmation => Get();
 		public static string Size => Get();

@@ -2,6 +2,7 @@ using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Accounts;
 
 namespace Mobile.Droid.miriNex.Views.Accounts
@@ -17,6 +18,16 @@ namespace Mobile.Droid.miriNex.Views.Accounts
         private Button SessionsButton => FindViewById<Button>(Resource.Id.ManageProfile_SessionsButton);
         private Button NotificationsButton => FindViewById<Button>(Resource.Id.ManageProfile_NotificationsButton);
         private Button DeleteAccountButton => FindViewById<Button>(Resource.Id.ManageProfile_DeleteAccountButton);
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            PellaroButton.Text = MobileStrings.Profile;
+            CredentialsButton.Text = MobileStrings.Credentials;
+            SessionsButton.Text = MobileStrings.Sessions;
+            NotificationsButton.Text = MobileStrings.Notifications;
+            DeleteAccountButton.Text = MobileStrings.DeleteAccount;
+        }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IManageProfileViewModel>, IManageProfileViewModel> bindingSet)
         {

@@ -45,6 +45,7 @@ namespace Mobile.Droid.miriNex.Views.Accounts
         {
             base.Localize();
             ShareButton.Text = MobileStrings.Share;
+            HideButton.Text = MobileStrings.Hide;
         }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<ITradingAccountGroupedViewModel>, ITradingAccountGroupedViewModel> bindingSet)

@@ -42,6 +42,13 @@ namespace Mobile.Droid.miriNex.Views.Kyc
             }
         }
 
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            View<Button>(Resource.Id.KycActivate_DetailsContinue).Text = MobileStrings.Form_Continue;
+            View<Button>(Resource.Id.KycActivate_QuestionnaireContinue).Text = MobileStrings.Form_Continue;
+        }
+
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IActivateAccountViewModel>, IActivateAccountViewModel> bindingSet)
         {
             base.CreateBindings(view, bindingSet);

@@ -31,6 +31,8 @@ namespace Mobile.Droid.miriNex.Views.Settings
         {
             base.Localize(view);
             LanguageTitleText.Text = MobileStrings.Language;
+            ShowStatusPanelCheckBox.Text = MobileStrings.ShowStatusPanel;
+            EnableSoundsCheckBox.Text = MobileStrings.EnableSounds;
             ContactFormButton.Text = MobileStrings.ContactUsTitle;
         }
 
@@ -41,6 +43,7 @@ namespace Mobile.Droid.miriNex.Views.Settings
                       .BindCheckedTwoWay(ShowStatusPanelCheckBox, vm => vm.ShowStatusPanel)
                       .BindCheckedTwoWay(EnableSoundsCheckBox, vm => vm.EnableSounds)
                       .BindText(VersionText, vm => vm.Version)
+                      .BindVisibility(ContactFormButton, vm => vm.ContactFormCommand.IsVisible)
                       .BindClick(ContactFormButton, vm => vm.ContactFormCommand);
         }
     }

@@ -4,6 +4,7 @@ using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
 using Mobile.Domain.Symbols;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert;
 using Mobile.ViewModels.Converters;
 
@@ -28,6 +29,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
         private CheckBox ShowPopupCheckBox => FindViewById<CheckBox>(Resource.Id.CreateAlertShowPopupCheckBox);
         private Button CreateButton => FindViewById<Button>(Resource.Id.CreateAlertCreateButton);
         private View ProgressBar => FindViewById<View>(Resource.Id.CreateAlertProgressBar);
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            CreateButton.Text = MobileStrings.CreatePriceAlert;
+        }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<ICreateNewAlertViewModel>, ICreateNewAlertViewModel> bindingSet)
         {
