@@ -86,7 +86,7 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.State.IAggregatedSectionStateCalculator")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Kyc.Sections.State.AggregatedSectionStateCalculator), Core.Container.Attributes.InstanceKind.SingleInstancePerLifetimeScope, Core.Container.Build.Owned.Yes, new Type[] { typeof(global::Mobile.ViewModels.Kyc.Sections.State.IAggregatedSectionStateCalculator) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Kyc.Sections.State.AggregatedSectionStateCalculator), Core.Container.Attributes.InstanceKind.Transient, Core.Container.Build.Owned.Yes, new Type[] { typeof(global::Mobile.ViewModels.Kyc.Sections.State.IAggregatedSectionStateCalculator) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.Persistence.IKycProfileDocumentCommandStorage")
             {

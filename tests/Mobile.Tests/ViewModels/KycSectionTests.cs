@@ -5,11 +5,12 @@ using Mobile.Tests.Droid;
 using Mobile.Tests.Views;
 using Mobile.ViewModels.Kyc.Sections;
 using Mobile.ViewModels.Kyc.Sections.Details;
+using Mobile.ViewModels.Kyc.Sections.State;
 using Xunit;
 
 namespace Mobile.Tests.ViewModels
 {
-    /// <summary>A KYC section of the activation screen, as the app's container makes it.</summary>
+    /// <summary>A KYC section of the activation screen and the state it takes from its properties.</summary>
     [Collection("Droid start")]
     public class KycSectionTests
     {
@@ -29,6 +30,17 @@ namespace Mobile.Tests.ViewModels
 
             Assert.Equal(SectionState.Draft, details.State);
             Assert.False(ScreenHost.OnMainThread(() => Task.FromResult(details.ContinueCommand.CanExecute())));
+        }
+
+        [Fact]
+        public void Each_section_gets_a_state_of_its_own()
+        {
+            // The details, questionnaire and final sections each make their state through this factory; one shared
+            // state held every section a draft while any of them had a blank property.
+            Assert.True(_start.MainContainerBuilt);
+            var factory = Resolver.Instance.Resolve<IFactory<IAggregatedSectionStateCalculator>>();
+
+            Assert.NotSame(factory.Create(), factory.Create());
         }
     }
 }
