@@ -1,8 +1,10 @@
 using System.Threading.Tasks;
 using Core.Container;
 using Core.Tools.Application;
+using Mobile.Tests.Apps;
 using Mobile.Tests.Droid;
 using Mobile.Tests.Views;
+using Mobile.ViewModels.Kyc.Properties.State;
 using Mobile.ViewModels.Kyc.Sections;
 using Mobile.ViewModels.Kyc.Sections.Details;
 using Mobile.ViewModels.Kyc.Sections.State;
@@ -41,6 +43,16 @@ namespace Mobile.Tests.ViewModels
             var factory = Resolver.Instance.Resolve<IFactory<IAggregatedSectionStateCalculator>>();
 
             Assert.NotSame(factory.Create(), factory.Create());
+        }
+
+        [Fact]
+        public void A_blank_property_keeps_its_section_a_draft_though_the_server_flags_it()
+        {
+            var section = new AggregatedSectionStateCalculator(new SectionStateCalculator());
+
+            section.AddStateProvider(Fake.Of<IPropertyStateProvider>(("IsBlank", true), ("HasWarning", true)));
+
+            Assert.Equal(SectionState.Draft, section.State);
         }
     }
 }

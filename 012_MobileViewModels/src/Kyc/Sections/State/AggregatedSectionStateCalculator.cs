@@ -5,7 +5,8 @@ using Mobile.ViewModels.Kyc.Properties.State;
 namespace Mobile.ViewModels.Kyc.Sections.State
 {
     /// <summary>
-    /// One state for a section: Error over Warning over Completed; Draft while a property is blank.
+    /// One state for a section: Error over Draft (while a property is blank) over Warning over Completed, so a section
+    /// with a blank property is not filled whatever its warnings.
     /// </summary>
     public class AggregatedSectionStateCalculator : IAggregatedSectionStateCalculator
     {
@@ -47,12 +48,12 @@ namespace Mobile.ViewModels.Kyc.Sections.State
                 return SectionState.Error;
             }
 
-            if (_sectionStateCalculator.HasWarnings)
+            if (!_sectionStateCalculator.IsCompleted)
             {
-                return SectionState.Warning;
+                return SectionState.Draft;
             }
 
-            return _sectionStateCalculator.IsCompleted ? SectionState.Completed : SectionState.Draft;
+            return _sectionStateCalculator.HasWarnings ? SectionState.Warning : SectionState.Completed;
         }
 
         private void Update()
