@@ -16,6 +16,8 @@ namespace Server.Identity
         public const string AuthFailure = "CH_PELLARO_AUTH_FAILURE";
         public const string NotFound = "CH_PELLARO_NOT_FOUND";
         private const long DemoBalanceInCents = 10_000_00;
+        /// <summary>The profile's in-app rules (JSON under "rules"): the broker sets none, so no ribbon is shown.</summary>
+        private const string InAppRules = "{\"rules\":{}}";
         private readonly ServerState _state;
 
         public IdentityModule(ServerState state)
@@ -197,6 +199,7 @@ namespace Server.Identity
                 AuthToken = user.AuthToken,
                 UtcCreateTimestamp = user.CreatedMs,
                 PreferredLanguage = user.PreferredLanguage,
+                InAppRules = InAppRules,
                 SaveAuthToken = saveAuthToken
             };
         }

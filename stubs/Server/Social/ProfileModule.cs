@@ -45,7 +45,7 @@ namespace Server
             .Where(pair => pair.Item1 != null && pair.Item1.CanRead)
             .ToArray();
 
-        /// <summary>The broker's GUI settings (JSON of the app's GUISettings, sent unzipped, which the app accepts).</summary>
+        /// <summary>The broker's GUI settings (JSON of the app's GUISettings, zlib-compressed when the app asks for it zipped).</summary>
         public static readonly string GuiSettings = @"{
   ""Format"": 1, ""ImmutableSimplifiedBrokerName"": ""brightmoor"",
   ""FundsManagement"": {
@@ -124,7 +124,7 @@ namespace Server
             d.On<ProtoCIDGuiSettingsVersionReq>((c, r, id) => WithGuiSettings(c, id, r.BrokerName, r.SettingsType,
                 settings => c.Send(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = GuiSettingsVersion }, id)));
             d.On<ProtoCIDGetGuiSettingsReq>((c, r, id) => WithGuiSettings(c, id, r.BrokerName, r.SettingsType,
-                settings => c.Send(new ProtoCIDGetGuiSettingsRes { Settings = System.Text.Encoding.UTF8.GetBytes(settings), CurrentVersion = GuiSettingsVersion }, id)));
+                settings => c.Send(new ProtoCIDGetGuiSettingsRes { Settings = Bytes(settings, r.IsZipped), CurrentVersion = GuiSettingsVersion }, id)));
             On<ProtoCIDGetOneTimeAuthTokenReq>(d, (c, user, r, id) => c.Send(new ProtoCIDGetOneTimeAuthTokenRes { OneTimeAuthToken = Token() }, id));
             On<ProtoCHGetSessionIdReq>(d, (c, user, r, id) => c.Send(new ProtoCHGetSessionIdRes { SessionId = Token() }, id));
             On<ProtoCIDBrokerOneTimeTokenForActionReq>(d, (c, user, r, id) => c.Send(new ProtoCIDBrokerOneTimeTokenForActionRes { OneTimeToken = Token() }, id));
@@ -150,6 +150,18 @@ namespace Server
                 c.SendError(id, "CH_GUI_SETTINGS_NOT_FOUND", "No GUI settings of this kind for " + brokerName);
             else
                 send(settings);
+        }
+
+        /// <summary>The settings' UTF-8 bytes, zlib-compressed when asked zipped.</summary>
+        private static byte[] Bytes(string settings, bool zipped)
+        {
+            var bytes = System.Text.Encoding.UTF8.GetBytes(settings);
+            if (!zipped)
+                return bytes;
+            using var output = new MemoryStream();
+            using (var zlib = new System.IO.Compression.ZLibStream(output, System.IO.Compression.CompressionLevel.Optimal))
+                zlib.Write(bytes);
+            return output.ToArray();
         }
 
         /// <summary>Merges the changed fields into the profile; the status stays the server's.</summary>
