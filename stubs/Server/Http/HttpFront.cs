@@ -145,6 +145,8 @@ namespace Server
                 ["IsAccountCreationEnabled"] = true,
                 ["IsBottomMenuEnabled"] = true,
                 ["IsCopyEnabled"] = true,
+                ["IsCopyHelpButtonEnabled"] = true,
+                ["IsAutomateEnabled"] = true,
                 ["IsFundsManagementEnabled"] = true,
                 ["IsDepositAppEnabled"] = true,
                 ["IsInviteAppEnabled"] = true,

@@ -2,9 +2,9 @@
 // kept with the user; an update merges the fields the app changed, each filled field counts as valid, a document
 // upload is kept by name and type, and a submit with the required fields valid moves the status from Draft to
 // Submitted (pushed as a KYC update event, which the activate-profile screen reads). Funds: the broker's GUI settings
-// (6052-6055) with the web addresses of live deposit and withdrawal and the profile switch, one-time tokens and session
-// ids that the app adds to the web pages it opens (deposit, withdrawal, manage profile, invite pages), and live trader
-// account creation.
+// (6052-6055) with the web addresses of live deposit and withdrawal, the profile switch, new demo and live accounts by
+// the app's forms, their leverages and the partner centre; one-time tokens and session ids that the app adds to the
+// web pages it opens (deposit, withdrawal, manage profile, invite pages), and live trader account creation.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -56,15 +56,17 @@ namespace Server
   ""ProfileManagement"": { ""IsEnabled"": true },
   ""LiveDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" },
   ""DemoDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" },
-  ""CreateDemoAccount"": {}, ""CreateLiveAccount"": {}, ""Charts"": {}, ""PELLARO"": {}, ""Leverages"": {}, ""DepositCurrencies"": {},
-  ""Language"": {}, ""Partners"": {}, ""Jurisdiction"": {}, ""PopularMarketsPerCountry"": {}, ""ContactInformation"": {}, ""BrokerOAuth"": {}
+  ""CreateDemoAccount"": { ""AllowCreationOfAdditionalDemoAccounts"": true, ""DemoAccountCreationMethod"": ""InnerMobileForm"", ""AllowedAccountTypes"": ""Both"", ""DefaultLeverage"": 100, ""DefaultDeposit"": 10000 },
+  ""CreateLiveAccount"": { ""AllowCreationOfAdditionalLiveAccounts"": true, ""LiveAccountCreationMethod"": ""AppForm"", ""AllowedAccountTypes"": ""Both"", ""DefaultLeverage"": 100 },
+  ""Charts"": {}, ""PELLARO"": {}, ""Leverages"": { ""AllowedLeverages"": [50, 100, 200] }, ""DepositCurrencies"": {},
+  ""Language"": {}, ""Partners"": { ""EnablePartnerCenter"": true }, ""Jurisdiction"": {}, ""PopularMarketsPerCountry"": {}, ""ContactInformation"": {}, ""BrokerOAuth"": {}
 }";
         /// <summary>The broker's KYC settings (JSON of the app's KycGuiSettings): which questions and documents the profile asks for.</summary>
         public static readonly string KycGuiSettings = @"{
   ""KycPerCountrySettingsSection"": { ""IsIDOrPassportEnabled"": true, ""IsProofOfAddressEnabled"": true, ""IsEmploymentStatusEnabled"": true, ""IsAnnualIncomeEnabled"": true },
   ""KycLocalizedExplanationSettingsSection"": { ""DefaultExplanation"": ""Complete your profile to activate your live account."" }
 }";
-        public const string GuiSettingsVersion = "1";
+        public const string GuiSettingsVersion = "2";
 
         private readonly ServerState _state;
 
