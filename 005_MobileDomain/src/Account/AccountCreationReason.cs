@@ -7,8 +7,6 @@ namespace Mobile.Domain.Account
     {
         Manual,
         Auto,
-        None,
-        DefaultDemoAccount,
         AutomaticallyByCIdUserProvisioning = Auto,
         ManuallyByUser = Manual,
     }

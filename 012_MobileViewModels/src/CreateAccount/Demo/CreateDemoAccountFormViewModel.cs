@@ -112,7 +112,7 @@ namespace Mobile.ViewModels.CreateAccount.Demo
          // The analytics event is logged before creation is requested.
          _amplitudeAnalyticsService.LogEvent("OpenDemoAccountButton", null);
          _createDemoTraderAccountController.Create(DepositViewModel.Value, Currency.NotNull(), AdvancedAccountSettingsViewModel.Leverage.Value,
-            AdvancedAccountSettingsViewModel.SelectedAccountArrangementType.Value, AdvancedAccountSettingsViewModel.IsSwapFree, AccountCreationReason.DefaultDemoAccount,
+            AdvancedAccountSettingsViewModel.SelectedAccountArrangementType.Value, AdvancedAccountSettingsViewModel.IsSwapFree, AccountCreationReason.ManuallyByUser,
             _settings.BrokerName, _settings.PlantId);
       }
 

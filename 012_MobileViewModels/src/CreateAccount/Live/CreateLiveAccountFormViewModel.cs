@@ -109,10 +109,10 @@ namespace Mobile.ViewModels.CreateAccount.Live
 			// then fails.
 			_amplitudeAnalyticsService.LogEvent("OpenLiveAccountButton");
 			// Currency can be null while the form is incomplete, hence NotNull; the false flag and
-			// AccountCreationReason.None are fixed for this form.
+			// the manual reason are fixed for this form.
 			_createLiveTraderAccountController.Create(Currency.NotNull(),
 				AdvancedAccountSettingsViewModel.Leverage.Value, AdvancedAccountSettingsViewModel.SelectedAccountArrangementType.Value,
-				AdvancedAccountSettingsViewModel.IsSwapFree, false, AccountCreationReason.None, _settings.BrokerName,
+				AdvancedAccountSettingsViewModel.IsSwapFree, false, AccountCreationReason.ManuallyByUser, _settings.BrokerName,
 				_settings.PlantId);
 		}
 
