@@ -158,7 +158,13 @@ namespace Server.Identity
             _state.Save();
             Log.Line($"demo account {account.Login} created for {user.Email}");
             connection.Send(new ProtoCHCreateDemoTraderAccountRes(), id);
-            foreach (var hub in _state.Connections.Where(c => c.Kind == ConnectionKind.Hub && c.User == user))
+            PushAdded(_state, user, account);
+        }
+
+        /// <summary>A new account of the user, pushed to the user's hub connections (the app waits for it to log in to it).</summary>
+        public static void PushAdded(ServerState state, User user, TraderAccount account)
+        {
+            foreach (var hub in state.Connections.Where(c => c.Kind == ConnectionKind.Hub && c.User == user))
             {
                 hub.Send(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, PellaroTraderAccount = ToProto(account) });
             }

@@ -4,7 +4,8 @@
 // Submitted (pushed as a KYC update event, which the activate-profile screen reads). Funds: the broker's GUI settings
 // (6052-6055) with the web addresses of live deposit and withdrawal, the profile switch, new demo and live accounts by
 // the app's forms, their leverages and the partner centre; one-time tokens and session ids that the app adds to the
-// web pages it opens (deposit, withdrawal, manage profile, invite pages), and live trader account creation.
+// web pages it opens (deposit, withdrawal, manage profile, invite pages), and live trader account creation (pushed as
+// an update, as a new demo account is).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -133,12 +134,14 @@ namespace Server
             On<ProtoCIDCreateTraderAccountReq>(d, (c, user, r, id) =>
             {
                 var login = _state.NextId();
-                user.Accounts.Add(new TraderAccount
+                var account = new TraderAccount
                 {
                     Id = login, Login = login, Token = Token(), Live = true, Environment = "live", RegistrationMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
-                });
+                };
+                user.Accounts.Add(account);
                 _state.Save();
                 c.Send(new ProtoCIDCreateTraderAccountRes(), id);
+                Identity.IdentityModule.PushAdded(_state, user, account);
             });
         }
 
