@@ -255,7 +255,7 @@ namespace Mobile.ViewModels.Services.Navigation
 			}
 
 			//    embedded deposit/withdrawal is disabled
-			if (!_buildConfiguration.EmbeddedDepositWithdrawalConfiguration.IsEnabled)
+			if (_buildConfiguration.EmbeddedDepositWithdrawalConfiguration?.IsEnabled != true)
 			{
 				//    withdrawal
 				if (parameters is FundsManagementViewModelParameters { DesiredTabKind: FundsManagementTabKind.Withdrawal })

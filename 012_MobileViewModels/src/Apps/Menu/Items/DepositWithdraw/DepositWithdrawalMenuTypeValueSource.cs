@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw
             // A null environment is not Live, so it falls through to the settings check.
             if (_accountEnvironmentValueSource.Value == EnvironmentType.Live)
             {
-                return _buildConfiguration.EmbeddedDepositWithdrawalConfiguration.IsEnabled ? DepositWithdrawalMenuType.Default : DepositWithdrawalMenuType.ExternalBrowser;
+                return _buildConfiguration.EmbeddedDepositWithdrawalConfiguration?.IsEnabled == true ? DepositWithdrawalMenuType.Default : DepositWithdrawalMenuType.ExternalBrowser;
             }
 
             // Until the settings section is ready, Default is reported.
