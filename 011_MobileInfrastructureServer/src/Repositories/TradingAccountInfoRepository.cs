@@ -8,6 +8,7 @@ using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Repositories.Assets;
+using Mobile.Domain.User;
 
 using Mobile.Infrastructure.Server.Repositories.Assets;
 
@@ -16,6 +17,7 @@ namespace Mobile.Infrastructure.Server.Repositories
     /// <summary>
     /// The account of the current server session. Each time the server connection becomes ready
     /// the trader is requested; the repository is ready once its data and deposit asset are in.
+    /// Live or demo is the session's hub account's (the trader message does not tell).
     /// A trader update event requests it again; balance events only move the balance forward.
     /// </summary>
     [Export(InstanceKind.Singleton, typeof(ITradingAccountInfoRepository))]
@@ -24,11 +26,13 @@ namespace Mobile.Infrastructure.Server.Repositories
         private readonly IAssetRepository _assetRepository;
         private readonly IManagedDepositAssetProvider _depositAssetProvider;
         private readonly IServerCommunicator _serverCommunicator;
+        private readonly ICurrentTraderAccountProvider _currentTraderAccountProvider;
 
         public TradingAccountInfoRepository(IServerCommunicator serverCommunicator, IAssetRepository assetRepository,
-            IManagedDepositAssetProvider depositAssetProvider) : base(ThreadKind.Main)
+            IManagedDepositAssetProvider depositAssetProvider, ICurrentTraderAccountProvider currentTraderAccountProvider) : base(ThreadKind.Main)
         {
             _serverCommunicator = serverCommunicator;
+            _currentTraderAccountProvider = currentTraderAccountProvider;
             _assetRepository = assetRepository;
             _depositAssetProvider = depositAssetProvider;
 
@@ -86,6 +90,7 @@ namespace Mobile.Infrastructure.Server.Repositories
             info.Id = trader.TraderId;
             info.Login = trader.Login;
             info.BrokerName = trader.BrokerName;
+            info.Type = _currentTraderAccountProvider.CurrentTraderAccount?.IsLive == true ? EnvironmentType.Live : EnvironmentType.Demo;
             info.IsSwapFree = trader.SwapFree;
             info.IsLimitedRisk = trader.IsLimitedRisk;
             info.Leverage = trader.LeverageInCents.ToMoneyFromCents();
