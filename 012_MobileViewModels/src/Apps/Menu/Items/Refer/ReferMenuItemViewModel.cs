@@ -8,7 +8,7 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Controls.ActionBar;
 using Mobile.ViewModels.Instrumentation.Threading;
-using Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab;
+using Mobile.ViewModels.PartnerProgram.PartnerCenter;
 using Mobile.ViewModels.PartnerProgram.SimpleShare;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.Domain.Account;
@@ -129,7 +129,7 @@ namespace Mobile.ViewModels.Apps.Menu.Items.Refer
                     break;
 
                 case ReferMenuType.ReferralProgram:
-                    _navigationService.Push(typeof(ReferTabViewModel));
+                    _navigationService.Push(typeof(PartnerCenterViewModel));
                     break;
             }
         }
