@@ -1,5 +1,6 @@
 // Stand-in server (stubs/Server/Social): invite and partner requests. A user is invited by another when the app
-// sends the referral it got from an invite link (ProtoCIDCreateReferralReq names the inviter's trader account); the
+// sends the attribution of the invite link it was opened with (ProtoSLAttributeReq names the inviter's nickname) or
+// the referral it got from an introducing broker's link (ProtoCIDCreateReferralReq names the inviter's account); the
 // inviter's invited traders (the badge count), the invited one's partner, and the inviter's referral lists on the
 // trading socket (introduced traders, and their deals with the introducing broker's commission) come from that link.
 using System;
@@ -40,11 +41,23 @@ namespace Server
                     c.SendError(id, "SL_PARTNER_NOT_FOUND", "You were not invited by a partner");
                     return;
                 }
-                c.Send(new ProtoSLGetMyPartnerRes
+                c.Send(new ProtoSLGetMyPartnerRes { Nickname = sponsor.Nickname, BrokerReferralLink = ReferralLink(sponsor), Settings = PartnerSettings() }, id);
+            }));
+            // An invite link's nickname (the app keeps it from the link it was opened with) makes its user the new user's sponsor.
+            d.On<ProtoSLAttributeReq>((c, r, id) => WithUser(c, id, user =>
+            {
+                var sponsor = _state.Users.FirstOrDefault(u => string.Equals(u.Nickname, r.PartnerNickname, StringComparison.OrdinalIgnoreCase));
+                if (sponsor == null || sponsor.Id == user.Id || user.SponsorUserId != 0 && user.SponsorUserId != sponsor.Id)
                 {
-                    Nickname = sponsor.Nickname, BrokerReferralLink = WebUrl + "?u=" + Uri.EscapeDataString(sponsor.Nickname ?? ""),
-                    Settings = new ProtoSLPartnerSettings { ShowMyPartnerProfileSection = true }
-                }, id);
+                    c.SendError(id, "SL_ATTRIBUTION_NOT_ALLOWED", sponsor == null ? "No partner with this nickname" : "The user cannot be attributed to this partner");
+                    return;
+                }
+                var isNew = user.SponsorUserId == 0;
+                user.SponsorUserId = sponsor.Id;
+                _state.Save();
+                c.Send(new ProtoSLAttributeRes { PartnerNickname = sponsor.Nickname, BrokerReferralLink = ReferralLink(sponsor), Settings = PartnerSettings() }, id);
+                if (isNew)
+                    EventFeed.Push(_state, sponsor, new ProtoSLNewInvitedTraderEvent());
             }));
             d.On<ProtoCIDPartnerIdByNicknameReq>((c, r, id) =>
             {
@@ -94,6 +107,10 @@ namespace Server
                 c.Send(response, id);
             }));
         }
+
+        private static string ReferralLink(User sponsor) => WebUrl + "?u=" + Uri.EscapeDataString(sponsor.Nickname ?? "");
+
+        private static ProtoSLPartnerSettings PartnerSettings() => new ProtoSLPartnerSettings { ShowMyPartnerProfileSection = true };
 
         private System.Collections.Generic.IEnumerable<User> Invited(User user) => _state.Users.Where(u => u.SponsorUserId == user.Id);
 
