@@ -2,7 +2,7 @@
 // (DroidApplication) and calls OnCreate, starts the launcher activity (MainActivity) and runs the UI thread's loop.
 // Instead of a display and a touch screen it prints the view tree of the activity on top as text and reads commands
 // from standard input:  tap <id or number>, press <id or number> (a long tap; a tap on a view that takes touches, such as a chart's area, is a touch at its middle), type <id or number> <text>, back, open <link> (a link opened outside the
-// app), quit  (an empty line prints the screen again). List rows and tabs are marked "- row N:" and "- tab N:"; rows and tabs that take taps are numbered. When standard input ends or the last activity finishes, it exits.
+// app), quit  (an empty line prints the screen again). List rows and tabs are marked "- row N:" and "- tab N:" (a tab's badge as badge="..."); rows and tabs that take taps are numbered. When standard input ends or the last activity finishes, it exits.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -296,6 +296,11 @@ namespace Runner
             }
 
             DescribeError(view, line);
+            if (view is Google.Android.Material.TabLayout.TabLayout.TabView { Tab.Badge.Text: { Length: > 0 } badge })
+            {
+                line.Append(" badge=\"").Append(badge).Append('"');
+            }
+
             if (view is CompoundButton compound)
             {
                 line.Append(compound.Checked ? " (checked)" : " (unchecked)");

@@ -178,11 +178,18 @@ namespace Google.Android.Material.TabLayout
             internal Tab(TabLayout parent)
             {
                 _parent = parent;
-                View = new TabView(parent.Context);
+                View = new TabView(parent.Context, this);
                 View.Click += (sender, args) => Select();
             }
 
             public TabView View { get; }
+
+            /// <summary>The badge drawn over the tab, or null while it has none.</summary>
+            public global::Google.Android.Material.Badge.BadgeDrawable Badge { get; private set; }
+
+            public global::Google.Android.Material.Badge.BadgeDrawable OrCreateBadge => Badge ??= new global::Google.Android.Material.Badge.BadgeDrawable();
+
+            public void RemoveBadge() => Badge = null;
 
             public string Text => View.Text;
 
@@ -201,9 +208,12 @@ namespace Google.Android.Material.TabLayout
 
         public class TabView : global::Android.Widget.TextView
         {
-            public TabView(Context context) : base(context)
+            public TabView(Context context, Tab tab) : base(context)
             {
+                Tab = tab;
             }
+
+            public Tab Tab { get; }
         }
 
         public class TabSelectedEventArgs : System.EventArgs
@@ -215,6 +225,15 @@ namespace Google.Android.Material.TabLayout
 
             public Tab Tab { get; }
         }
+    }
+}
+
+namespace Google.Android.Material.Badge
+{
+    /// <summary>A badge over a view (a tab's): its text.</summary>
+    public class BadgeDrawable : Java.Lang.Object
+    {
+        public string Text { get; set; }
     }
 }
 
