@@ -193,6 +193,30 @@ namespace Mobile.Tests.StandIn.Copy
 		}
 
 		[Fact]
+		public void TheInviteAppShowsTheInvitedCountAsItsInvitedTradersTabsBadge()
+		{
+			var count = _app.Resolve<IInvitedTradersCountRepository>();
+			Assert.Equal("1", _app.WaitFor(() => count.InvitedTradersCountDisplayString, text => text == "1"));
+
+			// The invite link tab is the one shown, so the count is not yet taken as seen.
+			var invite = Views.ScreenHost.Create<Mobile.ViewModels.Apps.Invite.InviteTabs.InviteAppViewModel>();
+			try
+			{
+				var tabs = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.Invite.InviteAppView>(_app.App, invite).View
+					.FindViewById<Google.Android.Material.TabLayout.TabLayout>(Mobile.Droid.miriNex.Resource.Id.TabbedPage_Tabs);
+				var badge = _app.App.WaitFor(() => Enumerable.Range(0, tabs.TabCount).Select(tabs.GetTabAt)
+					.FirstOrDefault(tab => tab.Text == Mobile.LocalizedStrings.MobileStrings.InvitedTradersTitle)?.Badge?.Text);
+
+				Assert.Equal("1", badge);
+			}
+			finally
+			{
+				Views.ScreenHost.CloseAll(_app.App);
+				_app.OnMain(() => invite.Dispose());
+			}
+		}
+
+		[Fact]
 		public void EventsFeedListsADealJustMadeThroughTheFilterTheAppSends()
 		{
 			// The filter goes with the trading session's broker, so the app is trading first.
