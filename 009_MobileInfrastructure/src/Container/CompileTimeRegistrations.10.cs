@@ -259,7 +259,8 @@ namespace Mobile.Infrastructure.Container {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists.SymbolInWatchlistsItemsViewModelFactory), Core.Container.Attributes.InstanceKind.FixedThreadPool, Core.Container.Build.Owned.OnlyOnce, typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists.ISymbolInWatchlistsItemsViewModelFactory));
             }
             if (serviceType.FullName=="Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositDemoViewModel") {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.DepositDemoViewModel), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositDemoViewModel));
+                // Per resolve as its Export: each funds screen has its own (the back stack disposes the one it closes).
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.DepositDemoViewModel), Core.Container.Attributes.InstanceKind.PerResolve, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositDemoViewModel));
             }
             if (serviceType.FullName=="Mobile.ViewModels.Accounts.ILimitedRiskAwareViewModel") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Accounts.LimitedRiskAwareViewModel), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Accounts.ILimitedRiskAwareViewModel));

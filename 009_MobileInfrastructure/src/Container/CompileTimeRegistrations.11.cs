@@ -282,7 +282,8 @@ namespace Mobile.Infrastructure.Container
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositLiveViewModel")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.DepositLiveViewModel), InstanceKind.SingleThread, Owned.Connectional, new [] { typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositLiveViewModel), }) ;
+				// Per resolve as its Export: each funds screen has its own (the back stack disposes the one it closes).
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.DepositLiveViewModel), InstanceKind.PerResolve, Owned.Connectional, new [] { typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositLiveViewModel), }) ;
 			}
             // This entry is Transient and not owned. Each request gets its own command, and the
             // container does not claim ownership of it.

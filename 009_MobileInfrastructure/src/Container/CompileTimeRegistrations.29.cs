@@ -410,8 +410,9 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalTabViewModel")
             {
-                // WithdrawalTabViewModel is per scope and externally owned.
-                return CreateRegistrations(typeof(WithdrawalTabViewModel), InstanceKind.PerLifetimeScope, Owned.External, new Type[]{typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalTabViewModel)});
+                // Per resolve as its Export, and externally owned: each funds screen has its own (the back stack
+                // disposes the one it closes).
+                return CreateRegistrations(typeof(WithdrawalTabViewModel), InstanceKind.PerResolve, Owned.External, new Type[]{typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalTabViewModel)});
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying.IStartCopyingErrorsViewModelValidator")
             {

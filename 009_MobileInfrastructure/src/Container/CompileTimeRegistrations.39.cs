@@ -430,12 +430,11 @@ namespace Mobile.Infrastructure.Container
                     {
                         typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistViewModel)
                     });
-            // The live withdrawal view model is per container, so each funds screen container
-            // starts from its own instance.
+            // Per resolve as its Export: each funds screen has its own (the back stack disposes the one it closes).
             if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalLiveViewModel")
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.WithdrawalLiveViewModel),
-                    InstanceKind.ContainerControlledLifetime,
+                    InstanceKind.PerResolve,
                     Owned.Yes,
                     new []
                     {
