@@ -1,3 +1,4 @@
+using System.Linq;
 using Android.Widget;
 using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Views.Apps.Blotter;
@@ -9,6 +10,8 @@ using Mobile.Droid.miriNex.Views.PartnerProgram;
 using Mobile.Tests.Droid;
 using Mobile.ViewModels.Apps.Blotter;
 using Mobile.ViewModels.Apps.FundsManagementApp;
+using Mobile.ViewModels.Apps.FundsManagementApp.Deposit;
+using Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal;
 using Mobile.ViewModels.Browser.HtmlViewer;
 using Mobile.ViewModels.FollowUs;
 using Mobile.ViewModels.Kyc;
@@ -50,6 +53,24 @@ namespace Mobile.Tests.Views.Funds
             Assert.NotNull(_start.WaitFor(() => amount.Error));
         }
     
+
+        [Fact]
+        public void AFundsScreenOpenedAgainAfterItsCloseHasTabsOfItsOwn()
+        {
+            // The back stack disposes the funds screen it closes: the next one must not get its tabs back (the deposit
+            // tab showed the account of before, and closing the screen again threw).
+            Assert.True(_start.MainContainerBuilt);
+            var first = ScreenHost.Create<FundsManagementViewModel>(new FundsManagementViewModelParameters());
+            var firstTabs = _start.OnUIThread(() => first.TabViewModelCollection.ToArray());
+            ScreenHost.OnMainThread(() => { first.Dispose(); return System.Threading.Tasks.Task.FromResult(0); });
+            var second = ScreenHost.Create<FundsManagementViewModel>(new FundsManagementViewModelParameters());
+            var secondTabs = _start.OnUIThread(() => second.TabViewModelCollection.ToArray());
+
+            Assert.Equal(2, secondTabs.Length);
+            Assert.NotSame(firstTabs.OfType<IDepositTabViewModel>().Single().DepositDemoViewModel, secondTabs.OfType<IDepositTabViewModel>().Single().DepositDemoViewModel);
+            Assert.NotSame(firstTabs.OfType<IWithdrawalTabViewModel>().Single(), secondTabs.OfType<IWithdrawalTabViewModel>().Single());
+            ScreenHost.OnMainThread(() => { second.Dispose(); return System.Threading.Tasks.Task.FromResult(0); });
+        }
 
         [Fact]
         public void TheKycPartnerAndFollowUsScreensBindTheirCommands()
