@@ -16,6 +16,8 @@ namespace Server.Identity
         public const string AuthFailure = "CH_PELLARO_AUTH_FAILURE";
         public const string NotFound = "CH_PELLARO_NOT_FOUND";
         private const long DemoBalanceInCents = 10_000_00;
+        /// <summary>The profile's in-app rules (JSON under "rules"): the broker sets none, so no ribbon is shown.</summary>
+        private const string InAppRules = "{\"rules\":{}}";
         private readonly ServerState _state;
 
         public IdentityModule(ServerState state)
@@ -156,7 +158,13 @@ namespace Server.Identity
             _state.Save();
             Log.Line($"demo account {account.Login} created for {user.Email}");
             connection.Send(new ProtoCHCreateDemoTraderAccountRes(), id);
-            foreach (var hub in _state.Connections.Where(c => c.Kind == ConnectionKind.Hub && c.User == user))
+            PushAdded(_state, user, account);
+        }
+
+        /// <summary>A new account of the user, pushed to the user's hub connections (the app waits for it to log in to it).</summary>
+        public static void PushAdded(ServerState state, User user, TraderAccount account)
+        {
+            foreach (var hub in state.Connections.Where(c => c.Kind == ConnectionKind.Hub && c.User == user))
             {
                 hub.Send(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, PellaroTraderAccount = ToProto(account) });
             }
@@ -197,6 +205,7 @@ namespace Server.Identity
                 AuthToken = user.AuthToken,
                 UtcCreateTimestamp = user.CreatedMs,
                 PreferredLanguage = user.PreferredLanguage,
+                InAppRules = InAppRules,
                 SaveAuthToken = saveAuthToken
             };
         }

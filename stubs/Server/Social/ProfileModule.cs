@@ -2,9 +2,10 @@
 // kept with the user; an update merges the fields the app changed, each filled field counts as valid, a document
 // upload is kept by name and type, and a submit with the required fields valid moves the status from Draft to
 // Submitted (pushed as a KYC update event, which the activate-profile screen reads). Funds: the broker's GUI settings
-// (6052-6055) with the web addresses of live deposit and withdrawal and the profile switch, one-time tokens and session
-// ids that the app adds to the web pages it opens (deposit, withdrawal, manage profile, invite pages), and live trader
-// account creation.
+// (6052-6055) with the web addresses of live deposit and withdrawal, the profile switch, new demo and live accounts by
+// the app's forms, their leverages and the partner centre; one-time tokens and session ids that the app adds to the
+// web pages it opens (deposit, withdrawal, manage profile, invite pages), and live trader account creation (pushed as
+// an update, as a new demo account is).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,7 +46,7 @@ namespace Server
             .Where(pair => pair.Item1 != null && pair.Item1.CanRead)
             .ToArray();
 
-        /// <summary>The broker's GUI settings (JSON of the app's GUISettings, sent unzipped, which the app accepts).</summary>
+        /// <summary>The broker's GUI settings (JSON of the app's GUISettings, zlib-compressed when the app asks for it zipped).</summary>
         public static readonly string GuiSettings = @"{
   ""Format"": 1, ""ImmutableSimplifiedBrokerName"": ""brightmoor"",
   ""FundsManagement"": {
@@ -56,15 +57,17 @@ namespace Server
   ""ProfileManagement"": { ""IsEnabled"": true },
   ""LiveDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" },
   ""DemoDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" },
-  ""CreateDemoAccount"": {}, ""CreateLiveAccount"": {}, ""Charts"": {}, ""PELLARO"": {}, ""Leverages"": {}, ""DepositCurrencies"": {},
-  ""Language"": {}, ""Partners"": {}, ""Jurisdiction"": {}, ""PopularMarketsPerCountry"": {}, ""ContactInformation"": {}, ""BrokerOAuth"": {}
+  ""CreateDemoAccount"": { ""AllowCreationOfAdditionalDemoAccounts"": true, ""DemoAccountCreationMethod"": ""InnerMobileForm"", ""AllowedAccountTypes"": ""Both"", ""DefaultLeverage"": 100, ""DefaultDeposit"": 10000 },
+  ""CreateLiveAccount"": { ""AllowCreationOfAdditionalLiveAccounts"": true, ""LiveAccountCreationMethod"": ""AppForm"", ""AllowedAccountTypes"": ""Both"", ""DefaultLeverage"": 100 },
+  ""Charts"": {}, ""PELLARO"": {}, ""Leverages"": { ""AllowedLeverages"": [50, 100, 200] }, ""DepositCurrencies"": {},
+  ""Language"": {}, ""Partners"": { ""EnablePartnerCenter"": true }, ""Jurisdiction"": {}, ""PopularMarketsPerCountry"": {}, ""ContactInformation"": {}, ""BrokerOAuth"": {}
 }";
         /// <summary>The broker's KYC settings (JSON of the app's KycGuiSettings): which questions and documents the profile asks for.</summary>
         public static readonly string KycGuiSettings = @"{
   ""KycPerCountrySettingsSection"": { ""IsIDOrPassportEnabled"": true, ""IsProofOfAddressEnabled"": true, ""IsEmploymentStatusEnabled"": true, ""IsAnnualIncomeEnabled"": true },
   ""KycLocalizedExplanationSettingsSection"": { ""DefaultExplanation"": ""Complete your profile to activate your live account."" }
 }";
-        public const string GuiSettingsVersion = "1";
+        public const string GuiSettingsVersion = "2";
 
         private readonly ServerState _state;
 
@@ -124,19 +127,21 @@ namespace Server
             d.On<ProtoCIDGuiSettingsVersionReq>((c, r, id) => WithGuiSettings(c, id, r.BrokerName, r.SettingsType,
                 settings => c.Send(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = GuiSettingsVersion }, id)));
             d.On<ProtoCIDGetGuiSettingsReq>((c, r, id) => WithGuiSettings(c, id, r.BrokerName, r.SettingsType,
-                settings => c.Send(new ProtoCIDGetGuiSettingsRes { Settings = System.Text.Encoding.UTF8.GetBytes(settings), CurrentVersion = GuiSettingsVersion }, id)));
+                settings => c.Send(new ProtoCIDGetGuiSettingsRes { Settings = Bytes(settings, r.IsZipped), CurrentVersion = GuiSettingsVersion }, id)));
             On<ProtoCIDGetOneTimeAuthTokenReq>(d, (c, user, r, id) => c.Send(new ProtoCIDGetOneTimeAuthTokenRes { OneTimeAuthToken = Token() }, id));
             On<ProtoCHGetSessionIdReq>(d, (c, user, r, id) => c.Send(new ProtoCHGetSessionIdRes { SessionId = Token() }, id));
             On<ProtoCIDBrokerOneTimeTokenForActionReq>(d, (c, user, r, id) => c.Send(new ProtoCIDBrokerOneTimeTokenForActionRes { OneTimeToken = Token() }, id));
             On<ProtoCIDCreateTraderAccountReq>(d, (c, user, r, id) =>
             {
                 var login = _state.NextId();
-                user.Accounts.Add(new TraderAccount
+                var account = new TraderAccount
                 {
                     Id = login, Login = login, Token = Token(), Live = true, Environment = "live", RegistrationMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
-                });
+                };
+                user.Accounts.Add(account);
                 _state.Save();
                 c.Send(new ProtoCIDCreateTraderAccountRes(), id);
+                Identity.IdentityModule.PushAdded(_state, user, account);
             });
         }
 
@@ -150,6 +155,18 @@ namespace Server
                 c.SendError(id, "CH_GUI_SETTINGS_NOT_FOUND", "No GUI settings of this kind for " + brokerName);
             else
                 send(settings);
+        }
+
+        /// <summary>The settings' UTF-8 bytes, zlib-compressed when asked zipped.</summary>
+        private static byte[] Bytes(string settings, bool zipped)
+        {
+            var bytes = System.Text.Encoding.UTF8.GetBytes(settings);
+            if (!zipped)
+                return bytes;
+            using var output = new MemoryStream();
+            using (var zlib = new System.IO.Compression.ZLibStream(output, System.IO.Compression.CompressionLevel.Optimal))
+                zlib.Write(bytes);
+            return output.ToArray();
         }
 
         /// <summary>Merges the changed fields into the profile; the status stays the server's.</summary>
