@@ -12,6 +12,8 @@ using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProfit;
 using Mobile.ViewModels.Chart.Services;
 using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Controls.Base.StopLoss;
+using Mobile.ViewModels.Controls.Protections;
+using Mobile.ViewModels.Controls.Protections.Validation.Price;
 using Mobile.ViewModels.Validation.Protection;
 using Xunit;
 
@@ -61,8 +63,21 @@ namespace Mobile.Tests.Apps
             Assert.Equal(2.5m, service.CalculateMinDistanceInPips(EurUsd(1.1m, 1.1002m), 25m, 1.1m));
             // 0.1 % of 1.1 is 0.0011, 11 pips.
             Assert.Equal(11m, service.CalculateMinDistanceInPips(EurUsd(1.1m, 1.1002m, SymbolDistanceType.Percentage), 0.1m, 1.1m));
-            Assert.Null(service.CalculateMinDistanceInPips(EurUsd(1.1m, 1.1002m), 0m, 1.1m));
             Assert.Null(service.CalculateMinDistanceInPips(EurUsd(1.1m, 1.1002m, SymbolDistanceType.Percentage), 0.1m, null));
+        }
+
+        [Fact]
+        public void A_stop_loss_on_the_wrong_side_is_refused_when_the_symbol_sets_no_minimal_distance()
+        {
+            var symbolContext = Fake.Of<ISymbolContext>(("Value", EurUsd(1.06540m, 1.06560m)));
+            var buy = Fake.Of<IContext<TradeSide>>(("Value", TradeSide.Buy));
+            var limits = new StopLossPriceLimitValueSourceFactory(new StopLossMinDistanceValueSourceFactory(new DistanceCalculationService()));
+            var validator = new StopLossBuySellPriceValidator();
+
+            var limit = limits.CreateForMarketOrder(symbolContext, buy).Value;
+
+            Assert.NotNull(validator.GetErrorOrNull(TradeSide.Buy, false, 1.07500m, 0m, limit));
+            Assert.Null(validator.GetErrorOrNull(TradeSide.Buy, false, 1.06000m, 0m, limit));
         }
 
         private static IValueSourcePerDependency<decimal?> Distance(decimal? pips) =>

@@ -7,14 +7,15 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
     /// <summary>
     /// Points distances count price steps of the symbol; percentage distances are a share of the
     /// base price. The result is rounded up to the symbol's pip precision, so a price at exactly the
-    /// minimum still passes.
+    /// minimum still passes. A minimum of 0 is a distance of 0 pips: the price must still lie on its
+    /// side of the base price.
     /// </summary>
     [Export(InstanceKind.Singleton, typeof(IDistanceCalculationService))]
     public class DistanceCalculationService : IDistanceCalculationService
     {
         public decimal? CalculateMinDistanceInPips(ISymbol symbol, decimal minDistance, decimal? basePrice)
         {
-            if (symbol == null || minDistance <= 0)
+            if (symbol == null)
             {
                 return null;
             }
