@@ -176,9 +176,10 @@ public class NewMarketOrderTabViewModelBase : NewOrderBaseTabViewModel, INewMark
                 RecreateSymbolDependentViewModels();
             }
 
-            // Can-execute is re-raised on symbol change, symbol update, can-sell change and
-            // trade-side change.
+            // Can-execute is re-raised on symbol change, symbol update, can-sell change,
+            // trade-side change and on each change of the errors.
             PlaceOrderCommand = navigationCommandFactory.Create(PlaceMarketOrder, CanPlaceMarketOrder);
+            ErrorsChanged += PlaceOrderCommand.RaiseCanExecuteChanged;
 
             _tabInfoMessage =
                 CalculatedFields.CreateCalculatedField<string?>(this, nameof(TabInfoMessage),
@@ -510,6 +511,7 @@ public class NewMarketOrderTabViewModelBase : NewOrderBaseTabViewModel, INewMark
         // Unsubscribing first stops a late command result from navigating or completing the result
         // for a disposed tab.
         _tradingCommandService.CommandExecuted -= OnTradingCommandServiceCommandExecuted;
+        ErrorsChanged -= PlaceOrderCommand.RaiseCanExecuteChanged;
         PlaceOrderButtonDescriptionViewModel.Dispose();
         _positionPrototype.Dispose();
             
