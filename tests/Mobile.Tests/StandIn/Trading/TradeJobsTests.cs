@@ -188,6 +188,32 @@ namespace Mobile.Tests.StandIn.Trading
             Assert.Equal(positions, _stand.Account.Positions.Count);
         }
 
+        [Fact]
+        public void PlaceIsEnabledAgainOnceARefusedVolumeIsCorrected()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var page = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel>>().Create());
+            Assert.True(_stand.OnMain(() => page.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModelParameters { SymbolName = "EURUSD" }))
+                .Wait(TimeSpan.FromSeconds(20)));
+            var tab = (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel)_stand.OnMain(() => page.SelectedTabViewModel);
+            var volume = tab.SizeWithExpectedMarginViewModel.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel;
+            // What the Place button shows: the command's can-execute as read when it announces a change.
+            bool? shown = null;
+            _stand.OnMain(() => { tab.PlaceOrderCommand.CanExecuteChanged += (_, _) => shown = tab.PlaceOrderCommand.CanExecute(); return 0; });
+            try
+            {
+                _stand.OnMain(() => volume.Value = 5000m);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => shown) == false), "Place did not turn disabled at a refused volume");
+
+                _stand.OnMain(() => volume.Value = 0.1m);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => shown) == true), "Place stayed disabled after the volume was corrected");
+            }
+            finally
+            {
+                _stand.OnMain(() => { page.Dispose(); return 0; });
+            }
+        }
+
         /// <summary>A market order at 1.08500/1.08510, and the position the app then holds.</summary>
         private IPosition OpenEurUsd(TradeSide side, decimal volume)
         {
