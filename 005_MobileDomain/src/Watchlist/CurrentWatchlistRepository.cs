@@ -40,8 +40,8 @@ namespace Mobile.Domain.Watchlist
 			_cloudWatchlistRepository = cloudWatchlistRepository;
 			// Read once; every later switch to popular markets uses this same instance.
 			_popularWatchlist = _popularMarketsWatchlistRepository.WatchlistModel;
-			// Until popular markets are ready, the cached list is shown; IsReadyChanged runs
-			// UpdateState later.
+			// Until popular markets and the cloud lists are ready, the cached list is shown;
+			// IsReadyChanged runs UpdateState later.
 			if (!AreDependenciesReady)
 			{
 				SetDefaultWatchlist();
@@ -53,9 +53,10 @@ namespace Mobile.Domain.Watchlist
 
 			_cloudWatchlistRepository.Watchlists.Changed += UpdateState;
 			_popularMarketsWatchlistRepository.IsReadyChanged += UpdateState;
+			_cloudWatchlistRepository.IsReadyChanged += UpdateState;
 		}
 
-		private bool AreDependenciesReady => _popularMarketsWatchlistRepository.IsReady;
+		private bool AreDependenciesReady => _popularMarketsWatchlistRepository.IsReady && _cloudWatchlistRepository.IsReady;
 
 		public event Action CurrentChanged;
 
@@ -112,7 +113,7 @@ namespace Mobile.Domain.Watchlist
 		}
 
 		/// <summary>
-		/// Ready once popular markets are, after Current has been chosen from the loaded lists.
+		/// Ready once popular markets and the cloud lists are, after Current has been chosen from the loaded lists.
 		/// </summary>
 		private void UpdateState()
 		{
@@ -190,6 +191,7 @@ namespace Mobile.Domain.Watchlist
 
 			_cloudWatchlistRepository.Watchlists.Changed -= UpdateState;
 			_popularMarketsWatchlistRepository.IsReadyChanged -= UpdateState;
+			_cloudWatchlistRepository.IsReadyChanged -= UpdateState;
 		}
 	}
 }

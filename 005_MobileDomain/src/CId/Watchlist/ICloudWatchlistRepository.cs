@@ -1,11 +1,13 @@
 using Core.Protobuf.CId.Messages;
+using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Repositories.Collections;
 using System;
 
 namespace Mobile.Domain.CId.Watchlist
 {
-    public interface ICloudWatchlistRepository : IDisposable
+    /// <summary>Ready once the lists of the current broker have been received (until a new load starts).</summary>
+    public interface ICloudWatchlistRepository : IReadyStatusProviderExtended, IDisposable
     {
         IRepositoryItems<IDynamicWatchlistModel> Watchlists { get; }
 

@@ -18,7 +18,7 @@ using Mobile.Infrastructure.Server.Connection.CId.Translators;
 namespace Mobile.Infrastructure.Server.Connection.CId.Watchlist
 {
     [Export(typeof(ICloudWatchlistRepository))]
-    public class CloudWatchlistRepository : ICloudWatchlistRepository, IDisposable
+    public class CloudWatchlistRepository : ReadyStatusProviderBase, ICloudWatchlistRepository, IDisposable
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(CloudWatchlistRepository));
 
@@ -213,6 +213,9 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Watchlist
 
         void UpdateWatchlists()
         {
+            // Not ready until this load has put the lists in.
+            IsReady = false;
+
             // No broker name means nothing can be requested, because both queries are scoped by
             // it.
             if (!_cloudWatchlistService.IsReady || !_tradingAccountInfoRepository.IsReady || _tradingAccountInfoRepository.TradingAccountInfo.BrokerName == null)
@@ -245,6 +248,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Watchlist
                                // The comparison runs only after the order provider has finished
                                // its setup.
                                CreateWatchlistItemsIfDifferent(watchlistOrderResult, watchlistResult);
+                               IsReady = true;
                            });
         }
 
