@@ -60,9 +60,9 @@ public class ExpectedMarginRepository : ReadyStatusWrapper, IExpectedMarginRepos
         : base(communicator, symbolRepository, tradingAccountInfoRepository)
     {
         _expectedMarginCalculationService = expectedMarginCalculationService;
-        // Sizes requested within this half-second window go out together in one batch, on a
-        // background thread.
-        _deferredEvent = deferredEventsFactory.Create(0.5.Seconds(), ThreadKind.Background);
+        // Sizes requested within this half-second window go out together in one batch, on the
+        // main thread, where the caches, the ready state and the communicator are used.
+        _deferredEvent = deferredEventsFactory.Create(0.5.Seconds(), ThreadKind.Main);
 
         _deferredEvent.Raised += OnDeferredEventRaised;
 
