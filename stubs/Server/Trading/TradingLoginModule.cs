@@ -1,6 +1,7 @@
 // Stand-in server (stubs/Server): the trading server's login. A trading connection authorizes with a trader
 // account's token (from the hub's account list); then the app asks for the assets, the trader (its balance and
-// leverage), the open positions and orders (reconcile, from the order engine), the server time and the closed deals.
+// leverage), the open positions and orders (reconcile, from the order engine), the server time and the closed deals,
+// and sends its session data.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,6 +49,15 @@ namespace Server.Trading
             });
             dispatcher.On<ProtoServerTimeReq>((connection, request, id) =>
                 connection.Send(new ProtoServerTimeRes { TimeInMillis = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }, id));
+            dispatcher.On<ProtoSessionDataReq>((connection, request, id) =>
+            {
+                // Taken for the session of the account authorized on the connection; the protocol has no reply type
+                // for it, so the request comes back with its id.
+                if (RequireAccount(connection, id) == null)
+                    return;
+                Log.Line($"{connection}: session {request.CServerSessionId} of user {request.UserId}, {request.ApplicationType} {request.ApplicationVersion} from {request.MainSource}");
+                connection.Send(new ProtoSessionDataReq(), id);
+            });
             dispatcher.On<ProtoLightDealListReq>((connection, request, id) =>
             {
                 var account = RequireAccount(connection, id);
