@@ -12,12 +12,14 @@ using Mobile.Domain.Deals;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Traders;
 using Mobile.Infrastructure.Server.Repositories.Symbols;
+using Mobile.Infrastructure.Server.Ticks;
 
 namespace Mobile.Infrastructure.Server.Deals
 {
     /// <summary>
     /// Asks the server for the ticks of the opposite side (bid for a buy, ask for a sell) in the
-    /// minute up to the execution and gives the last one; ready with the server connection.
+    /// minute up to the execution and gives the last one (the ticks come delta-encoded, as for the
+    /// tick charts); ready with the server connection.
     /// </summary>
     public sealed class DealOppositePriceRequester : ReadyStatusWrapper, IDealOppositePriceRequester
     {
@@ -25,10 +27,12 @@ namespace Mobile.Infrastructure.Server.Deals
         private static readonly TimeSpan LookBack = TimeSpan.FromMinutes(1);
 
         private readonly IServerCommunicator _serverCommunicator;
+        private readonly ITickDataDeltaCorrector _tickDataDeltaCorrector;
 
-        public DealOppositePriceRequester(IServerCommunicator serverCommunicator) : base(serverCommunicator)
+        public DealOppositePriceRequester(IServerCommunicator serverCommunicator, ITickDataDeltaCorrector tickDataDeltaCorrector) : base(serverCommunicator)
         {
             _serverCommunicator = serverCommunicator;
+            _tickDataDeltaCorrector = tickDataDeltaCorrector;
         }
 
         public async Task<decimal?> RequestPrice(ISymbol symbol, TradeSide tradeSide, DateTime executionTimestamp, IPublicCancellationToken cancellationToken)
@@ -45,6 +49,7 @@ namespace Mobile.Infrastructure.Server.Deals
             if (!result.Succeed || result.Response == null)
                 return null;
 
+            _tickDataDeltaCorrector.Correct(result.Response.TickData);
             var tick = result.Response.TickData.Where(t => t.Timestamp <= toTimestamp).OrderBy(t => t.Timestamp).LastOrDefault();
             return tick?.Tick.ToDecimalFromServerQuote();
         }

@@ -1,7 +1,7 @@
 // Stand-in server (stubs/Server/Trading): the market's prices. Each symbol's bid walks at random (one step a tick,
 // pulled back towards its start price), rounded to the symbol's digits, with the ask a spread above; every quote
 // is kept in one-minute bars (a month of history is made up at start by the same walk), from which trend bars of
-// every period are built. Quotes go out as ProtoSpotEvent to the connections subscribed to the symbol, and are
+// every period are built; the quotes since the server started are kept as its ticks. Quotes go out as ProtoSpotEvent to the connections subscribed to the symbol, and are
 // raised as QuoteChanged for the other modules (the order engine, the hub's price alerts).
 using System;
 using System.Collections.Generic;
@@ -15,6 +15,9 @@ namespace Server
     {
         /// <summary>How much history is made up at start.</summary>
         public static readonly TimeSpan HistoryLength = TimeSpan.FromDays(30);
+
+        /// <summary>How many of its latest ticks a symbol keeps.</summary>
+        public const int MaxTicks = 100_000;
 
         private readonly Dictionary<long, SymbolPrices> _prices = new Dictionary<long, SymbolPrices>();
         private readonly Dictionary<Connection, HashSet<long>> _spotSubscriptions = new Dictionary<Connection, HashSet<long>>();
@@ -43,6 +46,7 @@ namespace Server
                 prices.Bid = bid;
                 prices.Ask = bid + symbol.Spread;
                 prices.Timestamp = ToMilliseconds(nowUtc);
+                prices.AddTick();
                 _prices[symbol.Id] = prices;
             }
         }
@@ -130,6 +134,7 @@ namespace Server
                 prices.Ask = ask;
                 prices.Timestamp = ToMilliseconds(now);
                 prices.Add(ToMinutes(now), bid, 1);
+                prices.AddTick();
                 var spotEvent = SpotEvent(prices);
                 foreach (var connection in Subscribers(_spotSubscriptions, symbolId))
                     connection.Send(spotEvent);
@@ -158,6 +163,17 @@ namespace Server
             lock (Sync)
             {
                 return SpotEvent(_prices[symbolId]);
+            }
+        }
+
+        /// <summary>The kept ticks of the bid or the ask in [from, to] (milliseconds), oldest first.</summary>
+        public List<(long Ms, long Price)> Ticks(long symbolId, bool ask, long fromMs, long toMs)
+        {
+            lock (Sync)
+            {
+                return _prices.TryGetValue(symbolId, out var prices)
+                    ? prices.Ticks.Where(t => t.Ms >= fromMs && t.Ms <= toMs).Select(t => (t.Ms, ask ? t.Ask : t.Bid)).ToList()
+                    : new List<(long, long)>();
             }
         }
 
@@ -366,7 +382,16 @@ namespace Server
 
             public MarketSymbol Symbol { get; }
             public List<Bar> Bars { get; } = new List<Bar>();
+            public List<(long Ms, long Bid, long Ask)> Ticks { get; } = new List<(long, long, long)>();
             public long Bid, Ask, Timestamp;
+
+            /// <summary>Keeps the current quote as a tick (dropping the oldest half once twice the limit is kept).</summary>
+            public void AddTick()
+            {
+                Ticks.Add((Timestamp, Bid, Ask));
+                if (Ticks.Count >= 2 * MaxTicks)
+                    Ticks.RemoveRange(0, MaxTicks);
+            }
 
             public void Add(long minute, long bid, long volume)
             {

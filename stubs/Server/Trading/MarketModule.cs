@@ -1,6 +1,6 @@
 // Stand-in server (stubs/Server/Trading): the market requests of the trading socket: symbols, asset classes, symbol
-// categories, symbol details, spot and depth subscriptions, the current tick bar, trend bars, expected margin, the GSL schedule, price
-// snapshots, symbol descriptions and dynamic leverage.
+// categories, symbol details, spot and depth subscriptions, the current tick bar, trend bars, tick data, expected margin, the GSL
+// schedule, price snapshots, symbol descriptions and dynamic leverage.
 using System;
 using System.Linq;
 using Core.Protobuf.Server.Common;
@@ -93,6 +93,25 @@ namespace Server
                 var response = new ProtoTrendbarListRes { Type = request.Type };
                 var bars = Market.TrendBars(request.SymbolId, request.Period, request.FromTimestamp, request.ToTimestamp);
                 response.Trendbar.AddRange(request.Type == ProtoTrendbarType.HaTrendbarType ? HeikinAshi(bars) : bars);
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoGetTickDataReq>((connection, request, id) =>
+            {
+                if (MarketData.Symbol(request.SymbolId) == null)
+                {
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                    return;
+                }
+                // The market's ticks of the side asked for, oldest first: the first in full, each next one as its
+                // difference (time and price) from the one before.
+                var response = new ProtoGetTickDataRes();
+                long lastMs = 0, lastPrice = 0;
+                foreach (var (ms, price) in Market.Ticks(request.SymbolId, request.Type == Core.Protobuf.CId.Messages.ProtoQuoteType.Ask,
+                             request.FromTimestamp, request.ToTimestamp))
+                {
+                    response.TickData.Add(new ProtoTickData { Timestamp = ms - lastMs, Tick = price - lastPrice });
+                    (lastMs, lastPrice) = (ms, price);
+                }
                 connection.Send(response, id);
             });
             dispatcher.On<ProtoCalculateExpectedMarginReq>((connection, request, id) =>

@@ -6,7 +6,10 @@ using Mobile.ViewModels.Apps.TradeApp.History.DealDetails;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
 {
-    /// <summary>A deal's details: symbol and direction, size, prices, times, results and the deal's identity.</summary>
+    /// <summary>
+    /// A deal's details: symbol and direction, size, prices (each with the other side's price at that moment), times,
+    /// results and the deal's identity.
+    /// </summary>
     public class DealDetailsView : BaseFullScreenFragment<IDealDetailsViewModel>
     {
         protected override int LayoutId => Resource.Layout.deal_details;
@@ -21,8 +24,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
                       .BindText(Text(Resource.Id.DealDetailsSymbolTextView), vm => vm.SymbolCardViewModel.SymbolName)
                       .BindText(Text(Resource.Id.DealDetailsDirectionTextView), vm => vm.SymbolCardViewModel.OpeningDirection)
                       .BindText(Text(Resource.Id.DealDetailsFilledSizeTextView), vm => vm.VolumeCardViewModel.FilledSizeValue)
-                      .BindText(Text(Resource.Id.DealDetailsEntryPriceTextView), vm => vm.PriceCardViewModel.EntryPrice)
-                      .BindText(Text(Resource.Id.DealDetailsClosingPriceTextView), vm => vm.PriceCardViewModel.ClosingPrice)
+                      .BindOneWay(Text(Resource.Id.DealDetailsEntryPriceTextView), (v, card) => v.Text = card == null ? null : $"{card.EntryPrice} {card.OppositeEntryPrice}".Trim(),
+                                  vm => vm.PriceCardViewModel)
+                      .BindOneWay(Text(Resource.Id.DealDetailsClosingPriceTextView), (v, card) => v.Text = card == null ? null : $"{card.ClosingPrice} {card.OppositeClosingPrice}".Trim(),
+                                  vm => vm.PriceCardViewModel)
                       .BindText(Text(Resource.Id.DealDetailsOpeningTimeTextView), vm => vm.TimeCardViewModel.OpeningTime)
                       .BindText(Text(Resource.Id.DealDetailsClosingTimeTextView), vm => vm.TimeCardViewModel.ClosingTime)
                       .BindText(Text(Resource.Id.DealDetailsGrossPnLTextView), vm => vm.ResultsAndFeeCardViewModel.GrossRealizedPnL)
