@@ -144,7 +144,15 @@ namespace Server
                 schedule.Tiers.Add(new ProtoGSLScheduleTier { StartTime = 4 * 86400 + 20 * 3600, Multiplier = 200 });
                 connection.Send(new ProtoTraderGetGSLScheduleRes { Schedule = schedule }, id);
             });
-            dispatcher.On<ProtoTraderGetPriceSnapshotReq>((connection, request, id) => connection.Send(new ProtoTraderGetPriceSnapshotRes(), id));
+            // Each deal's price snapshot has the deal's id (ProtoDeal.priceSnapshotId). The response message carries no
+            // prices, so the answer says only that the server has the snapshot; an unknown one is refused.
+            dispatcher.On<ProtoTraderGetPriceSnapshotReq>((connection, request, id) =>
+            {
+                if (connection.Account?.Deals.Any(deal => deal.Id == request.PriceSnapshotId) == true)
+                    connection.Send(new ProtoTraderGetPriceSnapshotRes(), id);
+                else
+                    connection.SendError(id, "SNAPSHOT_NOT_FOUND", "No such price snapshot");
+            });
             dispatcher.On<ProtoSymbolDescriptionReq>((connection, request, id) =>
             {
                 var symbol = MarketData.Symbol(request.SymbolId);

@@ -326,7 +326,7 @@ namespace Server
                 TradeSide = deal.IsBuy ? ProtoTradeSide.Buy : ProtoTradeSide.Sell, Volume = deal.Volume, FilledVolume = deal.Volume,
                 CreateTimestamp = deal.ExecutionMs, ExecutionTimestamp = deal.ExecutionMs, ExecutionPrice = deal.ExecutionPrice,
                 DealStatus = ProtoDealStatus.Filled, Commission = deal.Commission, BaseToUsdConversionRate = deal.BaseToUsdConversionRate,
-                MarginRate = deal.MarginRate, UtcLastUpdateTimestamp = deal.ExecutionMs
+                MarginRate = deal.MarginRate, UtcLastUpdateTimestamp = deal.ExecutionMs, PriceSnapshotId = deal.Id
             };
             if (deal.Label != null) proto.Label = deal.Label;
             if (deal.Comment != null) proto.Comment = deal.Comment;
