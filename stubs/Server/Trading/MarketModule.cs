@@ -1,6 +1,6 @@
 // Stand-in server (stubs/Server/Trading): the market requests of the trading socket: symbols, asset classes, symbol
-// categories, symbol details, spot and depth subscriptions, the current tick bar, trend bars, expected margin, the GSL schedule, price
-// snapshots, symbol descriptions and dynamic leverage.
+// categories, symbol details, spot and depth subscriptions, the current tick bar, trend bars, tick data, expected margin, the GSL
+// schedule, price snapshots, symbol descriptions and dynamic leverage.
 using System;
 using System.Linq;
 using Core.Protobuf.Server.Common;
@@ -95,6 +95,25 @@ namespace Server
                 response.Trendbar.AddRange(request.Type == ProtoTrendbarType.HaTrendbarType ? HeikinAshi(bars) : bars);
                 connection.Send(response, id);
             });
+            dispatcher.On<ProtoGetTickDataReq>((connection, request, id) =>
+            {
+                if (MarketData.Symbol(request.SymbolId) == null)
+                {
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                    return;
+                }
+                // The market's ticks of the side asked for, oldest first: the first in full, each next one as its
+                // difference (time and price) from the one before.
+                var response = new ProtoGetTickDataRes();
+                long lastMs = 0, lastPrice = 0;
+                foreach (var (ms, price) in Market.Ticks(request.SymbolId, request.Type == Core.Protobuf.CId.Messages.ProtoQuoteType.Ask,
+                             request.FromTimestamp, request.ToTimestamp))
+                {
+                    response.TickData.Add(new ProtoTickData { Timestamp = ms - lastMs, Tick = price - lastPrice });
+                    (lastMs, lastPrice) = (ms, price);
+                }
+                connection.Send(response, id);
+            });
             dispatcher.On<ProtoCalculateExpectedMarginReq>((connection, request, id) =>
             {
                 var symbol = MarketData.Symbol(request.SymbolId);
@@ -125,7 +144,15 @@ namespace Server
                 schedule.Tiers.Add(new ProtoGSLScheduleTier { StartTime = 4 * 86400 + 20 * 3600, Multiplier = 200 });
                 connection.Send(new ProtoTraderGetGSLScheduleRes { Schedule = schedule }, id);
             });
-            dispatcher.On<ProtoTraderGetPriceSnapshotReq>((connection, request, id) => connection.Send(new ProtoTraderGetPriceSnapshotRes(), id));
+            // Each deal's price snapshot has the deal's id (ProtoDeal.priceSnapshotId). The response message carries no
+            // prices, so the answer says only that the server has the snapshot; an unknown one is refused.
+            dispatcher.On<ProtoTraderGetPriceSnapshotReq>((connection, request, id) =>
+            {
+                if (connection.Account?.Deals.Any(deal => deal.Id == request.PriceSnapshotId) == true)
+                    connection.Send(new ProtoTraderGetPriceSnapshotRes(), id);
+                else
+                    connection.SendError(id, "SNAPSHOT_NOT_FOUND", "No such price snapshot");
+            });
             dispatcher.On<ProtoSymbolDescriptionReq>((connection, request, id) =>
             {
                 var symbol = MarketData.Symbol(request.SymbolId);
