@@ -8,6 +8,7 @@ using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Accounts;
 using Mobile.ViewModels.Accounts.Selector;
 using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Dialogs.Base;
 using Mobile.ViewModels.PickerPage;
 
 namespace Mobile.Droid.miriNex.Views.PickerPage
@@ -74,6 +75,8 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
                     return watchlist.Name;
                 case ITitleProvider titled:
                     return titled.Title;
+                case ICheckBoxItemViewModel checkBoxItem:
+                    return checkBoxItem.Title;
                 default:
                     return item?.ToString();
             }
