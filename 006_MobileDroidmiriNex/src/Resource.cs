@@ -563,7 +563,7 @@ namespace Mobile.Droid.miriNex
             public const int NewsDetailsActualTextView = 0x7f060205;
             public const int NewsDetailsConsensusTextView = 0x7f060206;
             public const int NewsDetailsCurrencyTextView = 0x7f060202;
-            public const int NewsDetailsDescriptionTextView = 0x7f060204;
+            public const int NewsDetailsDescriptionWebView = 0x7f060204;
             public const int NewsDetailsNameTextView = 0x7f060203;
             public const int NewsDetailsPreviousTextView = 0x7f060207;
             public const int NewsDetailsProgressBar = 0x7f060200;
@@ -680,7 +680,7 @@ namespace Mobile.Droid.miriNex
             public const int SymbolOverviewBuyButton = 0x7f060275;
             public const int SymbolOverviewChartButton = 0x7f060276;
             public const int SymbolOverviewChartTopButtons = 0x7f060277;
-            public const int SymbolOverviewDescriptionTextView = 0x7f06027c;
+            public const int SymbolOverviewDescriptionWebView = 0x7f06027c;
             public const int SymbolOverviewDetailsTextView = 0x7f06027e;
             public const int SymbolOverviewEmbeddedChart = 0x7f060278;
             public const int SymbolOverviewMarketDepthButton = 0x7f060270;

@@ -98,7 +98,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.News
                       .BindText(Text(Resource.Id.NewsDetailsTimeTextView), vm => vm.NewsInfoViewModel.UserDateTimeString)
                       .BindText(Text(Resource.Id.NewsDetailsCurrencyTextView), vm => vm.NewsInfoViewModel.Currency)
                       .BindText(Text(Resource.Id.NewsDetailsNameTextView), vm => vm.NewsInfoViewModel.Name)
-                      .BindText(Text(Resource.Id.NewsDetailsDescriptionTextView), vm => vm.NewsInfoViewModel.HtmlDescription)
+                      .BindOneWay(FindViewById<Android.Webkit.WebView>(Resource.Id.NewsDetailsDescriptionWebView),
+                          (v, html) => v.LoadData(html ?? string.Empty, "text/html", "utf-8"), vm => vm.NewsInfoViewModel.HtmlDescription)
                       .BindText(Text(Resource.Id.NewsDetailsActualTextView), vm => vm.NewsInfoViewModel.ActualResultString)
                       .BindText(Text(Resource.Id.NewsDetailsConsensusTextView), vm => vm.NewsInfoViewModel.ConsensusResultString)
                       .BindText(Text(Resource.Id.NewsDetailsPreviousTextView), vm => vm.NewsInfoViewModel.PreviousResultString);

@@ -74,8 +74,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
                       .BindText(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.MainNewsInfoViewModel.Name)
                       .BindClick(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.ShowDetailsCommand)
                       .BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewMoreNewsButton), vm => vm.SymbolOverviewNewsCardViewModel.MoreEventsCommand)
-                      .BindText(Text(Resource.Id.SymbolOverviewDescriptionTextView), vm => vm.SymbolOverviewSymbolDescriptionCardViewModel.DescriptionHtml)
-                      .BindVisibility(Text(Resource.Id.SymbolOverviewDescriptionTextView), vm => vm.SymbolOverviewSymbolDescriptionCardViewModel.IsVisible)
+                      .BindOneWay(FindViewById<Android.Webkit.WebView>(Resource.Id.SymbolOverviewDescriptionWebView),
+                          (v, html) => v.LoadData(html ?? string.Empty, "text/html", "utf-8"), vm => vm.SymbolOverviewSymbolDescriptionCardViewModel.DescriptionHtml)
+                      .BindVisibility(FindViewById<View>(Resource.Id.SymbolOverviewDescriptionWebView), vm => vm.SymbolOverviewSymbolDescriptionCardViewModel.IsVisible)
                       .BindVisibility(FindViewById<Button>(Resource.Id.SymbolOverviewAutochartistButton), vm => vm.SymbolOverviewAutochartistsCardViewModel.IsVisible)
                       .BindText(FindViewById<Button>(Resource.Id.SymbolOverviewAutochartistButton), vm => vm.SymbolOverviewAutochartistsCardViewModel.SelectedAutochartistAndCountString)
                       .BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewAutochartistButton), vm => vm.SymbolOverviewAutochartistsCardViewModel.ShowDetailsCommand)
