@@ -199,11 +199,11 @@ namespace Mobile.Infrastructure.Container
         
         private static SingleThreadComponentRegistration[] GetRegistrations210(Type serviceType)
         {
-            // The trading command service is NewInstance, so no command state is shared between
-            // the objects handed to different consumers.
+            // One trading command service for the app, so its listeners (pop-ups, vibration, the
+            // order screens) hear every command that any consumer executes.
             if (serviceType.FullName == "Mobile.Domain.Trading.ITradingCommandService")
             {
-                return CreateRegistrations(typeof(Mobile.Domain.Trading.TradingCommandService), InstanceKind.NewInstance, Core.Container.Build.Owned.No, typeof(Mobile.Domain.Trading.ITradingCommandService));
+                return CreateRegistrations(typeof(Mobile.Domain.Trading.TradingCommandService), InstanceKind.Singleton, Core.Container.Build.Owned.No, typeof(Mobile.Domain.Trading.ITradingCommandService));
             }
             if (serviceType.FullName == "Mobile.Domain.Tutorial.ITutorialCurrentStepValueSource")
             {

@@ -188,6 +188,29 @@ namespace Mobile.Tests.StandIn.Trading
             Assert.Equal(positions, _stand.Account.Positions.Count);
         }
 
+        [Fact]
+        public void AMarketOrderPlacedAsTheOrderScreenPlacesItShowsItsPopUpOnTheMainPagesPanel()
+        {
+            // The main page's panel, as its view model makes it.
+            var panel = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Notifications.INotificationPanelViewModel>>().Create());
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+
+            _stand.OnMain(() =>
+            {
+                Resolver.Instance.Resolve<ITradingCommandService>().ExecuteCommandWithNotification(Commands.CreateMarketOrderCommand(
+                    new MarketOrderParameter("test", TradeSide.Buy, symbol, Size.FromVolume(10_000m, symbol.LotSize), VwapCalculationMode.Base)));
+                return 0;
+            });
+
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => panel.Notifications
+                .OfType<Mobile.ViewModels.Notifications.Aggregation.Trading.IAggregatedTradingNotificationViewModel>()
+                .Any(n => (n.State, n.FirstNotification.Caption, n.FirstNotification.Description) ==
+                          (Mobile.Domain.PopupNotifications.PopupNotificationState.Success, Mobile.LocalizedStrings.MobileStrings.NewOrder, "Buy 10000 EURUSD")))),
+                "the panel shows no filled order");
+            _stand.OnMain(() => { panel.Dispose(); return 0; });
+        }
+
         /// <summary>A market order at 1.08500/1.08510, and the position the app then holds.</summary>
         private IPosition OpenEurUsd(TradeSide side, decimal volume)
         {
