@@ -13,13 +13,15 @@ using Mobile.Droid.ViewModels.Main;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.BottomMenu;
 using Mobile.ViewModels.Apps.Menu;
+using Mobile.ViewModels.Notifications.Aggregation.NotificationsQueue;
+using Mobile.ViewModels.Notifications.Aggregation.Trading;
 
 namespace Mobile.Droid.miriNex.Views.Main
 {
     /// <summary>
     /// The main page around the screens of the main activity: the side menu in a drawer (its header with the
     /// user, the current account and account commands, then the menu items), the balance line, the onboarding
-    /// ribbon and the bottom menu. Each part shows once the main page view model has created it.
+    /// ribbon, the pop-up notifications and the bottom menu. Each part shows once the main page view model has created it.
     /// </summary>
     public sealed class MainPageView : Java.Lang.Object, IMvxBindingContextOwner
     {
@@ -45,6 +47,10 @@ namespace Mobile.Droid.miriNex.Views.Main
                 headerButton.Click += (sender, args) => IsMenuOpened = false;
             }
 
+            // A group of trading notifications shows its first one; the queue of the others, its current one.
+            Notifications.SetItemTemplateSelector(new TextRowTemplateSelector()
+                .Row<IAggregatedTradingNotificationViewModel>(vm => vm.FirstNotification.Caption, vm => vm.FirstNotification.Description, vm => vm.CloseCommand, MobileStrings.Close)
+                .Row<INotificationsQueueViewModel>(vm => vm.CurrentNotification.Caption, vm => vm.CurrentNotification.Description, vm => vm.CloseCommand, MobileStrings.Close));
             BottomMenu.SetViewHolderCreator((itemView, context) => new BottomMenuItemViewHolder(itemView, context));
             ManageAccountsButton.Text = MobileStrings.ManageTradingAccountsMenu;
             OpenAccountButton.Text = MobileStrings.CreateAccount;
@@ -88,6 +94,7 @@ namespace Mobile.Droid.miriNex.Views.Main
         private View Ribbon => _root.FindViewById<View>(Resource.Id.MainPage_Ribbon);
         private TextView RibbonText => _root.FindViewById<TextView>(Resource.Id.MainPage_RibbonText);
         private Button RibbonCloseButton => _root.FindViewById<Button>(Resource.Id.MainPage_RibbonCloseButton);
+        private DecoratedRecyclerView Notifications => _root.FindViewById<DecoratedRecyclerView>(Resource.Id.MainPage_Notifications);
         private DecoratedRecyclerView BottomMenu => _root.FindViewById<DecoratedRecyclerView>(Resource.Id.MainPage_BottomMenu);
         private TextView UserNameText => _root.FindViewById<TextView>(Resource.Id.MainPage_UserNameText);
         private Button AccountButton => _root.FindViewById<Button>(Resource.Id.MainPage_AccountButton);
@@ -124,6 +131,8 @@ namespace Mobile.Droid.miriNex.Views.Main
                       .BindClick(RibbonText, vm => vm.FluidOnBoardingRibbonViewModel.CurrentViewModel.TryToExecuteOnBoardingCommand)
                       .BindClick(RibbonCloseButton, vm => vm.FluidOnBoardingRibbonViewModel.CurrentViewModel.HideOnBoardingCommand)
                       .BindVisibility(RibbonCloseButton, vm => vm.FluidOnBoardingRibbonViewModel.CurrentViewModel.IsCloseButtonVisible)
+                      .BindVisibility(Notifications, vm => vm.NotificationPanelViewModel.IsVisible)
+                      .BindItemsSource(Notifications, vm => vm.NotificationPanelViewModel.Notifications)
                       .BindVisibility(BottomMenu, vm => vm.BottomMenuViewModel.IsVisible)
                       .BindItemsSource(BottomMenu, vm => vm.BottomMenuViewModel.VisibleBottomItems);
         }
