@@ -111,6 +111,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Orders
                 return;
             }
 
+            // The removed order carries its final status (filled, cancelled, ...), which those told of the removal read.
+            (existing as Order)?.Update(order);
             _items.RemoveByKey(order.Id);
             _orderUpdatedEvent.Raise(new OrderUpdatedEventArgs(order,
                 order.Status == OrderStatus.Filled ? OrderUpdateType.Filled : OrderUpdateType.Deleted));

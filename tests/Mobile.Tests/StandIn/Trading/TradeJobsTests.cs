@@ -211,6 +211,27 @@ namespace Mobile.Tests.StandIn.Trading
             _stand.OnMain(() => { panel.Dispose(); return 0; });
         }
 
+        [Fact]
+        public void ALimitOrdersFillShowsItsPopUpOnTheMainPagesPanel()
+        {
+            var panel = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Notifications.INotificationPanelViewModel>>().Create());
+            var orders = Resolve<IPendingOrderRepository>();
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+            Assert.True(Run(() => Commands.CreateLimitPendingOrderCommand("test", symbol, Size.FromVolume(10_000m, symbol.LotSize), 1.08300m,
+                TradeSide.Buy, null, null, null, null, null)).Done);
+            var orderId = _stand.Account.Orders.Last().Id;
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => orders.Items.Any(o => ((Mobile.Domain.Instrumentation.IDomainObjectWithId)o).Id == orderId))));
+
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_280, 108_290);
+
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => panel.Notifications
+                .OfType<Mobile.ViewModels.Notifications.Aggregation.Trading.IAggregatedTradingNotificationViewModel>()
+                .Any(n => n.FirstNotification.Caption == string.Format(Mobile.LocalizedStrings.MobileStrings.Trading_OrderFilledAt_0, "1.08290")))),
+                "the panel shows no filled limit order");
+            _stand.OnMain(() => { panel.Dispose(); return 0; });
+        }
+
         /// <summary>A market order at 1.08500/1.08510, and the position the app then holds.</summary>
         private IPosition OpenEurUsd(TradeSide side, decimal volume)
         {
