@@ -180,8 +180,7 @@ namespace Mobile.ViewModels.Notifications.PopupNotifications
                 IPopupNotification notification;
                 switch (order.Status)
                 {
-                    case OrderStatus.Canceled:
-                        // Cancellation is worded to the trader as expiry.
+                    case OrderStatus.Expired:
                         notification = _singleStatePopupNotificationFactory.CreateSuccess(MobileStrings.OrderExpired, GetOrderDescription(order.Id));
                         break;
                     case OrderStatus.Filled:
