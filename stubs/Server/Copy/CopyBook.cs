@@ -15,6 +15,12 @@ namespace Server
         public List<long> FavoriteProviderIds { get; set; } = new List<long>();
     }
 
+    public sealed partial class TraderAccount
+    {
+        /// <summary>The account (Id) that a copying's own account belongs to; 0 for the user's own accounts.</summary>
+        public long ParentAccountId { get; set; }
+    }
+
     public sealed class CopyFollower
     {
         public long Id { get; set; }

@@ -7,8 +7,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Protobuf.Blotter;
+using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
 using Core.Protobuf.JavaMirror.Messages;
+using Server.Identity;
 
 namespace Server
 {
@@ -283,9 +285,14 @@ namespace Server
                 c.SendError(id, "JM_NOT_FOUND", provider == null ? "No such strategy" : "No such trading account");
                 return;
             }
-            if (Copying(user, account.PlantId, account.Login) != null)
+            if (account.ParentAccountId > 0)
             {
-                c.SendError(id, "CH_FOLLOWING_NOT_ALLOWED", "This account already copies a strategy");
+                c.SendError(id, "CH_FOLLOWING_NOT_ALLOWED", "A copying's account copies no other strategy");
+                return;
+            }
+            if (user.Followers.Any(f => f.ProviderId == provider.Id && f.Status != 2 && Account(user, f) == account))
+            {
+                c.SendError(id, "CH_FOLLOWING_NOT_ALLOWED", "This account already copies this strategy");
                 return;
             }
             if (r.Deposit <= 0 || r.Deposit > account.Balance)
@@ -293,16 +300,26 @@ namespace Server
                 c.SendError(id, NotEnoughMoney, "Not enough money on the account");
                 return;
             }
+            // The copying trades on an account of its own, under the account its money comes from.
+            var number = _state.NextId();
+            var copyAccount = new TraderAccount
+            {
+                Id = number, Login = number, Token = IdentityModule.NewToken(), BrokerName = account.BrokerName, PlantId = account.PlantId,
+                Environment = account.Environment, Live = account.Live, DepositCurrency = account.DepositCurrency, Leverage = account.Leverage,
+                RegistrationMs = CopyBook.Now, ParentAccountId = account.Id
+            };
+            user.Accounts.Add(copyAccount);
             var follower = new CopyFollower
             {
                 Id = _book.AllFollowers.Select(pair => pair.Follower.Id).DefaultIfEmpty(70_000).Max() + 1, ProviderId = provider.Id,
-                Login = account.Login, PlantId = account.PlantId, Environment = account.Environment,
+                Login = copyAccount.Login, PlantId = copyAccount.PlantId, Environment = copyAccount.Environment,
                 Invested = r.Deposit, InitialInvestment = r.Deposit, EquityStopLoss = r.AccountSlEquityThreshold
             };
             user.Followers.Add(follower);
             OrderEngine.Of(_state).ChangeBalance(account, -r.Deposit, "Copy investment: " + provider.Name);
             _book.Start(follower);
             _state.Save();
+            EventFeed.Push(_state, user, new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, PellaroTraderAccount = IdentityModule.ToProto(copyAccount) });
             c.Send(new ProtoJMCreateFollowerRes { StrategyFollowerId = follower.Id }, id);
             EventFeed.Push(_state, user, new ProtoJMCreateFollowerEvent { Follower = ToProto(follower) });
             EventFeed.Of(_state).Add(user, ProtoBlotterItemType.CopyFollowingCreated, FollowingItem(follower, r.Deposit), follower.Login, account.BrokerName);
@@ -469,8 +486,13 @@ namespace Server
             };
         }
 
-        private static TraderAccount Account(User user, CopyFollower follower) =>
-            user.Accounts.FirstOrDefault(a => a.Login == follower.Login && a.PlantId == follower.PlantId);
+        /// <summary>The account the follower's money comes from and goes back to: its own account's parent (or, for a
+        /// follower that copies straight into an account, that account).</summary>
+        private static TraderAccount Account(User user, CopyFollower follower)
+        {
+            var own = user.Accounts.FirstOrDefault(a => a.Login == follower.Login && a.PlantId == follower.PlantId);
+            return own?.ParentAccountId > 0 ? user.Accounts.FirstOrDefault(a => a.Id == own.ParentAccountId) : own;
+        }
 
         /// <summary>The follower that copies into the account (active or paused).</summary>
         private static CopyFollower Copying(User user, string plantId, long login) =>

@@ -203,7 +203,7 @@ namespace Server.Identity
 
         public static ProtoCHPellaroTraderAccount ToProto(TraderAccount account)
         {
-            return new ProtoCHPellaroTraderAccount
+            var proto = new ProtoCHPellaroTraderAccount
             {
                 PellaroTraderAccountId = account.Id,
                 TraderLogin = account.Login,
@@ -226,8 +226,15 @@ namespace Server.Identity
                 GroupEnabled = true,
                 TraderToken = account.Token
             };
+            if (account.ParentAccountId > 0)
+            {
+                // A copying's own account: it belongs to its parent and copies no strategy itself.
+                proto.SubaccountOf = account.ParentAccountId;
+                proto.IsFollowingDisabledInGroup = true;
+            }
+            return proto;
         }
 
-        private static string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
+        public static string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
     }
 }
