@@ -7,12 +7,14 @@ namespace Mobile.ViewModels.Instrumentation.Collections
 {
     /// <summary>
     /// A flat, read-only list of the source's entries in which every expanded group is followed by its
-    /// items. Rebuilt, with a Reset, when the source changes or a group expands or collapses.
+    /// items (a group among them in turn by its own). Rebuilt, with a Reset, when the source or a
+    /// group's items change or a group expands or collapses.
     /// </summary>
     public class ExpandableCollectionAdapter<T> : IExpandableCollectionAdapter, INotifyCollectionChanged
     {
         private readonly List<object> _items = new List<object>();
         private readonly List<IExpandableGroup<T>> _groups = new List<IExpandableGroup<T>>();
+        private readonly List<INotifyCollectionChanged> _groupItems = new List<INotifyCollectionChanged>();
 
         public ExpandableCollectionAdapter(IEnumerable originalCollection)
         {
@@ -26,7 +28,7 @@ namespace Mobile.ViewModels.Instrumentation.Collections
                 viewModelCollection.Changed += Rebuild;
             }
 
-            Fill();
+            Fill(OriginalCollection);
         }
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
@@ -49,21 +51,24 @@ namespace Mobile.ViewModels.Instrumentation.Collections
             set => throw new NotSupportedException();
         }
 
-        private void Fill()
+        private void Fill(IEnumerable entries)
         {
-            foreach (var item in OriginalCollection)
+            foreach (var item in entries)
             {
                 _items.Add(item);
                 if (item is IExpandableGroup<T> group)
                 {
                     _groups.Add(group);
                     group.IsExpandedChanged += OnIsExpandedChanged;
+                    if (group.Items is INotifyCollectionChanged groupItems)
+                    {
+                        _groupItems.Add(groupItems);
+                        groupItems.CollectionChanged += OnOriginalCollectionChanged;
+                    }
+
                     if (group.IsExpanded)
                     {
-                        foreach (var groupItem in group.Items)
-                        {
-                            _items.Add(groupItem);
-                        }
+                        Fill(group.Items);
                     }
                 }
             }
@@ -76,6 +81,12 @@ namespace Mobile.ViewModels.Instrumentation.Collections
                 group.IsExpandedChanged -= OnIsExpandedChanged;
             }
 
+            foreach (var groupItems in _groupItems)
+            {
+                groupItems.CollectionChanged -= OnOriginalCollectionChanged;
+            }
+
+            _groupItems.Clear();
             _groups.Clear();
             _items.Clear();
         }
@@ -83,7 +94,7 @@ namespace Mobile.ViewModels.Instrumentation.Collections
         private void Rebuild()
         {
             Clear();
-            Fill();
+            Fill(OriginalCollection);
             CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
