@@ -1,11 +1,14 @@
 // Stand-in server (stubs/Server/Copy): copy trading. The server runs a few strategy providers of its own, each a
-// trading account whose deals it makes (one round trip on EURUSD a day since the strategy started, a seeded random
-// walk); their equity, ROI and followers series are computed from those deals and from the users' followers. A
-// follower (saved with its user) copies one provider into one of the user's trader accounts: its investment is taken
-// from that account's balance, and its equity is the investment plus the provider's later deals scaled to it.
+// trading account whose deals it makes (round trips on EURUSD, a seeded random walk: one a day since the strategy
+// started, and from the server's start one each STAND_IN_COPY_TRADE_MS, default 3 minutes, open for two thirds of it); their equity, ROI and followers series are computed from those deals and from the users' followers. Each
+// deal opened or closed is told to the followers' and the subscribers' hub connections (ProtoJMTradingExecutionEvent).
+// A follower (saved with its user) copies one provider into a trader account of its own, whose parent is the user's
+// account that the investment is taken from; its equity is the investment plus the provider's later deals scaled to it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using Core.Protobuf.JavaMirror.Messages;
 
 namespace Server
 {
@@ -54,8 +57,12 @@ namespace Server
         public long CreatedMs;
         public long InitialBalance;
         public long OwnerUserId;
-        /// <summary>Closing deals in time order; the last one may still be open (CloseMs in the future).</summary>
+        /// <summary>Closing deals in time order; the last one may still be open (CloseMs in the future). Replaced, never
+        /// changed, when deals are added.</summary>
         public List<CopyDeal> Deals = new List<CopyDeal>();
+        public Random Random;
+        public double Price;
+        public double Drift;
     }
 
     public sealed class CopyDeal
@@ -73,13 +80,23 @@ namespace Server
     {
         public const string PlantId = "brightmoor";
         public const long DayMs = 86_400_000;
+        private const string TradePeriodSetting = "STAND_IN_COPY_TRADE_MS";
         private const long Units = 10_000;
         private readonly ServerState _state;
+        private readonly long _today;
+        private readonly long _startMs;
+        private readonly long _tradeMs;
+        private readonly HashSet<(Connection Connection, long ProviderId)> _subscriptions = new HashSet<(Connection, long)>();
+        private readonly Timer _timer;
+        private long _tickedMs;
 
         public CopyBook(ServerState state)
         {
             _state = state;
             var now = Now;
+            _today = now / DayMs * DayMs;
+            _startMs = now;
+            _tradeMs = long.TryParse(Environment.GetEnvironmentVariable(TradePeriodSetting), out var ms) && ms > 0 ? ms : 180_000;
             Providers = new List<CopyProvider>
             {
                 Make(501, "Steady Trend", "Follows the day's trend with small positions.", false, 400, 0.0004, now),
@@ -87,6 +104,8 @@ namespace Server
                 Make(503, "Risky Reversal", "Trades against the move; large swings.", false, 60, -0.0001, now),
                 Make(504, "New Horizon", "A young strategy.", true, 20, 0.0006, now),
             };
+            _tickedMs = now;
+            _timer = new Timer(_ => Tick(), null, 1000, 1000);
         }
 
         public static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
@@ -109,39 +128,86 @@ namespace Server
         public IEnumerable<(User User, CopyFollower Follower)> AllFollowers =>
             _state.Users.SelectMany(user => user.Followers.Select(follower => (user, follower)));
 
-        /// <summary>One round trip a day since the strategy started: opened at 08:00, closed at 16:00 UTC.</summary>
-        private static CopyProvider Make(long id, string name, string description, bool live, int ageDays, double drift, long now)
+        private CopyProvider Make(long id, string name, string description, bool live, int ageDays, double drift, long now)
         {
-            var random = new Random((int)id);
-            var today = now / DayMs * DayMs;
             var provider = new CopyProvider
             {
                 Id = id, Name = name, Description = description, Login = 9_000_000 + id, Live = live,
-                CreatedMs = today - ageDays * DayMs, InitialBalance = 1_000_000
+                CreatedMs = _today - ageDays * DayMs, InitialBalance = 1_000_000, Random = new Random((int)id), Price = 1.08, Drift = drift
             };
-            var price = 1.08;
-            var balance = provider.InitialBalance;
-            for (var day = provider.CreatedMs; day <= today; day += DayMs)
-            {
-                var isBuy = random.Next(2) == 0;
-                var move = drift * (isBuy ? 1 : -1) + (random.NextDouble() - 0.5) * 0.004;
-                var entry = (long)Math.Round(price * 100_000);
-                price += move;
-                var exit = (long)Math.Round(price * 100_000);
-                var profit = (exit - entry) * (isBuy ? 1 : -1) * Units / 1_000;
-                var deal = new CopyDeal
-                {
-                    PositionId = id * 100_000 + (day - provider.CreatedMs) / DayMs, IsBuy = isBuy, Volume = Units * 100,
-                    OpenMs = day + 8 * 3_600_000, CloseMs = day + 16 * 3_600_000, EntryPrice = entry, ExitPrice = exit, Profit = profit
-                };
-                if (deal.OpenMs > now)
-                    break;
-                if (deal.CloseMs <= now)
-                    balance += profit;
-                deal.BalanceAfter = balance;
-                provider.Deals.Add(deal);
-            }
+            Trade(provider, now);
             return provider;
+        }
+
+        /// <summary>Adds the deals opened by the instant: one a day (08:00 to 16:00 UTC) up to the server's start, then one
+        /// each trade period.</summary>
+        private void Trade(CopyProvider provider, long now)
+        {
+            var deals = new List<CopyDeal>(provider.Deals);
+            var days = Math.Max(0, (_startMs - 16 * 3_600_000 - provider.CreatedMs) / DayMs + 1);
+            var firstSlotMs = (_startMs / _tradeMs + 1) * _tradeMs;
+            for (var n = deals.Count; ; n++)
+            {
+                var openMs = n < days ? provider.CreatedMs + n * DayMs + 8 * 3_600_000 : firstSlotMs + (n - days) * _tradeMs;
+                var closeMs = n < days ? openMs + 8 * 3_600_000 : openMs + _tradeMs * 2 / 3;
+                if (openMs > now)
+                    break;
+                var isBuy = provider.Random.Next(2) == 0;
+                var move = provider.Drift * (isBuy ? 1 : -1) + (provider.Random.NextDouble() - 0.5) * 0.004;
+                var entry = (long)Math.Round(provider.Price * 100_000);
+                provider.Price += move;
+                var exit = (long)Math.Round(provider.Price * 100_000);
+                var profit = (exit - entry) * (isBuy ? 1 : -1) * Units / 1_000;
+                deals.Add(new CopyDeal
+                {
+                    PositionId = provider.Id * 100_000 + n, IsBuy = isBuy, Volume = Units * 100, OpenMs = openMs, CloseMs = closeMs,
+                    EntryPrice = entry, ExitPrice = exit, Profit = profit, BalanceAfter = (deals.LastOrDefault()?.BalanceAfter ?? provider.InitialBalance) + profit
+                });
+            }
+            provider.Deals = deals;
+        }
+
+        /// <summary>Makes the deals due and tells of each deal opened or closed since the last tick.</summary>
+        private void Tick()
+        {
+            var now = Now;
+            try
+            {
+                foreach (var provider in Providers)
+                {
+                    Trade(provider, now);
+                    if (provider.Deals.Any(deal => deal.OpenMs > _tickedMs && deal.OpenMs <= now || deal.CloseMs > _tickedMs && deal.CloseMs <= now))
+                        Executed(provider);
+                }
+                _tickedMs = now;
+            }
+            catch (InvalidOperationException)
+            {
+                // A user's followers changed while they were read: the next tick tells it.
+            }
+        }
+
+        private void Executed(CopyProvider provider)
+        {
+            List<Connection> subscribers;
+            lock (_subscriptions)
+                subscribers = _subscriptions.Where(s => s.ProviderId == provider.Id).Select(s => s.Connection).ToList();
+            foreach (var connection in subscribers.Where(c => c.IsOpen))
+                connection.Send(new ProtoJMTradingExecutionEvent { PlantId = PlantId, TraderLogin = provider.Login });
+            foreach (var (user, follower) in AllFollowers.Where(pair => pair.Follower.ProviderId == provider.Id && pair.Follower.Status == 1).ToList())
+                EventFeed.Push(_state, user, new ProtoJMTradingExecutionEvent { PlantId = follower.PlantId, TraderLogin = follower.Login });
+        }
+
+        public void Subscribe(Connection connection, long providerId, bool subscribe)
+        {
+            lock (_subscriptions)
+            {
+                _subscriptions.RemoveWhere(s => !s.Connection.IsOpen);
+                if (subscribe)
+                    _subscriptions.Add((connection, providerId));
+                else
+                    _subscriptions.Remove((connection, providerId));
+            }
         }
 
         public static IEnumerable<CopyDeal> Closed(CopyProvider provider, long fromMs, long toMs) =>

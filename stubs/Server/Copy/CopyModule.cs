@@ -235,7 +235,7 @@ namespace Server
             d.On<ProtoJMProviderPositionListReq>((c, r, id) => WithProvider(c, id, r.StrategyProviderId, provider =>
             {
                 var response = new ProtoJMProviderPositionListRes();
-                response.Position.AddRange(CopyBook.Open(provider).Select(deal => new ProtoCHPosition()));
+                response.Position.AddRange(CopyBook.Open(provider).Select(deal => Position(deal, deal.Volume, deal.Profit)));
                 c.Send(response, id);
             }));
             On<ProtoJMTraderPositionListReq>(d, (c, user, r, id) =>
@@ -243,7 +243,8 @@ namespace Server
                 var response = new ProtoJMTraderPositionListRes();
                 var follower = Copying(user, r.PlantId, r.TraderLogin);
                 if (follower?.Status == 1)
-                    response.Position.AddRange(CopyBook.Open(_book.Provider(follower.ProviderId)).Select(deal => new ProtoCHPosition()));
+                    response.Position.AddRange(CopyBook.Open(_book.Provider(follower.ProviderId))
+                        .Select(deal => Position(deal, (long)(deal.Volume / follower.Scale), (long)(deal.Profit / follower.Scale))));
                 c.Send(response, id);
             });
             d.On<ProtoJMStrategyProviderDealListReq>((c, r, id) => WithProvider(c, id, r.StrategyProviderId, provider =>
@@ -272,8 +273,16 @@ namespace Server
                 response.Statistic.AddRange(Statistics(_book.CopiedDeals(follower).Where(copied => copied.Deal.CloseMs >= r.FromDate && (r.ToDate <= 0 || copied.Deal.CloseMs <= r.ToDate))));
                 c.Send(response, id);
             }));
-            d.On<ProtoJMSubscribeProviderExecutionEventsReq>((c, r, id) => c.Send(new ProtoJMSubscribeProviderExecutionEventsRes(), id));
-            d.On<ProtoJMUnsubscribeProviderExecutionEventsReq>((c, r, id) => c.Send(new ProtoJMUnsubscribeProviderExecutionEventsRes(), id));
+            d.On<ProtoJMSubscribeProviderExecutionEventsReq>((c, r, id) => WithProvider(c, id, r.StrategyProviderId, provider =>
+            {
+                _book.Subscribe(c, provider.Id, true);
+                c.Send(new ProtoJMSubscribeProviderExecutionEventsRes(), id);
+            }));
+            d.On<ProtoJMUnsubscribeProviderExecutionEventsReq>((c, r, id) =>
+            {
+                _book.Subscribe(c, r.StrategyProviderId, false);
+                c.Send(new ProtoJMUnsubscribeProviderExecutionEventsRes(), id);
+            });
         }
 
         private void CreateFollower(Connection c, User user, ProtoJMCreateFollowerReq r, string id)
@@ -325,12 +334,14 @@ namespace Server
             EventFeed.Of(_state).Add(user, ProtoBlotterItemType.CopyFollowingCreated, FollowingItem(follower, r.Deposit), follower.Login, account.BrokerName);
         }
 
-        /// <summary>After a change of a follower: saved, answered, its event pushed and, when given, a feed item.</summary>
+        /// <summary>After a change of a follower: saved, answered, its event and an execution event of its account (its
+        /// equity may have changed) pushed and, when given, a feed item.</summary>
         private void Changed(Connection c, User user, CopyFollower follower, string id, IHasPayloadType response, ProtoBlotterItemType? feedType, long investment)
         {
             _state.Save();
             c.Send(response, id);
             EventFeed.Push(_state, user, new ProtoJMFollowerEvent { Follower = ToProto(follower) });
+            EventFeed.Push(_state, user, new ProtoJMTradingExecutionEvent { PlantId = follower.PlantId, TraderLogin = follower.Login });
             if (feedType != null)
                 EventFeed.Of(_state).Add(user, feedType.Value, FollowingItem(follower, investment), follower.Login, Account(user, follower)?.BrokerName);
         }
@@ -400,7 +411,7 @@ namespace Server
             {
                 ProtoJMDeal Make(long dealId, bool isBuy, long price, long ms) => new ProtoJMDeal
                 {
-                    Symbol = new ProtoCHSymbol { Digits = symbol.Digits, PipPosition = symbol.PipPosition, SymbolName = symbol.Name, Description = symbol.Description, BaseAssetName = "EUR" },
+                    Symbol = EurUsd(),
                     DealId = dealId, PositionId = deal.PositionId, Status = ProtoJMDealStatus.Filled, TradeSide = (ProtoCMTradeSide)(isBuy ? 1 : 2),
                     FilledVolume = volume, LotSize = symbol.LotSize, BaseToUsdConversionRate = 100_000, ExecutionPrice = price,
                     CreateTimestamp = ms, ExecutionTimestamp = ms, DealStatus = Core.Protobuf.Server.Common.ProtoDealStatus.Filled, SymbolId = symbol.Id
@@ -418,6 +429,24 @@ namespace Server
                     result.Add(Make(deal.PositionId * 2, deal.IsBuy, deal.EntryPrice, deal.OpenMs));
             }
             return result.OrderByDescending(deal => deal.ExecutionTimestamp).Take(limit > 0 ? limit : int.MaxValue);
+        }
+
+        private static ProtoCHSymbol EurUsd()
+        {
+            var symbol = MarketData.Symbols.First(s => s.Name == "EURUSD");
+            return new ProtoCHSymbol { Digits = symbol.Digits, PipPosition = symbol.PipPosition, SymbolName = symbol.Name, Description = symbol.Description, BaseAssetName = "EUR" };
+        }
+
+        /// <summary>An open deal as a position of the volume given; its profit so far is the deal's, as far as its time has run.</summary>
+        private static ProtoCHPosition Position(CopyDeal deal, long volume, long profit)
+        {
+            var made = (long)(profit * (double)(CopyBook.Now - deal.OpenMs) / (deal.CloseMs - deal.OpenMs));
+            return new ProtoCHPosition
+            {
+                PositionId = deal.PositionId, Symbol = EurUsd(), TradeSide = (ProtoCMTradeSide)(deal.IsBuy ? 1 : 2), Volume = volume,
+                EntryPrice = deal.EntryPrice, Profit = made, NetProfit = made, DepositCurrency = "USD", MoneyDigits = 2,
+                OpenTimestamp = deal.OpenMs, LastUpdateTimestamp = deal.OpenMs
+            };
         }
 
         /// <summary>One statistics row a day with closed deals, split by side.</summary>

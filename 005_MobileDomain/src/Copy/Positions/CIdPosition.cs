@@ -5,8 +5,7 @@ using Mobile.Domain.Traders;
 namespace Mobile.Domain.Copy.Positions
 {
     /// <summary>
-    /// An open position of a copy account as the copy server lists it; the contract carries no
-    /// values yet, so the translator leaves every value at its default.
+    /// An open position of a copy account as the copy server lists it.
     /// </summary>
     public sealed class CIdPosition : ICIdPosition
     {
