@@ -45,6 +45,21 @@ namespace Server
         public long EarlierProfit { get; set; }
         public long EquityStopLoss { get; set; }
         public bool SendOwnStatement { get; set; } = true;
+        /// <summary>Each (re)start of the copying, in time order: the time-weighted ROI and the past equity come from them.</summary>
+        public List<CopyPeriod> Periods { get; set; } = new List<CopyPeriod>();
+    }
+
+    /// <summary>A stretch of copying between two changes of its money or status.</summary>
+    public sealed class CopyPeriod
+    {
+        public long StartMs { get; set; }
+        /// <summary>0 while copying.</summary>
+        public long StopMs { get; set; }
+        /// <summary>The equity (cents) at the start, after the money put in or taken out.</summary>
+        public long Equity { get; set; }
+        public double Scale { get; set; }
+        /// <summary>What the earlier periods made of one unit of money (1: neither gain nor loss).</summary>
+        public double Growth { get; set; } = 1;
     }
 
     public sealed class CopyProvider
@@ -255,6 +270,12 @@ namespace Server
             follower.StopMs = 0;
             var equity = Equity(follower);
             follower.Scale = equity > 0 ? (double)EquityAt(provider, follower.StartMs) / equity : 0;
+            var last = follower.Periods.LastOrDefault();
+            follower.Periods.Add(new CopyPeriod
+            {
+                StartMs = follower.StartMs, Equity = equity, Scale = follower.Scale,
+                Growth = last == null || last.Equity <= 0 ? 1 : last.Growth * EquityAt(follower, last.StopMs) / last.Equity
+            });
         }
 
         /// <summary>Stops copying (Closed 2, or Paused 3 to be restarted): the profit so far stays with the follower.</summary>
@@ -264,6 +285,25 @@ namespace Server
             follower.Status = status;
             follower.StopMs = Now;
             follower.Scale = 0;
+            if (follower.Periods.Count > 0)
+                follower.Periods[^1].StopMs = follower.StopMs;
+        }
+
+        /// <summary>The follower's equity at an instant: the equity its period started with and the deals copied in it since.</summary>
+        public long EquityAt(CopyFollower follower, long ms)
+        {
+            var period = follower.Periods.LastOrDefault(p => p.StartMs <= ms);
+            if (period == null || period.Scale <= 0)
+                return period?.Equity ?? 0;
+            var until = period.StopMs > 0 ? Math.Min(ms, period.StopMs) : ms;
+            return period.Equity + Closed(Provider(follower.ProviderId), period.StartMs, until).Sum(deal => (long)(deal.Profit / period.Scale));
+        }
+
+        /// <summary>The follower's time-weighted ROI at an instant (1% = 100): money put in or taken out is no gain or loss.</summary>
+        public long TimeWeightedRoi(CopyFollower follower, long ms)
+        {
+            var period = follower.Periods.LastOrDefault(p => p.StartMs <= ms);
+            return period == null || period.Equity <= 0 ? 0 : (long)Math.Round((period.Growth * EquityAt(follower, ms) / period.Equity - 1) * 10_000);
         }
 
         /// <summary>A follower whose equity fell to its equity stop loss is paused.</summary>

@@ -21,6 +21,10 @@ namespace Server
         private static readonly long[] RoiFilter = { long.MinValue, long.MinValue, 100, 500, 1000, 1500, 2500, 5000, 1, 500, 1000, 1500, 2500, 5000 };
         private static readonly int[] FollowersFilter = { 0, 0, 10, 50, 100, 250, 500, 10, 50, 100, 250, 500 };
         private static readonly long[] FundsFilter = { 0, 0, 1000, 10000, 50000, 100000, 500000, 1000000, 1000, 10000, 50000, 100000, 500000, 1000000 };
+        /// <summary>The least age in days per StrategyAge (ThreeMonths, All, Any, MoreThenOneWeek, ... OneYear).</summary>
+        private static readonly long[] AgeFilter = { 90, 0, 0, 7, 30, 90, 180, 365, 7, 30, 180, 365 };
+        /// <summary>The days back per StrategyRoiPeriod (Week, Month, Quarter, Half, Year, AllLife, Day, Max, All, OneWeek, ... OneYear).</summary>
+        private static readonly long[] RoiPeriodDays = { 7, 30, 91, 182, 365, 100_000, 1, 100_000, 100_000, 7, 30, 100_000, 30, 91, 182, 365 };
         private static readonly (ProtoTimeFrameRoi Frame, int Days)[] RoiFrames =
         {
             (ProtoTimeFrameRoi.Day, 1), (ProtoTimeFrameRoi.Week, 7), (ProtoTimeFrameRoi.Month, 30), (ProtoTimeFrameRoi.ThreeMonth, 91),
@@ -157,7 +161,7 @@ namespace Server
                 var follower = Copying(user, r.PlantId, r.TraderLogin);
                 c.Send(new ProtoJMGetAllTimeTWRoiByTraderRes
                 {
-                    TraderAllTimeTWRoi = follower == null ? 0 : CopyBook.Roi(follower.InitialInvestment, _book.Equity(follower) + Withdrawn(follower))
+                    TraderAllTimeTWRoi = follower == null ? 0 : _book.TimeWeightedRoi(follower, CopyBook.Now)
                 }, id);
             });
             On<ProtoJMTWRoiByTraderReq>(d, (c, user, r, id) =>
@@ -167,15 +171,15 @@ namespace Server
                 {
                     var follower = Copying(user, trader.PlantId, trader.TraderLogin);
                     if (follower != null)
-                        response.Roi.AddRange(Days(Math.Max(r.FromTimestamp, follower.StartMs), r.ToTimestamp > 0 ? r.ToTimestamp : CopyBook.Now)
-                            .Select(ms => new ProtoJMTWRoiByTrader { Timestamp = ms, TraderTimeWeightedRoi = CopyBook.Roi(follower.Invested, EquityAt(follower, ms)) }));
+                        response.Roi.AddRange(Days(Math.Max(r.FromTimestamp, follower.Periods.FirstOrDefault()?.StartMs ?? follower.StartMs), r.ToTimestamp > 0 ? r.ToTimestamp : CopyBook.Now)
+                            .Select(ms => new ProtoJMTWRoiByTrader { Timestamp = ms, TraderTimeWeightedRoi = _book.TimeWeightedRoi(follower, ms) }));
                 }
                 c.Send(response, id);
             });
             d.On<ProtoJMTWRoiByProviderReq>((c, r, id) =>
             {
                 var response = new ProtoJMTWRoiByProviderRes();
-                foreach (var provider in _book.Providers)
+                foreach (var provider in _book.Providers.Where(p => r.StrategyProviderId?.Contains(p.Id) == true))
                     response.Roi.AddRange(Days(Math.Max(r.FromTimestamp, provider.CreatedMs), CopyBook.Now).Select(ms => new ProtoJMTWRoiByProvider
                     {
                         Timestamp = ms, StrategyProviderId = provider.Id, ProviderTimeWeightedRoi = CopyBook.Roi(provider, provider.CreatedMs, ms)
@@ -195,7 +199,7 @@ namespace Server
                 var follower = Copying(user, r.PlantId, r.TraderLogin);
                 if (follower != null)
                     response.FinancialHistory.AddRange(_book.CopiedDeals(follower).Where(copied => copied.Deal.CloseMs >= r.FromTimestamp)
-                        .Select(copied => History(copied.Deal.CloseMs, EquityAt(follower, copied.Deal.CloseMs))));
+                        .Select(copied => History(copied.Deal.CloseMs, _book.EquityAt(follower, copied.Deal.CloseMs))));
                 c.Send(response, id);
             });
             d.On<ProtoJMGetProviderFollowersStatsReq>((c, r, id) => WithProvider(c, id, r.StrategyProviderId, provider =>
@@ -366,23 +370,20 @@ namespace Server
                 _book.Start(follower);
         }
 
-        private long Withdrawn(CopyFollower follower) => Math.Max(0, follower.InitialInvestment - follower.Invested);
-
-        private long EquityAt(CopyFollower follower, long ms) =>
-            follower.Invested + follower.EarlierProfit + _book.CopiedDeals(follower).Where(copied => copied.Deal.CloseMs <= ms).Sum(copied => copied.Profit);
-
         private IEnumerable<CopyProvider> Search(ProtoJMStrategyProviderSearchReq r)
         {
             var now = CopyBook.Now;
+            var roiFromMs = now - At(RoiPeriodDays, r.RoiPeriod) * CopyBook.DayMs;
             var found = _book.Providers.Where(p => p.OwnerUserId == r.UserId)
                 .Where(p => string.IsNullOrEmpty(r.SearchText) || p.Name.Contains(r.SearchText, StringComparison.OrdinalIgnoreCase))
                 .Where(p => r.AccountType == 0 || p.Live == (r.AccountType == 2))
-                .Where(p => CopyBook.Roi(p, p.CreatedMs, now) >= At(RoiFilter, r.Roi))
+                .Where(p => now - p.CreatedMs >= At(AgeFilter, r.Age) * CopyBook.DayMs)
+                .Where(p => CopyBook.Roi(p, roiFromMs, now) >= At(RoiFilter, r.Roi))
                 .Where(p => _book.ActiveFollowers(p, now) >= At(FollowersFilter, r.FollowersAmount))
                 .Where(p => _book.FundsInManagement(p) / 100 >= At(FundsFilter, r.FundsInManagement));
             return r.SortingType switch
             {
-                ProtoJMSearchSortingType.JSortRoiHigh => found.OrderByDescending(p => CopyBook.Roi(p, p.CreatedMs, now)),
+                ProtoJMSearchSortingType.JSortRoiHigh => found.OrderByDescending(p => CopyBook.Roi(p, roiFromMs, now)),
                 ProtoJMSearchSortingType.JSortFollowerHigh => found.OrderByDescending(p => _book.ActiveFollowers(p, now)).ThenBy(p => p.Id),
                 ProtoJMSearchSortingType.JSortBubbleScoreHigh => found.OrderByDescending(p => CopyBook.Roi(p, now - 91 * CopyBook.DayMs, now)),
                 _ => found.OrderBy(p => p.Id)
