@@ -10,6 +10,7 @@ using Mobile.Domain.Copy.Followers.CopyingManagement;
 using Mobile.Domain.Copy.Followers.FundsManagement;
 using Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss;
 using Mobile.Domain.Copy.PlantStatuses;
+using Mobile.Domain.Copy.Positions;
 using Mobile.Domain.Copy.Roi;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Copy.StrategyProviders.Filter;
@@ -108,7 +109,44 @@ namespace Mobile.Tests.StandIn.Copy
 
 			Assert.True(_app.Await(() => copying.SendStopCopyingAsync(follower, PublicCancellationToken.None)));
 			Assert.Null(_app.WaitFor(() => followers.Followers.FirstOrDefault(f => f.Id == follower.Id && f.FollowerStatus == FollowerStatus.Active), f => f == null));
-			Assert.Equal(balanceBefore, _app.Account.Balance);
+			// The equity goes back to the account: the money put in and what the provider's deals made of it meanwhile.
+			var stopped = _app.User.Followers.Single(f => f.Id == follower.Id);
+			Assert.Equal(balanceBefore - 250_000 + CopyBook.Of(_app.Server.State).EquityAt(stopped, stopped.StopMs), _app.Account.Balance);
+		}
+
+		[Fact]
+		public void CopyingIsListedUnderItsAccountAndItsPositionsAreTheProvidersOpenDealsScaledToIt()
+		{
+			var parent = _app.WaitFor(() => _app.Resolve<ILoginableLinkedAccountRepository>().FindTraderAccount(5005), a => a != null);
+			var provider = _app.Await(() => _app.Resolve<IFilteredStrategyProviderRepository>().TryGetAsync(504));
+			var copying = _app.Resolve<ICopyingManagementRequestService>();
+			var tab = _app.Resolve<Mobile.ViewModels.Apps.CopyApp.Copying.ICopyingTabViewModel>();
+
+			Assert.True(_app.Await(() => copying.SendStartCopyingAsync(provider, parent, 1000m, 0m, PublicCancellationToken.None)).Succeed);
+
+			// The tab lists the copying under the account its money came from (its row expanded), with its equity.
+			var accountRow = _app.WaitFor(() => tab.BrokersExpandableCollection.OfType<Mobile.ViewModels.Apps.CopyApp.Copying.Grouping.IExpandableParentAccountViewModel>()
+				.FirstOrDefault(a => a.AccountViewModel.Account.TraderLogin == 5005), a => a != null);
+			_app.OnMain(() => accountRow.ToggleIsExpandedCommand.Execute());
+			var follower = _app.User.Followers.Single(f => f.ProviderId == 504 && f.Status == 1);
+			var book = CopyBook.Of(_app.Server.State);
+			var row = _app.WaitFor(() => tab.BrokersExpandableCollection.Cast<object>().SkipWhile(item => item != accountRow)
+				.OfType<Mobile.ViewModels.Apps.CopyApp.Copying.IFollowerViewModel>().FirstOrDefault(),
+				f => f?.EquityText?.Replace(" ", "").Contains((book.Equity(follower) / 100m).ToString("0.00")) == true);
+			Assert.Equal("New Horizon", row.StrategyProviderName);
+			Assert.Contains((book.Equity(follower) / 100m).ToString("0.00"), row.EquityText.Replace(" ", ""));
+
+			// Its positions are the provider's open deals, in proportion to the investment.
+			var deal = _app.WaitFor(() => CopyBook.Open(book.Provider(504)).FirstOrDefault(), d => d != null && d.CloseMs - CopyBook.Now > 5000);
+			var loader = _app.Resolve<ICopyFollowerPositionLoaderFactory>().Create(follower.Login, follower.PlantId);
+			var position = _app.WaitFor(() => loader.Items.FirstOrDefault(), p => p != null);
+			Assert.Equal(deal.PositionId, position.PositionId);
+			Assert.Equal("EURUSD", position.Symbol.Name);
+			Assert.Equal((long)(deal.Volume / follower.Scale) / 100m, position.Volume);
+			_app.OnMain(loader.Dispose);
+			var followers = _app.Resolve<IFollowerRepository>();
+			var copied = _app.WaitFor(() => followers.Followers.FirstOrDefault(f => f.Id == follower.Id), f => f != null);
+			_app.Await(() => copying.SendStopCopyingAsync(copied, PublicCancellationToken.None));
 		}
 
 		[Fact]

@@ -33,6 +33,8 @@ namespace Mobile.Tests.StandIn.Copy
 
 		public CopyStandInFixture()
 		{
+			// The strategy providers trade every 30 s (open for 20 s), so a copying gets positions soon.
+			Environment.SetEnvironmentVariable("STAND_IN_COPY_TRADE_MS", "30000");
 			// The one app of this process, started against the stand-in server of this process.
 			App = new DroidStartFixture();
 			Server = DroidStartFixture.StandIn.Server;
