@@ -176,7 +176,9 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IStrategyProvidersCache")
             {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Repositories.Copy.StrategyProviders.StrategyProvidersCache), Core.Container.Attributes.InstanceKind.Transient, Core.Container.Build.Owned.No, new Type[] { typeof(global::Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IStrategyProvidersCache) });
+                // One for all as its Export: the strategy lists share each provider's instance, so a favourite marked in one
+                // list shows in the others.
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Repositories.Copy.StrategyProviders.StrategyProvidersCache), Core.Container.Attributes.InstanceKind.SingleForBounded, Core.Container.Build.Owned.No, new Type[] { typeof(global::Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IStrategyProvidersCache) });
             }
             if (serviceType.FullName == "Mobile.Domain.Trade.IDefaultMarginLevelsProvider")
             {

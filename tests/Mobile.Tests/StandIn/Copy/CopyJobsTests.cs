@@ -74,15 +74,27 @@ namespace Mobile.Tests.StandIn.Copy
 		}
 
 		[Fact]
-		public void OneProviderIsFavouredAndListedAmongTheFavourites()
+		public void OneProviderIsFavouredListedAmongTheFavouritesAndUnfavouredByASecondToggle()
 		{
 			var favourites = _app.Resolve<IFavoriteStrategyProviderRepository>();
-			var provider = _app.Await(() => _app.Resolve<IFilteredStrategyProviderRepository>().TryGetAsync(503));
+			var strategies = _app.Resolve<IFilteredStrategyProviderRepository>();
+			_app.OnMain(() => _app.Resolve<IStrategyProvidersFilterSettingsStorage>()
+				.ApplySettings(Settings(StrategyProviderAccountType.All, StrategyProvidersSortingType.FutureProfitRateDescending)));
+			var provider = _app.WaitFor(() => strategies.StrategyProviders.FirstOrDefault(p => p.Id == 503), p => p != null);
+			var service = _app.Resolve<IFavoriteStrategyProvidersService>();
 
-			Assert.True(_app.Await(() => _app.Resolve<IFavoriteStrategyProvidersService>().ToggleIsFavorite(provider, PublicCancellationToken.None)));
+			Assert.True(_app.Await(() => service.ToggleIsFavorite(provider, PublicCancellationToken.None)));
 
-			Assert.NotNull(_app.WaitFor(() => favourites.StrategyProviders.FirstOrDefault(p => p.Id == 503), p => p != null));
+			// The favourites list holds the provider the strategies list shows, marked.
+			Assert.Same(provider, _app.WaitFor(() => favourites.StrategyProviders.FirstOrDefault(p => p.Id == 503), p => p != null));
+			Assert.True(_app.WaitFor(() => provider.IsFavorite, favourite => favourite));
 			Assert.Contains(503L, _app.User.FavoriteProviderIds);
+
+			Assert.True(_app.Await(() => service.ToggleIsFavorite(provider, PublicCancellationToken.None)));
+
+			Assert.Null(_app.WaitFor(() => favourites.StrategyProviders.FirstOrDefault(p => p.Id == 503), p => p == null));
+			Assert.False(provider.IsFavorite);
+			Assert.DoesNotContain(503L, _app.User.FavoriteProviderIds);
 		}
 
 		[Fact]

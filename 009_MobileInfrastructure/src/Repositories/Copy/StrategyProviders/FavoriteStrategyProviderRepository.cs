@@ -14,6 +14,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
     public sealed class FavoriteStrategyProviderRepository : StrategyProviderRepositoryBase, IFavoriteStrategyProviderRepository
     {
         private readonly IFavoriteStrategyProviderLoader _strategyProviderLoader;
+        private readonly IStrategyProvidersCache _strategyProvidersCache;
         private readonly IStrategyProviderMarkedFavoriteEventsObserver _strategyProviderMarkedFavoriteEventsObserver;
 
         public FavoriteStrategyProviderRepository(
@@ -25,9 +26,10 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
             : base(strategyProviderLoader, strategyProvidersCache, strategyProviderStateEventsObserver)
         {
             _strategyProviderLoader = strategyProviderLoader;
+            _strategyProvidersCache = strategyProvidersCache;
             _strategyProviderMarkedFavoriteEventsObserver = strategyProviderMarkedFavoriteEventsObserver;
-            // Marking and unmarking change the local collection directly, so the list follows the
-            // user's choices without another server request.
+            // Marking and unmarking change the local collection and the shared provider's favourite
+            // state directly, so the lists follow the user's choices without another server request.
             _strategyProviderMarkedFavoriteEventsObserver.Marked += OnStrategyMarkedFavorite;
             _strategyProviderMarkedFavoriteEventsObserver.Unmarked += OnStrategyUnmarkedFavorite;
 
@@ -37,13 +39,22 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
                 .IgnoreResult();
         }
 
+        /// <summary>
+        /// The shared instance of the provider (the one the other lists show) is marked and listed.
+        /// </summary>
         private void OnStrategyMarkedFavorite(IStrategyProvider strategyProvider)
         {
-            AddStrategyProvider(strategyProvider);
+            _strategyProvidersCache.AddIfNew(strategyProvider);
+            var provider = _strategyProvidersCache.Get(strategyProvider.Id);
+            PrepareStrategyProvider(provider);
+            AddStrategyProvider(provider);
         }
 
         private void OnStrategyUnmarkedFavorite(IStrategyProvider strategyProvider)
         {
+            var provider = _strategyProvidersCache.Get(strategyProvider.Id);
+            if (provider != null)
+                provider.IsFavorite = false;
             // Removal goes by Id, so the instance raised by the event need not be the one held in
             // the collection.
             RemoveStrategyProviderById(strategyProvider.Id);
