@@ -162,6 +162,27 @@ namespace Mobile.Tests.StandIn.Copy
 		}
 
 		[Fact]
+		public void CopyingScreenFollowsTheCopyingsNewEquityStopLossAndItsStop()
+		{
+			var account = _app.WaitFor(() => _app.Resolve<ILoginableLinkedAccountRepository>().FindTraderAccount(_app.Account.Login), a => a != null);
+			var provider = _app.Await(() => _app.Resolve<IFilteredStrategyProviderRepository>().TryGetAsync(503));
+			var copying = _app.Resolve<ICopyingManagementRequestService>();
+			Assert.True(_app.Await(() => copying.SendStartCopyingAsync(provider, account, 1000m, 0m, PublicCancellationToken.None)).Succeed);
+			var id = _app.User.Followers.Single(f => f.ProviderId == 503 && f.Status == 1).Id;
+
+			// The copying's screen: its context and the card with its status and figures.
+			var context = _app.Await(() => _app.Resolve<Mobile.ViewModels.Apps.CopyApp.Copying.Details.Context.IFollowerContextFactory>().CreateAsync(id, PublicCancellationToken.None));
+			var card = _app.OnMain(() => _app.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.CopyApp.Copying.Details.Context.IFollowerContext,
+				Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.GeneralCard.IFollowerGeneralCardViewModel>>().Create(context));
+
+			Assert.Equal(SetEquityThresholdResultCode.Success, _app.Await(() => _app.Resolve<ISetEquityStopLossService>().SetAsync(300m, context.Follower, PublicCancellationToken.None)).Code);
+			Assert.Equal("300.00", _app.WaitFor(() => card.EquityStopLoss, stopLoss => stopLoss == "300.00"));
+
+			Assert.True(_app.Await(() => copying.SendStopCopyingAsync(context.Follower, PublicCancellationToken.None)));
+			Assert.Equal(FollowerStatus.Closed, _app.WaitFor(() => card.FollowerStatus, status => status == FollowerStatus.Closed));
+		}
+
+		[Fact]
 		public void CopyingRefusesMoneyTheAccountLacksAndAStopLossAboveItsEquity()
 		{
 			var account = _app.WaitFor(() => _app.Resolve<ILoginableLinkedAccountRepository>().FindTraderAccount(_app.Account.Login), a => a != null);

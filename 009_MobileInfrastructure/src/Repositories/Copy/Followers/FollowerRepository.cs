@@ -32,7 +32,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
             _followersLoadingService = followersLoadingService;
             _followersLoadingService.IsReadyChanged += OnLoadingServiceIsReadyChanged;
             _followersLoadingService.FollowerCreated += AddOrReplace;
-            _followersLoadingService.FollowerUpdated += AddOrReplace;
+            _followersLoadingService.FollowerUpdated += AddOrUpdate;
             _followersLoadingService.FollowerDeleted += Remove;
             OnLoadingServiceIsReadyChanged();
         }
@@ -49,7 +49,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
         {
             _followersLoadingService.IsReadyChanged -= OnLoadingServiceIsReadyChanged;
             _followersLoadingService.FollowerCreated -= AddOrReplace;
-            _followersLoadingService.FollowerUpdated -= AddOrReplace;
+            _followersLoadingService.FollowerUpdated -= AddOrUpdate;
             _followersLoadingService.FollowerDeleted -= Remove;
             _loadCancellationToken.Cancel();
         }
@@ -91,6 +91,15 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
         {
             Remove(follower.Id);
             _followers.Add(follower);
+        }
+
+        /// <summary>The follower already held takes the new state, so the screens that show it follow.</summary>
+        private void AddOrUpdate(IFollower follower)
+        {
+            if (_followers.FirstOrDefault(existing => existing.Id == follower.Id) is Follower existing)
+                existing.Update(follower);
+            else
+                AddOrReplace(follower);
         }
 
         private void Remove(long followerId)
