@@ -156,6 +156,19 @@ namespace Mobile.Droid.miriNex
             public const int CopyBecomeProvider_LinkTextView = 0x7f060086;
             public const int CopyBecomeProvider_ShareButton = 0x7f060088;
             public const int CopyBecomeProvider_TitleTextView = 0x7f060085;
+            public const int CopyCharts_AverageTradeTextView = 0x7f0602e2;
+            public const int CopyCharts_EquityButton = 0x7f0602da;
+            public const int CopyCharts_EquityChartTextView = 0x7f0602dd;
+            public const int CopyCharts_Month1TextView = 0x7f0602e3;
+            public const int CopyCharts_Month2TextView = 0x7f0602e4;
+            public const int CopyCharts_Month3TextView = 0x7f0602e5;
+            public const int CopyCharts_NetProfitTextView = 0x7f0602df;
+            public const int CopyCharts_PeriodsList = 0x7f0602db;
+            public const int CopyCharts_ProfitFactorTextView = 0x7f0602e1;
+            public const int CopyCharts_RoiButton = 0x7f0602d9;
+            public const int CopyCharts_RoiChartTextView = 0x7f0602dc;
+            public const int CopyCharts_StatisticPeriodButton = 0x7f0602de;
+            public const int CopyCharts_TradesTextView = 0x7f0602e0;
             public const int CopyCopying_EmptyTextView = 0x7f06008a;
             public const int CopyCopying_List = 0x7f06008b;
             public const int CopyCopying_ProgressBar = 0x7f060089;
@@ -949,6 +962,7 @@ namespace Mobile.Droid.miriNex
             public const int watchlist_tab = 0x7f03009a;
             public const int whats_new = 0x7f03009b;
             public const int whats_new_item = 0x7f03009c;
+            public const int widget_copy_provider_charts = 0x7f03009d;
         }
 
         public partial class Style

@@ -28,6 +28,9 @@ namespace Mobile.Domain.Copy.StrategyProviders
 
         decimal? MinInvestmentInUsd { get; }
 
+        /// <summary>The funds that copy the provider, in USD.</summary>
+        decimal MirroringFundsInUsd { get; }
+
         decimal PerformanceFeePercent { get; }
 
         DateTime TraderRegistrationUtcTime { get; }

@@ -4,6 +4,7 @@ using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Widgets.Tabs;
+using Mobile.ViewModels.Apps.CopyApp;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Description;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview;
@@ -35,12 +36,23 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
         }
     }
 
-    /// <summary>The overview tab of a strategy provider: its main details, fees and followers, and the way to one's own copying of it.</summary>
+    /// <summary>
+    /// The overview tab of a strategy provider: its main details, fees and followers, its ROI or equity chart (what the
+    /// chart would draw: its points and the last one) over the period picked, its trade statistics and its followers
+    /// chart, and the way to one's own copying of it.
+    /// </summary>
     public class StrategyProviderOverviewTabView : TabFragment<IStrategyProviderOverviewTabViewModel>
     {
         protected override int LayoutId => Resource.Layout.copy_provider_overview_tab;
 
         private TextView Text(int id) => FindViewById<TextView>(id);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            TextRowViewHolder<IRoiPeriodViewModel>.Use(FindViewById<DecoratedRecyclerView>(Resource.Id.CopyCharts_PeriodsList),
+                vm => vm.Title, vm => vm.IsSelected, vm => vm.SelectCommand, "Show");
+        }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IStrategyProviderOverviewTabViewModel>, IStrategyProviderOverviewTabViewModel> bindingSet)
         {
@@ -55,6 +67,26 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
                       .BindOneWay(Text(Resource.Id.CopyOverview_ActiveFollowersTextView), (v, count) => v.Text = count?.ToString(), vm => vm.FollowersCardViewModel.ActiveFollowersCount)
                       .BindOneWay(Text(Resource.Id.CopyOverview_AllTimeFollowersTextView), (v, count) => v.Text = count?.ToString(), vm => vm.FollowersCardViewModel.AllTimeFollowersCount)
                       .BindText(Text(Resource.Id.CopyOverview_FundsTextView), vm => vm.FollowersCardViewModel.LiveFollowingFundsInUsdFormatted)
+                      .BindClick(FindViewById<Button>(Resource.Id.CopyCharts_RoiButton), vm => vm.RoiCardViewModel.SelectRoiCommand)
+                      .BindClick(FindViewById<Button>(Resource.Id.CopyCharts_EquityButton), vm => vm.RoiCardViewModel.SelectEquityCommand)
+                      .BindItemsSource(FindViewById<DecoratedRecyclerView>(Resource.Id.CopyCharts_PeriodsList), vm => vm.RoiCardViewModel.StatisticPeriodsList)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_RoiChartTextView), (v, mode) => v.Visibility = mode == RoiCardMode.Roi ? ViewStates.Visible : ViewStates.Gone, vm => vm.RoiCardViewModel.Mode)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_RoiChartTextView), (v, rois) => v.Text = rois == null || rois.Count == 0
+                          ? "ROI chart: no points" : $"ROI chart: {rois.Count} points, last {rois[rois.Count - 1].Time:dd.MM.yyyy} {rois[rois.Count - 1].RoiValueInPercent:0.##}%",
+                          vm => vm.RoiCardViewModel.RoiChartViewModel.Rois)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_EquityChartTextView), (v, mode) => v.Visibility = mode == RoiCardMode.Equity ? ViewStates.Visible : ViewStates.Gone, vm => vm.RoiCardViewModel.Mode)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_EquityChartTextView), (v, equities) => v.Text = equities == null || equities.Count == 0
+                          ? "Equity chart: no points" : $"Equity chart: {equities.Count} points, last {equities[equities.Count - 1].UtcTime:dd.MM.yyyy} {equities[equities.Count - 1].EquityValue:0.00}",
+                          vm => vm.RoiCardViewModel.EquityChartWithAxesViewModel.Equities)
+                      .BindText(FindViewById<Button>(Resource.Id.CopyCharts_StatisticPeriodButton), vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.StatisticPeriodLabel)
+                      .BindClick(FindViewById<Button>(Resource.Id.CopyCharts_StatisticPeriodButton), vm => vm.TradeStatisticCardViewModel.ChangeStatisticPeriodCommand)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_NetProfitTextView), (v, profit) => v.Text = $"Net profit {profit}", vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.NetProfitFormatted)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_TradesTextView), (v, trades) => v.Text = $"Trades {trades}", vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.TotalTrades)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_ProfitFactorTextView), (v, factor) => v.Text = $"Profit factor {factor}", vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.ProfitFactorFormatted)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_AverageTradeTextView), (v, average) => v.Text = $"Average trade {average}", vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.AverageTradeFormatted)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_Month1TextView), (v, chart) => v.Text = chart == null ? null : $"{chart.Month1FormattedLabel} {chart.Month1Percent}%", vm => vm.FollowersCardViewModel.FollowersChartViewModel)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_Month2TextView), (v, chart) => v.Text = chart == null ? null : $"{chart.Month2FormattedLabel} {chart.Month2Percent}%", vm => vm.FollowersCardViewModel.FollowersChartViewModel)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_Month3TextView), (v, chart) => v.Text = chart == null ? null : $"{chart.Month3FormattedLabel} {chart.Month3Percent}%", vm => vm.FollowersCardViewModel.FollowersChartViewModel)
                       .BindVisibility(related, vm => vm.CanNavigateToRelatedFollower)
                       .BindClick(related, vm => vm.NavigateToRelatedFollowerCommand);
         }

@@ -4,19 +4,21 @@ using Core.Container;
 using Core.Tools.Cancellation;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Instrumentation.Formatting;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
 {
     /// <summary>
     /// Loads the followers statistic of the context's strategy provider once; the counts stay null
-    /// until it arrives or when the request fails; the monthly chart is built from its chart. No
-    /// server data gives the live following funds yet, so that stays null.
+    /// until it arrives or when the request fails; the monthly chart is built from its chart. The
+    /// live following funds are the provider's mirroring funds in USD (null without its details).
     /// </summary>
     public class StrategyProviderFollowersCardViewModel : ViewModel, IStrategyProviderFollowersCardViewModel
     {
         private readonly IPrivateCancellationToken _cancellationToken;
         private readonly IStrategyProviderContext _strategyProviderContext;
         private readonly IFactory<IStrategyProviderFollowersChart, IStrategyProviderDetails, IStrategyProviderFollowersChartViewModel> _followersChartViewModelFactory;
+        private readonly IMoneyFormatter _moneyFormatter;
         private IStrategyProviderFollowersChartViewModel _followersChartViewModel;
         private bool _isLoading = true;
         private long? _activeFollowersCount;
@@ -25,8 +27,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
         public StrategyProviderFollowersCardViewModel(IStrategyProviderContext strategyProviderContext,
                                                       IStrategyProviderFollowersStatisticService followersStatisticService,
                                                       IPrivateCancellationTokenFactory privateCancellationTokenFactory,
-                                                      IFactory<IStrategyProviderFollowersChart, IStrategyProviderDetails, IStrategyProviderFollowersChartViewModel> followersChartViewModelFactory)
+                                                      IFactory<IStrategyProviderFollowersChart, IStrategyProviderDetails, IStrategyProviderFollowersChartViewModel> followersChartViewModelFactory,
+                                                      IMoneyFormatter moneyFormatter)
         {
+            _moneyFormatter = moneyFormatter;
             _strategyProviderContext = strategyProviderContext;
             _followersChartViewModelFactory = followersChartViewModelFactory;
             _cancellationToken = privateCancellationTokenFactory.Create();
@@ -51,7 +55,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
             private set => SetProperty(ref _allTimeFollowersCount, value);
         }
 
-        public string LiveFollowingFundsInUsdFormatted => null;
+        public string LiveFollowingFundsInUsdFormatted => _strategyProviderContext.StrategyProvider.Details is { } details
+            ? _moneyFormatter.FormatWithPrecisionAndPrefixAsSign(details.MirroringFundsInUsd, "USD", 2)
+            : null;
 
         public IStrategyProviderFollowersChartViewModel FollowersChartViewModel
         {
