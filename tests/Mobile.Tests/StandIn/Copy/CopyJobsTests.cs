@@ -146,6 +146,7 @@ namespace Mobile.Tests.StandIn.Copy
 				.OfType<Mobile.ViewModels.Apps.CopyApp.Copying.IFollowerViewModel>().FirstOrDefault(),
 				f => f?.EquityText?.Replace(" ", "").Contains((book.Equity(follower) / 100m).ToString("0.00")) == true);
 			Assert.Equal("New Horizon", row.StrategyProviderName);
+			Assert.Single(tab.BrokersExpandableCollection.OfType<Mobile.ViewModels.Apps.CopyApp.Copying.Grouping.IBrokerViewModel>());
 			Assert.Contains((book.Equity(follower) / 100m).ToString("0.00"), row.EquityText.Replace(" ", ""));
 
 			// Its positions are the provider's open deals, in proportion to the investment.

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Core.Container.Attributes;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.CId.Account;
@@ -6,24 +7,29 @@ using Mobile.Domain.Copy.Followers.Account;
 using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Repositories.Collections.Converting;
+using Mobile.Domain.Repositories.Collections.Filtering;
 
 namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying.AccountSelector
 {
     /// <summary>
-    /// One selector item per copy account, following the copy accounts as they change. Ready
-    /// together with them.
+    /// One selector item per broker's plant (its first copy account), following the copy accounts as
+    /// they change. Ready together with them.
     /// </summary>
     [Export(InstanceKind.SingleInstance, "Copy", typeof(IBrokersRepository))]
     public class BrokersRepository : ReadyStatusProviderBase, IBrokersRepository, IDisposable
     {
         private readonly ICopyAccountsRepository _copyAccountsRepository;
+        private readonly IFilteredRepositoryItemsCollection<ICIdTraderAccount> _brokerAccounts;
         private readonly IDisposableRepositoryItems<BrokerAccountSelectorItem> _items;
 
         public BrokersRepository(ICopyAccountsRepository copyAccountsRepository,
+            IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory,
             IConvertedRepositoryItemsCollectionFactory convertedRepositoryItemsCollectionFactory)
         {
             _copyAccountsRepository = copyAccountsRepository;
-            _items = convertedRepositoryItemsCollectionFactory.Create(copyAccountsRepository.Accounts, new AccountToBrokerItemConverter());
+            _brokerAccounts = filteredRepositoryItemsCollectionFactory.Create(copyAccountsRepository.Accounts,
+                new RepositoryItemsRelayFilter<ICIdTraderAccount>(account => copyAccountsRepository.Accounts.First(other => other.PlantId == account.PlantId) == account));
+            _items = convertedRepositoryItemsCollectionFactory.Create(_brokerAccounts, new AccountToBrokerItemConverter());
             _copyAccountsRepository.IsReadyChanged += UpdateIsReady;
             UpdateIsReady();
         }
@@ -34,6 +40,7 @@ namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying.Ac
         {
             _copyAccountsRepository.IsReadyChanged -= UpdateIsReady;
             _items.Dispose();
+            _brokerAccounts.Dispose();
         }
 
         private void UpdateIsReady()
