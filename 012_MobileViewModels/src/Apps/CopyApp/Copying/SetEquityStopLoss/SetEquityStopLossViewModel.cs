@@ -282,6 +282,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.SetEquityStopLoss
             _minEquityStopLossValueSource = _equityStopLossValueSourceFactory.CreateMinEquityStopLossValueSourceForFollower(_followerProvider);
             _minEquityStopLossField = CalculatedFields.CreateCalculatedField<decimal>(this, nameof(MinEquityStopLoss), () => _minEquityStopLossValueSource.Value);
             _minEquityStopLossValueSource.Invalidated += OnMinEquityStopLossInvalidated;
+            // The fields start with the bounds known by now, which the screen bound before they existed.
+            RaisePropertyChanged(nameof(MaxEquityStopLoss));
+            RaisePropertyChanged(nameof(MinEquityStopLoss));
             
             _validator = _validatorFactory.Create(_followerProvider);
             SetValidator(_validator);
