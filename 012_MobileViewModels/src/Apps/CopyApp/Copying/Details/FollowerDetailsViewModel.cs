@@ -310,6 +310,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details
 				}
 				case FollowerStatus.Stopping:
 				case FollowerStatus.Error:
+				case FollowerStatus.Closed:
 				{
 					_mainActionViewModel = null;
 					DefaultActionButtonCommand = null;
@@ -324,7 +325,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details
 			}
 
 			// The main action is removed from the menu by reference so it appears only on the
-			// default button and not again as a menu entry. For Stopping and Error it is null, so
+			// default button and not again as a menu entry. For Stopping, Error and Closed it is null, so
 			// every item stays in the menu.
 			ActionMenuItems = actionMenuItems.Where(m => m != _mainActionViewModel).ToArray();
 
