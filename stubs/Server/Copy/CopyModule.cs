@@ -7,8 +7,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Protobuf.Blotter;
+using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
 using Core.Protobuf.JavaMirror.Messages;
+using Server.Identity;
 
 namespace Server
 {
@@ -19,6 +21,10 @@ namespace Server
         private static readonly long[] RoiFilter = { long.MinValue, long.MinValue, 100, 500, 1000, 1500, 2500, 5000, 1, 500, 1000, 1500, 2500, 5000 };
         private static readonly int[] FollowersFilter = { 0, 0, 10, 50, 100, 250, 500, 10, 50, 100, 250, 500 };
         private static readonly long[] FundsFilter = { 0, 0, 1000, 10000, 50000, 100000, 500000, 1000000, 1000, 10000, 50000, 100000, 500000, 1000000 };
+        /// <summary>The least age in days per StrategyAge (ThreeMonths, All, Any, MoreThenOneWeek, ... OneYear).</summary>
+        private static readonly long[] AgeFilter = { 90, 0, 0, 7, 30, 90, 180, 365, 7, 30, 180, 365 };
+        /// <summary>The days back per StrategyRoiPeriod (Week, Month, Quarter, Half, Year, AllLife, Day, Max, All, OneWeek, ... OneYear).</summary>
+        private static readonly long[] RoiPeriodDays = { 7, 30, 91, 182, 365, 100_000, 1, 100_000, 100_000, 7, 30, 100_000, 30, 91, 182, 365 };
         private static readonly (ProtoTimeFrameRoi Frame, int Days)[] RoiFrames =
         {
             (ProtoTimeFrameRoi.Day, 1), (ProtoTimeFrameRoi.Week, 7), (ProtoTimeFrameRoi.Month, 30), (ProtoTimeFrameRoi.ThreeMonth, 91),
@@ -155,7 +161,7 @@ namespace Server
                 var follower = Copying(user, r.PlantId, r.TraderLogin);
                 c.Send(new ProtoJMGetAllTimeTWRoiByTraderRes
                 {
-                    TraderAllTimeTWRoi = follower == null ? 0 : CopyBook.Roi(follower.InitialInvestment, _book.Equity(follower) + Withdrawn(follower))
+                    TraderAllTimeTWRoi = follower == null ? 0 : _book.TimeWeightedRoi(follower, CopyBook.Now)
                 }, id);
             });
             On<ProtoJMTWRoiByTraderReq>(d, (c, user, r, id) =>
@@ -165,15 +171,15 @@ namespace Server
                 {
                     var follower = Copying(user, trader.PlantId, trader.TraderLogin);
                     if (follower != null)
-                        response.Roi.AddRange(Days(Math.Max(r.FromTimestamp, follower.StartMs), r.ToTimestamp > 0 ? r.ToTimestamp : CopyBook.Now)
-                            .Select(ms => new ProtoJMTWRoiByTrader { Timestamp = ms, TraderTimeWeightedRoi = CopyBook.Roi(follower.Invested, EquityAt(follower, ms)) }));
+                        response.Roi.AddRange(Days(Math.Max(r.FromTimestamp, follower.Periods.FirstOrDefault()?.StartMs ?? follower.StartMs), r.ToTimestamp > 0 ? r.ToTimestamp : CopyBook.Now)
+                            .Select(ms => new ProtoJMTWRoiByTrader { Timestamp = ms, TraderTimeWeightedRoi = _book.TimeWeightedRoi(follower, ms) }));
                 }
                 c.Send(response, id);
             });
             d.On<ProtoJMTWRoiByProviderReq>((c, r, id) =>
             {
                 var response = new ProtoJMTWRoiByProviderRes();
-                foreach (var provider in _book.Providers)
+                foreach (var provider in _book.Providers.Where(p => r.StrategyProviderId?.Contains(p.Id) == true))
                     response.Roi.AddRange(Days(Math.Max(r.FromTimestamp, provider.CreatedMs), CopyBook.Now).Select(ms => new ProtoJMTWRoiByProvider
                     {
                         Timestamp = ms, StrategyProviderId = provider.Id, ProviderTimeWeightedRoi = CopyBook.Roi(provider, provider.CreatedMs, ms)
@@ -193,7 +199,7 @@ namespace Server
                 var follower = Copying(user, r.PlantId, r.TraderLogin);
                 if (follower != null)
                     response.FinancialHistory.AddRange(_book.CopiedDeals(follower).Where(copied => copied.Deal.CloseMs >= r.FromTimestamp)
-                        .Select(copied => History(copied.Deal.CloseMs, EquityAt(follower, copied.Deal.CloseMs))));
+                        .Select(copied => History(copied.Deal.CloseMs, _book.EquityAt(follower, copied.Deal.CloseMs))));
                 c.Send(response, id);
             });
             d.On<ProtoJMGetProviderFollowersStatsReq>((c, r, id) => WithProvider(c, id, r.StrategyProviderId, provider =>
@@ -233,7 +239,7 @@ namespace Server
             d.On<ProtoJMProviderPositionListReq>((c, r, id) => WithProvider(c, id, r.StrategyProviderId, provider =>
             {
                 var response = new ProtoJMProviderPositionListRes();
-                response.Position.AddRange(CopyBook.Open(provider).Select(deal => new ProtoCHPosition()));
+                response.Position.AddRange(CopyBook.Open(provider).Select(deal => Position(deal, deal.Volume, deal.Profit)));
                 c.Send(response, id);
             }));
             On<ProtoJMTraderPositionListReq>(d, (c, user, r, id) =>
@@ -241,7 +247,8 @@ namespace Server
                 var response = new ProtoJMTraderPositionListRes();
                 var follower = Copying(user, r.PlantId, r.TraderLogin);
                 if (follower?.Status == 1)
-                    response.Position.AddRange(CopyBook.Open(_book.Provider(follower.ProviderId)).Select(deal => new ProtoCHPosition()));
+                    response.Position.AddRange(CopyBook.Open(_book.Provider(follower.ProviderId))
+                        .Select(deal => Position(deal, (long)(deal.Volume / follower.Scale), (long)(deal.Profit / follower.Scale))));
                 c.Send(response, id);
             });
             d.On<ProtoJMStrategyProviderDealListReq>((c, r, id) => WithProvider(c, id, r.StrategyProviderId, provider =>
@@ -270,8 +277,16 @@ namespace Server
                 response.Statistic.AddRange(Statistics(_book.CopiedDeals(follower).Where(copied => copied.Deal.CloseMs >= r.FromDate && (r.ToDate <= 0 || copied.Deal.CloseMs <= r.ToDate))));
                 c.Send(response, id);
             }));
-            d.On<ProtoJMSubscribeProviderExecutionEventsReq>((c, r, id) => c.Send(new ProtoJMSubscribeProviderExecutionEventsRes(), id));
-            d.On<ProtoJMUnsubscribeProviderExecutionEventsReq>((c, r, id) => c.Send(new ProtoJMUnsubscribeProviderExecutionEventsRes(), id));
+            d.On<ProtoJMSubscribeProviderExecutionEventsReq>((c, r, id) => WithProvider(c, id, r.StrategyProviderId, provider =>
+            {
+                _book.Subscribe(c, provider.Id, true);
+                c.Send(new ProtoJMSubscribeProviderExecutionEventsRes(), id);
+            }));
+            d.On<ProtoJMUnsubscribeProviderExecutionEventsReq>((c, r, id) =>
+            {
+                _book.Subscribe(c, r.StrategyProviderId, false);
+                c.Send(new ProtoJMUnsubscribeProviderExecutionEventsRes(), id);
+            });
         }
 
         private void CreateFollower(Connection c, User user, ProtoJMCreateFollowerReq r, string id)
@@ -283,9 +298,14 @@ namespace Server
                 c.SendError(id, "JM_NOT_FOUND", provider == null ? "No such strategy" : "No such trading account");
                 return;
             }
-            if (Copying(user, account.PlantId, account.Login) != null)
+            if (account.ParentAccountId > 0)
             {
-                c.SendError(id, "CH_FOLLOWING_NOT_ALLOWED", "This account already copies a strategy");
+                c.SendError(id, "CH_FOLLOWING_NOT_ALLOWED", "A copying's account copies no other strategy");
+                return;
+            }
+            if (user.Followers.Any(f => f.ProviderId == provider.Id && f.Status != 2 && Account(user, f) == account))
+            {
+                c.SendError(id, "CH_FOLLOWING_NOT_ALLOWED", "This account already copies this strategy");
                 return;
             }
             if (r.Deposit <= 0 || r.Deposit > account.Balance)
@@ -293,27 +313,39 @@ namespace Server
                 c.SendError(id, NotEnoughMoney, "Not enough money on the account");
                 return;
             }
+            // The copying trades on an account of its own, under the account its money comes from.
+            var number = _state.NextId();
+            var copyAccount = new TraderAccount
+            {
+                Id = number, Login = number, Token = IdentityModule.NewToken(), BrokerName = account.BrokerName, PlantId = account.PlantId,
+                Environment = account.Environment, Live = account.Live, DepositCurrency = account.DepositCurrency, Leverage = account.Leverage,
+                RegistrationMs = CopyBook.Now, ParentAccountId = account.Id
+            };
+            user.Accounts.Add(copyAccount);
             var follower = new CopyFollower
             {
                 Id = _book.AllFollowers.Select(pair => pair.Follower.Id).DefaultIfEmpty(70_000).Max() + 1, ProviderId = provider.Id,
-                Login = account.Login, PlantId = account.PlantId, Environment = account.Environment,
+                Login = copyAccount.Login, PlantId = copyAccount.PlantId, Environment = copyAccount.Environment,
                 Invested = r.Deposit, InitialInvestment = r.Deposit, EquityStopLoss = r.AccountSlEquityThreshold
             };
             user.Followers.Add(follower);
             OrderEngine.Of(_state).ChangeBalance(account, -r.Deposit, "Copy investment: " + provider.Name);
             _book.Start(follower);
             _state.Save();
+            EventFeed.Push(_state, user, new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, PellaroTraderAccount = IdentityModule.ToProto(copyAccount) });
             c.Send(new ProtoJMCreateFollowerRes { StrategyFollowerId = follower.Id }, id);
             EventFeed.Push(_state, user, new ProtoJMCreateFollowerEvent { Follower = ToProto(follower) });
             EventFeed.Of(_state).Add(user, ProtoBlotterItemType.CopyFollowingCreated, FollowingItem(follower, r.Deposit), follower.Login, account.BrokerName);
         }
 
-        /// <summary>After a change of a follower: saved, answered, its event pushed and, when given, a feed item.</summary>
+        /// <summary>After a change of a follower: saved, answered, its event and an execution event of its account (its
+        /// equity may have changed) pushed and, when given, a feed item.</summary>
         private void Changed(Connection c, User user, CopyFollower follower, string id, IHasPayloadType response, ProtoBlotterItemType? feedType, long investment)
         {
             _state.Save();
             c.Send(response, id);
             EventFeed.Push(_state, user, new ProtoJMFollowerEvent { Follower = ToProto(follower) });
+            EventFeed.Push(_state, user, new ProtoJMTradingExecutionEvent { PlantId = follower.PlantId, TraderLogin = follower.Login });
             if (feedType != null)
                 EventFeed.Of(_state).Add(user, feedType.Value, FollowingItem(follower, investment), follower.Login, Account(user, follower)?.BrokerName);
         }
@@ -338,23 +370,20 @@ namespace Server
                 _book.Start(follower);
         }
 
-        private long Withdrawn(CopyFollower follower) => Math.Max(0, follower.InitialInvestment - follower.Invested);
-
-        private long EquityAt(CopyFollower follower, long ms) =>
-            follower.Invested + follower.EarlierProfit + _book.CopiedDeals(follower).Where(copied => copied.Deal.CloseMs <= ms).Sum(copied => copied.Profit);
-
         private IEnumerable<CopyProvider> Search(ProtoJMStrategyProviderSearchReq r)
         {
             var now = CopyBook.Now;
+            var roiFromMs = now - At(RoiPeriodDays, r.RoiPeriod) * CopyBook.DayMs;
             var found = _book.Providers.Where(p => p.OwnerUserId == r.UserId)
                 .Where(p => string.IsNullOrEmpty(r.SearchText) || p.Name.Contains(r.SearchText, StringComparison.OrdinalIgnoreCase))
                 .Where(p => r.AccountType == 0 || p.Live == (r.AccountType == 2))
-                .Where(p => CopyBook.Roi(p, p.CreatedMs, now) >= At(RoiFilter, r.Roi))
+                .Where(p => now - p.CreatedMs >= At(AgeFilter, r.Age) * CopyBook.DayMs)
+                .Where(p => CopyBook.Roi(p, roiFromMs, now) >= At(RoiFilter, r.Roi))
                 .Where(p => _book.ActiveFollowers(p, now) >= At(FollowersFilter, r.FollowersAmount))
                 .Where(p => _book.FundsInManagement(p) / 100 >= At(FundsFilter, r.FundsInManagement));
             return r.SortingType switch
             {
-                ProtoJMSearchSortingType.JSortRoiHigh => found.OrderByDescending(p => CopyBook.Roi(p, p.CreatedMs, now)),
+                ProtoJMSearchSortingType.JSortRoiHigh => found.OrderByDescending(p => CopyBook.Roi(p, roiFromMs, now)),
                 ProtoJMSearchSortingType.JSortFollowerHigh => found.OrderByDescending(p => _book.ActiveFollowers(p, now)).ThenBy(p => p.Id),
                 ProtoJMSearchSortingType.JSortBubbleScoreHigh => found.OrderByDescending(p => CopyBook.Roi(p, now - 91 * CopyBook.DayMs, now)),
                 _ => found.OrderBy(p => p.Id)
@@ -383,7 +412,7 @@ namespace Server
             {
                 ProtoJMDeal Make(long dealId, bool isBuy, long price, long ms) => new ProtoJMDeal
                 {
-                    Symbol = new ProtoCHSymbol { Digits = symbol.Digits, PipPosition = symbol.PipPosition, SymbolName = symbol.Name, Description = symbol.Description, BaseAssetName = "EUR" },
+                    Symbol = EurUsd(),
                     DealId = dealId, PositionId = deal.PositionId, Status = ProtoJMDealStatus.Filled, TradeSide = (ProtoCMTradeSide)(isBuy ? 1 : 2),
                     FilledVolume = volume, LotSize = symbol.LotSize, BaseToUsdConversionRate = 100_000, ExecutionPrice = price,
                     CreateTimestamp = ms, ExecutionTimestamp = ms, DealStatus = Core.Protobuf.Server.Common.ProtoDealStatus.Filled, SymbolId = symbol.Id
@@ -401,6 +430,24 @@ namespace Server
                     result.Add(Make(deal.PositionId * 2, deal.IsBuy, deal.EntryPrice, deal.OpenMs));
             }
             return result.OrderByDescending(deal => deal.ExecutionTimestamp).Take(limit > 0 ? limit : int.MaxValue);
+        }
+
+        private static ProtoCHSymbol EurUsd()
+        {
+            var symbol = MarketData.Symbols.First(s => s.Name == "EURUSD");
+            return new ProtoCHSymbol { Digits = symbol.Digits, PipPosition = symbol.PipPosition, SymbolName = symbol.Name, Description = symbol.Description, BaseAssetName = "EUR" };
+        }
+
+        /// <summary>An open deal as a position of the volume given; its profit so far is the deal's, as far as its time has run.</summary>
+        private static ProtoCHPosition Position(CopyDeal deal, long volume, long profit)
+        {
+            var made = (long)(profit * (double)(CopyBook.Now - deal.OpenMs) / (deal.CloseMs - deal.OpenMs));
+            return new ProtoCHPosition
+            {
+                PositionId = deal.PositionId, Symbol = EurUsd(), TradeSide = (ProtoCMTradeSide)(deal.IsBuy ? 1 : 2), Volume = volume,
+                EntryPrice = deal.EntryPrice, Profit = made, NetProfit = made, DepositCurrency = "USD", MoneyDigits = 2,
+                OpenTimestamp = deal.OpenMs, LastUpdateTimestamp = deal.OpenMs
+            };
         }
 
         /// <summary>One statistics row a day with closed deals, split by side.</summary>
@@ -469,8 +516,13 @@ namespace Server
             };
         }
 
-        private static TraderAccount Account(User user, CopyFollower follower) =>
-            user.Accounts.FirstOrDefault(a => a.Login == follower.Login && a.PlantId == follower.PlantId);
+        /// <summary>The account the follower's money comes from and goes back to: its own account's parent (or, for a
+        /// follower that copies straight into an account, that account).</summary>
+        private static TraderAccount Account(User user, CopyFollower follower)
+        {
+            var own = user.Accounts.FirstOrDefault(a => a.Login == follower.Login && a.PlantId == follower.PlantId);
+            return own?.ParentAccountId > 0 ? user.Accounts.FirstOrDefault(a => a.Id == own.ParentAccountId) : own;
+        }
 
         /// <summary>The follower that copies into the account (active or paused).</summary>
         private static CopyFollower Copying(User user, string plantId, long login) =>
