@@ -1,11 +1,26 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Core.Tools.Application;
+using Core.Tools.Cancellation;
+using Mobile.AlgoModel.Chart;
+using Mobile.Domain.Chart.Settings;
 using Mobile.Domain.Chart.ChartSource;
 using Mobile.Domain.ChartFrames;
 using Mobile.Domain.ChartSource;
+using Mobile.Domain.Sizes;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Trade;
+using Mobile.Domain.Traders;
+using Mobile.Domain.Trading;
+using Mobile.Domain.Trading.Parameters;
 using Mobile.Domain.TrendBars;
 using Mobile.Tests.StandIn.Trading;
+using Mobile.Tests.Views;
+using Mobile.ViewModels.Chart;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.FullScreenChart;
+using Mobile.ViewModels.Chart.Trades.Positions;
 using Server;
 using Xunit;
 
@@ -13,7 +28,8 @@ namespace Mobile.Tests.StandIn.Chart
 {
     /// <summary>
     /// A symbol's chart against the stand-in trading server, as the chart's data source asks for it: the bars load, then
-    /// the last bar follows the quotes (signs the app in, so it runs in a test process of its own).
+    /// the last bar follows the quotes; a position opened meanwhile gets its line (signs the app in, so it runs in a test
+    /// process of its own).
     /// </summary>
     [Collection("Root resolver")]
     public class ChartJobsTests : IClassFixture<TradingStandInFixture>
@@ -50,6 +66,45 @@ namespace Mobile.Tests.StandIn.Chart
                 "the last bar did not follow the bid: " + _stand.OnMain(() => LastClose(token)));
             Assert.Contains("live", _stand.OnMain(() => events.ToArray()));
             _stand.OnMain(() => { token.Dispose(); return 0; });
+        }
+
+        [Fact]
+        public void APositionOpenedWhileTheSymbolsChartIsShownIsDrawnOnIt()
+        {
+            // The symbol's chart as the overview's card and the full-screen chart make it, on the app's own layout.
+            var charts = _stand.OnMain(() => Resolver.Instance.Resolve<IChartRepository>());
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => charts.IsReady)), "the chart layout did not load");
+            var chart = ScreenHost.OnMainThread(() =>
+            {
+                var layout = charts.LocalChartContext;
+                var context = Resolver.Instance.Resolve<IThreadSafeChartContextFactory>().Create(null, SelectedToolsPanel.Main, null, layout.ChartPlotType,
+                    (ChartOption)Resolver.Instance.Resolve<IChartSettingsPersistenceService>().Options, layout.ChartOptions, layout.MainChartPanel);
+                return Resolver.Instance.Resolve<IChartViewModelFactory>().CreateAsyncInUiThread(new ChartViewModelFactoryParameters(context, "EURUSD", null,
+                    PendingOrdersVisibilityMode.Visible, ChartSize.FullScreen, ScaleToFitMode.FitPriceGraph, layout.MainThreadIndicatorService,
+                    layout.MainThreadDrawingRepository, layout.ChartFramePeriodContext, layout));
+            });
+
+            // A market order, as the order screen sends it; the chart's panel makes the new position's line (with its
+            // stop-loss validation, which threw and ended the app).
+            var symbol = new System.Threading.Tasks.TaskCompletionSource<ISymbol>();
+            _stand.OnMain(() =>
+            {
+                Resolver.Instance.Resolve<ISymbolRepository>().GetSymbolModelById(MarketData.EurUsd, PublicCancellationToken.None).Completed += found => symbol.TrySetResult(found.SymbolModel);
+                return 0;
+            });
+            Assert.True(symbol.Task.Wait(TimeSpan.FromSeconds(20)), "no EURUSD");
+            _stand.OnMain(() =>
+            {
+                Resolver.Instance.Resolve<ITradeCommandFactory>().CreateMarketOrderCommand(new MarketOrderParameter("test", TradeSide.Buy, symbol.Task.Result,
+                    Size.FromVolume(1000m, symbol.Task.Result.LotSize), VwapCalculationMode.Base)).Execute();
+                return 0;
+            });
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Positions.Any()), "the server opened no position");
+            var id = _stand.Account.Positions.Last().Id;
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() =>
+                    chart.PanelsCollectionViewModel.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items.OfType<IChartPositionViewModel>().Any(line => line.Trade.Id == id) == true)),
+                "the chart shows no line for the new position");
+            _stand.App.OnUIThread(() => { chart.Dispose(); return 0; });
         }
 
         private static double LastClose(IChartSourceToken token)

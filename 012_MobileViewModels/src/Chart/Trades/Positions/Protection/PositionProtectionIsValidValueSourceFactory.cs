@@ -20,14 +20,14 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
     public class PositionProtectionIsValidValueSourceFactory : IPositionProtectionIsValidValueSourceFactory
     {
         private readonly IGslPriceLimitValueSourceFactory _gslPriceLimitValueSourceFactory;
-        private readonly IFactory<IModifyPositionWorseGslValidator> _modifyPositionWorseGslValidatorFactory;
+        private readonly IFactory<IPositionContext, IModifyPositionWorseGslValidator> _modifyPositionWorseGslValidatorFactory;
         private readonly IStopLossPriceLimitValueSourceFactory _stopLossPriceLimitValueSourceFactory;
         private readonly ITakeProfitPriceLimitValueSourceFactory _takeProfitPriceLimitValueSourceFactory;
 
         public PositionProtectionIsValidValueSourceFactory(ITakeProfitPriceLimitValueSourceFactory takeProfitPriceLimitValueSourceFactory,
                                                            IStopLossPriceLimitValueSourceFactory stopLossPriceLimitValueSourceFactory,
                                                            IGslPriceLimitValueSourceFactory gslPriceLimitValueSourceFactory,
-                                                           IFactory<IModifyPositionWorseGslValidator> modifyPositionWorseGslValidatorFactory)
+                                                           IFactory<IPositionContext, IModifyPositionWorseGslValidator> modifyPositionWorseGslValidatorFactory)
         {
             _takeProfitPriceLimitValueSourceFactory = takeProfitPriceLimitValueSourceFactory;
             _stopLossPriceLimitValueSourceFactory = stopLossPriceLimitValueSourceFactory;
@@ -43,13 +43,14 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
             switch (positionProtection)
             {
                 // Existing positions and position prototypes share the same stop-loss validation;
-                // only the protection object passed in differs.
+                // only the protection object passed in differs. The worse-GSL check reads the
+                // protection's own position.
                 case StopLossPositionProtection stopLossPositionProtection:
                 {
                     return new StopLossPositionProtectionIsValidValueSource(stopLossPositionProtection, tradeSideContext,
                                                                             _stopLossPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext),
                                                                             _gslPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext),
-                                                                            protectionPriceValueSource, _modifyPositionWorseGslValidatorFactory.Create(),
+                                                                            protectionPriceValueSource, _modifyPositionWorseGslValidatorFactory.Create(new PositionContext(positionProtection.Position)),
                                                                             new StopLossBuySellPriceValidator());
                 }
 
@@ -60,7 +61,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
                     return new StopLossPositionProtectionIsValidValueSource(positionPrototypeStopLoss, tradeSideContext,
                                                                             _stopLossPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext),
                                                                             _gslPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext),
-                                                                            protectionPriceValueSource, _modifyPositionWorseGslValidatorFactory.Create(),
+                                                                            protectionPriceValueSource, _modifyPositionWorseGslValidatorFactory.Create(new PositionContext(positionProtection.Position)),
                                                                             new StopLossBuySellPriceValidator());
                 }
 
