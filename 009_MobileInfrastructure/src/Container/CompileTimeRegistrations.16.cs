@@ -156,7 +156,7 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Dialogs.IKycDialogManager")
                 return CreateRegistrations(typeof(global::Mobile.Infrastructure.Kyc.Dialogs.KycDialogManager), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.ViewModels.Kyc.Dialogs.IKycDialogManager) });
             if (serviceType.FullName == "Mobile.AlgoModel.Chart.IChartRepository")
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Chart.ChartRepository), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.AlgoModel.Chart.IChartRepository) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Chart.ChartRepository), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.No, new[] { typeof(global::Mobile.AlgoModel.Chart.IChartRepository) });
             if (serviceType.FullName == "Mobile.Domain.Application.Configuration.IBrokerConfigurationFileService")
                 return CreateRegistrations(typeof(global::Mobile.Infrastructure.Application.Configuration.BrokerConfigurationFileService), global::Core.Container.Attributes.InstanceKind.None, global::Core.Container.Build.Owned.Yes, new[] { typeof(global::Mobile.Domain.Application.Configuration.IBrokerConfigurationFileService) });
             // AppStartupTimeUtcProvider is exposed as both the provider and the handler interface
