@@ -42,6 +42,9 @@ namespace Mobile.Infrastructure.Chart.Settings
             messageDispatcher.Subscribe<SortOrderChangedMessage>(m => FindIndicator(m.InstanceId)?.UpdateSortOrder(m.SortOrder));
             messageDispatcher.Subscribe<ParameterValuesChangedMessage>(m => FindIndicator(m.InstanceId)?.UpdateParameterValues(m.Values));
             messageDispatcher.Subscribe<LineStylesChangedMessage>(m => FindIndicator(m.InstanceId)?.UpdateStyle(m.IndicatorLineStyle));
+            // The main thread's service may have published the chart's indicators (its reload) before
+            // this copy subscribed; the dispatcher held them until now.
+            messageDispatcher.ReceiveAllMessages();
         }
 
         public IRepositoryItems<UIThreadIndicatorGroup> IndicatorGroups => _sortedGroups;
