@@ -1,10 +1,17 @@
 using System;
+using ProtoBuf;
 
 namespace Mobile.Domain.ChartSource
 {
+    /// <summary>Ticks by column, oldest first; the chart cache keeps them in protobuf (the columns, not IsFrozen).</summary>
+    [ProtoContract]
     public class TicksSourceData : IChartSourceData
     {
         public static TicksSourceData Empty => new TicksSourceData(0);
+
+        private TicksSourceData() : this(0)
+        {
+        }
 
         public TicksSourceData(int capacity)
         {
@@ -17,14 +24,19 @@ namespace Mobile.Domain.ChartSource
 
         public int Count => OpenTime.Count;
 
+        [ProtoMember(1, DataFormat = DataFormat.WellKnown)]
         public SourceDataColumn<DateTime> OpenTime { get; }
 
+        [ProtoMember(2)]
         public SourceDataColumn<double> Bid { get; }
 
+        [ProtoMember(3)]
         public SourceDataColumn<bool> IsRealBid { get; }
 
+        [ProtoMember(4)]
         public SourceDataColumn<double> Ask { get; }
 
+        [ProtoMember(5)]
         public SourceDataColumn<bool> IsRealAsk { get; }
 
         public bool IsFrozen { get; private set; }

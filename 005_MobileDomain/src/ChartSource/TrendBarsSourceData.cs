@@ -2,12 +2,19 @@ using System;
 using System.Collections.Generic;
 using Common.Domain.Basic;
 using Mobile.Domain.TrendBars;
+using ProtoBuf;
 
 namespace Mobile.Domain.ChartSource
 {
+    /// <summary>Bars by column, oldest first; the chart cache keeps them in protobuf (the columns, not IsFrozen).</summary>
+    [ProtoContract]
     public class TrendBarsSourceData : IChartSourceData
     {
         public static TrendBarsSourceData Empty => new TrendBarsSourceData(0);
+
+        private TrendBarsSourceData() : this(0)
+        {
+        }
 
         public TrendBarsSourceData(int capacity)
         {
@@ -31,19 +38,26 @@ namespace Mobile.Domain.ChartSource
 
         public int Count => OpenTime.Count;
 
+        [ProtoMember(1, DataFormat = DataFormat.WellKnown)]
         public SourceDataColumn<DateTime> OpenTime { get; }
         /// <summary>Offsets of the open times, telling apart bars opened at the same time.</summary>
+        [ProtoMember(2)]
         public SourceDataColumn<int> OpenTimeOffset { get; }
         public bool IsFrozen { get; private set; }
 
+        [ProtoMember(3)]
         public SourceDataColumn<double> Open { get; }
 
+        [ProtoMember(4)]
         public SourceDataColumn<double> High { get; }
 
+        [ProtoMember(5)]
         public SourceDataColumn<double> Low { get; }
 
+        [ProtoMember(6)]
         public SourceDataColumn<double> Close { get; }
 
+        [ProtoMember(7)]
         public SourceDataColumn<double> Volume { get; }
 
         public void Add(TrendBar trendBar)

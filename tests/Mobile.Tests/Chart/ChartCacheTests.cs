@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.Threading;
+using Common.Domain.Basic;
+using Mobile.Domain.ChartFrames;
+using Mobile.Domain.ChartSource;
+using Mobile.Infrastructure.Server.ChartSource.Cache;
+using Mobile.Domain.TrendBars;
+using Mobile.Tests.Apps;
+using Xunit;
+
+namespace Mobile.Tests.Chart
+{
+    /// <summary>A chart's bars kept between starts in the file cache.</summary>
+    public class ChartCacheTests
+    {
+        [Fact]
+        public void BarsSavedToTheFileCacheLoadBack()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "chart-cache-" + Guid.NewGuid().ToString("N"));
+            var cache = new ChartSourceFileCacheProvider(Fake.Of<IChartSourceFileCachePathProvider>(("GetSymbolFolderPath", folder)));
+            var bars = new TrendBarsSourceData(2);
+            bars.Add(new DateTimeKey(new DateTime(2026, 12, 14, 9, 0, 0, DateTimeKind.Utc), 0), 1.0850, 1.0870, 1.0840, 1.0860, 120);
+            bars.Add(new DateTimeKey(new DateTime(2026, 12, 14, 10, 0, 0, DateTimeKind.Utc), 1), 1.0860, 1.0880, 1.0855, 1.0875, 80);
+            var period = new StandardTimeFramePeriod(TimeFrame.Hour);
+
+            cache.SaveAsync("EURUSD", period, bars);
+
+            TrendBarsSourceData loaded = null;
+            for (var waited = 0; waited < 5000 && loaded == null; waited += 100)
+            {
+                Thread.Sleep(100);
+                loaded = cache.Load("EURUSD", period) as TrendBarsSourceData;
+            }
+
+            Assert.NotNull(loaded);
+            Assert.Equal(2, loaded.Count);
+            Assert.Equal(bars.GetOpenTimeByIndex(1), loaded.GetOpenTimeByIndex(1));
+            Assert.Equal(DateTimeKind.Utc, loaded.OpenTime[1].Kind);
+            Assert.Equal(new[] { bars.Open[1], bars.High[1], bars.Low[1], bars.Close[1], bars.Volume[1] },
+                         new[] { loaded.Open[1], loaded.High[1], loaded.Low[1], loaded.Close[1], loaded.Volume[1] });
+            Directory.Delete(folder, true);
+        }
+    }
+}
