@@ -47,7 +47,9 @@ namespace Mobile.ViewModels.Chart.Settings.Parameters
         private void OnValueChanged(T latestValue)
         {
             // An invalid value stays in the view model but is never written to the model; the
-            // model keeps its last valid value.
+            // model keeps its last valid value. The errors are worked out for this value first:
+            // the validation that the change itself queues runs only after this callback.
+            RefreshErrors();
             if (!HasErrors)
             {
                 _setValue(latestValue);
