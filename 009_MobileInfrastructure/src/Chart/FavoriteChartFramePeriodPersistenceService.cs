@@ -60,10 +60,10 @@ namespace Mobile.Infrastructure.Chart
 
         private RepositoryItemsCollection<Domain.ChartFrames.ChartFramePeriod> GetItemsFromMemento()
         {
-            // Items are bound to the UI thread, so changes are expected to come from it.
+            // Items are read and changed by the chart's view models, on the main thread.
             return new RepositoryItemsCollection<Mobile.Domain.ChartFrames.ChartFramePeriod>(
                 MementoForCurrentUser.FavoritePeriods.Select(memento => memento.ToChartFramePeriod()),
-                ThreadKind.Ui);
+                ThreadKind.Main);
         }
 
         private void UpdateMementoFromItems()
