@@ -140,13 +140,14 @@ namespace Mobile.ViewModels.Chart.Trades
 				case IPriceAlertPrototype priceAlertPrototype:
 					return priceAlertPrototypeViewModelFactory.Create(priceAlertPrototype, panelContext);
 				default:
-					throw new ArgumentOutOfRangeException(nameof(item), item?.GetType().Name);
+					// A position or order that its screen highlights (modify position) is drawn by its own collection.
+					return null;
 			}
 		}
 
 		private void Update()
 		{
-			var items = _collections.SelectMany(collection => collection).ToList();
+			var items = _collections.SelectMany(collection => collection).Where(item => item != null).ToList();
 			IsWarningImageVisible = items.Count > MaxItemsCount;
 			_itemsSource.Set(items.Take(MaxItemsCount).ToList());
 		}
