@@ -335,7 +335,7 @@ namespace Runner
 
         /// <summary>
         /// What a web page or a chart would show: the page's address; the chart's bars (count, the last one), each indicator's
-        /// last values and each drawing with its points.
+        /// last values, each position's line and each drawing with its points.
         /// </summary>
         private static void DescribeChart(View view, int depth, StringBuilder text)
         {
@@ -344,7 +344,9 @@ namespace Runner
                 text.Append(' ', depth * 2).Append("page ").AppendLine(url);
             }
 
-            if (!(view is Mobile.Droid.miriNex.Views.Chart.ChartView { DataContext: { ChartContext: { } context } chart }))
+            // The full-screen chart's view and the chart card's embedded one.
+            var chart = (view as Mobile.Droid.miriNex.Views.Chart.ChartView)?.DataContext ?? (view as Mobile.Droid.miriNex.Views.Chart.EmbeddedChartView)?.DataContext;
+            if (!(chart is { ChartContext: { } context }))
             {
                 return;
             }
@@ -366,6 +368,16 @@ namespace Runner
                 {
                     text.Append(indent).Append("indicator ").Append(line.IndicatorInstance.Settings.Metadata.ShortName).Append(' ').Append(line.DataSeries.Identity)
                         .Append(FormattableString.Invariant($": last {line.DataSeries.LastValue}, {line.DataSeries.Count} values")).AppendLine();
+                }
+            }
+
+            // A position's line at its entry price (once the panel's positions are there).
+            foreach (var item in (IEnumerable<object>)panels.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items ?? Array.Empty<object>())
+            {
+                if (item is Mobile.ViewModels.Chart.Trades.Positions.IChartPositionViewModel { Trade: { } position } line)
+                {
+                    text.Append(indent).Append("position ").Append(position.Id).Append(' ').Append(position.TradeSide).Append(' ').Append(position.Volume)
+                        .Append(FormattableString.Invariant($": line at {line.EntryPrice.Price}")).AppendLine();
                 }
             }
 

@@ -159,15 +159,39 @@ namespace Android.Views
         AdjustNothing = 48
     }
 
-    /// <summary>An activity's window: its decor view holds the content view.</summary>
+    /// <summary>
+    /// An activity's window: its decor view holds the content view. As a device's view root does, it lays the decor
+    /// view out at the screen's size once a view in it asks for a layout (a pass on the UI thread for all requests
+    /// made before it).
+    /// </summary>
     public class Window : Java.Lang.Object
     {
+        private bool _layoutPending;
+
         internal Window(Context context)
         {
-            DecorView = new Android.Widget.FrameLayout(context);
+            DecorView = new Android.Widget.FrameLayout(context) { RootLayoutRequested = RequestLayout };
         }
 
         public View DecorView { get; }
+
+        private void RequestLayout()
+        {
+            if (_layoutPending)
+            {
+                return;
+            }
+
+            _layoutPending = true;
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
+            {
+                _layoutPending = false;
+                var screen = Android.Content.Res.Resources.System.DisplayMetrics;
+                DecorView.Measure(View.MeasureSpec.MakeMeasureSpec(screen.WidthPixels, MeasureSpecMode.Exactly),
+                                  View.MeasureSpec.MakeMeasureSpec(screen.HeightPixels, MeasureSpecMode.Exactly));
+                DecorView.Layout(0, 0, screen.WidthPixels, screen.HeightPixels);
+            });
+        }
 
         public SoftInput SoftInputMode { get; private set; }
 

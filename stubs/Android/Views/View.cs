@@ -1,5 +1,6 @@
 // Stand-in for the Android API: Android.Views.View, ViewGroup and their listener interfaces. A view holds its id,
-// children, visibility, enabled state, click and touch handlers and size; drawing is left to the host. Its window's
+// children, visibility, enabled state, click and touch handlers and size (a group lays its children out at its top
+// left, as a FrameLayout does; the window lays the tree out at the screen's size); drawing is left to the host. Its window's
 // tree observer, token and visible frame come from ViewTreeObserver.cs.
 using System;
 using System.Collections.Generic;
@@ -296,7 +297,20 @@ namespace Android.Views
         {
         }
 
-        public virtual void RequestLayout() => Parent?.RequestLayout();
+        public virtual void RequestLayout()
+        {
+            if (Parent != null)
+            {
+                Parent.RequestLayout();
+            }
+            else
+            {
+                // A window's decor view: its window lays it out again.
+                RootLayoutRequested?.Invoke();
+            }
+        }
+
+        internal Action RootLayoutRequested { get; set; }
 
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) => OnMeasure(widthMeasureSpec, heightMeasureSpec);
 
@@ -554,6 +568,32 @@ namespace Android.Views
         }
 
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
+
+        /// <summary>
+        /// Measures each child within this group's size: match_parent and a fixed size exactly, wrap_content at most
+        /// (a view that does not measure itself then takes all of it).
+        /// </summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
+            foreach (var child in _children.ToArray())
+            {
+                child.Measure(ChildSpec(MeasuredWidth, child.LayoutParameters?.Width), ChildSpec(MeasuredHeight, child.LayoutParameters?.Height));
+            }
+        }
+
+        /// <summary>Each child at the group's top left with its measured size, as a FrameLayout places it.</summary>
+        protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+        {
+            foreach (var child in _children.ToArray())
+            {
+                child.Layout(0, 0, child.MeasuredWidth, child.MeasuredHeight);
+            }
+        }
+
+        private static int ChildSpec(int size, int? wanted) => wanted >= 0
+            ? MeasureSpec.MakeMeasureSpec(wanted.Value, MeasureSpecMode.Exactly)
+            : MeasureSpec.MakeMeasureSpec(size, wanted == LayoutParams.WrapContent ? MeasureSpecMode.AtMost : MeasureSpecMode.Exactly);
 
         internal override View FindViewTraversal(int id)
         {
