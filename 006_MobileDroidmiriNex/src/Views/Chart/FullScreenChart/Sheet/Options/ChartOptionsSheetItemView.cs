@@ -8,7 +8,7 @@ using Mobile.ViewModels.Chart.Options;
 
 namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Options
 {
-    /// <summary>A switchable chart option: icon, name and check box; a tap toggles it.</summary>
+    /// <summary>A switchable chart option: icon, name and check box; a tap on the row or on its check box toggles it.</summary>
     [Register("mirinex.ChartOptionsSheetItemView")]
     public class ChartOptionsSheetItemView : BindableConstraintView<ChartOptionsSheetItemView, IChartBooleanOptionViewModel>
     {
@@ -49,7 +49,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Options
             bindingSet.BindText(TitleTextView, vm => vm.Name)
                       .BindOneWay(CheckBox, (view, value) => view.Checked = value, vm => vm.IsSelected)
                       .BindOneWay(this, (view, value) => view.Enabled = !value, vm => vm.IsDisabled)
-                      .BindClick(this, vm => vm.ClickCommand);
+                      .BindClick(this, vm => vm.ClickCommand)
+                      // The check box takes the taps on it: they switch the option as the row's do.
+                      .BindClick(CheckBox, vm => vm.ClickCommand);
         }
     }
 }
