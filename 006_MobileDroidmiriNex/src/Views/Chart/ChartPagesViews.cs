@@ -12,6 +12,7 @@ using Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
 using Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.IndicatorList;
+using Mobile.ViewModels.Chart.Options;
 using Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 using Mobile.ViewModels.Controls.ColorPicker;
@@ -78,17 +79,22 @@ namespace Mobile.Droid.miriNex.Views.Chart
         }
     }
 
-    /// <summary>The chart's indicators with their parameters; a row removes its indicator.</summary>
+    /// <summary>
+    /// The chart's indicators with their parameters; a row removes its indicator, a tap on it opens or closes its
+    /// parameters, whose numbers are edited in their fields.
+    /// </summary>
     public class IndicatorCollectionView : ChartListPageView<IIndicatorCollectionViewModel>
     {
         protected override void OnLayoutCreated()
         {
             base.OnLayoutCreated();
             List.SetItemTemplateSelector(new TextRowTemplateSelector()
-                .Row<IIndicatorItemViewModel>(vm => vm.Name, vm => vm.Parameters, vm => vm.RemoveCommand, "Remove")
+                .Row<IIndicatorItemViewModel>(vm => vm.Name, vm => vm.Parameters, vm => vm.RemoveCommand, "Remove", vm => vm.ToggleIsExpandedCommand)
                 .Row<IIndicatorGroupViewModel>(vm => vm.Name, null, vm => vm.RemoveCommand, "Remove")
                 .Row<IOnChartIndicatorGroupViewModel>(vm => MobileStrings.Chart, null, vm => vm.TogglePinCommand, "Pin")
                 .Row<ICreateNewIndicatorGroupViewModel>(vm => MobileStrings.Panel)
+                .Row<INumberParameterViewModel<int>>(Resource.Layout.number_parameter_row, (view, context) => new NumberParameterRowViewHolder<int>(view, context))
+                .Row<INumberParameterViewModel<double>>(Resource.Layout.number_parameter_row, (view, context) => new NumberParameterRowViewHolder<double>(view, context))
                 .Row<INamedParameterViewModel>(vm => vm.Name)
                 .Row<object>(vm => vm));
         }
@@ -97,6 +103,24 @@ namespace Mobile.Droid.miriNex.Views.Chart
         {
             base.CreateBindings(view, bindingSet);
             bindingSet.BindItemsSource(List, vm => vm.Indicators);
+        }
+    }
+
+    /// <summary>The chart's settings page: each option with its state; a row's button switches an option or chooses its value.</summary>
+    public class ChartOptionsPageView : ChartListPageView<IChartOptionsPageViewModel>
+    {
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            List.SetItemTemplateSelector(new TextRowTemplateSelector()
+                .Row<IChartBooleanOptionViewModel>(vm => vm.Name, vm => vm.IsSelected, vm => vm.ClickCommand, "Switch")
+                .Row<IChartListOptionViewModel>(vm => vm.Name, vm => vm.SelectedOption, vm => vm.ChooseOptionCommand, "Choose"));
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IChartOptionsPageViewModel>, IChartOptionsPageViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindItemsSource(List, vm => vm.ChartOptionListViewModel.OptionsList);
         }
     }
 

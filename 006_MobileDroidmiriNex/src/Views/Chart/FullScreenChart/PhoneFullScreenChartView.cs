@@ -4,21 +4,25 @@ using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Core;
+using Mobile.Domain.Chart;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet;
 using Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 using Mobile.ViewModels.Converters;
+using Mobile.ViewModels.Symbols.Trade;
+using Mobile.ViewModels.Symbols.Trade.RegularTrade;
 
 namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
 {
     /// <summary>
-    /// The full-screen chart: the chart, the main tools (period, plot type, indicators, drawings, crosshair, options), the
-    /// selected drawing's tools, and the sheet that a tool opens (periods, indicators, drawings to place, options, drawing
-    /// levels), each shown while it is the selected sheet.
+    /// The full-screen chart: the chart, the main tools (period, plot type, indicators, order, drawings, crosshair, options),
+    /// the selected drawing's tools, and the sheet that a tool opens (trade, periods, plot types, indicators, drawings to
+    /// place, options, drawing levels), each shown while it is the selected sheet.
     /// </summary>
     public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenChartViewModel>
     {
@@ -31,7 +35,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             base.OnLayoutCreated();
             View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_Periods).SetItemTemplateSelector(new TextRowTemplateSelector()
                 .Row<IFavoriteChartFramePeriodViewModel>(vm => vm.Title, vm => vm.IsSelected, vm => vm.ClickCommand, "Select")
-                .Row<IChartFramePeriodFooterViewModel>(vm => vm, null, vm => vm.ClickCommand, "Open"));
+                .Row<IChartFramePeriodFooterViewModel>(vm => MobileStrings.AllPeriods, null, vm => vm.ClickCommand, "Open"));
             View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_RecentIndicators).SetItemTemplateSelector(new TextRowTemplateSelector()
                 .Row<IIndicatorItemViewModelBase>(vm => vm.Name, null, vm => vm.SelectCommand, "Add"));
             View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingLevels).SetItemTemplateSelector(new TextRowTemplateSelector()
@@ -52,11 +56,13 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             MainTool(bindingSet, Resource.Id.FullScreenChart_PeriodButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartFramePeriodShortTapCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_PlotTypeButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.PlotTypeShortTapCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_IndicatorsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.IndicatorShortTapCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_OrderButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.OrderShortTapCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.DrawingShortTapCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_CrosshairButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.CrosshairShortTapCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_SettingsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.SettingsShortTapCommand);
-            // A long tap on a tool opens its screen: period selector, indicator list, drawings list, settings.
+            // A long tap on a tool opens its screen: period selector, indicator list, new order, drawings list, settings.
             bindingSet.BindLongClick(View<Button>(Resource.Id.FullScreenChart_PeriodButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartFramePeriodLongTapCommand)
+                      .BindLongClick(View<Button>(Resource.Id.FullScreenChart_OrderButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.OrderLongTapCommand)
                       .BindLongClick(View<Button>(Resource.Id.FullScreenChart_IndicatorsButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.IndicatorLongTapCommand)
                       .BindLongClick(View<Button>(Resource.Id.FullScreenChart_DrawingsButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.DrawingLongTapCommand)
                       .BindLongClick(View<Button>(Resource.Id.FullScreenChart_SettingsButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.SettingsLongTapCommand);
@@ -66,8 +72,18 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
 
             bindingSet.BindOneWay(View<View>(Resource.Id.FullScreenChart_Sheet), (v, sheet) => v.Visibility = (sheet != null).ToViewState(), vm => vm.ChartSheetViewModel.SelectedSheet)
                       .BindClick(View<Button>(Resource.Id.FullScreenChart_HideSheetButton), vm => vm.ChartSheetViewModel.HideCommand);
+            // The trade sheet's sell and buy open the order form for the chart's symbol.
+            Sheet(bindingSet, Resource.Id.FullScreenChart_TradeSheet, ChartSheetKind.QuickTrade)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_SellButton), vm => ((SymbolRegularTradeViewModel)((SymbolTradeViewModel)vm.ChartSheetViewModel.SymbolTradeSheetViewModel.SymbolTradeWithInfoViewModel.TradeViewModel).RegularTradeViewModel).SellCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_BuyButton), vm => ((SymbolRegularTradeViewModel)((SymbolTradeViewModel)vm.ChartSheetViewModel.SymbolTradeSheetViewModel.SymbolTradeWithInfoViewModel.TradeViewModel).RegularTradeViewModel).BuyCommand);
             Sheet(bindingSet, Resource.Id.FullScreenChart_Periods, ChartSheetKind.ChartFramePeriod)
                 .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_Periods), vm => vm.ChartSheetViewModel.FramePeriodSheetViewModel.Items);
+            Sheet(bindingSet, Resource.Id.FullScreenChart_PlotTypeSheet, ChartSheetKind.ChartPlotType);
+            PlotType(bindingSet, Resource.Id.FullScreenChart_BarsButton, ChartPlotType.Bars, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel.SetBarsCommand);
+            PlotType(bindingSet, Resource.Id.FullScreenChart_CandleSticksButton, ChartPlotType.CandleSticks, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel.SetCandleSticksCommand);
+            PlotType(bindingSet, Resource.Id.FullScreenChart_LineButton, ChartPlotType.Line, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel.SetLineCommand);
+            PlotType(bindingSet, Resource.Id.FullScreenChart_DotsButton, ChartPlotType.Dots, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel.SetDotsCommand);
+            PlotType(bindingSet, Resource.Id.FullScreenChart_AreaButton, ChartPlotType.Area, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel.SetAreaCommand);
             Sheet(bindingSet, Resource.Id.FullScreenChart_IndicatorSheet, ChartSheetKind.Indicators)
                 .BindClick(View<Button>(Resource.Id.FullScreenChart_AddIndicatorButton), vm => vm.ChartSheetViewModel.IndicatorSheetViewModel.Search)
                 .BindClick(View<Button>(Resource.Id.FullScreenChart_IndicatorListButton), vm => vm.ChartSheetViewModel.IndicatorSheetViewModel.Edit)
@@ -86,8 +102,14 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
                 .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingLevels), vm => vm.ChartSheetViewModel.DrawingLevelsSheetViewModel.Parameters);
         }
 
-        private void MainTool(BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet, int id,
+        private BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> MainTool(
+            BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet, int id,
             Expression<Func<IPhoneFullScreenChartViewModel, IMobileCommand>> command) => bindingSet.BindClickAndEnability(View<Button>(id), command);
+
+        /// <summary>A plot type's button on the plot-type sheet: selected while it is the chart's type; a tap sets it.</summary>
+        private void PlotType(BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet, int id, ChartPlotType type,
+            Expression<Func<IPhoneFullScreenChartViewModel, IMobileCommand>> command) =>
+            MainTool(bindingSet, id, command).BindOneWay(View<Button>(id), (v, current) => v.Selected = current == type, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel.SelectedChartPlotType);
 
         /// <summary>A sheet's part shows while that sheet is the selected one.</summary>
         private BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> Sheet(

@@ -12,21 +12,25 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
 {
     /// <summary>
     /// A plain list row (layout text_row): a title, a value and a button, each bound to what the list
-    /// names for its items; a part that is not named stays hidden.
+    /// names for its items; a part that is not named stays hidden. Where the list names a tap, a tap on
+    /// the row runs it (a group's row opens or closes the group).
     /// </summary>
     public sealed class TextRowViewHolder<TItem> : BaseRecyclerViewHolder<TItem>
     {
         private readonly Expression<Func<TItem, object>> _title;
         private readonly Expression<Func<TItem, object>> _value;
         private readonly Expression<Func<TItem, IMobileCommand>> _command;
+        private readonly Expression<Func<TItem, IMobileCommand>> _tap;
 
         public TextRowViewHolder(View view, IMvxAndroidBindingContext context, Expression<Func<TItem, object>> title,
-            Expression<Func<TItem, object>> value = null, Expression<Func<TItem, IMobileCommand>> command = null, string buttonText = null)
+            Expression<Func<TItem, object>> value = null, Expression<Func<TItem, IMobileCommand>> command = null, string buttonText = null,
+            Expression<Func<TItem, IMobileCommand>> tap = null)
             : base(view, context)
         {
             _title = title;
             _value = value;
             _command = command;
+            _tap = tap;
             ValueTextView.Visibility = value == null ? ViewStates.Gone : ViewStates.Visible;
             Button.Visibility = command == null ? ViewStates.Gone : ViewStates.Visible;
             Button.Text = buttonText;
@@ -65,27 +69,41 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
             {
                 bindingSet.BindClickAndEnability(Button, _command);
             }
+
+            if (_tap != null)
+            {
+                bindingSet.BindClick(view, _tap);
+            }
         }
     }
 
-    /// <summary>Plain rows for a list of items of several kinds: the first row kind whose item type the item has.</summary>
+    /// <summary>
+    /// Plain rows for a list of items of several kinds: the first row kind whose item type the item has. A kind may have
+    /// a row of its own layout and view holder (a field to edit).
+    /// </summary>
     public sealed class TextRowTemplateSelector : IViewHolderTemplateSelector
     {
-        private readonly List<(Type Kind, Func<View, IMvxAndroidBindingContext, AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder> Create)> _rows =
-            new List<(Type, Func<View, IMvxAndroidBindingContext, AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder>)>();
+        private readonly List<(Type Kind, int LayoutId, Func<View, IMvxAndroidBindingContext, AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder> Create)> _rows =
+            new List<(Type, int, Func<View, IMvxAndroidBindingContext, AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder>)>();
 
         public int ItemTemplateId { get; set; } = Resource.Layout.text_row;
 
         public TextRowTemplateSelector Row<TItem>(Expression<Func<TItem, object>> title, Expression<Func<TItem, object>> value = null,
-            Expression<Func<TItem, IMobileCommand>> command = null, string buttonText = null)
+            Expression<Func<TItem, IMobileCommand>> command = null, string buttonText = null, Expression<Func<TItem, IMobileCommand>> tap = null)
         {
-            _rows.Add((typeof(TItem), (view, context) => new TextRowViewHolder<TItem>(view, context, title, value, command, buttonText)));
+            _rows.Add((typeof(TItem), 0, (view, context) => new TextRowViewHolder<TItem>(view, context, title, value, command, buttonText, tap)));
+            return this;
+        }
+
+        public TextRowTemplateSelector Row<TItem>(int layoutId, Func<View, IMvxAndroidBindingContext, AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder> create)
+        {
+            _rows.Add((typeof(TItem), layoutId, create));
             return this;
         }
 
         public int GetItemViewType(object forItemObject) => _rows.FindIndex(row => row.Kind.IsInstanceOfType(forItemObject));
 
-        public int GetItemLayoutId(int fromViewType) => ItemTemplateId;
+        public int GetItemLayoutId(int fromViewType) => _rows[fromViewType].LayoutId == 0 ? ItemTemplateId : _rows[fromViewType].LayoutId;
 
         public AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder CreateViewHolder(View itemView, IMvxAndroidBindingContext context, int viewType) =>
             _rows[viewType].Create(itemView, context);

@@ -6,6 +6,7 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Widgets.Tabs;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Modify;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs;
+using Mobile.ViewModels.Chart.EmbeddedChart;
 using Mobile.ViewModels.Converters;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
@@ -95,7 +96,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
         }
     }
 
-    /// <summary>The Chart tab: its title and message (the chart itself is the embedded chart's view).</summary>
+    /// <summary>The Chart tab: its title and message, and the position's chart with its top buttons (period, full screen).</summary>
     public class ModifyPositionChartTabView : TabFragment<IModifyPositionChartTabViewModel>
     {
         protected override int LayoutId => Resource.Layout.modify_position_chart_tab;
@@ -104,7 +105,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
         {
             base.CreateBindings(view, bindingSet);
             bindingSet.BindText(FindViewById<TextView>(Resource.Id.ModifyPositionChartTitleTextView), vm => vm.Title)
-                      .BindText(FindViewById<TextView>(Resource.Id.ModifyPositionChartMessageTextView), vm => vm.TabInfoMessage);
+                      .BindText(FindViewById<TextView>(Resource.Id.ModifyPositionChartMessageTextView), vm => vm.TabInfoMessage)
+                      .BindDataContext(FindViewById<Chart.EmbeddedChartTopButtonsView>(Resource.Id.ModifyPositionChartTopButtons), vm => (IEmbeddedChartViewModel)vm)
+                      .BindDataContext(FindViewById<Chart.EmbeddedChartView>(Resource.Id.ModifyPositionEmbeddedChart), vm => vm.ChartViewModel);
         }
     }
 }
