@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Core.Container.Attributes;
 using Mobile.Domain.CId.Account;
+using Mobile.Domain.Persistence;
 using Mobile.Infrastructure.Server.PersistingMechanism.Users;
 
 namespace Mobile.Infrastructure.Account
@@ -15,9 +16,11 @@ namespace Mobile.Infrastructure.Account
     {
         readonly ICIdTraderAccountMementoTranslator _cIdTraderAccountMementoTranslator;
         readonly CidTraderAccountsMemento _cidTraderAccountsMemento;
+        readonly IPersistenceService _persistenceService;
 
-        public CidTraderAccountsPersistenceService(CidTraderAccountsMemento cidTraderAccountsMemento, ICIdTraderAccountMementoTranslator cIdTraderAccountMementoTranslator)
+        public CidTraderAccountsPersistenceService(CidTraderAccountsMemento cidTraderAccountsMemento, ICIdTraderAccountMementoTranslator cIdTraderAccountMementoTranslator, IPersistenceService persistenceService)
         {
+            _persistenceService = persistenceService;
             _cidTraderAccountsMemento = cidTraderAccountsMemento;
             _cIdTraderAccountMementoTranslator = cIdTraderAccountMementoTranslator;
         }
@@ -30,6 +33,8 @@ namespace Mobile.Infrastructure.Account
         public void WriteAccounts(IEnumerable<ICIdTraderAccount> accounts)
         {
             _cidTraderAccountsMemento.TraderAccounts = accounts.Select(_cIdTraderAccountMementoTranslator.Translate).ToList();
+            // Saved at once, as the desired account id is: the next start looks that id up in this list.
+            _persistenceService.SaveMementoByTypeAsync(typeof(CidTraderAccountsMemento));
         }
     }
 }
