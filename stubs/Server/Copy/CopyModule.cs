@@ -414,7 +414,7 @@ namespace Server
                 {
                     Symbol = EurUsd(),
                     DealId = dealId, PositionId = deal.PositionId, Status = ProtoJMDealStatus.Filled, TradeSide = (ProtoCMTradeSide)(isBuy ? 1 : 2),
-                    FilledVolume = volume, LotSize = symbol.LotSize, BaseToUsdConversionRate = 100_000, ExecutionPrice = price,
+                    FilledVolume = volume, LotSize = symbol.LotSize / 100, BaseToUsdConversionRate = price / 100_000.0, ExecutionPrice = price / 100_000.0,
                     CreateTimestamp = ms, ExecutionTimestamp = ms, DealStatus = Core.Protobuf.Server.Common.ProtoDealStatus.Filled, SymbolId = symbol.Id
                 };
                 if (deal.CloseMs <= CopyBook.Now && deal.CloseMs >= fromMs)
@@ -422,7 +422,7 @@ namespace Server
                     var closing = Make(deal.PositionId * 2 + 1, !deal.IsBuy, deal.ExitPrice, deal.CloseMs);
                     closing.ClosePositionDetail = new ProtoJMClosePositionDetail
                     {
-                        Profit = profit, NetProfit = profit, ClosedVolume = volume, EntryPrice = deal.EntryPrice, PositionOpenTimestamp = deal.OpenMs
+                        Profit = profit, NetProfit = profit, ClosedVolume = volume, EntryPrice = deal.EntryPrice / 100_000.0, PositionOpenTimestamp = deal.OpenMs
                     };
                     result.Add(closing);
                 }

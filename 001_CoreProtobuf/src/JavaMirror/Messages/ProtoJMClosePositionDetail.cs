@@ -26,7 +26,7 @@ namespace Core.Protobuf.JavaMirror.Messages
         public long ClosedVolume { get; set; }
 
         [ProtoMember(5, Name = @"entryPrice", IsRequired = true)]
-        public long EntryPrice { get; set; }
+        public double EntryPrice { get; set; }
 
         [ProtoMember(6, Name = @"commission", IsRequired = true)]
         public long Commission { get; set; }

@@ -37,10 +37,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         public long LotSize { get; set; }
 
         [ProtoMember(8, Name = @"baseToUsdConversionRate", IsRequired = true)]
-        public long BaseToUsdConversionRate { get; set; }
+        public double BaseToUsdConversionRate { get; set; }
 
         [ProtoMember(9, Name = @"executionPrice", IsRequired = true)]
-        public long ExecutionPrice { get; set; }
+        public double ExecutionPrice { get; set; }
 
         [ProtoMember(10, Name = @"channel")]
         public string Channel { get; set; }

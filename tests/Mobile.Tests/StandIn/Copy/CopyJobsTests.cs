@@ -163,6 +163,26 @@ namespace Mobile.Tests.StandIn.Copy
 		}
 
 		[Fact]
+		public void CopiedClosedDealsCarryTheSymbolsPricesAndLotSize()
+		{
+			var account = _app.WaitFor(() => _app.Resolve<ILoginableLinkedAccountRepository>().FindTraderAccount(_app.Account.Login), a => a != null);
+			var provider = _app.Await(() => _app.Resolve<IFilteredStrategyProviderRepository>().TryGetAsync(503));
+			var copying = _app.Resolve<ICopyingManagementRequestService>();
+			Assert.True(_app.Await(() => copying.SendStartCopyingAsync(provider, account, 1000m, 0m, PublicCancellationToken.None)).Succeed);
+			var follower = _app.User.Followers.Single(f => f.ProviderId == 503 && f.Status == 1);
+			var deal = _app.WaitFor(() => CopyBook.Of(_app.Server.State).CopiedDeals(follower).Select(copied => copied.Deal).FirstOrDefault(), d => d != null, 70);
+			var copied = _app.Await(() => _app.Resolve<IFollowerRepository>().TryGetAsync(follower.Id));
+
+			var loader = _app.OnMain(() => _app.Resolve<Mobile.Domain.Copy.StrategyProviders.History.ICopyFollowerDealsLoaderFactory>().Create(copied));
+			var shown = _app.WaitFor(() => loader.Items.FirstOrDefault(d => d.PositionId == deal.PositionId), d => d != null);
+
+			Assert.Equal((deal.ExitPrice / 100_000m, deal.EntryPrice / 100_000m, 100_000m),
+				(shown.ExecutionPrice, shown.ClosePositionDetail.EntryPrice, shown.LotSize));
+			_app.OnMain(loader.Dispose);
+			_app.Await(() => copying.SendStopCopyingAsync(copied, PublicCancellationToken.None));
+		}
+
+		[Fact]
 		public void CopyingScreenFollowsTheCopyingsNewEquityStopLossAndItsStop()
 		{
 			var account = _app.WaitFor(() => _app.Resolve<ILoginableLinkedAccountRepository>().FindTraderAccount(_app.Account.Login), a => a != null);
