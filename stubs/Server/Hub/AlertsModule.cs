@@ -179,7 +179,7 @@ namespace Server
             alert.SymbolName = proto.SymbolName;
             alert.QuoteType = (int)proto.QuoteType;
             alert.Condition = (int)proto.Condition;
-            alert.Price = proto.Price;
+            alert.Price = (long)Math.Round(proto.Price * 100_000);
             alert.AlertMessage = proto.AlertMessage;
             alert.ShowAlert = proto.ShowAlert;
             alert.UpdatedMs = Now();
@@ -188,7 +188,7 @@ namespace Server
         private static ProtoCHPriceAlert ToProto(PriceAlert alert) => new ProtoCHPriceAlert
         {
             Id = alert.Id, SymbolName = alert.SymbolName, QuoteType = (ProtoQuoteType)alert.QuoteType,
-            Condition = (ProtoCHPriceAlertCondition)alert.Condition, Price = alert.Price, AlertMessage = alert.AlertMessage,
+            Condition = (ProtoCHPriceAlertCondition)alert.Condition, Price = alert.Price / 100_000.0, AlertMessage = alert.AlertMessage,
             ShowAlert = alert.ShowAlert, UtcLastUpdateTimestamp = alert.UpdatedMs
         };
 

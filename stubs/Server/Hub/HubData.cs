@@ -46,7 +46,7 @@ namespace Server
         public int QuoteType { get; set; }
         /// <summary>ProtoCHPriceAlertCondition: 0 greater or equal, 1 less or equal.</summary>
         public int Condition { get; set; }
-        /// <summary>Price ×1e5, as the protocol sends it.</summary>
+        /// <summary>Price ×1e5, as the quotes are kept; the protocol sends the price itself.</summary>
         public long Price { get; set; }
         public string AlertMessage { get; set; }
         public bool ShowAlert { get; set; }

@@ -33,7 +33,7 @@ namespace Core.Protobuf.CId.Messages
         public void ResetSymbolName() => SymbolName = null;
 
         [ProtoMember(6, Name = @"price", IsRequired = true)]
-        public long Price { get; set; }
+        public double Price { get; set; }
 
         [ProtoMember(7, Name = @"quoteType", IsRequired = true)]
         public ProtoQuoteType QuoteType { get; set; } = ProtoQuoteType.Ask;

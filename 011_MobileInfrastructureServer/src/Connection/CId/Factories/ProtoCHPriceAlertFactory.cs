@@ -1,12 +1,11 @@
 using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Common.Extensions;
 using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
 using Mobile.Domain.Symbols;
 using Mobile.Infrastructure.Server.Repositories.Symbols;
 
 namespace Mobile.Infrastructure.Server.Connection.CId.Factories
 {
-    /// <summary>The price goes out in server quote form.</summary>
+    /// <summary>The price goes out as the price itself, as the translator reads it back.</summary>
     public sealed class ProtoCHPriceAlertFactory : IProtoCHPriceAlertFactory
     {
         public ProtoCHPriceAlert Create(string symbolName, QuoteType quoteType, ConditionType conditionType, decimal price, string alertMessage, bool showAlert)
@@ -16,7 +15,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Factories
                 SymbolName = symbolName,
                 QuoteType = quoteType.ToCIdProtoQuoteType(),
                 Condition = conditionType == ConditionType.LessOrEqual ? ProtoCHPriceAlertCondition.LessOrEqual : ProtoCHPriceAlertCondition.GreaterOrEqual,
-                Price = price.ToServerQuote(),
+                Price = (double)price,
                 AlertMessage = alertMessage,
                 ShowAlert = showAlert
             };

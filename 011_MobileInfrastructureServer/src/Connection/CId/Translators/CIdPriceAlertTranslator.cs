@@ -2,7 +2,6 @@ using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.Instrumentation.Messages;
 using Core.Container.Attributes;
 using Core.Protobuf.CId.Messages;
-using Core.Protobuf.Common.Extensions;
 using Mobile.Infrastructure.Server.Connection.CId.Factories;
 using Mobile.Infrastructure.Server.Extensions;
 using Mobile.Infrastructure.Server.Repositories.Symbols;
@@ -22,9 +21,9 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
 
         public IPriceAlert ToDomain(ProtoCHPriceAlert proto)
         {
-            // The timestamp is in Unix milliseconds. The price arrives in server quote form, and
+            // The timestamp is in Unix milliseconds. The price is converted to decimal here, and
             // the condition and quote type go through the domain mapping extensions.
-            return new CIdPriceAlert(UnixTimeFormatHelper.GetDateTimeFromMilliseconds(proto.UtcLastUpdateTimestamp), proto.Id, proto.AlertMessage, proto.Condition.ToDomainConditionType(), proto.SymbolName, proto.Price.ToDecimalFromServerQuote(), proto.QuoteType.ToDomainFromCIdQuoteType(), proto.ShowAlert);
+            return new CIdPriceAlert(UnixTimeFormatHelper.GetDateTimeFromMilliseconds(proto.UtcLastUpdateTimestamp), proto.Id, proto.AlertMessage, proto.Condition.ToDomainConditionType(), proto.SymbolName, (decimal) proto.Price, proto.QuoteType.ToDomainFromCIdQuoteType(), proto.ShowAlert);
         }
 
         public ProtoCHPriceAlert ToProto(IPriceAlert domain)
