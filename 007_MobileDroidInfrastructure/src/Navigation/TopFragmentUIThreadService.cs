@@ -8,8 +8,8 @@ namespace Mobile.Droid.Infrastructure.Navigation
 {
   /// <summary>
   /// The top fragment is the last screen (a back stack view) added to the main activity that is not hidden; dialogs
-  /// are added after the screens, so an open dialog is the top. The pages of a tabbed screen, added beside it, are
-  /// not screens.
+  /// are added after the screens, so an open dialog is the top. The pages of a tabbed screen are its own child
+  /// fragments.
   /// </summary>
   public class TopFragmentUIThreadService : ITopFragmentUIThreadService
   {

@@ -1,6 +1,7 @@
 // Stand-in for the AndroidX API: Fragment, DialogFragment, FragmentManager, FragmentTransaction and FragmentActivity.
-// A fragment's view goes into the container view its transaction names (a dialog's onto the activity's window);
-// the fragment follows its activity's lifecycle while added.
+// A fragment's view goes into the container view its transaction names (a dialog's onto the activity's window; a child
+// fragment's container is looked up in its parent's view); the fragment follows its activity's (a child its parent's)
+// lifecycle while added.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -46,9 +47,9 @@ namespace AndroidX.Fragment.App
 
         public FragmentManager ParentFragmentManager { get; private set; }
 
-        public FragmentManager ChildFragmentManager => _childFragmentManager ??= new FragmentManager(Activity);
+        public FragmentManager ChildFragmentManager => _childFragmentManager ??= new FragmentManager(Activity, this);
 
-        private FragmentManager _childFragmentManager;
+        internal FragmentManager _childFragmentManager;
 
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to an activity.");
 
@@ -129,10 +130,12 @@ namespace AndroidX.Fragment.App
         {
             IsResumed = true;
             OnResume();
+            _childFragmentManager?.DispatchResume();
         }
 
         internal void PerformPause()
         {
+            _childFragmentManager?.DispatchPause();
             IsResumed = false;
             OnPause();
         }
@@ -201,9 +204,12 @@ namespace AndroidX.Fragment.App
     {
         private readonly List<Fragment> _fragments = new List<Fragment>();
 
-        internal FragmentManager(FragmentActivity activity)
+        private readonly Fragment _parent;
+
+        internal FragmentManager(FragmentActivity activity, Fragment parent = null)
         {
             Activity = activity;
+            _parent = parent;
         }
 
         internal FragmentActivity Activity { get; }
@@ -222,6 +228,8 @@ namespace AndroidX.Fragment.App
             // container is taken first.
             var container = containerViewId == 0
                 ? (ViewGroup)Activity.Window.DecorView
+                : _parent != null ? _parent.View?.FindViewById<ViewGroup>(containerViewId)
+                  ?? throw new ArgumentException($"No view found for id 0x{containerViewId:x} for fragment {fragment}")
                 : ShownView(Activity.Window.DecorView, containerViewId) as ViewGroup
                   ?? Activity.FindViewById<ViewGroup>(containerViewId)
                   ?? throw new ArgumentException($"No view found for id 0x{containerViewId:x} for fragment {fragment}");
@@ -282,6 +290,7 @@ namespace AndroidX.Fragment.App
             foreach (var fragment in _fragments.ToArray())
             {
                 fragment.OnStart();
+                fragment._childFragmentManager?.DispatchStart();
             }
         }
 
@@ -289,6 +298,7 @@ namespace AndroidX.Fragment.App
         {
             foreach (var fragment in _fragments.ToArray())
             {
+                fragment._childFragmentManager?.DispatchStop();
                 fragment.OnStop();
             }
         }

@@ -61,9 +61,10 @@ namespace Mobile.Tests.Views
             return 0;
         });
 
-        /// <summary>The shown fragment of that class, once its view and view model are there.</summary>
+        /// <summary>The shown fragment of that class (a screen or a page in a screen's pager), once its view and view model are there.</summary>
         public static T Find<T>(DroidStartFixture start) where T : Fragment => start.WaitFor(() =>
-            (Android.App.ActivityThread.Top as FragmentActivity)?.SupportFragmentManager.Fragments.OfType<T>()
+            (Android.App.ActivityThread.Top as FragmentActivity)?.SupportFragmentManager.Fragments
+            .SelectMany(f => f.ChildFragmentManager.Fragments.Prepend(f)).OfType<T>()
             .FirstOrDefault(f => f.View != null && ((Mobile.Droid.Infrastructure.Views.IFragmentWithDataContext)f).DataContext != null));
 
         public static T OnMainThread<T>(Func<Task<T>> func)

@@ -73,6 +73,22 @@ namespace Mobile.Tests.Views.Funds
         }
 
         [Fact]
+        public void TheFundsScreenOpensOnTheWantedTab()
+        {
+            // As the back stack does, the screen is bound before its view model is initialized: the pager took its first
+            // page when the tabs came and wrote it back over the view model's wanted tab.
+            Assert.True(_start.MainContainerBuilt);
+            var funds = ScreenHost.OnMainThread(() => System.Threading.Tasks.Task.FromResult(
+                Core.Tools.Application.Resolver.Instance.Resolve<Core.Container.IFactory<FundsManagementViewModel>>().Create()));
+            ScreenHost.Show<FundsManagementAppView>(_start, funds);
+            ScreenHost.OnMainThread(() => System.Threading.Tasks.Task.FromResult(funds.InitializeAsync(
+                new FundsManagementViewModelParameters { DesiredTabKind = FundsManagementTabKind.Withdrawal })));
+
+            Assert.NotNull(ScreenHost.Find<WithdrawalTabView>(_start));
+            Assert.IsAssignableFrom<IWithdrawalTabViewModel>(_start.OnUIThread(() => funds.SelectedTabViewModel));
+        }
+
+        [Fact]
         public void TheKycPartnerAndFollowUsScreensBindTheirCommands()
         {
             Assert.True(_start.MainContainerBuilt);

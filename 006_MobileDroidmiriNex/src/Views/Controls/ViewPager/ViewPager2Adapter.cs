@@ -10,12 +10,13 @@ namespace Mobile.Droid.miriNex.Views.Controls.ViewPager
 {
     /// <summary>
     /// Shows tab view models as pages of a pager: the selected one as the tab fragment that shows its
-    /// view model, put into the pager by the activity's fragment manager. The selection follows the
-    /// pager's page changes and the other way round.
+    /// view model, put into the pager by the activity's fragment manager, or by the child fragment manager
+    /// of the fragment that holds the pager. The selection follows the pager's page changes and the other
+    /// way round.
     /// </summary>
     public sealed class ViewPager2Adapter : IDisposable
     {
-        private readonly FragmentActivity _activity;
+        private readonly FragmentManager _fragmentManager;
         private readonly ViewPager2 _viewPager;
         private readonly bool _smoothScroll;
         private readonly PageChangeCallback _pageChangeCallback;
@@ -24,8 +25,18 @@ namespace Mobile.Droid.miriNex.Views.Controls.ViewPager
         private Fragment _shownFragment;
 
         public ViewPager2Adapter(FragmentActivity activity, ViewPager2 viewPager, bool smoothScroll)
+            : this(activity.SupportFragmentManager, viewPager, smoothScroll)
         {
-            _activity = activity;
+        }
+
+        public ViewPager2Adapter(Fragment fragment, ViewPager2 viewPager, bool smoothScroll)
+            : this(fragment.ChildFragmentManager, viewPager, smoothScroll)
+        {
+        }
+
+        private ViewPager2Adapter(FragmentManager fragmentManager, ViewPager2 viewPager, bool smoothScroll)
+        {
+            _fragmentManager = fragmentManager;
             _viewPager = viewPager;
             _smoothScroll = smoothScroll;
             _pageChangeCallback = new PageChangeCallback(this);
@@ -98,16 +109,14 @@ namespace Mobile.Droid.miriNex.Views.Controls.ViewPager
             return -1;
         }
 
-        /// <summary>A changed list keeps the selected page when it is still there, else the pager's page is selected.</summary>
+        /// <summary>A changed list keeps the selected page when it is still there; else the view model's selection, which
+        /// follows its tabs, is awaited (the pager's page taken here would be written back over it).</summary>
         private void OnTabViewModelsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (IndexOf(_selectedTabViewModel) >= 0)
             {
                 _viewPager.SetCurrentItem(IndexOf(_selectedTabViewModel), false);
-                return;
             }
-
-            OnPageSelected(_viewPager.CurrentItem);
         }
 
         private void OnPageSelected(int position)
@@ -136,7 +145,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.ViewPager
 
         private void ShowFragment(Fragment fragment)
         {
-            var transaction = _activity.SupportFragmentManager.BeginTransaction();
+            var transaction = _fragmentManager.BeginTransaction();
             if (_shownFragment != null)
             {
                 transaction.Remove(_shownFragment);

@@ -27,7 +27,7 @@ namespace Mobile.Droid.miriNex.Views.Widgets.Tabs
         {
             base.OnLayoutCreated();
             var viewPager = FindViewById<ViewPager2>(Resource.Id.TabbedPage_Pager);
-            _viewPager2Adapter = new ViewPager2Adapter(RequireActivity(), viewPager, false);
+            _viewPager2Adapter = new ViewPager2Adapter(this, viewPager, false);
             _tabLayoutAdapter = new TabLayoutAdapter(FindViewById<TabLayout>(Resource.Id.TabbedPage_Tabs), viewPager, _viewPager2Adapter);
         }
 
