@@ -435,10 +435,11 @@ namespace Mobile.Infrastructure.Container
 					typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl.IGuaranteedStopLossMinDistanceValueSourceFactory)
 				});
 			}
-			// Singleton/Shared tab view model with only its interface listed.
+			// Transient tab view model with only its interface listed: the Copy app's tabs provider makes its tabs and
+			// disposes them with the app (shared, the next Copy app got the disposed tab back, which listed no favourite).
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.IFavoriteStrategyProvidersTabViewModel")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.FavoriteStrategyProvidersTabViewModel), InstanceKind.Singleton, Owned.Shared, new Type[]
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.FavoriteStrategyProvidersTabViewModel), InstanceKind.Transient, Owned.Yes, new Type[]
 				{
 					typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.IFavoriteStrategyProvidersTabViewModel)
 				});

@@ -164,8 +164,10 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.ICopyingTabViewModel")
             {
+                // Transient: the Copy app's tabs provider makes its tabs and disposes them with the app (shared, the
+                // next Copy app got the disposed tab back, which no longer followed the copyings).
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.CopyingTabViewModel),
-                    global::Core.Container.Attributes.InstanceKind.SingleInstance, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.ICopyingTabViewModel) });
+                    global::Core.Container.Attributes.InstanceKind.Transient, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.ICopyingTabViewModel) });
             }
             return EmptyArray;
         }

@@ -10,6 +10,7 @@ using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Views.Apps.CopyApp;
 using Mobile.Tests.Apps;
 using Mobile.Tests.Droid;
+using Mobile.ViewModels.Apps.CopyApp;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector.Items;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds;
@@ -178,6 +179,23 @@ namespace Mobile.Tests.Views.Copy
 
 			Assert.Equal(new Dictionary<string, object> { ["add"] = 250m, ["remove"] = 50m, ["level"] = 600m }, written);
 			Assert.Equal(new[] { "add funds", "stop menu", "add", "remove", "apply stop-loss", "stop", "copy link" }, _ran);
+		}
+
+		[Fact]
+		public void ACopyAppOpenedAgainAfterItsCloseHasTabsOfItsOwn()
+		{
+			// The back stack disposes the Copy app it closes (starting a copying opens a new one) and its tabs with it: the
+			// next one must not get them back (its Copying and Favorites tabs, disposed, listed no copying and no favourite).
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+			var first = ScreenHost.Create<CopyAppViewModel>(new TabbedViewModelInitParameters<CopyAppTabKind>());
+			var firstTabs = _start.OnUIThread(() => first.TabViewModelCollection.ToArray());
+			ScreenHost.OnMainThread(() => { first.Dispose(); return System.Threading.Tasks.Task.FromResult(0); });
+			var second = ScreenHost.Create<CopyAppViewModel>(new TabbedViewModelInitParameters<CopyAppTabKind>());
+			var secondTabs = _start.OnUIThread(() => second.TabViewModelCollection.ToArray());
+
+			Assert.Equal(3, secondTabs.Length);
+			Assert.Empty(secondTabs.Intersect(firstTabs));
+			ScreenHost.OnMainThread(() => { second.Dispose(); return System.Threading.Tasks.Task.FromResult(0); });
 		}
 
 		/// <summary>The screens shown go, so the app's own screens are on top again for the next tests.</summary>
