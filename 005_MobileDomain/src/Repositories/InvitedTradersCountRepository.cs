@@ -9,13 +9,14 @@ using Mobile.Domain.Persistence.Initialization;
 namespace Mobile.Domain.Repositories
 {
     /// <summary>
-    /// The count of active traders the user invited, asked from the server each time the CId connection gets ready
-    /// and kept per user; the badge shows those invited since the user last looked (ResetLocalCounter), and is
+    /// The count of active traders the user invited, asked from the server each time the CId connection gets ready or
+    /// the server tells of a newly invited trader, and kept per user; the badge shows those invited since the user last looked (ResetLocalCounter), and is
     /// empty when there are none.
     /// </summary>
     public class InvitedTradersCountRepository : PerPellaroPersistenceServiceBase<InvitedTradersCountMemento>, IInvitedTradersCountRepository
     {
         private readonly ICIdCommunicator _cIdCommunicator;
+        private readonly IDisposable _newInvitedTraderSubscription;
 
         public InvitedTradersCountRepository(InvitedTradersCountPerPellaRoMemento memento,
             ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider, IMementoFactory mementoFactory, ICIdCommunicator cIdCommunicator)
@@ -23,6 +24,7 @@ namespace Mobile.Domain.Repositories
         {
             _cIdCommunicator = cIdCommunicator;
             _cIdCommunicator.IsReadyChanged += RequestCount;
+            _newInvitedTraderSubscription = _cIdCommunicator.RegisterCallback<ProtoSLNewInvitedTraderEvent>((invited, cmdId) => RequestCount());
             RequestCount();
         }
 
@@ -46,6 +48,7 @@ namespace Mobile.Domain.Repositories
         public override void Dispose()
         {
             _cIdCommunicator.IsReadyChanged -= RequestCount;
+            _newInvitedTraderSubscription.Dispose();
             base.Dispose();
         }
 
