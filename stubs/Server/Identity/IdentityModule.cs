@@ -168,6 +168,12 @@ namespace Server.Identity
             {
                 hub.Send(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, PellaroTraderAccount = ToProto(account) });
             }
+            // Its first account makes an invited user one of the sponsor's active invited traders.
+            var sponsor = state.Users.FirstOrDefault(u => u.Id == user.SponsorUserId);
+            if (sponsor != null && user.Accounts.Count == 1)
+            {
+                EventFeed.Push(state, sponsor, new ProtoSLNewInvitedTraderEvent());
+            }
         }
 
         private void GetTraderToken(Connection connection, ProtoCHGetTraderAccountAuthTokenReq request, string id)

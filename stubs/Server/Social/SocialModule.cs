@@ -56,7 +56,8 @@ namespace Server
                 user.SponsorUserId = sponsor.Id;
                 _state.Save();
                 c.Send(new ProtoSLAttributeRes { PartnerNickname = sponsor.Nickname, BrokerReferralLink = ReferralLink(sponsor), Settings = PartnerSettings() }, id);
-                if (isNew)
+                // The sponsor counts the invited users that have an account: one without yet is told of at its first account.
+                if (isNew && user.Accounts.Count > 0)
                     EventFeed.Push(_state, sponsor, new ProtoSLNewInvitedTraderEvent());
             }));
             d.On<ProtoCIDPartnerIdByNicknameReq>((c, r, id) =>
