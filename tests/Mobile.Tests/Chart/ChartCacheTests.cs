@@ -25,6 +25,8 @@ namespace Mobile.Tests.Chart
             var period = new StandardTimeFramePeriod(TimeFrame.Hour);
 
             cache.SaveAsync("EURUSD", period, bars);
+            // The chart source adds its live bar right after it saves the loaded bars; the file keeps the bars as saved.
+            bars.Add(new DateTimeKey(new DateTime(2026, 12, 14, 11, 0, 0, DateTimeKind.Utc), 2), 1.0875, 1.0877, 1.0874, 1.0876, 3);
 
             TrendBarsSourceData loaded = null;
             for (var waited = 0; waited < 5000 && loaded == null; waited += 100)

@@ -57,6 +57,11 @@ namespace Mobile.Infrastructure.Server.ChartSource.Cache
         public void SaveAsync(string symbolName, ChartFramePeriod framePeriod, IChartSourceData data)
         {
             var filePath = GetFilePath(symbolName, framePeriod);
+            // The data is taken as it is now: its source goes on changing it (the live bar) on its own thread.
+            var content = new MemoryStream();
+            var typeName = System.Text.Encoding.UTF8.GetBytes(data.GetType().AssemblyQualifiedName + "\n");
+            content.Write(typeName, 0, typeName.Length);
+            Serializer.NonGeneric.Serialize(content, data);
 
             Task.Run(() =>
             {
@@ -65,12 +70,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.Cache
                     try
                     {
                         Directory.CreateDirectory(Path.GetDirectoryName(filePath));
-                        using (var stream = File.Create(filePath))
-                        {
-                            var typeName = System.Text.Encoding.UTF8.GetBytes(data.GetType().AssemblyQualifiedName + "\n");
-                            stream.Write(typeName, 0, typeName.Length);
-                            Serializer.NonGeneric.Serialize(stream, data);
-                        }
+                        File.WriteAllBytes(filePath, content.ToArray());
                     }
                     catch (Exception e)
                     {
