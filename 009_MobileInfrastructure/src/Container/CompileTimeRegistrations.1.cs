@@ -55,9 +55,10 @@ namespace Mobile.Infrastructure.Container {
             // This branch checks for the interface name only; the concrete class appears in the
             // service list but is not what this check keys on.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.IAddFundsViewModel") {
-                // Listing both the interface and AddFundsViewModel lets the one shared instance
-                // serve requests for either type.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.AddFundsViewModel), InstanceKind.SharedSingleThreaded, Owned.Internally, new Type[] {
+                // Listing both the interface and AddFundsViewModel lets one instance serve requests
+                // for either type. One per screen: its Export shares it within the Copy scope, which
+                // no container here opens (one for the app came back disposed from the back stack).
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.AddFundsViewModel), InstanceKind.PerResolve, Owned.Yes, new Type[] {
                             typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.IAddFundsViewModel),
                             typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.AddFundsViewModel)});
             }

@@ -28,8 +28,10 @@ namespace Mobile.Infrastructure.Container {
             if (serviceType.FullName=="Mobile.ViewModels.Apps.Invite.InviteLink.ISponsorProductsViewModel") {
                 // Unlike most entries, this one passes the concrete view model as a second service
                 // type after the interface. The match above still checks only the interface name,
-                // so a request for the concrete class is not answered by this branch.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteLink.SponsorProductsViewModel), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Apps.Invite.InviteLink.ISponsorProductsViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteLink.SponsorProductsViewModel));
+                // so a request for the concrete class is not answered by this branch. One per
+                // screen: its Export shares it per owner, and resolved from the root that was one
+                // for the app, which came back disposed from the back stack.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteLink.SponsorProductsViewModel), Core.Container.Attributes.InstanceKind.PerResolve, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.Invite.InviteLink.ISponsorProductsViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteLink.SponsorProductsViewModel));
             }
             if (serviceType.FullName=="Mobile.ViewModels.Apps.FundsManagementApp.Notification.IFundsManagementNotificationFactory") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.Notification.FundsManagementNotificationFactory), Core.Container.Attributes.InstanceKind.FixedThreadPool, Core.Container.Build.Owned.OnlyOnce, typeof(Mobile.ViewModels.Apps.FundsManagementApp.Notification.IFundsManagementNotificationFactory));
@@ -95,8 +97,9 @@ namespace Mobile.Infrastructure.Container {
             }
             if (serviceType.FullName=="Mobile.ViewModels.Apps.CopyApp.Positions.Details.CIdPositionDetailsPageViewModel") {
                 // This class is both the key and the implementation, with no interface in between,
-                // so a request must name the class itself.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Positions.Details.CIdPositionDetailsPageViewModel), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Apps.CopyApp.Positions.Details.CIdPositionDetailsPageViewModel));
+                // so a request must name the class itself. Transient: the back stack disposes the
+                // screen it closes.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Positions.Details.CIdPositionDetailsPageViewModel), Core.Container.Attributes.InstanceKind.Transient, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.CopyApp.Positions.Details.CIdPositionDetailsPageViewModel));
             }
             if (serviceType.FullName=="Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment.ISelectInvestmentBrokersFilter") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment.SelectInvestmentBrokersFilter), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment.ISelectInvestmentBrokersFilter));
@@ -215,7 +218,8 @@ namespace Mobile.Infrastructure.Container {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.IChartPriceAlertsViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel));
             }
             if (serviceType.FullName=="Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusesPageViewModel") {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Bonuses.BonusesPageViewModel), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusesPageViewModel));
+                // A new one each call as its Export: each balance line and bonuses tab disposes its own.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Bonuses.BonusesPageViewModel), Core.Container.Attributes.InstanceKind.NewInstanceOnEachCall, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusesPageViewModel));
             }
             if (serviceType.FullName=="Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw.IAccountEnvironmentValueSource") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw.AccountEnvironmentValueSource), Core.Container.Attributes.InstanceKind.FixedThreadPool, Core.Container.Build.Owned.OnlyOnce, typeof(Mobile.ViewModels.Apps.Menu.Items.DepositWithdraw.IAccountEnvironmentValueSource));

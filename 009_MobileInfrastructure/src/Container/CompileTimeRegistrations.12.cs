@@ -208,10 +208,11 @@ namespace Mobile.Infrastructure.Container
 					Core.Container.Build.Owned.No, typeof(IAnalyticService));
 			// The view model is listed under both its interface and its concrete class, so either
 			// can be injected. Only the interface name is the key in this test; a request for the
-			// class by name does not pass it.
+			// class by name does not pass it. One per screen: its Export shares it within the Copy
+			// scope, which no container here opens (one for the app came back disposed).
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds.IRemoveFundsViewModel")
 				return CreateRegistrations(typeof(RemoveFundsViewModel),
-					Core.Container.Attributes.InstanceKind.SingleInstance, Core.Container.Build.Owned.Yes,
+					Core.Container.Attributes.InstanceKind.PerResolve, Core.Container.Build.Owned.Yes,
 					typeof(IRemoveFundsViewModel), typeof(RemoveFundsViewModel));
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.ChatApp.Attachments.ILastChatAttachmentService")
 				return CreateRegistrations(typeof(LastChatAttachmentService),

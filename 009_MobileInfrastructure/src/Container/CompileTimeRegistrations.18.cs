@@ -299,9 +299,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Commands.Positions.IPositionTradingCommandsFactory") return CreateRegistrations(typeof(Mobile.ViewModels.Commands.Positions.PositionTradingCommandsFactory), InstanceKind.Single, Owned.External, new Type[] {
                     typeof(Mobile.ViewModels.Commands.Positions.IPositionTradingCommandsFactory)});
             // As with the partner history tab, both IAddFundsViewModel and the class are listed,
-            // but only the class name is matched here. Each resolve builds a new view model that
-            // the container owns.
-            if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.AddFundsViewModel") return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.AddFundsViewModel), InstanceKind.Dependency, Owned.Internal, new Type[] {
+            // but only the class name is matched here. One per screen, as under the interface.
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.AddFundsViewModel") return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.AddFundsViewModel), InstanceKind.PerResolve, Owned.Yes, new Type[] {
                     typeof(Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.IAddFundsViewModel),
                     typeof(Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds.AddFundsViewModel)});
             return EmptyArray;

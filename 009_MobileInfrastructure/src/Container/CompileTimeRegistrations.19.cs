@@ -179,8 +179,9 @@ namespace Mobile.Infrastructure.Container
       else if ((serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.SetEquityStopLoss.SetEquityStopLossViewModel"))
       {
         // The class is registered only as itself, with no interface in the service list. Consumers
-        // must ask for SetEquityStopLossViewModel directly.
-        return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.SetEquityStopLoss.SetEquityStopLossViewModel), InstanceKind.ScopedShared_NoUpdate, Owned.Yes, typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.SetEquityStopLoss.SetEquityStopLossViewModel));
+        // must ask for SetEquityStopLossViewModel directly. One per usage as its Export: the back
+        // stack disposes the screen it closes.
+        return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.SetEquityStopLoss.SetEquityStopLossViewModel), InstanceKind.InstancePerUsage, Owned.Yes, typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.SetEquityStopLoss.SetEquityStopLossViewModel));
       }
       else if ((serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.Filter.Options.IBlotterFilterOptionViewModelFactory"))
       {

@@ -265,8 +265,9 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.Infrastructure.Server.Connection.CId.ProfileManagement.IDocumentContentTranslator")
                 return CreateRegistrations(typeof(DocumentContentTranslator), InstanceKind.Single, Core.Container.Build.Owned.Self, new Type[] { typeof(IDocumentContentTranslator) });
 
+            // One per dependency as its Export: each tab's toolbar disposes its own items.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IUnaggregatePositionsToolbarItemViewModel")
-                return CreateRegistrations(typeof(UnaggregatePositionsToolbarItemViewModel), InstanceKind.ComponentScoped, Core.Container.Build.Owned.Owner, new Type[] { typeof(IUnaggregatePositionsToolbarItemViewModel) });
+                return CreateRegistrations(typeof(UnaggregatePositionsToolbarItemViewModel), InstanceKind.PerDependency, Core.Container.Build.Owned.Yes, new Type[] { typeof(IUnaggregatePositionsToolbarItemViewModel) });
 
             return EmptyArray;
         }

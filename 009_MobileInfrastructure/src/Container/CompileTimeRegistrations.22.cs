@@ -141,9 +141,10 @@ namespace Mobile.Infrastructure.Container
             // The registration below serves both the interface and the concrete
             // NewsTimelineViewModel type. A request made with the concrete type's FullName does
             // not match here, because only the interface name is compared.
+            // One per screen as its Export: the back stack disposes the screen it closes.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.Timeline.INewsTimelineViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.News.Timeline.NewsTimelineViewModel), Core.Container.Attributes.InstanceKind.ManagedByContainerUsingReferenceCounting, Core.Container.Build.Owned.ViewModel
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.News.Timeline.NewsTimelineViewModel), Core.Container.Attributes.InstanceKind.MultipleInstance, Core.Container.Build.Owned.Yes
                     , new [] {typeof(Mobile.ViewModels.Apps.TradeApp.News.Timeline.INewsTimelineViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.News.Timeline.NewsTimelineViewModel)});
             }
             // Reached when none of the eight names above match.

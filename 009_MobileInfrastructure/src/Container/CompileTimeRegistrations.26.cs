@@ -119,10 +119,9 @@ namespace Mobile.Infrastructure.Container
       // below does not reach this branch.
       if(serviceType.FullName== "Mobile.ViewModels.Apps.CopyApp.Copying.StartCopyingWarningPageViewModel")
       {
-        // Two service types share this one per-scope registration. Within a scope, the interface
-        // under Followers.StartCopying and the concrete class under Copying are served by the same
-        // component.
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Copying.StartCopyingWarningPageViewModel), Core.Container.Attributes.InstanceKind.PerScope, Core.Container.Build.Owned.TransientOrScopeLifetimeInstances, typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStartCopyingWarningPageViewModel), typeof(Mobile.ViewModels.Apps.CopyApp.Copying.StartCopyingWarningPageViewModel));
+        // Two service types share this one registration, transient as its Export (the back stack
+        // disposes the screen it closes).
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Copying.StartCopyingWarningPageViewModel), Core.Container.Attributes.InstanceKind.Transient, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStartCopyingWarningPageViewModel), typeof(Mobile.ViewModels.Apps.CopyApp.Copying.StartCopyingWarningPageViewModel));
       }
    if (serviceType.FullName == "Mobile.Infrastructure.Connection.IElronexActivityPingService")
     return CreateRegistrations(typeof (Mobile.Infrastructure.Connection.ElronexActivityPingService), Core.Container.Attributes.InstanceKind.Singleton, Core.Container.Build.Owned.No, typeof (Mobile.Infrastructure.Connection.IElronexActivityPingService));
@@ -162,9 +161,9 @@ namespace Mobile.Infrastructure.Container
       // listed as a second service type below, does not lead here.
       if(serviceType.FullName== "Mobile.ViewModels.Apps.TradeApp.Orders.IMainOrdersTabViewModel")
       {
-        // Lists the interface and the concrete class as service types of one registration, so both
-        // are tied to the same per-scope component.
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.MainOrdersTabViewModel), Core.Container.Attributes.InstanceKind.PerScope, Core.Container.Build.Owned.TransientOrScopeLifetimeInstances, typeof(Mobile.ViewModels.Apps.TradeApp.Orders.IMainOrdersTabViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.Orders.MainOrdersTabViewModel));
+        // Lists the interface and the concrete class as service types of one registration; one per
+        // dependency as its Export: each trade app disposes its own tabs.
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.MainOrdersTabViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.TradeApp.Orders.IMainOrdersTabViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.Orders.MainOrdersTabViewModel));
       }
       return EmptyArray;
     }
@@ -191,7 +190,8 @@ namespace Mobile.Infrastructure.Container
 
       if(serviceType.FullName== "Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IFindAndAddSymbolsToolbarItemViewModel")
       {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.FindAndAddSymbolsToolbarItemViewModel), Core.Container.Attributes.InstanceKind.PerScope, Core.Container.Build.Owned.TransientOrScopeLifetimeInstances, typeof(Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IFindAndAddSymbolsToolbarItemViewModel));
+        // Transient as its Export: each tab's toolbar disposes its own items.
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.FindAndAddSymbolsToolbarItemViewModel), Core.Container.Attributes.InstanceKind.Transient, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IFindAndAddSymbolsToolbarItemViewModel));
       }
       return EmptyArray;
     }
@@ -271,9 +271,10 @@ namespace Mobile.Infrastructure.Container
       // not match this branch, although the registration lists that interface.
       if(serviceType.FullName== "Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel")
       {
-        // One per-scope registration serves both IHistoryFilterViewModel and the concrete class.
-        // Removing either type from the list stops the registration from answering for it.
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel), Core.Container.Attributes.InstanceKind.PerScope, Core.Container.Build.Owned.TransientOrScopeLifetimeInstances, typeof(Mobile.ViewModels.Apps.TradeApp.History.Filter.IHistoryFilterViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel));
+        // One registration serves both IHistoryFilterViewModel and the concrete class, one per
+        // screen as under the interface. Removing either type from the list stops the
+        // registration from answering for it.
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel), Core.Container.Attributes.InstanceKind.PerResolve, Core.Container.Build.Owned.Yes, typeof(Mobile.ViewModels.Apps.TradeApp.History.Filter.IHistoryFilterViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel));
       }
       return EmptyArray;
     }

@@ -231,10 +231,10 @@ namespace Mobile.Infrastructure.Container
             }
             
             // Keyed by the concrete SponsorProductsViewModel, though the registration also lists
-            // ISponsorProductsViewModel as a service type.
+            // ISponsorProductsViewModel as a service type; one per screen, as under the interface.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.Invite.InviteLink.SponsorProductsViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteLink.SponsorProductsViewModel), InstanceKind.Scoped, Owned.Externally, typeof(Mobile.ViewModels.Apps.Invite.InviteLink.ISponsorProductsViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteLink.SponsorProductsViewModel));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.Invite.InviteLink.SponsorProductsViewModel), InstanceKind.PerResolve, Owned.Yes, typeof(Mobile.ViewModels.Apps.Invite.InviteLink.ISponsorProductsViewModel), typeof(Mobile.ViewModels.Apps.Invite.InviteLink.SponsorProductsViewModel));
             }
             
             return EmptyArray;

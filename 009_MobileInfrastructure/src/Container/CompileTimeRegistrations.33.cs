@@ -159,8 +159,9 @@ namespace Mobile.Infrastructure.Container
             {
                 // The service array lists both the interface and the concrete
                 // HistoryFilterViewModel for this one registration. This method itself tests only
-                // the interface name.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel), Core.Container.Attributes.InstanceKind.SingleInstancePerLifetimeScope, Core.Container.Build.Owned.Yes, new Type[] { typeof(global::Mobile.ViewModels.Apps.TradeApp.History.Filter.IHistoryFilterViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel) });
+                // the interface name. One per screen: shareable as its Export, but one for the app
+                // came back disposed from the back stack and stopped the navigation.
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel), Core.Container.Attributes.InstanceKind.PerResolve, Core.Container.Build.Owned.Yes, new Type[] { typeof(global::Mobile.ViewModels.Apps.TradeApp.History.Filter.IHistoryFilterViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel) });
             }
             return EmptyArray;
         }

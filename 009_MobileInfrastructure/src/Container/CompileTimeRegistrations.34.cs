@@ -60,11 +60,10 @@ namespace Mobile.Infrastructure.Container
                 {
                     return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.DrawingSynchronizationServiceFactory),InstanceKind.Singleton,Owned.No,new Type[]{typeof(Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.IDrawingSynchronizationServiceFactory)} );
                 }
-            // One toolbar item view model is kept per context and owned by it. Resolving it from
-            // two contexts gives two separate instances.
+            // One per dependency as its Export: each history menu disposes its own items.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IHistoryShareToolbarItemViewModel")
                 {
-                    return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.HistoryShareToolbarItemViewModel),InstanceKind.SingleInstancePerContext,Owned.Yes,new Type[]{typeof(Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IHistoryShareToolbarItemViewModel)} );
+                    return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.HistoryShareToolbarItemViewModel),InstanceKind.PerDependency,Owned.Yes,new Type[]{typeof(Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IHistoryShareToolbarItemViewModel)} );
                 }
             return EmptyArray;
         }

@@ -435,10 +435,11 @@ namespace Mobile.Infrastructure.Container
 					typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl.IGuaranteedStopLossMinDistanceValueSourceFactory)
 				});
 			}
-			// Singleton/Shared tab view model with only its interface listed.
+			// Tab view model with only its interface listed; one per copy app, as the copying tab
+			// (its Export shares it within the Copy scope, which no container here opens).
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.IFavoriteStrategyProvidersTabViewModel")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.FavoriteStrategyProvidersTabViewModel), InstanceKind.Singleton, Owned.Shared, new Type[]
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.FavoriteStrategyProvidersTabViewModel), InstanceKind.PerResolve, Owned.Yes, new Type[]
 				{
 					typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.IFavoriteStrategyProvidersTabViewModel)
 				});
@@ -501,10 +502,11 @@ namespace Mobile.Infrastructure.Container
 				});
 			}
 			// Keyed on the interface, with the concrete tab view model also listed, so one
-			// Singleton/Shared registration covers both names.
+			// registration covers both names; one per dependency as its Export: each trade app
+			// disposes its own tabs.
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.History.IMainHistoryTabViewModel")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.History.MainHistoryTabViewModel), InstanceKind.Singleton, Owned.Shared, new Type[]
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.History.MainHistoryTabViewModel), InstanceKind.PerDependency, Owned.Yes, new Type[]
 				{
 					typeof(Mobile.ViewModels.Apps.TradeApp.History.IMainHistoryTabViewModel),
 					typeof(Mobile.ViewModels.Apps.TradeApp.History.MainHistoryTabViewModel)

@@ -486,12 +486,12 @@ namespace Mobile.Infrastructure.Container
                     {
                         typeof(Mobile.ViewModels.Symbols.Trade.IChartSheetPendingOrderViewModelFactory)
                     });
-            // Creating a cross-broker account gets a fresh, container-owned view model for each
-            // container that asks.
+            // Creating a cross-broker account gets a fresh view model each time, as its Export (the
+            // back stack disposes the screen it closes).
             if (serviceType.FullName == "Mobile.ViewModels.CreateAccount.ICreateCrossBrokerAccountViewModel")
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.CreateAccount.CreateCrossBrokerAccountViewModel),
-                    InstanceKind.ContainerControlledLifetime,
+                    InstanceKind.Required,
                     Owned.Yes,
                     new []
                     {
@@ -507,11 +507,13 @@ namespace Mobile.Infrastructure.Container
                         typeof(Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciFan.IFibonacciFanLevelCoordinatesCalculator)
                     });
             // BlotterAppViewModel is registered under its own concrete type with no interface, so
-            // it can only be resolved by that exact class name.
+            // it can only be resolved by that exact class name. One per screen as its Export (owned
+            // by the Blotter screen's scope, which no container here opens): the back stack disposes
+            // the screen it closes, so a shared one came back disposed and the navigation stopped.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.Blotter.BlotterAppViewModel")
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.Blotter.BlotterAppViewModel),
-                    InstanceKind.ContainerControlledLifetime,
+                    InstanceKind.PerResolve,
                     Owned.Yes,
                     new []
                     {
@@ -571,10 +573,11 @@ namespace Mobile.Infrastructure.Container
                     {
                         typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.ToolbarItems.IDetailsPanelToggleFullScreenToolbarItemViewModel)
                     });
+            // One per dependency as its Export: each history tab's toolbar disposes its own.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IMainHistoryTabViewModelMenuToolbarItem")
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.MainHistoryTabViewModelMenuToolbarItem),
-                    InstanceKind.ContainerControlledLifetime,
+                    InstanceKind.PerDependency,
                     Owned.Yes,
                     new []
                     {

@@ -276,8 +276,9 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Settings.ContactForm.ContactFormViewModel")
             {
                 // Keyed and served only as the concrete class. No interface is listed, so the
-                // component cannot be requested through one from this registration.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.ContactForm.ContactFormViewModel), InstanceKind.RestPerOwnerLifetime, Owned.Instances, new System.Type[]{typeof(Mobile.ViewModels.Settings.ContactForm.ContactFormViewModel)});
+                // component cannot be requested through one from this registration. Transient as its
+                // Export: the back stack disposes the screen it closes.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Settings.ContactForm.ContactFormViewModel), InstanceKind.Transient, Owned.Yes, new System.Type[]{typeof(Mobile.ViewModels.Settings.ContactForm.ContactFormViewModel)});
             }
             return EmptyArray;
         }

@@ -85,9 +85,8 @@ namespace Mobile.Infrastructure.Container
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IAggregatePositionsToolbarItemViewModel")
 			{
-				// A per-scope entry is created once for each scope and is marked as owned, unlike
-				// the app-wide singletons.
-				return CreateRegistrations(typeof(AggregatePositionsToolbarItemViewModel), InstanceKind.SingleInstancePerScope, Owned.Yes, new Type[] { typeof(IAggregatePositionsToolbarItemViewModel) });
+				// Transient as its Export: each tab's toolbar disposes its own items.
+				return CreateRegistrations(typeof(AggregatePositionsToolbarItemViewModel), InstanceKind.Transient, Owned.Yes, new Type[] { typeof(IAggregatePositionsToolbarItemViewModel) });
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.Invite.InviteLink.ISponsorProductViewModel")
 			{

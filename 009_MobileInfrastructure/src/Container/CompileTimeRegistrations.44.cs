@@ -144,8 +144,9 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositTabViewModel")
             {
+                // Per request as its Export: each funds screen has its own (the back stack disposes the one it closes).
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Deposit.DepositTabViewModel),
-                    global::Core.Container.Attributes.InstanceKind.SingleInstance, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositTabViewModel), typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Deposit.DepositTabViewModel) });
+                    global::Core.Container.Attributes.InstanceKind.PerRequest, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositTabViewModel), typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Deposit.DepositTabViewModel) });
             }
             return EmptyArray;
         }
@@ -162,10 +163,12 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.OrderViewModel),
                     global::Core.Container.Attributes.InstanceKind.SingleInstance, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.IOrderViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.OrderViewModel) });
             }
+            // One per copy app: its Export shares it within the Copy scope, which no container here
+            // opens; one for the app came back disposed with the tabs of the copy app closed before.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.ICopyingTabViewModel")
             {
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.CopyingTabViewModel),
-                    global::Core.Container.Attributes.InstanceKind.SingleInstance, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.ICopyingTabViewModel) });
+                    global::Core.Container.Attributes.InstanceKind.PerResolve, global::Core.Container.Build.Owned.Yes, new global::System.Type[] { typeof(global::Mobile.ViewModels.Apps.CopyApp.Copying.ICopyingTabViewModel) });
             }
             return EmptyArray;
         }

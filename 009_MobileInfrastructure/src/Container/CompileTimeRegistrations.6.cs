@@ -88,8 +88,9 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Notifications.PopupNotifications.Notifications.Trading.PendingOrderPartiallyFilledPopupNotification") { return CreateRegistrations(typeof(PendingOrderPartiallyFilledPopupNotification), InstanceKind.Singleton, Owned.Shared, new[] { typeof(IPendingOrderPartiallyFilledNotification), typeof(PendingOrderPartiallyFilledPopupNotification) }); }
             if (serviceType.FullName == "Mobile.ViewModels.Controls.BalanceLine.MarketSessions.IMarketSessionInfoService") { return CreateRegistrations(typeof(MarketSessionInfoService), InstanceKind.Dependency, Owned.External, new[] { typeof(IMarketSessionInfoService) }); }
             // Keyed by the class name, with IRemoveFundsViewModel also listed as provided, the
-            // same pattern as PendingOrderPartiallyFilledPopupNotification above.
-            if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds.RemoveFundsViewModel") { return CreateRegistrations(typeof(RemoveFundsViewModel), InstanceKind.Singleton, Owned.Shared, new[] { typeof(IRemoveFundsViewModel), typeof(RemoveFundsViewModel) }); }
+            // same pattern as PendingOrderPartiallyFilledPopupNotification above; one per screen, as
+            // under the interface.
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds.RemoveFundsViewModel") { return CreateRegistrations(typeof(RemoveFundsViewModel), InstanceKind.PerResolve, Owned.Yes, new[] { typeof(IRemoveFundsViewModel), typeof(RemoveFundsViewModel) }); }
             // No literal matched, so an empty result goes back to the caller. The same applies at
             // the end of every method below.
             return EmptyArray;

@@ -592,11 +592,12 @@ namespace Mobile.Infrastructure.Container
             // As with the reset-password view model, the class name is tested while the interface
             // and the class are both registered. Only the class name leads to this registration
             // here.
+            // Made by its factory, one per screen, as its Export: the back stack disposes the screen it closes.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Copying.StopCopying.StopCopyingViewModel")
             {
                 return CreateRegistrations(
                     typeof(StopCopyingViewModel), 
-                    Core.Container.Attributes.InstanceKind.Instance,
+                    Core.Container.Attributes.InstanceKind.Factory,
                     Owned.Yes,
                     typeof(IStopCopyingViewModel),
                     typeof(StopCopyingViewModel));
