@@ -112,7 +112,8 @@ namespace Mobile.Tests.Views.Shell
 				typeof(Mobile.ViewModels.Apps.TradeApp.MarketDepth.MarketDepthPageViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel),
 				typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel), typeof(Mobile.ViewModels.Apps.CopyApp.Help.CopyHelpViewModel),
 				typeof(Mobile.ViewModels.Apps.CopyApp.Copying.Details.FollowerDetailsViewModel),
-				typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.StrategyProviderDetailsTabbedViewModel) })
+				typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.StrategyProviderDetailsTabbedViewModel),
+				typeof(Mobile.ViewModels.Apps.Blotter.BlotterAppViewModel), typeof(ContactFormViewModel) })
 			{
 				// On the main thread, as a back stack item makes its view model.
 				var first = OnMainThread(() => Resolver.Instance.Resolve<IViewModelFactory>().Create(type));
