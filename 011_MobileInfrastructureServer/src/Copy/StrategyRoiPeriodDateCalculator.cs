@@ -26,10 +26,13 @@ namespace Mobile.Infrastructure.Server.Copy
                 case StrategyRoiPeriod.OneMonth:
                     return endDate.AddMonths(-1);
                 case StrategyRoiPeriod.Quarter:
+                case StrategyRoiPeriod.ThreeMonths:
                     return endDate.AddMonths(-3);
                 case StrategyRoiPeriod.Half:
+                case StrategyRoiPeriod.SixMonths:
                     return endDate.AddMonths(-6);
                 case StrategyRoiPeriod.Year:
+                case StrategyRoiPeriod.OneYear:
                     return endDate.AddYears(-1);
                 default:
                     return DateTime.MinValue;

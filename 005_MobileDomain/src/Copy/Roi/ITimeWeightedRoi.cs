@@ -3,7 +3,7 @@ using System;
 namespace Mobile.Domain.Copy.Roi
 {
     /// <summary>
-    /// A time-weighted return on investment at one time, as a rate (0.125 is 12.5%).
+    /// A time-weighted return on investment at one time, in percent (12.5 is 12.5%).
     /// </summary>
     public interface ITimeWeightedRoi
     {
