@@ -154,8 +154,13 @@ namespace Server
                 var account = user.Accounts.FirstOrDefault(a => a.Login == r.TraderLogin);
                 c.Send(new ProtoJMGetAccountEquityRes { Equity = follower != null ? _book.Equity(follower) : account?.Balance ?? 0 }, id);
             });
+            // A copying's own account can give back its equity (its money is kept on the follower).
             On<ProtoJMAvailableFundsReq>(d, (c, user, r, id) =>
-                c.Send(new ProtoJMAvailableFundsRes { FreeMargin = user.Accounts.FirstOrDefault(a => a.Login == r.TraderLogin)?.Balance ?? 0 }, id));
+            {
+                var follower = Copying(user, r.PlantId, r.TraderLogin);
+                var account = user.Accounts.FirstOrDefault(a => a.Login == r.TraderLogin);
+                c.Send(new ProtoJMAvailableFundsRes { FreeMargin = follower != null ? _book.Equity(follower) : account?.Balance ?? 0 }, id);
+            });
             On<ProtoJMGetAllTimeTWRoiByTraderReq>(d, (c, user, r, id) =>
             {
                 var follower = Copying(user, r.PlantId, r.TraderLogin);
