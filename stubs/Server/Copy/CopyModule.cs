@@ -85,12 +85,14 @@ namespace Server
             {
                 CheckStopLosses(user);
                 var response = new ProtoJMFollowerListRes();
-                response.Follower.AddRange(user.Followers.Where(f => f.Status != 2).Select(ToProto));
+                response.Follower.AddRange(user.Followers.Select(ToProto));
                 c.Send(response, id);
             });
+            // A stopped copying is paused, its equity back on the account, until Restart copying adds funds; a paused one
+            // stopped is closed.
             On<ProtoJMStopFollowingReq>(d, (c, user, r, id) => WithFollower(c, user, id, r.StrategyFollowerId, follower =>
             {
-                _book.Stop(follower, 2);
+                _book.Stop(follower, follower.Status == 1 ? 3 : 2);
                 var equity = _book.Equity(follower);
                 follower.Invested = 0;
                 follower.EarlierProfit = 0;

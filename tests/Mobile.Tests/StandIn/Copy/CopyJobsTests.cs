@@ -179,6 +179,8 @@ namespace Mobile.Tests.StandIn.Copy
 			Assert.Equal((deal.ExitPrice / 100_000m, deal.EntryPrice / 100_000m, 100_000m),
 				(shown.ExecutionPrice, shown.ClosePositionDetail.EntryPrice, shown.LotSize));
 			_app.OnMain(loader.Dispose);
+			// Stopped it is paused; stopped again, closed, so that another test copies this provider anew.
+			_app.Await(() => copying.SendStopCopyingAsync(copied, PublicCancellationToken.None));
 			_app.Await(() => copying.SendStopCopyingAsync(copied, PublicCancellationToken.None));
 		}
 
@@ -199,6 +201,9 @@ namespace Mobile.Tests.StandIn.Copy
 			Assert.Equal(SetEquityThresholdResultCode.Success, _app.Await(() => _app.Resolve<ISetEquityStopLossService>().SetAsync(300m, context.Follower, PublicCancellationToken.None)).Code);
 			Assert.Equal("300.00", _app.WaitFor(() => card.EquityStopLoss, stopLoss => stopLoss == "300.00"));
 
+			// Stopped, it is paused (to be restarted); stopped again, closed.
+			Assert.True(_app.Await(() => copying.SendStopCopyingAsync(context.Follower, PublicCancellationToken.None)));
+			Assert.Equal(FollowerStatus.Paused, _app.WaitFor(() => card.FollowerStatus, status => status == FollowerStatus.Paused));
 			Assert.True(_app.Await(() => copying.SendStopCopyingAsync(context.Follower, PublicCancellationToken.None)));
 			Assert.Equal(FollowerStatus.Closed, _app.WaitFor(() => card.FollowerStatus, status => status == FollowerStatus.Closed));
 		}
