@@ -229,6 +229,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.StopCopying
 
             TryCreateViewModelState();
             UpdateFields();
+            // The item may be there already, with no update to come: the command reads the new provider now.
+            StopCopyingCommand.RaiseCanExecuteChanged();
             SendAnalytics();
 
             await RefreshFeesAsync();
