@@ -43,6 +43,10 @@ namespace Mobile.Domain.Repositories
 
         public event Action IsReadyChanged;
 
+        public event Action Ready;
+
+        public event Action NotReady;
+
         private T FindItem()
         {
             return _repository.IsReady ? _repository.RepositoryItems.FirstOrDefault(item => item.Id == _itemId) : null;
@@ -85,6 +89,7 @@ namespace Mobile.Domain.Repositories
         private void OnRepositoryIsReadyChanged()
         {
             OnRepositoryItemsChanged();
+            (IsReady ? Ready : NotReady).Raise();
             IsReadyChanged.Raise();
         }
 
