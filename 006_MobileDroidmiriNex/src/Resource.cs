@@ -548,6 +548,7 @@ namespace Mobile.Droid.miriNex
             public const int MarketDepthTitleTextView = 0x7f0601bf;
             public const int ModifyOrderCancelButton = 0x7f0601ca;
             public const int ModifyOrderEntryPriceEditText = 0x7f0601c8;
+            public const int ModifyOrderExpiryCheckBox = 0x7f0602fd;
             public const int ModifyOrderModifyButton = 0x7f0601c9;
             public const int ModifyOrderTitleTextView = 0x7f0601c6;
             public const int ModifyOrderVolumeEditText = 0x7f0601c7;
@@ -607,6 +608,11 @@ namespace Mobile.Droid.miriNex
             public const int NumberParameterRow_Value = 0x7f060214;
             public const int OrderCancelButton = 0x7f060219;
             public const int OrderDistanceTextView = 0x7f060218;
+            public const int OrderExpiry_DateEditText = 0x7f0602f9;
+            public const int OrderExpiry_DurationTextView = 0x7f0602fc;
+            public const int OrderExpiry_Panel = 0x7f0602f8;
+            public const int OrderExpiry_TimeEditText = 0x7f0602fa;
+            public const int OrderExpiry_TimeZoneTextView = 0x7f0602fb;
             public const int OrderSizeTextView = 0x7f060217;
             public const int OrderSymbolTextView = 0x7f060215;
             public const int OrderTypeTextView = 0x7f060216;
@@ -984,6 +990,8 @@ namespace Mobile.Droid.miriNex
             public const int whats_new = 0x7f03009e;
             public const int whats_new_item = 0x7f03009f;
             public const int widget_copy_provider_charts = 0x7f0300a0;
+            public const int widget_order_expiry = 0x7f0300a1;
+            public const int widget_order_modify_expiry = 0x7f0300a2;
         }
 
         public partial class Style

@@ -18,7 +18,7 @@ using System;
 
 namespace Mobile.ViewModels.Controls.Base
 {
-    public interface ISymbolProtectionViewModel : IDisposable
+    public interface ISymbolProtectionViewModel : IViewModelWithValidation, IDisposable
     {
         ISymbol Symbol { get; }
         IThreadSafeValueSourceViewModel<string> BalancePercent { get; }

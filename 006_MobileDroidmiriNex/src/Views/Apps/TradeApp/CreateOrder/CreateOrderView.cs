@@ -1,12 +1,17 @@
+using System;
+using System.Globalization;
+using System.Linq.Expressions;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
+using Core.Binding.Converters;
 using Mobile.Domain.Traders;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Widgets.Tabs;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit;
@@ -21,7 +26,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
 
     /// <summary>
     /// An order form: the symbol and its quotes, buy or sell, the volume (with its error), stop loss and take profit
-    /// in pips, a comment, the expected margin and place.
+    /// in pips (each with its error), a comment, the expected margin and place.
     /// </summary>
     public abstract class NewOrderTabViewBase<TViewModel> : TabFragment<TViewModel> where TViewModel : INewOrderTabViewModel
     {
@@ -31,6 +36,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
         {
             base.CreateBindings(view, bindingSet);
             var volume = FindViewById<EditText>(Resource.Id.NewOrderVolumeEditText);
+            var stopLoss = FindViewById<EditText>(Resource.Id.NewOrderStopLossPipsEditText);
+            var takeProfit = FindViewById<EditText>(Resource.Id.NewOrderTakeProfitPipsEditText);
             bindingSet.BindText(FindViewById<Button>(Resource.Id.NewOrderSymbolButton), vm => vm.SymbolSelectorViewModel.SelectedSymbol.Title)
                       .BindClick(FindViewById<Button>(Resource.Id.NewOrderSymbolButton), vm => vm.SymbolSelectorViewModel.SelectSymbolCommand)
                       .BindOneWay(Text(Resource.Id.NewOrderBidTextView), (v, q) => v.Text = q?.GetFormattedPrice(), vm => vm.SymbolQuotesViewModel.Bid)
@@ -43,9 +50,11 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                                   vm => vm.SizeWithExpectedMarginViewModel.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel.Errors)
                       .BindText(Text(Resource.Id.NewOrderMarginTextView), vm => vm.SizeWithExpectedMarginViewModel.TradeSideAwareExpectedMarginDescription.Value)
                       .BindProperty(FindViewById<CheckBox>(Resource.Id.NewOrderStopLossCheckBox), v => v.Checked, vm => vm.StopLossViewModel.IsEnabled, BindingMode.TwoWay)
-                      .BindProperty(FindViewById<EditText>(Resource.Id.NewOrderStopLossPipsEditText), v => v.Text, vm => vm.StopLossViewModel.PipsValue, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindProperty(stopLoss, v => v.Text, vm => vm.StopLossViewModel.PipsValue, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindOneWay(stopLoss, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["PipsValue"]) ? null : errors["PipsValue"], vm => vm.StopLossViewModel.Errors)
                       .BindProperty(FindViewById<CheckBox>(Resource.Id.NewOrderTakeProfitCheckBox), v => v.Checked, vm => vm.TakeProfitViewModel.IsEnabled, BindingMode.TwoWay)
-                      .BindProperty(FindViewById<EditText>(Resource.Id.NewOrderTakeProfitPipsEditText), v => v.Text, vm => vm.TakeProfitViewModel.PipsValue, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindProperty(takeProfit, v => v.Text, vm => vm.TakeProfitViewModel.PipsValue, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindOneWay(takeProfit, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["PipsValue"]) ? null : errors["PipsValue"], vm => vm.TakeProfitViewModel.Errors)
                       .BindProperty(FindViewById<EditText>(Resource.Id.NewOrderCommentEditText), v => v.Text, vm => vm.Comment, BindingMode.TwoWay)
                       .BindText(FindViewById<Button>(Resource.Id.NewOrderPlaceButton), vm => vm.CreateOrderButtonTitle)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.NewOrderPlaceButton), vm => vm.PlaceOrderCommand);
@@ -72,7 +81,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime)
-                      .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled);
+                      .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled)
+                      .BindOrderExpiry(view, vm => vm.ExpiryViewModel);
         }
     }
 
@@ -90,7 +100,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime)
-                      .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled);
+                      .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled)
+                      .BindOrderExpiry(view, vm => vm.ExpiryViewModel);
         }
     }
 
@@ -108,8 +119,76 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime)
-                      .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled);
+                      .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled)
+                      .BindOrderExpiry(view, vm => vm.ExpiryViewModel);
             bindingSet.BindProperty(view.FindViewById<EditText>(Resource.Id.NewOrderLimitRangeEditText), v => v.Text, vm => vm.LimitRange, BindingMode.TwoWay, DecimalToStringConverter.Instance);
+        }
+    }
+
+    /// <summary>
+    /// A pending order's expiry (widget_order_expiry, shown while expiry is on): its date and time in the user's time,
+    /// each with its error, the user's time zone and the time left.
+    /// </summary>
+    public static class OrderExpiryBindings
+    {
+        public static BindingDescriptionSet<TOwner, TSource> BindOrderExpiry<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set, View view,
+            Expression<Func<TSource, IPendingOrderExpiryViewModel>> expiry) where TOwner : class, IMvxBindingContextOwner
+        {
+            // vm => vm.ExpiryViewModel and e => e.Date make vm => vm.ExpiryViewModel.Date.
+            Expression<Func<TSource, T>> Of<T>(Expression<Func<IPendingOrderExpiryViewModel, T>> member) =>
+                Expression.Lambda<Func<TSource, T>>(new ParameterReplacer(member.Parameters[0], expiry.Body).Visit(member.Body), expiry.Parameters);
+
+            var date = view.FindViewById<EditText>(Resource.Id.OrderExpiry_DateEditText);
+            var time = view.FindViewById<EditText>(Resource.Id.OrderExpiry_TimeEditText);
+            return set.BindVisibility(view.FindViewById<View>(Resource.Id.OrderExpiry_Panel), Of(e => e.IsEnabled))
+                      .BindProperty(date, v => v.Text, Of(e => e.Date), BindingMode.TwoWay, DateTextConverter.Instance)
+                      .BindOneWay(date, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Date"]) ? null : errors["Date"], Of(e => e.Errors))
+                      .BindProperty(time, v => v.Text, Of(e => e.Time), BindingMode.TwoWay, TimeTextConverter.Instance)
+                      .BindOneWay(time, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Time"]) ? null : errors["Time"], Of(e => e.Errors))
+                      .BindText(view.FindViewById<TextView>(Resource.Id.OrderExpiry_TimeZoneTextView), Of(e => e.CurrentTimeZone))
+                      .BindText(view.FindViewById<TextView>(Resource.Id.OrderExpiry_DurationTextView), Of(e => e.Duration.Value));
+        }
+
+        private sealed class ParameterReplacer : ExpressionVisitor
+        {
+            private readonly ParameterExpression _parameter;
+            private readonly Expression _replacement;
+
+            public ParameterReplacer(ParameterExpression parameter, Expression replacement)
+            {
+                _parameter = parameter;
+                _replacement = replacement;
+            }
+
+            protected override Expression VisitParameter(ParameterExpression node) => node == _parameter ? _replacement : node;
+        }
+
+        /// <summary>
+        /// A date typed as year-month-day (the plain form of the date picker), in the user's time (kind Local, as the app
+        /// keeps user times); text that is no date leaves the date as it is.
+        /// </summary>
+        private sealed class DateTextConverter : IValueConverter
+        {
+            public static readonly DateTextConverter Instance = new DateTextConverter();
+
+            public object Convert(object value, object parameter) =>
+                value is DateTime date && date != default ? date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : string.Empty;
+
+            public object ConvertBack(object value, object parameter) =>
+                DateTime.TryParseExact(value as string, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)
+                    ? DateTime.SpecifyKind(date, DateTimeKind.Local)
+                    : BindingConstant.DoNothing;
+        }
+
+        /// <summary>A time of day typed as hours:minutes (the plain form of the time picker); text that is no time leaves the time as it is.</summary>
+        private sealed class TimeTextConverter : IValueConverter
+        {
+            public static readonly TimeTextConverter Instance = new TimeTextConverter();
+
+            public object Convert(object value, object parameter) => value is TimeSpan time ? time.ToString(@"hh\:mm", CultureInfo.InvariantCulture) : string.Empty;
+
+            public object ConvertBack(object value, object parameter) =>
+                TimeSpan.TryParseExact(value as string, @"h\:mm", CultureInfo.InvariantCulture, out var time) && time < TimeSpan.FromDays(1) ? time : BindingConstant.DoNothing;
         }
     }
 }

@@ -3,12 +3,13 @@ using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Modify;
 using Mobile.ViewModels.Converters;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder
 {
-    /// <summary>Modify a pending order: its volume and entry price (each with its error), modify and cancel the order.</summary>
+    /// <summary>Modify a pending order: its volume and entry price (each with its error), its expiry, modify and cancel the order.</summary>
     public class ModifyPendingOrderView : BaseFullScreenFragment<IModifyPendingOrderViewModel>
     {
         protected override int LayoutId => Resource.Layout.modify_pending_order;
@@ -24,6 +25,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder
                                   vm => vm.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel.Errors)
                       .BindProperty(price, v => v.Text, vm => vm.EntryPriceViewModel.Price, BindingMode.TwoWay, DecimalToStringConverter.Instance)
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
+                      .BindProperty(FindViewById<CheckBox>(Resource.Id.ModifyOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
+                      .BindOrderExpiry(view, vm => vm.ExpiryViewModel)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyOrderModifyButton), vm => vm.ModifyCommand)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyOrderCancelButton), vm => vm.CancelCommand);
         }
