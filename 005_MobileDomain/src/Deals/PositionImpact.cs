@@ -7,8 +7,8 @@ namespace Mobile.Domain.Deals
     {
         Opening = 0,
         Closing = 1,
-        /// <summary>The deal closed part of the position; the rest stays open.</summary>
-        Partial = 2,
+        /// <summary>A closing deal, whole or part (the name the deal details' cards test).</summary>
+        Partial = Closing,
         /// <summary>The deal changed the position without opening or closing it (a trade on it).</summary>
         Traded = 3,
         Open = Opening,
