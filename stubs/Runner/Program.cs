@@ -340,7 +340,7 @@ namespace Runner
 
         /// <summary>
         /// What a web page or a chart would show: the page's address; the chart's bars (count, the last one), each indicator's
-        /// last values, each position's line and each drawing with its points.
+        /// last values, each position's and pending order's line and each drawing with its points.
         /// </summary>
         private static void DescribeChart(View view, int depth, StringBuilder text)
         {
@@ -376,7 +376,7 @@ namespace Runner
                 }
             }
 
-            // A position's line at its entry price (once the panel's positions are there).
+            // A position's or a pending order's line at its entry price (once the panel's positions and orders are there).
             foreach (var item in (IEnumerable<object>)panels.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items ?? Array.Empty<object>())
             {
                 if (item is Mobile.ViewModels.Chart.Trades.Positions.IChartPositionViewModel { Trade: { } position } line)
@@ -384,15 +384,23 @@ namespace Runner
                     text.Append(indent).Append("position ").Append(position.Id).Append(' ').Append(position.TradeSide).Append(' ').Append(position.Volume)
                         .Append(FormattableString.Invariant($": line at {line.EntryPrice.Price}")).AppendLine();
                 }
+                else if (item is Mobile.ViewModels.Chart.Trades.PendingOrders.IChartPendingOrderViewModel { Trade: { } order } orderLine)
+                {
+                    text.Append(indent).Append("order ").Append(order.Id).Append(' ').Append(order.OrderType).Append(' ').Append(order.TradeSide).Append(' ')
+                        .Append(order.SubmittedSize?.Value).Append(FormattableString.Invariant($": line at {orderLine.EntryPrice.Price}")).AppendLine();
+                }
             }
 
             foreach (var drawing in context.UIThreadDrawingRepository.Items)
             {
-                // A drawing's points, or the price or time of a horizontal or vertical line.
-                var points = drawing.GetType().GetProperty("Points")?.GetValue(drawing) as System.Collections.IEnumerable;
-                var at = points == null ? drawing.GetType().GetProperty("Price")?.GetValue(drawing) ?? drawing.GetType().GetProperty("Time")?.GetValue(drawing) : null;
+                // A drawing's points (a trend line's StartPoint and EndPoint, a shape's APoint...) as price@time, or the price or
+                // time of a horizontal or vertical line.
+                var points = drawing.GetType().GetProperties().Where(p => p.PropertyType == typeof(Mobile.Domain.Drawings.IPoint))
+                    .Select(p => p.GetValue(drawing) as Mobile.Domain.Drawings.IPoint).Where(p => p != null)
+                    .Select(p => FormattableString.Invariant($"{p.Price}@{p.DateTime:yyyy-MM-dd HH:mm}")).ToList();
+                var at = points.Count == 0 ? drawing.GetType().GetProperty("Price")?.GetValue(drawing) ?? drawing.GetType().GetProperty("DateTime")?.GetValue(drawing) : null;
                 text.Append(indent).Append("drawing ").Append(drawing.DrawingType).Append(' ').Append(drawing.DrawingId)
-                    .Append(points == null ? at == null ? "" : FormattableString.Invariant($": {at}") : ": " + string.Join(" ", points.Cast<object>())).AppendLine();
+                    .Append(points.Count == 0 ? at == null ? "" : FormattableString.Invariant($": {at}") : ": " + string.Join(" ", points)).AppendLine();
             }
         }
     }
