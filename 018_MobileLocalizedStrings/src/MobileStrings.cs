@@ -716,6 +716,7 @@ namespace Mobile.LocalizedStrings
 		public static string ShortlyTapOnIndicatorsButtonToAddIndicatorsFromTheListOfRecentlyUsedOrFindThemByName => Get();
 		public static string ShortlyTapOnNewOrderButtonToOpenAPositionOrPlaceAPendingOrderUsingTheQuickTradePanel => Get();
 		public static string ShowAngle => Get();
+		public static string ShowPopup => Get();
 		public static string ShowPrices => Get();
 		public static string ShowStatusPanel => Get();
 		public static string SingleTap_Default => Get();

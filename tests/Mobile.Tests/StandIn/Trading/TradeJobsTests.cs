@@ -232,7 +232,8 @@ namespace Mobile.Tests.StandIn.Trading
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => panel.Notifications
                 .OfType<Mobile.ViewModels.Notifications.Aggregation.Trading.IAggregatedTradingNotificationViewModel>()
                 .Any(n => (n.State, n.FirstNotification.Caption, n.FirstNotification.Description) ==
-                          (Mobile.Domain.PopupNotifications.PopupNotificationState.Success, Mobile.LocalizedStrings.MobileStrings.NewOrder, "Buy 10000 EURUSD")))),
+                          (Mobile.Domain.PopupNotifications.PopupNotificationState.Success, Mobile.LocalizedStrings.MobileStrings.NewOrder,
+                           "Buy " + 10_000m.ToString("#,0", System.Globalization.CultureInfo.CurrentCulture) + " EUR EURUSD")))),
                 "the panel shows no filled order");
             _stand.OnMain(() => { panel.Dispose(); return 0; });
         }

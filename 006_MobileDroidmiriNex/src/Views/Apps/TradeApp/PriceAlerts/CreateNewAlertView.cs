@@ -33,6 +33,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
         protected override void Localize(View view)
         {
             base.Localize(view);
+            BidCheckBox.Text = MobileStrings.Bid;
+            AskCheckBox.Text = MobileStrings.Ask;
+            AboveCheckBox.Text = MobileStrings.HigherThanOrEqualTo;
+            ShowPopupCheckBox.Text = MobileStrings.ShowPopup;
             CreateButton.Text = MobileStrings.CreatePriceAlert;
         }
 
