@@ -215,6 +215,63 @@ namespace Mobile.Tests.StandIn.Trading
         }
 
         [Fact]
+        public void APendingOrdersExpiryInThePastIsRefusedAndOneAheadIsSentWithTheOrder()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var page = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel>>().Create());
+            Assert.True(_stand.OnMain(() => page.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModelParameters
+                { SymbolName = "EURUSD", DesiredTabKind = Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderTabKind.Limit, EntryPrice = 1.08000m }))
+                .Wait(TimeSpan.FromSeconds(20)));
+            var tab = (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel)_stand.OnMain(() => page.SelectedTabViewModel);
+            var expiry = tab.ExpiryViewModel;
+            var time = Resolve<Mobile.Domain.Time.IUserTimeService>();
+            try
+            {
+                // As the expiry's date and time fields set it: yesterday is refused with its message and Place is disabled.
+                var now = _stand.OnMain(() => time.UserNow.Value);
+                _stand.OnMain(() => { expiry.IsEnabled = true; expiry.Date = now.Date.AddDays(-1); expiry.Time = new TimeSpan(now.Hour, now.Minute, 0); return 0; });
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (expiry.Errors?["Date"], tab.PlaceOrderCommand.CanExecute())) ==
+                    (Mobile.LocalizedStrings.MobileStrings.OrderWindow_PleaseEnterAValidDate, false)), "a past expiry was not refused");
+
+                // An hour ahead is taken and goes to the server with the order, in UTC.
+                var at = now.AddHours(1);
+                _stand.OnMain(() => { expiry.Date = at.Date; expiry.Time = new TimeSpan(at.Hour, at.Minute, 0); return 0; });
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => !expiry.HasErrors && tab.PlaceOrderCommand.CanExecute())), "an expiry ahead was refused");
+                var utc = _stand.OnMain(() => time.UserTimeToUtc(at.Date + new TimeSpan(at.Hour, at.Minute, 0)));
+                _stand.OnMain(() => { tab.PlaceOrderCommand.Execute(); return 0; });
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Orders.Any(o => o.ExpirationMs == new DateTimeOffset(utc).ToUnixTimeMilliseconds())),
+                    "the order was not sent with its expiry");
+            }
+            finally
+            {
+                _stand.OnMain(() => { page.Dispose(); return 0; });
+            }
+        }
+
+        [Fact]
+        public void AClosingDealsDetailsShowItsClosingAndEntryPrices()
+        {
+            var position = OpenEurUsd(TradeSide.Buy, 10_000m);
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_610, 108_620);
+            Assert.True(Run(() => Commands.ClosePositionCommand(new ClosePositionParameter(position, "test", VwapCalculationMode.Close))).Done);
+            var dealId = _stand.Account.Deals.Single(d => d.PositionId == position.Id && d.IsClosing).Id;
+
+            // The deal details screen as the history opens it.
+            var page = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.History.DealDetails.DealDetailsViewModel>>().Create());
+            try
+            {
+                Assert.True(_stand.OnMain(() => page.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.History.DealDetails.DealDetailsViewModelParameters { DealId = dealId }))
+                    .Wait(TimeSpan.FromSeconds(20)), "the deal details did not load");
+                var price = _stand.OnMain(() => page.PriceCardViewModel);
+                Assert.Equal((true, "1.08610", true, "1.08510"), _stand.OnMain(() => (price.IsClosingPriceVisible, price.ClosingPrice, price.IsEntryPriceVisible, price.EntryPrice)));
+            }
+            finally
+            {
+                _stand.OnMain(() => { page.Dispose(); return 0; });
+            }
+        }
+
+        [Fact]
         public void AMarketOrderPlacedAsTheOrderScreenPlacesItShowsItsPopUpOnTheMainPagesPanel()
         {
             // The main page's panel, as its view model makes it.
