@@ -18,10 +18,16 @@ namespace Mobile.Droid.ViewModels.Navigation
 
 		/// <summary>
 		/// View models whose type is in the UI thread zone are disposed on the UI thread, and all
-		/// others on the calling thread. The return stops a second dispose.
+		/// others on the calling thread. The return stops a second dispose. A single-instance screen
+		/// serves every visit, so it is not disposed when its back stack item closes.
 		/// </summary>
 		public void DisposeIfDisposable(INavigatableViewModel viewModel)
 		{
+			if (viewModel is ISingletonNavigatableViewModel)
+			{
+				return;
+			}
+
 			if (_uiThreadZoneDetector.IsInUIThreadZone(viewModel.GetType()))
 			{
 				DisposeInUIThread(viewModel);

@@ -3,16 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Tools.Threading;
+using Mobile.Droid.ViewModels.Instrumentation;
+using Mobile.Droid.ViewModels.Navigation;
+using Mobile.Droid.ViewModels.Navigation.BackStack;
 using Mobile.Domain.Application;
 using Mobile.Domain.Services.App;
 using Mobile.Tests.Apps;
+using Mobile.ViewModels.Apps.Automate;
+using Mobile.ViewModels.Apps.Blotter;
 using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.CId;
 using Mobile.ViewModels.Dialogs;
+using Mobile.ViewModels.Instrumentation.ThreadZone;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.Navigation.BackStack;
+using Mobile.ViewModels.Services.Navigation.Registry;
 using Xunit;
 
 namespace Mobile.Tests.ViewModels
@@ -115,6 +122,43 @@ namespace Mobile.Tests.ViewModels
             _navigation.Push(typeof(TradeAppViewModel));
 
             Assert.Equal(new[] { typeof(CIdLoginViewModel) }, Screens());
+        }
+
+        [Fact]
+        public void Algo_closed_twice_by_the_back_stack_stays_undisposed_and_navigation_goes_on()
+        {
+            // Algo is one instance for the app: the back stack's items get the same view model at each visit.
+            var algoDisposed = 0;
+            var algo = Fake.Of<IDisposableAutomateAppViewModel>(("Dispose", (Func<object[], object>)(_ => { algoDisposed++; return null; })));
+            var viewModels = Fake.Of<IViewModelFactory>(("Create", (Func<object[], object>)(args =>
+                (Type)args[0] == typeof(AutomateAppViewModel) ? algo : Fake.Of<INavigatableViewModel>())));
+            var mainThread = Fake.Of<IMainThreadDispatcher>(("ExecuteAsync", (Func<object[], object>)(args => { ((Action)args[0])(); return Task.CompletedTask; })));
+            var log = Fake.Of<ILongOperationLogger>(("Log", (Func<object[], object>)(args => { ((Action)args[1])(); return null; })));
+            var dispose = new ThreadZoneAwareViewModelDisposeService(Fake.Of<IUIThreadZoneDetector>(), Fake.Of<IBlockingUIThreadMarshaller>());
+            var items = new DroidBackStackItemFactory(Fake.Of<IViewModelUniqueKeyGenerator>(), viewModels, mainThread,
+                Fake.Of<IThreadZoneAwareInitializationService>(), dispose, log);
+            var navigation = new NavigationQueueManager(new NavigationService(_stack, items, Fake.Of<IThreadZoneAwareInitializationService>(), _state,
+                    Fake.Of<Mobile.Domain.Services.Apps.ICurrentAppService>(), Fake.Of<IBackStackStateValidationService>(),
+                    new DeleteItemFromBackStackService(_stack, Fake.Of<IUIThreadDispatcher>(), Fake.Of<IKillApplicationService>(), _state)),
+                Fake.Of<IAutomaticRedirectionTargetProvider>(("CheckIfRedirectionNeeded", Task.FromResult<AppKind?>(null))), Fake.Of<IMultiAppBackStackService>());
+
+            // Bottom menu Algo, Trade, Algo, Trade, then Blotter.
+            for (var visit = 0; visit < 2; visit++)
+            {
+                navigation.SetBackStack(typeof(AutomateAppViewModel));
+                Assert.Same(algo, _stack.BackStack.Single().ViewModel);
+                navigation.SetBackStack(typeof(TradeAppViewModel));
+            }
+
+            navigation.SetBackStack(typeof(BlotterAppViewModel));
+
+            Assert.Equal(0, algoDisposed);
+            Assert.Equal(new[] { typeof(BlotterAppViewModel) }, Screens());
+        }
+
+        /// <summary>As AutomateAppViewModel is, through its page view model.</summary>
+        public interface IDisposableAutomateAppViewModel : IAutomateAppViewModel, IDisposable
+        {
         }
     }
 }
