@@ -200,7 +200,7 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations210(Type serviceType)
         {
             // One trading command service for the app, so its listeners (pop-ups, vibration, the
-            // order screens) hear every command that any consumer executes.
+            // tutorial) hear every command that any consumer executes; a screen picks its own.
             if (serviceType.FullName == "Mobile.Domain.Trading.ITradingCommandService")
             {
                 return CreateRegistrations(typeof(Mobile.Domain.Trading.TradingCommandService), InstanceKind.Singleton, Core.Container.Build.Owned.No, typeof(Mobile.Domain.Trading.ITradingCommandService));

@@ -192,10 +192,7 @@ namespace Mobile.Tests.StandIn.Trading
         public void PlaceIsEnabledAgainOnceARefusedVolumeIsCorrected()
         {
             _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
-            var page = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel>>().Create());
-            Assert.True(_stand.OnMain(() => page.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModelParameters { SymbolName = "EURUSD" }))
-                .Wait(TimeSpan.FromSeconds(20)));
-            var tab = (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel)_stand.OnMain(() => page.SelectedTabViewModel);
+            var (page, tab) = OpenEurUsdOrderScreen();
             var volume = tab.SizeWithExpectedMarginViewModel.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel;
             // What the Place button shows: the command's can-execute as read when it announces a change.
             bool? shown = null;
@@ -207,6 +204,34 @@ namespace Mobile.Tests.StandIn.Trading
 
                 _stand.OnMain(() => volume.Value = 0.1m);
                 Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => shown) == true), "Place stayed disabled after the volume was corrected");
+            }
+            finally
+            {
+                _stand.OnMain(() => { page.Dispose(); return 0; });
+            }
+        }
+
+        [Fact]
+        public void AMarketOrderPlacedOnTheOrderScreenLeavesTheTradeAppOnPositions()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            // The order screen makes its four tabs (market, limit, stop, stop limit), each listening to the trade commands.
+            var (page, tab) = OpenEurUsdOrderScreen();
+            var stack = Resolve<Mobile.ViewModels.Services.Navigation.BackStack.IMainThreadBackStack>();
+            // The trade app in the back stack (the licence agreement may stand over it for this user).
+            Mobile.ViewModels.Base.Tabs.ITabViewModel Shown() => _stand.OnMain(() =>
+                stack.BackStack.Select(i => i.ViewModel).OfType<Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel>().LastOrDefault()?.SelectedTabViewModel);
+            var positions = _stand.Account.Positions.Count;
+            try
+            {
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => tab.PlaceOrderCommand.CanExecute())), "Place stayed disabled");
+                _stand.OnMain(() => { tab.PlaceOrderCommand.Execute(); return 0; });
+
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Positions.Count == positions + 1), "no position was opened");
+                Assert.True(TradingStandInFixture.WaitFor(() => Shown() is Mobile.ViewModels.Apps.TradeApp.Positions.IPositionsTabViewModel), "the trade app shows " + Shown());
+                // The other tabs' navigations (to the orders) would come in the same turn as this one.
+                System.Threading.Thread.Sleep(1000);
+                Assert.IsAssignableFrom<Mobile.ViewModels.Apps.TradeApp.Positions.IPositionsTabViewModel>(Shown());
             }
             finally
             {
@@ -256,6 +281,15 @@ namespace Mobile.Tests.StandIn.Trading
                 .Any(n => n.FirstNotification.Caption == string.Format(Mobile.LocalizedStrings.MobileStrings.Trading_OrderFilledAt_0, "1.08290")))),
                 "the panel shows no filled limit order");
             _stand.OnMain(() => { panel.Dispose(); return 0; });
+        }
+
+        /// <summary>The order screen for EURUSD as the app opens it, and its market tab (the one it shows first).</summary>
+        private (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel, Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel) OpenEurUsdOrderScreen()
+        {
+            var page = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel>>().Create());
+            Assert.True(_stand.OnMain(() => page.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModelParameters { SymbolName = "EURUSD" }))
+                .Wait(TimeSpan.FromSeconds(20)));
+            return (page, (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel)_stand.OnMain(() => page.SelectedTabViewModel));
         }
 
         /// <summary>A market order at 1.08500/1.08510, and the position the app then holds.</summary>

@@ -77,6 +77,8 @@ public class NewMarketOrderTabViewModelBase : NewOrderBaseTabViewModel, INewMark
     protected readonly ITradeCommandFactory TradeCommandFactory;
 
     private AfterPlaceOrderNavigationAction _afterPlaceOrderNavigationAction;
+    // The order this tab placed last: the service tells of every command of the app.
+    private ITradeCommand? _placedCommand;
 
     private INewPositionPrototype _positionPrototype;
 
@@ -165,8 +167,8 @@ public class NewMarketOrderTabViewModelBase : NewOrderBaseTabViewModel, INewMark
         {
             TradeCommandFactory = tradeCommandFactory;
             _tradingCommandService = tradingCommandService;
-            // Unsubscribed in Dispose. The handler does not check which command finished: any OK
-            // result from this service completes the result and navigates.
+            // Unsubscribed in Dispose. The service tells of every command of the app; only an OK
+            // result of the order this tab placed completes the result and navigates.
             _tradingCommandService.CommandExecuted += OnTradingCommandServiceCommandExecuted;
 
             _activateAccountService = activateAccountService;
@@ -297,7 +299,7 @@ public class NewMarketOrderTabViewModelBase : NewOrderBaseTabViewModel, INewMark
     private void OnTradingCommandServiceCommandExecuted(ITradeCommand command, TradeOperationResult result)
     {
         // Failed commands leave the screen as it is, so the user can retry.
-        if (result != TradeOperationResult.OK)
+        if (result != TradeOperationResult.OK || !ReferenceEquals(command, _placedCommand))
         {
             return;
         }
@@ -374,6 +376,7 @@ public class NewMarketOrderTabViewModelBase : NewOrderBaseTabViewModel, INewMark
         }
 
         var marketOrderCommand = CreateOrderCommand();
+        _placedCommand = marketOrderCommand;
 
         _tradingCommandService.ExecuteCommandWithNotification(marketOrderCommand);
     }

@@ -70,6 +70,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
         private readonly ITakeProfitContext _takeProfitContext;
         private readonly INewPendingOrderTakeProfitViewModelFactory _takeProfitViewModelFactory;
         private readonly ITradingCommandService _tradingCommandService;
+        // The order this tab placed last: the service tells of every command of the app.
+        private ITradeCommand _placedCommand;
 
         protected IOrderPrototype _orderPrototype;
 
@@ -323,13 +325,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
                 _stopLossContext.CreateProtection(),
                 _takeProfitContext.CreateProtection());
 
+            _placedCommand = command;
             _tradingCommandService.ExecuteCommandWithNotification(command);
         }
 
         private void OnTradingCommandServiceCommandExecuted(ITradeCommand command, TradeOperationResult result)
         {
-            // A failed command leaves the form as it is, so the user can retry.
-            if (result != TradeOperationResult.OK)
+            // A failed command leaves the form as it is, so the user can retry; another's command is not this tab's.
+            if (result != TradeOperationResult.OK || !ReferenceEquals(command, _placedCommand))
             {
                 return;
             }
