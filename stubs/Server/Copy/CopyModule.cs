@@ -21,10 +21,10 @@ namespace Server
         private static readonly long[] RoiFilter = { long.MinValue, long.MinValue, 100, 500, 1000, 1500, 2500, 5000, 1, 500, 1000, 1500, 2500, 5000 };
         private static readonly int[] FollowersFilter = { 0, 0, 10, 50, 100, 250, 500, 10, 50, 100, 250, 500 };
         private static readonly long[] FundsFilter = { 0, 0, 1000, 10000, 50000, 100000, 500000, 1000000, 1000, 10000, 50000, 100000, 500000, 1000000 };
-        /// <summary>The least age in days per StrategyAge (ThreeMonths, All, Any, MoreThenOneWeek, ... OneYear).</summary>
-        private static readonly long[] AgeFilter = { 90, 0, 0, 7, 30, 90, 180, 365, 7, 30, 180, 365 };
-        /// <summary>The days back per StrategyRoiPeriod (Week, Month, Quarter, Half, Year, AllLife, Day, Max, All, OneWeek, ... OneYear).</summary>
-        private static readonly long[] RoiPeriodDays = { 7, 30, 91, 182, 365, 100_000, 1, 100_000, 100_000, 7, 30, 100_000, 30, 91, 182, 365 };
+        /// <summary>The least age in days per StrategyAge (All, ThreeMonths, Any, MoreThenOneWeek, ... OneYear).</summary>
+        private static readonly long[] AgeFilter = { 0, 90, 0, 7, 30, 90, 180, 365, 7, 30, 180, 365 };
+        /// <summary>The days back per StrategyRoiPeriod (ThirtyDays, Week, Month, Quarter, Half, Year, AllLife, Day, Max, All, OneWeek, ... OneYear).</summary>
+        private static readonly long[] RoiPeriodDays = { 30, 7, 30, 91, 182, 365, 100_000, 1, 100_000, 100_000, 7, 30, 100_000, 91, 182, 365 };
         private static readonly (ProtoTimeFrameRoi Frame, int Days)[] RoiFrames =
         {
             (ProtoTimeFrameRoi.Day, 1), (ProtoTimeFrameRoi.Week, 7), (ProtoTimeFrameRoi.Month, 30), (ProtoTimeFrameRoi.ThreeMonth, 91),

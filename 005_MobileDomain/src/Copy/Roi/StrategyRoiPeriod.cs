@@ -4,6 +4,7 @@ namespace Mobile.Domain.Copy.Roi
 {
     public enum StrategyRoiPeriod
     {
+        ThirtyDays,
         Week,
         Month,
         Quarter,
@@ -16,7 +17,6 @@ namespace Mobile.Domain.Copy.Roi
         OneWeek,
         OneMonth,
         Unknown,
-        ThirtyDays,
         ThreeMonths,
         SixMonths,
         OneYear,

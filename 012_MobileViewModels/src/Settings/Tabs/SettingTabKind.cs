@@ -2,9 +2,9 @@ namespace Mobile.ViewModels.Settings.Tabs
 {
     public enum SettingTabKind
     {
-        Assets,
         General,
         Alerts,
+        Assets,
         QuickTrade
     }
 }

@@ -4,8 +4,8 @@ namespace Mobile.Domain.Copy.StrategyProviders.Filter.Options
 {
     public enum StrategyAge
     {
-        ThreeMonths,
         All,
+        ThreeMonths,
         Any,
         MoreThenOneWeek,
         MoreThenOneMonth,
