@@ -4,25 +4,29 @@ using Core.Protobuf.Social;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Invite;
+using Mobile.Domain.Persistence;
 using Mobile.Domain.Persistence.Initialization;
 
 namespace Mobile.Domain.Repositories
 {
     /// <summary>
     /// The count of active traders the user invited, asked from the server each time the CId connection gets ready or
-    /// the server tells of a newly invited trader, and kept per user; the badge shows those invited since the user last looked (ResetLocalCounter), and is
+    /// the server tells of a newly invited trader, and kept per user; the badge shows those invited since the user last looked (ResetLocalCounter, saved at once), and is
     /// empty when there are none.
     /// </summary>
     public class InvitedTradersCountRepository : PerPellaroPersistenceServiceBase<InvitedTradersCountMemento>, IInvitedTradersCountRepository
     {
         private readonly ICIdCommunicator _cIdCommunicator;
         private readonly IDisposable _newInvitedTraderSubscription;
+        private readonly IPersistenceService _persistenceService;
 
         public InvitedTradersCountRepository(InvitedTradersCountPerPellaRoMemento memento,
-            ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider, IMementoFactory mementoFactory, ICIdCommunicator cIdCommunicator)
+            ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider, IMementoFactory mementoFactory, ICIdCommunicator cIdCommunicator,
+            IPersistenceService persistenceService)
             : base(memento, cIdMainConnectionStatusProvider, mementoFactory)
         {
             _cIdCommunicator = cIdCommunicator;
+            _persistenceService = persistenceService;
             _cIdCommunicator.IsReadyChanged += RequestCount;
             _newInvitedTraderSubscription = _cIdCommunicator.RegisterCallback<ProtoSLNewInvitedTraderEvent>((invited, cmdId) => RequestCount());
             RequestCount();
@@ -42,6 +46,8 @@ namespace Mobile.Domain.Repositories
         public void ResetLocalCounter()
         {
             MementoForCurrentUser.LocalInvitedTradersCount = MementoForCurrentUser.ServerInvitedTradersCount;
+            // Saved at once, so the seen count holds after a restart (not only after the minute's save).
+            _persistenceService.SaveMementoByTypeAsync(typeof(InvitedTradersCountPerPellaRoMemento));
             InvitedTradersCountDisplayStringChanged?.Invoke();
         }
 

@@ -20,7 +20,7 @@ namespace Mobile.Tests.Domain
             var communicator = Fake.Of<ICIdCommunicator>(("IsReady", true),
                 ("SendRequestAsTask", Task.FromResult(new RequestResult<ProtoSLGetMyInvitedTradersRes>(true, response))));
             var repository = new InvitedTradersCountRepository(new InvitedTradersCountPerPellaRoMemento(),
-                Fake.Of<ICIdMainConnectionStatusProvider>(), new MementoFactory(), communicator);
+                Fake.Of<ICIdMainConnectionStatusProvider>(), new MementoFactory(), communicator, Fake.Of<Mobile.Domain.Persistence.IPersistenceService>());
 
             Assert.Equal("3", repository.InvitedTradersCountDisplayString);
             repository.ResetLocalCounter();
