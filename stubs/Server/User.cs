@@ -39,5 +39,7 @@ namespace Server
         /// <summary>Leverage as 1:N.</summary>
         public int Leverage { get; set; } = 100;
         public long RegistrationMs { get; set; }
+        /// <summary>An introducing broker's account (the broker approved its partner request).</summary>
+        public bool IsPartner { get; set; }
     }
 }

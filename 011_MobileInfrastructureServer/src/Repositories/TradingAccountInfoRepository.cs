@@ -93,6 +93,7 @@ namespace Mobile.Infrastructure.Server.Repositories
             info.Type = _currentTraderAccountProvider.CurrentTraderAccount?.IsLive == true ? EnvironmentType.Live : EnvironmentType.Demo;
             info.IsSwapFree = trader.SwapFree;
             info.IsLimitedRisk = trader.IsLimitedRisk;
+            info.IsPartner = trader.IsPartner;
             info.Leverage = trader.LeverageInCents.ToMoneyFromCents();
             info.RegistrationDate = DateTimeOffset.FromUnixTimeMilliseconds(trader.RegistrationTimestamp).UtcDateTime;
             // The deposit asset provider serves the trader's deposit asset (positions exchange their profits to it).

@@ -1,8 +1,9 @@
 // Stand-in server (stubs/Server/Hub): the partner programme: its ranks (ProtoCIDGetPartnerRanksReq 1303/1304), the
 // rank a partner holds by its month's volume (none is traded through this server, so the first), and requests to
-// become a partner (1305/1306), kept with the user.
+// become a partner (1305/1306), kept with the user and approved at once (the account then trades as a partner's).
 using System.Linq;
 using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Server.Common;
 
 namespace Server
 {
@@ -40,6 +41,16 @@ namespace Server
                     _state.Save();
                 }
                 connection.Send(new ProtoCIDRequestPartnerStatusRes(), id);
+                // The broker approves the request: the account becomes a partner's, and its trading sessions are told
+                // that the trader changed (the app asks for it again).
+                var account = user.Accounts.FirstOrDefault(a => a.Login == request.TraderLogin);
+                if (account != null && !account.IsPartner)
+                {
+                    account.IsPartner = true;
+                    _state.Save();
+                    foreach (var trading in _state.Connections.Where(c => c.Kind == ConnectionKind.Trading && c.Account?.Id == account.Id))
+                        trading.Send(new ProtoTraderUpdatedEvent());
+                }
             }));
         }
     }

@@ -103,7 +103,8 @@ namespace Server.Trading
                 Balance = account.Balance,
                 BalanceVersion = account.BalanceVersion,
                 LeverageInCents = account.Leverage * 100L,
-                RegistrationTimestamp = account.RegistrationMs
+                RegistrationTimestamp = account.RegistrationMs,
+                IsPartner = account.IsPartner
             };
         }
     }

@@ -62,6 +62,12 @@ namespace Core.Protobuf.Server.Common
         public void ResetRegistrationTimestamp() => __pbn__RegistrationTimestamp = null;
         private long? __pbn__RegistrationTimestamp;
 
+        [ProtoMember(12, Name = @"isPartner")]
+        public bool IsPartner { get => __pbn__IsPartner.GetValueOrDefault(); set => __pbn__IsPartner = value; }
+        public bool ShouldSerializeIsPartner() => __pbn__IsPartner != null;
+        public void ResetIsPartner() => __pbn__IsPartner = null;
+        private bool? __pbn__IsPartner;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -75,7 +81,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(LeverageInCents, nameof(LeverageInCents))
                 .Property(SwapFree, ShouldSerializeSwapFree(), nameof(SwapFree))
                 .Property(IsLimitedRisk, ShouldSerializeIsLimitedRisk(), nameof(IsLimitedRisk))
-                .TimestampProperty(RegistrationTimestamp, ShouldSerializeRegistrationTimestamp(), nameof(RegistrationTimestamp));
+                .TimestampProperty(RegistrationTimestamp, ShouldSerializeRegistrationTimestamp(), nameof(RegistrationTimestamp))
+                .Property(IsPartner, ShouldSerializeIsPartner(), nameof(IsPartner));
         }
     }
 }

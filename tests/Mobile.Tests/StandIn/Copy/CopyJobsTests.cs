@@ -285,7 +285,7 @@ namespace Mobile.Tests.StandIn.Copy
 		}
 
 		[Fact]
-		public void TheInviteAppShowsTheInvitedCountAsItsInvitedTradersTabsBadge()
+		public void TheInviteAppShowsTheInvitedCountAsItsInvitedTradersTabsBadgeUntilThatTabIsOpened()
 		{
 			var count = _app.Resolve<IInvitedTradersCountRepository>();
 			Assert.Equal("1", _app.WaitFor(() => count.InvitedTradersCountDisplayString, text => text == "1"));
@@ -296,16 +296,50 @@ namespace Mobile.Tests.StandIn.Copy
 			{
 				var tabs = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.Invite.InviteAppView>(_app.App, invite).View
 					.FindViewById<Google.Android.Material.TabLayout.TabLayout>(Mobile.Droid.miriNex.Resource.Id.TabbedPage_Tabs);
-				var badge = _app.App.WaitFor(() => Enumerable.Range(0, tabs.TabCount).Select(tabs.GetTabAt)
-					.FirstOrDefault(tab => tab.Text == Mobile.LocalizedStrings.MobileStrings.InvitedTradersTitle)?.Badge?.Text);
+				var tab = _app.App.WaitFor(() => Enumerable.Range(0, tabs.TabCount).Select(tabs.GetTabAt)
+					.FirstOrDefault(each => each.Text == Mobile.LocalizedStrings.MobileStrings.InvitedTradersTitle && each.Badge != null));
 
-				Assert.Equal("1", badge);
+				Assert.Equal("1", tab.Badge.Text);
+				_app.App.OnUIThread(() => tab.View.PerformClick());
+
+				Assert.Equal("", _app.WaitFor(() => count.InvitedTradersCountDisplayString, text => text == ""));
+				// The strip makes its tabs anew when the selected tab changes.
+				Assert.NotNull(_app.App.WaitFor(() => Enumerable.Range(0, tabs.TabCount).Select(tabs.GetTabAt)
+					.FirstOrDefault(each => each.Text == Mobile.LocalizedStrings.MobileStrings.InvitedTradersTitle && each.Badge == null)));
 			}
 			finally
 			{
 				Views.ScreenHost.CloseAll(_app.App);
 				_app.OnMain(() => invite.Dispose());
 			}
+
+			// Another invited trader with an account, as the server tells the sponsor: the count shows 1 again for the
+			// other tests of this user.
+			var invited = new User { Id = 5006, Email = "second-friend@brightmoor.example", Nickname = "second-friend", CreatedMs = 6, SponsorUserId = _app.User.Id };
+			invited.Accounts.Add(new TraderAccount { Id = 5007, Login = 5007, Token = "second-friend-token", RegistrationMs = 7 });
+			_app.Server.State.Users.Add(invited);
+			EventFeed.Push(_app.Server.State, _app.User, new Core.Protobuf.Social.ProtoSLNewInvitedTraderEvent());
+			Assert.Equal("1", _app.WaitFor(() => count.InvitedTradersCountDisplayString, text => text == "1"));
+		}
+
+		[Fact]
+		public void APartnerRequestTheBrokerApprovesMakesTheAccountAPartnersAndItsRanksAreAsked()
+		{
+			var info = _app.Resolve<Mobile.Domain.Account.ITradingAccountInfoRepository>();
+			Assert.True(_app.WaitFor(() => info.IsReady && info.TradingAccountInfo.Login == _app.Account.Login, ready => ready));
+			// As the partner centre makes it: it asks for the ranks once the account is a partner's.
+			_app.Resolve<Mobile.ViewModels.PartnerProgram.PartnerCenter.IPartnerRepositoryRefreshService>();
+			var partners = _app.Resolve<IPartnerRepository>();
+
+			// The request of the partner centre's Request button, for this account.
+			var request = new Core.Protobuf.CId.Messages.ProtoCIDRequestPartnerStatusReq { TraderLogin = _app.Account.Login };
+			Assert.True(_app.Await(() => _app.Resolve<Mobile.Domain.CId.Authentication.ICIdCommunicator>()
+				.SendRequestAsTask<Core.Protobuf.CId.Messages.ProtoCIDRequestPartnerStatusRes>(request, System.Threading.CancellationToken.None)).Succeed);
+
+			// The server approves it and tells the app that the trader changed: the trader message carries the status.
+			Assert.True(_app.WaitFor(() => info.TradingAccountInfo.IsPartner, partner => partner));
+			Assert.True(_app.WaitFor(() => partners.IsReady, ready => ready));
+			Assert.Equal(new[] { "Bronze", "Silver", "Gold" }, _app.OnMain(() => partners.Partner.AllRanks.Select(rank => rank.Name).ToArray()));
 		}
 
 		[Fact]
