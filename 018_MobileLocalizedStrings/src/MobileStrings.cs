@@ -204,6 +204,7 @@ namespace Mobile.LocalizedStrings
 		public static string CouldNotCreateAccountErrorCode2 => Get();
 		public static string CouldNotUploadPhoto => Get();
 		public static string CreateAccount => Get();
+		public static string CreateAccountView_Currency => Get();
 		public static string CreateAccountView_ShariahCompliantSwapFree => Get();
 		public static string CreateAlert_Message => Get();
 		public static string CreateNewOrderMenu => Get();

@@ -29,6 +29,7 @@ namespace Mobile.Droid.miriNex.Views.CreateAccount
         protected override void Localize(View view)
         {
             base.Localize(view);
+            CurrencyTitleText.Text = MobileStrings.CreateAccountView_Currency;
             CreateButton.Text = MobileStrings.CreateAccount;
         }
 
