@@ -38,6 +38,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
             _cIdMainConnectionStatusProvider.ProfileUpdated += Invalidate;
             _currentLinkedAccountProvider.CurrentLinkedAccount.Invalidated += Invalidate;
             _tradingAccountInfoRepository.IsReadyChanged += Invalidate;
+            _tradingAccountInfoRepository.TradingAccountInfo.PartnerStatusChanged += Invalidate;
         }
 
         public override void Dispose()
@@ -46,6 +47,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
             _cIdMainConnectionStatusProvider.ProfileUpdated -= Invalidate;
             _currentLinkedAccountProvider.CurrentLinkedAccount.Invalidated -= Invalidate;
             _tradingAccountInfoRepository.IsReadyChanged -= Invalidate;
+            _tradingAccountInfoRepository.TradingAccountInfo.PartnerStatusChanged -= Invalidate;
             base.Dispose();
         }
 
