@@ -27,7 +27,7 @@ namespace Runner
         private static readonly List<View> _numbered = new List<View>();
         private static string _lastScreen;
 
-        private const string Help = "[runner] commands: tap <id|number>, press <id|number>, type <id|number> <text>, back, open <link>, quit; an empty line shows the screen";
+        private const string Help = "[runner] commands: tap <id|number>, press <id|number>, type <id|number> <text>, back, open <link>, pick <file>, quit; an empty line shows the screen";
 
         public static void Main()
         {
@@ -93,6 +93,12 @@ namespace Runner
                     return;
                 case "open" when parts.Length >= 2:
                     Open(parts[1]);
+                    return;
+                case "pick" when parts.Length >= 2:
+                    // The file the next pick (file or gallery) gets, as the user would choose it in the picker.
+                    var path = System.IO.Path.GetFullPath(line.Substring(5).Trim());
+                    Xamarin.Essentials.PickedFile.NameNext(System.IO.File.Exists(path) ? path : null);
+                    Console.WriteLine(System.IO.File.Exists(path) ? $"[runner] the next pick gets {path}" : $"[runner] no file '{path}'");
                     return;
                 case "press" when parts.Length >= 2:
                     if (!(Find(parts[1])?.PerformLongClick() ?? false))

@@ -1,5 +1,6 @@
 // Stand-in for Xamarin.Essentials: files handed between the app and the system (FileBase, FileResult, ReadOnlyFile,
-// ShareFile) and the pickers (FilePicker, MediaPicker). This host has no picker or camera: picks end as cancelled.
+// ShareFile) and the pickers (FilePicker, MediaPicker). This host has no picker or camera: a pick gets the file the
+// host's user named for it (PickedFile, the runner's `pick` command), and with none named it ends as cancelled.
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
@@ -57,10 +58,24 @@ namespace Xamarin.Essentials
         public FilePickerFileType FileTypes { get; set; }
     }
 
+    /// <summary>The file the host's user hands the next pick (file or gallery); each pick takes it once.</summary>
+    public static class PickedFile
+    {
+        private static string _next;
+
+        public static void NameNext(string path) => _next = path;
+
+        /// <summary>The named file, or null (as when the user cancels) when none is named.</summary>
+        internal static Task<FileResult> Take()
+        {
+            var path = System.Threading.Interlocked.Exchange(ref _next, null);
+            return Task.FromResult(path == null ? null : new FileResult(path));
+        }
+    }
+
     public static class FilePicker
     {
-        /// <summary>No file picker here: returns null, as when the user cancels.</summary>
-        public static Task<FileResult> PickAsync(PickOptions options = null) => Task.FromResult<FileResult>(null);
+        public static Task<FileResult> PickAsync(PickOptions options = null) => PickedFile.Take();
     }
 
     public static class MediaPicker
@@ -70,7 +85,6 @@ namespace Xamarin.Essentials
         public static Task<FileResult> CapturePhotoAsync() =>
             Task.FromException<FileResult>(new FeatureNotSupportedException("No camera on this host."));
 
-        /// <summary>No gallery here: returns null, as when the user cancels.</summary>
-        public static Task<FileResult> PickPhotoAsync() => Task.FromResult<FileResult>(null);
+        public static Task<FileResult> PickPhotoAsync() => PickedFile.Take();
     }
 }

@@ -98,7 +98,7 @@ namespace Server
                     c.SendError(id, "CH_KYC_DOCUMENT_EMPTY", "The document is empty");
                     return;
                 }
-                user.KycDocuments.Add(new KycDocument { Name = r.Name, Type = (int)r.DocumentType, Length = r.Content.Length });
+                user.KycDocuments.Add(new KycDocument { Name = r.Name, Type = (int)r.DocumentType, Length = Convert.FromBase64String(r.Content).Length });
                 _state.Save();
                 c.Send(new ProtoCIDPellaroKycDocumentUploadUserRes(), id);
             });
