@@ -268,7 +268,8 @@ namespace Mobile.Tests.StandIn.Copy
 			var account = _app.Resolve<Mobile.Domain.Account.ITradingAccountInfoRepository>().TradingAccountInfo;
 			var calculated = _app.Resolve<Mobile.Domain.Account.IAccountCalculatedInfoProvider>();
 			Assert.True(_app.WaitFor(() => requests.IsReady, ready => ready));
-			var before = _app.OnMain(() => account.Balance);
+			// This repository is one of the consumer's own, filled once its trader arrives.
+			var before = _app.WaitFor(() => account.Balance, balance => balance > 0m);
 
 			Assert.True(_app.Await(() => requests.SendDepositDemoAsync(500m, "stand-in deposit")));
 			Assert.Equal(before + 500m, _app.WaitFor(() => account.Balance, balance => balance == before + 500m));
