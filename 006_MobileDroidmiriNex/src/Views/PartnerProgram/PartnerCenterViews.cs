@@ -45,6 +45,7 @@ namespace Mobile.Droid.miriNex.Views.PartnerProgram
         {
             base.CreateBindings(view, bindingSet);
             bindingSet.BindText(BecomePartnerDescription, vm => vm.BecomePartnerViewModel.Description)
+                      .BindVisibility(BecomePartnerDescription, vm => vm.BecomePartnerViewModel.IsVisible)
                       .BindVisibility(BecomePartnerButton, vm => vm.BecomePartnerViewModel.IsVisible)
                       .BindClickAndEnability(BecomePartnerButton, vm => vm.BecomePartnerViewModel.RequestCommand)
                       .BindText(Link, vm => vm.ReferralShareLinkViewModel.Link)
