@@ -47,11 +47,9 @@ namespace Core.Binding.Bindings
             set
             {
                 _source.DataContext = value;
-                if (_mode == BindingMode.OneWayToSource)
-                {
-                    UpdateSource();
-                }
-                else
+                // A one-way-to-source binding passes on what the view reports later; the view's value at
+                // bind time (a new view's empty one) does not overwrite the source.
+                if (_mode != BindingMode.OneWayToSource)
                 {
                     UpdateTarget();
                 }

@@ -48,15 +48,18 @@ namespace Mobile.Tests.Binding
         }
 
         [Fact]
-        public void OneWayToSourceSendsOnlyTheViewsValue()
+        public void OneWayToSourceSendsOnlyWhatTheViewReports()
         {
             var (view, viewModel, set) = Create();
-            view.CanGoBack = true;
+            viewModel.CanGoBack = true;
             set.BindProperty(view, v => v.CanGoBack, vm => vm.CanGoBack, BindingMode.OneWayToSource).Apply();
             Assert.True(viewModel.CanGoBack);
 
-            viewModel.CanGoBack = false;
-            Assert.True(view.CanGoBack);
+            view.CanGoBack = false;
+            Assert.False(viewModel.CanGoBack);
+
+            viewModel.CanGoBack = true;
+            Assert.False(view.CanGoBack);
         }
 
         [Fact]
