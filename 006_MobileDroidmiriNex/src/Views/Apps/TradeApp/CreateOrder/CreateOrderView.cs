@@ -9,6 +9,7 @@ using Core.Binding.Converters;
 using Mobile.Domain.Traders;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Widgets.Tabs;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
@@ -31,6 +32,17 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
     public abstract class NewOrderTabViewBase<TViewModel> : TabFragment<TViewModel> where TViewModel : INewOrderTabViewModel
     {
         private TextView Text(int id) => FindViewById<TextView>(id);
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            // Only the pending order forms have expiry.
+            var expiry = FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox);
+            if (expiry != null)
+            {
+                expiry.Text = MobileStrings.ExpirationDate;
+            }
+        }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet)
         {
@@ -80,7 +92,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
-                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime)
+                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = OrderExpiryBindings.ExpiryText(time), vm => vm.ExpiryViewModel.ExpiryDateTime)
                       .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled)
                       .BindOrderExpiry(view, vm => vm.ExpiryViewModel);
         }
@@ -99,7 +111,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
-                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime)
+                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = OrderExpiryBindings.ExpiryText(time), vm => vm.ExpiryViewModel.ExpiryDateTime)
                       .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled)
                       .BindOrderExpiry(view, vm => vm.ExpiryViewModel);
         }
@@ -118,7 +130,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
-                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = time.ToString("g"), vm => vm.ExpiryViewModel.ExpiryDateTime)
+                      .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), (v, time) => v.Text = OrderExpiryBindings.ExpiryText(time), vm => vm.ExpiryViewModel.ExpiryDateTime)
                       .BindVisibility(view.FindViewById<TextView>(Resource.Id.NewOrderExpiryTextView), vm => vm.ExpiryViewModel.IsEnabled)
                       .BindOrderExpiry(view, vm => vm.ExpiryViewModel);
             bindingSet.BindProperty(view.FindViewById<EditText>(Resource.Id.NewOrderLimitRangeEditText), v => v.Text, vm => vm.LimitRange, BindingMode.TwoWay, DecimalToStringConverter.Instance);
@@ -131,6 +143,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
     /// </summary>
     public static class OrderExpiryBindings
     {
+        /// <summary>The expiry's date and time, or nothing while no date is set (Date's default is the year 1).</summary>
+        public static string ExpiryText(DateTime time) => time.Date == DateTime.MinValue ? null : time.ToString("g");
+
         public static BindingDescriptionSet<TOwner, TSource> BindOrderExpiry<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set, View view,
             Expression<Func<TSource, IPendingOrderExpiryViewModel>> expiry) where TOwner : class, IMvxBindingContextOwner
         {
@@ -167,7 +182,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
         /// A date typed as year-month-day (the plain form of the date picker), in the user's time (kind Local, as the app
         /// keeps user times); text that is no date leaves the date as it is.
         /// </summary>
-        private sealed class DateTextConverter : IValueConverter
+        internal sealed class DateTextConverter : IValueConverter
         {
             public static readonly DateTextConverter Instance = new DateTextConverter();
 

@@ -2,13 +2,15 @@ using System;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
+using Core.Binding.Bindings;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder;
 using Mobile.ViewModels.Apps.TradeApp.History.Filter;
 using Mobile.ViewModels.Extensions;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
 {
-    /// <summary>The history filter: sort by, sort order and period, each chosen from a list, the custom dates and reset.</summary>
+    /// <summary>The history filter: sort by, sort order and period, each chosen from a list, the custom dates (typed as year-month-day, as the order expiry's date; a From after To shows the validator's error) and reset.</summary>
     public class HistoryFilterView : BaseFullScreenFragment<IHistoryFilterViewModel>
     {
         protected override int LayoutId => Resource.Layout.history_filter;
@@ -17,8 +19,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
         private Button SortByButton => FindViewById<Button>(Resource.Id.HistoryFilterSortByButton);
         private Button SortTypeButton => FindViewById<Button>(Resource.Id.HistoryFilterSortTypeButton);
         private Button PeriodButton => FindViewById<Button>(Resource.Id.HistoryFilterPeriodButton);
-        private TextView FromTextView => FindViewById<TextView>(Resource.Id.HistoryFilterFromTextView);
-        private TextView ToTextView => FindViewById<TextView>(Resource.Id.HistoryFilterToTextView);
+        private EditText FromEditText => FindViewById<EditText>(Resource.Id.HistoryFilterFromTextView);
+        private EditText ToEditText => FindViewById<EditText>(Resource.Id.HistoryFilterToTextView);
         private Button ResetButton => FindViewById<Button>(Resource.Id.HistoryFilterResetButton);
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IHistoryFilterViewModel>, IHistoryFilterViewModel> bindingSet)
@@ -31,10 +33,11 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
                       .BindClickAndEnability(SortTypeButton, vm => vm.ChooseTypeCommand)
                       .BindOneWay(PeriodButton, (v, period) => v.Text = period.ToDisplayName(), vm => vm.Period)
                       .BindClickAndEnability(PeriodButton, vm => vm.ChoosePeriodCommand)
-                      .BindOneWay(FromTextView, (v, date) => v.Text = date.ToShortDateString(), vm => vm.FromDate)
-                      .BindOneWay(ToTextView, (v, date) => v.Text = date.ToShortDateString(), vm => vm.ToDate)
-                      .BindVisibility(FromTextView, vm => vm.IsCustomPeriodControlsAvailable)
-                      .BindVisibility(ToTextView, vm => vm.IsCustomPeriodControlsAvailable)
+                      .BindProperty(FromEditText, v => v.Text, vm => vm.FromDate, BindingMode.TwoWay, OrderExpiryBindings.DateTextConverter.Instance)
+                      .BindOneWay(FromEditText, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["FromDate"]) ? null : errors["FromDate"], vm => vm.Errors)
+                      .BindProperty(ToEditText, v => v.Text, vm => vm.ToDate, BindingMode.TwoWay, OrderExpiryBindings.DateTextConverter.Instance)
+                      .BindVisibility(FromEditText, vm => vm.IsCustomPeriodControlsAvailable)
+                      .BindVisibility(ToEditText, vm => vm.IsCustomPeriodControlsAvailable)
                       .BindInvertedVisibility(ResetButton, vm => vm.IsInDefaultState)
                       .BindClick(ResetButton, vm => vm.ResetDefaultCommand);
         }

@@ -4,6 +4,7 @@ using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Modify;
 using Mobile.ViewModels.Converters;
 
@@ -13,6 +14,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder
     public class ModifyPendingOrderView : BaseFullScreenFragment<IModifyPendingOrderViewModel>
     {
         protected override int LayoutId => Resource.Layout.modify_pending_order;
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            FindViewById<CheckBox>(Resource.Id.ModifyOrderExpiryCheckBox).Text = MobileStrings.ExpirationDate;
+        }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IModifyPendingOrderViewModel>, IModifyPendingOrderViewModel> bindingSet)
         {

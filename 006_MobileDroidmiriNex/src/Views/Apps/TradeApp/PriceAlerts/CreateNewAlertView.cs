@@ -52,6 +52,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
                       .BindCheckedTwoWay(AskCheckBox, vm => vm.ContentViewModel.SpotPriceType, EqualsToBooleanConverter.Instance, SpotPriceType.Ask)
                       .BindCheckedTwoWay(AboveCheckBox, vm => vm.ContentViewModel.ConditionType, ConditionTypeToIsSwitchRightItemSelectedConverter.Instance)
                       .BindProperty(PriceEditText, v => v.Text, vm => vm.ContentViewModel.SpotPrice, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindOneWay(PriceEditText, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["SpotPrice"]) ? null : errors["SpotPrice"], vm => vm.ContentViewModel.Errors)
                       .BindProperty(CommentEditText, v => v.Text, vm => vm.ContentViewModel.Comment, BindingMode.TwoWay)
                       .BindCheckedTwoWay(ShowPopupCheckBox, vm => vm.ContentViewModel.ShowPopup)
                       .BindClickAndEnability(CreateButton, vm => vm.ContentViewModel.CreateAlertCommand);
