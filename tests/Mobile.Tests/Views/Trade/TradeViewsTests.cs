@@ -298,6 +298,28 @@ namespace Mobile.Tests.Views.Trade
 				Core.Tools.Application.Resolver.Instance.Resolve<Mobile.Domain.Trade.History.IHistoryFilterSettingsStorage>();
 		}
 
+		[Fact]
+		public void TheHistoryFiltersCustomDatesTypedOnItsScreenAreAppliedAndAFromAfterToIsRefused()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+
+			var (filter, storage, userTime) = _start.OnUIThread(() => (Core.Tools.Application.Resolver.Instance.Resolve<Mobile.ViewModels.Apps.TradeApp.History.Filter.IHistoryFilterViewModel>(),
+				Core.Tools.Application.Resolver.Instance.Resolve<Mobile.Domain.Trade.History.IHistoryFilterSettingsStorage>(),
+				Core.Tools.Application.Resolver.Instance.Resolve<Mobile.Domain.Time.IUserTimeService>()));
+			var view = Show<HistoryFilterView>(filter);
+			_start.OnUIThread(() => ((Mobile.ViewModels.Apps.TradeApp.History.Filter.HistoryFilterViewModel)filter).Period = Mobile.Domain.Trade.History.HistoryFilterPeriod.Custom);
+			string[] Applied() => _start.OnUIThread(() => new[] { storage.CurrentAllSymbolsSettings.FromDateUtc, storage.CurrentAllSymbolsSettings.ToDateUtc }
+				.Select(utc => userTime.UtcToUserTime(utc).ToString("yyyy-MM-dd")).ToArray());
+
+			Type(view, (Resource.Id.HistoryFilterFromTextView, "2026-12-01"), (Resource.Id.HistoryFilterToTextView, "2026-12-14"));
+			Assert.Equal(new[] { "2026-12-01", "2026-12-14" }, Applied());
+
+			Type(view, (Resource.Id.HistoryFilterFromTextView, "2026-12-15"));
+			Assert.Equal(new[] { "2026-12-01", "2026-12-14" }, Applied());
+			Assert.Equal("The \"from\" date should be earlier than the \"to\" date.",
+				_start.OnUIThread(() => view.View.FindViewById<EditText>(Resource.Id.HistoryFilterFromTextView).Error));
+		}
+
 		/// <summary>The screens shown go, so the app's own screens are on top again for the next tests.</summary>
 		public void Dispose() => _start.OnUIThread(() =>
 		{

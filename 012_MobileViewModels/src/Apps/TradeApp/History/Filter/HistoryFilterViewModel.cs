@@ -132,12 +132,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.History.Filter
             _userTimeService.UserTimeToUtc(dateTimeInUserTimeZone);
 
         /// <summary>
-        /// Errors leave storage untouched. Both dates are converted back to UTC, and a null symbol
-        /// name writes the all-symbols settings.
+        /// Errors leave storage untouched. They are checked afresh: this runs as a field changes, before the
+        /// validation's own low-priority recheck, so the cached errors still belong to the previous values.
+        /// Both dates are converted back to UTC, and a null symbol name writes the all-symbols settings.
         /// </summary>
         private void ApplyFilter()
         {
-            UpdateErrors();
+            RefreshErrors();
             if (HasErrors) return;
 
             if (_symbolName is null)
