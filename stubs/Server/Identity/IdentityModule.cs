@@ -50,9 +50,9 @@ namespace Server.Identity
                 connection.SendError(id, "CH_EMAIL_INVALID", "The e-mail address is not valid");
                 return;
             }
-            if (string.IsNullOrEmpty(request.Password) || request.Password.Length < 6)
+            if (string.IsNullOrEmpty(request.Password) || request.Password.Length < 5)
             {
-                connection.SendError(id, "CH_PASSWORD_INVALID", "The password must have at least 6 characters");
+                connection.SendError(id, "CH_PASSWORD_INVALID", "The password must have at least 5 characters");
                 return;
             }
             if (_state.FindUser(email) != null)
