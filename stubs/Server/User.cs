@@ -41,5 +41,13 @@ namespace Server
         public long RegistrationMs { get; set; }
         /// <summary>An introducing broker's account (the broker approved its partner request).</summary>
         public bool IsPartner { get; set; }
+
+        /// <summary>A new account takes the deposit currency and leverage that the app's creation request names (one it leaves out stays as is).</summary>
+        public TraderAccount Chosen(string depositCurrency, int leverage)
+        {
+            DepositCurrency = depositCurrency ?? DepositCurrency;
+            Leverage = leverage > 0 ? leverage : Leverage;
+            return this;
+        }
     }
 }

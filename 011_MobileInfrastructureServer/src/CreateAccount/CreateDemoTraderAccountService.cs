@@ -12,6 +12,7 @@ namespace Mobile.Infrastructure.Server.CreateAccount
         {
         }
 
-        protected override object CreateRequest(CreateAccountParameters createAccountParameters) => new ProtoCHCreateDemoTraderAccountReq();
+        protected override object CreateRequest(CreateAccountParameters createAccountParameters) =>
+            new ProtoCHCreateDemoTraderAccountReq { DepositCurrency = createAccountParameters.Currency, Leverage = (int)createAccountParameters.Leverage };
     }
 }

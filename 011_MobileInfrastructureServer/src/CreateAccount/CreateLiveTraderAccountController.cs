@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Server.CreateAccount
         }
 
         /// <summary>
-        /// isFirstAccount changes nothing in the request: the creation message carries no fields.
+        /// isFirstAccount changes nothing in the request, which carries the currency and leverage.
         /// </summary>
         public void Create(string currency, decimal leverage, AccountArrangementType accountArrangementType, bool isSwapFree,
             bool isLimitedRisk, AccountCreationReason reason, string brokerName, string plantId, bool isFirstAccount = false)

@@ -12,6 +12,7 @@ namespace Mobile.Infrastructure.Server.CreateAccount
         {
         }
 
-        protected override object CreateRequest(CreateAccountParameters createAccountParameters) => new ProtoCIDCreateTraderAccountReq();
+        protected override object CreateRequest(CreateAccountParameters createAccountParameters) =>
+            new ProtoCIDCreateTraderAccountReq { DepositCurrency = createAccountParameters.Currency, Leverage = (int)createAccountParameters.Leverage };
     }
 }

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Server.CreateAccount
     /// <summary>
     /// Sends the creation request, then reads the linked accounts and answers with the newest one of the
     /// environment and currency asked for.
-    /// The creation messages carry no fields, so the parameters are not sent and the response names no account.
+    /// The creation request carries the chosen currency and leverage; the response names no account.
     /// </summary>
     public abstract class CreateTraderAccountServiceBase<TResponse> : ReadyStatusWrapper, ICreateTraderAccountService where TResponse : class
     {

@@ -153,10 +153,10 @@ namespace Server.Identity
                 Token = NewToken(),
                 Balance = DemoBalanceInCents,
                 RegistrationMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
-            };
+            }.Chosen(request.DepositCurrency, request.Leverage);
             user.Accounts.Add(account);
             _state.Save();
-            Log.Line($"demo account {account.Login} created for {user.Email}");
+            Log.Line($"demo account {account.Login} ({account.DepositCurrency}, 1:{account.Leverage}) created for {user.Email}");
             connection.Send(new ProtoCHCreateDemoTraderAccountRes(), id);
             PushAdded(_state, user, account);
         }

@@ -55,8 +55,8 @@ namespace Server
     ""DemoDepositWithdrawal"": { ""AllowDemoDepositWithdrawalFromApplication"": true }
   },
   ""ProfileManagement"": { ""IsEnabled"": true },
-  ""LiveDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" },
-  ""DemoDepositCurrencies"": { ""DefaultDepositCurrency"": ""USD"" },
+  ""LiveDepositCurrencies"": { ""AllowedDepositCurrencies"": [""USD"", ""EUR"", ""GBP""], ""DefaultDepositCurrency"": ""USD"" },
+  ""DemoDepositCurrencies"": { ""AllowedDepositCurrencies"": [""USD"", ""EUR"", ""GBP""], ""DefaultDepositCurrency"": ""USD"" },
   ""CreateDemoAccount"": { ""AllowCreationOfAdditionalDemoAccounts"": true, ""DemoAccountCreationMethod"": ""InnerMobileForm"", ""AllowedAccountTypes"": ""Both"", ""DefaultLeverage"": 100, ""DefaultDeposit"": 10000 },
   ""CreateLiveAccount"": { ""AllowCreationOfAdditionalLiveAccounts"": true, ""LiveAccountCreationMethod"": ""AppForm"", ""AllowedAccountTypes"": ""Both"", ""DefaultLeverage"": 100 },
   ""Charts"": {}, ""PELLARO"": {}, ""Leverages"": { ""AllowedLeverages"": [50, 100, 200] }, ""DepositCurrencies"": {},
@@ -67,7 +67,7 @@ namespace Server
   ""KycPerCountrySettingsSection"": { ""IsIDOrPassportEnabled"": true, ""IsProofOfAddressEnabled"": true, ""IsEmploymentStatusEnabled"": true, ""IsAnnualIncomeEnabled"": true },
   ""KycLocalizedExplanationSettingsSection"": { ""DefaultExplanation"": ""Complete your profile to activate your live account."" }
 }";
-        public const string GuiSettingsVersion = "2";
+        public const string GuiSettingsVersion = "3";
 
         private readonly ServerState _state;
 
@@ -137,7 +137,7 @@ namespace Server
                 var account = new TraderAccount
                 {
                     Id = login, Login = login, Token = Token(), Live = true, Environment = "live", RegistrationMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
-                };
+                }.Chosen(r.DepositCurrency, r.Leverage);
                 user.Accounts.Add(account);
                 _state.Save();
                 c.Send(new ProtoCIDCreateTraderAccountRes(), id);

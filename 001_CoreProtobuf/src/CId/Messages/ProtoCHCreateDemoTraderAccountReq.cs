@@ -19,7 +19,23 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"depositCurrency")]
+        public string DepositCurrency { get; set; }
+        public bool ShouldSerializeDepositCurrency() => DepositCurrency != null;
+        public void ResetDepositCurrency() => DepositCurrency = null;
+
+        [ProtoMember(3, Name = @"leverage")]
+        public int Leverage { get => __pbn__Leverage.GetValueOrDefault(); set => __pbn__Leverage = value; }
+        public bool ShouldSerializeLeverage() => __pbn__Leverage != null;
+        public void ResetLeverage() => __pbn__Leverage = null;
+        private int? __pbn__Leverage;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(DepositCurrency, nameof(DepositCurrency))
+                .Property(Leverage, ShouldSerializeLeverage(), nameof(Leverage));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }
