@@ -2,7 +2,7 @@
 // (DroidApplication) and calls OnCreate, starts the launcher activity (MainActivity) and runs the UI thread's loop.
 // Instead of a display and a touch screen it prints the view tree of the activity on top as text and reads commands
 // from standard input:  tap <id or number>, press <id or number> (a long tap; a tap on a view that takes touches, such as a chart's area, is a touch at its middle), type <id or number> <text>, back, open <link> (a link opened outside the
-// app), quit  (an empty line prints the screen again). List rows and tabs are marked "- row N:" and "- tab N:" (a tab's badge as badge="..."); rows and tabs that take taps are numbered. When standard input ends or the last activity finishes, it exits.
+// app), quit  (an empty line prints the screen again). List rows and tabs are marked "- row N:" and "- tab N:" (a tab's badge as badge="..."); rows and tabs that take taps are numbered. A shown pop-up's list (a combo box's) follows the screen under "ListPopupWindow". When standard input ends or the last activity finishes, it exits.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -169,7 +169,14 @@ namespace Runner
             }
 
             var id = ResourceIdManager.GetId("id", key);
-            return id == 0 ? null : Shown(ActivityThread.Top?.Window.DecorView).FirstOrDefault(v => v.Id == id);
+            return id == 0 ? null : Windows().SelectMany(Shown).FirstOrDefault(v => v.Id == id);
+        }
+
+        /// <summary>What is on screen, bottom first: the top activity's window (with its dialogs), then the lists of the pop-ups shown over it.</summary>
+        private static IEnumerable<View> Windows()
+        {
+            var top = ActivityThread.Top?.Window.DecorView;
+            return top == null ? Array.Empty<View>() : new[] { top }.Concat(ListPopupWindow.Showing.Where(p => p.AnchorView?.RootView == top).Select(p => (View)p.ListView));
         }
 
         private static IEnumerable<View> Shown(View view)
@@ -241,20 +248,26 @@ namespace Runner
             var text = new StringBuilder();
             var top = ActivityThread.Top;
             text.AppendLine($"==== {top?.GetType().Name ?? "(no activity)"} ====");
-            if (top != null)
+            foreach (var window in Windows())
             {
-                Describe(top.Window.DecorView, 0, text);
+                // A pop-up's list (a combo box's) is printed below the window it shows over.
+                if (window is ListView)
+                {
+                    text.AppendLine("ListPopupWindow");
+                }
+
+                Describe(window, window is ListView ? 1 : 0, text);
             }
 
             return text.ToString();
         }
 
-        /// <summary>A list's row starts with "- row N:", a tab strip's tab with "- tab N:" (N from 1).</summary>
+        /// <summary>A list's row (a pop-up's too) starts with "- row N:", a tab strip's tab with "- tab N:" (N from 1).</summary>
         private static void MarkListRowOrTab(View view, StringBuilder line)
         {
             switch (view.Parent)
             {
-                case AndroidX.RecyclerView.Widget.RecyclerView list:
+                case ViewGroup list when list is AndroidX.RecyclerView.Widget.RecyclerView || list is ListView:
                     line.Append("- row ").Append(list.IndexOfChild(view) + 1).Append(": ");
                     break;
                 case Google.Android.Material.TabLayout.TabLayout tabs:

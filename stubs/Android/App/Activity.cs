@@ -302,8 +302,24 @@ namespace Android.App
             return true;
         }
 
-        /// <summary>The back key: the top activity handles it.</summary>
-        public static void Back() => Top?.OnBackPressed();
+        /// <summary>
+        /// The back key: as on Android, a modal pop-up (a combo box's list) over the top activity is dismissed, else a dialog
+        /// over it takes the key (see Dialog.TakeBack); else the top activity handles it.
+        /// </summary>
+        public static void Back()
+        {
+            var popup = Android.Widget.ListPopupWindow.Showing.LastOrDefault(p => p.Modal && p.AnchorView?.RootView == Top?.Window.DecorView);
+            if (popup != null)
+            {
+                popup.Dismiss();
+                return;
+            }
+
+            if (!Dialog.TakeBack(Top))
+            {
+                Top?.OnBackPressed();
+            }
+        }
 
         public static void Finish(Activity activity)
         {

@@ -1,8 +1,10 @@
 // Stand-in for the Android API: Android.App.Dialog and AlertDialog (with its Builder), and the click arguments of
 // Android.Content. A shown dialog is a plain view group (title, message, items, custom view, buttons) laid over
-// the window of the activity on top, so the host's runner shows it and taps its items and buttons.
+// the window of the activity on top, so the host's runner shows it and taps its items and buttons; the back key
+// cancels the top one.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
@@ -40,6 +42,7 @@ namespace Android.App
 {
     public class Dialog : Java.Lang.Object
     {
+        private static readonly List<Dialog> _showing = new List<Dialog>();
         private View _shownView;
 
         public Dialog(Context context)
@@ -50,6 +53,9 @@ namespace Android.App
         public Context Context { get; }
 
         public bool IsShowing => _shownView != null;
+
+        /// <summary>Whether the back key cancels the dialog (Android's setCancelable).</summary>
+        internal bool Cancelable { get; set; } = true;
 
         public event EventHandler CancelEvent;
 
@@ -67,6 +73,22 @@ namespace Android.App
 
             _shownView = CreateView();
             window.AddView(_shownView);
+            _showing.Add(this);
+        }
+
+        /// <summary>
+        /// The back key while dialogs show over the activity on top: as on Android, the last one shown takes it and is
+        /// cancelled if it is cancelable (else the key is spent); false when none shows there.
+        /// </summary>
+        internal static bool TakeBack(Activity top)
+        {
+            var dialog = _showing.LastOrDefault(d => d._shownView.RootView == top?.Window.DecorView);
+            if (dialog?.Cancelable == true)
+            {
+                dialog.Cancel();
+            }
+
+            return dialog != null;
         }
 
         public virtual void Dismiss()
@@ -78,6 +100,7 @@ namespace Android.App
 
             (_shownView.Parent as ViewGroup)?.RemoveView(_shownView);
             _shownView = null;
+            _showing.Remove(this);
             DismissEvent?.Invoke(this, EventArgs.Empty);
         }
 
@@ -95,6 +118,7 @@ namespace Android.App
         private AlertDialog(Builder builder) : base(builder.Context)
         {
             _builder = builder;
+            Cancelable = builder.Cancelable;
         }
 
         protected override View CreateView()
