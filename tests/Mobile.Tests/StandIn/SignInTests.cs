@@ -24,7 +24,8 @@ namespace Mobile.Tests.StandIn
 	[Collection(SignInCollection.Name)]
 	public class SignInTests : IDisposable
 	{
-		private const string Password = "Passw0rd!";
+		/// <summary>As short as the sign-up form takes (at least 5 characters).</summary>
+		private const string Password = "abcde";
 		private readonly StandInServerFixture _stand;
 
 		public SignInTests(DroidStartFixture app)

@@ -16,6 +16,13 @@ using Mobile.Domain.EconomicCalendar.Repositories;
 using Mobile.Domain.EconomicCalendar.TimeFilter;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Symbols;
+using Mobile.ViewModels.CreateAccount;
+using Mobile.ViewModels.CreateAccount.Demo;
+using Mobile.ViewModels.CreateAccount.Live;
+using Mobile.ViewModels.Services.Navigation;
+using Android.App;
+using Android.Widget;
+using Mobile.Droid.miriNex;
 using Server;
 using Xunit;
 
@@ -23,7 +30,7 @@ namespace Mobile.Tests.StandIn.Hub
 {
 	/// <summary>
 	/// The hub's jobs through the app's own repositories and services (as the start joins them) against the stand-in
-	/// server started in this process: cloud watchlists, price alerts, the licence agreement and a symbol's news; each
+	/// server started in this process: cloud watchlists, price alerts, the licence agreement, a symbol's news and new accounts; each
 	/// signs a new user up.
 	/// </summary>
 	[Collection("Root resolver")]
@@ -143,6 +150,55 @@ namespace Mobile.Tests.StandIn.Hub
 			Assert.True(opened.Succeed);
 			Assert.Equal(chosen.Name, opened.EventInfo.Name);
 			Assert.False(string.IsNullOrEmpty(opened.EventInfo.Description));
+		}
+
+		/// <summary>The currency and leverage picked from the combo boxes of the new demo and live account forms reach the hub with the new account; the app then trades on it.</summary>
+		[Theory]
+		[InlineData(false, "EUR")]
+		[InlineData(true, "GBP")]
+		public void ANewAccountHasTheCurrencyAndLeverageChosenOnItsForm(bool live, string currency)
+		{
+			var email = SignUp();
+			Wait(() => User(email).Accounts.FirstOrDefault());
+			// The form opens as the menu's New demo account and New live account open it.
+			var demoPage = Get<IOpenDemoAccountPageService>();
+			var livePage = Get<IOpenLiveAccountPageService>();
+			Wait(() => Main(() => demoPage.IsReady && livePage.IsReady));
+			Main(() =>
+			{
+				if (live)
+					livePage.ShowOpenLiveAccountPage();
+				else
+					demoPage.ShowOpenDemoAccountPage();
+			});
+			var top = Get<ITopViewModelService>();
+			var form = Wait(() => Main(() => top.NavigatableViewModel switch
+			{
+				ICreateDemoAccountViewModel page => page.FormViewModel,
+				ICreateLiveAccountViewModel page => (ICreateAccountFormViewModel)page.FormViewModel,
+				_ => null
+			}));
+
+			Choose(Resource.Id.CreateAccount_CurrencyComboBox, currency);
+			Choose(Resource.Id.LeverageComboBox, "1:200");
+			Wait(() => Main(() => form.Currency == currency && form.AdvancedAccountSettingsViewModel.Leverage.Value == 200 && form.CreateAccountCommand.CanExecute()));
+			Main(form.CreateAccountCommand.Execute);
+
+			var account = Wait(() => User(email).Accounts.Skip(1).FirstOrDefault());
+			Assert.Equal((live, currency, 200), (account.Live, account.DepositCurrency, account.Leverage));
+			Wait(() => _stand.Server.State.Connections.Any(connection => connection.Kind == ConnectionKind.Trading && connection.Account == account));
+		}
+
+		/// <summary>A tap on the combo box with that id on screen, then on the row of its pop-up list that shows that text.</summary>
+		private void Choose(int comboBoxId, string text)
+		{
+			var app = _stand.App;
+			var box = app.WaitFor(() => ActivityThread.Top?.FindViewById(comboBoxId) is { Clickable: true } shown ? shown : null);
+			app.OnUIThread(box.PerformClick);
+			var row = app.WaitFor(() => ListPopupWindow.Showing.LastOrDefault()?.ListView is { } list
+				? Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).FirstOrDefault(item => item.FindViewById<TextView>(Resource.Id.ComboBoxItemTextView)?.Text == text)
+				: null);
+			Assert.True(app.OnUIThread(row.PerformClick));
 		}
 	}
 
