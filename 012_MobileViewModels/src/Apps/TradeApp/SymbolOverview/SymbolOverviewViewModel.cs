@@ -104,6 +104,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 
             _tabsProvider = _tabsProviderFactory.Create(_symbolContext);
             SetUpTabs(_tabsProvider.Tabs);
+            // A reused overview lost its selection with the previous symbol's tabs, and a kind left pending by an
+            // earlier open that no tab has (OrderForm) picks none of the new ones: it starts on the first tab, as a
+            // fresh overview does.
+            if (SelectedTabViewModel == null)
+            {
+                SetSelectedTab(_tabsProvider.Tabs[0].GetType());
+            }
             // The main tab's cards (chart, sentiment, news, ...) are built once its tab exists.
             await _tabsProvider.Tabs.OfType<MainTab.ISymbolOverviewMainTabViewModelBase>().Single().InitializeCards();
 
