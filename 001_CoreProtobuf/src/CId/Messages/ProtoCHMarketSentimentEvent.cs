@@ -19,7 +19,28 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"symbolName")]
+        public string SymbolName { get; set; }
+        public bool ShouldSerializeSymbolName() => SymbolName != null;
+        public void ResetSymbolName() => SymbolName = null;
+
+        /// <summary>
+        /// The buy and sell shares of the traders' open volume in the symbol, in percent (0 to 100); both 0 while
+        /// nobody holds a position in it.
+        /// </summary>
+        [ProtoMember(3, Name = @"buyPercentage")]
+        public double BuyPercentage { get; set; }
+
+        [ProtoMember(4, Name = @"sellPercentage")]
+        public double SellPercentage { get; set; }
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(SymbolName, nameof(SymbolName))
+                .Property(BuyPercentage, nameof(BuyPercentage))
+                .Property(SellPercentage, nameof(SellPercentage));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

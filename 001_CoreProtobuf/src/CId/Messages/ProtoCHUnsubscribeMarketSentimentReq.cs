@@ -19,7 +19,16 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCIDPayloadType? __pbn__PayloadType;
 
-        void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+        [ProtoMember(2, Name = @"symbolName")]
+        public string SymbolName { get; set; }
+        public bool ShouldSerializeSymbolName() => SymbolName != null;
+        public void ResetSymbolName() => SymbolName = null;
+
+        void ILoggableProtoObject.Log(IProtoLogBuilder builder)
+        {
+            builder
+                .Property(SymbolName, nameof(SymbolName));
+        }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

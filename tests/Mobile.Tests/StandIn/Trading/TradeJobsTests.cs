@@ -341,6 +341,51 @@ namespace Mobile.Tests.StandIn.Trading
             _stand.OnMain(() => { panel.Dispose(); return 0; });
         }
 
+        [Fact]
+        public void TheSentimentOfASubscribedSymbolFollowsTheTradersOpenVolume()
+        {
+            // As the overview's sentiment card subscribes its symbol (USDJPY: no other test here trades it).
+            var repository = Resolve<Mobile.Domain.CId.Sentiments.ILiveSentimentRepository>();
+            var sentiment = _stand.OnMain(() =>
+            {
+                repository.Subscribe("USDJPY");
+                return repository.GetSentiment("USDJPY");
+            });
+            var updates = new System.Collections.Concurrent.ConcurrentQueue<(decimal Buy, decimal Sell)>();
+            _stand.OnMain(() =>
+            {
+                sentiment.Updated += () => updates.Enqueue((sentiment.BuyPercentage, sentiment.SellPercentage));
+                return 0;
+            });
+
+            Open(MarketData.UsdJpy, 15_120_000, 15_121_000, TradeSide.Sell, 1_000m);
+            var buy = Open(MarketData.UsdJpy, 15_120_000, 15_121_000, TradeSide.Buy, 3_000m);
+
+            // The hub's shares of the open volume: 3,000 bought and 1,000 sold.
+            Assert.True(TradingStandInFixture.WaitFor(() => updates.Contains((75m, 25m))), "no update with 75% / 25%: " + string.Join(", ", updates));
+            Assert.True(_stand.OnMain(() => sentiment.HasData && !sentiment.IsObsolete));
+            Assert.True(Run(() => Commands.ClosePositionCommand(new ClosePositionParameter(buy, "test", VwapCalculationMode.Close))).Done);
+            Assert.True(TradingStandInFixture.WaitFor(() => updates.Contains((0m, 100m))), "no update with 0% / 100%: " + string.Join(", ", updates));
+            _stand.OnMain(() => { repository.Unsubscribe("USDJPY"); return 0; });
+        }
+
+        [Fact]
+        public void AnOverviewOpenedAgainByALinkForAnotherSymbolShowsItsFirstTab()
+        {
+            var overview = Resolve<Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewViewModel>();
+            foreach (var symbolName in new[] { "EURUSD", "GBPUSD" })
+            {
+                // As a symbol link opens it (on its order form, which no overview tab is).
+                Assert.True(_stand.OnMain(() => overview.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewViewModelParameters
+                {
+                    SymbolName = symbolName, DesiredTabKind = Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabs.OrderForm
+                })).Wait(TimeSpan.FromSeconds(30)));
+
+                Assert.IsAssignableFrom<Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.ISymbolOverviewMainTabViewModelBase>(_stand.OnMain(() => overview.SelectedTabViewModel));
+                Assert.Equal(symbolName, _stand.OnMain(() => overview.Title));
+            }
+        }
+
         /// <summary>The order screen for EURUSD as the app opens it, and its market tab (the one it shows first).</summary>
         private (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel, Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel) OpenEurUsdOrderScreen()
         {
@@ -351,11 +396,14 @@ namespace Mobile.Tests.StandIn.Trading
         }
 
         /// <summary>A market order at 1.08500/1.08510, and the position the app then holds.</summary>
-        private IPosition OpenEurUsd(TradeSide side, decimal volume)
+        private IPosition OpenEurUsd(TradeSide side, decimal volume) => Open(MarketData.EurUsd, 108_500, 108_510, side, volume);
+
+        /// <summary>A market order at the bid and ask given (× 100000), and the position the app then holds.</summary>
+        private IPosition Open(long symbolId, long bid, long ask, TradeSide side, decimal volume)
         {
             Assert.NotNull(Positions);
-            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
-            var symbol = Symbol(MarketData.EurUsd);
+            _stand.Market.SetQuote(symbolId, bid, ask);
+            var symbol = Symbol(symbolId);
             var (done, error) = Run(() => Commands.CreateMarketOrderCommand(new MarketOrderParameter("test", side, symbol, Size.FromVolume(volume, symbol.LotSize), VwapCalculationMode.Base)));
             Assert.True(done, error?.Error?.Description);
             var id = _stand.Account.Positions.Last().Id;

@@ -69,7 +69,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
             bindingSet.BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewChartButton), vm => ((IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel).ShowFullScreenChartCommand)
                       .BindDataContext(FindViewById<Chart.EmbeddedChartTopButtonsView>(Resource.Id.SymbolOverviewChartTopButtons), vm => (IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel)
                       .BindDataContext(FindViewById<Chart.EmbeddedChartView>(Resource.Id.SymbolOverviewEmbeddedChart), vm => ((IEmbeddedChartViewModel)vm.SymbolOverviewChartCardViewModel).ChartViewModel)
-                      .BindOneWay(Text(Resource.Id.SymbolOverviewSentimentTextView), (v, buy) => v.Text = buy + "% / " + (100 - buy) + "%", vm => vm.SymbolOverviewSentimentsCardViewModel.BuyPercentage)
+                      .BindOneWay(Text(Resource.Id.SymbolOverviewSentimentTextView), (v, buy) => ShowSentiment(v), vm => vm.SymbolOverviewSentimentsCardViewModel.BuyPercentage)
+                      .BindOneWay(Text(Resource.Id.SymbolOverviewSentimentTextView), (v, sell) => ShowSentiment(v), vm => vm.SymbolOverviewSentimentsCardViewModel.SellPercentage)
+                      .BindOneWay(Text(Resource.Id.SymbolOverviewSentimentTextView), (v, visibility) => v.Visibility = (visibility != SymbolSentimentVisibility.Gone).ToViewState(), vm => vm.SymbolOverviewSentimentsCardViewModel.Visibility)
                       .BindVisibility(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.IsVisible)
                       .BindText(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.MainNewsInfoViewModel.Name)
                       .BindClick(Text(Resource.Id.SymbolOverviewNewsTextView), vm => vm.SymbolOverviewNewsCardViewModel.ShowDetailsCommand)
@@ -82,6 +84,13 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
                       .BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewAutochartistButton), vm => vm.SymbolOverviewAutochartistsCardViewModel.ShowDetailsCommand)
                       .BindText(Text(Resource.Id.SymbolOverviewDetailsTextView), vm => vm.SymbolOverviewDetailsCardViewModel.SymbolDescription)
                       .BindItemsSource(properties, vm => vm.SymbolOverviewDetailsCardViewModel.PropertiesBlock);
+        }
+
+        /// <summary>The sentiment card: the buy and the sell share, each as the card gives it.</summary>
+        private void ShowSentiment(TextView view)
+        {
+            var card = DataContext?.SymbolOverviewSentimentsCardViewModel;
+            view.Text = card == null ? null : card.BuyPercentage + "% / " + card.SellPercentage + "%";
         }
     }
 

@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
     /// description, Autochartist, details, statistics, market hours and leverage cards. The cards
     /// are built by InitializeCards, all for the tab's symbol context, and disposed with the tab.
     /// </summary>
-    public abstract class SymbolOverviewMainTabViewModelBase : ViewModel, ISymbolOverviewMainTabViewModelBase
+    public abstract class SymbolOverviewMainTabViewModelBase : ViewModel, ISymbolOverviewMainTabViewModelBase, IDisposable
     {
         private static readonly TutorialStep[] Steps =
         {
