@@ -28,6 +28,7 @@ namespace Mobile.ViewModels.Persistence
             Register(() => new Mementoes.ParameterValueMementoMap());
             Register(() => new Mementoes.LineStyleMementoMap());
             Register(() => new Mementoes.StatusPanelMementoMap());
+            Register(() => new Mementoes.MarketRangeViewModelMementoMap());
             Register(() => new Mementoes.AssetsSettingsMementoMap());
             Register(() => new Mementoes.TradingModeMementoMap());
             Register(() => new Controls.ColorPicker.Custom.Palette.CustomColorsPaletteServiceMementoMap());

@@ -141,6 +141,19 @@ namespace Mobile.Tests.Views.Shell
 		}
 
 		[Fact]
+		public void TheQuickTradeMarketRangeIsStoredAndReadBack()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+			// Under the identity the identity map gives it, as the persistence service saves and loads it.
+			var translator = Resolver.Instance.Resolve<Mobile.Infrastructure.Persistence.Translators.IStorageTranslator>();
+			var storage = translator.TryTranslateToStorage(new Mobile.ViewModels.Persistence.Mementoes.QuickTradeMarketRangeMemento { IsEnabled = true, SlippageInPipsDecimal = 2.5m });
+			Assert.NotNull(storage);
+			var restored = Assert.IsType<Mobile.ViewModels.Persistence.Mementoes.QuickTradeMarketRangeMemento>(translator.TryToTranslateToMemento("QuickTradeMarketRangeMemento", storage));
+			Assert.True(restored.IsEnabled);
+			Assert.Equal(2.5m, restored.SlippageInPipsDecimal);
+		}
+
+		[Fact]
 		public void TheMainPageShowsItsMenusAndTheDrawerFollowsTheMenu()
 		{
 			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
