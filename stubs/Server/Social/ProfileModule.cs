@@ -1,6 +1,6 @@
 // Stand-in server (stubs/Server/Social): the user's KYC profile (1190-1212) and the funds requests. The profile is
 // kept with the user; an update merges the fields the app changed, each filled field counts as valid, a document
-// upload is kept by name and type, and a submit with the required fields valid moves the status from Draft to
+// upload is kept by name and type (the profile lists them), and a submit with the required fields valid moves the status from Draft to
 // Submitted (pushed as a KYC update event, which the activate-profile screen reads). Funds: the broker's GUI settings
 // (6052-6055) with the web addresses of live deposit and withdrawal, the profile switch, new demo and live accounts by
 // the app's forms, their leverages and the partner centre; one-time tokens and session ids that the app adds to the
@@ -26,6 +26,8 @@ namespace Server
 
     public sealed class KycDocument
     {
+        public long Id { get; set; }
+        public long UploadedMs { get; set; }
         public string Name { get; set; }
         public int Type { get; set; }
         public long Length { get; set; }
@@ -83,6 +85,12 @@ namespace Server
                 : EventFeed.Deserialize<ProtoCIDPellaroKyc>(Convert.FromBase64String(user.Kyc));
             foreach (var (field, valid) in ValidityFlags)
                 valid.SetValue(kyc, IsFilled(field.GetValue(kyc)));
+            kyc.Documents.Clear();
+            kyc.Documents.AddRange(user.KycDocuments.Select(document => new ProtoCIDPellaroKycDocument
+            {
+                Id = document.Id, Name = document.Name, DocumentType = (ProtoCIDPellaroKycDocumentType)document.Type, IsValid = true,
+                UtcUploadTimestamp = document.UploadedMs
+            }));
             return kyc;
         }
 
@@ -98,9 +106,15 @@ namespace Server
                     c.SendError(id, "CH_KYC_DOCUMENT_EMPTY", "The document is empty");
                     return;
                 }
-                user.KycDocuments.Add(new KycDocument { Name = r.Name, Type = (int)r.DocumentType, Length = Convert.FromBase64String(r.Content).Length });
+                user.KycDocuments.Add(new KycDocument
+                {
+                    Id = user.KycDocuments.Select(document => document.Id).DefaultIfEmpty().Max() + 1, UploadedMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), Name = r.Name, Type = (int)r.DocumentType,
+                    Length = Convert.FromBase64String(r.Content).Length
+                });
                 _state.Save();
+                Log.Line($"KYC document {r.Name} of {user.Email}: {r.DocumentType}, {user.KycDocuments[^1].Length} bytes");
                 c.Send(new ProtoCIDPellaroKycDocumentUploadUserRes(), id);
+                EventFeed.Push(_state, user, new ProtoCIDPellaroKycUpdateEvent { Kyc = Kyc(user) });
             });
             On<ProtoCIDPellaroKycSkipDocReq>(d, (c, user, r, id) =>
             {
@@ -184,6 +198,8 @@ namespace Server
 
         private void Save(User user, ProtoCIDPellaroKyc kyc)
         {
+            // The documents are the user's uploads, listed afresh each time the profile is read.
+            kyc.Documents.Clear();
             user.Kyc = Convert.ToBase64String(EventFeed.Serialize(kyc));
             _state.Save();
         }

@@ -328,6 +328,9 @@ namespace Core.Protobuf.CId.Messages
         [ProtoMember(96, Name = @"periodOfExecutionValid", IsRequired = true)]
         public bool PeriodOfExecutionValid { get; set; }
 
+        [ProtoMember(97, Name = @"documents")]
+        public System.Collections.Generic.List<ProtoCIDPellaroKycDocument> Documents { get; } = new System.Collections.Generic.List<ProtoCIDPellaroKycDocument>();
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
@@ -354,6 +357,7 @@ namespace Core.Protobuf.CId.Messages
                 .Property(DateOfBirth, nameof(DateOfBirth))
                 .Property(DateOfBirthValid, nameof(DateOfBirthValid))
                 .Property(DesiredAccountLeverageValid, nameof(DesiredAccountLeverageValid))
+                .ListProperty(Documents, nameof(Documents))
                 .Property(Email, nameof(Email))
                 .Property(EmailValid, nameof(EmailValid))
                 .Property(EmploymentArea, nameof(EmploymentArea))

@@ -260,6 +260,20 @@ namespace Mobile.Tests.StandIn.Copy
 		}
 
 		[Fact]
+		public void AnUploadedKycDocumentIsListedFromTheProfile()
+		{
+			var repository = _app.Resolve<IKycProfileRepository>();
+			Assert.True(_app.WaitFor(() => repository.IsReady, ready => ready));
+			Assert.True(_app.Await(() => repository.SubmitDocument("passport.jpg", Mobile.Domain.ProfileManagement.DocumentType.Id, new byte[] { 1, 2, 3 }, PublicCancellationToken.None)).Succeed);
+
+			// The profile that the server sends next lists the document, read from its message.
+			var document = _app.WaitFor(() => repository.Documents.FirstOrDefault(d => d.Name == "passport.jpg"), d => d != null);
+			Assert.Equal(Mobile.Domain.ProfileManagement.DocumentType.Id, document.Type);
+			Assert.True(document.IsValid);
+			Assert.True(document.UtcUploadDateTime > DateTime.UtcNow.AddMinutes(-5));
+		}
+
+		[Fact]
 		public void DemoDepositRaisesTheBalanceAndAWithdrawalLowersIt()
 		{
 			var trading = _app.Resolve<Mobile.Domain.Connection.IConnectionManager>().Server;
