@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Essentials: files handed between the app and the system (FileBase, FileResult, ReadOnlyFile,
-// ShareFile) and the pickers (FilePicker, MediaPicker). This host has no picker or camera: a pick gets the file the
-// host's user named for it (PickedFile, the runner's `pick` command), and with none named it ends as cancelled.
+// ShareFile) and the pickers (FilePicker, MediaPicker). This host has no picker or camera: a pick, or a photo taken, gets
+// the file the host's user named for it (PickedFile, the runner's `pick` command), and with none named it ends as cancelled.
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
@@ -58,7 +58,7 @@ namespace Xamarin.Essentials
         public FilePickerFileType FileTypes { get; set; }
     }
 
-    /// <summary>The file the host's user hands the next pick (file or gallery); each pick takes it once.</summary>
+    /// <summary>The file the host's user hands the next pick (file, gallery or camera); each pick takes it once.</summary>
     public static class PickedFile
     {
         private static string _next;
@@ -80,10 +80,10 @@ namespace Xamarin.Essentials
 
     public static class MediaPicker
     {
-        public static bool IsCaptureSupported => false;
+        /// <summary>The stand-in camera: a capture answers with the named file, as the photo the user took.</summary>
+        public static bool IsCaptureSupported => true;
 
-        public static Task<FileResult> CapturePhotoAsync() =>
-            Task.FromException<FileResult>(new FeatureNotSupportedException("No camera on this host."));
+        public static Task<FileResult> CapturePhotoAsync() => PickedFile.Take();
 
         public static Task<FileResult> PickPhotoAsync() => PickedFile.Take();
     }
