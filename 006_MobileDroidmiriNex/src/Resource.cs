@@ -62,8 +62,20 @@ namespace Mobile.Droid.miriNex
             public const int AccountTypeComboBox = 0x7f060005;
             public const int AccountTypeTitleTextView = 0x7f060004;
             public const int AddButton = 0x7f06005e;
+            public const int AlertsSettingsRow_EmailCheckBox = 0x7f060308;
+            public const int AlertsSettingsRow_MarginLevelComboBox = 0x7f060307;
+            public const int AlertsSettingsRow_PushCheckBox = 0x7f060309;
+            public const int AlertsSettingsRow_SubtitleText = 0x7f060306;
+            public const int AlertsSettingsRow_TitleText = 0x7f060305;
             public const int AlertsSettings_AccountButton = 0x7f06026d;
+            public const int AlertsSettings_AlertsList = 0x7f060302;
+            public const int AlertsSettings_EmailConfirmationBlock = 0x7f0602fe;
+            public const int AlertsSettings_EmailConfirmationErrorText = 0x7f060301;
+            public const int AlertsSettings_EmailConfirmationText = 0x7f0602ff;
             public const int AlertsSettings_EmailText = 0x7f06026c;
+            public const int AlertsSettings_MarginCallsList = 0x7f060304;
+            public const int AlertsSettings_MarginCallsTitle = 0x7f060303;
+            public const int AlertsSettings_SendConfirmationLinkButton = 0x7f060300;
             public const int ArrowImageView = 0x7f060002;
             public const int AssetsSettingsItem_ModeButton = 0x7f060270;
             public const int AssetsSettingsItem_NameText = 0x7f06026f;
@@ -992,6 +1004,8 @@ namespace Mobile.Droid.miriNex
             public const int widget_copy_provider_charts = 0x7f0300a0;
             public const int widget_order_expiry = 0x7f0300a1;
             public const int widget_order_modify_expiry = 0x7f0300a2;
+            public const int widget_settings_alerts = 0x7f0300a3;
+            public const int widget_settings_alerts_row = 0x7f0300a4;
         }
 
         public partial class Style

@@ -1,5 +1,5 @@
 // Stand-in server (stubs/Server/Hub): price alerts (ProtoCHCrudPriceAlertReq 1506/1507), the notifications list
-// (1500/1501: e-mail/push settings per notification type, margin calls, price alerts) and its settings (1502, 1504).
+// (1500/1501: e-mail/push settings per notification type, the three margin calls with their levels, price alerts) and its settings (1502, 1504).
 // Every change is pushed to the user's hub connections as an update event. Each quote of the trading side is checked
 // against the alerts of its symbol; an alert whose condition is met is removed and sent as a triggered
 // ProtoCHPriceAlertUpdateEvent.
@@ -17,7 +17,15 @@ namespace Server
         {
             ProtoCHNotificationType.DailyAccountStatus, ProtoCHNotificationType.StopOut, ProtoCHNotificationType.TakeProfit,
             ProtoCHNotificationType.StopLoss, ProtoCHNotificationType.PendingOrderFilled, ProtoCHNotificationType.DepositOrWithdrawal,
-            ProtoCHNotificationType.Rate
+            ProtoCHNotificationType.Rate, ProtoCHNotificationType.MarginLevelThreshold1, ProtoCHNotificationType.MarginLevelThreshold2,
+            ProtoCHNotificationType.MarginLevelThreshold3
+        };
+
+        /// <summary>The margin level (%) of each margin call until the user picks another.</summary>
+        private static readonly Dictionary<ProtoCHNotificationType, int> DefaultMarginLevels = new Dictionary<ProtoCHNotificationType, int>
+        {
+            [ProtoCHNotificationType.MarginLevelThreshold1] = 200, [ProtoCHNotificationType.MarginLevelThreshold2] = 100,
+            [ProtoCHNotificationType.MarginLevelThreshold3] = 50
         };
 
         private readonly ServerState _state;
@@ -35,9 +43,9 @@ namespace Server
             {
                 var response = new ProtoCHNotificationsListRes();
                 response.Notification.AddRange(SettingTypes.Select(type => ToProto(type, Setting(user, type))));
-                response.MarginCall.AddRange(user.Hub.MarginCalls.Select(pair => new ProtoCHMarginCall
+                response.MarginCall.AddRange(DefaultMarginLevels.Select(pair => new ProtoCHMarginCall
                 {
-                    NotificationType = (ProtoCHNotificationType)pair.Key, MarginLevelThreshold = pair.Value
+                    NotificationType = pair.Key, MarginLevelThreshold = user.Hub.MarginCalls.TryGetValue((int)pair.Key, out var level) ? level : pair.Value
                 }));
                 response.PriceAlert.AddRange(user.Hub.PriceAlerts.Select(ToProto));
                 connection.Send(response, id);
@@ -167,7 +175,7 @@ namespace Server
         }
 
         private static NotificationSetting Setting(User user, ProtoCHNotificationType type) =>
-            user.Hub.Notifications.TryGetValue((int)type, out var setting) ? setting : new NotificationSetting { SendPush = true };
+            user.Hub.Notifications.TryGetValue((int)type, out var setting) ? setting : new NotificationSetting { SendEmail = true, SendPush = true };
 
         private static ProtoCHNotification ToProto(ProtoCHNotificationType type, NotificationSetting setting) => new ProtoCHNotification
         {

@@ -14,5 +14,8 @@ namespace Core.Protobuf.CId.Messages
         Rate = 7,
         PriceAlert = 8,
         PriceActionAlert = 9,
+        MarginLevelThreshold1 = 10,
+        MarginLevelThreshold2 = 11,
+        MarginLevelThreshold3 = 12,
     }
 }

@@ -13,5 +13,8 @@ namespace Mobile.Domain.CId.EmailAlerts
         Rate,
         PriceAlert,
         PriceActionAlert,
+        MarginLevelThreshold1,
+        MarginLevelThreshold2,
+        MarginLevelThreshold3,
     }
 }

@@ -144,6 +144,32 @@ namespace Mobile.Tests.StandIn.Hub
 			Assert.Equal(chosen.Name, opened.EventInfo.Name);
 			Assert.False(string.IsNullOrEmpty(opened.EventInfo.Description));
 		}
+
+		[Fact]
+		public void TheAlertsTabListsTheNotificationListsAlertsAndMarginCallsAndSendsTheirChanges()
+		{
+			var email = SignUp();
+			var settings = Get<Mobile.ViewModels.Settings.Alerts.ICurrentTradeAccountNotificationsSettingsViewModel>();
+			Wait(() => Main(() => settings.Alerts != null && settings.MarginCallAlerts != null));
+
+			// A row per alert type of the list (and the statements), each with its switches as the hub has them.
+			var alerts = Main(() => settings.Alerts.OfType<Mobile.Droid.ViewModels.Settings.Alerts.EmailAlertViewModel>().ToArray());
+			Assert.Equal(new[] { "Take profit", "Stop loss" }, Main(() => alerts.Take(2).Select(alert => alert.Title).ToArray()));
+			Assert.Equal(7, alerts.Length);
+			Assert.Contains(Main(() => settings.Alerts.ToArray()), alert => alert is Mobile.ViewModels.Settings.Alerts.IEmailStatementSettingViewModel);
+			Assert.All(alerts, alert => Assert.True(Main(() => alert.IsEmailNotificationsEnabled && alert.IsPushNotificationsEnabled)));
+			var marginCalls = Main(() => settings.MarginCallAlerts.Cast<Mobile.Droid.ViewModels.Settings.Alerts.MarginCallEmailAlertViewModel>().ToArray());
+			Assert.Equal(new[] { "Margin call 1", "Margin call 2", "Margin call 3" }, Main(() => marginCalls.Select(call => call.Title).ToArray()));
+			Assert.Equal(new[] { 200m, 100m, 50m }, Main(() => marginCalls.Select(call => call.SelectedMarginLevel.Level).ToArray()));
+			Assert.True(Main(() => settings.ShowMarginCallsTitle));
+
+			// An e-mail switched off and another level chosen are sent to the hub.
+			Main(() => alerts[0].IsEmailNotificationsEnabled = false);
+			Main(() => marginCalls[1].SelectedMarginLevel = marginCalls[1].DefaultMarginLevels.Single(level => level.Level == 150m));
+			Wait(() => User(email).Hub.Notifications.TryGetValue((int)ProtoCHNotificationType.TakeProfit, out var takeProfit) && !takeProfit.SendEmail);
+			Wait(() => User(email).Hub.MarginCalls.TryGetValue((int)ProtoCHNotificationType.MarginLevelThreshold2, out var level) && level == 150);
+			Main(() => settings.Dispose());
+		}
 	}
 
 	public abstract class HubTestsBase

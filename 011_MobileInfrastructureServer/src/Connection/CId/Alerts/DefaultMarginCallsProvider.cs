@@ -6,8 +6,8 @@ using Mobile.Domain.CId.EmailAlerts;
 namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
 {
     /// <summary>
-    /// No default margin-call level is defined (MarginCallAlertLevelsProvider allows none), so no
-    /// margin call is ever missing.
+    /// The notification list holds a margin call for each level that MarginCallAlertLevelsProvider
+    /// allows, so none is missing.
     /// </summary>
     public class DefaultMarginCallsProvider : ReadyStatusProviderBase, IDefaultMarginCallsProvider
     {

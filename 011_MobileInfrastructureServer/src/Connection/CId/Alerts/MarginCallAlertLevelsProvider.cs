@@ -1,24 +1,34 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Mobile.Domain.CId.EmailAlerts;
 
 namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
 {
     /// <summary>
-    /// Neither EmailAlertType nor the notification types of the protocol hold a margin-call level,
-    /// so no level index is allowed.
+    /// The three margin-call levels (1 to 3), each an alert of its own type, as the margin call
+    /// pushes name them (MARGIN_LEVEL_THRESHOLD_1 to _3).
     /// </summary>
     public class MarginCallAlertLevelsProvider : IMarginCallAlertLevelsProvider
     {
+        private static readonly EmailAlertType[] Types =
+            { EmailAlertType.MarginLevelThreshold1, EmailAlertType.MarginLevelThreshold2, EmailAlertType.MarginLevelThreshold3 };
+
         public IEnumerable<int> GetAllowedIndexes()
         {
-            return Enumerable.Empty<int>();
+            for (var index = 1; index <= Types.Length; index++)
+            {
+                yield return index;
+            }
         }
 
         public EmailAlertType GetEmailAlertTypeByIndex(int index)
         {
-            throw new ArgumentOutOfRangeException(nameof(index), index, "No margin-call alert level has this index.");
+            if (index < 1 || index > Types.Length)
+            {
+                throw new ArgumentOutOfRangeException(nameof(index), index, "No margin-call alert level has this index.");
+            }
+
+            return Types[index - 1];
         }
     }
 }

@@ -19,6 +19,9 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
                 case ProtoCHNotificationType.Rate: return EmailAlertType.Rate;
                 case ProtoCHNotificationType.PriceAlert: return EmailAlertType.PriceAlert;
                 case ProtoCHNotificationType.PriceActionAlert: return EmailAlertType.PriceActionAlert;
+                case ProtoCHNotificationType.MarginLevelThreshold1: return EmailAlertType.MarginLevelThreshold1;
+                case ProtoCHNotificationType.MarginLevelThreshold2: return EmailAlertType.MarginLevelThreshold2;
+                case ProtoCHNotificationType.MarginLevelThreshold3: return EmailAlertType.MarginLevelThreshold3;
                 default: throw new ArgumentOutOfRangeException(nameof(type), type + " not supported");
             }
         }
@@ -36,6 +39,9 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
                 case EmailAlertType.Rate: return ProtoCHNotificationType.Rate;
                 case EmailAlertType.PriceAlert: return ProtoCHNotificationType.PriceAlert;
                 case EmailAlertType.PriceActionAlert: return ProtoCHNotificationType.PriceActionAlert;
+                case EmailAlertType.MarginLevelThreshold1: return ProtoCHNotificationType.MarginLevelThreshold1;
+                case EmailAlertType.MarginLevelThreshold2: return ProtoCHNotificationType.MarginLevelThreshold2;
+                case EmailAlertType.MarginLevelThreshold3: return ProtoCHNotificationType.MarginLevelThreshold3;
                 default: throw new ArgumentOutOfRangeException(nameof(type), type + " not supported");
             }
         }
