@@ -18,6 +18,7 @@ using Mobile.Domain.Promises;
 using Mobile.Domain.Symbols;
 using Server;
 using Xunit;
+using Resource = Mobile.Droid.miriNex.Resource;
 
 namespace Mobile.Tests.StandIn.Hub
 {
@@ -146,29 +147,47 @@ namespace Mobile.Tests.StandIn.Hub
 		}
 
 		[Fact]
-		public void TheAlertsTabListsTheNotificationListsAlertsAndMarginCallsAndSendsTheirChanges()
+		public void TheAlertsTabShowsTheNotificationListsAlertsAndMarginCallsAndSendsTheirChanges()
 		{
 			var email = SignUp();
-			var settings = Get<Mobile.ViewModels.Settings.Alerts.ICurrentTradeAccountNotificationsSettingsViewModel>();
+			var tab = Views.ScreenHost.Create<Mobile.ViewModels.Settings.Alerts.IAlertsSettingsTabViewModel>();
+			var settings = tab.CurrentTradeAccountNotificationsSettings;
 			Wait(() => Main(() => settings.Alerts != null && settings.MarginCallAlerts != null));
+			try
+			{
+				var view = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Settings.AlertsSettingsTabView>(_stand.App, tab).View;
 
-			// A row per alert type of the list (and the statements), each with its switches as the hub has them.
-			var alerts = Main(() => settings.Alerts.OfType<Mobile.Droid.ViewModels.Settings.Alerts.EmailAlertViewModel>().ToArray());
-			Assert.Equal(new[] { "Take profit", "Stop loss" }, Main(() => alerts.Take(2).Select(alert => alert.Title).ToArray()));
-			Assert.Equal(7, alerts.Length);
-			Assert.Contains(Main(() => settings.Alerts.ToArray()), alert => alert is Mobile.ViewModels.Settings.Alerts.IEmailStatementSettingViewModel);
-			Assert.All(alerts, alert => Assert.True(Main(() => alert.IsEmailNotificationsEnabled && alert.IsPushNotificationsEnabled)));
-			var marginCalls = Main(() => settings.MarginCallAlerts.Cast<Mobile.Droid.ViewModels.Settings.Alerts.MarginCallEmailAlertViewModel>().ToArray());
-			Assert.Equal(new[] { "Margin call 1", "Margin call 2", "Margin call 3" }, Main(() => marginCalls.Select(call => call.Title).ToArray()));
-			Assert.Equal(new[] { 200m, 100m, 50m }, Main(() => marginCalls.Select(call => call.SelectedMarginLevel.Level).ToArray()));
-			Assert.True(Main(() => settings.ShowMarginCallsTitle));
+				// A row per alert type of the list (and the statements), a row per margin call with its level (read on the
+				// UI thread).
+				string[] Rows(int listId, int textId)
+				{
+					var list = view.FindViewById<Android.Views.ViewGroup>(listId);
+					return Enumerable.Range(0, list.ChildCount).Select(i => list.GetChildAt(i).FindViewById<Android.Widget.TextView>(textId).Text).ToArray();
+				}
 
-			// An e-mail switched off and another level chosen are sent to the hub.
-			Main(() => alerts[0].IsEmailNotificationsEnabled = false);
-			Main(() => marginCalls[1].SelectedMarginLevel = marginCalls[1].DefaultMarginLevels.Single(level => level.Level == 150m));
-			Wait(() => User(email).Hub.Notifications.TryGetValue((int)ProtoCHNotificationType.TakeProfit, out var takeProfit) && !takeProfit.SendEmail);
-			Wait(() => User(email).Hub.MarginCalls.TryGetValue((int)ProtoCHNotificationType.MarginLevelThreshold2, out var level) && level == 150);
-			Main(() => settings.Dispose());
+				var alerts = _stand.App.WaitFor(() => Rows(Resource.Id.AlertsSettings_AlertsList, Resource.Id.AlertsSettingsRow_TitleText) is { Length: 8 } rows ? rows : null);
+				Assert.Equal(new[] { "Take profit", "Stop loss" }, alerts.Take(2));
+				Assert.Contains("Email statements", alerts);
+				Assert.Equal(new[] { "Margin call 1", "Margin call 2", "Margin call 3" },
+					_stand.App.OnUIThread(() => Rows(Resource.Id.AlertsSettings_MarginCallsList, Resource.Id.AlertsSettingsRow_TitleText)));
+				Assert.Equal(new[] { "200%", "100% (Trading restricted)", "50%" },
+					_stand.App.OnUIThread(() => Rows(Resource.Id.AlertsSettings_MarginCallsList, Resource.Id.ComboBoxItemTextView)));
+				var takeProfitEmail = _stand.App.OnUIThread(() => view.FindViewById<Android.Views.ViewGroup>(Resource.Id.AlertsSettings_AlertsList).GetChildAt(0)
+					.FindViewById<Android.Widget.CheckBox>(Resource.Id.AlertsSettingsRow_EmailCheckBox));
+				Assert.True(_stand.App.OnUIThread(() => takeProfitEmail.Checked));
+
+				// An e-mail switched off and another level chosen are sent to the hub.
+				_stand.App.OnUIThread(() => takeProfitEmail.PerformClick());
+				var marginCall = Main(() => settings.MarginCallAlerts.Cast<Mobile.Droid.ViewModels.Settings.Alerts.MarginCallEmailAlertViewModel>().ElementAt(1));
+				Main(() => marginCall.SelectedMarginLevel = marginCall.DefaultMarginLevels.Single(level => level.Level == 150m));
+				Wait(() => User(email).Hub.Notifications.TryGetValue((int)ProtoCHNotificationType.TakeProfit, out var takeProfit) && !takeProfit.SendEmail);
+				Wait(() => User(email).Hub.MarginCalls.TryGetValue((int)ProtoCHNotificationType.MarginLevelThreshold2, out var level) && level == 150);
+			}
+			finally
+			{
+				Views.ScreenHost.CloseAll(_stand.App);
+				Main(() => ((Mobile.Droid.ViewModels.Settings.Alerts.DroidAlertsSettingsTabViewModel)tab).Dispose());
+			}
 		}
 	}
 
