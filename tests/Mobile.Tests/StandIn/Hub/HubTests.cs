@@ -238,6 +238,9 @@ namespace Mobile.Tests.StandIn.Hub
 				Main(() => marginCall.SelectedMarginLevel = marginCall.DefaultMarginLevels.Single(level => level.Level == 150m));
 				Wait(() => User(email).Hub.Notifications.TryGetValue((int)ProtoCHNotificationType.TakeProfit, out var takeProfit) && !takeProfit.SendEmail);
 				Wait(() => User(email).Hub.MarginCalls.TryGetValue((int)ProtoCHNotificationType.MarginLevelThreshold2, out var level) && level == 150);
+				// The switch keeps what the hub now holds once the app hears the answer.
+				Thread.Sleep(1000);
+				Assert.False(_stand.App.OnUIThread(() => takeProfitEmail.Checked));
 			}
 			finally
 			{

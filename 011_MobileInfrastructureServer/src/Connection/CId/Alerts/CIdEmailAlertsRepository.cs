@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
 {
     /// <summary>
     /// The user's e-mail/push alert settings per alert type: those of the notification list,
-    /// replaced by notification update events and by a successful UpdateAsync. Ready with the list.
+    /// updated by notification update events and by a successful UpdateAsync. Ready with the list.
     /// </summary>
     public sealed class CIdEmailAlertsRepository : ReadyStatusProviderBase, ICIdEmailAlertRepository, IDisposable
     {
@@ -82,8 +82,15 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
             }
         }
 
+        /// <summary>An alert already held is updated in place: the view models keep it and hear its Updated.</summary>
         private void Set(ICIdEmailAlert alert)
         {
+            if (_alerts.TryGetValue(alert.NotificationType, out var held) && held is CIdEmailAlert known)
+            {
+                known.Update(alert);
+                return;
+            }
+
             _alerts[alert.NotificationType] = alert;
         }
 
