@@ -311,13 +311,21 @@ namespace Mobile.Tests.Views.Trade
 			string[] Applied() => _start.OnUIThread(() => new[] { storage.CurrentAllSymbolsSettings.FromDateUtc, storage.CurrentAllSymbolsSettings.ToDateUtc }
 				.Select(utc => userTime.UtcToUserTime(utc).ToString("yyyy-MM-dd")).ToArray());
 
+			// The view model saves on the main thread, after the field is typed.
+			string[] AppliedWhen(string[] expected)
+			{
+				for (var waited = 0; waited < 10000 && !Applied().SequenceEqual(expected); waited += 100)
+					System.Threading.Thread.Sleep(100);
+				return Applied();
+			}
+
 			Type(view, (Resource.Id.HistoryFilterFromTextView, "2026-12-01"), (Resource.Id.HistoryFilterToTextView, "2026-12-14"));
-			Assert.Equal(new[] { "2026-12-01", "2026-12-14" }, Applied());
+			Assert.Equal(new[] { "2026-12-01", "2026-12-14" }, AppliedWhen(new[] { "2026-12-01", "2026-12-14" }));
 
 			Type(view, (Resource.Id.HistoryFilterFromTextView, "2026-12-15"));
-			Assert.Equal(new[] { "2026-12-01", "2026-12-14" }, Applied());
 			Assert.Equal("The \"from\" date should be earlier than the \"to\" date.",
-				_start.OnUIThread(() => view.View.FindViewById<EditText>(Resource.Id.HistoryFilterFromTextView).Error));
+				_start.WaitFor(() => view.View.FindViewById<EditText>(Resource.Id.HistoryFilterFromTextView).Error));
+			Assert.Equal(new[] { "2026-12-01", "2026-12-14" }, Applied());
 		}
 
 		/// <summary>The screens shown go, so the app's own screens are on top again for the next tests.</summary>
