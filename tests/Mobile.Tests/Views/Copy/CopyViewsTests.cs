@@ -1,20 +1,29 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using Android.App;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Core.Binding.BindingContext;
 using Core.Binding.Core;
+using Mobile.Domain.Copy.Roi;
 using Mobile.Droid.miriNex;
+using Mobile.Droid.miriNex.Views.Apps.Blotter;
 using Mobile.Droid.miriNex.Views.Apps.CopyApp;
 using Mobile.Tests.Apps;
 using Mobile.Tests.Droid;
+using Mobile.ViewModels.Apps.Blotter;
+using Mobile.ViewModels.Apps.Blotter.Items.Copy;
 using Mobile.ViewModels.Apps.CopyApp;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector.Items;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AddFunds;
 using Mobile.ViewModels.Apps.CopyApp.Copying.Details;
+using Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance;
+using Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.GeneralCard;
+using Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.RoiChartCard;
+using Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.TradeStatisticsCard;
 using Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds;
 using Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment;
 using Mobile.ViewModels.Apps.CopyApp.Copying.SetEquityStopLoss;
@@ -24,6 +33,7 @@ using Mobile.ViewModels.Apps.CopyApp.Copying.StopCopying;
 using Mobile.ViewModels.Apps.CopyApp.Positions.Details;
 using Mobile.ViewModels.Apps.CopyApp.Positions.Details.Info;
 using Mobile.ViewModels.Apps.CopyApp.RoiChart;
+using Mobile.ViewModels.Apps.CopyApp.RoiChartWithAxes;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview;
@@ -31,7 +41,9 @@ using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.Filter;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems.ViewModels;
+using Mobile.ViewModels.Apps.CopyApp.TradeStatistics;
 using Mobile.ViewModels.Base.Tabs;
+using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Controls.ActionMenu;
@@ -179,6 +191,44 @@ namespace Mobile.Tests.Views.Copy
 
 			Assert.Equal(new Dictionary<string, object> { ["add"] = 250m, ["remove"] = 50m, ["level"] = 600m }, written);
 			Assert.Equal(new[] { "add funds", "stop menu", "add", "remove", "apply stop-loss", "stop", "copy link" }, _ran);
+		}
+
+		[Fact]
+		public void ACopyingsPerformanceTabShowsItsRoiChartAndTradeStatisticsAndPicksTheirPeriods()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+
+			var tab = Show<FollowerPerformanceTabView>(Fake.Of<IFollowerPerformanceTabViewModel>(("GeneralCardViewModel", Fake.Of<IFollowerGeneralCardViewModel>()),
+				("RoiCardViewModel", Fake.Of<IFollowerRoiCardViewModel>(("Mode", RoiCardMode.Roi),
+					("StatisticPeriodsList", new ObservableCollection<IRoiPeriodViewModel> { Fake.Of<IRoiPeriodViewModel>(("Title", "3M"), ("SelectCommand", Command<IMobileCommand>("roi period"))) }),
+					("RoiChartViewModel", Fake.Of<IRoiChartWithAxesViewModel>(("Rois", new[] { new Roi(new DateTime(2026, 12, 15), 2.5) }))))),
+				("TradeStatisticCardViewModel", Fake.Of<IFollowerTradeStatisticCardViewModel>(("ChangeStatisticPeriodCommand", Command<IMobileCommand>("statistics period")),
+					("TradeStatisticViewModel", Fake.Of<ICopyTradeStatisticViewModel>(("StatisticPeriodLabel", "3 months"), ("TotalTrades", (int?)4)))))));
+
+			Assert.Equal(new[] { "ROI chart: 1 points, last 15.12.2026 2.5%", "3 months", "Trades 4", "3M" }, Texts(tab, Resource.Id.CopyCharts_RoiChartTextView,
+				Resource.Id.CopyCharts_StatisticPeriodButton, Resource.Id.CopyCharts_TradesTextView, Resource.Id.TextRow_Title));
+			Click(tab, Resource.Id.TextRow_Button, Resource.Id.CopyCharts_StatisticPeriodButton);
+			Assert.Equal(new[] { "roi period", "statistics period" }, _ran);
+		}
+
+		[Fact]
+		public void ACopyEventsRowInTheFeedShowsItsProviderItsFiguresAndOpensItsDetails()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+			// The feed is an app the main page follows; it goes when the test ends.
+			using var feedViewModel = ScreenHost.Create<BlotterAppViewModel>();
+			var feed = Show<BlotterAppView>(feedViewModel);
+			var copying = Fake.Of<ICopyFollowingViewModel>(("Title", "Steady Trend"), ("ShowDetailsCommand", Command<INavigationCommand>("copying details")),
+				("ContentViewModel", Fake.Of<ICopyInvestmentContentViewModel>(("CurrentInvestment", "1 000.00 USD"), ("IsCurrentInvestmentVisible", true),
+					("AllTimeTwroiRate", 0.1678m), ("CopyTradingAccount", "1003"))));
+
+			_start.OnUIThread(() => feed.View.FindViewById<Mobile.Droid.miriNex.Views.Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.BlotterApp_Items)
+				.ItemsSource = new[] { copying });
+
+			Assert.Equal(new[] { "Steady Trend", "1 000.00 USD, ROI 16.78%, 1003", "Details" },
+				Texts(feed, Resource.Id.TextRow_Title, Resource.Id.TextRow_Value, Resource.Id.TextRow_Button));
+			Click(feed, Resource.Id.TextRow_Button);
+			Assert.Equal(new[] { "copying details" }, _ran);
 		}
 
 		[Fact]

@@ -14,6 +14,7 @@ using Mobile.ViewModels.Apps.Blotter.Filter;
 using Mobile.ViewModels.Apps.Blotter.Items;
 using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;
 using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages;
+using Mobile.ViewModels.Apps.Blotter.Items.Copy;
 using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages.Details;
 using Mobile.ViewModels.Apps.Blotter.Items.Deposit;
 using Mobile.ViewModels.Apps.Blotter.Items.Trade;
@@ -53,6 +54,19 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
                 .Row<IDepositItemViewModel>(vm => vm.Title, vm => vm.Description)
                 .Row<IWithdrawalItemViewModel>(vm => vm.Title, vm => vm.Description)
                 .Row<IAccountCreatedItemViewModel>(vm => vm.Title, vm => vm.AccountTypeString)
+                .Row<ICopyFollowingViewModel>(vm => vm.Title, vm => Figures(vm.ContentViewModel.IsCurrentInvestmentVisible ? vm.ContentViewModel.CurrentInvestment : null,
+                    Roi(vm.ContentViewModel.AllTimeTwroiRate), vm.ContentViewModel.CopyTradingAccount), vm => vm.ShowDetailsCommand, "Details")
+                .Row<ICopyStrategyItemViewModel>(vm => vm.Title, vm => Figures(Roi(vm.ContentViewModel.AllTimeTwroiRate), vm.ContentViewModel.MinInvestment,
+                    $"fees {vm.ContentViewModel.ManagementFeeInPercent}% / {vm.ContentViewModel.PerformanceFeeInPercent}%", vm.ContentViewModel.Account), vm => vm.ShowDetailsCommand, "Details")
+                .Row<ICopyFollowerStartedCreatedCopyingItemViewModel>(vm => vm.Title, vm => Figures(vm.InvestorNickname, vm.InvestmentAmount, Roi(vm.AllTimeTwroiRate),
+                    vm.TotalLiveInvestedFunds), vm => vm.ShowDetailsCommand, "Details")
+                .Row<ICopyFollowerAddedFundsItemViewModel>(vm => vm.Title, vm => Figures(vm.InvestorNickname, vm.AdditionalInvestment, Roi(vm.AllTimeTwroiRate),
+                    vm.TotalLiveInvestedFunds), vm => vm.ShowDetailsCommand, "Details")
+                .Row<ICopyFollowerWithdrewFundsItemViewModel>(vm => vm.Title, vm => Figures(vm.InvestorNickname, vm.WithdrawalAmount, Roi(vm.AllTimeTwroiRate),
+                    vm.TotalLiveInvestedFunds), vm => vm.ShowDetailsCommand, "Details")
+                .Row<ICopyFollowerStoppedCopyingItemViewModel>(vm => vm.Title, vm => Figures(vm.InvestorNickname, Roi(vm.AllTimeTwroiRate)), vm => vm.ShowDetailsCommand, "Details")
+                .Row<ICopyPaidCommissionsBlotterItemViewModel>(vm => vm.Title, vm => Figures(vm.Description, vm.PaidAmount, vm.Account), vm => vm.NavigateToInvestmentCommand, "Details")
+                .Row<ICopyReceivedCommissionsBlotterItemViewModel>(vm => vm.Title, vm => Figures(vm.Description, vm.ReceivedAmount, vm.Account), vm => vm.NavigateToStrategyCommand, "Details")
                 .Row<IBlotterItemViewModel>(vm => vm.ItemType, vm => vm.TimeViewModel.Value));
             FilterButton.Click += (sender, args) =>
             {
@@ -60,6 +74,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
                 DataContext?.ToolbarItems.FirstOrDefault()?.Command.Execute();
             };
         }
+
+        /// <summary>A copy card's figures on one line, those it lacks left out.</summary>
+        private static string Figures(params string[] figures) => string.Join(", ", figures.Where(figure => !string.IsNullOrEmpty(figure)));
+
+        /// <summary>An all-time ROI that the card holds as a rate, in percent.</summary>
+        private static string Roi(decimal rate) => $"ROI {rate * 100:0.##}%";
 
         protected override void Localize(View view)
         {

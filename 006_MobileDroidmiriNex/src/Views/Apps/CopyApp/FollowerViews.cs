@@ -52,12 +52,26 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
         }
     }
 
-    /// <summary>The performance tab of a copying: account, status, equity, equity stop-loss, ROI, leverage, and the strategy.</summary>
+    /// <summary>
+    /// The performance tab of a copying: account, status, equity, equity stop-loss, ROI, leverage, its ROI or equity chart
+    /// and trade statistics (as a provider's overview shows them), and the strategy.
+    /// </summary>
     public class FollowerPerformanceTabView : TabFragment<IFollowerPerformanceTabViewModel>
     {
         protected override int LayoutId => Resource.Layout.copy_follower_performance_tab;
 
         private TextView Text(int id) => FindViewById<TextView>(id);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            CopyChartsBindings.UsePeriodRows(View);
+            // The card's followers chart is a provider's; a copying has none.
+            foreach (var month in new[] { Resource.Id.CopyCharts_Month1TextView, Resource.Id.CopyCharts_Month2TextView, Resource.Id.CopyCharts_Month3TextView })
+            {
+                Text(month).Visibility = ViewStates.Gone;
+            }
+        }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IFollowerPerformanceTabViewModel>, IFollowerPerformanceTabViewModel> bindingSet)
         {
@@ -69,6 +83,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
                       .BindText(Text(Resource.Id.CopyPerformance_EquityStopLossTextView), vm => vm.GeneralCardViewModel.EquityStopLoss)
                       .BindOneWay(Text(Resource.Id.CopyPerformance_RoiTextView), (v, roi) => v.Text = roi == null ? null : $"ROI {roi}%", vm => vm.GeneralCardViewModel.AllTimeRoi)
                       .BindOneWay(Text(Resource.Id.CopyPerformance_LeverageTextView), (v, leverage) => v.Text = leverage == null ? null : $"1:{leverage}", vm => vm.GeneralCardViewModel.Leverage)
+                      .BindCopyCharts(view, vm => vm.RoiCardViewModel.SelectRoiCommand, vm => vm.RoiCardViewModel.SelectEquityCommand,
+                          vm => vm.RoiCardViewModel.StatisticPeriodsList, vm => vm.RoiCardViewModel.Mode, vm => vm.RoiCardViewModel.RoiChartViewModel,
+                          vm => vm.RoiCardViewModel.EquityChartWithAxesViewModel, vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel,
+                          vm => vm.TradeStatisticCardViewModel.ChangeStatisticPeriodCommand)
                       .BindVisibility(provider, vm => vm.CanNavigateToRelatedStrategyProvider)
                       .BindClick(provider, vm => vm.NavigateToRelatedStrategyProviderCommand);
         }

@@ -1,13 +1,21 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq.Expressions;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
+using Core.Binding.Core;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Widgets.Tabs;
 using Mobile.ViewModels.Apps.CopyApp;
+using Mobile.ViewModels.Apps.CopyApp.EquityChart;
+using Mobile.ViewModels.Apps.CopyApp.RoiChartWithAxes;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Description;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview;
+using Mobile.ViewModels.Apps.CopyApp.TradeStatistics;
 using Mobile.ViewModels.Controls.ActionMenu;
 
 namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
@@ -50,8 +58,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
         protected override void OnLayoutCreated()
         {
             base.OnLayoutCreated();
-            TextRowViewHolder<IRoiPeriodViewModel>.Use(FindViewById<DecoratedRecyclerView>(Resource.Id.CopyCharts_PeriodsList),
-                vm => vm.Title, vm => vm.IsSelected, vm => vm.SelectCommand, "Show");
+            CopyChartsBindings.UsePeriodRows(View);
         }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IStrategyProviderOverviewTabViewModel>, IStrategyProviderOverviewTabViewModel> bindingSet)
@@ -67,23 +74,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
                       .BindOneWay(Text(Resource.Id.CopyOverview_ActiveFollowersTextView), (v, count) => v.Text = count?.ToString(), vm => vm.FollowersCardViewModel.ActiveFollowersCount)
                       .BindOneWay(Text(Resource.Id.CopyOverview_AllTimeFollowersTextView), (v, count) => v.Text = count?.ToString(), vm => vm.FollowersCardViewModel.AllTimeFollowersCount)
                       .BindText(Text(Resource.Id.CopyOverview_FundsTextView), vm => vm.FollowersCardViewModel.LiveFollowingFundsInUsdFormatted)
-                      .BindClick(FindViewById<Button>(Resource.Id.CopyCharts_RoiButton), vm => vm.RoiCardViewModel.SelectRoiCommand)
-                      .BindClick(FindViewById<Button>(Resource.Id.CopyCharts_EquityButton), vm => vm.RoiCardViewModel.SelectEquityCommand)
-                      .BindItemsSource(FindViewById<DecoratedRecyclerView>(Resource.Id.CopyCharts_PeriodsList), vm => vm.RoiCardViewModel.StatisticPeriodsList)
-                      .BindOneWay(Text(Resource.Id.CopyCharts_RoiChartTextView), (v, mode) => v.Visibility = mode == RoiCardMode.Roi ? ViewStates.Visible : ViewStates.Gone, vm => vm.RoiCardViewModel.Mode)
-                      .BindOneWay(Text(Resource.Id.CopyCharts_RoiChartTextView), (v, rois) => v.Text = rois == null || rois.Count == 0
-                          ? "ROI chart: no points" : $"ROI chart: {rois.Count} points, last {rois[rois.Count - 1].Time:dd.MM.yyyy} {rois[rois.Count - 1].RoiValueInPercent:0.##}%",
-                          vm => vm.RoiCardViewModel.RoiChartViewModel.Rois)
-                      .BindOneWay(Text(Resource.Id.CopyCharts_EquityChartTextView), (v, mode) => v.Visibility = mode == RoiCardMode.Equity ? ViewStates.Visible : ViewStates.Gone, vm => vm.RoiCardViewModel.Mode)
-                      .BindOneWay(Text(Resource.Id.CopyCharts_EquityChartTextView), (v, equities) => v.Text = equities == null || equities.Count == 0
-                          ? "Equity chart: no points" : $"Equity chart: {equities.Count} points, last {equities[equities.Count - 1].UtcTime:dd.MM.yyyy} {equities[equities.Count - 1].EquityValue:0.00}",
-                          vm => vm.RoiCardViewModel.EquityChartWithAxesViewModel.Equities)
-                      .BindText(FindViewById<Button>(Resource.Id.CopyCharts_StatisticPeriodButton), vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.StatisticPeriodLabel)
-                      .BindClick(FindViewById<Button>(Resource.Id.CopyCharts_StatisticPeriodButton), vm => vm.TradeStatisticCardViewModel.ChangeStatisticPeriodCommand)
-                      .BindOneWay(Text(Resource.Id.CopyCharts_NetProfitTextView), (v, profit) => v.Text = $"Net profit {profit}", vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.NetProfitFormatted)
-                      .BindOneWay(Text(Resource.Id.CopyCharts_TradesTextView), (v, trades) => v.Text = $"Trades {trades}", vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.TotalTrades)
-                      .BindOneWay(Text(Resource.Id.CopyCharts_ProfitFactorTextView), (v, factor) => v.Text = $"Profit factor {factor}", vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.ProfitFactorFormatted)
-                      .BindOneWay(Text(Resource.Id.CopyCharts_AverageTradeTextView), (v, average) => v.Text = $"Average trade {average}", vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel.AverageTradeFormatted)
+                      .BindCopyCharts(view, vm => vm.RoiCardViewModel.SelectRoiCommand, vm => vm.RoiCardViewModel.SelectEquityCommand,
+                          vm => vm.RoiCardViewModel.StatisticPeriodsList, vm => vm.RoiCardViewModel.Mode, vm => vm.RoiCardViewModel.RoiChartViewModel,
+                          vm => vm.RoiCardViewModel.EquityChartWithAxesViewModel, vm => vm.TradeStatisticCardViewModel.TradeStatisticViewModel,
+                          vm => vm.TradeStatisticCardViewModel.ChangeStatisticPeriodCommand)
                       .BindOneWay(Text(Resource.Id.CopyCharts_Month1TextView), (v, chart) => v.Text = chart == null ? null : $"{chart.Month1FormattedLabel} {chart.Month1Percent}%", vm => vm.FollowersCardViewModel.FollowersChartViewModel)
                       .BindOneWay(Text(Resource.Id.CopyCharts_Month2TextView), (v, chart) => v.Text = chart == null ? null : $"{chart.Month2FormattedLabel} {chart.Month2Percent}%", vm => vm.FollowersCardViewModel.FollowersChartViewModel)
                       .BindOneWay(Text(Resource.Id.CopyCharts_Month3TextView), (v, chart) => v.Text = chart == null ? null : $"{chart.Month3FormattedLabel} {chart.Month3Percent}%", vm => vm.FollowersCardViewModel.FollowersChartViewModel)
@@ -102,6 +96,48 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
             base.CreateBindings(view, bindingSet);
             bindingSet.BindOneWay(FindViewById<Android.Webkit.WebView>(Resource.Id.CopyDescription_WebView),
                 (v, html) => v.LoadData(html ?? string.Empty, "text/html", "utf-8"), vm => vm.DescriptionAsHtml);
+        }
+    }
+
+    /// <summary>
+    /// The charts card (widget_copy_provider_charts) of a provider's overview and of a copying's performance tab: the ROI
+    /// or equity chart (what the chart would draw: its points and the last one) over the period picked in its list, and
+    /// the trade statistics over the period that its button picks.
+    /// </summary>
+    public static class CopyChartsBindings
+    {
+        public static void UsePeriodRows(View view) =>
+            TextRowViewHolder<IRoiPeriodViewModel>.Use(view.FindViewById<DecoratedRecyclerView>(Resource.Id.CopyCharts_PeriodsList),
+                vm => vm.Title, vm => vm.IsSelected, vm => vm.SelectCommand, "Show");
+
+        public static BindingDescriptionSet<TOwner, TSource> BindCopyCharts<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set, View view,
+            Expression<Func<TSource, IMobileCommand>> selectRoi, Expression<Func<TSource, IMobileCommand>> selectEquity,
+            Expression<Func<TSource, ObservableCollection<IRoiPeriodViewModel>>> periods, Expression<Func<TSource, RoiCardMode>> mode,
+            Expression<Func<TSource, IRoiChartWithAxesViewModel>> roiChart, Expression<Func<TSource, IEquityChartWithAxesViewModel>> equityChart,
+            Expression<Func<TSource, ICopyTradeStatisticViewModel>> statistic, Expression<Func<TSource, IMobileCommand>> changeStatisticPeriod)
+            where TOwner : class, IMvxBindingContextOwner
+        {
+            TextView Text(int id) => view.FindViewById<TextView>(id);
+            Expression<Func<TSource, T>> Of<TCard, T>(Expression<Func<TSource, TCard>> card, Expression<Func<TCard, T>> member) =>
+                Expression.Lambda<Func<TSource, T>>(new OrderExpiryBindings.ParameterReplacer(member.Parameters[0], card.Body).Visit(member.Body), card.Parameters);
+
+            return set.BindClick(view.FindViewById<Button>(Resource.Id.CopyCharts_RoiButton), selectRoi)
+                      .BindClick(view.FindViewById<Button>(Resource.Id.CopyCharts_EquityButton), selectEquity)
+                      .BindItemsSource(view.FindViewById<DecoratedRecyclerView>(Resource.Id.CopyCharts_PeriodsList), periods)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_RoiChartTextView), (v, shown) => v.Visibility = shown == RoiCardMode.Roi ? ViewStates.Visible : ViewStates.Gone, mode)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_RoiChartTextView), (v, rois) => v.Text = rois == null || rois.Count == 0
+                          ? "ROI chart: no points" : $"ROI chart: {rois.Count} points, last {rois[rois.Count - 1].Time:dd.MM.yyyy} {rois[rois.Count - 1].RoiValueInPercent:0.##}%",
+                          Of(roiChart, chart => chart.Rois))
+                      .BindOneWay(Text(Resource.Id.CopyCharts_EquityChartTextView), (v, shown) => v.Visibility = shown == RoiCardMode.Equity ? ViewStates.Visible : ViewStates.Gone, mode)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_EquityChartTextView), (v, equities) => v.Text = equities == null || equities.Count == 0
+                          ? "Equity chart: no points" : $"Equity chart: {equities.Count} points, last {equities[equities.Count - 1].UtcTime:dd.MM.yyyy} {equities[equities.Count - 1].EquityValue:0.00}",
+                          Of(equityChart, chart => chart.Equities))
+                      .BindText(view.FindViewById<Button>(Resource.Id.CopyCharts_StatisticPeriodButton), Of(statistic, s => s.StatisticPeriodLabel))
+                      .BindClick(view.FindViewById<Button>(Resource.Id.CopyCharts_StatisticPeriodButton), changeStatisticPeriod)
+                      .BindOneWay(Text(Resource.Id.CopyCharts_NetProfitTextView), (v, profit) => v.Text = $"Net profit {profit}", Of(statistic, s => s.NetProfitFormatted))
+                      .BindOneWay(Text(Resource.Id.CopyCharts_TradesTextView), (v, trades) => v.Text = $"Trades {trades}", Of(statistic, s => s.TotalTrades))
+                      .BindOneWay(Text(Resource.Id.CopyCharts_ProfitFactorTextView), (v, factor) => v.Text = $"Profit factor {factor}", Of(statistic, s => s.ProfitFactorFormatted))
+                      .BindOneWay(Text(Resource.Id.CopyCharts_AverageTradeTextView), (v, average) => v.Text = $"Average trade {average}", Of(statistic, s => s.AverageTradeFormatted));
         }
     }
 }

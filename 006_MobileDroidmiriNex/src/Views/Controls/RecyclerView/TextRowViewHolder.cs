@@ -60,9 +60,15 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
             {
                 bindingSet.BindOneWay(TitleTextView, (v, text) => v.Text = text?.ToString(), _title);
             }
-            if (_value != null)
+            if (IsPath(_value))
             {
                 bindingSet.BindOneWay(ValueTextView, (v, text) => v.Text = text?.ToString(), _value);
+            }
+            else if (_value != null)
+            {
+                // A value made of several of the item's figures is read from the item when it is bound.
+                var read = _value.Compile();
+                bindingSet.BindOneWay(ValueTextView, (v, item) => v.Text = item == null ? null : read(item)?.ToString(), vm => vm);
             }
 
             if (_command != null)
@@ -74,6 +80,18 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
             {
                 bindingSet.BindClick(view, _tap);
             }
+        }
+
+        /// <summary>Whether the value is a chain of the item's properties (vm => vm.A.B), which the binding follows.</summary>
+        private static bool IsPath(LambdaExpression value)
+        {
+            var body = value?.Body;
+            while (body is MemberExpression || body is UnaryExpression { NodeType: ExpressionType.Convert })
+            {
+                body = body is MemberExpression member ? member.Expression : ((UnaryExpression)body).Operand;
+            }
+
+            return body is ParameterExpression;
         }
     }
 

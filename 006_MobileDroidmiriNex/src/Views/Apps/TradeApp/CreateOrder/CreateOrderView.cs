@@ -164,7 +164,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindText(view.FindViewById<TextView>(Resource.Id.OrderExpiry_DurationTextView), Of(e => e.Duration.Value));
         }
 
-        private sealed class ParameterReplacer : ExpressionVisitor
+        /// <summary>Puts an expression (a path to a card) in place of a lambda's parameter.</summary>
+        internal sealed class ParameterReplacer : ExpressionVisitor
         {
             private readonly ParameterExpression _parameter;
             private readonly Expression _replacement;
