@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Core.Container;
 using Core.Tools.Cancellation;
 using Mobile.Domain.CId.ProfileManagement;
 using Mobile.Domain.Copy;
@@ -24,6 +25,10 @@ using Mobile.Domain.Blotter.Filter;
 using Mobile.Domain.CId.Account;
 using Mobile.Infrastructure.Blotter.Items;
 using Mobile.ViewModels.Kyc.Properties;
+using Mobile.ViewModels.Kyc.Properties.Editable.StringProperties;
+using Mobile.ViewModels.Kyc.Sections;
+using Mobile.ViewModels.Kyc.Sections.Details;
+using Mobile.LocalizedStrings;
 using Server;
 using Xunit;
 
@@ -257,6 +262,26 @@ namespace Mobile.Tests.StandIn.Copy
 			// A list question offers each answer once (AnnualIncome's bands have two names each).
 			var incomes = _app.OnMain(() => _app.Resolve<IKycProfileListValueViewModelsFactory>().GetAnnualIncomes().Select(option => option.Title).ToArray());
 			Assert.Equal(incomes.Distinct(), incomes);
+		}
+
+		[Fact]
+		public void AKycAnswerSetInItsSectionIsSavedToTheServerBeforeActivation()
+		{
+			var repository = _app.Resolve<IKycProfileRepository>();
+			Assert.True(_app.WaitFor(() => repository.IsReady, ready => ready));
+			_app.OnMain(() => repository.KycProfile.UserAgreement = true);
+			Assert.True(_app.AwaitPromise(() => repository.Save()).Succeed);
+			var details = _app.OnMain(() => _app.Resolve<IFactory<IKycProfileSectionsManager, IDetailsSectionViewModel>>()
+				.Create(_app.Resolve<IFactory<IKycProfileSectionsManager>>().Create()));
+			var firstName = details.Properties.OfType<IKycProfileStringPropertyViewModel>().First(property => property.Title == MobileStrings.Kyc_FirstName);
+
+			_app.OnMain(() => firstName.Value = "Bob");
+
+			// The answer reaches the server by itself (a later upload's profile then holds it); the answers saved
+			// before stay as they were.
+			var saved = _app.WaitFor(() => ProfileModule.Kyc(_app.User), kyc => kyc.FirstName == "Bob");
+			Assert.Equal("Bob", saved.FirstName);
+			Assert.True(saved.UserAgreement);
 		}
 
 		[Fact]

@@ -3,13 +3,15 @@ using System.Linq;
 using System.Reflection;
 using Core.Container.Attributes;
 using Core.Protobuf.CId.Messages;
+using ProtoBuf;
 
 namespace Mobile.Infrastructure.Server.Connection.CId.ProfileManagement
 {
     /// <summary>
     /// Sends only the answers that changed: the request's KYC holds every property whose value
-    /// differs between the original and the modified profile. With a broker name the broker's
-    /// copy of the profile is updated, otherwise the user's.
+    /// differs between the original and the modified profile. A required field is always on the
+    /// wire, so it carries the modified profile's value rather than the proto's default. With a
+    /// broker name the broker's copy of the profile is updated, otherwise the user's.
     /// </summary>
     [Export(typeof(IUpdateKycRequestCalculator))]
     public sealed class UpdateKycRequestCalculator : IUpdateKycRequestCalculator
@@ -32,6 +34,10 @@ namespace Mobile.Infrastructure.Server.Connection.CId.ProfileManagement
                 {
                     property.SetValue(changes, modifiedValue);
                     hasChanges = true;
+                }
+                else if (property.GetCustomAttribute<ProtoMemberAttribute>()?.IsRequired == true)
+                {
+                    property.SetValue(changes, modifiedValue);
                 }
             }
 
