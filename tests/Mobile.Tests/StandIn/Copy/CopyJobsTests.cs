@@ -269,16 +269,23 @@ namespace Mobile.Tests.StandIn.Copy
 		{
 			var repository = _app.Resolve<IKycProfileRepository>();
 			Assert.True(_app.WaitFor(() => repository.IsReady, ready => ready));
-			_app.OnMain(() => repository.KycProfile.UserAgreement = true);
+			// An answer saved before, and the profile that the server sends back after that save, in place first.
+			var savedBack = new TaskCompletionSource<bool>();
+			_app.OnMain(() =>
+			{
+				repository.KycProfile.UserAgreement = true;
+				repository.KycProfile.Updated += () => savedBack.TrySetResult(true);
+			});
 			Assert.True(_app.AwaitPromise(() => repository.Save()).Succeed);
+			Assert.True(savedBack.Task.Wait(TimeSpan.FromSeconds(30)));
 			var details = _app.OnMain(() => _app.Resolve<IFactory<IKycProfileSectionsManager, IDetailsSectionViewModel>>()
 				.Create(_app.Resolve<IFactory<IKycProfileSectionsManager>>().Create()));
 			var firstName = details.Properties.OfType<IKycProfileStringPropertyViewModel>().First(property => property.Title == MobileStrings.Kyc_FirstName);
 
 			_app.OnMain(() => firstName.Value = "Bob");
 
-			// The answer reaches the server by itself (a later upload's profile then holds it); the answers saved
-			// before stay as they were.
+			// The answer reaches the server by itself (a later upload's profile then holds it); the answer saved
+			// before stays as it was.
 			var saved = _app.WaitFor(() => ProfileModule.Kyc(_app.User), kyc => kyc.FirstName == "Bob");
 			Assert.Equal("Bob", saved.FirstName);
 			Assert.True(saved.UserAgreement);
