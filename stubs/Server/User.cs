@@ -41,12 +41,15 @@ namespace Server
         public long RegistrationMs { get; set; }
         /// <summary>An introducing broker's account (the broker approved its partner request).</summary>
         public bool IsPartner { get; set; }
+        /// <summary>A netting account (else hedging): it holds one position per symbol.</summary>
+        public bool Netted { get; set; }
 
-        /// <summary>A new account takes the deposit currency and leverage that the app's creation request names (one it leaves out stays as is).</summary>
-        public TraderAccount Chosen(string depositCurrency, int leverage)
+        /// <summary>A new account takes the deposit currency, leverage and type that the app's creation request names (one it leaves out stays as is).</summary>
+        public TraderAccount Chosen(string depositCurrency, int leverage, bool netted)
         {
             DepositCurrency = depositCurrency ?? DepositCurrency;
             Leverage = leverage > 0 ? leverage : Leverage;
+            Netted = netted;
             return this;
         }
     }

@@ -2,6 +2,7 @@ using Core.Protobuf.CId.Messages;
 using Mobile.Domain.Account.Params;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.CId.Linking;
+using Mobile.Infrastructure.Server.Extensions;
 
 namespace Mobile.Infrastructure.Server.CreateAccount
 {
@@ -13,6 +14,7 @@ namespace Mobile.Infrastructure.Server.CreateAccount
         }
 
         protected override object CreateRequest(CreateAccountParameters createAccountParameters) =>
-            new ProtoCIDCreateTraderAccountReq { DepositCurrency = createAccountParameters.Currency, Leverage = (int)createAccountParameters.Leverage };
+            new ProtoCIDCreateTraderAccountReq { DepositCurrency = createAccountParameters.Currency, Leverage = (int)createAccountParameters.Leverage,
+                AccountType = createAccountParameters.AccountArrangementType.ToProto() };
     }
 }

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Server.Common;
 using Core.Protobuf.Social;
 
 namespace Server.Identity
@@ -153,10 +154,10 @@ namespace Server.Identity
                 Token = NewToken(),
                 Balance = DemoBalanceInCents,
                 RegistrationMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
-            }.Chosen(request.DepositCurrency, request.Leverage);
+            }.Chosen(request.DepositCurrency, request.Leverage, request.TraderAccountType == ProtoCHTraderAccountType.PROTO_CH_TRADER_ACCOUNT_TYPE_NETTING);
             user.Accounts.Add(account);
             _state.Save();
-            Log.Line($"demo account {account.Login} ({account.DepositCurrency}, 1:{account.Leverage}) created for {user.Email}");
+            Log.Line($"demo account {account.Login} ({account.DepositCurrency}, 1:{account.Leverage}, {(account.Netted ? "netting" : "hedging")}) created for {user.Email}");
             connection.Send(new ProtoCHCreateDemoTraderAccountRes(), id);
             PushAdded(_state, user, account);
         }
@@ -239,7 +240,8 @@ namespace Server.Identity
                 AccountStatus = ProtoCHTraderAccountStatus.Active,
                 AccountAccessRights = ProtoCHAccessRights.FullAccess,
                 GroupEnabled = true,
-                TraderToken = account.Token
+                TraderToken = account.Token,
+                TraderAccountType = account.Netted ? ProtoCHTraderAccountType.PROTO_CH_TRADER_ACCOUNT_TYPE_NETTING : ProtoCHTraderAccountType.PROTO_CH_TRADER_ACCOUNT_TYPE_HEDGED
             };
             if (account.ParentAccountId > 0)
             {

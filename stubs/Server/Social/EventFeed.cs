@@ -129,7 +129,8 @@ namespace Server
             {
                 Add(user, ProtoBlotterItemType.AccountCreated, new ProtoBlotterAccountCreateItem
                 {
-                    TraderLogin = account.Login, Live = account.Live, DepositCurrency = account.DepositCurrency, LeverageInCents = account.Leverage * 100L
+                    TraderLogin = account.Login, Live = account.Live, DepositCurrency = account.DepositCurrency, LeverageInCents = account.Leverage * 100L,
+                    TraderAccountType = Identity.IdentityModule.ToProto(account).TraderAccountType
                 }, account.Login, account.BrokerName, account.RegistrationMs);
             }
             foreach (var message in BrokerMessages.Where(m => !user.Feed.Any(item => item.Type == (int)ProtoBlotterItemType.BrokerMessage

@@ -13,6 +13,7 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Server.Common;
 using ProtoBuf;
 
 namespace Server
@@ -151,7 +152,7 @@ namespace Server
                 var account = new TraderAccount
                 {
                     Id = login, Login = login, Token = Token(), Live = true, Environment = "live", RegistrationMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
-                }.Chosen(r.DepositCurrency, r.Leverage);
+                }.Chosen(r.DepositCurrency, r.Leverage, r.AccountType == ProtoAccountType.PROTO_ACCOUNT_TYPE_NETTING);
                 user.Accounts.Add(account);
                 _state.Save();
                 c.Send(new ProtoCIDCreateTraderAccountRes(), id);

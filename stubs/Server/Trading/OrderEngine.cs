@@ -1,9 +1,10 @@
 // Stand-in server (stubs/Server/Trading): the order engine. A market order fills at the ask (buy) or the bid (sell)
-// into a new position, or adds to or closes (part of) the position it names; limit, stop and stop-limit orders wait
-// until a quote reaches their price, or their expiry; stop loss, take profit and trailing stops are checked on each
-// quote; a close adds its P&L (in the deposit currency) to the balance. Every change goes to the account's trading
-// connections as ProtoExecutionEvent (with the request's clientMsgId on the connection that asked), refusals with
-// the error code the app reads. Deals and balance changes are also raised as events for the other modules.
+// into a new position, or adds to or closes (part of) the position it names (on a netted account, the symbol's one
+// position); limit, stop and stop-limit orders wait until a quote reaches their price, or their expiry; stop loss, take
+// profit and trailing stops are checked on each quote; a close adds its P&L (in the deposit currency) to the balance.
+// Every change goes to the account's trading connections as ProtoExecutionEvent (with the request's clientMsgId on the
+// connection that asked), refusals with the error code the app reads. Deals and balance changes are also raised as
+// events for the other modules.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -392,33 +393,37 @@ namespace Server
             }
         }
 
-        /// <summary>Fills an order at a price: into the position it names (closing or adding to it) or a new one.
+        /// <summary>Fills an order at a price: into the position it names (closing or adding to it) or a new one; on a
+        /// netted account into the symbol's one position (adding to it, or reducing, closing or reversing it).
         /// Returns the error code when it can't.</summary>
         private string Fill(TraderAccount account, TradeOrder order, long price, Connection connection, string clientMsgId)
         {
             var symbol = MarketData.Symbol(order.SymbolId);
-            TradePosition position = null;
-            if (order.PositionId.HasValue)
+            var volume = order.Volume;
+            var position = order.PositionId.HasValue ? account.Positions.FirstOrDefault(p => p.Id == order.PositionId)
+                : account.Netted ? account.Positions.FirstOrDefault(p => p.SymbolId == order.SymbolId) : null;
+            if (position == null && order.PositionId.HasValue)
+                return PositionNotFound;
+            if (position != null && position.IsBuy != order.IsBuy)
             {
-                position = account.Positions.FirstOrDefault(p => p.Id == order.PositionId);
-                if (position == null)
-                    return PositionNotFound;
-                if (position.IsBuy != order.IsBuy)
-                {
-                    if (order.Volume > position.Volume)
-                        return BadVolume;
-                    Close(account, position, order, order.Volume, price, connection, clientMsgId, null);
+                if (volume > position.Volume && order.PositionId.HasValue)
+                    return BadVolume;
+                var closing = Math.Min(volume, position.Volume);
+                Close(account, position, order, closing, price, connection, clientMsgId, null);
+                volume -= closing;
+                if (volume == 0)
                     return null;
-                }
+                // What is left of the order opens the reversed position.
+                position = null;
             }
-            if (Margin(account, symbol, order.Volume, price) > FreeMargin(account))
+            if (Margin(account, symbol, volume, price) > FreeMargin(account))
                 return InsufficientFunds;
 
             if (position == null)
             {
                 position = new TradePosition
                 {
-                    Id = ++_lastId, SymbolId = order.SymbolId, IsBuy = order.IsBuy, Volume = order.Volume, Price = price, OpenMs = Now,
+                    Id = ++_lastId, SymbolId = order.SymbolId, IsBuy = order.IsBuy, Volume = volume, Price = price, OpenMs = Now,
                     Label = order.Label, Comment = order.Comment, Channel = order.Channel
                 };
                 var closePrice = order.IsBuy ? _market.GetQuote(symbol.Id).Bid : _market.GetQuote(symbol.Id).Ask;
@@ -434,20 +439,20 @@ namespace Server
             }
             else
             {
-                position.Price = symbol.Round((position.Price * position.Volume + price * order.Volume) / (position.Volume + order.Volume));
-                position.Volume += order.Volume;
+                position.Price = symbol.Round((position.Price * position.Volume + price * volume) / (position.Volume + volume));
+                position.Volume += volume;
             }
             position.UpdateMs = Now;
             var deal = new TradeDeal
             {
-                Id = ++_lastId, OrderId = order.Id, PositionId = position.Id, SymbolId = order.SymbolId, IsBuy = order.IsBuy, Volume = order.Volume,
+                Id = ++_lastId, OrderId = order.Id, PositionId = position.Id, SymbolId = order.SymbolId, IsBuy = order.IsBuy, Volume = volume,
                 ExecutionMs = Now, ExecutionPrice = price, MarginRate = price / 100000.0, Label = order.Label, Comment = order.Comment, Channel = order.Channel
             };
             account.Deals.Add(deal);
             _state.Save();
             var filled = Event(ProtoExecutionType.OrderFilled, order, ProtoOrderStatus.Filled);
             filled.Order.ExecutionPrice = price;
-            filled.Order.ExecutedVolume = order.Volume;
+            filled.Order.ExecutedVolume = volume;
             filled.Order.PositionId = position.Id;
             filled.Position = ToProto(account, position);
             filled.Deal = ToProto(deal);

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using ProtoBuf;
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Common;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -30,11 +31,18 @@ namespace Core.Protobuf.CId.Messages
         public void ResetLeverage() => __pbn__Leverage = null;
         private int? __pbn__Leverage;
 
+        [ProtoMember(4, Name = @"traderAccountType")]
+        public ProtoCHTraderAccountType TraderAccountType { get => __pbn__TraderAccountType ?? ProtoCHTraderAccountType.PROTO_CH_TRADER_ACCOUNT_TYPE_HEDGED; set => __pbn__TraderAccountType = value; }
+        public bool ShouldSerializeTraderAccountType() => __pbn__TraderAccountType != null;
+        public void ResetTraderAccountType() => __pbn__TraderAccountType = null;
+        private ProtoCHTraderAccountType? __pbn__TraderAccountType;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(DepositCurrency, nameof(DepositCurrency))
-                .Property(Leverage, ShouldSerializeLeverage(), nameof(Leverage));
+                .Property(Leverage, ShouldSerializeLeverage(), nameof(Leverage))
+                .Property(TraderAccountType, ShouldSerializeTraderAccountType(), nameof(TraderAccountType));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using ProtoBuf;
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Common;
 
 namespace Core.Protobuf.CId.Messages
 {
@@ -30,11 +31,18 @@ namespace Core.Protobuf.CId.Messages
         public void ResetLeverage() => __pbn__Leverage = null;
         private int? __pbn__Leverage;
 
+        [ProtoMember(4, Name = @"accountType")]
+        public ProtoAccountType AccountType { get => __pbn__AccountType ?? ProtoAccountType.PROTO_ACCOUNT_TYPE_HEDGED; set => __pbn__AccountType = value; }
+        public bool ShouldSerializeAccountType() => __pbn__AccountType != null;
+        public void ResetAccountType() => __pbn__AccountType = null;
+        private ProtoAccountType? __pbn__AccountType;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(DepositCurrency, nameof(DepositCurrency))
-                .Property(Leverage, ShouldSerializeLeverage(), nameof(Leverage));
+                .Property(Leverage, ShouldSerializeLeverage(), nameof(Leverage))
+                .Property(AccountType, ShouldSerializeAccountType(), nameof(AccountType));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -52,7 +52,7 @@ namespace Mobile.Droid.miriNex.Views.Main
                 .Row<IAggregatedTradingNotificationViewModel>(vm => vm.FirstNotification.Caption, vm => vm.FirstNotification.Description, vm => vm.CloseCommand, MobileStrings.Close)
                 .Row<INotificationsQueueViewModel>(vm => vm.CurrentNotification.Caption, vm => vm.CurrentNotification.Description, vm => vm.CloseCommand, MobileStrings.Close));
             BottomMenu.SetViewHolderCreator((itemView, context) => new BottomMenuItemViewHolder(itemView, context));
-            ManageAccountsButton.Text = MobileStrings.ManageTradingAccountsMenu;
+            ManageAccountsButton.Text = MobileStrings.ManageProfileMenu;
             OpenAccountButton.Text = MobileStrings.CreateAccount;
         }
 

@@ -153,7 +153,7 @@ namespace Mobile.Tests.StandIn.Hub
 			Assert.False(string.IsNullOrEmpty(opened.EventInfo.Description));
 		}
 
-		/// <summary>The currency and leverage picked from the combo boxes of the new demo and live account forms reach the hub with the new account; the app then trades on it.</summary>
+		/// <summary>The currency, leverage and type picked from the combo boxes of the new demo and live account forms reach the hub with the new account, which the app lists with that type; the app then trades on it.</summary>
 		[Theory]
 		[InlineData(false, "EUR")]
 		[InlineData(true, "GBP")]
@@ -182,11 +182,15 @@ namespace Mobile.Tests.StandIn.Hub
 
 			Choose(Resource.Id.CreateAccount_CurrencyComboBox, currency);
 			Choose(Resource.Id.LeverageComboBox, "1:200");
-			Wait(() => Main(() => form.Currency == currency && form.AdvancedAccountSettingsViewModel.Leverage.Value == 200 && form.CreateAccountCommand.CanExecute()));
+			Choose(Resource.Id.AccountTypeComboBox, "Netting");
+			Wait(() => Main(() => form.Currency == currency && form.AdvancedAccountSettingsViewModel.Leverage.Value == 200
+				&& form.AdvancedAccountSettingsViewModel.SelectedAccountArrangementType.Value == AccountArrangementType.Netting && form.CreateAccountCommand.CanExecute()));
 			Main(form.CreateAccountCommand.Execute);
 
 			var account = Wait(() => User(email).Accounts.Skip(1).FirstOrDefault());
-			Assert.Equal((live, currency, 200), (account.Live, account.DepositCurrency, account.Leverage));
+			Assert.Equal((live, currency, 200, true), (account.Live, account.DepositCurrency, account.Leverage, account.Netted));
+			var accounts = Get<Mobile.Domain.Repositories.Account.IVisibleLinkedAccountRepository>();
+			Assert.Equal(AccountType.Netted, Wait(() => Main(() => accounts.Accounts.FirstOrDefault(listed => listed.TraderLogin == account.Login)))?.AccountType);
 			Wait(() => _stand.Server.State.Connections.Any(connection => connection.Kind == ConnectionKind.Trading && connection.Account == account));
 		}
 

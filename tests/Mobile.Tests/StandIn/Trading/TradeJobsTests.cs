@@ -103,6 +103,32 @@ namespace Mobile.Tests.StandIn.Trading
             }
         }
 
+        /// <summary>On a netted account the symbol keeps one position: an opposite order reduces it, a larger one reverses it.</summary>
+        [Fact]
+        public void ANettedAccountsOppositeOrderReducesThenReversesTheSymbolsOnePosition()
+        {
+            _stand.Account.Netted = true;
+            try
+            {
+                var bought = Open(MarketData.GbpUsd, 127_000, 127_010, TradeSide.Buy, 20_000m);
+
+                var (done, error) = Run(() => Commands.CreateMarketOrderCommand(new MarketOrderParameter("test", TradeSide.Sell, bought.Symbol,
+                    Size.FromVolume(10_000m, bought.Symbol.LotSize), VwapCalculationMode.Base)));
+                Assert.True(done, error?.Error?.Description);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => bought.Volume) == 10_000m));
+                Assert.Equal((bought.Id, true, 1_000_000L), _stand.Account.Positions.Where(p => p.SymbolId == MarketData.GbpUsd).Select(p => (p.Id, p.IsBuy, p.Volume)).Single());
+
+                var sold = Open(MarketData.GbpUsd, 127_000, 127_010, TradeSide.Sell, 30_000m);
+                Assert.Equal((TradeSide.Sell, 20_000m), _stand.OnMain(() => (sold.TradeSide, sold.Volume)));
+                Assert.Equal(sold.Id, _stand.Account.Positions.Single(p => p.SymbolId == MarketData.GbpUsd).Id);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => Positions.GetPositionById(bought.Id)) == null));
+            }
+            finally
+            {
+                _stand.Account.Netted = false;
+            }
+        }
+
         [Fact]
         public void LimitOrderFillsWhenThePriceReachesIt()
         {
