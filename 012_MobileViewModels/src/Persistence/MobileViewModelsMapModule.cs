@@ -33,6 +33,16 @@ namespace Mobile.ViewModels.Persistence
             Register(() => new Mementoes.TradingModeMementoMap());
             Register(() => new Controls.ColorPicker.Custom.Palette.CustomColorsPaletteServiceMementoMap());
             Register(() => new Services.QuickTrade.ElronexQuickTradeCheckToleranceSettingsServiceMementoMap());
+            Register(() => new Mementoes.HistoryFilterSettingsMementoMap());
+            Register(() => new Mementoes.HistoryFilterSymbolSettingsMementoMap());
+            Register(() => new Services.QuickTrade.QuickTradeServiceMementoMap());
+            Register(() => new Services.QuickTrade.QuickTradeStopLossMementoMap());
+            Register(() => new Services.QuickTrade.QuickTradeTakeProfitMementoMap());
+            Register(() => new Mementoes.BalanceLineStateMementoMap());
+            Register(() => new Mementoes.SparkChartSettingsMementoMap());
+            Register(() => new Mementoes.IntroductionBrokerRequestMementoMap());
+            Register(() => new Kyc.Sections.Final.Persistence.KycProfileDocumentCommandMementoMap());
+            Register(() => new CreateAccount.CreateTradingAccountMementoBaseMap());
         }
     }
 }

@@ -1,3 +1,4 @@
+using Core.Mapper.Configuration;
 using System.Collections.Generic;
 using Mobile.Domain.Persistence;
 using Mobile.Domain.Trade.History;
@@ -18,5 +19,15 @@ namespace Mobile.ViewModels.Persistence.Mementoes
         };
 
         public Dictionary<string, HistoryFilterSymbolSettingsMemento> SymbolSettings { get; set; } = new Dictionary<string, HistoryFilterSymbolSettingsMemento>();
+    }
+
+    /// <summary>The stored history filter: the settings for all symbols and those per symbol name.</summary>
+    public class HistoryFilterSettingsMementoMap : ClassMap<HistoryFilterSettingsMemento>
+    {
+        public HistoryFilterSettingsMementoMap()
+        {
+            MapAsReference(nameof(HistoryFilterSettingsMemento.AllSymbolsSettings), m => m.AllSymbolsSettings, (m, value) => m.AllSymbolsSettings = value);
+            MapAsDictionary(nameof(HistoryFilterSettingsMemento.SymbolSettings), m => m.SymbolSettings, (m, value) => m.SymbolSettings = value);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Core.Mapper.Configuration;
 using Mobile.Domain.Persistence;
 using System;
 using Mobile.Domain.Trade.History;
@@ -15,5 +16,18 @@ namespace Mobile.ViewModels.Persistence.Mementoes
         public DateTime FromDateUtc { get; set; }
 
         public DateTime ToDateUtc { get; set; }
+    }
+
+    /// <summary>One symbol's history filter: period, sorting and the custom period's dates.</summary>
+    public class HistoryFilterSymbolSettingsMementoMap : ClassMap<HistoryFilterSymbolSettingsMemento>
+    {
+        public HistoryFilterSymbolSettingsMementoMap()
+        {
+            MapIntEnum(nameof(HistoryFilterSymbolSettingsMemento.Period), m => m.Period, (m, value) => m.Period = value);
+            MapIntEnum(nameof(HistoryFilterSymbolSettingsMemento.SortBy), m => m.SortBy, (m, value) => m.SortBy = value);
+            MapIntEnum(nameof(HistoryFilterSymbolSettingsMemento.SortingType), m => m.SortingType, (m, value) => m.SortingType = value);
+            Map(nameof(HistoryFilterSymbolSettingsMemento.FromDateUtc), m => m.FromDateUtc, (m, value) => m.FromDateUtc = value);
+            Map(nameof(HistoryFilterSymbolSettingsMemento.ToDateUtc), m => m.ToDateUtc, (m, value) => m.ToDateUtc = value);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Core.Mapper.Configuration;
 using System.Collections.Generic;
 using Mobile.Domain.Persistence;
 
@@ -9,5 +10,14 @@ namespace Mobile.ViewModels.Persistence.Mementoes
         /// Whether the request to become an introducing broker was sent, per account login.
         /// </summary>
         public Dictionary<long, bool> BecomeIntroductionBrokerRequested { get; set; } = new Dictionary<long, bool>();
+    }
+
+    public class IntroductionBrokerRequestMementoMap : ClassMap<IntroductionBrokerRequestMemento>
+    {
+        public IntroductionBrokerRequestMementoMap()
+        {
+            MapAsDictionary(nameof(IntroductionBrokerRequestMemento.BecomeIntroductionBrokerRequested), m => m.BecomeIntroductionBrokerRequested,
+                (m, value) => m.BecomeIntroductionBrokerRequested = value);
+        }
     }
 }

@@ -6,6 +6,7 @@ namespace Mobile.ViewModels.Settings.QuickTrade
     public interface IQuickTradeSettingsTabViewModel : ITabViewModel, IViewModelWithValidation
     {
         bool IsQuickTradeModeAllowed { get; }
+        bool IsQuickTradeModeEnabled { get; set; }
         string BrokerName { get; }
     }
 }

@@ -154,6 +154,68 @@ namespace Mobile.Tests.Views.Shell
 		}
 
 		[Fact]
+		public void TheHistoryFilterAndQuickTradeAreStoredAndReadBack()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+			// Under their identities, through the app's maps and its settings file format, as the persistence service saves and loads them.
+			var translator = Resolver.Instance.Resolve<Mobile.Infrastructure.Persistence.Translators.IStorageTranslator>();
+			var json = Resolver.Instance.Resolve<Mobile.Infrastructure.Persistence.IJsonPersistenceFormatter>();
+			var from = new DateTime(2026, 12, 1, 0, 0, 0, DateTimeKind.Utc);
+			var custom = new Mobile.ViewModels.Persistence.Mementoes.HistoryFilterSymbolSettingsMemento
+			{
+				Period = Mobile.Domain.Trade.History.HistoryFilterPeriod.Custom, SortBy = Mobile.Domain.Trade.History.HistoryFilterSortByOptions.Symbol,
+				SortingType = Mobile.Domain.Trade.History.HistoryFilterSortingType.Descending, FromDateUtc = from, ToDateUtc = from.AddDays(13)
+			};
+			var history = new Mobile.ViewModels.Persistence.Mementoes.HistoryFilterSettingsMemento { AllSymbolsSettings = custom };
+			history.SymbolSettings["EURUSD"] = new Mobile.ViewModels.Persistence.Mementoes.HistoryFilterSymbolSettingsMemento { Period = Mobile.Domain.Trade.History.HistoryFilterPeriod.Today };
+			var mementoes = new System.Collections.Generic.Dictionary<string, Mobile.Domain.Persistence.IStorableMemento>
+			{
+				["HistoryFilterSettingsMemento"] = history,
+				["QuickTradeServiceMemento"] = new Mobile.ViewModels.Services.QuickTrade.QuickTradeServiceMemento { IsQuickTradeEnabled = true, Mode = Mobile.ViewModels.Services.QuickTrade.QuickTradeMode.DoubleTap },
+				// Stored by its base class's map and read back as itself.
+				["CreateDemoAccountMemento"] = new Mobile.ViewModels.CreateAccount.CreateDemoAccountMemento { Currency = "EUR", Leverage = 30 },
+			};
+			var restored = translator.TranslateToMementoes(json.Deserialize(json.Serialize(translator.TranslateToStorage(mementoes))));
+
+			var all = Assert.IsType<Mobile.ViewModels.Persistence.Mementoes.HistoryFilterSettingsMemento>(restored["HistoryFilterSettingsMemento"]).AllSymbolsSettings;
+			Assert.Equal((custom.Period, custom.SortBy, custom.SortingType, from, from.AddDays(13)), (all.Period, all.SortBy, all.SortingType, all.FromDateUtc.ToUniversalTime(), all.ToDateUtc.ToUniversalTime()));
+			Assert.Equal(Mobile.Domain.Trade.History.HistoryFilterPeriod.Today, ((Mobile.ViewModels.Persistence.Mementoes.HistoryFilterSettingsMemento)restored["HistoryFilterSettingsMemento"]).SymbolSettings["EURUSD"].Period);
+			var quickTrade = Assert.IsType<Mobile.ViewModels.Services.QuickTrade.QuickTradeServiceMemento>(restored["QuickTradeServiceMemento"]);
+			Assert.Equal((true, Mobile.ViewModels.Services.QuickTrade.QuickTradeMode.DoubleTap), (quickTrade.IsQuickTradeEnabled, quickTrade.Mode));
+			var demo = Assert.IsType<Mobile.ViewModels.CreateAccount.CreateDemoAccountMemento>(restored["CreateDemoAccountMemento"]);
+			Assert.Equal(("EUR", 30), (demo.Currency, demo.Leverage));
+		}
+
+		[Fact]
+		public void TheQuickTradeTabSwitchesQuickTradeAndTakesTheMarketRangeWithItsError()
+		{
+			var quickTrade = OnMainThread(() => Resolver.Instance.Resolve<Mobile.ViewModels.Settings.QuickTrade.IQuickTradeSettingsTabViewModelFactory>().Create());
+			var range = ((IGenericQuickTradeSettingsTabViewModel)quickTrade).MarketRangeViewModel;
+			var service = Resolver.Instance.Resolve<Mobile.ViewModels.Services.QuickTrade.IQuickTradeService>();
+			var (wasOn, rangeWasOn, rangeWas) = (service.IsQuickTradeEnabled, range.IsEnabled, range.Value);
+			var tab = Show<QuickTradeSettingsTabView>(quickTrade);
+			try
+			{
+				EditText Field() => tab.View.FindViewById<EditText>(R.QuickTradeSettings_MarketRangeText);
+				_start.OnUIThread(() => tab.View.FindViewById<CheckBox>(R.QuickTradeSettings_QuickTradeCheckBox).Checked = !wasOn);
+				Assert.NotNull(_start.WaitFor(() => service.IsQuickTradeEnabled != wasOn ? service : null));
+				_start.OnUIThread(() => tab.View.FindViewById<CheckBox>(R.QuickTradeSettings_MarketRangeCheckBox).Checked = true);
+				Assert.NotNull(_start.WaitFor(() => range.IsEnabled ? range : null));
+
+				// A negative range is refused with the validator's message; 5 is taken and the message goes.
+				_start.OnUIThread(() => Field().Text = "-3");
+				Assert.Equal(string.Format(Mobile.LocalizedStrings.MobileStrings.RangeValidationMessage_PleaseInputValueGreaterThanOrEqualTo_0, 0), _start.WaitFor(() => Field().Error));
+				_start.OnUIThread(() => Field().Text = "5");
+				Assert.NotNull(_start.WaitFor(() => range.Value == 5m && Field().Error == null ? range : null));
+			}
+			finally
+			{
+				Remove(tab);
+				OnMainThread(() => { range.Value = rangeWas; range.IsEnabled = rangeWasOn; service.IsQuickTradeEnabled = wasOn; quickTrade.Dispose(); return 0; });
+			}
+		}
+
+		[Fact]
 		public void TheMainPageShowsItsMenusAndTheDrawerFollowsTheMenu()
 		{
 			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
