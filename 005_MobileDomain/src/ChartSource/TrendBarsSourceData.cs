@@ -91,11 +91,12 @@ namespace Mobile.Domain.ChartSource
             for (var i = 0; i < live.Count; i++)
             {
                 var last = Count - 1;
-                if (last < 0 || live.OpenTime[i] > OpenTime[last])
+                // By the whole key: the bricks that one quote builds share an open time and differ by offset.
+                if (last < 0 || live.GetOpenTimeByIndex(i).CompareTo(GetOpenTimeByIndex(last)) > 0)
                 {
                     Add(live.GetOpenTimeByIndex(i), live.Open[i], live.High[i], live.Low[i], live.Close[i], live.Volume[i]);
                 }
-                else if (live.OpenTime[i] == OpenTime[last])
+                else if (live.GetOpenTimeByIndex(i) == GetOpenTimeByIndex(last))
                 {
                     Open[last] = live.Open[i];
                     High[last] = live.High[i];

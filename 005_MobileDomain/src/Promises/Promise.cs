@@ -13,7 +13,9 @@ namespace Mobile.Domain.Promises
     public class Promise<TResult> : IPromise<TResult>
     {
         private readonly object _sync = new object();
-        private Action<TResult> _completed;
+        // A list, not a combined delegate: handlers added through IPromise of a base result type are delegates of
+        // another type, which Delegate.Combine refuses.
+        private List<Action<TResult>> _completed = new List<Action<TResult>>();
         private Action _cancelled;
         private CancellationTokenRegistration _registration;
         private TResult _result;
@@ -53,8 +55,8 @@ namespace Mobile.Domain.Promises
                 lock (_sync)
                 {
                     runNow = IsCompleted;
-                    if (!runNow)
-                        _completed += value;
+                    if (!runNow && value != null)
+                        _completed?.Add(value);
                 }
 
                 if (runNow)
@@ -63,7 +65,7 @@ namespace Mobile.Domain.Promises
             remove
             {
                 lock (_sync)
-                    _completed -= value;
+                    _completed?.Remove(value);
             }
         }
 
@@ -100,7 +102,7 @@ namespace Mobile.Domain.Promises
         /// </summary>
         public void RaiseCompleted(TResult result)
         {
-            Action<TResult> handlers;
+            List<Action<TResult>> handlers;
             lock (_sync)
             {
                 if (IsCompleted || IsCancelled)
@@ -115,7 +117,8 @@ namespace Mobile.Domain.Promises
 
             _registration.Dispose();
             Cleanup();
-            handlers?.Invoke(result);
+            foreach (var handler in handlers)
+                handler(result);
         }
 
         protected void RaiseCancelled()

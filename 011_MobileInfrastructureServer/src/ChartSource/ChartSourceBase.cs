@@ -170,9 +170,12 @@ namespace Mobile.Infrastructure.Server.ChartSource
         {
         }
 
+        /// <summary>Puts an aggregator's bars (the finished ones and the live one) into Data, whose last bars the listeners take.</summary>
         protected void OnLiveDataUpdated(IChartSourceData updatedData, bool isNewBar)
         {
-            RaiseLiveDataUpdated(updatedData.Count, isNewBar);
+            var count = updatedData.Count;
+            (Data as TrendBarsSourceData)?.ApplyLive((TrendBarsSourceData)updatedData);
+            RaiseLiveDataUpdated(count, isNewBar);
         }
 
         protected void RaiseLiveDataUpdated(int count, bool isNewBar)

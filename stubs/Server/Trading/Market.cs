@@ -1,7 +1,7 @@
 // Stand-in server (stubs/Server/Trading): the market's prices. Each symbol's bid walks at random (one step a tick,
 // pulled back towards its start price), rounded to the symbol's digits, with the ask a spread above; every quote
 // is kept in one-minute bars (a month of history is made up at start by the same walk), from which trend bars of
-// every period are built; the quotes since the server started are kept as its ticks. Quotes go out as ProtoSpotEvent to the connections subscribed to the symbol, and are
+// every period, renko bricks and range bars are built; the quotes since the server started are kept as its ticks. Quotes go out as ProtoSpotEvent to the connections subscribed to the symbol, and are
 // raised as QuoteChanged for the other modules (the order engine, the hub's price alerts).
 using System;
 using System.Collections.Generic;
@@ -214,6 +214,61 @@ namespace Server
             }
         }
 
+        /// <summary>Renko bricks of the bid (height in quote form) from the price path up to toMs, made as the app's
+        /// aggregator makes them: the band of the last brick starts at the path's first price; a price builds up bricks
+        /// while the next one's top is at or below it, down bricks while the next one's bottom is above it. The answer is
+        /// the prices that built the last bricks (up to count) and the band's bottom and time before the first of them.</summary>
+        public (long StartMs, long StartPrice, List<(long Ms, long Bid)> Bids) Renko(long symbolId, long height, long toMs, int count)
+        {
+            var path = PricePath(symbolId, toMs);
+            if (path.Count == 0)
+                return (0, 0, new List<(long, long)>());
+            var low = path[0].Bid;
+            var builders = new List<(long Ms, long Bid, long LowBefore, int Bricks)>();
+            foreach (var (ms, bid) in path)
+            {
+                var (lowBefore, bricks) = (low, 0);
+                for (; low + 2 * height <= bid; bricks++)
+                    low += height;
+                for (; low - height > bid; bricks++)
+                    low -= height;
+                if (bricks > 0)
+                    builders.Add((ms, bid, lowBefore, bricks));
+            }
+            var first = builders.Count;
+            for (var taken = 0; first > 0 && (first == builders.Count || taken + builders[first - 1].Bricks <= count); first--)
+                taken += builders[first - 1].Bricks;
+            if (first == builders.Count)
+                return (path[0].Ms, low, new List<(long, long)>());
+            return (first > 0 ? builders[first - 1].Ms : path[0].Ms, builders[first].LowBefore,
+                builders.Skip(first).Select(builder => (builder.Ms, builder.Bid)).ToList());
+        }
+
+        /// <summary>Range bars of the bid (range in quote form) from the price path, made as the app's aggregator makes
+        /// them: a bar closes at its low plus the range (or its high less it) once a price goes past that, and the next
+        /// opens at that price. The answer is the last bars (up to count) that opened before toMs, the forming one last.</summary>
+        public List<ProtoRangebar> RangeBars(long symbolId, long range, long toMs, int count)
+        {
+            var bars = new List<ProtoRangebar>();
+            ProtoRangebar bar = null;
+            foreach (var (ms, bid) in PricePath(symbolId, long.MaxValue))
+            {
+                if (bar != null && (bid > bar.Low + range || bid < bar.High - range))
+                {
+                    bar.Close = bid > bar.Low + range ? bar.High = bar.Low + range : bar.Low = bar.High - range;
+                    bar = null;
+                }
+                if (bar == null)
+                {
+                    if (ms >= toMs)
+                        break;
+                    bars.Add(bar = new ProtoRangebar { OpenTime = ms, OpenPrice = bid, High = bid, Low = bid, Close = bid });
+                }
+                (bar.High, bar.Low, bar.Close) = (Math.Max(bar.High, bid), Math.Min(bar.Low, bid), bid);
+            }
+            return bars.Skip(Math.Max(0, bars.Count - count)).ToList();
+        }
+
         /// <summary>The value in the deposit asset of an amount of another asset, at the current mid prices (directly
         /// or through USD).</summary>
         public decimal Convert(decimal amount, long fromAssetId, long toAssetId)
@@ -251,6 +306,29 @@ namespace Server
                     return 1m / mid;
             }
             return null;
+        }
+
+        /// <summary>The bid's path up to toMs, oldest first: each one-minute bar older than the kept ticks as its open,
+        /// its low and high (the high first on a falling bar) and its close, then the kept ticks.</summary>
+        private List<(long Ms, long Bid)> PricePath(long symbolId, long toMs)
+        {
+            lock (Sync)
+            {
+                var path = new List<(long Ms, long Bid)>();
+                if (!_prices.TryGetValue(symbolId, out var prices))
+                    return path;
+                var ticksMinute = prices.Ticks.Count > 0 ? prices.Ticks[0].Ms / 60000 : long.MaxValue;
+                foreach (var bar in prices.Bars.TakeWhile(bar => bar.Minute < ticksMinute && bar.Minute * 60000 <= toMs))
+                {
+                    var (first, second) = bar.Close >= bar.Open ? (bar.Low, bar.High) : (bar.High, bar.Low);
+                    path.Add((bar.Minute * 60000, bar.Open));
+                    path.Add((bar.Minute * 60000 + 15000, first));
+                    path.Add((bar.Minute * 60000 + 30000, second));
+                    path.Add((bar.Minute * 60000 + 45000, bar.Close));
+                }
+                path.AddRange(prices.Ticks.Where(tick => tick.Ms <= toMs).Select(tick => (tick.Ms, tick.Bid)));
+                return path.Where(point => point.Ms <= toMs).ToList();
+            }
         }
 
         private static long NextBid(MarketSymbol symbol, long bid, Random random)

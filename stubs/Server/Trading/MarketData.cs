@@ -45,6 +45,9 @@ namespace Server
         /// <summary>One unit of the last digit, in the server's quote form.</summary>
         public long Point => Pow10(5 - Digits);
 
+        /// <summary>One pip, in the server's quote form (renko heights and bar ranges are asked in pips).</summary>
+        public long Pip => Pow10(5 - PipPosition);
+
         public long Round(long price) => (price + Point / 2) / Point * Point;
 
         internal static long Pow10(int n)

@@ -1,6 +1,6 @@
 // Stand-in server (stubs/Server/Trading): the market requests of the trading socket: symbols, asset classes, symbol
-// categories, symbol details, spot and depth subscriptions, the current tick bar, trend bars, tick data, expected margin, the GSL
-// schedule, price snapshots, symbol descriptions and dynamic leverage.
+// categories, symbol details, spot and depth subscriptions, the current tick bar, trend bars, tick data, renko bricks, range
+// bars, expected margin, the GSL schedule, price snapshots, symbol descriptions and dynamic leverage.
 using System;
 using System.Linq;
 using Core.Protobuf.Server.Common;
@@ -112,6 +112,32 @@ namespace Server
                     response.TickData.Add(new ProtoTickData { Timestamp = ms - lastMs, Tick = price - lastPrice });
                     (lastMs, lastPrice) = (ms, price);
                 }
+                connection.Send(response, id);
+            });
+            // Renko bricks and range bars of the bid, from the market's own price path.
+            dispatcher.On<ProtoGetRenkoReq>((connection, request, id) =>
+            {
+                var symbol = MarketData.Symbol((long)request.SymbolId);
+                if (symbol == null || request.Height == 0)
+                {
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                    return;
+                }
+                var (startMs, startPrice, bids) = Market.Renko(symbol.Id, request.Height * symbol.Pip, (long)request.ToTimestamp, (int)request.Count);
+                var response = new ProtoGetRenkoRes { StartTimestamp = startMs, StartPrice = startPrice };
+                response.Renkobid.AddRange(bids.Select(bid => new ProtoRenkoBid { Timestamp = bid.Ms, Price = bid.Bid }));
+                connection.Send(response, id);
+            });
+            dispatcher.On<ProtoGetRangebarsReq>((connection, request, id) =>
+            {
+                var symbol = MarketData.Symbol(request.SymbolId);
+                if (symbol == null || request.Range == 0)
+                {
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                    return;
+                }
+                var response = new ProtoGetRangebarsRes();
+                response.Rangebar.AddRange(Market.RangeBars(symbol.Id, request.Range * symbol.Pip, request.ToTimestamp, (int)request.Count));
                 connection.Send(response, id);
             });
             dispatcher.On<ProtoCalculateExpectedMarginReq>((connection, request, id) =>

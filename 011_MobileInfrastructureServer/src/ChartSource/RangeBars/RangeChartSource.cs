@@ -15,6 +15,7 @@ using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.TrendBars;
 using Mobile.Infrastructure.Server.ChartSource.Cache;
 using Mobile.Infrastructure.Server.ChartSource.RenkoBars;
+using Mobile.Infrastructure.Server.Repositories.TrendBars;
 
 namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 {
@@ -30,6 +31,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 		private readonly IOriginRestrictions _originRestrictions;
 		private readonly Queue<ChartQuote> _pendingLiveData = new Queue<ChartQuote>();
 		private readonly IRangeBarAggregatorFactory _rangeBarAggregatorFactory;
+		private readonly IGetHistoricalDataQueueService<ChartSourceWithLiveDataPromiseResult<TrendBar>> _getHistoricalDataQueueService;
 		private IRangeBarAggregator _aggregator;
 
 		public RangeChartSource(
@@ -43,7 +45,8 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 			IChartSourcePromiseFactory chartSourcePromiseFactory,
 			IFactory<IChartSource, IChartSourceToken> chartSourceTokenFactory,
 			IOriginRestrictions originRestrictions,
-			IPrivateCancellationTokenFactory privateCancellationTokenFactory)
+			IPrivateCancellationTokenFactory privateCancellationTokenFactory,
+			IGetHistoricalDataQueueService<ChartSourceWithLiveDataPromiseResult<TrendBar>> getHistoricalDataQueueService)
 			: base(
 			symbolName,
 			framePeriod,
@@ -58,6 +61,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 			_originRestrictions = originRestrictions;
 			_rangeBarAggregatorFactory = rangeBarAggregatorFactory;
 			_chartSourcePromiseFactory = chartSourcePromiseFactory;
+			_getHistoricalDataQueueService = getHistoricalDataQueueService;
 		}
 
 		/// <summary>
@@ -87,8 +91,8 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 
 			return UnsubscribeFromQuotesAndSubscribeAgain(symbolModel, cancellationToken)
 				.ContinueWith(
-					_ => _chartSourcePromiseFactory.GetRangeBarsHistory(symbolModel, rangeFramePeriod, DateTime.UtcNow,
-						LoadBarsCountPerRequest, cancellationToken, alwaysTakeLastBarAsLive: true),
+					_ => _getHistoricalDataQueueService.LoadInQueue(_chartSourcePromiseFactory.GetRangeBarsHistory(symbolModel, rangeFramePeriod,
+						DateTime.UtcNow, LoadBarsCountPerRequest, cancellationToken, alwaysTakeLastBarAsLive: true), cancellationToken),
 					_ => ChartSourceWithLiveDataPromiseResult<TrendBar>.CreateFail(ChartSourceErrorType.ServerError))
 				.OnSuccess(r => _aggregator = _rangeBarAggregatorFactory.Create(symbolModel, rangeFramePeriod, r.LiveData));
 		}
@@ -101,8 +105,9 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 
 			var rangeFramePeriod = (RangeFramePeriod)FramePeriod;
 			var fromTime = Data.OpenTime[0];
-			return _chartSourcePromiseFactory.GetRangeBarsHistory(symbolModel, rangeFramePeriod, fromTime,
-				LoadBarsCountPerRequest, cancellationToken, alwaysTakeLastBarAsLive: false);
+			// The factory's request starts when the queue begins it.
+			return _getHistoricalDataQueueService.LoadInQueue(_chartSourcePromiseFactory.GetRangeBarsHistory(symbolModel, rangeFramePeriod,
+				fromTime, LoadBarsCountPerRequest, cancellationToken, alwaysTakeLastBarAsLive: false), cancellationToken);
 		}
 
 		protected override void OnLiveDataUpdate(bool isNewBar)
