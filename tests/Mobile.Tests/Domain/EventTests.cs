@@ -1,5 +1,6 @@
 using System;
 using Core.Tools.Threading;
+using Mobile.Domain.Connection.Promises;
 using Mobile.Domain.Promises;
 using Mobile.Domain.ReferenceCounter;
 using Mobile.Domain.ValueSources;
@@ -48,6 +49,24 @@ namespace Mobile.Tests.Domain
 
             Assert.Same(PromiseResult.Success, early);
             Assert.Same(PromiseResult.Success, late);
+        }
+
+        [Fact]
+        public void A_promise_completes_the_handlers_added_through_a_base_result_type_and_through_its_own()
+        {
+            // As a chart source ends its load: OnSuccess adds a handler of the promise's own type, then the base class adds
+            // one of the base result type through the covariant interface.
+            var promise = new Promise<ServerResult>();
+            ServerResult own = null;
+            PromiseResult asBase = null;
+            promise.OnSuccess(result => own = result);
+            ((IPromise<PromiseResult>)promise).Completed += result => asBase = result;
+
+            var completed = new ServerResult();
+            promise.RaiseCompleted(completed);
+
+            Assert.Same(completed, own);
+            Assert.Same(completed, asBase);
         }
 
         [Fact]

@@ -28,8 +28,8 @@ namespace Mobile.Tests.StandIn.Chart
 {
     /// <summary>
     /// A symbol's chart against the stand-in trading server, as the chart's data source asks for it: the bars load, then
-    /// the last bar follows the quotes; a position opened meanwhile gets its line (signs the app in, so it runs in a test
-    /// process of its own).
+    /// the last bar follows the quotes; renko bricks and range bars are of the asked size; a position opened meanwhile gets
+    /// its line (signs the app in, so it runs in a test process of its own).
     /// </summary>
     [Collection("Root resolver")]
     public class ChartJobsTests : IClassFixture<TradingStandInFixture>
@@ -65,6 +65,42 @@ namespace Mobile.Tests.StandIn.Chart
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => LastClose(token)) == _stand.Market.CurrentSpotEvent(MarketData.GbpUsd).Bid / 100_000.0),
                 "the last bar did not follow the bid: " + _stand.OnMain(() => LastClose(token)));
             Assert.Contains("live", _stand.OnMain(() => events.ToArray()));
+            _stand.OnMain(() => { token.Dispose(); return 0; });
+        }
+
+        [Fact]
+        public void ARenkoChartGetsBricksOfTheAskedHeightFromTheStandInAndBuildsMoreAsTheBidMoves()
+        {
+            // R10 on EURUSD: bricks of 10 pips, 0.0010.
+            var token = _stand.OnMain(() => Resolver.Instance.Resolve<IChartSourceRepository>().CreateToken("EURUSD", new RenkoFramePeriod(10)));
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => token.IsInitialLoaded)), "the bricks did not load");
+            var loaded = _stand.OnMain(() => Bars(token));
+            Assert.True(loaded.Count > 1, "no bricks: " + loaded.Count);
+            Assert.All(loaded, brick => Assert.Equal(0.001, Math.Abs(brick.Close - brick.Open), 9));
+
+            // Four and a half bricks up: the one quote builds at least two bricks, which go in after the loaded ones, each
+            // opening where the one before closed (or opened, on a turn); the live brick closes at the bid.
+            var (bid, ask) = _stand.Market.GetQuote(MarketData.EurUsd);
+            _stand.Market.SetQuote(MarketData.EurUsd, bid + 450, ask + 450);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => LastClose(token)) == _stand.Market.CurrentSpotEvent(MarketData.EurUsd).Bid / 100_000.0),
+                "the live brick did not follow the bid: " + _stand.OnMain(() => LastClose(token)));
+            var grown = _stand.OnMain(() => Bars(token));
+            Assert.True(grown.Count >= loaded.Count + 2, $"{loaded.Count} bricks, then {grown.Count}");
+            Assert.All(grown.Take(grown.Count - 1), brick => Assert.Equal(0.001, Math.Abs(brick.Close - brick.Open), 9));
+            Assert.All(Enumerable.Range(1, grown.Count - 1), i => Assert.Contains(Math.Round(grown[i].Open, 5),
+                new[] { Math.Round(grown[i - 1].Close, 5), Math.Round(grown[i - 1].Open, 5) }));
+            _stand.OnMain(() => { token.Dispose(); return 0; });
+        }
+
+        [Fact]
+        public void ARangeChartGetsBarsOfTheAskedRangeFromTheStandIn()
+        {
+            // Rng5 on EURUSD: each finished bar spans 5 pips, 0.0005, from its low to its high (the last may be forming).
+            var token = _stand.OnMain(() => Resolver.Instance.Resolve<IChartSourceRepository>().CreateToken("EURUSD", new RangeFramePeriod(5)));
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => token.IsInitialLoaded)), "the bars did not load");
+            var bars = _stand.OnMain(() => Bars(token));
+            Assert.True(bars.Count > 1, "no bars: " + bars.Count);
+            Assert.All(bars.Take(bars.Count - 1), bar => Assert.Equal(0.0005, bar.High - bar.Low, 9));
             _stand.OnMain(() => { token.Dispose(); return 0; });
         }
 
@@ -107,19 +143,25 @@ namespace Mobile.Tests.StandIn.Chart
             _stand.App.OnUIThread(() => { chart.Dispose(); return 0; });
         }
 
-        private static double LastClose(IChartSourceToken token)
+        private static double LastClose(IChartSourceToken token) => Bars(token)[^1].Close;
+
+        private static List<(double Open, double High, double Low, double Close)> Bars(IChartSourceToken token)
         {
-            var command = new LastCloseCommand();
+            var command = new BarsCommand();
             token.InvokeCommand(command);
-            return command.Close;
+            return command.Bars;
         }
 
-        /// <summary>Reads the close of the source's last bar.</summary>
-        private sealed class LastCloseCommand : IChartSourceCommand
+        /// <summary>Reads the source's bars.</summary>
+        private sealed class BarsCommand : IChartSourceCommand
         {
-            public double Close { get; private set; }
+            public List<(double Open, double High, double Low, double Close)> Bars { get; } = new List<(double, double, double, double)>();
 
-            public void Handle(TrendBarsSourceData trendBarsSourceData) => Close = trendBarsSourceData.Close[trendBarsSourceData.Count - 1];
+            public void Handle(TrendBarsSourceData trendBarsSourceData)
+            {
+                for (var i = 0; i < trendBarsSourceData.Count; i++)
+                    Bars.Add((trendBarsSourceData.Open[i], trendBarsSourceData.High[i], trendBarsSourceData.Low[i], trendBarsSourceData.Close[i]));
+            }
 
             public void Handle(TicksSourceData ticksSourceData) => throw new NotSupportedException();
         }
