@@ -72,10 +72,8 @@ namespace Mobile.Tests.StandIn.Chart
         public void ARenkoChartGetsBricksOfTheAskedHeightFromTheStandInAndBuildsMoreAsTheBidMoves()
         {
             // R10 on EURUSD: bricks of 10 pips, 0.0010.
-            var token = _stand.OnMain(() => Resolver.Instance.Resolve<IChartSourceRepository>().CreateToken("EURUSD", new RenkoFramePeriod(10)));
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => token.IsInitialLoaded)), "the bricks did not load");
+            var token = LoadedEurUsd(new RenkoFramePeriod(10));
             var loaded = _stand.OnMain(() => Bars(token));
-            Assert.True(loaded.Count > 1, "no bricks: " + loaded.Count);
             Assert.All(loaded, brick => Assert.Equal(0.001, Math.Abs(brick.Close - brick.Open), 9));
 
             // Four and a half bricks up: the one quote builds at least two bricks, which go in after the loaded ones, each
@@ -96,10 +94,8 @@ namespace Mobile.Tests.StandIn.Chart
         public void ARangeChartGetsBarsOfTheAskedRangeFromTheStandIn()
         {
             // Rng5 on EURUSD: each finished bar spans 5 pips, 0.0005, from its low to its high (the last may be forming).
-            var token = _stand.OnMain(() => Resolver.Instance.Resolve<IChartSourceRepository>().CreateToken("EURUSD", new RangeFramePeriod(5)));
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => token.IsInitialLoaded)), "the bars did not load");
+            var token = LoadedEurUsd(new RangeFramePeriod(5));
             var bars = _stand.OnMain(() => Bars(token));
-            Assert.True(bars.Count > 1, "no bars: " + bars.Count);
             Assert.All(bars.Take(bars.Count - 1), bar => Assert.Equal(0.0005, bar.High - bar.Low, 9));
             _stand.OnMain(() => { token.Dispose(); return 0; });
         }
@@ -141,6 +137,15 @@ namespace Mobile.Tests.StandIn.Chart
                     chart.PanelsCollectionViewModel.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items.OfType<IChartPositionViewModel>().Any(line => line.Trade.Id == id) == true)),
                 "the chart shows no line for the new position");
             _stand.App.OnUIThread(() => { chart.Dispose(); return 0; });
+        }
+
+        /// <summary>EURUSD's bars of the period, as the chart asks for them, once more than one has loaded.</summary>
+        private IChartSourceToken LoadedEurUsd(ChartFramePeriod period)
+        {
+            var token = _stand.OnMain(() => Resolver.Instance.Resolve<IChartSourceRepository>().CreateToken("EURUSD", period));
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => token.IsInitialLoaded)), "the bars did not load");
+            Assert.True(_stand.OnMain(() => token.Count) > 1, "no bars");
+            return token;
         }
 
         private static double LastClose(IChartSourceToken token) => Bars(token)[^1].Close;
