@@ -1,4 +1,5 @@
 using Core.Container.Attributes;
+using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Tasks;
 using Mobile.Domain.CId.Authentication;
@@ -37,7 +38,8 @@ namespace Mobile.Infrastructure.Server.Connection.CId.GuiSettings
 
         public async Task<PromiseResult> ApplyAsync(string immutableSimplifiedBrokerName, Core.Tools.Cancellation.IPublicCancellationToken publicCancellationToken)
         {
-            var loadResult = await _guiSettingsLoaderLazy.Value.LoadAsync(_cIdCommunicator.Value, immutableSimplifiedBrokerName, publicCancellationToken);
+            // A load cancelled by the token fails like any other, so a state that awaits this in Enter goes on.
+            var loadResult = await _guiSettingsLoaderLazy.Value.LoadAsync(_cIdCommunicator.Value, immutableSimplifiedBrokerName, publicCancellationToken).HandleCancellation();
             var guiSettingsSectionsProvider = loadResult as Ok<Core.GuiSettings.Model.IGuiSettingsSectionsProvider>;
             // On failure the storage is left untouched and keeps whatever provider it already had.
             if (guiSettingsSectionsProvider != null)

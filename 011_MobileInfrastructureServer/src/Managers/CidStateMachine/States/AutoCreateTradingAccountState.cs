@@ -49,6 +49,11 @@ namespace Mobile.Infrastructure.Server.Managers.CidStateMachine.States
             base.Enter();
             // GUI settings are applied before any creation attempt.
             await _guiSettingsStorageUpdater.ApplyAsync(_buildConfiguration.OriginalImmutableSimplifiedName, _cancellationToken.PublicToken);
+            // A state left meanwhile creates nothing.
+            if (_cancellationToken.IsCanceled)
+            {
+                return;
+            }
             _autoCreateNewTradingAccountService.Ready += CreateAccountIfPossible;
             CreateAccountIfPossible();
         }
