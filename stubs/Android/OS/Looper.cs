@@ -72,6 +72,8 @@ namespace Android.OS
         {
             while (true)
             {
+                Action action;
+                // The look at the queue and the wait share one lock, so work posted in between still wakes the loop.
                 lock (_queue)
                 {
                     if (_quit)
@@ -79,21 +81,15 @@ namespace Android.OS
                         _quit = false;
                         return;
                     }
-                }
 
-                if (TryTakeDue(out var action, out var wait))
-                {
-                    action();
-                    continue;
-                }
-
-                lock (_queue)
-                {
-                    if (!_quit)
+                    if (!TryTakeDue(out action, out var wait))
                     {
                         Monitor.Wait(_queue, wait);
+                        continue;
                     }
                 }
+
+                action();
             }
         }
 
