@@ -364,6 +364,7 @@ namespace Mobile.Droid.miriNex
             public const int EditWatchlistSymbolNameTextView = 0x7f06013a;
             public const int EditWatchlistSymbolsRecyclerView = 0x7f060139;
             public const int EditWatchlistTitleTextView = 0x7f060137;
+            public const int EntryTriggerMethodButton = 0x7f060310;
             public const int Eula_AcknowledgeButton = 0x7f0602ae;
             public const int Eula_MoreDetailsButton = 0x7f0602ad;
             public const int Eula_TitleText = 0x7f0602ac;
@@ -562,6 +563,8 @@ namespace Mobile.Droid.miriNex
             public const int ModifyOrderEntryPriceEditText = 0x7f0601c8;
             public const int ModifyOrderExpiryCheckBox = 0x7f0602fe;
             public const int ModifyOrderModifyButton = 0x7f0601c9;
+            public const int ModifyOrderStopLossCheckBox = 0x7f06030b;
+            public const int ModifyOrderStopLossPipsEditText = 0x7f06030c;
             public const int ModifyOrderTitleTextView = 0x7f0601c6;
             public const int ModifyOrderVolumeEditText = 0x7f0601c7;
             public const int ModifyPositionAskTextView = 0x7f0601dd;
@@ -716,6 +719,9 @@ namespace Mobile.Droid.miriNex
             public const int SimpleShare_CopyButton = 0x7f06027e;
             public const int SimpleShare_Link = 0x7f06027c;
             public const int SimpleShare_ShareButton = 0x7f06027d;
+            public const int StopLossOptions_GuaranteedCheckBox = 0x7f06030e;
+            public const int StopLossOptions_TrailingCheckBox = 0x7f06030d;
+            public const int StopLossOptions_TriggerMethodButton = 0x7f06030f;
             public const int SwapFreeCheckbox = 0x7f060008;
             public const int SymbolAliasesAllCheckBox = 0x7f060281;
             public const int SymbolAliasesApplyButton = 0x7f060282;
@@ -1007,6 +1013,9 @@ namespace Mobile.Droid.miriNex
             public const int widget_order_modify_expiry = 0x7f0300a2;
             public const int widget_settings_alerts = 0x7f0300a3;
             public const int widget_settings_alerts_row = 0x7f0300a4;
+            public const int widget_stop_loss_modify_order = 0x7f0300a5;
+            public const int widget_stop_loss_options = 0x7f0300a6;
+            public const int widget_trigger_method = 0x7f0300a7;
         }
 
         public partial class Style

@@ -75,7 +75,9 @@ namespace Server
                     TakeProfit = request.ShouldSerializeTakeProfit() ? request.TakeProfit : null,
                     RelativeStopLoss = request.ShouldSerializeRelativeStopLoss() ? request.RelativeStopLoss : null,
                     RelativeTakeProfit = request.ShouldSerializeRelativeTakeProfit() ? request.RelativeTakeProfit : null,
-                    TrailingStopLoss = request.TrailingStopLoss, GuaranteedStopLoss = request.GuaranteedStopLoss
+                    TrailingStopLoss = request.TrailingStopLoss, GuaranteedStopLoss = request.GuaranteedStopLoss,
+                    StopTriggerMethod = request.ShouldSerializeStopTriggerMethod() ? (int)request.StopTriggerMethod : null,
+                    StopLossTriggerMethod = request.ShouldSerializeStopLossTriggerMethod() ? (int)request.StopLossTriggerMethod : null
                 };
                 var error = symbol == null ? SymbolNotFound : CheckVolume(symbol, request.Volume);
                 if (error == null && request.OrderType != ProtoOrderType.Market)
@@ -152,6 +154,7 @@ namespace Server
                 position.TrailingStopLoss = stopLoss.HasValue && request.TrailingStopLoss;
                 position.TrailingDistance = stopLoss.HasValue ? Math.Abs(closePrice - stopLoss.Value) : 0;
                 position.GuaranteedStopLoss = stopLoss.HasValue && request.GuaranteedStopLoss;
+                position.StopLossTriggerMethod = stopLoss.HasValue && request.ShouldSerializeStopLossTriggerMethod() ? (int)request.StopLossTriggerMethod : null;
                 position.UpdateMs = Now;
                 _state.Save();
                 Send(account, connection, clientMsgId, new ProtoExecutionEvent { ExecutionType = ProtoExecutionType.OrderReplaced, Position = ToProto(account, position) });
@@ -182,7 +185,9 @@ namespace Server
                     TakeProfit = request.ShouldSerializeTakeProfit() ? request.TakeProfit : null,
                     RelativeStopLoss = request.ShouldSerializeRelativeStopLoss() ? request.RelativeStopLoss : null,
                     RelativeTakeProfit = request.ShouldSerializeRelativeTakeProfit() ? request.RelativeTakeProfit : null,
-                    TrailingStopLoss = request.TrailingStopLoss, GuaranteedStopLoss = request.GuaranteedStopLoss
+                    TrailingStopLoss = request.TrailingStopLoss, GuaranteedStopLoss = request.GuaranteedStopLoss,
+                    StopTriggerMethod = request.ShouldSerializeStopTriggerMethod() ? (int)request.StopTriggerMethod : order.StopTriggerMethod,
+                    StopLossTriggerMethod = request.ShouldSerializeStopLossTriggerMethod() ? (int)request.StopLossTriggerMethod : null
                 };
                 var error = CheckVolume(MarketData.Symbol(order.SymbolId), changed.Volume) ?? CheckPendingOrder(changed);
                 if (error != null)
@@ -285,6 +290,8 @@ namespace Server
             };
             if (position.StopLoss.HasValue)
                 proto.StopLoss = position.StopLoss.Value;
+            if (position.StopLossTriggerMethod.HasValue)
+                proto.StopLossTriggerMethod = (ProtoOrderTriggerMethod)position.StopLossTriggerMethod.Value;
             if (position.TakeProfit.HasValue)
                 proto.TakeProfit = position.TakeProfit.Value;
             if (position.Label != null)
@@ -306,6 +313,8 @@ namespace Server
             };
             if (order.LimitPrice.HasValue) proto.LimitPrice = order.LimitPrice.Value;
             if (order.StopPrice.HasValue) proto.StopPrice = order.StopPrice.Value;
+            if (order.StopTriggerMethod.HasValue) proto.StopTriggerMethod = (ProtoOrderTriggerMethod)order.StopTriggerMethod.Value;
+            if (order.StopLossTriggerMethod.HasValue) proto.StopLossTriggerMethod = (ProtoOrderTriggerMethod)order.StopLossTriggerMethod.Value;
             if (order.SlippageInPoints.HasValue) proto.SlippageInPoints = order.SlippageInPoints.Value;
             if (order.ExpirationMs.HasValue) proto.ExpirationTimestamp = order.ExpirationMs.Value;
             if (order.PositionId.HasValue) proto.PositionId = order.PositionId.Value;
@@ -353,19 +362,27 @@ namespace Server
         }
 
         /// <summary>Whether a pending order's price is reached: a buy limit at or below the ask, a sell limit at or
-        /// above the bid, a buy stop at or above the ask, a sell stop at or below the bid.</summary>
+        /// above the bid, a buy stop at or above the ask, a sell stop at or below the bid (the other side of the quote for
+        /// an opposite-side trigger method).</summary>
         public static bool IsTriggered(TradeOrder order, long bid, long ask)
         {
             if (order.Type == (int)ProtoOrderType.Limit)
                 return order.IsBuy ? ask <= order.LimitPrice : bid >= order.LimitPrice;
-            return order.IsBuy ? ask >= order.StopPrice : bid <= order.StopPrice;
+            var quote = TriggerQuote(order.IsBuy, order.StopTriggerMethod, bid, ask);
+            return order.IsBuy ? quote >= order.StopPrice : quote <= order.StopPrice;
         }
+
+        /// <summary>The side of the quote a stop watches: the one it trades at (the ask for a buy), the other one for the
+        /// opposite-side trigger methods (a double method is taken as its single one).</summary>
+        private static long TriggerQuote(bool buys, int? method, long bid, long ask) =>
+            buys != (method == (int)ProtoOrderTriggerMethod.OppositeTrade || method == (int)ProtoOrderTriggerMethod.DoubleOppositeTrade) ? ask : bid;
 
         /// <summary>Which protection a quote hits on a position: "SL", "TP" or null.</summary>
         public static string HitProtection(TradePosition position, long bid, long ask)
         {
             var price = position.IsBuy ? bid : ask;
-            if (position.StopLoss.HasValue && (position.IsBuy ? price <= position.StopLoss : price >= position.StopLoss))
+            var stopQuote = TriggerQuote(!position.IsBuy, position.StopLossTriggerMethod, bid, ask);
+            if (position.StopLoss.HasValue && (position.IsBuy ? stopQuote <= position.StopLoss : stopQuote >= position.StopLoss))
                 return "SL";
             if (position.TakeProfit.HasValue && (position.IsBuy ? price >= position.TakeProfit : price <= position.TakeProfit))
                 return "TP";
@@ -435,6 +452,7 @@ namespace Server
                 position.TrailingStopLoss = position.StopLoss.HasValue && order.TrailingStopLoss;
                 position.TrailingDistance = position.StopLoss.HasValue ? Math.Abs(closePrice - position.StopLoss.Value) : 0;
                 position.GuaranteedStopLoss = position.StopLoss.HasValue && order.GuaranteedStopLoss;
+                position.StopLossTriggerMethod = position.StopLoss.HasValue ? order.StopLossTriggerMethod : null;
                 account.Positions.Add(position);
             }
             else

@@ -29,6 +29,8 @@ namespace Server
         /// <summary>How far a trailing stop loss follows the price.</summary>
         public long TrailingDistance { get; set; }
         public bool GuaranteedStopLoss { get; set; }
+        /// <summary>ProtoOrderTriggerMethod of the stop loss, as the order or amendment sent it.</summary>
+        public int? StopLossTriggerMethod { get; set; }
         public long Commission { get; set; }
         public long Swap { get; set; }
         public string Label { get; set; }
@@ -57,6 +59,9 @@ namespace Server
         public long? RelativeTakeProfit { get; set; }
         public bool TrailingStopLoss { get; set; }
         public bool GuaranteedStopLoss { get; set; }
+        /// <summary>ProtoOrderTriggerMethod of a stop or stop-limit order's entry and of its stop loss, as sent.</summary>
+        public int? StopTriggerMethod { get; set; }
+        public int? StopLossTriggerMethod { get; set; }
         public string Label { get; set; }
         public string Comment { get; set; }
         public string Channel { get; set; }

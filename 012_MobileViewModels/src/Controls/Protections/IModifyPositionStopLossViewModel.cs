@@ -26,11 +26,9 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Controls.Protections
 {
-    public interface IModifyPositionStopLossViewModel : IModifyPositionProtectionViewModel, System.ComponentModel.INotifyPropertyChanged
+    public interface IModifyPositionStopLossViewModel : IModifyPositionProtectionViewModel, System.ComponentModel.INotifyPropertyChanged, Mobile.ViewModels.Settings.QuickTrade.IStopLossViewModel
     {
         bool IsGuaranteedStopLoss { get; set; }
-        bool IsTrailingStopLoss { get; set; }
-        IListOptionViewModelWithValue<OrderTriggerMethod> SelectedTriggerMethod { get; set; }
-        IMobileCommand SelectTriggerMethodCommand { get; }
+        IThreadSafeValueSourceViewModel<GuaranteedStopLossState> GuaranteedStopLossStateViewModel { get; }
     }
 }

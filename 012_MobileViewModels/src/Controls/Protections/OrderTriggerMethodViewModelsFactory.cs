@@ -6,8 +6,9 @@ using Mobile.ViewModels.Controls.ListOption;
 namespace Mobile.ViewModels.Controls.Protections
 {
     /// <summary>
-    /// One option per trigger method, in declaration order. The strings have no localized titles, so
-    /// the method's name is shown.
+    /// One option per trigger side an order can be sent with, in declaration order (Default is Trade again, and Price
+    /// triggers a take profit, not a side the server takes). The strings have no localized titles, so the method's
+    /// name is shown.
     /// </summary>
     public class OrderTriggerMethodViewModelsFactory : IOrderTriggerMethodViewModelsFactory
     {
@@ -22,6 +23,8 @@ namespace Mobile.ViewModels.Controls.Protections
         {
             return Enum.GetValues(typeof(OrderTriggerMethod))
                 .Cast<OrderTriggerMethod>()
+                .Distinct()
+                .Where(method => method != OrderTriggerMethod.Price)
                 .Select(method => _listOptionViewModelsFactory.Create(method.ToString, method, false))
                 .ToArray();
         }

@@ -27,10 +27,9 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Controls.Base.StopLoss
 {
-    public interface ISymbolStopLossViewModel : ISymbolProtectionViewModel, IProtectionViewModel, IDisposable
+    public interface ISymbolStopLossViewModel : ISymbolProtectionViewModel, IProtectionViewModel, Mobile.ViewModels.Settings.QuickTrade.IStopLossViewModel, IDisposable
     {
-        IListOptionViewModelWithValue<OrderTriggerMethod> SelectedTriggerMethod { get; set; }
-        bool IsTrailingStopLoss { get; set; }
         bool IsGuaranteedStopLoss { get; set; }
+        IThreadSafeValueSourceViewModel<GuaranteedStopLossState> GuaranteedStopLossStateViewModel { get; }
     }
 }

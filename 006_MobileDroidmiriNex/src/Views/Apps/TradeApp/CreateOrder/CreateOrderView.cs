@@ -26,8 +26,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
     }
 
     /// <summary>
-    /// An order form: the symbol and its quotes, buy or sell, the volume (with its error), stop loss and take profit
-    /// in pips (each with its error), a comment, the expected margin and place.
+    /// An order form: the symbol and its quotes, buy or sell, the volume (with its error), stop loss (with its options)
+    /// and take profit in pips (each with its error), a comment, the expected margin and place.
     /// </summary>
     public abstract class NewOrderTabViewBase<TViewModel> : TabFragment<TViewModel> where TViewModel : INewOrderTabViewModel
     {
@@ -69,7 +69,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
                       .BindOneWay(takeProfit, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["PipsValue"]) ? null : errors["PipsValue"], vm => vm.TakeProfitViewModel.Errors)
                       .BindProperty(FindViewById<EditText>(Resource.Id.NewOrderCommentEditText), v => v.Text, vm => vm.Comment, BindingMode.TwoWay)
                       .BindText(FindViewById<Button>(Resource.Id.NewOrderPlaceButton), vm => vm.CreateOrderButtonTitle)
-                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.NewOrderPlaceButton), vm => vm.PlaceOrderCommand);
+                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.NewOrderPlaceButton), vm => vm.PlaceOrderCommand)
+                      .BindStopLossOptions(view, vm => vm.StopLossViewModel, vm => vm.StopLossViewModel.IsGuaranteedStopLoss, vm => vm.StopLossViewModel.GuaranteedStopLossStateViewModel.Value);
         }
     }
 
@@ -98,7 +99,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
         }
     }
 
-    /// <summary>The stop order form: the order form with the entry price and expiry.</summary>
+    /// <summary>The stop order form: the order form with the entry price, its trigger side and expiry.</summary>
     public class NewStopOrderTabView : NewOrderTabViewBase<INewStopPendingOrderTabViewModel>
     {
         protected override int LayoutId => Resource.Layout.new_pending_order_tab;
@@ -107,7 +108,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
         {
             base.CreateBindings(view, bindingSet);
             var price = view.FindViewById<EditText>(Resource.Id.NewOrderEntryPriceEditText);
-            bindingSet.BindProperty(price, v => v.Text, vm => vm.EntryPriceViewModel.Price, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+            bindingSet.BindEntryTriggerMethod(view, vm => vm.EntryPriceViewModel)
+                      .BindProperty(price, v => v.Text, vm => vm.EntryPriceViewModel.Price, BindingMode.TwoWay, DecimalToStringConverter.Instance)
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
@@ -117,7 +119,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
         }
     }
 
-    /// <summary>The stop-limit order form: the order form with the entry price, expiry and limit range.</summary>
+    /// <summary>The stop-limit order form: the order form with the entry price, its trigger side, expiry and limit range.</summary>
     public class NewStopLimitOrderTabView : NewOrderTabViewBase<INewStopLimitPendingOrderTabViewModel>
     {
         protected override int LayoutId => Resource.Layout.new_stop_limit_order_tab;
@@ -126,7 +128,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder
         {
             base.CreateBindings(view, bindingSet);
             var price = view.FindViewById<EditText>(Resource.Id.NewOrderEntryPriceEditText);
-            bindingSet.BindProperty(price, v => v.Text, vm => vm.EntryPriceViewModel.Price, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+            bindingSet.BindEntryTriggerMethod(view, vm => vm.EntryPriceViewModel)
+                      .BindProperty(price, v => v.Text, vm => vm.EntryPriceViewModel.Price, BindingMode.TwoWay, DecimalToStringConverter.Instance)
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
                       .BindOneWay(view.FindViewById<TextView>(Resource.Id.NewOrderEntryDistanceTextView), (v, d) => v.Text = d?.ToString(), vm => vm.EntryPriceViewModel.Distance.Value)
                       .BindProperty(view.FindViewById<CheckBox>(Resource.Id.NewOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)

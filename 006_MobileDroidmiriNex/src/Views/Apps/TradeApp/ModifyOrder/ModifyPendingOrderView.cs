@@ -10,7 +10,10 @@ using Mobile.ViewModels.Converters;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder
 {
-    /// <summary>Modify a pending order: its volume and entry price (each with its error), its expiry, modify and cancel the order.</summary>
+    /// <summary>
+    /// Modify a pending order: its volume and entry price (each with its error, the price with its trigger side), its stop
+    /// loss in pips (with its error and options), its expiry, modify and cancel the order.
+    /// </summary>
     public class ModifyPendingOrderView : BaseFullScreenFragment<IModifyPendingOrderViewModel>
     {
         protected override int LayoutId => Resource.Layout.modify_pending_order;
@@ -26,12 +29,18 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder
             base.CreateBindings(view, bindingSet);
             var volume = FindViewById<EditText>(Resource.Id.ModifyOrderVolumeEditText);
             var price = FindViewById<EditText>(Resource.Id.ModifyOrderEntryPriceEditText);
+            var stopLoss = FindViewById<EditText>(Resource.Id.ModifyOrderStopLossPipsEditText);
             bindingSet.BindText(FindViewById<TextView>(Resource.Id.ModifyOrderTitleTextView), vm => vm.Title)
                       .BindProperty(volume, v => v.Text, vm => vm.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel.Value, BindingMode.TwoWay, DecimalToStringConverter.Instance)
                       .BindOneWay(volume, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Value"]) ? null : errors["Value"],
                                   vm => vm.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel.Errors)
                       .BindProperty(price, v => v.Text, vm => vm.EntryPriceViewModel.Price, BindingMode.TwoWay, DecimalToStringConverter.Instance)
                       .BindOneWay(price, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.EntryPriceViewModel.Errors)
+                      .BindEntryTriggerMethod(view, vm => vm.EntryPriceViewModel)
+                      .BindProperty(FindViewById<CheckBox>(Resource.Id.ModifyOrderStopLossCheckBox), v => v.Checked, vm => vm.StopLossViewModel.IsEnabled, BindingMode.TwoWay)
+                      .BindProperty(stopLoss, v => v.Text, vm => vm.StopLossViewModel.PipsValue, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindOneWay(stopLoss, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["PipsValue"]) ? null : errors["PipsValue"], vm => vm.StopLossViewModel.Errors)
+                      .BindStopLossOptions(view, vm => vm.StopLossViewModel, vm => vm.StopLossViewModel.IsGuaranteedStopLoss, vm => vm.StopLossViewModel.GuaranteedStopLossStateViewModel.Value)
                       .BindProperty(FindViewById<CheckBox>(Resource.Id.ModifyOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
                       .BindOrderExpiry(view, vm => vm.ExpiryViewModel)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyOrderModifyButton), vm => vm.ModifyCommand)

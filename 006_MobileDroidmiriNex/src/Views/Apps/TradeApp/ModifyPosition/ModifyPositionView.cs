@@ -3,6 +3,7 @@ using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder;
 using Mobile.Droid.miriNex.Views.Widgets.Tabs;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Modify;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs;
@@ -48,7 +49,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
         }
     }
 
-    /// <summary>The Protect tab: stop loss and take profit, each on or off with its price and P&amp;L there, and modify.</summary>
+    /// <summary>The Protect tab: stop loss (with its options) and take profit, each on or off with its price and P&amp;L there, and modify.</summary>
     public class ModifyPositionProtectTabView : TabFragment<IModifyPositionProtectTabViewModel>
     {
         protected override int LayoutId => Resource.Layout.modify_position_protect_tab;
@@ -67,7 +68,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
                       .BindProperty(takeProfit, v => v.Text, vm => vm.TakeProfitViewModel.Price, BindingMode.TwoWay, DecimalToStringConverter.Instance)
                       .BindOneWay(takeProfit, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Price"]) ? null : errors["Price"], vm => vm.TakeProfitViewModel.Errors)
                       .BindText(FindViewById<TextView>(Resource.Id.ProtectTakeProfitProfitTextView), vm => vm.TakeProfitViewModel.Profit.Value)
-                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.ProtectModifyButton), vm => vm.ModifyCommand);
+                      .BindClickAndEnability(FindViewById<Button>(Resource.Id.ProtectModifyButton), vm => vm.ModifyCommand)
+                      .BindStopLossOptions(view, vm => vm.StopLossViewModel, vm => vm.StopLossViewModel.IsGuaranteedStopLoss, vm => vm.StopLossViewModel.GuaranteedStopLossStateViewModel.Value);
         }
     }
 

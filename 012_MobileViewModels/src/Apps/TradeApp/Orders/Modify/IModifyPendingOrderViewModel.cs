@@ -20,6 +20,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
         IMobileCommand ModifyCommand { get; }
         IOrder Order { get; }
         IModifyOrderEntryPriceViewModel EntryPriceViewModel { get; }
+        IModifyOrderStopLossViewModel StopLossViewModel { get; }
         IModifyOrderExpiryViewModel ExpiryViewModel { get; }
         string Title { get; }
         string AnalyticScreenId { get; }

@@ -160,6 +160,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
             _shareLinkService = shareLinkService;
 
             EntryPriceViewModel = entryPriceViewModelFactory.Create(symbolContext, tradeSideContext, entryPriceContext);
+            // A stop or stop-limit order's entry price offers its trigger side and sends it; a limit order's has none.
+            EntryPriceViewModel.PendingOrderType = pendingOrderType;
             ExpiryViewModel = pendingOrderExpiryViewModelFactory.Create(orderExpiryContext);
             AddChildrenForValidation(EntryPriceViewModel, ExpiryViewModel);
 
