@@ -16,6 +16,11 @@ using Mobile.Domain.Trading.Orders;
 using Mobile.Domain.Trading.Parameters;
 using Mobile.Domain.Trading.Positions;
 using Mobile.Domain.Trading.Protection;
+using Core.Protobuf.Server.Common;
+using Mobile.Droid.miriNex;
+using Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder;
+using Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder;
+using Mobile.Tests.Views;
 using Server;
 using Xunit;
 
@@ -413,6 +418,118 @@ namespace Mobile.Tests.StandIn.Trading
         }
 
         /// <summary>The order screen for EURUSD as the app opens it, and its market tab (the one it shows first).</summary>
+        [Fact]
+        public void AMarketOrderWithATrailingStopLossTickedOnItsFormIsPlacedAndItsStopFollowsTheBid()
+        {
+            Assert.NotNull(Positions);
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var (page, tab) = OpenEurUsdOrderScreen();
+            try
+            {
+                // The market form as the order screen shows it: stop loss on (10 pips), trailing, placed.
+                var form = ScreenHost.Show<NewMarketOrderTabView>(_stand.App, tab);
+                Tick(form, Resource.Id.NewOrderStopLossCheckBox, Resource.Id.StopLossOptions_TrailingCheckBox);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => tab.PlaceOrderCommand.CanExecute())), "Place stayed disabled");
+                var positions = _stand.Account.Positions.Count;
+                _stand.App.OnUIThread(() => form.View.FindViewById(Resource.Id.NewOrderPlaceButton).PerformClick());
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Positions.Count == positions + 1), "no position was opened");
+                var onServer = _stand.Account.Positions.Last();
+                Assert.True(onServer.TrailingStopLoss, "the stop loss was not sent as trailing");
+                IPosition position = null;
+                Assert.True(TradingStandInFixture.WaitFor(() => (position = _stand.OnMain(() => Positions.GetPositionById(onServer.Id))) != null));
+                var stop = _stand.OnMain(() => position.StopLoss);
+
+                // The bid 20 pips up: the stop follows it by as much.
+                _stand.Market.SetQuote(MarketData.EurUsd, 108_700, 108_710);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => position.StopLoss) == stop + 0.002m),
+                    $"the stop stayed at {_stand.OnMain(() => position.StopLoss)} (from {stop})");
+            }
+            finally
+            {
+                _stand.OnMain(() => { page.Dispose(); return 0; });
+                ScreenHost.CloseAll(_stand.App);
+            }
+        }
+
+        [Fact]
+        public void TriggerSidesChosenForABuyStopAndItsStopLossAreSentAndShownWhenTheOrderIsOpenedAgain()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var page = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel>>().Create());
+            Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel modify = null;
+            try
+            {
+                Assert.True(_stand.OnMain(() => page.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModelParameters
+                    { SymbolName = "EURUSD", DesiredTabKind = Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderTabKind.Stop, EntryPrice = 1.09000m }))
+                    .Wait(TimeSpan.FromSeconds(20)));
+                var tab = (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop.INewStopPendingOrderTabViewModel)_stand.OnMain(() => page.SelectedTabViewModel);
+                var form = ScreenHost.Show<NewStopOrderTabView>(_stand.App, tab);
+                // As the pickers set them: the opposite side for the entry, double trade for the stop loss.
+                _stand.OnMain(() =>
+                {
+                    tab.EntryPriceViewModel.SelectedTriggerMethod = tab.EntryPriceViewModel.TriggerMethods.Single(m => m.Value == OrderTriggerMethod.OppositeTrade);
+                    tab.StopLossViewModel.SelectedTriggerMethod = ((Mobile.ViewModels.Controls.Base.StopLoss.SymbolStopLossViewModel)tab.StopLossViewModel).TriggerMethods.Single(m => m.Value == OrderTriggerMethod.DoubleTrade);
+                    return 0;
+                });
+                Tick(form, Resource.Id.NewOrderStopLossCheckBox);
+                Assert.True(TradingStandInFixture.WaitFor(() => Texts(form, Resource.Id.EntryTriggerMethodButton, Resource.Id.StopLossOptions_TriggerMethodButton) ==
+                    "Trigger side: OppositeTrade|Trigger side: DoubleTrade"), Texts(form, Resource.Id.EntryTriggerMethodButton, Resource.Id.StopLossOptions_TriggerMethodButton));
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => tab.PlaceOrderCommand.CanExecute())), "Place stayed disabled");
+                var orders = _stand.Account.Orders.Count;
+                _stand.App.OnUIThread(() => form.View.FindViewById(Resource.Id.NewOrderPlaceButton).PerformClick());
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Orders.Count == orders + 1), "no order was placed");
+                var onServer = _stand.Account.Orders.Last();
+                Assert.Equal(((int?)ProtoOrderTriggerMethod.OppositeTrade, (int?)ProtoOrderTriggerMethod.DoubleTrade), (onServer.StopTriggerMethod, onServer.StopLossTriggerMethod));
+
+                // Modify order, as the orders list opens it, shows both sides the server sent back.
+                var repository = Resolve<IPendingOrderRepository>();
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => repository.Items.Any(o => ((Mobile.Domain.Instrumentation.IDomainObjectWithId)o).Id == onServer.Id))));
+                modify = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel>>().Create());
+                Assert.True(_stand.OnMain(() => modify.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModelParameters { OrderId = onServer.Id }))
+                    .Wait(TimeSpan.FromSeconds(20)));
+                var shown = ScreenHost.Show<ModifyPendingOrderView>(_stand.App, modify);
+                Assert.True(TradingStandInFixture.WaitFor(() => Texts(shown, Resource.Id.EntryTriggerMethodButton, Resource.Id.StopLossOptions_TriggerMethodButton) ==
+                    "Trigger side: OppositeTrade|Trigger side: DoubleTrade"), Texts(shown, Resource.Id.EntryTriggerMethodButton, Resource.Id.StopLossOptions_TriggerMethodButton));
+            }
+            finally
+            {
+                _stand.OnMain(() => { page.Dispose(); modify?.Dispose(); return 0; });
+                ScreenHost.CloseAll(_stand.App);
+            }
+        }
+
+        [Fact]
+        public void AGuaranteedStopLossIsOfferedForASymbolThatAllowsItAndSentWithTheOrder()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var (page, tab) = OpenEurUsdOrderScreen();
+            try
+            {
+                // EURUSD allows it (the stand-in's symbols do): the market form shows it, enabled.
+                var form = ScreenHost.Show<NewMarketOrderTabView>(_stand.App, tab);
+                Assert.NotNull(_stand.App.WaitFor(() => form.View.FindViewById(Resource.Id.StopLossOptions_GuaranteedCheckBox) is { Visibility: Android.Views.ViewStates.Visible, Enabled: true } box ? box : null));
+                Tick(form, Resource.Id.NewOrderStopLossCheckBox, Resource.Id.StopLossOptions_GuaranteedCheckBox);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => tab.PlaceOrderCommand.CanExecute())), "Place stayed disabled");
+                var positions = _stand.Account.Positions.Count;
+                _stand.App.OnUIThread(() => form.View.FindViewById(Resource.Id.NewOrderPlaceButton).PerformClick());
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Positions.Count == positions + 1), "no position was opened");
+                Assert.True(_stand.Account.Positions.Last().GuaranteedStopLoss, "the stop loss was not sent as guaranteed");
+            }
+            finally
+            {
+                _stand.OnMain(() => { page.Dispose(); return 0; });
+                ScreenHost.CloseAll(_stand.App);
+            }
+        }
+
+        /// <summary>Ticks check boxes of a shown form, as a tap does.</summary>
+        private void Tick(AndroidX.Fragment.App.Fragment form, params int[] ids) =>
+            _stand.App.OnUIThread(() => ids.Select(id => form.View.FindViewById<Android.Widget.CheckBox>(id).Checked = true).ToArray());
+
+        /// <summary>The texts of views of a shown form, joined by "|".</summary>
+        private string Texts(AndroidX.Fragment.App.Fragment form, params int[] ids) =>
+            _stand.App.OnUIThread(() => string.Join("|", ids.Select(id => form.View.FindViewById<Android.Widget.TextView>(id).Text)));
+
         private (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel, Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel) OpenEurUsdOrderScreen()
         {
             var page = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel>>().Create());
