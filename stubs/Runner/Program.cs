@@ -27,7 +27,7 @@ namespace Runner
         private static readonly List<View> _numbered = new List<View>();
         private static string _lastScreen;
 
-        private const string Help = "[runner] commands: tap <id|number>, press <id|number>, type <id|number> <text>, back, open <link>, pick <file>, quit; an empty line shows the screen";
+        private const string Help = "[runner] commands: tap <id|number> [x y|@price], press <id|number>, type <id|number> <text>, back, open <link>, pick <file>, quit; an empty line shows the screen";
 
         public static void Main()
         {
@@ -109,7 +109,7 @@ namespace Runner
                     return;
                 case "tap" when parts.Length >= 2:
                     var view = Find(parts[1]);
-                    if (view != null && !view.Clickable && TouchDownAndUp(view))
+                    if (view != null && !view.Clickable && TouchDownAndUp(view, parts.Length > 2 ? parts[2] : null))
                     {
                         return;
                     }
@@ -144,11 +144,24 @@ namespace Runner
             }
         }
 
-        /// <summary>A finger down and up at the middle of a view that takes touches (a chart's area); false when it takes none.</summary>
-        private static bool TouchDownAndUp(View view)
+        /// <summary>A finger down and up on a view that takes touches (a chart's area), at "X Y" in it, at "@price" on the shown chart or at its middle; false when it takes none.</summary>
+        private static bool TouchDownAndUp(View view, string at)
         {
             var time = Environment.TickCount64;
+            var xy = (at ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
             float x = view.Width / 2f, y = view.Height / 2f;
+            if (xy.Length == 2 && float.TryParse(xy[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var atX)
+                && float.TryParse(xy[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var atY))
+            {
+                (x, y) = (atX, atY);
+            }
+            else if (xy.Length == 1 && xy[0].StartsWith('@') && double.TryParse(xy[0].Substring(1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var price)
+                     && Windows().SelectMany(Shown).OfType<Mobile.Droid.miriNex.Views.Chart.ChartView>().FirstOrDefault()?.DataContext?.PanelsCollectionViewModel.MainPanelViewModel.PanelContext.YTransformation is { } prices)
+            {
+                // "@price": where that price is on the shown chart's main panel.
+                y = (float)prices.GetPixelByPrice(price);
+            }
+
             return view.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, x, y, 0))
                    && view.DispatchTouchEvent(MotionEvent.Obtain(time, time + 50, MotionEventActions.Up, x, y, 0));
         }
@@ -395,18 +408,34 @@ namespace Runner
                 }
             }
 
-            // A position's or a pending order's line at its entry price (once the panel's positions and orders are there).
-            foreach (var item in (IEnumerable<object>)panels.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items ?? Array.Empty<object>())
+            // A position's, a pending order's or a price alert's line at its price (once the panel's positions and orders are
+            // there), where a touch on the chart's area picks it ("tap main_panel_grid_area X Y"), and whether it is selected.
+            var selected = context.ThreadSafeChartContext.SelectedPriceScrollableItemContext.UiThreadValue;
+            foreach (var item in (IEnumerable<Mobile.ViewModels.Chart.IChartPriceScrollableViewModel>)panels.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items
+                                 ?? Array.Empty<Mobile.ViewModels.Chart.IChartPriceScrollableViewModel>())
             {
+                var length = text.Length;
                 if (item is Mobile.ViewModels.Chart.Trades.Positions.IChartPositionViewModel { Trade: { } position } line)
                 {
                     text.Append(indent).Append("position ").Append(position.Id).Append(' ').Append(position.TradeSide).Append(' ').Append(position.Volume)
-                        .Append(FormattableString.Invariant($": line at {line.EntryPrice.Price}")).AppendLine();
+                        .Append(FormattableString.Invariant($": line at {line.EntryPrice.Price}"));
                 }
                 else if (item is Mobile.ViewModels.Chart.Trades.PendingOrders.IChartPendingOrderViewModel { Trade: { } order } orderLine)
                 {
                     text.Append(indent).Append("order ").Append(order.Id).Append(' ').Append(order.OrderType).Append(' ').Append(order.TradeSide).Append(' ')
-                        .Append(order.SubmittedSize?.Value).Append(FormattableString.Invariant($": line at {orderLine.EntryPrice.Price}")).AppendLine();
+                        .Append(order.SubmittedSize?.Value).Append(FormattableString.Invariant($": line at {orderLine.EntryPrice.Price}"));
+                }
+                else if (item is Mobile.ViewModels.Chart.PriceAlerts.IChartPriceAlertViewModel alert)
+                {
+                    text.Append(indent).Append("alert ").Append(item.DomainObjectWithId.Id).Append(' ').Append(alert.QuoteType).Append(' ').Append(alert.ConditionType)
+                        .Append(FormattableString.Invariant($": line at {alert.Price}"));
+                }
+
+                if (text.Length > length)
+                {
+                    var bounds = item.Bounds;
+                    text.Append(FormattableString.Invariant($", touch {Math.Round(bounds.Left + bounds.Width / 2)} {Math.Round(bounds.Top + bounds.Height / 2)}"))
+                        .Append(selected != null && selected.Id == item.DomainObjectWithId.Id && selected.GetType() == item.DomainObjectWithId.GetType() ? " (selected)" : "").AppendLine();
                 }
             }
 

@@ -1,7 +1,8 @@
 // Stand-in server (stubs/Server/Trading): the market's prices. Each symbol's bid walks at random (one step a tick,
 // pulled back towards its start price), rounded to the symbol's digits, with the ask a spread above; every quote
 // is kept in one-minute bars (a month of history is made up at start by the same walk), from which trend bars of
-// every period, renko bricks and range bars are built; the quotes since the server started are kept as its ticks. Quotes go out as ProtoSpotEvent to the connections subscribed to the symbol, and are
+// every period, renko bricks and range bars are built; the quotes since the server started, and the steps of the made-up
+// history's last day, are kept as its ticks, from which tick bars of any size are built. Quotes go out as ProtoSpotEvent to the connections subscribed to the symbol, and are
 // raised as QuoteChanged for the other modules (the order engine, the hub's price alerts).
 using System;
 using System.Collections.Generic;
@@ -18,6 +19,9 @@ namespace Server
 
         /// <summary>How many of its latest ticks a symbol keeps.</summary>
         public const int MaxTicks = 100_000;
+
+        /// <summary>How many of the made-up history's last minutes are kept as ticks too (each of its steps a tick).</summary>
+        public const int TickHistoryMinutes = 1440;
 
         private readonly Dictionary<long, SymbolPrices> _prices = new Dictionary<long, SymbolPrices>();
         private readonly Dictionary<Connection, HashSet<long>> _spotSubscriptions = new Dictionary<Connection, HashSet<long>>();
@@ -41,6 +45,11 @@ namespace Server
                     {
                         bid = NextBid(symbol, bid, random);
                         prices.Add(minute, bid, 1);
+                        if (minute >= nowMinute - TickHistoryMinutes)
+                        {
+                            (prices.Bid, prices.Ask, prices.Timestamp) = (bid, bid + symbol.Spread, minute * 60000 + i * 7500);
+                            prices.AddTick();
+                        }
                     }
                 }
                 prices.Bid = bid;
@@ -174,6 +183,48 @@ namespace Server
                 return _prices.TryGetValue(symbolId, out var prices)
                     ? prices.Ticks.Where(t => t.Ms >= fromMs && t.Ms <= toMs).Select(t => (t.Ms, ask ? t.Ask : t.Bid)).ToList()
                     : new List<(long, long)>();
+            }
+        }
+
+        /// <summary>Tick bars of the bid, each of size kept ticks in a row (counted from the first kept one, so the last may
+        /// be forming with fewer; volume is the number of ticks): the last ones (up to count) that opened at or before toMs,
+        /// oldest first.</summary>
+        public List<ProtoTickbar> TickBars(long symbolId, int size, long toMs, int count)
+        {
+            lock (Sync)
+            {
+                var bars = new List<ProtoTickbar>();
+                if (!_prices.TryGetValue(symbolId, out var prices) || size <= 0)
+                    return bars;
+                var ticks = prices.Ticks;
+                for (var start = 0; start < ticks.Count && ticks[start].Ms <= toMs; start += size)
+                {
+                    var end = Math.Min(start + size, ticks.Count);
+                    long low = long.MaxValue, high = long.MinValue;
+                    for (var i = start; i < end; i++)
+                        (low, high) = (Math.Min(low, ticks[i].Bid), Math.Max(high, ticks[i].Bid));
+                    bars.Add(new ProtoTickbar
+                    {
+                        CreateTimestamp = ticks[start].Ms,
+                        Low = (ulong)low,
+                        DeltaOpen = (ulong)(ticks[start].Bid - low),
+                        DeltaHigh = (ulong)(high - low),
+                        DeltaClose = (ulong)(ticks[end - 1].Bid - low),
+                        Volume = end - start
+                    });
+                }
+                return bars.Skip(Math.Max(0, bars.Count - count)).ToList();
+            }
+        }
+
+        /// <summary>The current spot event with the forming tick bar of that size (the last of TickBars).</summary>
+        public ProtoSpotEvent CurrentTickBarEvent(long symbolId, int size)
+        {
+            lock (Sync)
+            {
+                var spotEvent = CurrentSpotEvent(symbolId);
+                spotEvent.Tickbar.AddRange(TickBars(symbolId, size, long.MaxValue, 1));
+                return spotEvent;
             }
         }
 

@@ -86,7 +86,18 @@ namespace Server
                 if (MarketData.Symbol((long)request.SymbolId) == null)
                     connection.SendError(id, OrderEngine.SymbolNotFound);
                 else
-                    connection.Send(Market.CurrentSpotEvent((long)request.SymbolId), id);
+                    connection.Send(Market.CurrentTickBarEvent((long)request.SymbolId, (int)request.Period), id);
+            });
+            dispatcher.On<ProtoGetTickbarsReq>((connection, request, id) =>
+            {
+                if (MarketData.Symbol(request.SymbolId) == null)
+                {
+                    connection.SendError(id, OrderEngine.SymbolNotFound);
+                    return;
+                }
+                var response = new ProtoGetTickbarsRes();
+                response.Tickbar.AddRange(Market.TickBars(request.SymbolId, (int)request.Period, request.ToTimestamp, (int)request.Count));
+                connection.Send(response, id);
             });
             dispatcher.On<ProtoTrendbarListReq>((connection, request, id) =>
             {

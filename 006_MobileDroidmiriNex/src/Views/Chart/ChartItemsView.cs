@@ -34,10 +34,13 @@ namespace Mobile.Droid.miriNex.Views.Chart
                     _itemsSource.CollectionChanged += OnItemsChanged;
                 }
 
-                Invalidate();
+                OnItemsChanged();
             }
         }
 
-        private void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => Invalidate();
+        private void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => OnItemsChanged();
+
+        /// <summary>The source or its items changed: the layer is redrawn.</summary>
+        protected virtual void OnItemsChanged() => Invalidate();
     }
 }

@@ -21,6 +21,9 @@ using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Trades.Positions;
+using Mobile.Domain.Context;
+using Mobile.Droid.miriNex.Views.Chart;
+using Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
 using Server;
 using Xunit;
 
@@ -32,14 +35,26 @@ namespace Mobile.Tests.StandIn.Chart
     /// its line (signs the app in, so it runs in a test process of its own).
     /// </summary>
     [Collection("Root resolver")]
-    public class ChartJobsTests : IClassFixture<TradingStandInFixture>
+    public class ChartJobsTests : IClassFixture<TradingStandInFixture>, IDisposable
     {
         private readonly TradingStandInFixture _stand;
+        private IPhoneFullScreenChartViewModel _fullScreenChart;
 
         public ChartJobsTests(TradingStandInFixture stand)
         {
             _stand = stand;
             Assert.True(stand.TradingReady, "the app's trading connection to the stand-in was not ready");
+        }
+
+        /// <summary>The full-screen chart a test opened goes back, as its Back does.</summary>
+        public void Dispose()
+        {
+            if (_fullScreenChart != null)
+                ScreenHost.OnMainThread(() =>
+                {
+                    Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>().TryDisposeAndClose(_fullScreenChart);
+                    return System.Threading.Tasks.Task.FromResult(0);
+                });
         }
 
         [Fact]
@@ -139,6 +154,216 @@ namespace Mobile.Tests.StandIn.Chart
             _stand.App.OnUIThread(() => { chart.Dispose(); return 0; });
         }
 
+        [Fact]
+        public void TickChartsGetBarsOfTheAskedTicksFromTheStandInAndTheirLastBarFollowsTheQuotes()
+        {
+            // T10 and T1000 on EURUSD: each bar but the forming last one holds the asked number of the stand-in's ticks.
+            foreach (var ticks in new[] { TickBarVolume.Ticks10, TickBarVolume.Ticks1000 })
+            {
+                var token = LoadedEurUsd(new TickFramePeriod(ticks));
+                var bars = _stand.OnMain(() => Bars(token));
+                Assert.All(bars.Take(bars.Count - 1), bar => Assert.Equal((double)ticks, bar.Volume));
+                Assert.InRange(bars[^1].Volume, 1, (double)ticks);
+
+                var (bid, ask) = _stand.Market.GetQuote(MarketData.EurUsd);
+                _stand.Market.SetQuote(MarketData.EurUsd, bid + 30, ask + 30);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => LastClose(token)) == _stand.Market.CurrentSpotEvent(MarketData.EurUsd).Bid / 100_000.0),
+                    ticks + ": the last bar did not follow the bid: " + _stand.OnMain(() => LastClose(token)));
+                _stand.OnMain(() => { token.Dispose(); return 0; });
+            }
+        }
+
+        [Fact]
+        public void TheChartsSymbolNameOpensTheSymbolSheetWhoseGbpUsdRowChartsGbpUsd()
+        {
+            var (screen, _) = FullScreenChart();
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.chart_symbol_selector_view);
+            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_SymbolSelectorSheet), "no symbol sheet");
+            Assert.NotNull(_stand.App.WaitFor(() => RowButton(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_Symbols, "GBPUSD")?.PerformClick() == true ? screen : null));
+            // The chart of the new symbol replaces the old one.
+            Assert.NotNull(_stand.App.WaitFor(() => screen.View.FindViewById<ChartView>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_Chart).DataContext is ChartViewModel { ChartContext: { SymbolName: "GBPUSD" } context }
+                && context.UIThreadDataManager.RecordCount > 0 && context.UIThreadDataManager.Close[context.UIThreadDataManager.RecordCount - 1] > 1.2 ? context : null));
+        }
+
+        [Fact]
+        public void TheCrosshairToolsTurnTheDistanceMeasureOnAndTheCrosshairOff()
+        {
+            var (screen, _) = FullScreenChart();
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairButton);
+            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairTools), "no crosshair tools");
+            Assert.False(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_MainTools, 1));
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DistanceMeasureOnButton);
+            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DistanceMeasureOffButton), "the distance measure did not turn on");
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairOffButton);
+            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_MainTools), "the crosshair did not turn off");
+        }
+
+        [Fact]
+        public void ASelectedPositionLineClosesThePositionAndASelectedOrderLineCancelsTheOrder()
+        {
+            var (screen, chart) = FullScreenChart();
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol("EURUSD");
+            _stand.OnMain(() =>
+            {
+                var commands = Resolver.Instance.Resolve<ITradeCommandFactory>();
+                commands.CreateMarketOrderCommand(new MarketOrderParameter("test", TradeSide.Buy, symbol, Size.FromVolume(1000m, symbol.LotSize), VwapCalculationMode.Base)).Execute();
+                commands.CreateLimitPendingOrderCommand("test", symbol, Size.FromVolume(1000m, symbol.LotSize), 1.08000m, TradeSide.Buy, null, null, null, null, null).Execute();
+                return 0;
+            });
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Positions.Any() && _stand.Account.Orders.Any()), "the server opened no position or order");
+            var (positionId, orderId) = (_stand.Account.Positions.Last().Id, _stand.Account.Orders.Last().Id);
+
+            TouchLine(screen, item => item is IChartPositionViewModel { Trade: { } position } && position.Id == positionId);
+            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PositionTools), "no position tools");
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PositionCloseButton);
+            // The close asks first (quick trade is off).
+            Assert.NotNull(_stand.App.WaitFor(() => Views(Android.App.ActivityThread.Top.Window.DecorView)
+                .FirstOrDefault(button => (button as Android.Widget.Button)?.Text == Mobile.LocalizedStrings.MobileStrings.Yes) is { } yes && yes.PerformClick() ? yes : null));
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Positions.All(p => p.Id != positionId)), "the position stayed open");
+
+            TouchLine(screen, item => item is Mobile.ViewModels.Chart.Trades.PendingOrders.IChartPendingOrderViewModel { Trade: { } order } && order.Id == orderId);
+            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_OrderTools), "no order tools");
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_OrderCancelButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Orders.All(o => o.Id != orderId)), "the order stayed");
+        }
+
+        [Fact]
+        public void AnAlertMadeAtAHorizontalLineIsEditedAndRemovedThroughTheAlertsTools()
+        {
+            var (screen, chart) = FullScreenChart();
+            // A horizontal line placed at the chart's middle, as the drawings sheet places it.
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DrawingsButton);
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_AddHorizontalLineButton);
+            Assert.NotNull(_stand.App.WaitFor(() => chart.ChartContext.UIThreadDrawingRepository.Items.FirstOrDefault(drawing => drawing.DrawingType == Mobile.Domain.Drawings.UIThreadDrawingType.HorizontalLine)));
+            _stand.App.OnUIThread(() => Touch(screen.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.main_panel_grid_area), null));
+            // The first drawing offers its set-up: OK.
+            Assert.NotNull(_stand.App.WaitFor(() => Views(Android.App.ActivityThread.Top.Window.DecorView)
+                .FirstOrDefault(button => button.Id == Mobile.Droid.miriNex.Resource.Id.ListPage_Button3) is { } ok && ok.PerformClick() ? ok : null));
+            var line = _stand.App.WaitFor(() => chart.ChartContext.UIThreadDrawingRepository.Items.FirstOrDefault(drawing => !drawing.IsPrototype));
+            Assert.NotNull(line);
+            // The line selected, its tools' alert command opens the sheet that makes an alert at its price.
+            _stand.App.OnUIThread(() =>
+            {
+                var context = chart.ChartContext.ThreadSafeChartContext;
+                context.SelectedDrawingIdContext.SetValue(line.DrawingId);
+                context.SelectedSheetContext.SetValue(ChartSheetKind.CreatePriceAlert);
+                return 0;
+            });
+            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CreatePriceAlertSheet), "no sheet to create an alert");
+            // The bid's button names its condition (above or below the line) once a quote is there.
+            var (bid, ask) = _stand.Market.GetQuote(MarketData.EurUsd);
+            _stand.Market.SetQuote(MarketData.EurUsd, bid + 1, ask + 1);
+            Assert.NotNull(_stand.App.WaitFor(() => screen.View.FindViewById<Android.Widget.Button>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CreateBidPriceAlertButton) is { } button
+                && button.Text != Mobile.LocalizedStrings.MobileStrings.Bid ? button : null));
+            // The line goes once the alert is made.
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_LeaveHorizontalLineCheckBox);
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CreateBidPriceAlertButton);
+            PriceAlert alert = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (alert = Alerts().LastOrDefault(a => a.SymbolName == "EURUSD")) != null), "no alert on the server");
+
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartContext.UIThreadDrawingRepository.Items.Count == 0)), "the line stayed");
+            // A touch off the line leaves its tools; one on the alert's line picks the alert.
+            _stand.App.OnUIThread(() => Touch(screen.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.main_panel_grid_area), Mobile.ViewModels.Chart.Geometry.Bounds.CreateByCoordinateAndSize(10, 5, 0, 0)));
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartContext.Mode.Value == ChartMode.DragOrZoom)), "the line stayed selected");
+            TouchLine(screen, item => item is Mobile.ViewModels.Chart.PriceAlerts.IChartPriceAlertViewModel && item.DomainObjectWithId.Id == alert.Id);
+            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertTools), "no alert tools");
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertEditButton);
+            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_EditPriceAlertPrice), "no sheet to edit the alert");
+            var field = _stand.App.OnUIThread(() => screen.View.FindViewById<Android.Widget.EditText>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_EditPriceAlertPrice));
+            // An emptied price is refused: the field says so and the alert keeps its price.
+            Assert.Equal(alert.Price / 100_000m, _stand.App.OnUIThread(() => decimal.Parse(field.Text, System.Globalization.CultureInfo.InvariantCulture)));
+            _stand.App.OnUIThread(() => field.Text = "");
+            Assert.NotNull(_stand.App.OnUIThread(() => field.Error));
+            _stand.App.OnUIThread(() => field.Text = "1.2");
+            Assert.True(TradingStandInFixture.WaitFor(() => Alerts().Single(a => a.Id == alert.Id).Price == 120_000), "the alert's price did not change");
+
+            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertRemoveButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => Alerts().All(a => a.Id != alert.Id)), "the alert stayed");
+        }
+
+        /// <summary>The user's price alerts on the stand-in hub.</summary>
+        private List<PriceAlert> Alerts()
+        {
+            lock (_stand.Server.State)
+                return _stand.Server.State.FindUser(TradingStandInFixture.Email).Hub.PriceAlerts.ToList();
+        }
+
+        /// <summary>EURUSD's full-screen chart as a symbol's row opens it (the chart tutorial offered before), with its chart once its bars are there.</summary>
+        private (PhoneFullScreenChartView Screen, ChartViewModel Chart) FullScreenChart()
+        {
+            var charts = _stand.OnMain(() => Resolver.Instance.Resolve<IChartRepository>());
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => charts.IsReady)), "the chart layout did not load");
+            var symbol = Symbol("EURUSD");
+            var viewModel = _fullScreenChart = ScreenHost.OnMainThread(() =>
+            {
+                Resolver.Instance.Resolve<IChartTutorialPersistenceService>().IsShown = true;
+                var layout = charts.LocalChartContext;
+                layout.SymbolName = symbol.Name;
+                var created = Resolver.Instance.Resolve<Core.Container.IFactory<IChartJsonContext, ISymbolContext, IPhoneFullScreenChartViewModel>>()
+                    .Create(layout, Resolver.Instance.Resolve<ISymbolContextFactoryWithoutLifetimeScope>().CreateForSymbol(symbol));
+                created.InitializeAsync(new FullScreenChartViewModelParameters { IsSymbolTradeAvailable = true, ShowPositionsAndOrdersOptions = true });
+                Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>().Push(created);
+                return System.Threading.Tasks.Task.FromResult(created);
+            });
+            var screen = _stand.App.WaitFor(() => ((AndroidX.Fragment.App.FragmentActivity)Android.App.ActivityThread.Top).SupportFragmentManager.Fragments
+                .OfType<PhoneFullScreenChartView>().FirstOrDefault(shown => shown.View != null && shown.DataContext == viewModel));
+            Assert.NotNull(screen);
+            var chart = _stand.App.WaitFor(() => screen.View.FindViewById<ChartView>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_Chart).DataContext as ChartViewModel is { } shown
+                && shown.ChartContext.UIThreadDataManager.RecordCount > 0 && shown.ChartContext.SymbolName == "EURUSD" ? shown : null, 40);
+            Assert.NotNull(chart);
+            return (screen, chart);
+        }
+
+        private void Click(PhoneFullScreenChartView screen, int id) =>
+            Assert.True(_stand.App.WaitFor(() => screen.View.FindViewById(id) is { Enabled: true } view && view.PerformClick() ? view : null) != null, "nothing to click");
+
+        private bool Shown(PhoneFullScreenChartView screen, int id, int seconds = 20) =>
+            _stand.App.WaitFor(() => screen.View.FindViewById(id) is { Visibility: Android.Views.ViewStates.Visible } view && view.Parent is Android.Views.View { Visibility: Android.Views.ViewStates.Visible } ? view : null, seconds) != null;
+
+        /// <summary>The button of a list's row that shows that title.</summary>
+        private static Android.Widget.Button RowButton(PhoneFullScreenChartView screen, int list, string title)
+        {
+            var rows = screen.View.FindViewById<Android.Views.ViewGroup>(list);
+            return Enumerable.Range(0, rows.ChildCount).Select(rows.GetChildAt)
+                .FirstOrDefault(row => row.FindViewById<Android.Widget.TextView>(Mobile.Droid.miriNex.Resource.Id.TextRow_Title)?.Text == title)
+                ?.FindViewById<Android.Widget.Button>(Mobile.Droid.miriNex.Resource.Id.TextRow_Button);
+        }
+
+        /// <summary>A finger down and up on the chart's area where the line is, as a user picks it.</summary>
+        private void TouchLine(PhoneFullScreenChartView screen, Func<IChartPriceScrollableViewModel, bool> line)
+        {
+            Assert.True(_stand.App.WaitFor(() => (screen.View.FindViewById<ChartView>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_Chart).DataContext as ChartViewModel)?
+                .PanelsCollectionViewModel.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items.FirstOrDefault(line) is { } item
+                && item.Bounds.Height > 0 ? Touch(screen.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.main_panel_grid_area), item.Bounds) : null) != null,
+                "no line: " + _stand.App.OnUIThread(() => string.Join(", ", (screen.View.FindViewById<ChartView>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_Chart).DataContext as ChartViewModel)?
+                    .PanelsCollectionViewModel.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items.Select(i => i.GetType().Name + " " + i.DomainObjectWithId.Id + " " + i.Bounds.Top + "/" + i.Bounds.Height) ?? new string[0])));
+        }
+
+        private static IEnumerable<Android.Views.View> Views(Android.Views.View view) =>
+            view is Android.Views.ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Views(group.GetChildAt(i))).Prepend(view) : new[] { view };
+
+        private static object Touch(Android.Views.View area, Mobile.ViewModels.Chart.Geometry.Bounds? at)
+        {
+            var time = Environment.TickCount64;
+            float x = at == null ? area.Width / 2f : (float)(at.Value.Left + at.Value.Width / 2), y = at == null ? area.Height / 2f : (float)(at.Value.Top + at.Value.Height / 2);
+            area.DispatchTouchEvent(Android.Views.MotionEvent.Obtain(time, time, Android.Views.MotionEventActions.Down, x, y, 0));
+            area.DispatchTouchEvent(Android.Views.MotionEvent.Obtain(time, time + 50, Android.Views.MotionEventActions.Up, x, y, 0));
+            return area;
+        }
+
+        private ISymbol Symbol(string name)
+        {
+            var found = new System.Threading.Tasks.TaskCompletionSource<ISymbol>();
+            _stand.OnMain(() =>
+            {
+                Resolver.Instance.Resolve<ISymbolRepository>().GetSymbolModelByName(name, PublicCancellationToken.None).Completed += result => found.TrySetResult(result.SymbolModel);
+                return 0;
+            });
+            Assert.True(found.Task.Wait(TimeSpan.FromSeconds(20)), "no " + name);
+            return found.Task.Result;
+        }
+
         /// <summary>EURUSD's bars of the period, as the chart asks for them, once more than one has loaded.</summary>
         private IChartSourceToken LoadedEurUsd(ChartFramePeriod period)
         {
@@ -150,7 +375,7 @@ namespace Mobile.Tests.StandIn.Chart
 
         private static double LastClose(IChartSourceToken token) => Bars(token)[^1].Close;
 
-        private static List<(double Open, double High, double Low, double Close)> Bars(IChartSourceToken token)
+        private static List<(double Open, double High, double Low, double Close, double Volume)> Bars(IChartSourceToken token)
         {
             var command = new BarsCommand();
             token.InvokeCommand(command);
@@ -160,12 +385,12 @@ namespace Mobile.Tests.StandIn.Chart
         /// <summary>Reads the source's bars.</summary>
         private sealed class BarsCommand : IChartSourceCommand
         {
-            public List<(double Open, double High, double Low, double Close)> Bars { get; } = new List<(double, double, double, double)>();
+            public List<(double Open, double High, double Low, double Close, double Volume)> Bars { get; } = new List<(double, double, double, double, double)>();
 
             public void Handle(TrendBarsSourceData trendBarsSourceData)
             {
                 for (var i = 0; i < trendBarsSourceData.Count; i++)
-                    Bars.Add((trendBarsSourceData.Open[i], trendBarsSourceData.High[i], trendBarsSourceData.Low[i], trendBarsSourceData.Close[i]));
+                    Bars.Add((trendBarsSourceData.Open[i], trendBarsSourceData.High[i], trendBarsSourceData.Low[i], trendBarsSourceData.Close[i], trendBarsSourceData.Volume[i]));
             }
 
             public void Handle(TicksSourceData ticksSourceData) => throw new NotSupportedException();

@@ -1,8 +1,11 @@
 using System;
+using System.Globalization;
 using System.Linq.Expressions;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
+using Core.Binding.Bindings;
+using Core.Binding.Converters;
 using Core.Binding.Core;
 using Mobile.Domain.Chart;
 using Mobile.Droid.miriNex.Extensions;
@@ -11,6 +14,7 @@ using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet;
+using Mobile.ViewModels.Chart.FullScreenChart.Sheet.SymbolSelector;
 using Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 using Mobile.ViewModels.Converters;
@@ -41,6 +45,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingLevels).SetItemTemplateSelector(new TextRowTemplateSelector()
                 .Row<INamedParameterViewModel>(vm => vm.Name)
                 .Row<IParameterViewModel>(vm => vm));
+            View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_Symbols).SetItemTemplateSelector(new TextRowTemplateSelector()
+                .Row<IChartSymbolSelectorItemViewModel>(vm => vm.SymbolName, vm => vm.IsSelected, vm => vm.ClickCommand, "Select"));
         }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
@@ -51,7 +57,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
                       .BindDataContext(View<ChartView>(Resource.Id.FullScreenChart_Chart), vm => vm.ChartViewModel)
                       .BindText(View<Button>(Resource.Id.FullScreenChart_PeriodButton), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartFramePeriod, ChartFramePeriodToStringConverter.Instance)
                       .BindOneWay(View<Button>(Resource.Id.FullScreenChart_PlotTypeButton), (v, type) => v.Text = type.ToString(), vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartPlotType)
-                      .BindOneWay(View<View>(Resource.Id.FullScreenChart_MainTools), (v, panel) => v.Visibility = (panel != SelectedToolsPanel.Drawing).ToViewState(), vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel)
+                      .BindOneWay(View<View>(Resource.Id.FullScreenChart_MainTools), (v, panel) => v.Visibility = (panel == SelectedToolsPanel.Main || panel == SelectedToolsPanel.None).ToViewState(), vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel)
                       .BindOneWay(View<View>(Resource.Id.FullScreenChart_DrawingTools), (v, panel) => v.Visibility = (panel == SelectedToolsPanel.Drawing).ToViewState(), vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel);
             MainTool(bindingSet, Resource.Id.FullScreenChart_PeriodButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartFramePeriodShortTapCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_PlotTypeButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.PlotTypeShortTapCommand);
@@ -100,6 +106,79 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
                 .BindDataContext(View<ChartOptionsSheetView>(Resource.Id.FullScreenChart_OptionsSheet), vm => vm.ChartSheetViewModel.OptionsSheetViewModel);
             Sheet(bindingSet, Resource.Id.FullScreenChart_DrawingLevels, ChartSheetKind.DrawingLevels)
                 .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingLevels), vm => vm.ChartSheetViewModel.DrawingLevelsSheetViewModel.Parameters);
+            SymbolSelectorAndPriceAlertSheets(bindingSet);
+            SelectedItemTools(bindingSet);
+        }
+
+        /// <summary>
+        /// The symbol selector sheet (the recent symbols, a row's Select charts it; Find symbol searches all), the sheet that
+        /// makes a bid or ask price alert at the selected horizontal line's price and the one that edits the selected
+        /// alert's price (text that is no price is refused and leaves the alert as it is).
+        /// </summary>
+        private void SymbolSelectorAndPriceAlertSheets(BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
+        {
+            Sheet(bindingSet, Resource.Id.FullScreenChart_SymbolSelectorSheet, ChartSheetKind.SymbolSelector)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_FindSymbolButton), vm => vm.ChartSheetViewModel.SymbolSelectorSheetViewModel.FindSymbolCommand)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_Symbols), vm => vm.ChartSheetViewModel.SymbolSelectorSheetViewModel.Symbols);
+            Sheet(bindingSet, Resource.Id.FullScreenChart_CreatePriceAlertSheet, ChartSheetKind.CreatePriceAlert)
+                .BindText(View<TextView>(Resource.Id.FullScreenChart_CreatePriceAlertPrice), vm => vm.ChartSheetViewModel.CreatePriceAlertSheetViewModel.Price, DecimalToStringConverter.Instance)
+                .BindCheckedTwoWay(View<CheckBox>(Resource.Id.FullScreenChart_LeaveHorizontalLineCheckBox), vm => vm.ChartSheetViewModel.CreatePriceAlertSheetViewModel.LeaveHorizontalLine)
+                .BindText(View<Button>(Resource.Id.FullScreenChart_CreateBidPriceAlertButton), vm => vm.ChartSheetViewModel.CreatePriceAlertSheetViewModel.BidPriceAlertTitle)
+                .BindText(View<TextView>(Resource.Id.FullScreenChart_BidPriceAlertDetails), vm => vm.ChartSheetViewModel.CreatePriceAlertSheetViewModel.BidPriceAlertDetails)
+                .BindText(View<Button>(Resource.Id.FullScreenChart_CreateAskPriceAlertButton), vm => vm.ChartSheetViewModel.CreatePriceAlertSheetViewModel.AskPriceAlertTitle)
+                .BindText(View<TextView>(Resource.Id.FullScreenChart_AskPriceAlertDetails), vm => vm.ChartSheetViewModel.CreatePriceAlertSheetViewModel.AskPriceAlertDetails);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_CreateBidPriceAlertButton, vm => vm.ChartSheetViewModel.CreatePriceAlertSheetViewModel.CreateBidPriceAlertCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_CreateAskPriceAlertButton, vm => vm.ChartSheetViewModel.CreatePriceAlertSheetViewModel.CreateAskPriceAlertCommand);
+            var price = View<EditText>(Resource.Id.FullScreenChart_EditPriceAlertPrice);
+            price.TextChanged += (sender, args) => price.Error = PriceTextConverter.Instance.ConvertBack(price.Text, null) == BindingConstant.DoNothing ? MobileStrings.TheValueShouldNotBeEmpty : null;
+            Sheet(bindingSet, Resource.Id.FullScreenChart_EditPriceAlertPrice, ChartSheetKind.EditPriceAlert)
+                .BindProperty(price, v => v.Text, vm => vm.ChartSheetViewModel.EditPriceAlertSheetViewModel.Price, BindingMode.TwoWay, PriceTextConverter.Instance);
+        }
+
+        /// <summary>
+        /// The tools of what is selected on the chart, each shown while its panel is the selected one: the crosshair's (off,
+        /// distance measure and its readout), a position's (edit, double, reverse, close), a pending order's (edit, cancel)
+        /// and a price alert's (edit, duplicate, remove).
+        /// </summary>
+        private void SelectedItemTools(BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
+        {
+            ToolsPanel(bindingSet, Resource.Id.FullScreenChart_CrosshairTools, SelectedToolsPanel.Crosshair)
+                .BindOneWay(View<View>(Resource.Id.FullScreenChart_DistanceMeasureOnButton), (v, on) => v.Visibility = (!on).ToViewState(), vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.IsDistanceMeasureActive)
+                .BindOneWay(View<View>(Resource.Id.FullScreenChart_DistanceMeasureOffButton), (v, on) => v.Visibility = on.ToViewState(), vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.IsDistanceMeasureActive)
+                .BindOneWay(View<TextView>(Resource.Id.FullScreenChart_DistanceText), (v, crosshair) => v.Text = crosshair.IsDistanceMeasureActive ? crosshair.PeriodDistanceString + " " + crosshair.PipsOrPointsString : "",
+                    vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_CrosshairOffButton, vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.TurnOffCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DistanceMeasureOnButton, vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.TurnOnDistanceMeasureCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DistanceMeasureOffButton, vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.TurnOffDistanceMeasureCommand);
+            ToolsPanel(bindingSet, Resource.Id.FullScreenChart_PositionTools, SelectedToolsPanel.Position);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_PositionEditButton, vm => vm.ChartToolsPanelViewModel.ChartPositionToolsPanelViewModel.EditCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_PositionDoubleButton, vm => vm.ChartToolsPanelViewModel.ChartPositionToolsPanelViewModel.DoubleCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_PositionReverseButton, vm => vm.ChartToolsPanelViewModel.ChartPositionToolsPanelViewModel.ReverseCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_PositionCloseButton, vm => vm.ChartToolsPanelViewModel.ChartPositionToolsPanelViewModel.CloseSingleTapCommand);
+            ToolsPanel(bindingSet, Resource.Id.FullScreenChart_OrderTools, SelectedToolsPanel.Order);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_OrderEditButton, vm => vm.ChartToolsPanelViewModel.ChartOrderToolsPanelViewModel.EditCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_OrderCancelButton, vm => vm.ChartToolsPanelViewModel.ChartOrderToolsPanelViewModel.CancelCommand);
+            ToolsPanel(bindingSet, Resource.Id.FullScreenChart_PriceAlertTools, SelectedToolsPanel.PriceAlert)
+                .BindOneWay(View<Button>(Resource.Id.FullScreenChart_PriceAlertEditButton), (v, selected) => v.Selected = selected, vm => vm.ChartToolsPanelViewModel.ChartPriceAlertsToolsPanelViewModel.IsEditButtonSelected);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_PriceAlertEditButton, vm => vm.ChartToolsPanelViewModel.ChartPriceAlertsToolsPanelViewModel.EditCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_PriceAlertDuplicateButton, vm => vm.ChartToolsPanelViewModel.ChartPriceAlertsToolsPanelViewModel.DuplicateCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_PriceAlertRemoveButton, vm => vm.ChartToolsPanelViewModel.ChartPriceAlertsToolsPanelViewModel.RemoveCommand);
+        }
+
+        /// <summary>A tools panel shows while it is the selected one.</summary>
+        private BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> ToolsPanel(
+            BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet, int id, SelectedToolsPanel panel) =>
+            bindingSet.BindOneWay(View<View>(id), (v, selected) => v.Visibility = (selected == panel).ToViewState(), vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel);
+
+        /// <summary>A price typed in the invariant form; text that is no price above zero leaves the price as it is.</summary>
+        private sealed class PriceTextConverter : IValueConverter
+        {
+            public static readonly PriceTextConverter Instance = new PriceTextConverter();
+
+            public object Convert(object value, object parameter) => value is decimal price ? price.ToString(CultureInfo.InvariantCulture) : string.Empty;
+
+            public object ConvertBack(object value, object parameter) =>
+                decimal.TryParse(value as string, NumberStyles.Number, CultureInfo.InvariantCulture, out var price) && price > 0 ? price : BindingConstant.DoNothing;
         }
 
         private BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> MainTool(

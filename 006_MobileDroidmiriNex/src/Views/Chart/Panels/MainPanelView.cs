@@ -328,6 +328,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
         // choice back to the view model.
         bindingSet
             .BindOneWayNullifyOnDispose(ChartPriceScrollableCollectionView, (v, value) => v.ItemsSource = value, vm => vm.ChartPriceScrollables.MainThreadViewModel.Items)
+            .BindOneWayNullifyOnDispose(ChartPriceScrollableCollectionView, (v, value) => v.PanelContext = value, vm => vm.PanelContext)
             .BindProperty(ChartPriceScrollableCollectionView, v => v.TopItem, vm => vm.ChartPriceScrollables.MainThreadViewModel.TopItem, BindingMode.TwoWay)
             .BindInvertedVisibility(ChartPriceScrollableCollectionView, vm => vm.LoadingStatusViewModel.IsLoading);
 

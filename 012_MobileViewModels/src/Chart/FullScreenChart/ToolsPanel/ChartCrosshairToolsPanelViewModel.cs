@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
             _threadSafeChartContext = threadSafeChartContext;
             _crosshairDistanceMeasureService = crosshairDistanceMeasureService;
 
-            TurnOffCommand = mobileRelayCommandFactory.Create(() => SetCrosshairState(false, false));
+            TurnOffCommand = mobileRelayCommandFactory.Create(TurnOff);
             TurnOnDistanceMeasureCommand = mobileRelayCommandFactory.Create(() => SetCrosshairState(CrosshairState.IsPrimaryTurnedOn, true));
             TurnOffDistanceMeasureCommand = mobileRelayCommandFactory.Create(() => SetCrosshairState(CrosshairState.IsPrimaryTurnedOn, false));
 
@@ -43,6 +43,13 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
         private void SetCrosshairState(bool isPrimaryTurnedOn, bool isMeasureTurnedOn)
         {
             _threadSafeChartContext.CrosshairContext.SetValue(new CrosshairState(isPrimaryTurnedOn, isMeasureTurnedOn));
+        }
+
+        /// <summary>Both crosshairs go off and the crosshair panel with them (to None, which puts the chart back in its drag or zoom mode).</summary>
+        private void TurnOff()
+        {
+            SetCrosshairState(false, false);
+            _threadSafeChartContext.SelectedToolsPanelContext.SetValue(SelectedToolsPanel.None);
         }
 
         private void OnCrosshairChanged()
