@@ -177,8 +177,8 @@ namespace Mobile.Tests.StandIn.Chart
         public void TheChartsSymbolNameOpensTheSymbolSheetWhoseGbpUsdRowChartsGbpUsd()
         {
             var (screen, _) = FullScreenChart();
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.chart_symbol_selector_view);
-            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_SymbolSelectorSheet), "no symbol sheet");
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.chart_symbol_selector_view);
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_SymbolSelectorSheet), "no symbol sheet");
             Assert.NotNull(_stand.App.WaitFor(() => RowButton(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_Symbols, "GBPUSD")?.PerformClick() == true ? screen : null));
             // The chart of the new symbol replaces the old one.
             Assert.NotNull(_stand.App.WaitFor(() => screen.View.FindViewById<ChartView>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_Chart).DataContext is ChartViewModel { ChartContext: { SymbolName: "GBPUSD" } context }
@@ -189,13 +189,13 @@ namespace Mobile.Tests.StandIn.Chart
         public void TheCrosshairToolsTurnTheDistanceMeasureOnAndTheCrosshairOff()
         {
             var (screen, _) = FullScreenChart();
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairButton);
-            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairTools), "no crosshair tools");
-            Assert.False(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_MainTools, 1));
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DistanceMeasureOnButton);
-            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DistanceMeasureOffButton), "the distance measure did not turn on");
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairOffButton);
-            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_MainTools), "the crosshair did not turn off");
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairButton);
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairTools), "no crosshair tools");
+            Assert.False(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_MainTools, 1));
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DistanceMeasureOnButton);
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DistanceMeasureOffButton), "the distance measure did not turn on");
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairOffButton);
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_MainTools), "the crosshair did not turn off");
         }
 
         [Fact]
@@ -215,16 +215,16 @@ namespace Mobile.Tests.StandIn.Chart
             var (positionId, orderId) = (_stand.Account.Positions.Last().Id, _stand.Account.Orders.Last().Id);
 
             TouchLine(screen, item => item is IChartPositionViewModel { Trade: { } position } && position.Id == positionId);
-            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PositionTools), "no position tools");
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PositionCloseButton);
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PositionTools), "no position tools");
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PositionCloseButton);
             // The close asks first (quick trade is off).
             Assert.NotNull(_stand.App.WaitFor(() => Views(Android.App.ActivityThread.Top.Window.DecorView)
                 .FirstOrDefault(button => (button as Android.Widget.Button)?.Text == Mobile.LocalizedStrings.MobileStrings.Yes) is { } yes && yes.PerformClick() ? yes : null));
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Positions.All(p => p.Id != positionId)), "the position stayed open");
 
             TouchLine(screen, item => item is Mobile.ViewModels.Chart.Trades.PendingOrders.IChartPendingOrderViewModel { Trade: { } order } && order.Id == orderId);
-            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_OrderTools), "no order tools");
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_OrderCancelButton);
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_OrderTools), "no order tools");
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_OrderCancelButton);
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Orders.All(o => o.Id != orderId)), "the order stayed");
         }
 
@@ -233,8 +233,8 @@ namespace Mobile.Tests.StandIn.Chart
         {
             var (screen, chart) = FullScreenChart();
             // A horizontal line placed at the chart's middle, as the drawings sheet places it.
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DrawingsButton);
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_AddHorizontalLineButton);
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DrawingsButton);
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_AddHorizontalLineButton);
             Assert.NotNull(_stand.App.WaitFor(() => chart.ChartContext.UIThreadDrawingRepository.Items.FirstOrDefault(drawing => drawing.DrawingType == Mobile.Domain.Drawings.UIThreadDrawingType.HorizontalLine)));
             _stand.App.OnUIThread(() => Touch(screen.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.main_panel_grid_area), null));
             // The first drawing offers its set-up: OK.
@@ -250,15 +250,15 @@ namespace Mobile.Tests.StandIn.Chart
                 context.SelectedSheetContext.SetValue(ChartSheetKind.CreatePriceAlert);
                 return 0;
             });
-            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CreatePriceAlertSheet), "no sheet to create an alert");
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CreatePriceAlertSheet), "no sheet to create an alert");
             // The bid's button names its condition (above or below the line) once a quote is there.
             var (bid, ask) = _stand.Market.GetQuote(MarketData.EurUsd);
             _stand.Market.SetQuote(MarketData.EurUsd, bid + 1, ask + 1);
             Assert.NotNull(_stand.App.WaitFor(() => screen.View.FindViewById<Android.Widget.Button>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CreateBidPriceAlertButton) is { } button
                 && button.Text != Mobile.LocalizedStrings.MobileStrings.Bid ? button : null));
             // The line goes once the alert is made.
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_LeaveHorizontalLineCheckBox);
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CreateBidPriceAlertButton);
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_LeaveHorizontalLineCheckBox);
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CreateBidPriceAlertButton);
             PriceAlert alert = null;
             Assert.True(TradingStandInFixture.WaitFor(() => (alert = Alerts().LastOrDefault(a => a.SymbolName == "EURUSD")) != null), "no alert on the server");
 
@@ -267,9 +267,9 @@ namespace Mobile.Tests.StandIn.Chart
             _stand.App.OnUIThread(() => Touch(screen.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.main_panel_grid_area), Mobile.ViewModels.Chart.Geometry.Bounds.CreateByCoordinateAndSize(10, 5, 0, 0)));
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartContext.Mode.Value == ChartMode.DragOrZoom)), "the line stayed selected");
             TouchLine(screen, item => item is Mobile.ViewModels.Chart.PriceAlerts.IChartPriceAlertViewModel && item.DomainObjectWithId.Id == alert.Id);
-            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertTools), "no alert tools");
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertEditButton);
-            Assert.True(Shown(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_EditPriceAlertPrice), "no sheet to edit the alert");
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertTools), "no alert tools");
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertEditButton);
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_EditPriceAlertPrice), "no sheet to edit the alert");
             var field = _stand.App.OnUIThread(() => screen.View.FindViewById<Android.Widget.EditText>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_EditPriceAlertPrice));
             // An emptied price is refused: the field says so and the alert keeps its price.
             Assert.Equal(alert.Price / 100_000m, _stand.App.OnUIThread(() => decimal.Parse(field.Text, System.Globalization.CultureInfo.InvariantCulture)));
@@ -278,7 +278,7 @@ namespace Mobile.Tests.StandIn.Chart
             _stand.App.OnUIThread(() => field.Text = "1.2");
             Assert.True(TradingStandInFixture.WaitFor(() => Alerts().Single(a => a.Id == alert.Id).Price == 120_000), "the alert's price did not change");
 
-            Click(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertRemoveButton);
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertRemoveButton);
             Assert.True(TradingStandInFixture.WaitFor(() => Alerts().All(a => a.Id != alert.Id)), "the alert stayed");
         }
 
@@ -315,10 +315,10 @@ namespace Mobile.Tests.StandIn.Chart
             return (screen, chart);
         }
 
-        private void Click(PhoneFullScreenChartView screen, int id) =>
+        private void ClickOnceEnabled(PhoneFullScreenChartView screen, int id) =>
             Assert.True(_stand.App.WaitFor(() => screen.View.FindViewById(id) is { Enabled: true } view && view.PerformClick() ? view : null) != null, "nothing to click");
 
-        private bool Shown(PhoneFullScreenChartView screen, int id, int seconds = 20) =>
+        private bool IsShownWithin(PhoneFullScreenChartView screen, int id, int seconds = 20) =>
             _stand.App.WaitFor(() => screen.View.FindViewById(id) is { Visibility: Android.Views.ViewStates.Visible } view && view.Parent is Android.Views.View { Visibility: Android.Views.ViewStates.Visible } ? view : null, seconds) != null;
 
         /// <summary>The button of a list's row that shows that title.</summary>
