@@ -120,8 +120,8 @@ namespace Server
         private static long UsdVolume(TraderAccount account, long fromMs, long toMs) =>
             account.Deals.Where(deal => InRange(deal.ExecutionMs, fromMs, toMs)).Sum(deal => UsdVolume(deal));
 
-        /// <summary>Deal volume (cents of units) in whole USD: units × price × the base asset's USD rate.</summary>
-        private static long UsdVolume(TradeDeal deal) => (long)(deal.Volume / 100.0 * deal.BaseToUsdConversionRate);
+        /// <summary>Deal volume (cents of units) in USD cents, as the client reads it: units × the base asset's USD rate.</summary>
+        private static long UsdVolume(TradeDeal deal) => (long)Math.Round(deal.Volume * deal.BaseToUsdConversionRate);
 
         private static long Commission(TradeDeal deal) => (long)Math.Round(UsdVolume(deal) * CommissionPerMillionUsd / 1_000_000);
 

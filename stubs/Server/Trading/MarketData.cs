@@ -113,6 +113,7 @@ namespace Server
             Id = id, Name = name, Description = description, AssetClassId = 1, BaseAssetId = baseAsset, QuoteAssetId = quoteAsset,
             Digits = 5, PipPosition = 4, LotSize = 100_000_00, MinVolume = 1_000_00, MaxVolume = 10_000_000_00, StepVolume = 1_000_00,
             MaxLeverage = 500, StartPrice = (long)(price * 100000), Spread = 10, Step = 4,
+            LeverageTiers = new[] { (1_000_000_00L, 500), (5_000_000_00L, 200), (10_000_000_00L, 100) },
             DescriptionHtml = $"<p>{description}: the price of one {name.Substring(0, 3)} in {name.Substring(3)}.</p>"
         };
 

@@ -271,6 +271,9 @@ namespace Server
             return (long)Math.Round(_market.Convert(inQuote, symbol.QuoteAssetId, DepositAssetId(account)) * 100m);
         }
 
+        /// <summary>What one unit of the symbol's base asset is worth in USD now (EUR and GBP at EURUSD's and GBPUSD's price).</summary>
+        private double BaseToUsd(MarketSymbol symbol) => (double)_market.Convert(1m, symbol.BaseAssetId, MarketData.Usd);
+
         public static long DepositAssetId(TraderAccount account) => MarketData.Asset(account.DepositCurrency)?.Id ?? MarketData.Usd;
 
         public ProtoPosition ToProto(TraderAccount account, TradePosition position, bool closed = false)
@@ -446,7 +449,8 @@ namespace Server
             var deal = new TradeDeal
             {
                 Id = ++_lastId, OrderId = order.Id, PositionId = position.Id, SymbolId = order.SymbolId, IsBuy = order.IsBuy, Volume = volume,
-                ExecutionMs = Now, ExecutionPrice = price, MarginRate = price / 100000.0, Label = order.Label, Comment = order.Comment, Channel = order.Channel
+                ExecutionMs = Now, ExecutionPrice = price, MarginRate = price / 100000.0, Label = order.Label, Comment = order.Comment, Channel = order.Channel,
+                BaseToUsdConversionRate = BaseToUsd(symbol)
             };
             account.Deals.Add(deal);
             _state.Save();
@@ -479,7 +483,7 @@ namespace Server
                 Id = ++_lastId, OrderId = order.Id, PositionId = position.Id, SymbolId = position.SymbolId, IsBuy = !position.IsBuy, Volume = volume,
                 ExecutionMs = Now, ExecutionPrice = price, IsClosing = true, EntryPrice = position.Price, GrossProfit = profit, ClosedVolume = volume,
                 BalanceAfter = account.Balance, PositionOpenMs = position.OpenMs, MarginRate = price / 100000.0,
-                QuoteToDepositConversionRate = (double)_market.Convert(1m, symbol.QuoteAssetId, DepositAssetId(account)),
+                QuoteToDepositConversionRate = (double)_market.Convert(1m, symbol.QuoteAssetId, DepositAssetId(account)), BaseToUsdConversionRate = BaseToUsd(symbol),
                 Label = position.Label, Comment = position.Comment, Channel = position.Channel
             };
             account.Deals.Add(deal);

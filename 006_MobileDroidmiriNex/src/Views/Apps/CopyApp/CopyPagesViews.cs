@@ -36,7 +36,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
         }
     }
 
-    /// <summary>A copied deal's details: symbol and direction, volume, prices, times, results and the deal's identity.</summary>
+    /// <summary>A copied deal's details: symbol and direction, volume, prices, times, results, the deal's identity and the deals that it closed and that closed it.</summary>
     public class CopyDealDetailsView : BaseFullScreenFragment<ICopyDealDetailsPageViewModel>
     {
         protected override int LayoutId => Resource.Layout.copy_deal_details;
@@ -58,6 +58,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
                       .BindText(Text(Resource.Id.CopyDealDetails_GrossTextView), vm => vm.ResultsAndFeeCardViewModel.GrossRealizedPnL)
                       .BindText(Text(Resource.Id.CopyDealDetails_NetTextView), vm => vm.ResultsAndFeeCardViewModel.NetRealizedPnL)
                       .BindText(Text(Resource.Id.CopyDealDetails_IdTextView), vm => vm.InfoCardViewModel.DealID);
+            TradeApp.History.DealDetailsView.BindOffsetLists(bindingSet, view, vm => vm.InfoCardViewModel);
         }
     }
 

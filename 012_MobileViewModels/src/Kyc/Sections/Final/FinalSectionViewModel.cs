@@ -137,6 +137,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
             foreach (var removed in _stateProviders.Keys.Except(current).ToList())
             {
                 _stateCalculator.RemoveStateProvider(_stateProviders[removed]);
+                _stateProviders[removed].IsBlankChanged -= OnWarningVisibilityChanged;
                 _stateProviders[removed].Dispose();
                 _stateProviders.Remove(removed);
             }
@@ -147,6 +148,8 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
                     ? _stateProvidersFactory.CreateForAgreementProperty(agreement, true)
                     : _documentsStateProviderFactory.Create((IKycProfileDocumentUploadViewModel)added);
                 _stateProviders.Add(added, provider);
+                // The warning asks for the documents that are still blank, so it follows each one.
+                provider.IsBlankChanged += OnWarningVisibilityChanged;
                 _stateCalculator.AddStateProvider(provider);
             }
 
@@ -192,6 +195,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
 
             foreach (var provider in _stateProviders.Values)
             {
+                provider.IsBlankChanged -= OnWarningVisibilityChanged;
                 provider.Dispose();
             }
 

@@ -11,7 +11,10 @@ using Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards;
 using Mobile.ViewModels.Chart.EmbeddedChart;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.ViewModels.Symbols;
 using Mobile.ViewModels.Symbols.Info;
+using Mobile.ViewModels.TradeWatch.Performance.ServerTradeStatistics;
 using Mobile.ViewModels.Symbols.Trade;
 using Mobile.ViewModels.Symbols.Trade.RegularTrade;
 
@@ -53,7 +56,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
 
     /// <summary>
     /// The Overview tab: the symbol's quotes with buy and sell, and its cards: chart (opens the full-screen chart),
-    /// sentiment, news, description, Autochartist and details.
+    /// sentiment, news, description, Autochartist, details, trade statistics, market hours and leverage.
     /// </summary>
     public abstract class SymbolOverviewMainTabViewBase<TViewModel> : TabFragment<TViewModel> where TViewModel : ISymbolOverviewMainTabViewModelBase
     {
@@ -84,6 +87,38 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
                       .BindClick(FindViewById<Button>(Resource.Id.SymbolOverviewAutochartistButton), vm => vm.SymbolOverviewAutochartistsCardViewModel.ShowDetailsCommand)
                       .BindText(Text(Resource.Id.SymbolOverviewDetailsTextView), vm => vm.SymbolOverviewDetailsCardViewModel.SymbolDescription)
                       .BindItemsSource(properties, vm => vm.SymbolOverviewDetailsCardViewModel.PropertiesBlock);
+            BindStatisticsHoursAndLeverageCards(bindingSet);
+        }
+
+        /// <summary>
+        /// The trade statistics card (each figure's title and value), the market hours card (its sessions, the holidays of the
+        /// coming days and a future's last trade and expiration dates) and the leverage card (each tier's leverage and volume).
+        /// </summary>
+        private void BindStatisticsHoursAndLeverageCards(BindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet)
+        {
+            var statistics = FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.SymbolOverviewTradeStatisticsRecyclerView);
+            var sessions = FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.SymbolOverviewSessionsRecyclerView);
+            var holidays = FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.SymbolOverviewHolidaysRecyclerView);
+            var tiers = FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.SymbolOverviewLeverageRecyclerView);
+            TextRowViewHolder<IServerTradeStatisticItemViewModel>.Use(statistics, item => item.Title, item => item.Value);
+            TextRowViewHolder<ISymbolTradingIntervalViewModel>.Use(sessions, item => item.Comment);
+            TextRowViewHolder<ISymbolHolidayViewModel>.Use(holidays, item => item.Name);
+            TextRowViewHolder<ISymbolDynamicLeverageTierViewModel>.Use(tiers, item => item.Leverage, item => item.Volume);
+            bindingSet.BindItemsSource(statistics, vm => vm.SymbolOverviewTradeStatisticsCardViewModel.Items)
+                      .BindVisibility(FindViewById<View>(Resource.Id.SymbolOverviewMarketHoursCard), vm => vm.SymbolOverviewMarketHoursCardViewModel.IsVisible)
+                      .BindItemsSource(sessions, vm => ((SymbolOverviewMarketHoursCardViewModel)vm.SymbolOverviewMarketHoursCardViewModel).TradeSessions)
+                      .BindVisibility(Text(Resource.Id.SymbolOverviewHolidaysTitle), vm => ((SymbolOverviewMarketHoursCardViewModel)vm.SymbolOverviewMarketHoursCardViewModel).HasHolidays)
+                      .BindItemsSource(holidays, vm => vm.SymbolOverviewMarketHoursCardViewModel.Holidays)
+                      .BindOneWay(Text(Resource.Id.SymbolOverviewLastTradeDateTextView), (v, date) => ShowDate(v, date), vm => vm.SymbolOverviewMarketHoursCardViewModel.LastTradeDate)
+                      .BindOneWay(Text(Resource.Id.SymbolOverviewExpirationDateTextView), (v, date) => ShowDate(v, date), vm => vm.SymbolOverviewMarketHoursCardViewModel.ExpirationDate)
+                      .BindVisibility(FindViewById<View>(Resource.Id.SymbolOverviewLeverageCard), vm => vm.SymbolOverviewLeverageCardViewModel.IsVisible)
+                      .BindItemsSource(tiers, vm => vm.SymbolOverviewLeverageCardViewModel.Tiers);
+        }
+
+        private static void ShowDate(TextView view, ISymbolFuturesSettingsValueViewModel date)
+        {
+            view.Text = date == null ? null : $"{date.Title}: {date.Value}";
+            view.Visibility = (date != null).ToViewState();
         }
 
         /// <summary>The sentiment card: the buy and the sell share, each as the card gives it.</summary>

@@ -337,6 +337,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds
             return follower?.FollowerStatus == FollowerStatus.ReadyForWithdrawal;
         }
 
+        // The command reads HasErrors, so it is re-checked once the amount's validation has run.
+        protected override void OnErrorsChanged()
+        {
+            base.OnErrorsChanged();
+            RemoveFundsCommand?.RaiseCanExecuteChanged();
+        }
+
         private void UpdateFields()
         {
             _amountValueSource.SetValue(Amount);

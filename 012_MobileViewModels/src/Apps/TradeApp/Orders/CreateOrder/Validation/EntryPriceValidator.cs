@@ -22,9 +22,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation
                 return null;
             }
 
-            if (!entryPrice.HasValue || entryPrice.Value <= 0)
+            if (!entryPrice.HasValue)
             {
-                return MobileStrings.EntryPrice;
+                return MobileStrings.TheValueShouldNotBeEmpty;
+            }
+
+            if (entryPrice.Value <= 0)
+            {
+                return MobileStrings.TheValueShouldBeGreaterThanZero;
             }
 
             var tradeCommand = GetTradeCommand(tradeSide, pendingOrderType);
