@@ -412,6 +412,106 @@ namespace Mobile.Tests.StandIn.Trading
             }
         }
 
+        [Fact]
+        public void AClosedPositionsDealDetailsShowItsClosingCardAndTheDealsClosedByItEachOpeningItsOwnDetails()
+        {
+            var position = OpenEurUsd(TradeSide.Buy, 10_000m);
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_610, 108_620);
+            Assert.True(Run(() => Commands.ClosePositionCommand(new ClosePositionParameter(position, "test", VwapCalculationMode.Close))).Done);
+            var opening = _stand.Account.Deals.Single(d => d.PositionId == position.Id && !d.IsClosing).Id;
+            var closing = _stand.Account.Deals.Single(d => d.PositionId == position.Id && d.IsClosing).Id;
+
+            var page = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.History.DealDetails.DealDetailsViewModel>>().Create());
+            Mobile.ViewModels.Apps.TradeApp.History.DealDetails.IDealDetailsViewModel opened = null;
+            try
+            {
+                Assert.True(_stand.OnMain(() => page.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.History.DealDetails.DealDetailsViewModelParameters { DealId = closing }))
+                    .Wait(TimeSpan.FromSeconds(20)), "the deal details did not load");
+                var view = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.History.DealDetailsView>(_stand.App, page).View;
+                string Text(int id) => view.FindViewById<Android.Widget.TextView>(id).Text;
+                Assert.Equal("10.0", _stand.App.WaitFor(() => Text(Mobile.Droid.miriNex.Resource.Id.DealDetailsClosingCardPipsTextView) is { Length: > 0 } pips ? pips : null));
+                Assert.Equal(opening.ToString(), _stand.App.OnUIThread(() => Text(Mobile.Droid.miriNex.Resource.Id.TextRow_Title)));
+
+                // The row's Details opens the opening deal's details, which list the deal that closed it.
+                _stand.App.OnUIThread(() => view.FindViewById<Android.Widget.Button>(Mobile.Droid.miriNex.Resource.Id.TextRow_Button).PerformClick());
+                Assert.True(TradingStandInFixture.WaitFor(() => (opened = _stand.OnMain(() => Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.BackStack.IMainThreadBackStack>().BackStack
+                    .Select(item => item.ViewModel).OfType<Mobile.ViewModels.Apps.TradeApp.History.DealDetails.IDealDetailsViewModel>()
+                    .FirstOrDefault(details => details != page && details.InfoCardViewModel?.ClosedByDealsViewModel.OffsetViewModels.Any() == true))) != null), "the opening deal's details did not open");
+                Assert.Equal(closing, _stand.OnMain(() => opened.InfoCardViewModel.ClosedByDealsViewModel.OffsetViewModels.Single().Id));
+                Assert.Contains(opening.ToString(), _stand.OnMain(() => opened.Title));
+            }
+            finally
+            {
+                Views.ScreenHost.CloseAll(_stand.App);
+                _stand.OnMain(() =>
+                {
+                    page.Dispose();
+                    if (opened != null)
+                        Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>().TryDisposeAndClose(opened);
+                    return 0;
+                });
+            }
+        }
+
+        [Fact]
+        public void EurUsdsOverviewShowsItsTradeStatisticsMarketHoursAndLeverageFromTheServer()
+        {
+            var position = OpenEurUsd(TradeSide.Buy, 10_000m);
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_610, 108_620);
+            Assert.True(Run(() => Commands.ClosePositionCommand(new ClosePositionParameter(position, "test", VwapCalculationMode.Close))).Done);
+            // Each closed EURUSD position's volume at the euro's dollar price when it closed.
+            var usdVolume = _stand.Account.Deals.Where(d => d.SymbolId == MarketData.EurUsd && d.IsClosing).Sum(d => (decimal)(d.ClosedVolume / 100.0 * d.BaseToUsdConversionRate));
+            Assert.Equal(10_861.5m, (decimal)(_stand.Account.Deals.Last().ClosedVolume / 100.0 * _stand.Account.Deals.Last().BaseToUsdConversionRate));
+
+            var overview = Resolve<Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewViewModel>();
+            Assert.True(_stand.OnMain(() => overview.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewViewModelParameters { SymbolName = "EURUSD" }))
+                .Wait(TimeSpan.FromSeconds(30)));
+            var tab = _stand.OnMain(() => overview.SelectedTabViewModel);
+            try
+            {
+                var view = (tab is Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.ISymbolOverviewQuickTradeMainTabViewModel
+                    ? (AndroidX.Fragment.App.Fragment)Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.SymbolOverviewQuickTradeMainTabView>(_stand.App, tab)
+                    : Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.SymbolOverviewRegularTradeMainTabView>(_stand.App, tab)).View;
+                string[] Rows(int list) => Enumerable.Range(0, ((Android.Views.ViewGroup)view.FindViewById(list)).ChildCount)
+                    .Select(i => ((Android.Views.ViewGroup)view.FindViewById(list)).GetChildAt(i))
+                    .Select(row => row.FindViewById<Android.Widget.TextView>(Mobile.Droid.miriNex.Resource.Id.TextRow_Title).Text + " " + row.FindViewById<Android.Widget.TextView>(Mobile.Droid.miriNex.Resource.Id.TextRow_Value).Text)
+                    .ToArray();
+
+                var volume = usdVolume.ToString("#,0", new System.Globalization.CultureInfo("fr-FR") { NumberFormat = { NumberGroupSeparator = " " } });
+                Assert.NotNull(_stand.App.WaitFor(() => Rows(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewTradeStatisticsRecyclerView).FirstOrDefault(row => row == "USD Volume Traded " + volume)));
+                Assert.Equal(new[] { "1:500 ≤ 1M", "1:200 ≤ 5M", "1:100 > 5M" }, _stand.App.WaitFor(() => Rows(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewLeverageRecyclerView) is { Length: 3 } tiers ? tiers : null));
+                Assert.Equal(Android.Views.ViewStates.Visible, _stand.App.OnUIThread(() => view.FindViewById(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewMarketHoursCard).Visibility));
+                Assert.Single(_stand.App.OnUIThread(() => Rows(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewSessionsRecyclerView)));
+            }
+            finally
+            {
+                Views.ScreenHost.CloseAll(_stand.App);
+                _stand.OnMain(() => { overview.Dispose(); return 0; });
+            }
+        }
+
+        [Fact]
+        public void AnEmptiedEntryPriceSaysWhatIsWrong()
+        {
+            var (page, _) = OpenEurUsdOrderScreen();
+            try
+            {
+                var stop = _stand.OnMain(() =>
+                {
+                    page.SetSelectedTab(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop.INewStopPendingOrderTabViewModel));
+                    return (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop.INewStopPendingOrderTabViewModel)page.SelectedTabViewModel;
+                });
+                _stand.OnMain(() => { stop.EntryPriceViewModel.Price = null; return 0; });
+                string error = null;
+                Assert.True(TradingStandInFixture.WaitFor(() => (error = _stand.OnMain(() => stop.EntryPriceViewModel.Errors?["Price"])) != null));
+                Assert.Equal("The value should not be empty", error);
+            }
+            finally
+            {
+                _stand.OnMain(() => { page.Dispose(); return 0; });
+            }
+        }
+
         /// <summary>The order screen for EURUSD as the app opens it, and its market tab (the one it shows first).</summary>
         private (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel, Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel) OpenEurUsdOrderScreen()
         {
