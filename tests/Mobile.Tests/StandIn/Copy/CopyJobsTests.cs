@@ -29,6 +29,7 @@ using Mobile.ViewModels.Kyc.Properties.Editable.StringProperties;
 using Mobile.ViewModels.Kyc.Sections;
 using Mobile.ViewModels.Kyc.Sections.Details;
 using Mobile.LocalizedStrings;
+using Core.Protobuf.Server.Common;
 using Server;
 using Xunit;
 
@@ -426,6 +427,125 @@ namespace Mobile.Tests.StandIn.Copy
 			var groups = _app.OnMain(() => _app.Resolve<Mobile.ViewModels.Apps.Blotter.Filter.IFilterGroupViewModelCollectionFactory>()
 				.CreateGroups(_app.Resolve<Mobile.ViewModels.Apps.Blotter.Filter.IMutableFilterFactory>().ToMutable(filter)).Select(group => group.Title).ToArray());
 			Assert.Contains(Mobile.LocalizedStrings.MobileStrings.TradingNotification_TradingEvents, groups);
+		}
+
+		[Fact]
+		public void RemoveFundsButtonFollowsTheAmountsErrorEachTime()
+		{
+			var context = StartCopying(504);
+			try
+			{
+				var page = Views.ScreenHost.Create<Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds.RemoveFundsViewModel>(
+					new Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds.RemoveFundsViewModelParameter { FollowerId = context.Follower.Id });
+				var view = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.CopyApp.RemoveFundsView>(_app.App, page).View;
+				var amount = _app.App.OnUIThread(() => view.FindViewById<Android.Widget.EditText>(Mobile.Droid.miriNex.Resource.Id.CopyRemoveFunds_AmountEditText));
+				var remove = _app.App.OnUIThread(() => view.FindViewById<Android.Widget.Button>(Mobile.Droid.miriNex.Resource.Id.CopyRemoveFunds_RemoveButton));
+				Assert.NotNull(_app.App.WaitFor(() => page.AvailableToRemove > 0m ? page : null));
+				for (var time = 0; time < 2; time++)
+				{
+					// More than the copying holds is refused on the field, and the button goes off with it; a possible amount turns it on.
+					_app.App.OnUIThread(() => amount.Text = "99999");
+					Assert.NotNull(_app.App.WaitFor(() => amount.Error != null && !remove.Enabled ? amount : null));
+					_app.App.OnUIThread(() => amount.Text = "200");
+					Assert.NotNull(_app.App.WaitFor(() => amount.Error == null && remove.Enabled ? amount : null));
+				}
+			}
+			finally
+			{
+				Views.ScreenHost.CloseAll(_app.App);
+				StopCopying(context);
+			}
+		}
+
+		[Fact]
+		public void ACopyingsPerformanceTabMarksItsPeriodAtFirst()
+		{
+			var context = StartCopying(504);
+			try
+			{
+				var card = _app.OnMain(() => _app.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.CopyApp.Copying.Details.Context.IFollowerContext,
+					Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.RoiChartCard.IFollowerRoiCardViewModel>>().Create(context));
+
+				Assert.Equal("1M", _app.OnMain(() => card.StatisticPeriodsList.Single(period => period.IsSelected).Title));
+			}
+			finally
+			{
+				StopCopying(context);
+			}
+		}
+
+		[Fact]
+		public void TheKycUploadLaterWarningGoesOnceBothDocumentsAreUploaded()
+		{
+			var repository = _app.Resolve<IKycProfileRepository>();
+			Assert.True(_app.WaitFor(() => repository.IsReady, ready => ready));
+			var page = Views.ScreenHost.Create<Mobile.ViewModels.Kyc.ActivateAccountViewModel>(new Mobile.ViewModels.Kyc.ActivateAccountViewModelParameters());
+			try
+			{
+				var view = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Kyc.ActivateAccountView>(_app.App, page).View;
+				var warning = _app.App.OnUIThread(() => view.FindViewById(Mobile.Droid.miriNex.Resource.Id.KycActivate_FinalWarning));
+				Assert.NotNull(_app.App.WaitFor(() => warning.Visibility == Android.Views.ViewStates.Visible ? warning : null));
+
+				foreach (var type in new[] { Mobile.Domain.ProfileManagement.DocumentType.Id, Mobile.Domain.ProfileManagement.DocumentType.Address })
+				{
+					Assert.True(_app.Await(() => repository.SubmitDocument(type + ".jpg", type, new byte[] { 1, 2, 3 }, PublicCancellationToken.None)).Succeed);
+				}
+
+				Assert.NotNull(_app.App.WaitFor(() => warning.Visibility == Android.Views.ViewStates.Gone ? warning : null));
+			}
+			finally
+			{
+				Views.ScreenHost.CloseAll(_app.App);
+				_app.OnMain(() => page.Dispose());
+			}
+		}
+
+		[Fact]
+		public void AReferralsVolumeIsItsTradesUsdVolume()
+		{
+			// The invited trader buys 3 000 EUR, worth 3 000 times the euro's dollar price.
+			var invited = _app.Server.State.Users.Single(u => u.SponsorUserId == _app.User.Id).Accounts.Single();
+			var connection = _app.Server.State.Connections.First(c => c.Kind == ConnectionKind.Hub && c.User?.Id == _app.User.Id);
+			var symbol = MarketData.Symbols.First(s => s.Name == "EURUSD");
+			connection.Account = invited;
+			invited.Balance = Math.Max(invited.Balance, 1_000_000);
+			try
+			{
+				OrderEngine.Of(_app.Server.State).NewOrder(connection, new ProtoNewOrderReq
+				{
+					SymbolId = symbol.Id, OrderType = ProtoOrderType.Market, TradeSide = ProtoTradeSide.Buy, Volume = 3 * symbol.MinVolume
+				}, null);
+			}
+			finally
+			{
+				connection.Account = null;
+			}
+
+			var rate = (decimal)invited.Deals.Last().BaseToUsdConversionRate;
+			Assert.InRange(rate, 1m, 2m);
+			var repository = _app.Resolve<Mobile.Domain.Partner.IIntroducedTradersRepository>();
+			_app.OnMain(() => repository.RequestItems());
+			var expected = invited.Deals.Sum(deal => Math.Round(deal.Volume * (decimal)deal.BaseToUsdConversionRate) / 100m);
+			Assert.Equal(expected, _app.WaitFor(() => repository.Items.FirstOrDefault(t => t.Login == invited.Login)?.MonthlyVolumeInUsd, volume => volume == expected));
+		}
+
+		/// <summary>A copying of the provider from the signed-in account, with 1 000 put in: its screen's context.</summary>
+		private Mobile.ViewModels.Apps.CopyApp.Copying.Details.Context.IFollowerContext StartCopying(long providerId)
+		{
+			var account = _app.WaitFor(() => _app.Resolve<ILoginableLinkedAccountRepository>().FindTraderAccount(_app.Account.Login), a => a != null);
+			var provider = _app.Await(() => _app.Resolve<IFilteredStrategyProviderRepository>().TryGetAsync(providerId));
+			Assert.True(_app.Await(() => _app.Resolve<ICopyingManagementRequestService>().SendStartCopyingAsync(provider, account, 1000m, 0m, PublicCancellationToken.None)).Succeed);
+			var id = _app.User.Followers.Last(f => f.ProviderId == providerId && f.Status == 1).Id;
+			return _app.Await(() => _app.Resolve<Mobile.ViewModels.Apps.CopyApp.Copying.Details.Context.IFollowerContextFactory>().CreateAsync(id, PublicCancellationToken.None));
+		}
+
+		/// <summary>Stops a copying twice: paused, then closed, so no other job finds it running.</summary>
+		private void StopCopying(Mobile.ViewModels.Apps.CopyApp.Copying.Details.Context.IFollowerContext context)
+		{
+			var copying = _app.Resolve<ICopyingManagementRequestService>();
+			Assert.True(_app.Await(() => copying.SendStopCopyingAsync(context.Follower, PublicCancellationToken.None)));
+			_app.WaitFor(() => context.Follower.FollowerStatus, status => status == FollowerStatus.Paused);
+			Assert.True(_app.Await(() => copying.SendStopCopyingAsync(context.Follower, PublicCancellationToken.None)));
 		}
 
 		private static bool SleepASecond()
