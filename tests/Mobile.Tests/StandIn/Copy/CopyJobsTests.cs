@@ -504,7 +504,7 @@ namespace Mobile.Tests.StandIn.Copy
 		public void AReferralsVolumeIsItsTradesUsdVolume()
 		{
 			// The invited trader buys 3 000 EUR, worth 3 000 times the euro's dollar price.
-			var invited = _app.Server.State.Users.Single(u => u.SponsorUserId == _app.User.Id).Accounts.Single();
+			var invited = _app.Server.State.Users.Single(u => u.Email == "friend@brightmoor.example").Accounts.Single();
 			var connection = _app.Server.State.Connections.First(c => c.Kind == ConnectionKind.Hub && c.User?.Id == _app.User.Id);
 			var symbol = MarketData.Symbols.First(s => s.Name == "EURUSD");
 			connection.Account = invited;

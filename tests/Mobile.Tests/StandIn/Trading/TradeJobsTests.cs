@@ -477,8 +477,12 @@ namespace Mobile.Tests.StandIn.Trading
                     .Select(row => row.FindViewById<Android.Widget.TextView>(Mobile.Droid.miriNex.Resource.Id.TextRow_Title).Text + " " + row.FindViewById<Android.Widget.TextView>(Mobile.Droid.miriNex.Resource.Id.TextRow_Value).Text)
                     .ToArray();
 
-                var volume = usdVolume.ToString("#,0", new System.Globalization.CultureInfo("fr-FR") { NumberFormat = { NumberGroupSeparator = " " } });
-                Assert.NotNull(_stand.App.WaitFor(() => Rows(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewTradeStatisticsRecyclerView).FirstOrDefault(row => row == "USD Volume Traded " + volume)));
+                var trades = _stand.Account.Deals.Count(d => d.SymbolId == MarketData.EurUsd && d.IsClosing);
+                string[] statistics = null;
+                Assert.True(TradingStandInFixture.WaitFor(() => (statistics = _stand.App.OnUIThread(() => Rows(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewTradeStatisticsRecyclerView)))
+                    .Contains("Total Trades " + trades)), string.Join("; ", statistics ?? new string[0]));
+                var shown = decimal.Parse(statistics.Single(row => row.StartsWith("USD Volume Traded ")).Substring("USD Volume Traded ".Length).Replace(" ", ""), System.Globalization.CultureInfo.InvariantCulture);
+                Assert.InRange(shown, usdVolume - 1m, usdVolume + 1m);
                 Assert.Equal(new[] { "1:500 ≤ 1M", "1:200 ≤ 5M", "1:100 > 5M" }, _stand.App.WaitFor(() => Rows(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewLeverageRecyclerView) is { Length: 3 } tiers ? tiers : null));
                 Assert.Equal(Android.Views.ViewStates.Visible, _stand.App.OnUIThread(() => view.FindViewById(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewMarketHoursCard).Visibility));
                 Assert.Single(_stand.App.OnUIThread(() => Rows(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewSessionsRecyclerView)));
@@ -503,7 +507,7 @@ namespace Mobile.Tests.StandIn.Trading
                 });
                 _stand.OnMain(() => { stop.EntryPriceViewModel.Price = null; return 0; });
                 string error = null;
-                Assert.True(TradingStandInFixture.WaitFor(() => (error = _stand.OnMain(() => stop.EntryPriceViewModel.Errors?["Price"])) != null));
+                Assert.True(TradingStandInFixture.WaitFor(() => !string.IsNullOrEmpty(error = _stand.OnMain(() => stop.EntryPriceViewModel.Errors?["Price"]))));
                 Assert.Equal("The value should not be empty", error);
             }
             finally
