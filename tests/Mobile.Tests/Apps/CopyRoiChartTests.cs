@@ -33,7 +33,7 @@ namespace Mobile.Tests.Apps
 
             var starts = new RoiPeriodsListProvider().GetAll().Select(period => calculator.CalculateStartDate(end, period));
 
-            Assert.Equal(new[] { end.AddMonths(-1), end.AddMonths(-3), end.AddMonths(-6), end.AddYears(-1), DateTime.MinValue }, starts);
+            Assert.Equal(new[] { end.AddDays(-30), end.AddMonths(-3), end.AddMonths(-6), end.AddYears(-1), DateTime.MinValue }, starts);
         }
     }
 }

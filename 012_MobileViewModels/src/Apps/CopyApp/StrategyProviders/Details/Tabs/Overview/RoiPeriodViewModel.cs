@@ -29,6 +29,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
 
         public IMobileCommand SelectCommand { get; }
 
-        public bool IsSelected => _selectedRoiPeriodContext.Value == Period;
+        /// <summary>
+        /// The row that names the chart's period: a copying's chart starts on one month and a provider's on the filter's
+        /// thirty days, both the list's "1M".
+        /// </summary>
+        public bool IsSelected => _selectedRoiPeriodContext.Value.ToShortDisplayName() == Title;
     }
 }

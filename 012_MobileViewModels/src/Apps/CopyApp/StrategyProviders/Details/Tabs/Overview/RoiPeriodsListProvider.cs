@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
     {
         private static readonly StrategyRoiPeriod[] Periods =
         {
-            StrategyRoiPeriod.OneMonth, StrategyRoiPeriod.ThreeMonths, StrategyRoiPeriod.SixMonths,
+            StrategyRoiPeriod.ThirtyDays, StrategyRoiPeriod.ThreeMonths, StrategyRoiPeriod.SixMonths,
             StrategyRoiPeriod.OneYear, StrategyRoiPeriod.All
         };
 
