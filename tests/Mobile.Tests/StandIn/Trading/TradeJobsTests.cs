@@ -512,7 +512,7 @@ namespace Mobile.Tests.StandIn.Trading
                 });
                 _stand.OnMain(() => { stop.EntryPriceViewModel.Price = null; return 0; });
                 string error = null;
-                Assert.True(TradingStandInFixture.WaitFor(() => !string.IsNullOrEmpty(error = _stand.OnMain(() => stop.EntryPriceViewModel.Errors?["Price"]))));
+                TradingStandInFixture.WaitFor(() => (error = _stand.OnMain(() => stop.EntryPriceViewModel.Errors?["Price"])) == "The value should not be empty");
                 Assert.Equal("The value should not be empty", error);
             }
             finally
