@@ -358,7 +358,7 @@ namespace Runner
         }
 
         /// <summary>
-        /// What a web page or a chart would show: the page's address; the chart's bars (count, the last one), each indicator's
+        /// What a web page or a chart would show: the page's address; a spark chart's points; the chart's bars (count, the last one), each indicator's
         /// last values, each position's and pending order's line and each drawing with its points.
         /// </summary>
         private static void DescribeChart(View view, int depth, StringBuilder text)
@@ -366,6 +366,12 @@ namespace Runner
             if (view is Android.Webkit.WebView { Url: { } url })
             {
                 text.Append(' ', depth * 2).Append("page ").AppendLine(url);
+            }
+
+            // A watchlist row's spark chart: its line's points, the first and last, and its direction.
+            if (view is Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist.SparkChartView { Points: { Count: > 0 } sparkPoints } spark)
+            {
+                text.Append(' ', depth * 2).AppendLine(FormattableString.Invariant($"spark chart: {sparkPoints.Count} points, {sparkPoints[0]} to {sparkPoints[sparkPoints.Count - 1]}, {spark.DirectionType}"));
             }
 
             // The full-screen chart's view and the chart card's embedded one.

@@ -19,6 +19,7 @@ namespace Mobile.ViewModels.Settings
 		bool ShowStatusPanel { get; set; }
 		bool EnableSounds { get; set; }
 		
+		ISparkChartSettingsViewModel SparkChartSettingsViewModel { get; }
 		string Version { get; }
 		/// <summary>
 		/// Carries IsVisible, so the contact entry can be hidden.

@@ -13,6 +13,7 @@ using Mobile.Droid.ViewModels.Main;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.BottomMenu;
 using Mobile.ViewModels.Apps.Menu;
+using Mobile.ViewModels.Controls.BalanceLine;
 using Mobile.ViewModels.Notifications.Aggregation.NotificationsQueue;
 using Mobile.ViewModels.Notifications.Aggregation.Trading;
 
@@ -135,6 +136,42 @@ namespace Mobile.Droid.miriNex.Views.Main
                       .BindItemsSource(Notifications, vm => vm.NotificationPanelViewModel.Notifications)
                       .BindVisibility(BottomMenu, vm => vm.BottomMenuViewModel.IsVisible)
                       .BindItemsSource(BottomMenu, vm => vm.BottomMenuViewModel.VisibleBottomItems);
+            CreateStatusPanelPagesBindings(bindingSet);
+        }
+
+        private View StatusPanelPage(int id) => _root.FindViewById<View>(id);
+        private TextView StatusPanelText(int id) => _root.FindViewById<TextView>(id);
+
+        /// <summary>The status panel's pages: the one its state names is shown, the arrows switch to the previous and next.</summary>
+        private void CreateStatusPanelPagesBindings(BindingDescriptionSet<MainPageView, IDroidMainPageViewModel> bindingSet)
+        {
+            bindingSet.BindClick(StatusPanelPage(Resource.Id.MainPage_PreviousPageButton), vm => vm.BalanceLineViewModel.SwitchToPreviousPageCommand)
+                      .BindClick(StatusPanelPage(Resource.Id.MainPage_NextPageButton), vm => vm.BalanceLineViewModel.SwitchToNextPageCommand)
+                      .BindOneWay(this, (v, state) => v.ShowStatusPanelPage(state), vm => vm.BalanceLineViewModel.State)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_BalanceInUsdText), vm => vm.BalanceLineViewModel.BalanceInUsdPageViewModel.Balance)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_EquityInUsdText), vm => vm.BalanceLineViewModel.BalanceInUsdPageViewModel.Equity)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_NetProfitInUsdText), vm => vm.BalanceLineViewModel.BalanceInUsdPageViewModel.NetProfit)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_FreeMarginText), vm => vm.BalanceLineViewModel.FreeMarginPageViewModel.FreeMargin)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_MarginUsedText), vm => vm.BalanceLineViewModel.FreeMarginPageViewModel.MarginUsed)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_MarginLevelText), vm => vm.BalanceLineViewModel.FreeMarginPageViewModel.MarginLevel)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_TotalBonusText), vm => vm.BalanceLineViewModel.BonusesPageViewModel.TotalBonus)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_ActiveBonusText), vm => vm.BalanceLineViewModel.BonusesPageViewModel.ActiveBonus)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_TradingSessionsPrefixText), vm => vm.BalanceLineViewModel.TradingSessionsPageViewModel.TradingSessionsPrefix)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_TradingSessionsText), vm => vm.BalanceLineViewModel.TradingSessionsPageViewModel.TradingSessions)
+                      .BindText(StatusPanelText(Resource.Id.MainPage_TradingSessionsTimeText), vm => vm.BalanceLineViewModel.TradingSessionsPageViewModel.Time);
+        }
+
+        private void ShowStatusPanelPage(BalanceLineState state)
+        {
+            foreach (var balancePageText in new View[] { BalanceText, EquityText, NetProfitText })
+            {
+                balancePageText.Visibility = state == BalanceLineState.BalancePage ? ViewStates.Visible : ViewStates.Gone;
+            }
+
+            StatusPanelPage(Resource.Id.MainPage_BalanceInUsdPage).Visibility = state == BalanceLineState.BalanceInUsdPage ? ViewStates.Visible : ViewStates.Gone;
+            StatusPanelPage(Resource.Id.MainPage_FreeMarginPage).Visibility = state == BalanceLineState.FreeMarginPage ? ViewStates.Visible : ViewStates.Gone;
+            StatusPanelPage(Resource.Id.MainPage_BonusesPage).Visibility = state == BalanceLineState.BonusesPage ? ViewStates.Visible : ViewStates.Gone;
+            StatusPanelPage(Resource.Id.MainPage_TradingSessionsPage).Visibility = state == BalanceLineState.TradingSessionsPage ? ViewStates.Visible : ViewStates.Gone;
         }
     }
 

@@ -4,12 +4,13 @@ using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist
 {
     /// <summary>
-    /// The watchlist tab: the selected watchlist's name (a tap picks another), its commands (add and edit symbols, new watchlist)
+    /// The watchlist tab: the selected watchlist's name (a tap picks another), its commands (rename and delete it, add and edit symbols, new watchlist)
     /// and its symbols, a row each with the quotes, the daily change and buy and sell.
     /// </summary>
     public class WatchlistTabView : TabFragment<IWatchlistTabViewModel>
@@ -17,12 +18,21 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist
         protected override int LayoutId => Resource.Layout.watchlist_tab;
 
         private TextView NameTextView => FindViewById<TextView>(Resource.Id.WatchlistNameTextView);
+        private Button RenameButton => FindViewById<Button>(Resource.Id.WatchlistRenameButton);
+        private Button DeleteButton => FindViewById<Button>(Resource.Id.WatchlistDeleteButton);
         private Button AddSymbolsButton => FindViewById<Button>(Resource.Id.WatchlistAddSymbolsButton);
         private Button EditSymbolsButton => FindViewById<Button>(Resource.Id.WatchlistEditSymbolsButton);
         private Button CreateWatchlistButton => FindViewById<Button>(Resource.Id.WatchlistCreateButton);
         private Button ActionButton => FindViewById<Button>(Resource.Id.WatchlistActionButton);
         private DecoratedRecyclerView SymbolsRecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.WatchlistSymbolsRecyclerView);
         private View ProgressBar => FindViewById<View>(Resource.Id.WatchlistProgressBar);
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            RenameButton.Text = MobileStrings.RenameWatchlist;
+            DeleteButton.Text = MobileStrings.Watchlists_Delete_Watchlist;
+        }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IWatchlistTabViewModel>, IWatchlistTabViewModel> bindingSet)
         {
@@ -31,6 +41,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist
 
             bindingSet.BindText(NameTextView, vm => vm.HeaderViewModel.SelectedWatchlist.Name)
                       .BindClick(NameTextView, vm => vm.HeaderViewModel.SelectWatchlistCommand)
+                      .BindClickAndEnability(RenameButton, vm => vm.HeaderViewModel.SelectedWatchlist.EditWatchlistCommand)
+                      .BindClickAndEnability(DeleteButton, vm => vm.HeaderViewModel.SelectedWatchlist.RemoveWatchlistCommand)
                       .BindClickAndEnability(AddSymbolsButton, vm => vm.HeaderViewModel.AddSymbolsCommand)
                       .BindClickAndEnability(EditSymbolsButton, vm => vm.HeaderViewModel.EditSymbolsCommand)
                       .BindClickAndEnability(CreateWatchlistButton, vm => vm.HeaderViewModel.CreateWatchlistCommand)
@@ -41,7 +53,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist
         }
     }
 
-    /// <summary>A watchlist row: symbol, bid, ask and daily change; buy and sell; a tap opens the symbol's overview.</summary>
+    /// <summary>A watchlist row: symbol, bid, ask, daily change and spark chart; buy and sell; a tap opens the symbol's overview.</summary>
     public class WatchlistSymbolViewHolder : BaseRecyclerViewHolder<IWatchlistSymbolWithSparkChartViewModel>
     {
         public WatchlistSymbolViewHolder(View itemView, IMvxAndroidBindingContext context) : base(itemView, context)
@@ -52,6 +64,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist
         private TextView BidTextView => FindViewById<TextView>(Resource.Id.WatchlistSymbolBidTextView);
         private TextView AskTextView => FindViewById<TextView>(Resource.Id.WatchlistSymbolAskTextView);
         private TextView ChangeTextView => FindViewById<TextView>(Resource.Id.WatchlistSymbolChangeTextView);
+        private SparkChartView SparkChart => FindViewById<SparkChartView>(Resource.Id.WatchlistSymbolSparkChart);
         private Button SellButton => FindViewById<Button>(Resource.Id.WatchlistSymbolSellButton);
         private Button BuyButton => FindViewById<Button>(Resource.Id.WatchlistSymbolBuyButton);
 
@@ -62,6 +75,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist
                       .BindOneWay(BidTextView, (v, q) => v.Text = q?.GetFormattedPrice(), vm => vm.Bid)
                       .BindOneWay(AskTextView, (v, q) => v.Text = q?.GetFormattedPrice(), vm => vm.Ask)
                       .BindText(ChangeTextView, vm => vm.DailyDeviationText)
+                      .BindOneWay(SparkChart, (v, points) => v.Points = points, vm => vm.ChartViewModel.Points)
+                      .BindOneWay(SparkChart, (v, direction) => v.DirectionType = direction, vm => vm.ChartViewModel.DirectionType)
                       .BindClickAndEnability(SellButton, vm => vm.SellCommand)
                       .BindClickAndEnability(BuyButton, vm => vm.BuyCommand)
                       .BindClick(view, vm => vm.ShowSymbolOverviewCommand);
