@@ -1,11 +1,14 @@
 using System;
-using Core.Tools.Extensions;
 using Mobile.ViewModels.Persistence.Mementoes;
 using Mobile.ViewModels.Settings;
 
 namespace Mobile.ViewModels.Persistence
 {
-    /// <summary>Keeps the spark chart period in its memento; Changed is raised only on a real change.</summary>
+    /// <summary>
+    /// Keeps the spark chart period in its memento; Changed is raised only on a real change. Each user gets a storage
+    /// of its own (the registration makes one per dependency), so Changed is the memento's: a period picked in the
+    /// settings reaches the spark charts.
+    /// </summary>
     public class SparkChartSettingsStorage : ISparkChartSettingsStorage
     {
         private readonly SparkChartSettingsMemento _memento;
@@ -15,7 +18,11 @@ namespace Mobile.ViewModels.Persistence
             _memento = memento;
         }
 
-        public event Action Changed;
+        public event Action Changed
+        {
+            add => _memento.SparkChartPeriodChanged += value;
+            remove => _memento.SparkChartPeriodChanged -= value;
+        }
 
         public SparkChartPeriod SparkChartPeriod
         {
@@ -28,7 +35,7 @@ namespace Mobile.ViewModels.Persistence
                 }
 
                 _memento.SparkChartPeriod = value;
-                Changed.Raise();
+                _memento.RaiseSparkChartPeriodChanged();
             }
         }
     }
