@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Core.Tools.Application;
 using Core.Tools.Cancellation;
@@ -16,6 +17,7 @@ using Mobile.Domain.Trading.Orders;
 using Mobile.Domain.Trading.Parameters;
 using Mobile.Domain.Trading.Positions;
 using Mobile.Domain.Trading.Protection;
+using Mobile.ViewModels.Controls.BalanceLine;
 using Server;
 using Xunit;
 
@@ -409,6 +411,56 @@ namespace Mobile.Tests.StandIn.Trading
 
                 Assert.IsAssignableFrom<Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.ISymbolOverviewMainTabViewModelBase>(_stand.OnMain(() => overview.SelectedTabViewModel));
                 Assert.Equal(symbolName, _stand.OnMain(() => overview.Title));
+            }
+        }
+
+        [Fact]
+        public void TheStatusPanelSwitchesThroughItsPagesWithTheirFiguresAndKeepsThePageShown()
+        {
+            var line = _stand.App.WaitFor(() => _stand.OnMain(() => Resolver.Instance.Resolve<Mobile.Droid.ViewModels.Main.IDroidMainPageViewModel>().BalanceLineViewModel));
+            var kept = Resolve<Mobile.ViewModels.Persistence.Mementoes.BalanceLineStateMemento>();
+            Android.Views.View MainView(int id) => Android.App.ActivityThread.Top.Window.DecorView.FindViewById<Android.Views.View>(id);
+            Android.Views.ViewStates Shown(int id) => _stand.App.OnUIThread(() => MainView(id).Visibility);
+            // The arrows go round the pages (balance, free margin, trading sessions for a USD account without bonuses).
+            for (var taps = 0; taps < 5 && _stand.OnMain(() => line.State) != BalanceLineState.FreeMarginPage; taps++)
+            {
+                _stand.App.OnUIThread(() => MainView(Mobile.Droid.miriNex.Resource.Id.MainPage_NextPageButton).PerformClick());
+                Thread.Sleep(300);
+            }
+
+            Assert.Equal(BalanceLineState.FreeMarginPage, _stand.OnMain(() => kept.State));
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(Mobile.Droid.miriNex.Resource.Id.MainPage_FreeMarginPage) == Android.Views.ViewStates.Visible));
+            Assert.Equal(Android.Views.ViewStates.Gone, Shown(Mobile.Droid.miriNex.Resource.Id.MainPage_BalanceText));
+            var freeMargin = _stand.OnMain(() => line.FreeMarginPageViewModel.FreeMargin);
+            Assert.False(string.IsNullOrEmpty(freeMargin));
+            Assert.Equal(freeMargin, _stand.App.OnUIThread(() => ((Android.Widget.TextView)MainView(Mobile.Droid.miriNex.Resource.Id.MainPage_FreeMarginText)).Text));
+
+            _stand.App.OnUIThread(() => MainView(Mobile.Droid.miriNex.Resource.Id.MainPage_PreviousPageButton).PerformClick());
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(Mobile.Droid.miriNex.Resource.Id.MainPage_BalanceText) == Android.Views.ViewStates.Visible));
+            Assert.Equal((BalanceLineState.BalancePage, Android.Views.ViewStates.Gone), (_stand.OnMain(() => kept.State), Shown(Mobile.Droid.miriNex.Resource.Id.MainPage_FreeMarginPage)));
+        }
+
+        [Fact]
+        public void ASparkChartPeriodPickedInTheSettingsChangesTheWatchlistsSparkCharts()
+        {
+            var sparkCharts = (Mobile.ViewModels.Settings.SparkChartSettingsViewModel)Resolve<Mobile.ViewModels.Settings.IGeneralSettingsTabViewModel>().SparkChartSettingsViewModel;
+            var before = _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod);
+            var tab = Mobile.Tests.Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist.WatchlistTabView>(_stand.App,
+                Mobile.Tests.Views.ScreenHost.Create<Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistTabViewModel>());
+            try
+            {
+                // Each row's chart shows the stand-in's bars over the period: an hour of minute bars, a week of 3-hour bars.
+                int Points() => _stand.App.OnUIThread(() => tab.View?.FindViewById<Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist.SparkChartView>(
+                    Mobile.Droid.miriNex.Resource.Id.WatchlistSymbolSparkChart)?.Points?.Count ?? 0);
+                _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod = sparkCharts.Options.Single(o => o.Value == Mobile.ViewModels.Settings.SparkChartPeriod.Hour));
+                Assert.True(TradingStandInFixture.WaitFor(() => Points() > 57), "an hour's chart has " + Points() + " points");
+                _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod = sparkCharts.Options.Single(o => o.Value == Mobile.ViewModels.Settings.SparkChartPeriod.Week));
+                Assert.True(TradingStandInFixture.WaitFor(() => Points() is > 0 and <= 57), "a week's chart has " + Points() + " points");
+            }
+            finally
+            {
+                _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod = before);
+                Mobile.Tests.Views.ScreenHost.CloseAll(_stand.App);
             }
         }
 

@@ -286,6 +286,28 @@ namespace Mobile.Tests.Views.Shell
 		}
 
 		[Fact]
+		public void ATimeZonePickedOnTheGeneralTabMovesTheTimesShown()
+		{
+			var general = OnMainThread(() => Resolver.Instance.Resolve<IGeneralSettingsTabViewModel>());
+			var offsets = OnMainThread(() => Resolver.Instance.Resolve<Mobile.Domain.User.IUserTimeOffsetService>());
+			var before = OnMainThread(() => offsets.UserTimeOffset);
+			var tab = Show<GeneralSettingsTabView>(general);
+			try
+			{
+				// The list's UTC+3 picked in the combo box: the user's times are three hours on from UTC.
+				var comboBox = tab.View.FindViewById<Mobile.Droid.miriNex.Views.Controls.ComboBoxes.ComboBox>(R.GeneralSettings_TimeZoneComboBox);
+				_start.OnUIThread(() => comboBox.SelectedItem = general.TimezoneOffsets.Cast<object>().Single(o => (TimeSpan)o == TimeSpan.FromHours(3)));
+				Assert.NotNull(_start.WaitFor(() => OnMainThread(() => offsets.UserTimeOffset) == TimeSpan.FromHours(3) ? general : null));
+				Assert.Equal(new DateTime(2026, 12, 15, 9, 47, 0), OnMainThread(() => offsets.UtcToUserTime(new DateTime(2026, 12, 15, 6, 47, 0, DateTimeKind.Utc))));
+			}
+			finally
+			{
+				OnMainThread(() => offsets.UserTimeOffset = before);
+				Remove(tab);
+			}
+		}
+
+		[Fact]
 		public void TheAccountAndProfileScreensShowTheirValuesAndRunTheirCommands()
 		{
 			var accounts = Create<TradingAccountsViewModel>();
