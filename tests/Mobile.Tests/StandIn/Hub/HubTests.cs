@@ -45,7 +45,12 @@ namespace Mobile.Tests.StandIn.Hub
 		public void AWatchlistIsCreatedGetsTwoSymbolsLosesOneAndIsKeptByTheHub()
 		{
 			var cloud = Get<ICloudWatchlistService>();
-			var (email, brokerName, key, version) = SignUpWithWatchlist(cloud, "Majors");
+			var email = SignUp();
+			// The lists are kept per broker: that of the demo account the app creates after sign-up.
+			var brokerName = Wait(() => User(email).Accounts.FirstOrDefault()).BrokerName;
+			var key = Guid.NewGuid().ToString();
+
+			var version = Send(() => cloud.CreateWatchList(new CIdCloudWatchlist(key, 1, "Majors", brokerName, new CIdCloudWatchlistItem[0]))).Result.Version;
 			foreach (var symbols in new[] { new[] { "EURUSD" }, new[] { "EURUSD", "GBPUSD" }, new[] { "GBPUSD" } })
 			{
 				var items = symbols.Select((symbol, index) => new CIdCloudWatchlistItem(index, symbol)).ToArray();
@@ -59,65 +64,6 @@ namespace Mobile.Tests.StandIn.Hub
 			var list = Assert.Single(Send(() => cloud.GetAllWatchLists(brokerName)).Result, item => item.Key == key);
 			Assert.Equal("Majors", list.Name);
 			Assert.Equal(new[] { "GBPUSD" }, list.Symbols.Select(item => item.SymbolName));
-		}
-
-		[Fact]
-		public void AWatchlistIsRenamedOnItsTabNotToAnEmptyNameAndDeleted()
-		{
-			var cloud = Get<ICloudWatchlistService>();
-			var (email, brokerName, key, _) = SignUpWithWatchlist(cloud, "Mine");
-			var tabModel = Mobile.Tests.Views.ScreenHost.Create<Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistTabViewModel>();
-			var tab = Mobile.Tests.Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist.WatchlistTabView>(_stand.App, tabModel);
-			try
-			{
-				var mine = Wait(() => Main(() => tabModel.HeaderViewModel.Watchlists.FirstOrDefault(w => w.Key == key)));
-				Main(() => tabModel.HeaderViewModel.SelectedWatchlist = mine);
-				Wait(() => _stand.App.OnUIThread(() => tab.View.FindViewById(Resource.Id.WatchlistRenameButton).Enabled));
-
-				// The name is asked for in a dialog: an empty one is refused (the dialog comes again with the error), another is sent.
-				Tap(tab.View.FindViewById(Resource.Id.WatchlistRenameButton));
-				var field = Wait(() => Shown<EditText>(e => e.Text == "Mine"));
-				_stand.App.OnUIThread(() => field.Text = "");
-				Tap(Wait(() => Shown<Button>(b => b.Text == Mobile.LocalizedStrings.MobileStrings.OK)));
-				Wait(() => Shown<TextView>(t => t.Text == Mobile.LocalizedStrings.MobileStrings.ValueCannotBeNullOrEmpty) != null);
-				field = Wait(() => Shown<EditText>(e => true));
-				_stand.App.OnUIThread(() => field.Text = "Minors");
-				Tap(Wait(() => Shown<Button>(b => b.Text == Mobile.LocalizedStrings.MobileStrings.OK)));
-				Wait(() => Send(() => cloud.GetAllWatchLists(brokerName)).Result.Single(list => list.Key == key).Name == "Minors");
-
-				// Deleted once confirmed (the confirmation shows over the main activity, once the tab's is closed).
-				Tap(tab.View.FindViewById(Resource.Id.WatchlistDeleteButton));
-				Mobile.Tests.Views.ScreenHost.CloseAll(_stand.App);
-				Tap(Wait(() => Shown<Button>(b => b.Id == Resource.Id.ConfirmationOkButton)));
-				Wait(() => User(email).Hub.Cloud.All(item => item.Key != key));
-			}
-			finally
-			{
-				Mobile.Tests.Views.ScreenHost.CloseAll(_stand.App);
-			}
-		}
-
-		/// <summary>A new user and a watchlist of that name, which the hub keeps per broker: that of the demo account the app creates after sign-up.</summary>
-		private (string Email, string BrokerName, string Key, long Version) SignUpWithWatchlist(ICloudWatchlistService cloud, string name)
-		{
-			var email = SignUp();
-			var brokerName = Wait(() => User(email).Accounts.FirstOrDefault()).BrokerName;
-			var key = Guid.NewGuid().ToString();
-			return (email, brokerName, key, Send(() => cloud.CreateWatchList(new CIdCloudWatchlist(key, 1, name, brokerName, new CIdCloudWatchlistItem[0]))).Result.Version);
-		}
-
-		private void Tap(Android.Views.View view) => _stand.App.OnUIThread(() => view.PerformClick());
-
-		/// <summary>The last shown view of that kind on the app's activities (their dialogs included).</summary>
-		private T Shown<T>(Func<T, bool> match) where T : Android.Views.View => _stand.App.OnUIThread(() =>
-			ActivityThread.Activities.SelectMany(activity => Descendants(activity.Window.DecorView)).OfType<T>().LastOrDefault(match));
-
-		private static System.Collections.Generic.IEnumerable<Android.Views.View> Descendants(Android.Views.View view)
-		{
-			if (view.Visibility != Android.Views.ViewStates.Visible)
-				return Array.Empty<Android.Views.View>();
-			var group = view as Android.Views.ViewGroup;
-			return new[] { view }.Concat(group == null ? Array.Empty<Android.Views.View>() : Enumerable.Range(0, group.ChildCount).SelectMany(i => Descendants(group.GetChildAt(i))));
 		}
 
 		[Fact]

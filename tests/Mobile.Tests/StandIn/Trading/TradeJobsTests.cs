@@ -464,6 +464,59 @@ namespace Mobile.Tests.StandIn.Trading
             }
         }
 
+        [Fact]
+        public void AWatchlistIsRenamedOnItsTabNotToAnEmptyNameAndDeleted()
+        {
+            var tabModel = Mobile.Tests.Views.ScreenHost.Create<Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistTabViewModel>();
+            var tab = Mobile.Tests.Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist.WatchlistTabView>(_stand.App, tabModel);
+            try
+            {
+                // A new list made on the tab is the one it shows.
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistCreateButton).Enabled)));
+                Tap(tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistCreateButton));
+                var name = _stand.App.WaitFor(() => Shown<Android.Widget.EditText>(e => true));
+                _stand.App.OnUIThread(() => name.Text = "Mine");
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Text == Mobile.LocalizedStrings.MobileStrings.OK)));
+                var key = _stand.App.WaitFor(() => _stand.OnMain(() => tabModel.HeaderViewModel.SelectedWatchlist is { Name: "Mine", IsEditable: true } mine ? mine.Key : null));
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistRenameButton).Enabled)));
+
+                // The name is asked for in a dialog: an empty one is refused (the dialog comes again with the error), another is sent.
+                Tap(tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistRenameButton));
+                var field = _stand.App.WaitFor(() => Shown<Android.Widget.EditText>(e => e.Text == "Mine"));
+                _stand.App.OnUIThread(() => field.Text = "");
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Text == Mobile.LocalizedStrings.MobileStrings.OK)));
+                Assert.NotNull(_stand.App.WaitFor(() => Shown<Android.Widget.TextView>(t => t.Text == Mobile.LocalizedStrings.MobileStrings.ValueCannotBeNullOrEmpty)));
+                field = _stand.App.WaitFor(() => Shown<Android.Widget.EditText>(e => true));
+                _stand.App.OnUIThread(() => field.Text = "Minors");
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Text == Mobile.LocalizedStrings.MobileStrings.OK)));
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => tabModel.HeaderViewModel.SelectedWatchlist?.Name) == "Minors"));
+
+                // Deleted once confirmed (the confirmation shows over the main activity, once the tab's is closed).
+                Tap(tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistDeleteButton));
+                Mobile.Tests.Views.ScreenHost.CloseAll(_stand.App);
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Id == Mobile.Droid.miriNex.Resource.Id.ConfirmationOkButton)));
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.Server.State.FindUser(TradingStandInFixture.Email).Hub.Cloud.All(item => item.Key != key)));
+            }
+            finally
+            {
+                Mobile.Tests.Views.ScreenHost.CloseAll(_stand.App);
+            }
+        }
+
+        private void Tap(Android.Views.View view) => _stand.App.OnUIThread(() => view.PerformClick());
+
+        /// <summary>The last shown view of that kind on the top activity (its dialogs included); on the UI thread.</summary>
+        private static T Shown<T>(Func<T, bool> match) where T : Android.Views.View =>
+            Descendants(Android.App.ActivityThread.Top.Window.DecorView).OfType<T>().LastOrDefault(match);
+
+        private static System.Collections.Generic.IEnumerable<Android.Views.View> Descendants(Android.Views.View view)
+        {
+            if (view.Visibility != Android.Views.ViewStates.Visible)
+                return Array.Empty<Android.Views.View>();
+            var group = view as Android.Views.ViewGroup;
+            return new[] { view }.Concat(group == null ? Array.Empty<Android.Views.View>() : Enumerable.Range(0, group.ChildCount).SelectMany(i => Descendants(group.GetChildAt(i))));
+        }
+
         /// <summary>The order screen for EURUSD as the app opens it, and its market tab (the one it shows first).</summary>
         private (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel, Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel) OpenEurUsdOrderScreen()
         {
