@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Core.Tools.Application;
 using Core.Tools.Cancellation;
@@ -21,6 +22,7 @@ using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Views.Apps.TradeApp.CreateOrder;
 using Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder;
 using Mobile.Tests.Views;
+using Mobile.ViewModels.Controls.BalanceLine;
 using Server;
 using Xunit;
 
@@ -459,6 +461,56 @@ namespace Mobile.Tests.StandIn.Trading
         }
 
         [Fact]
+        public void TheStatusPanelSwitchesThroughItsPagesWithTheirFiguresAndKeepsThePageShown()
+        {
+            var line = _stand.App.WaitFor(() => _stand.OnMain(() => Resolver.Instance.Resolve<Mobile.Droid.ViewModels.Main.IDroidMainPageViewModel>().BalanceLineViewModel));
+            var kept = Resolve<Mobile.ViewModels.Persistence.Mementoes.BalanceLineStateMemento>();
+            Android.Views.View MainView(int id) => Android.App.ActivityThread.Top.Window.DecorView.FindViewById<Android.Views.View>(id);
+            Android.Views.ViewStates Shown(int id) => _stand.App.OnUIThread(() => MainView(id).Visibility);
+            // The arrows go round the pages (balance, free margin, trading sessions for a USD account without bonuses).
+            for (var taps = 0; taps < 5 && _stand.OnMain(() => line.State) != BalanceLineState.FreeMarginPage; taps++)
+            {
+                _stand.App.OnUIThread(() => MainView(Mobile.Droid.miriNex.Resource.Id.MainPage_NextPageButton).PerformClick());
+                Thread.Sleep(300);
+            }
+
+            Assert.Equal(BalanceLineState.FreeMarginPage, _stand.OnMain(() => kept.State));
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(Mobile.Droid.miriNex.Resource.Id.MainPage_FreeMarginPage) == Android.Views.ViewStates.Visible));
+            Assert.Equal(Android.Views.ViewStates.Gone, Shown(Mobile.Droid.miriNex.Resource.Id.MainPage_BalanceText));
+            var freeMargin = _stand.OnMain(() => line.FreeMarginPageViewModel.FreeMargin);
+            Assert.False(string.IsNullOrEmpty(freeMargin));
+            Assert.Equal(freeMargin, _stand.App.OnUIThread(() => ((Android.Widget.TextView)MainView(Mobile.Droid.miriNex.Resource.Id.MainPage_FreeMarginText)).Text));
+
+            _stand.App.OnUIThread(() => MainView(Mobile.Droid.miriNex.Resource.Id.MainPage_PreviousPageButton).PerformClick());
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(Mobile.Droid.miriNex.Resource.Id.MainPage_BalanceText) == Android.Views.ViewStates.Visible));
+            Assert.Equal((BalanceLineState.BalancePage, Android.Views.ViewStates.Gone), (_stand.OnMain(() => kept.State), Shown(Mobile.Droid.miriNex.Resource.Id.MainPage_FreeMarginPage)));
+        }
+
+        [Fact]
+        public void ASparkChartPeriodPickedInTheSettingsChangesTheWatchlistsSparkCharts()
+        {
+            var sparkCharts = (Mobile.ViewModels.Settings.SparkChartSettingsViewModel)Resolve<Mobile.ViewModels.Settings.IGeneralSettingsTabViewModel>().SparkChartSettingsViewModel;
+            var before = _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod);
+            var tab = Mobile.Tests.Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist.WatchlistTabView>(_stand.App,
+                Mobile.Tests.Views.ScreenHost.Create<Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistTabViewModel>());
+            try
+            {
+                // Each row's chart shows the stand-in's bars over the period: an hour of minute bars, a week of 3-hour bars.
+                int Points() => _stand.App.OnUIThread(() => tab.View?.FindViewById<Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist.SparkChartView>(
+                    Mobile.Droid.miriNex.Resource.Id.WatchlistSymbolSparkChart)?.Points?.Count ?? 0);
+                _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod = sparkCharts.Options.Single(o => o.Value == Mobile.ViewModels.Settings.SparkChartPeriod.Hour));
+                Assert.True(TradingStandInFixture.WaitFor(() => Points() > 57), "an hour's chart has " + Points() + " points");
+                _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod = sparkCharts.Options.Single(o => o.Value == Mobile.ViewModels.Settings.SparkChartPeriod.Week));
+                Assert.True(TradingStandInFixture.WaitFor(() => Points() is > 0 and <= 57), "a week's chart has " + Points() + " points");
+            }
+            finally
+            {
+                _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod = before);
+                Mobile.Tests.Views.ScreenHost.CloseAll(_stand.App);
+            }
+        }
+
+        [Fact]
         public void EurUsdsOverviewShowsItsTradeStatisticsMarketHoursAndLeverageFromTheServer()
         {
             var position = OpenEurUsd(TradeSide.Buy, 10_000m);
@@ -519,6 +571,59 @@ namespace Mobile.Tests.StandIn.Trading
             {
                 _stand.OnMain(() => { page.Dispose(); return 0; });
             }
+        }
+
+        [Fact]
+        public void AWatchlistIsRenamedOnItsTabNotToAnEmptyNameAndDeleted()
+        {
+            var tabModel = Mobile.Tests.Views.ScreenHost.Create<Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistTabViewModel>();
+            var tab = Mobile.Tests.Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist.WatchlistTabView>(_stand.App, tabModel);
+            try
+            {
+                // A new list made on the tab is the one it shows.
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistCreateButton).Enabled)));
+                Tap(tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistCreateButton));
+                var name = _stand.App.WaitFor(() => Shown<Android.Widget.EditText>(e => true));
+                _stand.App.OnUIThread(() => name.Text = "Mine");
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Text == Mobile.LocalizedStrings.MobileStrings.OK)));
+                var key = _stand.App.WaitFor(() => _stand.OnMain(() => tabModel.HeaderViewModel.SelectedWatchlist is { Name: "Mine", IsEditable: true } mine ? mine.Key : null));
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistRenameButton).Enabled)));
+
+                // The name is asked for in a dialog: an empty one is refused (the dialog comes again with the error), another is sent.
+                Tap(tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistRenameButton));
+                var field = _stand.App.WaitFor(() => Shown<Android.Widget.EditText>(e => e.Text == "Mine"));
+                _stand.App.OnUIThread(() => field.Text = "");
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Text == Mobile.LocalizedStrings.MobileStrings.OK)));
+                Assert.NotNull(_stand.App.WaitFor(() => Shown<Android.Widget.TextView>(t => t.Text == Mobile.LocalizedStrings.MobileStrings.ValueCannotBeNullOrEmpty)));
+                field = _stand.App.WaitFor(() => Shown<Android.Widget.EditText>(e => true));
+                _stand.App.OnUIThread(() => field.Text = "Minors");
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Text == Mobile.LocalizedStrings.MobileStrings.OK)));
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => tabModel.HeaderViewModel.SelectedWatchlist?.Name) == "Minors"));
+
+                // Deleted once confirmed (the confirmation shows over the main activity, once the tab's is closed).
+                Tap(tab.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.WatchlistDeleteButton));
+                Mobile.Tests.Views.ScreenHost.CloseAll(_stand.App);
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Id == Mobile.Droid.miriNex.Resource.Id.ConfirmationOkButton)));
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.Server.State.FindUser(TradingStandInFixture.Email).Hub.Cloud.All(item => item.Key != key)));
+            }
+            finally
+            {
+                Mobile.Tests.Views.ScreenHost.CloseAll(_stand.App);
+            }
+        }
+
+        private void Tap(Android.Views.View view) => _stand.App.OnUIThread(() => view.PerformClick());
+
+        /// <summary>The last shown view of that kind on the top activity (its dialogs included); on the UI thread.</summary>
+        private static T Shown<T>(Func<T, bool> match) where T : Android.Views.View =>
+            Descendants(Android.App.ActivityThread.Top.Window.DecorView).OfType<T>().LastOrDefault(match);
+
+        private static System.Collections.Generic.IEnumerable<Android.Views.View> Descendants(Android.Views.View view)
+        {
+            if (view.Visibility != Android.Views.ViewStates.Visible)
+                return Array.Empty<Android.Views.View>();
+            var group = view as Android.Views.ViewGroup;
+            return new[] { view }.Concat(group == null ? Array.Empty<Android.Views.View>() : Enumerable.Range(0, group.ChildCount).SelectMany(i => Descendants(group.GetChildAt(i))));
         }
 
         /// <summary>The order screen for EURUSD as the app opens it, and its market tab (the one it shows first).</summary>
