@@ -320,6 +320,8 @@ namespace Mobile.Droid.miriNex
             public const int CreateAccount_CreateButton = 0x7f060114;
             public const int CreateAccount_CurrencyComboBox = 0x7f060111;
             public const int CreateAccount_CurrencyTitleText = 0x7f060110;
+            public const int CreateAccount_DepositComboBox = 0x7f06030d;
+            public const int CreateAccount_DepositTitleText = 0x7f06030c;
             public const int CreateAccount_SummaryText = 0x7f060113;
             public const int CreateAlertAboveCheckBox = 0x7f06011b;
             public const int CreateAlertAskCheckBox = 0x7f06011a;
@@ -669,6 +671,7 @@ namespace Mobile.Droid.miriNex
             public const int PositionSizeTextView = 0x7f06025b;
             public const int PositionSymbolTextView = 0x7f060259;
             public const int PositionsActionButton = 0x7f060262;
+            public const int PositionsAggregatedRecyclerView = 0x7f06030b;
             public const int PositionsCloseAllButton = 0x7f060261;
             public const int PositionsCountTextView = 0x7f06025f;
             public const int PositionsEmptyTextView = 0x7f060260;
@@ -1007,6 +1010,9 @@ namespace Mobile.Droid.miriNex
             public const int widget_order_modify_expiry = 0x7f0300a2;
             public const int widget_settings_alerts = 0x7f0300a3;
             public const int widget_settings_alerts_row = 0x7f0300a4;
+            public const int widget_tab_toolbar_items = 0x7f0300a5;
+            public const int widget_trade_positions_aggregated = 0x7f0300a6;
+            public const int widget_trading_account_deposit = 0x7f0300a7;
         }
 
         public partial class Style

@@ -1,4 +1,5 @@
 using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Common.Extensions;
 using Mobile.Domain.Account.Params;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.CId.Linking;
@@ -15,6 +16,7 @@ namespace Mobile.Infrastructure.Server.CreateAccount
 
         protected override object CreateRequest(CreateAccountParameters createAccountParameters) =>
             new ProtoCHCreateDemoTraderAccountReq { DepositCurrency = createAccountParameters.Currency, Leverage = (int)createAccountParameters.Leverage,
-                TraderAccountType = createAccountParameters.AccountArrangementType.ToProtoCH() };
+                TraderAccountType = createAccountParameters.AccountArrangementType.ToProtoCH(),
+                Balance = ((CreateDemoAccountParameters)createAccountParameters).Deposit.ToProtoMoney() };
     }
 }

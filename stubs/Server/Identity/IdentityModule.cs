@@ -152,7 +152,8 @@ namespace Server.Identity
                 Id = number,
                 Login = number,
                 Token = NewToken(),
-                Balance = DemoBalanceInCents,
+                // The deposit chosen on the form; the app's own first account asks for none.
+                Balance = request.Balance > 0 ? request.Balance : DemoBalanceInCents,
                 RegistrationMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
             }.Chosen(request.DepositCurrency, request.Leverage, request.TraderAccountType == ProtoCHTraderAccountType.PROTO_CH_TRADER_ACCOUNT_TYPE_NETTING);
             user.Accounts.Add(account);

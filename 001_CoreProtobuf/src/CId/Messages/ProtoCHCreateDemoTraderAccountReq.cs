@@ -37,12 +37,19 @@ namespace Core.Protobuf.CId.Messages
         public void ResetTraderAccountType() => __pbn__TraderAccountType = null;
         private ProtoCHTraderAccountType? __pbn__TraderAccountType;
 
+        [ProtoMember(5, Name = @"balance")]
+        public long Balance { get => __pbn__Balance.GetValueOrDefault(); set => __pbn__Balance = value; }
+        public bool ShouldSerializeBalance() => __pbn__Balance != null;
+        public void ResetBalance() => __pbn__Balance = null;
+        private long? __pbn__Balance;
+
         void ILoggableProtoObject.Log(IProtoLogBuilder builder)
         {
             builder
                 .Property(DepositCurrency, nameof(DepositCurrency))
                 .Property(Leverage, ShouldSerializeLeverage(), nameof(Leverage))
-                .Property(TraderAccountType, ShouldSerializeTraderAccountType(), nameof(TraderAccountType));
+                .Property(TraderAccountType, ShouldSerializeTraderAccountType(), nameof(TraderAccountType))
+                .Property(Balance, ShouldSerializeBalance(), nameof(Balance));
         }
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Linq.Expressions;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
@@ -26,7 +27,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
 {
     /// <summary>
     /// The events feed: its cards, newest first, the filter, the button that pulls in new events and the retry after an
-    /// error.
+    /// error. A card's row shown tells the feed how far the user has come, so older events are loaded near its end.
     /// </summary>
     public class BlotterAppView : BaseFullScreenFragment<BlotterAppViewModel>
     {
@@ -43,16 +44,19 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
             base.OnLayoutCreated();
             // A feed card as a plain row: its title and message, and its command where it has one.
             Items.SetItemTemplateSelector(new TextRowTemplateSelector()
-                .Row<IMarketOrderFilledItemViewModel>(vm => vm.Title, vm => vm.MainMessageText)
-                .Row<IPendingOrderFilledItemViewModel>(vm => vm.Title, vm => vm.MainMessageText)
+                .Row<IMarketOrderFilledItemViewModel>(Resource.Layout.text_row, (itemView, context) =>
+                    new PositionActionRowViewHolder<IMarketOrderFilledItemViewModel>(itemView, context, vm => vm.Title, vm => vm.MainMessageText, vm => vm.PositionActionViewModel))
+                .Row<IPendingOrderFilledItemViewModel>(Resource.Layout.text_row, (itemView, context) =>
+                    new PositionActionRowViewHolder<IPendingOrderFilledItemViewModel>(itemView, context, vm => vm.Title, vm => vm.MainMessageText, vm => vm.PositionActionViewModel))
                 .Row<IOrderRejectedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText)
                 .Row<IPositionClosedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText, vm => vm.ActionCommand, "Details")
-                .Row<IPositionModifiedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText)
+                .Row<IPositionModifiedItemViewModel>(Resource.Layout.text_row, (itemView, context) =>
+                    new PositionActionRowViewHolder<IPositionModifiedItemViewModel>(itemView, context, vm => vm.Title, vm => vm.MainMessageText, vm => vm.PositionActionViewModel))
                 .Row<IBrokerNewsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
                 .Row<IBrokerNewsCreateOrderItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
                 .Row<IBrokerNewsAffectedSymbolsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
-                .Row<IDepositItemViewModel>(vm => vm.Title, vm => vm.Description)
-                .Row<IWithdrawalItemViewModel>(vm => vm.Title, vm => vm.Description)
+                .Row<IDepositItemViewModel>(vm => vm.Title, vm => Figures(vm.Amount, "balance " + vm.Balance, vm.Account, vm.Note))
+                .Row<IWithdrawalItemViewModel>(vm => vm.Title, vm => Figures(vm.Amount, "balance " + vm.Balance, vm.Account, vm.Note))
                 .Row<IAccountCreatedItemViewModel>(vm => vm.Title, vm => vm.AccountTypeString)
                 .Row<ICopyFollowingViewModel>(vm => vm.Title, vm => Figures(vm.ContentViewModel.IsCurrentInvestmentVisible ? vm.ContentViewModel.CurrentInvestment : null,
                     Roi(vm.ContentViewModel.AllTimeTwroiRate), vm.ContentViewModel.CopyTradingAccount), vm => vm.ShowDetailsCommand, "Details")
@@ -68,6 +72,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
                 .Row<ICopyPaidCommissionsBlotterItemViewModel>(vm => vm.Title, vm => Figures(vm.Description, vm.PaidAmount, vm.Account), vm => vm.NavigateToInvestmentCommand, "Details")
                 .Row<ICopyReceivedCommissionsBlotterItemViewModel>(vm => vm.Title, vm => Figures(vm.Description, vm.ReceivedAmount, vm.Account), vm => vm.NavigateToStrategyCommand, "Details")
                 .Row<IBlotterItemViewModel>(vm => vm.ItemType, vm => vm.TimeViewModel.Value));
+            Items.Adapter.ItemBound += ShowItem;
             FilterButton.Click += (sender, args) =>
             {
                 // The command checks on the main thread whether it can run.
@@ -75,7 +80,16 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
             };
         }
 
-        /// <summary>A copy card's figures on one line, those it lacks left out.</summary>
+        /// <summary>The last card shown so far (a row is bound as it comes into view).</summary>
+        private void ShowItem(int index)
+        {
+            if (DataContext != null && index > DataContext.LastShownItemIndex)
+            {
+                DataContext.LastShownItemIndex = index;
+            }
+        }
+
+        /// <summary>A card's figures on one line, those it lacks left out.</summary>
         private static string Figures(params string[] figures) => string.Join(", ", figures.Where(figure => !string.IsNullOrEmpty(figure)));
 
         /// <summary>An all-time ROI that the card holds as a rate, in percent.</summary>
@@ -97,6 +111,40 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
                       .BindVisibility(NoEventsTextView, vm => vm.IsNoEventsFoundTextVisible)
                       .BindVisibility(Items, vm => vm.AreItemsVisible)
                       .BindItemsSource(Items, vm => vm.Items);
+        }
+    }
+
+    /// <summary>
+    /// A trade card (text_row): its title and message, and its position's action (modify it, or switch to its account) as
+    /// the button, with the action's text while the action is offered.
+    /// </summary>
+    public sealed class PositionActionRowViewHolder<TItem> : BaseRecyclerViewHolder<TItem>
+    {
+        private readonly Expression<Func<TItem, string>> _title;
+        private readonly Expression<Func<TItem, string>> _message;
+        private readonly Expression<Func<TItem, IPositionActionViewModel>> _action;
+
+        public PositionActionRowViewHolder(View itemView, IMvxAndroidBindingContext context, Expression<Func<TItem, string>> title,
+            Expression<Func<TItem, string>> message, Expression<Func<TItem, IPositionActionViewModel>> action) : base(itemView, context)
+        {
+            _title = title;
+            _message = message;
+            _action = action;
+        }
+
+        /// <summary>The action's member as a path from the item (vm => vm.PositionActionViewModel.Text), which the binding follows.</summary>
+        private Expression<Func<TItem, TValue>> Action<TValue>(string member) =>
+            Expression.Lambda<Func<TItem, TValue>>(Expression.Property(_action.Body, member), _action.Parameters);
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<TItem>, TItem> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            var button = FindViewById<Button>(Resource.Id.TextRow_Button);
+            bindingSet.BindText(FindViewById<TextView>(Resource.Id.TextRow_Title), _title)
+                      .BindText(FindViewById<TextView>(Resource.Id.TextRow_Value), _message)
+                      .BindText(button, Action<string>(nameof(IPositionActionViewModel.Text)))
+                      .BindVisibility(button, Action<bool>(nameof(IPositionActionViewModel.IsVisible)))
+                      .BindClickAndEnability(button, Action<IMobileCommand>(nameof(IPositionActionViewModel.Command)));
         }
     }
 

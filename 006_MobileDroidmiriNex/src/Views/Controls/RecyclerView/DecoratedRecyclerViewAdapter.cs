@@ -39,6 +39,9 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
 
         public IMvxTemplateSelector ItemTemplateSelector { get; set; }
 
+        /// <summary>An item's row was bound (it comes into view), with the item's index.</summary>
+        public event Action<int> ItemBound;
+
         public IEnumerable ItemsSource
         {
             get => _itemsSource;
@@ -116,6 +119,10 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
         {
             var dataContext = position < ShownHeaderCount ? _headerDataContext : GetItem(position);
             ((IMvxBindingContextOwner)holder).BindingContext.DataContext = dataContext;
+            if (position >= ShownHeaderCount)
+            {
+                ItemBound?.Invoke(position - ShownHeaderCount);
+            }
         }
 
         public override void OnViewRecycled(AndroidRecyclerView.ViewHolder holder)

@@ -7,6 +7,7 @@ using Mobile.Domain.Context;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Widgets.Tabs;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards;
@@ -18,7 +19,8 @@ using Mobile.ViewModels.Symbols.Trade.RegularTrade;
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
 {
     /// <summary>
-    /// A symbol's overview: its Overview, Positions, Orders, Alerts and History tabs, and the symbol's market depth
+    /// A symbol's overview: its Overview, Positions, Orders, Alerts and History tabs (the selected tab's toolbar items
+    /// above them: the history filter, aggregate positions), and the symbol's market depth
     /// card (its page opens from the button), which the view makes for the overview's symbol.
     /// </summary>
     public class SymbolOverviewView : BaseFullScreenTabbedFragment<ISymbolOverviewViewModel>
@@ -33,6 +35,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview
         {
             base.OnLayoutCreated();
             MarketDepthButton.Click += (sender, args) => _marketDepthCard?.NavigateToMarketDepthPageCommand.Execute();
+        }
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+            MarketDepthButton.Text = MobileStrings.DepthOfMarket;
         }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<ISymbolOverviewViewModel>, ISymbolOverviewViewModel> bindingSet)

@@ -22,6 +22,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Deposit
             Description = string.Format(MobileStrings.TheRequestedAmountHasBeenDepositedToYour_0_Account, Account);
             TransactionId = item.BalanceHistoryId;
             Balance = $"{item.Balance:N2} {item.TraderAccount?.DepositCurrency}";
+            Amount = $"{item.Amount:N2} {item.TraderAccount?.DepositCurrency}";
             Note = item.ExternalNote;
             EnvironmentType = item.TraderAccount.GetEnvironmentTypeOrDefault();
         }
@@ -31,6 +32,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Deposit
         public string Description { get; }
         public long TransactionId { get; }
         public string Balance { get; }
+        public string Amount { get; }
         public string Note { get; }
         public EnvironmentType EnvironmentType { get; }
     }

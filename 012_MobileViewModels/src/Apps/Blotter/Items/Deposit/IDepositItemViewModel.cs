@@ -13,6 +13,8 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Deposit
         string Description { get; }
         long TransactionId { get; }
         string Balance { get; }
+        /// <summary>The amount paid in or out, as display text (Balance is the account's balance after it).</summary>
+        string Amount { get; }
         string Note { get; }
 
         EnvironmentType EnvironmentType { get; }

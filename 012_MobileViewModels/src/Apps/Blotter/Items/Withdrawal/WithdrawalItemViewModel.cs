@@ -22,6 +22,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Withdrawal
             Description = string.Format(MobileStrings.TheRequestedAmountHasBeenWithdrawnFromYour_0_Account, Account);
             TransactionId = item.BalanceHistoryId;
             Balance = $"{item.Balance:N2} {item.TraderAccount?.DepositCurrency}";
+            Amount = $"{item.Amount:N2} {item.TraderAccount?.DepositCurrency}";
             Note = item.ExternalNote;
             EnvironmentType = item.TraderAccount.GetEnvironmentTypeOrDefault();
         }
@@ -31,6 +32,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Withdrawal
         public string Description { get; }
         public long TransactionId { get; }
         public string Balance { get; }
+        public string Amount { get; }
         public string Note { get; }
         public EnvironmentType EnvironmentType { get; }
     }
