@@ -153,11 +153,11 @@ namespace Mobile.Tests.StandIn.Hub
 			Assert.False(string.IsNullOrEmpty(opened.EventInfo.Description));
 		}
 
-		/// <summary>The currency, leverage and type picked from the combo boxes of the new demo and live account forms reach the hub with the new account, which the app lists with that type; the app then trades on it.</summary>
+		/// <summary>The currency, leverage and type (and a demo account's deposit) picked from the combo boxes of the new demo and live account forms reach the hub with the new account, which the app lists with that type; the app then trades on it, a demo account from the balance chosen.</summary>
 		[Theory]
 		[InlineData(false, "EUR")]
 		[InlineData(true, "GBP")]
-		public void ANewAccountHasTheCurrencyAndLeverageChosenOnItsForm(bool live, string currency)
+		public void ANewAccountHasTheCurrencyLeverageAndDepositChosenOnItsForm(bool live, string currency)
 		{
 			var email = SignUp();
 			Wait(() => User(email).Accounts.FirstOrDefault());
@@ -183,6 +183,11 @@ namespace Mobile.Tests.StandIn.Hub
 			Choose(Resource.Id.CreateAccount_CurrencyComboBox, currency);
 			Choose(Resource.Id.LeverageComboBox, "1:200");
 			Choose(Resource.Id.AccountTypeComboBox, "Netting");
+			if (!live)
+			{
+				Choose(Resource.Id.CreateAccount_DepositComboBox, "50 000");
+				Wait(() => Main(() => ((ICreateDemoAccountFormViewModel)form).DepositViewModel.Value == 50_000m));
+			}
 			Wait(() => Main(() => form.Currency == currency && form.AdvancedAccountSettingsViewModel.Leverage.Value == 200
 				&& form.AdvancedAccountSettingsViewModel.SelectedAccountArrangementType.Value == AccountArrangementType.Netting && form.CreateAccountCommand.CanExecute()));
 			Main(form.CreateAccountCommand.Execute);
@@ -192,6 +197,10 @@ namespace Mobile.Tests.StandIn.Hub
 			var accounts = Get<Mobile.Domain.Repositories.Account.IVisibleLinkedAccountRepository>();
 			Assert.Equal(AccountType.Netted, Wait(() => Main(() => accounts.Accounts.FirstOrDefault(listed => listed.TraderLogin == account.Login)))?.AccountType);
 			Wait(() => _stand.Server.State.Connections.Any(connection => connection.Kind == ConnectionKind.Trading && connection.Account == account));
+			if (!live)
+			{
+				Assert.Equal(50_000_00L, account.Balance);
+			}
 		}
 
 		/// <summary>A tap on the combo box with that id on screen, then on the row of its pop-up list that shows that text.</summary>

@@ -191,10 +191,7 @@ namespace Mobile.Tests.StandIn.Trading
         {
             // The tab is made with the trade app, before the deposit.
             var tab = Resolve<Mobile.ViewModels.Apps.TradeApp.Transactions.ITransactionsTabViewModel>();
-            var funds = Resolve<Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementRequestService>();
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => funds.IsReady)));
-            var sent = _stand.OnMain(() => funds.SendDepositDemoAsync(250m, "transactions test"));
-            Assert.True(sent.Wait(TimeSpan.FromSeconds(20)) && sent.Result);
+            DepositDemo(250m, "transactions test");
 
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() =>
                 tab.Items.Any(t => (t.Type, t.Amount, t.ExternalNote) == (TransactionType.Deposit, 250m, "transactions test")))));
@@ -411,6 +408,189 @@ namespace Mobile.Tests.StandIn.Trading
                 Assert.Equal(symbolName, _stand.OnMain(() => overview.Title));
             }
         }
+
+        /// <summary>Aggregate shows a row per symbol and side with its total size, a tap opens it to its positions; Unaggregate shows the flat list again.</summary>
+        [Fact]
+        public void AggregateShowsAGroupPerSymbolWithItsTotalWhichOpensToItsPositionsAndUnaggregateTheFlatList()
+        {
+            var opens = new[] { OpenEurUsd(TradeSide.Buy, 10_000m), OpenEurUsd(TradeSide.Buy, 20_000m), Open(MarketData.GbpUsd, 127_000, 127_010, TradeSide.Buy, 10_000m) };
+            var eurUsdBuys = _stand.Account.Positions.Where(p => p.SymbolId == MarketData.EurUsd && p.IsBuy).ToList();
+            // The trade app's Positions tab; its toolbar's Aggregate and Unaggregate both read Aggregate, the one shown
+            // switches the mode (run as a tap on it runs it).
+            var tab = Views.ScreenHost.Create<Mobile.ViewModels.Apps.TradeApp.Positions.IMainPositionsTabViewModel>();
+            void TapAggregate() => _stand.OnMain(() =>
+            {
+                tab.TabToolbarItemViewModelCollection.Single(item => item.IsVisible && item.Title == "Aggregate").Command.Execute();
+                return 0;
+            });
+            try
+            {
+                var view = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.Positions.PositionsTabView>(_stand.App, tab).View;
+                var grouped = view.FindViewById<Android.Views.ViewGroup>(Mobile.Droid.miriNex.Resource.Id.PositionsAggregatedRecyclerView);
+                var flat = view.FindViewById<Android.Views.View>(Mobile.Droid.miriNex.Resource.Id.PositionsRecyclerView);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => tab.PositionsCount) == _stand.Account.Positions.Count, 60));
+                TapAggregate();
+
+                // One EURUSD buy row, its size their total; one GBPUSD row.
+                string[] Row(Android.Views.View row) => new[] { Mobile.Droid.miriNex.Resource.Id.PositionSymbolTextView, Mobile.Droid.miriNex.Resource.Id.PositionSideTextView,
+                    Mobile.Droid.miriNex.Resource.Id.PositionSizeTextView }.Select(id => row.FindViewById<Android.Widget.TextView>(id).Text).ToArray();
+                var groups = _stand.App.WaitFor(() => grouped.Visibility == Android.Views.ViewStates.Visible && flat.Visibility == Android.Views.ViewStates.Gone
+                    ? RowViews(grouped).Select(Row).ToList() is { Count: > 1 } rows ? rows : null : null, 60);
+                var eurUsd = Assert.Single(groups, row => row[0] == "EURUSD" && row[1] == "Buy");
+                Assert.Contains(groups, row => row[0] == "GBPUSD");
+                var group = _stand.App.OnUIThread(() => (Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated.IAggregatedPositionViewModel)((Core.Binding.BindingContext.IMvxBindingContextOwner)
+                    ((AndroidX.RecyclerView.Widget.RecyclerView)grouped).FindViewHolderForAdapterPosition(groups.IndexOf(eurUsd))).BindingContext.DataContext);
+                Assert.Equal((eurUsdBuys.Sum(p => p.Volume) / 100m, eurUsd[2]), _stand.OnMain(() => (group.AggregatedPosition.Size.Volume, group.FormattedSize.Value)));
+
+                _stand.App.OnUIThread(() => RowViews(grouped).First(row => Row(row)[0] == "EURUSD" && Row(row)[1] == "Buy").PerformClick());
+                Assert.NotNull(_stand.App.WaitFor(() => RowViews(grouped).Count() == groups.Count + eurUsdBuys.Count ? grouped : null));
+
+                TapAggregate();
+                Assert.NotNull(_stand.App.WaitFor(() => grouped.Visibility == Android.Views.ViewStates.Gone && flat.Visibility == Android.Views.ViewStates.Visible ? flat : null));
+            }
+            finally
+            {
+                Views.ScreenHost.CloseAll(_stand.App);
+                foreach (var opened in opens)
+                {
+                    Run(() => Commands.ClosePositionCommand(new ClosePositionParameter(opened, "test", VwapCalculationMode.Close)));
+                }
+            }
+        }
+
+        /// <summary>
+        /// A symbol's page shows its selected tab's toolbar: History's filter opens the history filter for that symbol,
+        /// Positions' Aggregate groups its positions; the market depth button has its text.
+        /// </summary>
+        [Fact]
+        public void ASymbolsPageShowsItsTabsToolbarItemsAndItsMarketDepthButtonsText()
+        {
+            var overview = Views.ScreenHost.Create<Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewViewModel>(
+                new Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewViewModelParameters { SymbolName = "EURUSD", DesiredTabKind = Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabs.History });
+            var top = Resolve<Mobile.ViewModels.Services.Navigation.ITopViewModelService>();
+            try
+            {
+                var view = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.SymbolOverviewView>(_stand.App, overview).View;
+                Assert.Equal("Depth of market", _stand.App.OnUIThread(() => view.FindViewById<Android.Widget.Button>(Mobile.Droid.miriNex.Resource.Id.SymbolOverviewMarketDepthButton).Text));
+                var toolbar = view.FindViewById<Android.Views.ViewGroup>(Mobile.Droid.miriNex.Resource.Id.TabbedPage_ToolbarItems);
+                Android.Views.View Item(string text) => _stand.App.WaitFor(() => RowViews(toolbar).FirstOrDefault(item => ((Android.Widget.Button)item).Text == text && item.Visibility == Android.Views.ViewStates.Visible));
+
+                _stand.App.OnUIThread(Item("History filter").PerformClick);
+                var filter = TradingStandInFixture.WaitFor(() => _stand.OnMain(() => top.NavigatableViewModel) is Mobile.ViewModels.Apps.TradeApp.History.Filter.IHistoryFilterViewModel)
+                    ? _stand.OnMain(() => top.NavigatableViewModel) : null;
+                Assert.NotNull(filter);
+                _stand.OnMain(() => { Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>().TryDisposeAndClose(filter); return 0; });
+
+                var positions = _stand.OnMain(() => overview.TabViewModelCollection.OfType<Mobile.ViewModels.Apps.TradeApp.Positions.ISymbolPositionsTabViewModel>().Single());
+                _stand.OnMain(() => { overview.SelectedTabViewModel = positions; return 0; });
+                _stand.App.OnUIThread(Item("Aggregate").PerformClick);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => positions.IsShowingAggregatedPositions)));
+                // The flat list again for the other tests (the shown item switches back).
+                _stand.OnMain(() => { positions.TabToolbarItemViewModelCollection.Single(item => item.IsVisible && item.Title == "Aggregate").Command.Execute(); return 0; });
+                Assert.True(TradingStandInFixture.WaitFor(() => !_stand.OnMain(() => positions.IsShowingAggregatedPositions)));
+            }
+            finally
+            {
+                // The page's tabs share the app's repositories and services: the page is closed and left to the app.
+                Views.ScreenHost.CloseAll(_stand.App);
+            }
+        }
+
+        /// <summary>With more than a request's five events, the feed shown loads older ones until it holds the oldest.</summary>
+        [Fact]
+        public void TheEventsFeedShownLoadsOlderEventsUntilItsOldest()
+        {
+            var note = "oldest " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            foreach (var deposit in Enumerable.Range(1, 6))
+            {
+                DepositDemo(deposit, deposit == 1 ? note : "feed");
+            }
+
+            Assert.NotNull(FeedRows(rows => rows.FirstOrDefault(row => row[1]?.EndsWith(note) == true)));
+        }
+
+        /// <summary>A deposit's row in the feed shows its amount, the balance after it, the account and the note.</summary>
+        [Fact]
+        public void AFeedsDepositRowShowsItsAmountAndAccount()
+        {
+            var note = "deposit " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            DepositDemo(12.34m, note);
+
+            var row = FeedRows(rows => rows.FirstOrDefault(row => row[1]?.EndsWith(note) == true));
+            Assert.Equal(("Deposit", $"12.34 USD, balance {_stand.Account.Balance / 100m:N2} USD, {_stand.Account.Login}, {note}"), (row[0], row[1]));
+        }
+
+        /// <summary>
+        /// A filled market order's row in the feed has its position's action as its button: the action's text (Modify
+        /// position, or Switch to this account where the card's account is not the one traded on), shown while the action
+        /// is offered, enabled as its command is.
+        /// </summary>
+        [Fact]
+        public void AFilledOrdersFeedRowHasItsPositionsAction()
+        {
+            var position = OpenEurUsd(TradeSide.Buy, 10_000m);
+
+            Assert.NotNull(FeedRows(rows => rows.Any(row => row[0] == "Market order filled") ? rows : null, list => Assert.True(_stand.App.WaitFor(() =>
+            {
+                var row = RowViews(list).Select(view => (view, card: ((Core.Binding.BindingContext.IMvxBindingContextOwner)
+                        ((AndroidX.RecyclerView.Widget.RecyclerView)list).FindViewHolderForAdapterPosition(list.IndexOfChild(view))).BindingContext.DataContext))
+                    .FirstOrDefault(shown => shown.card is Mobile.ViewModels.Apps.Blotter.Items.Trade.IMarketOrderFilledItemViewModel filled && filled.PositionId == position.Id);
+                var action = (row.card as Mobile.ViewModels.Apps.Blotter.Items.Trade.IMarketOrderFilledItemViewModel)?.PositionActionViewModel;
+                var button = row.view?.FindViewById<Android.Widget.Button>(Mobile.Droid.miriNex.Resource.Id.TextRow_Button);
+                return action != null && action.IsVisible && button.Visibility == Android.Views.ViewStates.Visible && button.Text == action.Text
+                    && button.Enabled == action.Command.CanExecute() ? button : null;
+            }) != null)));
+        }
+
+        /// <summary>A demo deposit with its note, through the app's funds service.</summary>
+        private void DepositDemo(decimal amount, string note)
+        {
+            var funds = Resolve<Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementRequestService>();
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => funds.IsReady)));
+            var sent = _stand.OnMain(() => funds.SendDepositDemoAsync(amount, note));
+            Assert.True(sent.Wait(TimeSpan.FromSeconds(20)) && sent.Result);
+        }
+
+        /// <summary>
+        /// The events feed shown from its newest events, its rows (title, value, button text) read until the check finds
+        /// what it looks for; then what the test does with the list while the feed shows.
+        /// </summary>
+        private T FeedRows<T>(Func<string[][], T> find, Action<Android.Views.ViewGroup> then = null) where T : class
+        {
+            // The feed's items load once its app has been selected (as the bottom menu's Blotter selects it), from the newest.
+            _stand.OnMain(() =>
+            {
+                var apps = Resolver.Instance.Resolve<Mobile.Domain.Services.Apps.ICurrentAppService>();
+                var shown = apps.SelectedApp;
+                apps.SelectedApp = Mobile.Domain.Services.App.AppKind.Blotter;
+                apps.SelectedApp = shown;
+                Resolver.Instance.Resolve<Mobile.Domain.Blotter.IBlotterItemRepository>().Refresh();
+                return 0;
+            });
+            var feed = Views.ScreenHost.Create<Mobile.ViewModels.Apps.Blotter.BlotterAppViewModel>();
+            try
+            {
+                var list = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.Blotter.BlotterAppView>(_stand.App, feed).View
+                    .FindViewById<Android.Views.ViewGroup>(Mobile.Droid.miriNex.Resource.Id.BlotterApp_Items);
+                var found = _stand.App.WaitFor(() => find(RowViews(list).Select(row => new[] { Mobile.Droid.miriNex.Resource.Id.TextRow_Title, Mobile.Droid.miriNex.Resource.Id.TextRow_Value,
+                    Mobile.Droid.miriNex.Resource.Id.TextRow_Button }.Select(id => row.FindViewById<Android.Widget.TextView>(id)?.Text).ToArray()).ToArray()), 60);
+                if (found != null)
+                {
+                    then?.Invoke(list);
+                }
+
+                return found;
+            }
+            finally
+            {
+                Views.ScreenHost.CloseAll(_stand.App);
+                _stand.OnMain(() => { feed.Dispose(); return 0; });
+            }
+        }
+
+        /// <summary>A list's row views (read on the UI thread).</summary>
+        private static System.Collections.Generic.IEnumerable<Android.Views.View> RowViews(Android.Views.ViewGroup list) =>
+            Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt);
 
         /// <summary>The order screen for EURUSD as the app opens it, and its market tab (the one it shows first).</summary>
         private (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel, Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel) OpenEurUsdOrderScreen()

@@ -80,10 +80,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
             };
         }
 
-        /// <summary>The last card shown so far (a row is bound as it comes into view).</summary>
+        /// <summary>The card last shown (a row is bound as it comes into view; after a refresh the list starts again).</summary>
         private void ShowItem(int index)
         {
-            if (DataContext != null && index > DataContext.LastShownItemIndex)
+            if (DataContext != null)
             {
                 DataContext.LastShownItemIndex = index;
             }
