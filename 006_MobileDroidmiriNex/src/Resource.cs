@@ -320,6 +320,8 @@ namespace Mobile.Droid.miriNex
             public const int CreateAccount_CreateButton = 0x7f06011a;
             public const int CreateAccount_CurrencyComboBox = 0x7f060117;
             public const int CreateAccount_CurrencyTitleText = 0x7f060116;
+            public const int CreateAccount_DepositComboBox = 0x7f06035c;
+            public const int CreateAccount_DepositTitleText = 0x7f06035b;
             public const int CreateAccount_SummaryText = 0x7f060119;
             public const int CreateAlertAboveCheckBox = 0x7f060121;
             public const int CreateAlertAskCheckBox = 0x7f060120;
@@ -377,7 +379,7 @@ namespace Mobile.Droid.miriNex
             public const int EditWatchlistSymbolNameTextView = 0x7f060147;
             public const int EditWatchlistSymbolsRecyclerView = 0x7f060146;
             public const int EditWatchlistTitleTextView = 0x7f060144;
-            public const int EntryTriggerMethodButton = 0x7f06035a;
+            public const int EntryTriggerMethodButton = 0x7f06035d;
             public const int Eula_AcknowledgeButton = 0x7f0602e3;
             public const int Eula_MoreDetailsButton = 0x7f0602e2;
             public const int Eula_TitleText = 0x7f0602e1;
@@ -734,6 +736,7 @@ namespace Mobile.Droid.miriNex
             public const int PositionSizeTextView = 0x7f060284;
             public const int PositionSymbolTextView = 0x7f060282;
             public const int PositionsActionButton = 0x7f06028b;
+            public const int PositionsAggregatedRecyclerView = 0x7f06035a;
             public const int PositionsCloseAllButton = 0x7f06028a;
             public const int PositionsCountTextView = 0x7f060288;
             public const int PositionsEmptyTextView = 0x7f060289;
@@ -850,18 +853,18 @@ namespace Mobile.Droid.miriNex
             public const int WatchlistActionButton = 0x7f06031a;
             public const int WatchlistAddSymbolsButton = 0x7f060317;
             public const int WatchlistCreateButton = 0x7f060319;
-            public const int WatchlistDeleteButton = 0x7f06035c;
+            public const int WatchlistDeleteButton = 0x7f06035f;
             public const int WatchlistEditSymbolsButton = 0x7f060318;
             public const int WatchlistNameTextView = 0x7f060316;
             public const int WatchlistProgressBar = 0x7f06031b;
-            public const int WatchlistRenameButton = 0x7f06035b;
+            public const int WatchlistRenameButton = 0x7f06035e;
             public const int WatchlistSymbolAskTextView = 0x7f060312;
             public const int WatchlistSymbolBidTextView = 0x7f060311;
             public const int WatchlistSymbolBuyButton = 0x7f060315;
             public const int WatchlistSymbolChangeTextView = 0x7f060313;
             public const int WatchlistSymbolNameTextView = 0x7f060310;
             public const int WatchlistSymbolSellButton = 0x7f060314;
-            public const int WatchlistSymbolSparkChart = 0x7f06035d;
+            public const int WatchlistSymbolSparkChart = 0x7f060360;
             public const int WatchlistSymbolsRecyclerView = 0x7f06031c;
             public const int WebViewContainer = 0x7f060014;
             public const int WhatsNewItem_DescriptionText = 0x7f060320;
@@ -1094,9 +1097,12 @@ namespace Mobile.Droid.miriNex
             public const int widget_status_panel_pages = 0x7f0300a6;
             public const int widget_stop_loss_modify_order = 0x7f0300a7;
             public const int widget_stop_loss_options = 0x7f0300a8;
-            public const int widget_trigger_method = 0x7f0300a9;
-            public const int widget_watchlist_commands = 0x7f0300aa;
-            public const int widget_watchlist_spark_chart = 0x7f0300ab;
+            public const int widget_tab_toolbar_items = 0x7f0300a9;
+            public const int widget_trade_positions_aggregated = 0x7f0300aa;
+            public const int widget_trading_account_deposit = 0x7f0300ab;
+            public const int widget_trigger_method = 0x7f0300ac;
+            public const int widget_watchlist_commands = 0x7f0300ad;
+            public const int widget_watchlist_spark_chart = 0x7f0300ae;
         }
 
         public partial class Style
