@@ -1,9 +1,10 @@
 // Stand-in for the Android host that starts the app: as the system does on a device, it creates the Application
 // (DroidApplication) and calls OnCreate, starts the launcher activity (MainActivity) and runs the UI thread's loop.
 // Instead of a display and a touch screen it prints the view tree of the activity on top as text and reads commands
-// from standard input:  tap <id or number>, press <id or number> (a long tap; a tap on a view that takes touches, such as a chart's area, is a touch at its middle), type <id or number> <text>, back, open <link> (a link opened outside the
+// from standard input:  tap <id or number>, press <id or number> (a long tap; a tap on a view that takes touches, such as a chart's area, is a touch at its middle, or at x y when given), drag <id or number> dx dy (a finger from the middle moved by dx, dy pixels), type <id or number> <text>, back, open <link> (a link opened outside the
 // app), quit  (an empty line prints the screen again). List rows and tabs are marked "- row N:" and "- tab N:" (a tab's badge as badge="..."); rows and tabs that take taps are numbered. A shown pop-up's list (a combo box's) follows the screen under "ListPopupWindow". When standard input ends or the last activity finishes, it exits.
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -27,7 +28,7 @@ namespace Runner
         private static readonly List<View> _numbered = new List<View>();
         private static string _lastScreen;
 
-        private const string Help = "[runner] commands: tap <id|number>, press <id|number>, type <id|number> <text>, back, open <link>, pick <file>, quit; an empty line shows the screen";
+        private const string Help = "[runner] commands: tap <id|number> [x y], press <id|number>, drag <id|number> dx dy, type <id|number> <text>, back, open <link>, pick <file>, quit; an empty line shows the screen";
 
         public static void Main()
         {
@@ -109,7 +110,8 @@ namespace Runner
                     return;
                 case "tap" when parts.Length >= 2:
                     var view = Find(parts[1]);
-                    if (view != null && !view.Clickable && TouchDownAndUp(view))
+                    if (view != null && !view.Clickable && TouchDownAndUp(view, parts.Length == 3 && parts[2].Split(' ') is { Length: 2 } at
+                            ? (float.Parse(at[0], CultureInfo.InvariantCulture), float.Parse(at[1], CultureInfo.InvariantCulture)) : null))
                     {
                         return;
                     }
@@ -123,6 +125,13 @@ namespace Runner
                     if (view == null || !view.PerformClick())
                     {
                         Console.WriteLine($"[runner] nothing to tap at '{parts[1]}'");
+                    }
+
+                    return;
+                case "drag" when parts.Length == 3 && parts[2].Split(' ') is { Length: 2 } by:
+                    if (!(Find(parts[1]) is { } dragged && Drag(dragged, float.Parse(by[0], CultureInfo.InvariantCulture), float.Parse(by[1], CultureInfo.InvariantCulture))))
+                    {
+                        Console.WriteLine($"[runner] nothing to drag at '{parts[1]}'");
                     }
 
                     return;
@@ -144,13 +153,31 @@ namespace Runner
             }
         }
 
-        /// <summary>A finger down and up at the middle of a view that takes touches (a chart's area); false when it takes none.</summary>
-        private static bool TouchDownAndUp(View view)
+        /// <summary>A finger down and up on a view that takes touches (a chart's area), at its middle or at the point given; false when it takes none.</summary>
+        private static bool TouchDownAndUp(View view, (float X, float Y)? at = null)
+        {
+            var time = Environment.TickCount64;
+            float x = at?.X ?? view.Width / 2f, y = at?.Y ?? view.Height / 2f;
+            return view.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, x, y, 0))
+                   && view.DispatchTouchEvent(MotionEvent.Obtain(time, time + 50, MotionEventActions.Up, x, y, 0));
+        }
+
+        /// <summary>A finger down at the middle of a view that takes touches, moved by dx, dy pixels in ten steps, then up there.</summary>
+        private static bool Drag(View view, float dx, float dy)
         {
             var time = Environment.TickCount64;
             float x = view.Width / 2f, y = view.Height / 2f;
-            return view.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, x, y, 0))
-                   && view.DispatchTouchEvent(MotionEvent.Obtain(time, time + 50, MotionEventActions.Up, x, y, 0));
+            if (!view.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, x, y, 0)))
+            {
+                return false;
+            }
+
+            for (var step = 1; step <= 10; step++)
+            {
+                view.DispatchTouchEvent(MotionEvent.Obtain(time, time + step * 20, MotionEventActions.Move, x + dx * step / 10, y + dy * step / 10, 0));
+            }
+
+            return view.DispatchTouchEvent(MotionEvent.Obtain(time, time + 250, MotionEventActions.Up, x + dx, y + dy, 0));
         }
 
         /// <summary>A link opened outside the app (a browser, a mail): as Android does, its VIEW intent goes to the activity whose filter takes it.</summary>
@@ -418,8 +445,12 @@ namespace Runner
                     .Select(p => p.GetValue(drawing) as Mobile.Domain.Drawings.IPoint).Where(p => p != null)
                     .Select(p => FormattableString.Invariant($"{p.Price}@{p.DateTime:yyyy-MM-dd HH:mm}")).ToList();
                 var at = points.Count == 0 ? drawing.GetType().GetProperty("Price")?.GetValue(drawing) ?? drawing.GetType().GetProperty("DateTime")?.GetValue(drawing) : null;
+                // A line's width and a Text drawing's text, where the drawing has them.
+                var width = drawing.GetType().GetProperty("LineWidth")?.GetValue(drawing);
+                var written = drawing.GetType().GetProperty("Text")?.GetValue(drawing);
                 text.Append(indent).Append("drawing ").Append(drawing.DrawingType).Append(' ').Append(drawing.DrawingId)
-                    .Append(points.Count == 0 ? at == null ? "" : FormattableString.Invariant($": {at}") : ": " + string.Join(" ", points)).AppendLine();
+                    .Append(points.Count == 0 ? at == null ? "" : FormattableString.Invariant($": {at}") : ": " + string.Join(" ", points))
+                    .Append(width == null ? "" : $", width {width}").Append(written == null ? "" : $", text \"{written}\"").AppendLine();
             }
         }
     }

@@ -3,6 +3,7 @@ using System.Linq.Expressions;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
+using Core.Binding.Bindings;
 using Core.Binding.Core;
 using Mobile.Domain.Chart;
 using Mobile.Droid.miriNex.Extensions;
@@ -10,6 +11,8 @@ using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Chart.FullScreenChart;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet;
 using Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
 using Mobile.ViewModels.Chart.Settings.Parameters;
@@ -41,6 +44,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingLevels).SetItemTemplateSelector(new TextRowTemplateSelector()
                 .Row<INamedParameterViewModel>(vm => vm.Name)
                 .Row<IParameterViewModel>(vm => vm));
+            SetDrawingSheetRows();
         }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
@@ -95,11 +99,23 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
                 .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddRayButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddRayCommand)
                 .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddFibonacciRetracementButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddFibonacciRetracementCommand)
                 .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddRectangleButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddRectangleCommand)
-                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddTextButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddTextCommand);
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddTextButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddTextCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddArrowLineButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddArrowLineCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddEquidistantPriceChannelButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddEquidistantPriceChannelCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddPitchforkAndrewsButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddPitchforkAndrewsCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddPitchforkSchiffButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddPitchforkSchiffCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddPitchforkModifiedSchiffButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddPitchforkModifiedSchiffCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddEllipseButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddEllipseCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddTriangleButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddTriangleCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddFibonacciExpansionButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddFibonacciExpansionCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddFibonacciArcButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddFibonacciArcCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddFibonacciFanButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddFibonacciFanCommand)
+                .BindClickAndEnability(View<Button>(Resource.Id.FullScreenChart_AddFibonacciTimezonesButton), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.AddFibonacciTimezonesCommand);
             Sheet(bindingSet, Resource.Id.FullScreenChart_OptionsSheet, ChartSheetKind.Options)
                 .BindDataContext(View<ChartOptionsSheetView>(Resource.Id.FullScreenChart_OptionsSheet), vm => vm.ChartSheetViewModel.OptionsSheetViewModel);
             Sheet(bindingSet, Resource.Id.FullScreenChart_DrawingLevels, ChartSheetKind.DrawingLevels)
                 .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingLevels), vm => vm.ChartSheetViewModel.DrawingLevelsSheetViewModel.Parameters);
+            BindDrawingToolsAndSheets(bindingSet);
         }
 
         private BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> MainTool(
@@ -115,5 +131,68 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
         private BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> Sheet(
             BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet, int id, ChartSheetKind kind) =>
             bindingSet.BindOneWay(View<View>(id), (v, sheet) => v.Visibility = (sheet == kind).ToViewState(), vm => vm.ChartSheetViewModel.SelectedSheet);
+
+        /// <summary>The rows of the selected drawing's sheets: a row per parameter group (tap Open to pick it) and the fields of the picked one.</summary>
+        private void SetDrawingSheetRows()
+        {
+            foreach (var id in new[] { Resource.Id.FullScreenChart_DrawingDetails, Resource.Id.FullScreenChart_DrawingCoordinates })
+            {
+                View<DecoratedRecyclerView>(id).SetItemTemplateSelector(new TextRowTemplateSelector()
+                    .Row<IDrawingParametersSheetParameterViewModel>(vm => vm.Icon, vm => vm.IsSelected, vm => vm.TapCommand, "Open"));
+            }
+
+            foreach (var id in new[] { Resource.Id.FullScreenChart_DrawingDetailsFields, Resource.Id.FullScreenChart_DrawingCoordinateFields })
+            {
+                View<DecoratedRecyclerView>(id).SetItemTemplateSelector(new TextRowTemplateSelector()
+                    .Row<INumberParameterViewModel<int>>(Resource.Layout.number_parameter_row, (view, context) => new NumberParameterRowViewHolder<int>(view, context))
+                    .Row<PriceParameterViewModel>(Resource.Layout.number_parameter_row, (view, context) =>
+                        new FieldParameterRowViewHolder<PriceParameterViewModel, decimal?>(view, context, vm => vm.Value, DecimalToStringConverter.Instance))
+                    .Row<DateTimeParameterViewModel>(Resource.Layout.number_parameter_row, (view, context) =>
+                        new FieldParameterRowViewHolder<DateTimeParameterViewModel, DateTime?>(view, context, vm => vm.Value, DateTimeTextConverter.Instance))
+                    .Row<INamedParameterViewModel>(vm => vm.Name)
+                    .Row<object>(vm => vm));
+            }
+        }
+
+        /// <summary>
+        /// The selected drawing's tools (rotate, duplicate, edit, its style and points sheets, a price alert from a horizontal
+        /// line, the price alerts screen), the drawings sheet's groups, and the style sheet (a Text drawing's text) and points sheet.
+        /// </summary>
+        private void BindDrawingToolsAndSheets(BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
+        {
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingRotateCounterclockwiseButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.RotateCounterclockwiseCommand)
+                .BindOneWay(View<Button>(Resource.Id.FullScreenChart_DrawingRotateCounterclockwiseButton), (v, can) => v.Enabled = can, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.CanRotateCounterclockwise);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingRotateClockwiseButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.RotateClockwiseCommand)
+                .BindOneWay(View<Button>(Resource.Id.FullScreenChart_DrawingRotateClockwiseButton), (v, can) => v.Enabled = can, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.CanRotateClockwise);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingDuplicateButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.DuplicateCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingEditButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.EditCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingDetailsButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.OpenDrawingEditorSheetCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingCoordinatesButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.OpenDrawingCoordinatesSheetCommand)
+                .BindOneWay(View<Button>(Resource.Id.FullScreenChart_DrawingCoordinatesButton), (v, enabled) => v.Enabled = enabled, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.IsCoordinatesEditingEnabled);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingPriceAlertButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.CreatePriceAlertCommand);
+            MainTool(bindingSet, Resource.Id.FullScreenChart_DrawingPriceAlertsButton, vm => vm.ChartToolsPanelViewModel.ChartDrawingToolsPanelViewModel.OpenPriceAlertScreenCommand);
+
+            DrawingGroup(bindingSet, Resource.Id.FullScreenChart_DrawingLinesGroupButton, Resource.Id.FullScreenChart_LinesGroup, SelectedDrawingGroup.Lines, vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.SelectLinesGroupCommand);
+            DrawingGroup(bindingSet, Resource.Id.FullScreenChart_DrawingPriceAdvisorsGroupButton, Resource.Id.FullScreenChart_PriceAdvisorsGroup, SelectedDrawingGroup.PriceAdvisors, vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.SelectPriceAdvisorsGroupCommand);
+            DrawingGroup(bindingSet, Resource.Id.FullScreenChart_DrawingFiguresGroupButton, Resource.Id.FullScreenChart_FiguresGroup, SelectedDrawingGroup.Figures, vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.SelectFiguresGroupCommand);
+            DrawingGroup(bindingSet, Resource.Id.FullScreenChart_DrawingFibonacciGroupButton, Resource.Id.FullScreenChart_FibonacciGroup, SelectedDrawingGroup.Fibonacci, vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.SelectFibonacciGroupCommand);
+            DrawingGroup(bindingSet, Resource.Id.FullScreenChart_DrawingIconsGroupButton, Resource.Id.FullScreenChart_IconsGroup, SelectedDrawingGroup.Icons, vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.SelectIconsGroupCommand);
+
+            Sheet(bindingSet, Resource.Id.FullScreenChart_DrawingDetailsSheet, ChartSheetKind.DrawingDetails)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingDetails), vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel.Parameters)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingDetailsFields), vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel.SelectedParameter.ContainedParameters)
+                .BindOneWay(View<EditText>(Resource.Id.FullScreenChart_DrawingText), (v, text) => v.Visibility = (text != null).ToViewState(), vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel.TextDrawingTextEditParameter)
+                .BindProperty(View<EditText>(Resource.Id.FullScreenChart_DrawingText), v => v.Text, vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel.TextDrawingTextEditParameter.Value, BindingMode.TwoWay);
+            Sheet(bindingSet, Resource.Id.FullScreenChart_DrawingCoordinatesSheet, ChartSheetKind.DrawingCoordinates)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingCoordinates), vm => vm.ChartSheetViewModel.DrawingCoordinatesSheetViewModel.Parameters)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingCoordinateFields), vm => vm.ChartSheetViewModel.DrawingCoordinatesSheetViewModel.SelectedParameter.ContainedParameters);
+        }
+
+        /// <summary>A group's button on the drawings sheet, selected while its group is; the group's drawings show while it is.</summary>
+        private void DrawingGroup(BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet, int buttonId, int groupId,
+            SelectedDrawingGroup group, Expression<Func<IPhoneFullScreenChartViewModel, IMobileCommand>> command) =>
+            MainTool(bindingSet, buttonId, command)
+                .BindOneWay(View<Button>(buttonId), (v, current) => v.Selected = current == group, vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.SelectedDrawingGroup)
+                .BindOneWay(View<View>(groupId), (v, current) => v.Visibility = (current == group).ToViewState(), vm => vm.ChartSheetViewModel.DrawingsSheetViewModel.SelectedDrawingGroup);
     }
 }

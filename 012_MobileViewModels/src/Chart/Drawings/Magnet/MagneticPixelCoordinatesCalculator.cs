@@ -38,8 +38,8 @@ namespace Mobile.ViewModels.Chart.Drawings.Magnet
 		}
 
 		/// <summary>
-		/// None returns the input unchanged, Weak snaps only within the radius, and Strong snaps
-		/// whenever a snap point exists. Any other enum value throws.
+		/// None returns the input unchanged, Weak and the chart's modes snap only within the radius, and Strong snaps
+		/// whenever a snap point exists.
 		/// </summary>
 		public PixelCoordinates Calculate(PixelCoordinates pixelCoordinates, MagnetType magnetType)
 		{
@@ -48,6 +48,11 @@ namespace Mobile.ViewModels.Chart.Drawings.Magnet
 				case MagnetType.None:
 					return pixelCoordinates;
 				case MagnetType.Weak:
+				// A drawing starts with the chart's magnet mode (IChartDefaultMagnetTypeProvider), whose modes pick the
+				// prices by the plot type as the strategy does; they snap within the weak radius.
+				case MagnetType.Auto:
+				case MagnetType.OpenClose:
+				case MagnetType.Close:
 					return CalculateForWeakMagnet(pixelCoordinates);
 				case MagnetType.Strong:
 					return CalculateForStrongMagnet(pixelCoordinates);
