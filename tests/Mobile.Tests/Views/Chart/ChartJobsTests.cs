@@ -23,6 +23,18 @@ using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Trades.Positions;
 using Server;
 using Xunit;
+using Android.Views;
+using Android.Widget;
+using Core.Container;
+using Mobile.Domain.Context;
+using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.Beam;
+using Mobile.Domain.Drawings.Selection;
+using Mobile.Domain.Drawings.Text;
+using Mobile.Domain.Time;
+using Mobile.Droid.miriNex;
+using Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 
 namespace Mobile.Tests.StandIn.Chart
 {
@@ -138,6 +150,221 @@ namespace Mobile.Tests.StandIn.Chart
                 "the chart shows no line for the new position");
             _stand.App.OnUIThread(() => { chart.Dispose(); return 0; });
         }
+
+        // The full-screen chart's drawings (issue 61, parts 1-2): each placed as the app places it, by touches on the chart.
+
+        [Fact]
+        public void APlacedTrendLinesWidthIsSetInItsStyleSheet() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var line = (IMainThreadBeam)Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
+            Click(view, Resource.Id.FullScreenChart_DrawingDetailsButton);
+            // The first group is the line width; its field sets it.
+            Click(Row(view, Resource.Id.FullScreenChart_DrawingDetails, 0), Resource.Id.TextRow_Button);
+            Type(Row(view, Resource.Id.FullScreenChart_DrawingDetailsFields, 0), "3");
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => line.LineWidth) == 3), "the width stayed " + _stand.OnMain(() => line.LineWidth));
+        });
+
+        [Fact]
+        public void APlacedTrendLinesPointIsSetByPriceAndTimeAndABadPriceIsRefused() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var line = (IMainThreadBeam)Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
+            Click(view, Resource.Id.FullScreenChart_DrawingCoordinatesButton);
+            // The point's fields: its time, then its price.
+            Type(Row(view, Resource.Id.FullScreenChart_DrawingCoordinateFields, 1), "1.07");
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => new[] { line.StartPoint.Price, line.EndPoint.Price }).Contains(1.07)), "no point at 1.07");
+            var at = _stand.OnMain(() => Resolver.Instance.Resolve<IUserTimeService>().UserTimeToUtc(new DateTime(2026, 12, 14, 10, 0, 0)));
+            Type(Row(view, Resource.Id.FullScreenChart_DrawingCoordinateFields, 0), "2026-12-14 10:00");
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => new[] { line.StartPoint.DateTime, line.EndPoint.DateTime }).Contains(at)), "no point at " + at);
+
+            var price = Row(view, Resource.Id.FullScreenChart_DrawingCoordinateFields, 1);
+            // A price that is not a number is refused, with the price's range as its error.
+            Type(price, "abc");
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => price.FindViewById<EditText>(Resource.Id.NumberParameterRow_Value).Error) != null), "abc was not refused");
+            Assert.Contains(1.07, _stand.OnMain(() => new[] { line.StartPoint.Price, line.EndPoint.Price }));
+        });
+
+        [Fact]
+        public void ADuplicatedTrendLineIsListedBesideItsOriginal() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var line = Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
+            var lines = _stand.OnMain(() => drawings.Items.Count(d => d.DrawingType == DrawingType.TrendLine));
+            Click(view, Resource.Id.FullScreenChart_DrawingDuplicateButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => drawings.Items.Count(d => d.DrawingType == DrawingType.TrendLine)) == lines + 1), "no copy was listed");
+            Assert.Contains(line, _stand.OnMain(() => drawings.Items.ToList()));
+        });
+
+        [Fact]
+        public void ARotatedTrendLineTurns() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var line = (IMainThreadBeam)Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
+            var points = _stand.OnMain(() => (line.StartPoint.Price, line.EndPoint.Price, line.StartPoint.DateTime, line.EndPoint.DateTime));
+            Click(view, Resource.Id.FullScreenChart_DrawingRotateClockwiseButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (line.StartPoint.Price, line.EndPoint.Price, line.StartPoint.DateTime, line.EndPoint.DateTime)) != points), "the line did not turn");
+        });
+
+        [Fact]
+        public void ATextDrawingShowsItsTypedText() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var text = (IMainThreadText)Place(view, drawings, Resource.Id.FullScreenChart_AddTextButton, 2);
+            Click(view, Resource.Id.FullScreenChart_DrawingDetailsButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_DrawingText)), "no text field");
+            _stand.App.OnUIThread(() => view.View.FindViewById<EditText>(Resource.Id.FullScreenChart_DrawingText).Text = "Support");
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => text.Text) == "Support"), "the text is " + _stand.OnMain(() => text.Text));
+        });
+
+        [Fact]
+        public void APlacedDrawingsToolsAreLeftByATouchBesideIt() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_DrawingTools)), "the placed drawing's tools are not shown");
+            Touch(view, 20, 620);
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_MainTools) && !Shown(view, Resource.Id.FullScreenChart_DrawingTools)), "the drawing's tools stayed");
+        });
+
+        [Fact]
+        public void AHorizontalLineOpensThePriceAlertSheet() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            Place(view, drawings, Resource.Id.FullScreenChart_AddHorizontalLineButton, 1);
+            // A placed horizontal line is not selected; a touch on it (the chart's middle) selects it.
+            Touch(view, null, null);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => view.View.FindViewById<Button>(Resource.Id.FullScreenChart_DrawingPriceAlertButton).Enabled)), "no alert for a horizontal line");
+            Click(view, Resource.Id.FullScreenChart_DrawingPriceAlertButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => chart.ChartSheetViewModel.SelectedSheet) == ChartSheetKind.CreatePriceAlert));
+        });
+
+        [Fact]
+        public void EveryDrawingTypeOfTheSheetIsPlaced() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var groups = new (int Group, int Add, int Points)[]
+            {
+                (Resource.Id.FullScreenChart_DrawingLinesGroupButton, Resource.Id.FullScreenChart_AddHorizontalLineButton, 1),
+                (Resource.Id.FullScreenChart_DrawingLinesGroupButton, Resource.Id.FullScreenChart_AddVerticalLineButton, 1),
+                (Resource.Id.FullScreenChart_DrawingLinesGroupButton, Resource.Id.FullScreenChart_AddTrendLineButton, 2),
+                (Resource.Id.FullScreenChart_DrawingLinesGroupButton, Resource.Id.FullScreenChart_AddRayButton, 2),
+                (Resource.Id.FullScreenChart_DrawingLinesGroupButton, Resource.Id.FullScreenChart_AddArrowLineButton, 2),
+                (Resource.Id.FullScreenChart_DrawingPriceAdvisorsGroupButton, Resource.Id.FullScreenChart_AddEquidistantPriceChannelButton, 3),
+                (Resource.Id.FullScreenChart_DrawingPriceAdvisorsGroupButton, Resource.Id.FullScreenChart_AddPitchforkAndrewsButton, 3),
+                (Resource.Id.FullScreenChart_DrawingPriceAdvisorsGroupButton, Resource.Id.FullScreenChart_AddPitchforkSchiffButton, 3),
+                (Resource.Id.FullScreenChart_DrawingPriceAdvisorsGroupButton, Resource.Id.FullScreenChart_AddPitchforkModifiedSchiffButton, 3),
+                (Resource.Id.FullScreenChart_DrawingFiguresGroupButton, Resource.Id.FullScreenChart_AddRectangleButton, 2),
+                (Resource.Id.FullScreenChart_DrawingFiguresGroupButton, Resource.Id.FullScreenChart_AddEllipseButton, 2),
+                (Resource.Id.FullScreenChart_DrawingFiguresGroupButton, Resource.Id.FullScreenChart_AddTriangleButton, 3),
+                (Resource.Id.FullScreenChart_DrawingFibonacciGroupButton, Resource.Id.FullScreenChart_AddFibonacciRetracementButton, 2),
+                (Resource.Id.FullScreenChart_DrawingFibonacciGroupButton, Resource.Id.FullScreenChart_AddFibonacciExpansionButton, 3),
+                (Resource.Id.FullScreenChart_DrawingFibonacciGroupButton, Resource.Id.FullScreenChart_AddFibonacciArcButton, 2),
+                (Resource.Id.FullScreenChart_DrawingFibonacciGroupButton, Resource.Id.FullScreenChart_AddFibonacciFanButton, 2),
+                (Resource.Id.FullScreenChart_DrawingFibonacciGroupButton, Resource.Id.FullScreenChart_AddFibonacciTimezonesButton, 2),
+                (Resource.Id.FullScreenChart_DrawingIconsGroupButton, Resource.Id.FullScreenChart_AddTextButton, 2),
+            };
+            var placed = new List<DrawingType>();
+            foreach (var (group, add, points) in groups)
+            {
+                // A group's tab shows its drawings.
+                Click(view, group);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => view.View.FindViewById<View>(add).Parent is View { Visibility: ViewStates.Visible })));
+                var drawing = Place(view, drawings, add, points);
+                placed.Add(_stand.OnMain(() => drawing.DrawingType));
+            }
+
+            Assert.Equal(Enumerable.Range(0, 18).Select(type => (DrawingType)type), placed.Distinct().OrderBy(type => type));
+        });
+
+        /// <summary>EURUSD's full-screen chart as its chart card opens it (pushed over the app's screen), until the job is done, once its bars have loaded.</summary>
+        private void OnFullScreenEurUsd(Action<PhoneFullScreenChartView, IPhoneFullScreenChartViewModel, IMainThreadDrawingRepository> job)
+        {
+            var charts = _stand.OnMain(() => Resolver.Instance.Resolve<IChartRepository>());
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => charts.IsReady)), "the chart layout did not load");
+            var symbol = new System.Threading.Tasks.TaskCompletionSource<ISymbol>();
+            _stand.OnMain(() =>
+            {
+                Resolver.Instance.Resolve<ISymbolRepository>().GetSymbolModelById(MarketData.EurUsd, PublicCancellationToken.None).Completed += found => symbol.TrySetResult(found.SymbolModel);
+                return 0;
+            });
+            Assert.True(symbol.Task.Wait(TimeSpan.FromSeconds(20)), "no EURUSD");
+            var chart = _stand.OnMain(() =>
+            {
+                var created = Resolver.Instance.Resolve<IFactory<IChartJsonContext, ISymbolContext, IPhoneFullScreenChartViewModel>>().Create(charts.LocalChartContext, new SymbolContext(symbol.Task.Result));
+                created.InitializeAsync(new FullScreenChartViewModelParameters { IsSymbolTradeAvailable = true, ShowPositionsAndOrdersOptions = true });
+                Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>().Push(created);
+                return created;
+            });
+            var view = _stand.App.WaitFor(() => (Android.App.ActivityThread.Top as AndroidX.Fragment.App.FragmentActivity)?.SupportFragmentManager.Fragments
+                .OfType<PhoneFullScreenChartView>().FirstOrDefault(f => f.View != null && f.DataContext == chart));
+            try
+            {
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartViewModel?.ChartContext.UIThreadDataManager.RecordCount > 1)), "no bars");
+                job(view, chart, charts.LocalChartContext.MainThreadDrawingRepository);
+            }
+            finally
+            {
+                // Back, as its Back button goes.
+                Click(view, Resource.Id.FullScreenChart_Back);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => view.View == null || view.IsRemoving || !view.IsAdded)), "the chart stayed");
+            }
+        }
+
+        /// <summary>
+        /// A drawing placed as the app places it: its button on the drawings sheet makes it follow the finger, a touch fixes a
+        /// point, a finger moved on the chart moves the next point, the last touch places it.
+        /// </summary>
+        private IMainThreadDrawing Place(PhoneFullScreenChartView view, IMainThreadDrawingRepository drawings, int add, int points)
+        {
+            var before = _stand.OnMain(() => drawings.Items.Select(d => d.InstanceId).ToList());
+            Click(view, add);
+            var chart = (IPhoneFullScreenChartViewModel)_stand.App.OnUIThread(() => view.DataContext);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartViewModel.ChartContext.UIThreadDrawingRepository.Items.Any(d => d.IsPrototype))), "nothing to place");
+            System.Threading.Thread.Sleep(500);
+            for (var point = 0; point < points; point++)
+            {
+                if (point > 0)
+                {
+                    Drag(view, 60, point % 2 == 1 ? -30 : 30);
+                }
+
+                Touch(view, null, null);
+            }
+
+            IMainThreadDrawing placed = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (placed = _stand.OnMain(() => drawings.Items.FirstOrDefault(d => !(d is IMainThreadDrawingPrototype) && !before.Contains(d.InstanceId)))) != null),
+                "the drawing was not placed");
+            return placed;
+        }
+
+        private void Click(View parent, int id) => _stand.App.OnUIThread(() => parent.FindViewById<View>(id).PerformClick());
+
+        private void Click(PhoneFullScreenChartView view, int id) => Click(_stand.App.OnUIThread(() => view.View), id);
+
+        private bool Shown(PhoneFullScreenChartView view, int id) => _stand.App.OnUIThread(() => view.View.FindViewById<View>(id).Visibility == ViewStates.Visible);
+
+        /// <summary>A list's row once it is there.</summary>
+        private View Row(PhoneFullScreenChartView view, int list, int index) =>
+            _stand.App.WaitFor(() => view.View.FindViewById<DecoratedRecyclerView>(list).GetChildAt(index));
+
+        private void Type(View row, string text) => _stand.App.OnUIThread(() => row.FindViewById<EditText>(Resource.Id.NumberParameterRow_Value).Text = text);
+
+        /// <summary>A finger down and up on the chart's area, at its middle or at the point given.</summary>
+        private void Touch(PhoneFullScreenChartView view, float? x, float? y) => _stand.App.OnUIThread(() =>
+        {
+            var area = view.View.FindViewById<View>(Resource.Id.main_panel_grid_area);
+            var time = Environment.TickCount64;
+            area.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, x ?? area.Width / 2f, y ?? area.Height / 2f, 0));
+            return area.DispatchTouchEvent(MotionEvent.Obtain(time, time + 50, MotionEventActions.Up, x ?? area.Width / 2f, y ?? area.Height / 2f, 0));
+        });
+
+        /// <summary>A finger down at the middle of the chart's area, moved by dx, dy, then up.</summary>
+        private void Drag(PhoneFullScreenChartView view, float dx, float dy) => _stand.App.OnUIThread(() =>
+        {
+            var area = view.View.FindViewById<View>(Resource.Id.main_panel_grid_area);
+            var time = Environment.TickCount64;
+            float x = area.Width / 2f, y = area.Height / 2f;
+            area.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, x, y, 0));
+            for (var step = 1; step <= 10; step++)
+            {
+                area.DispatchTouchEvent(MotionEvent.Obtain(time, time + step * 20, MotionEventActions.Move, x + dx * step / 10, y + dy * step / 10, 0));
+            }
+
+            return area.DispatchTouchEvent(MotionEvent.Obtain(time, time + 250, MotionEventActions.Up, x + dx, y + dy, 0));
+        });
 
         /// <summary>EURUSD's bars of the period, as the chart asks for them, once more than one has loaded.</summary>
         private IChartSourceToken LoadedEurUsd(ChartFramePeriod period)

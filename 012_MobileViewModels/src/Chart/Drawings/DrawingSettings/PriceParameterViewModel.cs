@@ -131,7 +131,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
 
         private void SetValueInternal(decimal? value)
         {
-            _valueField.Set(value);
+            _valueField.Set(value, nameof(Value));
         }
 
         private void SetValueFromUser(decimal? value)
