@@ -13,6 +13,7 @@ namespace Mobile.Domain.Drawings.Selection
         StartPoint = Start,
         EndPoint = End,
         DeviationPip = AdditionalMiddle,
-        LowerLinePoint2 = 5,
+        // The lower line's marker, set by the last point placed, which a newly placed channel starts with selected.
+        LowerLinePoint2 = AdditionalMiddle,
     }
 }

@@ -12,6 +12,7 @@ namespace Mobile.Domain.Drawings.Selection
         APoint = A,
         BPoint = B,
         CPoint = C,
-        Left = 4,
+        // The last point placed, which a newly placed expansion starts with selected (as a trend line its end).
+        Left = C,
     }
 }

@@ -10,6 +10,7 @@ namespace Mobile.Domain.Drawings.Selection
         C = 2,
         D = 3,
         Frame = 4,
-        DownLine = 5,
+        // The last point placed, which a newly placed pitchfork starts with selected (as a trend line its end).
+        DownLine = C,
     }
 }

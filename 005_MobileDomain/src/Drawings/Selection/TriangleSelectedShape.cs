@@ -9,6 +9,7 @@ namespace Mobile.Domain.Drawings.Selection
         B = 1,
         C = 2,
         Frame = 3,
-        LineRight = 4,
+        // The last point placed, which a newly placed triangle starts with selected (as a trend line its end).
+        LineRight = C,
     }
 }

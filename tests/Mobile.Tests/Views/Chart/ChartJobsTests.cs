@@ -225,8 +225,8 @@ namespace Mobile.Tests.StandIn.Chart
         public void AHorizontalLineOpensThePriceAlertSheet() => OnFullScreenEurUsd((view, chart, drawings) =>
         {
             Place(view, drawings, Resource.Id.FullScreenChart_AddHorizontalLineButton, 1);
-            // A placed horizontal line is not selected; a touch on it (the chart's middle) selects it.
-            Touch(view, null, null);
+            // A placed horizontal line is not selected; a touch on it (at the chart's middle height, by its left edge) selects it.
+            Touch(view, 20, null);
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => view.View.FindViewById<Button>(Resource.Id.FullScreenChart_DrawingPriceAlertButton).Enabled)), "no alert for a horizontal line");
             Click(view, Resource.Id.FullScreenChart_DrawingPriceAlertButton);
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => chart.ChartSheetViewModel.SelectedSheet) == ChartSheetKind.CreatePriceAlert));
@@ -264,9 +264,26 @@ namespace Mobile.Tests.StandIn.Chart
                 Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => view.View.FindViewById<View>(add).Parent is View { Visibility: ViewStates.Visible })));
                 var drawing = Place(view, drawings, add, points);
                 placed.Add(_stand.OnMain(() => drawing.DrawingType));
+                // A placed drawing of more than one point starts selected, with its tools; a touch beside it leaves them.
+                if (points > 1)
+                {
+                    Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_DrawingTools)), $"a placed {placed[^1]} is not selected");
+                    Touch(view, 20, 620);
+                    Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_MainTools)), $"a placed {placed[^1]}'s tools stayed");
+                }
             }
 
             Assert.Equal(Enumerable.Range(0, 18).Select(type => (DrawingType)type), placed.Distinct().OrderBy(type => type));
+
+            // The drawings list (a placed ellipse's Edit) lists them all (an ellipse's point headers ended it).
+            Place(view, drawings, Resource.Id.FullScreenChart_AddEllipseButton, 2);
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_DrawingTools)));
+            Click(view, Resource.Id.FullScreenChart_DrawingEditButton);
+            var list = _stand.App.WaitFor(() => (Android.App.ActivityThread.Top as AndroidX.Fragment.App.FragmentActivity)?.SupportFragmentManager.Fragments
+                .OfType<Mobile.Droid.miriNex.Views.Chart.DrawingCollectionView>().FirstOrDefault(f => f.View != null)?.View.FindViewById<DecoratedRecyclerView>(Resource.Id.ListPage_List) is { } rows
+                && rows.Adapter?.ItemCount >= placed.Count ? rows : null);
+            Assert.NotNull(list);
+            _stand.App.OnUIThread(() => { Android.App.ActivityThread.Back(); return 0; });
         });
 
         /// <summary>EURUSD's full-screen chart as its chart card opens it (pushed over the app's screen), until the job is done, once its bars have loaded.</summary>

@@ -141,7 +141,10 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
                     .Row<IDrawingParametersSheetParameterViewModel>(vm => vm.Icon, vm => vm.IsSelected, vm => vm.TapCommand, "Open"));
             }
 
-            foreach (var id in new[] { Resource.Id.FullScreenChart_DrawingDetailsFields, Resource.Id.FullScreenChart_DrawingCoordinateFields })
+            View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_PriceTimeLevels).SetItemTemplateSelector(new TextRowTemplateSelector()
+                .Row<IDrawingParametersSheetTextParameterViewModel>(vm => vm.Title, vm => vm.IsSelected, vm => vm.TapCommand, "Open"));
+
+            foreach (var id in new[] { Resource.Id.FullScreenChart_DrawingDetailsFields, Resource.Id.FullScreenChart_DrawingCoordinateFields, Resource.Id.FullScreenChart_PriceTimeLevelFields })
             {
                 View<DecoratedRecyclerView>(id).SetItemTemplateSelector(new TextRowTemplateSelector()
                     .Row<INumberParameterViewModel<int>>(Resource.Layout.number_parameter_row, (view, context) => new NumberParameterRowViewHolder<int>(view, context))
@@ -156,7 +159,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
 
         /// <summary>
         /// The selected drawing's tools (rotate, duplicate, edit, its style and points sheets, a price alert from a horizontal
-        /// line, the price alerts screen), the drawings sheet's groups, and the style sheet (a Text drawing's text) and points sheet.
+        /// line, the price alerts screen), the drawings sheet's groups, and the style sheet (a Text drawing's text), points sheet
+        /// and price and time levels sheet (a drawing's levels but a Fibonacci fan's).
         /// </summary>
         private void BindDrawingToolsAndSheets(BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
         {
@@ -186,6 +190,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             Sheet(bindingSet, Resource.Id.FullScreenChart_DrawingCoordinatesSheet, ChartSheetKind.DrawingCoordinates)
                 .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingCoordinates), vm => vm.ChartSheetViewModel.DrawingCoordinatesSheetViewModel.Parameters)
                 .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingCoordinateFields), vm => vm.ChartSheetViewModel.DrawingCoordinatesSheetViewModel.SelectedParameter.ContainedParameters);
+            Sheet(bindingSet, Resource.Id.FullScreenChart_PriceTimeLevelsSheet, ChartSheetKind.DrawingPriceTimeLevels)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_PriceTimeLevels), vm => vm.ChartSheetViewModel.PriceTimeLevelsSheetViewModel.Parameters)
+                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_PriceTimeLevelFields), vm => vm.ChartSheetViewModel.PriceTimeLevelsSheetViewModel.SelectedParameter.ContainedParameters);
         }
 
         /// <summary>A group's button on the drawings sheet, selected while its group is; the group's drawings show while it is.</summary>

@@ -23,10 +23,12 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
 
 		public IEnumerable<INamedParameterViewModel> CreateParameters(IMainThreadEllipse ellipse)
 		{
-			yield return _drawingParameterViewModelFactory.CreateEllipseCoordinatesHeader(RectangleSelectedShape.A, ellipse);
+			// The headers name the ellipse's points by their edge handles (its top left point sets its left edge, its bottom
+			// right point its right edge): the header titles only those.
+			yield return _drawingParameterViewModelFactory.CreateEllipseCoordinatesHeader(RectangleSelectedShape.LeftCenter, ellipse);
 			foreach (var parameter in CreatePoint(ellipse, () => ellipse.TopLeftPoint))
 				yield return parameter;
-			yield return _drawingParameterViewModelFactory.CreateEllipseCoordinatesHeader(RectangleSelectedShape.C, ellipse);
+			yield return _drawingParameterViewModelFactory.CreateEllipseCoordinatesHeader(RectangleSelectedShape.RightCenter, ellipse);
 			foreach (var parameter in CreatePoint(ellipse, () => ellipse.BottomRightPoint))
 				yield return parameter;
 		}
