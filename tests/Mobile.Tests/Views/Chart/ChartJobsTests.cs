@@ -51,6 +51,7 @@ namespace Mobile.Tests.StandIn.Chart
     {
         private readonly TradingStandInFixture _stand;
         private IPhoneFullScreenChartViewModel _fullScreenChart;
+        private List<string> _drawingsBefore;
 
         public ChartJobsTests(TradingStandInFixture stand)
         {
@@ -58,16 +59,33 @@ namespace Mobile.Tests.StandIn.Chart
             Assert.True(stand.TradingReady, "the app's trading connection to the stand-in was not ready");
         }
 
-        /// <summary>The full-screen chart a test opened goes back, as its Back does.</summary>
+        /// <summary>The full-screen chart a test opened goes back, as its Back does, without the drawings it placed.</summary>
         public void Dispose()
         {
             if (_fullScreenChart != null)
+            {
+                RemoveDrawingsPlacedSince(_drawingsBefore);
                 ScreenHost.OnMainThread(() =>
                 {
                     Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>().TryDisposeAndClose(_fullScreenChart);
                     return System.Threading.Tasks.Task.FromResult(0);
                 });
+            }
         }
+
+        /// <summary>
+        /// The chart's drawings placed since (a test's own), removed as a drawing's Remove does: the charts of all the tests
+        /// share the app's layout, whose drawings a later test's touches would pick.
+        /// </summary>
+        private void RemoveDrawingsPlacedSince(List<string> before) => _stand.OnMain(() =>
+        {
+            var drawings = Resolver.Instance.Resolve<IChartRepository>().LocalChartContext.MainThreadDrawingRepository;
+            foreach (var drawing in drawings.Items.Where(d => !(d is IMainThreadDrawingPrototype) && !before.Contains(d.InstanceId)).ToList())
+                drawings.Remove(drawing);
+            return 0;
+        });
+
+        private List<string> DrawingIds() => _stand.OnMain(() => Resolver.Instance.Resolve<IChartRepository>().LocalChartContext.MainThreadDrawingRepository.Items.Select(d => d.InstanceId).ToList());
 
         [Fact]
         public void TheChartLoadsItsBarsAndThenItsLastBarFollowsTheQuotes()
@@ -247,12 +265,12 @@ namespace Mobile.Tests.StandIn.Chart
             // A horizontal line placed at the chart's middle, as the drawings sheet places it.
             ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DrawingsButton);
             ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_AddHorizontalLineButton);
-            Assert.NotNull(_stand.App.WaitFor(() => chart.ChartContext.UIThreadDrawingRepository.Items.FirstOrDefault(drawing => drawing.DrawingType == Mobile.Domain.Drawings.UIThreadDrawingType.HorizontalLine)));
+            Assert.NotNull(_stand.App.WaitFor(() => chart.ChartContext.UIThreadDrawingRepository.Items.FirstOrDefault(drawing => drawing.IsPrototype && drawing.DrawingType == Mobile.Domain.Drawings.UIThreadDrawingType.HorizontalLine)));
             _stand.App.OnUIThread(() => Touch(screen.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.main_panel_grid_area), null));
             // The first drawing offers its set-up: OK.
             Assert.NotNull(_stand.App.WaitFor(() => Views(Android.App.ActivityThread.Top.Window.DecorView)
                 .FirstOrDefault(button => button.Id == Mobile.Droid.miriNex.Resource.Id.ListPage_Button3) is { } ok && ok.PerformClick() ? ok : null));
-            var line = _stand.App.WaitFor(() => chart.ChartContext.UIThreadDrawingRepository.Items.FirstOrDefault(drawing => !drawing.IsPrototype));
+            var line = _stand.App.WaitFor(() => chart.ChartContext.UIThreadDrawingRepository.Items.FirstOrDefault(drawing => !drawing.IsPrototype && !_drawingsBefore.Contains(drawing.DrawingId)));
             Assert.NotNull(line);
             // The line selected, its tools' alert command opens the sheet that makes an alert at its price.
             _stand.App.OnUIThread(() =>
@@ -274,7 +292,7 @@ namespace Mobile.Tests.StandIn.Chart
             PriceAlert alert = null;
             Assert.True(TradingStandInFixture.WaitFor(() => (alert = Alerts().LastOrDefault(a => a.SymbolName == "EURUSD")) != null), "no alert on the server");
 
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartContext.UIThreadDrawingRepository.Items.Count == 0)), "the line stayed");
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartContext.UIThreadDrawingRepository.Items.All(drawing => drawing.DrawingId != line.DrawingId))), "the line stayed");
             // A touch off the line leaves its tools; one on the alert's line picks the alert.
             _stand.App.OnUIThread(() => Touch(screen.View.FindViewById(Mobile.Droid.miriNex.Resource.Id.main_panel_grid_area), Mobile.ViewModels.Chart.Geometry.Bounds.CreateByCoordinateAndSize(10, 5, 0, 0)));
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartContext.Mode.Value == ChartMode.DragOrZoom)), "the line stayed selected");
@@ -307,6 +325,7 @@ namespace Mobile.Tests.StandIn.Chart
             var charts = _stand.OnMain(() => Resolver.Instance.Resolve<IChartRepository>());
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => charts.IsReady)), "the chart layout did not load");
             var symbol = Symbol("EURUSD");
+            _drawingsBefore = DrawingIds();
             var viewModel = _fullScreenChart = ScreenHost.OnMainThread(() =>
             {
                 Resolver.Instance.Resolve<IChartTutorialPersistenceService>().IsShown = true;
@@ -449,12 +468,32 @@ namespace Mobile.Tests.StandIn.Chart
         [Fact]
         public void AHorizontalLineOpensThePriceAlertSheet() => OnFullScreenEurUsd((view, chart, drawings) =>
         {
-            Place(view, drawings, Resource.Id.FullScreenChart_AddHorizontalLineButton, 1);
-            // A placed horizontal line is not selected; a touch on it (at the chart's middle height, by its left edge) selects it.
-            Touch(view, 20, null);
+            var line = (Mobile.Domain.Drawings.HorizontalLine.IHorizontalLine)Place(view, drawings, Resource.Id.FullScreenChart_AddHorizontalLineButton, 1);
+            // A placed horizontal line is not selected; a touch on it (where the chart draws its price now: a quote that moved
+            // since may have rescaled the chart, by its left edge) selects it.
+            var price = _stand.OnMain(() => line.Price.Value);
+            // The chart draws it (it is out of its placing mode) before the touch.
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartViewModel.ChartContext.Mode.Value == ChartMode.DragOrZoom
+                && chart.ChartViewModel.ChartContext.UIThreadDrawingRepository.Items.Any(d => d.DrawingId == line.InstanceId && !d.IsPrototype))), "the line is not drawn");
+            Touch(view, 20, _stand.App.OnUIThread(() => (float)chart.ChartViewModel.PanelsCollectionViewModel.MainPanelViewModel.PanelContext.YTransformation.GetPixelByPrice(price)));
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => view.View.FindViewById<Button>(Resource.Id.FullScreenChart_DrawingPriceAlertButton).Enabled)), "no alert for a horizontal line");
             Click(view, Resource.Id.FullScreenChart_DrawingPriceAlertButton);
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => chart.ChartSheetViewModel.SelectedSheet) == ChartSheetKind.CreatePriceAlert));
+            // Its Bid (named with its condition once a quote is there) makes the alert at the line's price, listed on the chart.
+            var (bid, ask) = _stand.Market.GetQuote(MarketData.EurUsd);
+            _stand.Market.SetQuote(MarketData.EurUsd, bid + 1, ask + 1);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => view.View.FindViewById<Button>(Resource.Id.FullScreenChart_CreateBidPriceAlertButton).Text != Mobile.LocalizedStrings.MobileStrings.Bid)), "no condition");
+            var at = _stand.OnMain(() => chart.ChartSheetViewModel.CreatePriceAlertSheetViewModel.Price);
+            Click(view, Resource.Id.FullScreenChart_CreateBidPriceAlertButton);
+            PriceAlert alert = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (alert = Alerts().LastOrDefault(a => a.SymbolName == "EURUSD" && a.Price == at * 100_000)) != null), "no alert at " + at + " on the server");
+            Mobile.Domain.CId.EmailAlerts.IPriceAlert listed = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (listed = _stand.App.OnUIThread(() => chart.ChartViewModel.PanelsCollectionViewModel.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items
+                .FirstOrDefault(item => item is Mobile.ViewModels.Chart.PriceAlerts.IChartPriceAlertViewModel && item.DomainObjectWithId.Id == alert.Id)?.DomainObjectWithId as Mobile.Domain.CId.EmailAlerts.IPriceAlert)) != null),
+                "the alert is not listed on the chart");
+            // The alert goes, as the chart had no alert before.
+            _stand.OnMain(() => Resolver.Instance.Resolve<Mobile.Domain.CId.EmailAlerts.IPriceAlertService>().RemovePriceAlertAsync(listed, PublicCancellationToken.None));
+            Assert.True(TradingStandInFixture.WaitFor(() => Alerts().All(a => a.Id != alert.Id)), "the alert stayed");
         });
 
         [Fact]
@@ -523,6 +562,7 @@ namespace Mobile.Tests.StandIn.Chart
                 return 0;
             });
             Assert.True(symbol.Task.Wait(TimeSpan.FromSeconds(20)), "no EURUSD");
+            var before = DrawingIds();
             var chart = _stand.OnMain(() =>
             {
                 var created = Resolver.Instance.Resolve<IFactory<IChartJsonContext, ISymbolContext, IPhoneFullScreenChartViewModel>>().Create(charts.LocalChartContext, new SymbolContext(symbol.Task.Result));
@@ -542,6 +582,7 @@ namespace Mobile.Tests.StandIn.Chart
                 // Back, as its Back button goes.
                 Click(view, Resource.Id.FullScreenChart_Back);
                 Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => view.View == null || view.IsRemoving || !view.IsAdded)), "the chart stayed");
+                RemoveDrawingsPlacedSince(before);
             }
         }
 
@@ -569,10 +610,15 @@ namespace Mobile.Tests.StandIn.Chart
             IMainThreadDrawing placed = null;
             Assert.True(TradingStandInFixture.WaitFor(() => (placed = _stand.OnMain(() => drawings.Items.FirstOrDefault(d => !(d is IMainThreadDrawingPrototype) && !before.Contains(d.InstanceId)))) != null),
                 "the drawing was not placed");
+            // A drawing of more than one point starts selected, its tools shown for it.
+            Assert.True(points == 1 || TradingStandInFixture.WaitFor(() => _stand.OnMain(() => chart.ChartViewModel.ChartContext.ThreadSafeChartContext.SelectedDrawingIdContext.MainThreadValue) == placed.InstanceId
+                && Shown(view, Resource.Id.FullScreenChart_DrawingTools)), $"a placed {placed.DrawingType} is not selected");
             return placed;
         }
 
-        private void Click(View parent, int id) => _stand.App.OnUIThread(() => parent.FindViewById<View>(id).PerformClick());
+        /// <summary>A tap on a button once it is enabled (a tool is, once what it acts on is selected).</summary>
+        private void Click(View parent, int id) =>
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => parent.FindViewById<View>(id) is { Enabled: true } button && button.PerformClick())), "nothing to click");
 
         private void Click(PhoneFullScreenChartView view, int id) => Click(_stand.App.OnUIThread(() => view.View), id);
 
