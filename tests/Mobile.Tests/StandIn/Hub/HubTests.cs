@@ -183,13 +183,14 @@ namespace Mobile.Tests.StandIn.Hub
 			Choose(Resource.Id.CreateAccount_CurrencyComboBox, currency);
 			Choose(Resource.Id.LeverageComboBox, "1:200");
 			Choose(Resource.Id.AccountTypeComboBox, "Netting");
-			if (!live)
-			{
-				Choose(Resource.Id.CreateAccount_DepositComboBox, "50 000");
-				Wait(() => Main(() => ((ICreateDemoAccountFormViewModel)form).DepositViewModel.Value == 50_000m));
-			}
 			Wait(() => Main(() => form.Currency == currency && form.AdvancedAccountSettingsViewModel.Leverage.Value == 200
 				&& form.AdvancedAccountSettingsViewModel.SelectedAccountArrangementType.Value == AccountArrangementType.Netting && form.CreateAccountCommand.CanExecute()));
+			if (!live)
+			{
+				// Picked once the currency has come through: a new currency makes the deposit's view model anew.
+				Choose(Resource.Id.CreateAccount_DepositComboBox, "50 000");
+				Wait(() => Main(() => ((ICreateDemoAccountFormViewModel)form).DepositViewModel.Value == 50_000m && form.CreateAccountCommand.CanExecute()));
+			}
 			Main(form.CreateAccountCommand.Execute);
 
 			var account = Wait(() => User(email).Accounts.Skip(1).FirstOrDefault());
