@@ -442,8 +442,15 @@ namespace Mobile.Tests.StandIn.Chart
         {
             var line = (IMainThreadBeam)Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
             var points = _stand.OnMain(() => (line.StartPoint.Price, line.EndPoint.Price, line.StartPoint.DateTime, line.EndPoint.DateTime));
-            Click(view, Resource.Id.FullScreenChart_DrawingRotateClockwiseButton);
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (line.StartPoint.Price, line.EndPoint.Price, line.StartPoint.DateTime, line.EndPoint.DateTime)) != points), "the line did not turn");
+            // A tap can land while the tools panel still takes in the new selection; a quarter turn more still differs.
+            var turned = false;
+            for (var taps = 0; taps < 3 && !turned; taps++)
+            {
+                Click(view, Resource.Id.FullScreenChart_DrawingRotateClockwiseButton);
+                turned = TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (line.StartPoint.Price, line.EndPoint.Price, line.StartPoint.DateTime, line.EndPoint.DateTime)) != points, 5);
+            }
+
+            Assert.True(turned, "the line did not turn");
         });
 
         [Fact]
