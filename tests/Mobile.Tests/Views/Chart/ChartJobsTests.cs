@@ -441,7 +441,13 @@ namespace Mobile.Tests.StandIn.Chart
         public void ARotatedTrendLineTurns() => OnFullScreenEurUsd((view, chart, drawings) =>
         {
             var line = (IMainThreadBeam)Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
-            var points = _stand.OnMain(() => (line.StartPoint.Price, line.EndPoint.Price, line.StartPoint.DateTime, line.EndPoint.DateTime));
+            // A line of one point only (a drag the chart took before it was laid out) turns into itself: its end is set apart.
+            var points = _stand.OnMain(() =>
+            {
+                line.EndPoint.Price = line.StartPoint.Price + 0.001;
+                line.EndPoint.DateTime = line.StartPoint.DateTime?.AddHours(2);
+                return (line.StartPoint.Price, line.EndPoint.Price, line.StartPoint.DateTime, line.EndPoint.DateTime);
+            });
             // A tap can land while the tools panel still takes in the new selection; a quarter turn more still differs.
             var turned = false;
             for (var taps = 0; taps < 3 && !turned; taps++)
@@ -450,7 +456,7 @@ namespace Mobile.Tests.StandIn.Chart
                 turned = TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (line.StartPoint.Price, line.EndPoint.Price, line.StartPoint.DateTime, line.EndPoint.DateTime)) != points, 5);
             }
 
-            Assert.True(turned, "the line did not turn");
+            Assert.True(turned, $"the line did not turn from {points}");
         });
 
         [Fact]
