@@ -523,10 +523,18 @@ namespace Mobile.Tests.StandIn.Copy
 
 			var rate = (decimal)invited.Deals.Last().BaseToUsdConversionRate;
 			Assert.InRange(rate, 1m, 2m);
+			// The list is asked on the trading socket, once the app trades on the account.
+			var info = _app.Resolve<Mobile.Domain.Account.ITradingAccountInfoRepository>();
+			Assert.True(_app.WaitFor(() => info.IsReady && info.TradingAccountInfo.Login == _app.Account.Login, ready => ready));
 			var repository = _app.Resolve<Mobile.Domain.Partner.IIntroducedTradersRepository>();
 			_app.OnMain(() => repository.RequestItems());
 			var expected = invited.Deals.Sum(deal => Math.Round(deal.Volume * (decimal)deal.BaseToUsdConversionRate) / 100m);
 			Assert.Equal(expected, _app.WaitFor(() => repository.Items.FirstOrDefault(t => t.Login == invited.Login)?.MonthlyVolumeInUsd, volume => volume == expected));
+
+			// The partner centre counts it among the direct referrals, not as the partner's own volume (0 at the stand-in).
+			var rows = _app.Resolve<Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IGroupVolumeViewModel>().Items;
+			Assert.Equal(0m, rows[0].Volume);
+			Assert.InRange(rows[1].Volume, expected, decimal.MaxValue);
 		}
 
 		/// <summary>A copying of the provider from the signed-in account, with 1 000 put in: its screen's context.</summary>

@@ -38,9 +38,9 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
         private void AddVolumesToItems()
         {
             _itemsInnerCollection.Add(_referralViewModelFactory.Create(MobileStrings.ReferTab_Your,
-                _partnerGroupCalculationService.ClientVolume));
-            _itemsInnerCollection.Add(_referralViewModelFactory.Create(MobileStrings.ReferTab_DirectReferrals,
                 _partnerGroupCalculationService.PartnerVolume));
+            _itemsInnerCollection.Add(_referralViewModelFactory.Create(MobileStrings.ReferTab_DirectReferrals,
+                _partnerGroupCalculationService.ClientVolume));
             _itemsInnerCollection.Add(_referralViewModelFactory.Create(
                 MobileStrings.ReferTab_SecondLevelReferrals,
                 _partnerGroupCalculationService.SubPartnerVolume));
