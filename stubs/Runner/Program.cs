@@ -2,7 +2,7 @@
 // (DroidApplication) and calls OnCreate, starts the launcher activity (MainActivity) and runs the UI thread's loop.
 // Instead of a display and a touch screen it prints the view tree of the activity on top as text and reads commands
 // from standard input:  tap <id or number>, press <id or number> (a long tap; a tap on a view that takes touches, such as a chart's area, is a touch at its middle, or at x y when given), drag <id or number> dx dy (a finger from the middle moved by dx, dy pixels), type <id or number> <text>, back, open <link> (a link opened outside the
-// app), quit  (an empty line prints the screen again). List rows and tabs are marked "- row N:" and "- tab N:" (a tab's badge as badge="..."); rows and tabs that take taps are numbered. A shown pop-up's list (a combo box's) follows the screen under "ListPopupWindow". When standard input ends or the last activity finishes, it exits.
+// app), account <e-mail> (the account the next Google or Facebook sign-in picks), quit  (an empty line prints the screen again). List rows and tabs are marked "- row N:" and "- tab N:" (a tab's badge as badge="..."); rows and tabs that take taps are numbered. A shown pop-up's list (a combo box's) follows the screen under "ListPopupWindow". When standard input ends or the last activity finishes, it exits.
 using System;
 using System.Globalization;
 using System.Collections.Generic;
@@ -28,7 +28,7 @@ namespace Runner
         private static readonly List<View> _numbered = new List<View>();
         private static string _lastScreen;
 
-        private const string Help = "[runner] commands: tap <id|number> [x y|@price], press <id|number>, drag <id|number> dx dy, type <id|number> <text>, back, open <link>, pick <file>, quit; an empty line shows the screen";
+        private const string Help = "[runner] commands: tap <id|number> [x y|@price], press <id|number>, drag <id|number> dx dy, type <id|number> <text>, back, open <link>, pick <file>, account <e-mail>, quit; an empty line shows the screen";
 
         public static void Main()
         {
@@ -100,6 +100,11 @@ namespace Runner
                     var path = System.IO.Path.GetFullPath(line.Substring(5).Trim());
                     Xamarin.Essentials.PickedFile.NameNext(System.IO.File.Exists(path) ? path : null);
                     Console.WriteLine(System.IO.File.Exists(path) ? $"[runner] the next pick gets {path}" : $"[runner] no file '{path}'");
+                    return;
+                case "account" when parts.Length >= 2:
+                    // The account the next Google or Facebook sign-in gets, as the user would pick it there.
+                    SocialSignIn.SignInAccount.PickNext(parts[1]);
+                    Console.WriteLine($"[runner] the next Google or Facebook sign-in picks {parts[1]}");
                     return;
                 case "press" when parts.Length >= 2:
                     if (!(Find(parts[1])?.PerformLongClick() ?? false))

@@ -1,27 +1,28 @@
 using System;
-using Mobile.Domain.Account;
+using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.EmailAlerts
 {
     /// <summary>
-    /// Whether the current trading account gets its statements by email; false while the account is not known.
+    /// Whether the statements go out by email: the hub's daily account status alert's email flag, which the
+    /// statements switch writes (IEmailStatementAlertService); false while the alerts are not known.
     /// </summary>
     public sealed class SendStatementByEmailValueSource : ValueSource<bool>, ISendStatementByEmailValueSource, IDisposable
     {
-        private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;
-        private ITradingAccountInfo _tradingAccountInfo;
+        private readonly ICIdEmailAlertRepository _emailAlertRepository;
+        private ICIdEmailAlert _alert;
 
-        public SendStatementByEmailValueSource(ITradingAccountInfoRepository tradingAccountInfoRepository)
+        public SendStatementByEmailValueSource(ICIdEmailAlertRepository emailAlertRepository)
         {
-            _tradingAccountInfoRepository = tradingAccountInfoRepository;
-            _tradingAccountInfoRepository.IsReadyChanged += OnIsReadyChanged;
+            _emailAlertRepository = emailAlertRepository;
+            _emailAlertRepository.IsReadyChanged += OnIsReadyChanged;
             Subscribe();
         }
 
         protected override bool CalculateValue()
         {
-            return _tradingAccountInfoRepository.IsReady && (_tradingAccountInfoRepository.TradingAccountInfo?.AreStatementsSendByEmail ?? false);
+            return _emailAlertRepository.IsReady && (_alert?.SendEmail ?? false);
         }
 
         private void OnIsReadyChanged()
@@ -32,18 +33,18 @@ namespace Mobile.Domain.EmailAlerts
 
         private void Subscribe()
         {
-            if (_tradingAccountInfo != null)
-                _tradingAccountInfo.Updated -= Invalidate;
-            _tradingAccountInfo = _tradingAccountInfoRepository.IsReady ? _tradingAccountInfoRepository.TradingAccountInfo : null;
-            if (_tradingAccountInfo != null)
-                _tradingAccountInfo.Updated += Invalidate;
+            if (_alert != null)
+                _alert.Updated -= Invalidate;
+            _alert = _emailAlertRepository.IsReady && _emailAlertRepository.TryGetEmailAlert(EmailAlertType.DailyAccountStatus, out var alert) ? alert : null;
+            if (_alert != null)
+                _alert.Updated += Invalidate;
         }
 
         public void Dispose()
         {
-            _tradingAccountInfoRepository.IsReadyChanged -= OnIsReadyChanged;
-            if (_tradingAccountInfo != null)
-                _tradingAccountInfo.Updated -= Invalidate;
+            _emailAlertRepository.IsReadyChanged -= OnIsReadyChanged;
+            if (_alert != null)
+                _alert.Updated -= Invalidate;
         }
     }
 }

@@ -61,21 +61,28 @@ namespace Server.Identity
                 connection.SendError(id, "CH_EMAIL_ALREADY_EXISTS", "A user with this e-mail already exists");
                 return;
             }
+            var user = NewUser(_state, email, request.Password, request.PreferredLanguage);
+            connection.User = user;
+            connection.Send(new ProtoCHCreatePellaroRes { PellaroProfile = Profile(user, true) }, id);
+        }
+
+        /// <summary>A user signed up with that e-mail (and password, none for a Google or Facebook sign-up), saved.</summary>
+        public static User NewUser(ServerState state, string email, string password, string preferredLanguage)
+        {
             var user = new User
             {
-                Id = _state.NextId(),
+                Id = state.NextId(),
                 Email = email,
-                Password = request.Password,
+                Password = password,
                 Nickname = email.Substring(0, email.IndexOf('@')),
                 AuthToken = NewToken(),
                 CreatedMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
-                PreferredLanguage = request.PreferredLanguage ?? "en"
+                PreferredLanguage = preferredLanguage ?? "en"
             };
-            _state.Users.Add(user);
-            _state.Save();
+            state.Users.Add(user);
+            state.Save();
             Log.Line($"signed up {email}");
-            connection.User = user;
-            connection.Send(new ProtoCHCreatePellaroRes { PellaroProfile = Profile(user, true) }, id);
+            return user;
         }
 
         private void LogIn(Connection connection, ProtoCHAuthPellaroReq request, string id)

@@ -27,10 +27,12 @@ namespace Mobile.Tests.StandIn
 		/// <summary>As short as the sign-up form takes (at least 5 characters).</summary>
 		private const string Password = "abcde";
 		private readonly StandInServerFixture _stand;
+		private readonly DroidStartFixture _app;
 
 		public SignInTests(DroidStartFixture app)
 		{
 			Assert.True(app.MainContainerBuilt, "the main container was not built within a minute");
+			_app = app;
 			_stand = app.Server;
 		}
 
@@ -96,6 +98,71 @@ namespace Mobile.Tests.StandIn
 
 			Assert.False(result.Succeed);
 			Assert.Equal(IdentityModule.AuthFailure, result.Error.ErrorCode);
+		}
+
+		/// <summary>
+		/// Google on the first screen: a cancelled pick signs no one in and shows no error; a picked new e-mail is signed
+		/// up by the hub, and the app trades on the demo account it creates.
+		/// </summary>
+		[Fact]
+		public void GoogleOnTheFirstScreenSignsAPickedNewEMailUpAndACancelledPickNoOne()
+		{
+			var email = NewEmail();
+			SignOut();
+			var screen = Show<Mobile.ViewModels.CId.CIdCreateAccountViewModel, Mobile.Droid.miriNex.Views.CId.CIdCreateAccountView>();
+			try
+			{
+				var windows = _app.OnUIThread(() => ((Android.Views.ViewGroup)Android.App.ActivityThread.Top.Window.DecorView).ChildCount);
+				Tap(screen, Mobile.Droid.miriNex.Resource.Id.SignUpGoogleButton);
+				Thread.Sleep(2000);
+				Assert.Equal(windows, _app.OnUIThread(() => ((Android.Views.ViewGroup)Android.App.ActivityThread.Top.Window.DecorView).ChildCount));
+				Assert.Null(StandInServerFixture.OnMainThread(() => System.Threading.Tasks.Task.FromResult(Resolver.Instance.Resolve<ICIdLoggedInUserService>().LoggedInUser)));
+
+				SocialSignIn.SignInAccount.PickNext(email);
+				Tap(screen, Mobile.Droid.miriNex.Resource.Id.SignUpGoogleButton);
+
+				var user = WaitFor(() => _stand.State.FindUser(email));
+				Assert.NotNull(user);
+				Assert.Null(user.Password);
+				Assert.NotNull(WaitForTrading(user));
+			}
+			finally
+			{
+				Views.ScreenHost.CloseAll(_app);
+			}
+		}
+
+		/// <summary>Facebook on the log-in screen signs a picked known e-mail in, to its own account.</summary>
+		[Fact]
+		public void FacebookOnTheLogInScreenSignsAPickedKnownEMailIn()
+		{
+			var user = AddUser();
+			SignOut();
+			var screen = Show<Mobile.ViewModels.CId.CIdLoginViewModel, Mobile.Droid.miriNex.Views.CId.CIdLoginView>();
+			try
+			{
+				SocialSignIn.SignInAccount.PickNext(user.Email);
+				Tap(screen, Mobile.Droid.miriNex.Resource.Id.LogInFacebookButton);
+
+				Assert.NotNull(WaitForTrading(user));
+				Assert.Equal(user.Id, StandInServerFixture.OnMainThread(() => System.Threading.Tasks.Task.FromResult(Resolver.Instance.Resolve<ICIdLoggedInUserService>().LoggedInUser.UserId)));
+				Assert.Single(_stand.State.Users, known => known.Email == user.Email);
+			}
+			finally
+			{
+				Views.ScreenHost.CloseAll(_app);
+			}
+		}
+
+		private AndroidX.Fragment.App.Fragment Show<TViewModel, TView>() where TView : AndroidX.Fragment.App.Fragment, new()
+		{
+			return Views.ScreenHost.Show<TView>(_app, Views.ScreenHost.Create<TViewModel>());
+		}
+
+		private void Tap(AndroidX.Fragment.App.Fragment screen, int buttonId)
+		{
+			Assert.True(_app.WaitFor(() => screen.View.FindViewById<Android.Widget.Button>(buttonId) is { Enabled: true } button ? button : null) != null);
+			Assert.True(_app.OnUIThread(() => screen.View.FindViewById<Android.Widget.Button>(buttonId).PerformClick()));
 		}
 
 		/// <summary>A user with a demo account, as a sign-up leaves one.</summary>

@@ -10,7 +10,7 @@ namespace Mobile.Droid.miriNex.Views.CId
 {
     /// <summary>
     /// The sign-up screen (the first screen for someone who has not logged in yet): e-mail or miriNex ID
-    /// and password, the button that creates the account and the one that goes to the login screen.
+    /// and password, the button that creates the account, Google and Facebook sign-in and the one that goes to the login screen.
     /// </summary>
     public class CIdCreateAccountView : BaseFullScreenFragment<CIdCreateAccountViewModel>
     {
@@ -20,6 +20,8 @@ namespace Mobile.Droid.miriNex.Views.CId
         private EditText EmailOrMiriNexIdEditText => FindViewById<EditText>(Resource.Id.SignUpEmailOrMiriNexIdEditText);
         private EditText PasswordEditText => FindViewById<EditText>(Resource.Id.SignUpPasswordEditText);
         private Button SignUpButton => FindViewById<Button>(Resource.Id.SignUpButton);
+        private Button GoogleButton => FindViewById<Button>(Resource.Id.SignUpGoogleButton);
+        private Button FacebookButton => FindViewById<Button>(Resource.Id.SignUpFacebookButton);
         private TextView PrivacyPolicyTextView => FindViewById<TextView>(Resource.Id.SignUpPrivacyPolicyTextView);
         private Button ShowLogInButton => FindViewById<Button>(Resource.Id.SignUpShowLogInButton);
 
@@ -41,6 +43,10 @@ namespace Mobile.Droid.miriNex.Views.CId
                       .BindError(EmailOrMiriNexIdEditText, vm => vm.EmailOrMiriNexId)
                       .BindError(PasswordEditText, vm => vm.Password)
                       .BindClickAndEnability(SignUpButton, vm => vm.SignUpCommand)
+                      .BindClickAndEnability(GoogleButton, vm => vm.LoginWithGoogleCommand)
+                      .BindVisibility(GoogleButton, vm => vm.IsGoogleAuthEnabled)
+                      .BindClickAndEnability(FacebookButton, vm => vm.LoginWithFacebookCommand)
+                      .BindVisibility(FacebookButton, vm => vm.IsFacebookAuthEnabled)
                       .BindVisibility(PrivacyPolicyTextView, vm => vm.IsPrivacyPolicyTextVisible)
                       .BindClick(PrivacyPolicyTextView, vm => vm.ShowPrivacyPolicyCommand)
                       .BindClick(ShowLogInButton, vm => vm.ShowCIdLogInViewCommand);

@@ -9,7 +9,7 @@ using Mobile.ViewModels.CId;
 namespace Mobile.Droid.miriNex.Views.CId
 {
     /// <summary>
-    /// The login screen: e-mail or PELLARO and password, the login button, forgotten password and the
+    /// The login screen: e-mail or PELLARO and password, the login button, Google and Facebook sign-in, forgotten password and the
     /// way back to creating an account.
     /// </summary>
     public class CIdLoginView : BaseFullScreenFragment<CIdLoginViewModel>
@@ -20,6 +20,8 @@ namespace Mobile.Droid.miriNex.Views.CId
         private EditText EmailOrPellaroEditText => FindViewById<EditText>(Resource.Id.LogInEmailOrPellaroEditText);
         private EditText PasswordEditText => FindViewById<EditText>(Resource.Id.LogInPasswordEditText);
         private Button LogInButton => FindViewById<Button>(Resource.Id.LogInButton);
+        private Button GoogleButton => FindViewById<Button>(Resource.Id.LogInGoogleButton);
+        private Button FacebookButton => FindViewById<Button>(Resource.Id.LogInFacebookButton);
         private Button ForgotPasswordButton => FindViewById<Button>(Resource.Id.LogInForgotPasswordButton);
         private Button ShowCreateAccountButton => FindViewById<Button>(Resource.Id.LogInShowCreateAccountButton);
 
@@ -41,6 +43,10 @@ namespace Mobile.Droid.miriNex.Views.CId
                       .BindError(EmailOrPellaroEditText, vm => vm.EmailOrPellaro)
                       .BindError(PasswordEditText, vm => vm.Password)
                       .BindClickAndEnability(LogInButton, vm => vm.LoginCommand)
+                      .BindClickAndEnability(GoogleButton, vm => vm.LoginWithGoogleCommand)
+                      .BindVisibility(GoogleButton, vm => vm.IsGoogleAuthEnabled)
+                      .BindClickAndEnability(FacebookButton, vm => vm.LoginWithFacebookCommand)
+                      .BindVisibility(FacebookButton, vm => vm.IsFacebookAuthEnabled)
                       .BindClick(ForgotPasswordButton, vm => vm.ForgotPasswordCommand)
                       .BindClick(ShowCreateAccountButton, vm => vm.ShowHubCreateAccountViewCommand);
         }

@@ -1,16 +1,19 @@
 using System.Threading.Tasks;
 using Mobile.Domain.CId.ThirdPartyAuthentication;
 using Mobile.Domain.Connection;
+using SocialSignIn;
 
 namespace Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Facebook
 {
   /// <summary>
-  /// Facebook sign-in needs the Facebook SDK, which the Android here does not have, so each request
-  /// ends at once with an error and no token.
+  /// Facebook sign-in: the token of the account the user picks, or RequestCanceledError when the user cancels.
   /// </summary>
   public class FacebookTokenProvider : IFacebookTokenProvider
   {
-    public Task<RequestExternalTokenResult> RequestToken() =>
-      Task.FromResult(RequestExternalTokenResult.Failure(new Error("Facebook sign-in is not available on this device")));
+    public async Task<RequestExternalTokenResult> RequestToken()
+    {
+      var token = await FacebookLogin.LogInAsync();
+      return token == null ? RequestExternalTokenResult.Failure(new RequestCanceledError()) : RequestExternalTokenResult.Success(token);
+    }
   }
 }

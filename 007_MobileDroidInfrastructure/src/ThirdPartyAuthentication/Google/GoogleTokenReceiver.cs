@@ -1,17 +1,22 @@
 using System.Threading.Tasks;
 using Mobile.Domain.CId.ThirdPartyAuthentication;
 using Mobile.Domain.Connection;
+using SocialSignIn;
 
 namespace Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google
 {
   /// <summary>
-  /// Google sign-in needs Google Play services, which the Android here does not have, so each
-  /// request ends at once with an error and no token.
+  /// One Google sign-in: the token of the account the user picks, or RequestCanceledError when the user cancels.
   /// </summary>
   public sealed class GoogleTokenReceiver : IGoogleTokenReceiver
   {
-    public Task<RequestExternalTokenResult> Task { get; } =
-      System.Threading.Tasks.Task.FromResult(RequestExternalTokenResult.Failure(new Error("Google sign-in is not available on this device")));
+    public Task<RequestExternalTokenResult> Task { get; } = Receive();
+
+    private static async Task<RequestExternalTokenResult> Receive()
+    {
+      var token = await GoogleSignIn.SignInAsync();
+      return token == null ? RequestExternalTokenResult.Failure(new RequestCanceledError()) : RequestExternalTokenResult.Success(token);
+    }
 
     public void Dispose()
     {

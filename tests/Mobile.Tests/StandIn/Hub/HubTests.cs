@@ -262,6 +262,61 @@ namespace Mobile.Tests.StandIn.Hub
 				Main(() => ((Mobile.Droid.ViewModels.Settings.Alerts.DroidAlertsSettingsTabViewModel)tab).Dispose());
 			}
 		}
+
+		/// <summary>The statements switch shows the hub's daily status e-mail (on for a new user); switched off, the hub keeps it off, and the
+		/// switch reads off again when the tab is made anew, as after a restart.</summary>
+		[Fact]
+		public void TheEmailStatementsSwitchShowsWhatTheHubKeepsAndWritesIt()
+		{
+			var email = SignUp();
+			// Read on the UI thread, as WaitFor reads.
+			string Subtitle(Android.Views.View view) => StatementsRow(view).FindViewById<TextView>(Resource.Id.AlertsSettingsRow_SubtitleText).Text;
+			var view = ShowAlertsTab(out var tab);
+			try
+			{
+				Assert.NotNull(_stand.App.WaitFor(() => Subtitle(view) == "Email: on" ? "" : null));
+				_stand.App.OnUIThread(() => StatementsRow(view).FindViewById<CheckBox>(Resource.Id.AlertsSettingsRow_EmailCheckBox).PerformClick());
+				Wait(() => User(email).Hub.Notifications.TryGetValue((int)ProtoCHNotificationType.DailyAccountStatus, out var status) && !status.SendEmail);
+				Assert.NotNull(_stand.App.WaitFor(() => Subtitle(view) == "Email: off" ? "" : null));
+			}
+			finally
+			{
+				CloseAlertsTab(tab);
+			}
+			view = ShowAlertsTab(out tab);
+			try
+			{
+				Assert.NotNull(_stand.App.WaitFor(() => Subtitle(view) == "Email: off" ? "" : null));
+			}
+			finally
+			{
+				CloseAlertsTab(tab);
+			}
+		}
+
+		private Android.Views.View ShowAlertsTab(out Mobile.ViewModels.Settings.Alerts.IAlertsSettingsTabViewModel tab)
+		{
+			tab = Views.ScreenHost.Create<Mobile.ViewModels.Settings.Alerts.IAlertsSettingsTabViewModel>();
+			var settings = tab.CurrentTradeAccountNotificationsSettings;
+			Wait(() => Main(() => settings.Alerts != null));
+			var view = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Settings.AlertsSettingsTabView>(_stand.App, tab).View;
+			Assert.NotNull(_stand.App.WaitFor(() => StatementsRow(view)));
+			return view;
+		}
+
+		private void CloseAlertsTab(Mobile.ViewModels.Settings.Alerts.IAlertsSettingsTabViewModel tab)
+		{
+			Views.ScreenHost.CloseAll(_stand.App);
+			Main(() => ((Mobile.Droid.ViewModels.Settings.Alerts.DroidAlertsSettingsTabViewModel)tab).Dispose());
+		}
+
+		/// <summary>The alerts list's "Email statements" row (read on the UI thread).</summary>
+		private static Android.Views.View StatementsRow(Android.Views.View view)
+		{
+			var list = view.FindViewById<Android.Views.ViewGroup>(Resource.Id.AlertsSettings_AlertsList);
+			return Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt)
+				.FirstOrDefault(row => row.FindViewById<TextView>(Resource.Id.AlertsSettingsRow_TitleText)?.Text == "Email statements");
+		}
 	}
 
 	public abstract class HubTestsBase
