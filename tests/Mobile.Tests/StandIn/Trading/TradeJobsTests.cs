@@ -870,12 +870,8 @@ namespace Mobile.Tests.StandIn.Trading
                 Assert.Equal(((int?)ProtoOrderTriggerMethod.OppositeTrade, (int?)ProtoOrderTriggerMethod.DoubleTrade), (onServer.StopTriggerMethod, onServer.StopLossTriggerMethod));
 
                 // Modify order, as the orders list opens it, shows both sides the server sent back.
-                var repository = Resolve<IPendingOrderRepository>();
-                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => repository.Items.Any(o => ((Mobile.Domain.Instrumentation.IDomainObjectWithId)o).Id == onServer.Id))));
-                modify = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel>>().Create());
-                Assert.True(_stand.OnMain(() => modify.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModelParameters { OrderId = onServer.Id }))
-                    .Wait(TimeSpan.FromSeconds(20)));
-                var shown = ScreenHost.Show<ModifyPendingOrderView>(_stand.App, modify);
+                ModifyPendingOrderView shown;
+                (modify, shown) = ShowModifyOrder(onServer.Id);
                 Assert.True(TradingStandInFixture.WaitFor(() => Texts(shown, Resource.Id.EntryTriggerMethodButton, Resource.Id.StopLossOptions_TriggerMethodButton) ==
                     "Trigger side: OppositeTrade|Trigger side: DoubleTrade"), Texts(shown, Resource.Id.EntryTriggerMethodButton, Resource.Id.StopLossOptions_TriggerMethodButton));
             }
@@ -884,6 +880,128 @@ namespace Mobile.Tests.StandIn.Trading
                 _stand.OnMain(() => { page.Dispose(); modify?.Dispose(); return 0; });
                 ScreenHost.CloseAll(_stand.App);
             }
+        }
+
+        [Fact]
+        public void ABuyLimitsTakeProfitIsAddedOnModifyOrderAWrongSideOneRefusedThenShownAndChangedWhenTheOrderIsOpenedAgain()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+            Assert.True(Run(() => Commands.CreateLimitPendingOrderCommand("test", symbol, Size.FromVolume(10_000m, symbol.LotSize), 1.08000m,
+                TradeSide.Buy, null, null, null, null, null)).Done);
+            var onServer = _stand.Account.Orders.Last();
+            // The first time the take profit is ticked on, 5 pips below the entry refused, 20 above sent; the second time
+            // the order shows 20, changed to 30.
+            foreach (var (shownBefore, pips) in new[] { ("unchecked|10", 20), ("checked|20", 30) })
+            {
+                var (modify, shown) = ShowModifyOrder(onServer.Id);
+                try
+                {
+                    string TakeProfit() => _stand.App.OnUIThread(() => (shown.View.FindViewById<Android.Widget.CheckBox>(Resource.Id.ModifyOrderTakeProfitCheckBox).Checked ? "checked|" : "unchecked|")
+                        + shown.View.FindViewById<Android.Widget.EditText>(Resource.Id.ModifyOrderTakeProfitPipsEditText).Text);
+                    Assert.True(TradingStandInFixture.WaitFor(() => TakeProfit() == shownBefore), TakeProfit());
+                    Tick(shown, Resource.Id.ModifyOrderTakeProfitCheckBox);
+                    var field = shown.View.FindViewById<Android.Widget.EditText>(Resource.Id.ModifyOrderTakeProfitPipsEditText);
+                    _stand.App.OnUIThread(() => field.Text = "-5");
+                    Assert.Equal("Take profit level should be greater than entry price.", _stand.App.WaitFor(() => field.Error));
+                    Assert.False(_stand.App.OnUIThread(() => shown.View.FindViewById(Resource.Id.ModifyOrderModifyButton).Enabled));
+
+                    _stand.App.OnUIThread(() => field.Text = pips.ToString());
+                    Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => shown.View.FindViewById(Resource.Id.ModifyOrderModifyButton).Enabled)), "Modify stayed disabled");
+                    _stand.App.OnUIThread(() => shown.View.FindViewById(Resource.Id.ModifyOrderModifyButton).PerformClick());
+                    Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Orders.Single(o => o.Id == onServer.Id).RelativeTakeProfit == pips * 10), "the take profit was not sent");
+                    Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => Resolver.Instance.Resolve<IPendingOrderRepository>().Items
+                        .Single(o => ((Mobile.Domain.Instrumentation.IDomainObjectWithId)o).Id == onServer.Id).TakeProfitInPips) == pips), "the app's order kept its take profit");
+                }
+                finally
+                {
+                    ScreenHost.CloseAll(_stand.App);
+                    _stand.OnMain(() => { modify.Dispose(); return 0; });
+                }
+            }
+
+            CancelOrder(onServer.Id);
+        }
+
+        [Fact]
+        public void AStopLimitOrdersRangeIsShownOnModifyOrderRefusedAbove100PipsAndAChangedOneSent()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+            Assert.True(Run(() => Commands.CreateStopLimitPendingOrderCommand("test", symbol, Size.FromVolume(10_000m, symbol.LotSize), 1.09000m, null,
+                TradeSide.Buy, 5m, null, null, null, null, null)).Done);
+            var orderId = _stand.Account.Orders.Last().Id;
+            var (modify, shown) = ShowModifyOrder(orderId);
+            try
+            {
+                var range = shown.View.FindViewById<Android.Widget.EditText>(Resource.Id.ModifyOrderLimitRangeEditText);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => (range.Visibility, range.Text)) == (Android.Views.ViewStates.Visible, "5")), range.Text);
+                _stand.App.OnUIThread(() => range.Text = "150");
+                Assert.Equal(Mobile.LocalizedStrings.MobileStrings.PleaseSetAMarketRangeBetween0And100Pips, _stand.App.WaitFor(() => range.Error));
+
+                _stand.App.OnUIThread(() => range.Text = "8");
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => shown.View.FindViewById(Resource.Id.ModifyOrderModifyButton).Enabled)), "Modify stayed disabled");
+                _stand.App.OnUIThread(() => shown.View.FindViewById(Resource.Id.ModifyOrderModifyButton).PerformClick());
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Orders.Single(o => o.Id == orderId).SlippageInPoints == 80), "the range was not sent");
+            }
+            finally
+            {
+                ScreenHost.CloseAll(_stand.App);
+                _stand.OnMain(() => { modify.Dispose(); return 0; });
+                CancelOrder(orderId);
+            }
+        }
+
+        [Fact]
+        public void PositionDetailsShowItsLabelAndCommentItsCommissionAndItsProtectionsDistancesInPips()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+            Assert.NotNull(Positions);
+            Assert.True(Run(() => Commands.CreateMarketOrderCommand(new MarketOrderParameter("test", TradeSide.Buy, symbol, Size.FromVolume(10_000m, symbol.LotSize),
+                VwapCalculationMode.Base) { Label = "swing", Comment = "details note" })).Done);
+            var id = _stand.Account.Positions.Last().Id;
+            IPosition position = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (position = _stand.OnMain(() => Positions.GetPositionById(id))) != null));
+            Assert.True(Run(() => Commands.ModifyPositionCommand(position, AbsoluteStopLoss.TryCreate(1.08300m, OrderTriggerMethod.Trade, false, false), 1.08800m)).Done);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => position.TakeProfit) == 1.08800m));
+
+            // The position's screen as its row opens it, on its Details tab.
+            var page = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Positions.Modify.ModifyPositionTabbedViewModel>>().Create());
+            try
+            {
+                Assert.True(_stand.OnMain(() => page.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.Positions.Modify.ModifyPositionTabbedViewModelParameters
+                    { PositionId = id, DesiredTabKind = Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.ModifyPositionTabs.Details })).Wait(TimeSpan.FromSeconds(30)));
+                var details = ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition.ModifyPositionDetailsTabView>(_stand.App,
+                    _stand.OnMain(() => page.SelectedTabViewModel));
+                // The bid at 1.08500: the stop loss 20 pips below it, the take profit 30 above; no commission on the stand-in.
+                var ids = new[] { Resource.Id.PositionDetailsLabelTextView, Resource.Id.PositionDetailsCommentTextView, Resource.Id.PositionDetailsStopLossPipsTextView,
+                    Resource.Id.PositionDetailsTakeProfitPipsTextView, Resource.Id.PositionDetailsCommissionTextView };
+                Assert.True(TradingStandInFixture.WaitFor(() => Texts(details, ids) == "swing|details note|20|30|0.00"), Texts(details, ids));
+            }
+            finally
+            {
+                ScreenHost.CloseAll(_stand.App);
+                _stand.OnMain(() => { page.Dispose(); return 0; });
+            }
+        }
+
+        /// <summary>Modify order for an order the app holds, as the orders list opens it (its row keeps the symbol's quotes coming), shown.</summary>
+        private (Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel, ModifyPendingOrderView) ShowModifyOrder(long orderId)
+        {
+            var orders = Resolve<Mobile.ViewModels.Apps.TradeApp.Orders.IMainOrdersTabViewModel>();
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => orders.Items.Any(row => row.OrderId == orderId))));
+            var modify = _stand.OnMain(() => Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel>>().Create());
+            Assert.True(_stand.OnMain(() => modify.InitializeAsync(new Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModelParameters { OrderId = orderId }))
+                .Wait(TimeSpan.FromSeconds(20)));
+            return (modify, ScreenHost.Show<ModifyPendingOrderView>(_stand.App, modify));
+        }
+
+        /// <summary>Cancels an order the app holds (a test's own, left as it found the account).</summary>
+        private void CancelOrder(long orderId)
+        {
+            var order = _stand.OnMain(() => Resolver.Instance.Resolve<IPendingOrderRepository>().Items.Single(o => ((Mobile.Domain.Instrumentation.IDomainObjectWithId)o).Id == orderId));
+            Run(() => Commands.CancelOrderCommand(order));
         }
 
         [Fact]

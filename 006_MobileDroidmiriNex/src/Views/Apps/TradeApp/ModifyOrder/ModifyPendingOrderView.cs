@@ -12,7 +12,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder
 {
     /// <summary>
     /// Modify a pending order: its volume and entry price (each with its error, the price with its trigger side), its stop
-    /// loss in pips (with its error and options), its expiry, modify and cancel the order.
+    /// loss and take profit in pips (each with its error, the stop loss with its options), a stop limit order's limit range
+    /// (with its error), its expiry, modify and cancel the order.
     /// </summary>
     public class ModifyPendingOrderView : BaseFullScreenFragment<IModifyPendingOrderViewModel>
     {
@@ -30,6 +31,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder
             var volume = FindViewById<EditText>(Resource.Id.ModifyOrderVolumeEditText);
             var price = FindViewById<EditText>(Resource.Id.ModifyOrderEntryPriceEditText);
             var stopLoss = FindViewById<EditText>(Resource.Id.ModifyOrderStopLossPipsEditText);
+            var takeProfit = FindViewById<EditText>(Resource.Id.ModifyOrderTakeProfitPipsEditText);
+            var limitRange = FindViewById<EditText>(Resource.Id.ModifyOrderLimitRangeEditText);
             bindingSet.BindText(FindViewById<TextView>(Resource.Id.ModifyOrderTitleTextView), vm => vm.Title)
                       .BindProperty(volume, v => v.Text, vm => vm.SizeViewModelWithDescription.SizeViewModel.SizeValuesViewModel.Value, BindingMode.TwoWay, DecimalToStringConverter.Instance)
                       .BindOneWay(volume, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["Value"]) ? null : errors["Value"],
@@ -41,6 +44,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyOrder
                       .BindProperty(stopLoss, v => v.Text, vm => vm.StopLossViewModel.PipsValue, BindingMode.TwoWay, DecimalToStringConverter.Instance)
                       .BindOneWay(stopLoss, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["PipsValue"]) ? null : errors["PipsValue"], vm => vm.StopLossViewModel.Errors)
                       .BindStopLossOptions(view, vm => vm.StopLossViewModel, vm => vm.StopLossViewModel.IsGuaranteedStopLoss, vm => vm.StopLossViewModel.GuaranteedStopLossStateViewModel.Value)
+                      .BindProperty(FindViewById<CheckBox>(Resource.Id.ModifyOrderTakeProfitCheckBox), v => v.Checked, vm => vm.TakeProfitViewModel.IsEnabled, BindingMode.TwoWay)
+                      .BindProperty(takeProfit, v => v.Text, vm => vm.TakeProfitViewModel.PipsValue, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindOneWay(takeProfit, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["PipsValue"]) ? null : errors["PipsValue"], vm => vm.TakeProfitViewModel.Errors)
+                      .BindVisibility(limitRange, vm => vm.HasLimitRange)
+                      .BindProperty(limitRange, v => v.Text, vm => vm.LimitRange, BindingMode.TwoWay, DecimalToStringConverter.Instance)
+                      .BindOneWay(limitRange, (v, errors) => v.Error = string.IsNullOrEmpty(errors?["LimitRange"]) ? null : errors["LimitRange"], vm => vm.Errors)
                       .BindProperty(FindViewById<CheckBox>(Resource.Id.ModifyOrderExpiryCheckBox), v => v.Checked, vm => vm.ExpiryViewModel.IsEnabled, BindingMode.TwoWay)
                       .BindOrderExpiry(view, vm => vm.ExpiryViewModel)
                       .BindClickAndEnability(FindViewById<Button>(Resource.Id.ModifyOrderModifyButton), vm => vm.ModifyCommand)

@@ -73,7 +73,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
         }
     }
 
-    /// <summary>The Details tab: the position's side, status, quantity, times, entry price, protections and profits.</summary>
+    /// <summary>
+    /// The Details tab: the position's side, status, quantity, times, entry price, protections (with their distances in pips),
+    /// swap, commission and profits, and its label, channel (where shown) and comment.
+    /// </summary>
     public class ModifyPositionDetailsTabView : TabFragment<IModifyPositionDetailsTabViewModel>
     {
         protected override int LayoutId => Resource.Layout.modify_position_details_tab;
@@ -91,10 +94,18 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.ModifyPosition
                       .BindText(Text(Resource.Id.PositionDetailsOpenTimeTextView), vm => vm.InfoCard.OpenDateTime)
                       .BindText(Text(Resource.Id.PositionDetailsEntryPriceTextView), vm => vm.InfoCard.EntryPrice)
                       .BindText(Text(Resource.Id.PositionDetailsStopLossTextView), vm => vm.ProtectionsCard.StopLoss)
+                      .BindText(Text(Resource.Id.PositionDetailsStopLossPipsTextView), vm => vm.ProtectionsCard.DistanceInPipsForStopLoss)
                       .BindText(Text(Resource.Id.PositionDetailsTakeProfitTextView), vm => vm.ProtectionsCard.TakeProfit)
+                      .BindText(Text(Resource.Id.PositionDetailsTakeProfitPipsTextView), vm => vm.ProtectionsCard.DistanceInPipsForTakeProfit)
                       .BindText(Text(Resource.Id.PositionDetailsSwapTextView), vm => vm.ProfitCard.Swap)
+                      .BindText(Text(Resource.Id.PositionDetailsCommissionTextView), vm => vm.UnrealizedPnLCard.BrokerCommission)
+                      .BindVisibility(Text(Resource.Id.PositionDetailsCommissionTextView), vm => vm.UnrealizedPnLCard.IsCommissionsVisible)
                       .BindText(Text(Resource.Id.PositionDetailsGrossProfitTextView), vm => vm.UnrealizedPnLCard.GrossProfit)
-                      .BindText(Text(Resource.Id.PositionDetailsNetProfitTextView), vm => vm.UnrealizedPnLCard.NetProfit);
+                      .BindText(Text(Resource.Id.PositionDetailsNetProfitTextView), vm => vm.UnrealizedPnLCard.NetProfit)
+                      .BindText(Text(Resource.Id.PositionDetailsLabelTextView), vm => vm.AdditionalInfoCard.Label)
+                      .BindText(Text(Resource.Id.PositionDetailsChannelTextView), vm => vm.AdditionalInfoCard.Channel)
+                      .BindVisibility(Text(Resource.Id.PositionDetailsChannelTextView), vm => vm.AdditionalInfoCard.IsChannelVisible)
+                      .BindText(Text(Resource.Id.PositionDetailsCommentTextView), vm => vm.AdditionalInfoCard.Comment);
         }
     }
 

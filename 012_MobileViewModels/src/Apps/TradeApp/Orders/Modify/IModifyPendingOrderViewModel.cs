@@ -16,11 +16,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
         ISizeViewModelWithDescription SizeViewModelWithDescription { get; }
         IDailyChangeValueSourceViewModel DailyChange { get; }
         decimal LimitRange { get; set; }
+        bool HasLimitRange { get; }
         IMobileCommand CancelCommand { get; }
         IMobileCommand ModifyCommand { get; }
         IOrder Order { get; }
         IModifyOrderEntryPriceViewModel EntryPriceViewModel { get; }
         IModifyOrderStopLossViewModel StopLossViewModel { get; }
+        IModifyOrderTakeProfitViewModel TakeProfitViewModel { get; }
         IModifyOrderExpiryViewModel ExpiryViewModel { get; }
         string Title { get; }
         string AnalyticScreenId { get; }
