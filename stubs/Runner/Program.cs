@@ -354,6 +354,12 @@ namespace Runner
             }
 
             DescribeError(view, line);
+            if (view is ImageView { ImageTintList: { } tint })
+            {
+                var argb = tint.DefaultColor;
+                line.Append(FormattableString.Invariant($" tint=({(argb >> 24) & 0xff},{(argb >> 16) & 0xff},{(argb >> 8) & 0xff},{argb & 0xff})"));
+            }
+
             if (view is Google.Android.Material.TabLayout.TabLayout.TabView { Tab.Badge.Text: { Length: > 0 } badge })
             {
                 line.Append(" badge=\"").Append(badge).Append('"');
@@ -479,12 +485,13 @@ namespace Runner
                     .Select(p => p.GetValue(drawing) as Mobile.Domain.Drawings.IPoint).Where(p => p != null)
                     .Select(p => FormattableString.Invariant($"{p.Price}@{p.DateTime:yyyy-MM-dd HH:mm}")).ToList();
                 var at = points.Count == 0 ? drawing.GetType().GetProperty("Price")?.GetValue(drawing) ?? drawing.GetType().GetProperty("DateTime")?.GetValue(drawing) : null;
-                // A line's width and a Text drawing's text, where the drawing has them.
+                // A line's width and colour and a Text drawing's text, where the drawing has them.
                 var width = drawing.GetType().GetProperty("LineWidth")?.GetValue(drawing);
+                var colour = drawing.GetType().GetProperty("Argb")?.GetValue(drawing);
                 var written = drawing.GetType().GetProperty("Text")?.GetValue(drawing);
                 text.Append(indent).Append("drawing ").Append(drawing.DrawingType).Append(' ').Append(drawing.DrawingId)
                     .Append(points.Count == 0 ? at == null ? "" : FormattableString.Invariant($": {at}") : ": " + string.Join(" ", points))
-                    .Append(width == null ? "" : $", width {width}").Append(written == null ? "" : $", text \"{written}\"").AppendLine();
+                    .Append(width == null ? "" : $", width {width}").Append(colour == null ? "" : $", colour {colour}").Append(written == null ? "" : $", text \"{written}\"").AppendLine();
             }
         }
     }

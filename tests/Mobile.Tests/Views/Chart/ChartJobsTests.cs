@@ -403,7 +403,7 @@ namespace Mobile.Tests.StandIn.Chart
             var line = (IMainThreadBeam)Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
             Click(view, Resource.Id.FullScreenChart_DrawingDetailsButton);
             // The first group is the line width; its field sets it.
-            Click(Row(view, Resource.Id.FullScreenChart_DrawingDetails, 0), Resource.Id.TextRow_Button);
+            Tap(Row(view, Resource.Id.FullScreenChart_DrawingDetails, 0));
             Type(Row(view, Resource.Id.FullScreenChart_DrawingDetailsFields, 0), "3");
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => line.LineWidth) == 3), "the width stayed " + _stand.OnMain(() => line.LineWidth));
         });
@@ -467,6 +467,46 @@ namespace Mobile.Tests.StandIn.Chart
             Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_DrawingText)), "no text field");
             _stand.App.OnUIThread(() => view.View.FindViewById<EditText>(Resource.Id.FullScreenChart_DrawingText).Text = "Support");
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => text.Text) == "Support"), "the text is " + _stand.OnMain(() => text.Text));
+        });
+
+        [Fact]
+        public void APlacedTrendLinesColourIsPickedInItsStyleSheetWhoseColourSwatchFollowsIt() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var line = (IMainThreadDrawingWithLines)Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
+            Click(view, Resource.Id.FullScreenChart_DrawingDetailsButton);
+            // The colour's swatch shows the line's colour; a tap on it offers the palette, where another colour is chosen.
+            var swatch = _stand.App.WaitFor(() => Views(view.View.FindViewById(Resource.Id.FullScreenChart_DrawingDetails)).OfType<Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Drawings.DrawingParametersSheetColorParameterView>().FirstOrDefault());
+            Assert.Equal(_stand.OnMain(() => line.Argb), Tint(swatch));
+            Tap(swatch);
+            var other = _stand.App.WaitFor(() => Views(view.View.FindViewById(Resource.Id.FullScreenChart_DrawingDetailsFields)).FirstOrDefault(row => row.FindViewById<Button>(Resource.Id.TextRow_Button)?.Text == "Choose"
+                && row.FindViewById<TextView>(Resource.Id.TextRow_Title).Text != line.Argb.ToString()));
+            var colour = _stand.App.OnUIThread(() => other.FindViewById<TextView>(Resource.Id.TextRow_Title).Text);
+            Click(other, Resource.Id.TextRow_Button);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => line.Argb.ToString()) == colour && Tint(swatch).ToString() == colour), $"the line is {_stand.OnMain(() => line.Argb)}, not {colour}");
+        });
+
+        private Core.Tools.System.Argb Tint(View swatch) =>
+            Core.Tools.System.Argb.FromArgbHex((uint)_stand.App.OnUIThread(() => swatch.FindViewById<ImageView>(Resource.Id.DrawingParametersSheetParameter_Image).ImageTintList.DefaultColor));
+
+        [Fact]
+        public void ADrawingsAlertsOpenTheChartsAlertsScreenListingTheSymbolsAlertAndBackReturnsToTheChart() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            // An EURUSD alert, as the app makes one.
+            var service = _stand.OnMain(() => Resolver.Instance.Resolve<Mobile.Domain.CId.EmailAlerts.IPriceAlertService>());
+            _stand.OnMain(() => service.AddPriceAlertAsync("EURUSD", QuoteType.Bid, Mobile.Domain.CId.EmailAlerts.PriceAlerts.ConditionType.GreaterOrEqual, 1.25m, "", false, PublicCancellationToken.None));
+            Assert.True(TradingStandInFixture.WaitFor(() => Alerts().Any(a => a.SymbolName == "EURUSD" && a.Price == 125_000)), "no alert on the server");
+            Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
+            Click(view, Resource.Id.FullScreenChart_DrawingPriceAlertsButton);
+            // The alerts screen lists it.
+            var screen = _stand.App.WaitFor(() => (Android.App.ActivityThread.Top as AndroidX.Fragment.App.FragmentActivity)?.SupportFragmentManager.Fragments
+                .OfType<Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts.ChartPriceAlertsView>().FirstOrDefault(f => f.View != null && Views(f.View.FindViewById(Resource.Id.PriceAlertsRecyclerView))
+                    .Any(row => row.FindViewById<TextView>(Resource.Id.PriceAlertPriceTextView)?.Text.StartsWith("1.25") == true && row.FindViewById<TextView>(Resource.Id.PriceAlertSymbolTextView).Text == "EURUSD")));
+            Assert.NotNull(screen);
+            var alert = _stand.App.OnUIThread(() => screen.DataContext.ListViewModel.Items.First(item => item.Price == 1.25m).PriceAlert);
+            _stand.App.OnUIThread(() => { Android.App.ActivityThread.Back(); return 0; });
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => view.IsVisible && screen.View == null)), "back did not return to the chart");
+            _stand.OnMain(() => service.RemovePriceAlertAsync(alert, PublicCancellationToken.None));
+            Assert.True(TradingStandInFixture.WaitFor(() => Alerts().All(a => a.Id != alert.Id)), "the alert stayed");
         });
 
         [Fact]
@@ -634,6 +674,8 @@ namespace Mobile.Tests.StandIn.Chart
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => parent.FindViewById<View>(id) is { Enabled: true } button && button.PerformClick())), "nothing to click");
 
         private void Click(PhoneFullScreenChartView view, int id) => Click(_stand.App.OnUIThread(() => view.View), id);
+
+        private void Tap(View view) => Assert.True(_stand.App.OnUIThread(() => view.PerformClick()), "nothing to tap");
 
         private bool Shown(PhoneFullScreenChartView view, int id) => _stand.App.OnUIThread(() => view.View.FindViewById<View>(id).Visibility == ViewStates.Visible);
 

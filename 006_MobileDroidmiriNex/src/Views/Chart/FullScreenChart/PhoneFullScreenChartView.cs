@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Linq.Expressions;
 using Android.Views;
 using Android.Widget;
@@ -19,6 +20,7 @@ using Mobile.ViewModels.Chart.FullScreenChart.Sheet;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet.SymbolSelector;
 using Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
 using Mobile.ViewModels.Chart.Settings.Parameters;
+using Mobile.ViewModels.Controls.ColorPicker;
 using Mobile.ViewModels.Converters;
 using Mobile.ViewModels.Symbols.Trade;
 using Mobile.ViewModels.Symbols.Trade.RegularTrade;
@@ -210,13 +212,17 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet, int id, ChartSheetKind kind) =>
             bindingSet.BindOneWay(View<View>(id), (v, sheet) => v.Visibility = (sheet == kind).ToViewState(), vm => vm.ChartSheetViewModel.SelectedSheet);
 
-        /// <summary>The rows of the selected drawing's sheets: a row per parameter group (tap Open to pick it) and the fields of the picked one.</summary>
+        /// <summary>
+        /// The rows of the selected drawing's sheets: a swatch per parameter group (a colour's shows the colour; a tap picks it)
+        /// and the fields of the picked one (a colour's: its swatches to choose, then its custom colour).
+        /// </summary>
         private void SetDrawingSheetRows()
         {
             foreach (var id in new[] { Resource.Id.FullScreenChart_DrawingDetails, Resource.Id.FullScreenChart_DrawingCoordinates })
             {
                 View<DecoratedRecyclerView>(id).SetItemTemplateSelector(new TextRowTemplateSelector()
-                    .Row<IDrawingParametersSheetParameterViewModel>(vm => vm.Icon, vm => vm.IsSelected, vm => vm.TapCommand, "Open"));
+                    .Row<IDrawingParametersSheetColorParameterViewModel>(Resource.Layout.drawing_parameters_sheet_color_row, (view, context) => new DataContextRowViewHolder<IDrawingParametersSheetColorParameterViewModel>(view, context))
+                    .Row<IDrawingParametersSheetParameterViewModel>(Resource.Layout.drawing_parameters_sheet_parameter_row, (view, context) => new DataContextRowViewHolder<IDrawingParametersSheetParameterViewModel>(view, context)));
             }
 
             View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_PriceTimeLevels).SetItemTemplateSelector(new TextRowTemplateSelector()
@@ -230,6 +236,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
                         new FieldParameterRowViewHolder<PriceParameterViewModel, decimal?>(view, context, vm => vm.Value, DecimalToStringConverter.Instance))
                     .Row<DateTimeParameterViewModel>(Resource.Layout.number_parameter_row, (view, context) =>
                         new FieldParameterRowViewHolder<DateTimeParameterViewModel, DateTime?>(view, context, vm => vm.Value, DateTimeTextConverter.Instance))
+                    .Row<IColorViewModel>(vm => vm.Argb, vm => vm.IsSelected, vm => vm.SelectCommand, "Choose")
+                    .Row<IColorRowParameterViewModel>(vm => vm.Name, vm => vm.Argb, vm => vm.SelectCustomColorCommand, "Custom")
                     .Row<INamedParameterViewModel>(vm => vm.Name)
                     .Row<object>(vm => vm));
             }
@@ -262,7 +270,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
 
             Sheet(bindingSet, Resource.Id.FullScreenChart_DrawingDetailsSheet, ChartSheetKind.DrawingDetails)
                 .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingDetails), vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel.Parameters)
-                .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingDetailsFields), vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel.SelectedParameter.ContainedParameters)
+                .BindOneWayNullifyOnDispose(View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingDetailsFields), (v, fields) => v.ItemsSource = fields?.SelectMany(field =>
+                    field is IColorRowParameterViewModel color ? color.SelectableColors.Cast<object>().Append(color) : new object[] { field }).ToList(),
+                    vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel.SelectedParameter.ContainedParameters)
                 .BindOneWay(View<EditText>(Resource.Id.FullScreenChart_DrawingText), (v, text) => v.Visibility = (text != null).ToViewState(), vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel.TextDrawingTextEditParameter)
                 .BindProperty(View<EditText>(Resource.Id.FullScreenChart_DrawingText), v => v.Text, vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel.TextDrawingTextEditParameter.Value, BindingMode.TwoWay);
             Sheet(bindingSet, Resource.Id.FullScreenChart_DrawingCoordinatesSheet, ChartSheetKind.DrawingCoordinates)

@@ -95,6 +95,20 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
         }
     }
 
+    /// <summary>A row of one view that binds the item itself (a drawing style sheet's swatch): the item is its data context.</summary>
+    public sealed class DataContextRowViewHolder<TItem> : BaseRecyclerViewHolder<TItem>
+    {
+        public DataContextRowViewHolder(View itemView, IMvxAndroidBindingContext context) : base(itemView, context)
+        {
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<TItem>, TItem> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindDataContext((IMvxBindingContextOwner)view, vm => vm);
+        }
+    }
+
     /// <summary>
     /// Plain rows for a list of items of several kinds: the first row kind whose item type the item has. A kind may have
     /// a row of its own layout and view holder (a field to edit).

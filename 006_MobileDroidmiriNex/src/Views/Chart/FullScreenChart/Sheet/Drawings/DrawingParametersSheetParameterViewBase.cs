@@ -7,7 +7,7 @@ using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
 
 namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Drawings
 {
-    /// <summary>A parameter cell of the drawing settings sheet: an image; a tap runs TapCommand.</summary>
+    /// <summary>A parameter cell of the drawing settings sheet: an image, described by its icon's name; a tap runs TapCommand.</summary>
     public abstract class DrawingParametersSheetParameterViewBase<TView, TViewModel> : BindableConstraintView<TView, TViewModel>
         where TView : DrawingParametersSheetParameterViewBase<TView, TViewModel>
         where TViewModel : IDrawingParametersSheetParameterViewModel
@@ -23,7 +23,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Drawings
         protected override void CreateBindings(BindingDescriptionSet<TView, TViewModel> bindingSet)
         {
             base.CreateBindings(bindingSet);
-            bindingSet.BindClick(this, vm => vm.TapCommand);
+            bindingSet.BindClick(this, vm => vm.TapCommand)
+                      .BindOneWay(ImageView, (v, icon) => v.ContentDescription = icon.ToString(), vm => vm.Icon);
         }
     }
 }
