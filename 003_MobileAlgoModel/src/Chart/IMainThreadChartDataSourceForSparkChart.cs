@@ -10,6 +10,9 @@ namespace Mobile.AlgoModel.Chart
 
         event Action Reloaded;
 
+        /// <summary>Raised after live bars have gone into the data manager.</summary>
+        event Action LiveDataUpdated;
+
         void Load(string symbolName, ChartFramePeriod chartFramePeriod);
     }
 }

@@ -31,6 +31,8 @@ namespace Mobile.AlgoModel.Chart
 
         public event Action Reloaded;
 
+        public event Action LiveDataUpdated;
+
         public void Load(string symbolName, ChartFramePeriod chartFramePeriod)
         {
             if (_chartSourceToken != null)
@@ -99,6 +101,7 @@ namespace Mobile.AlgoModel.Chart
 
             _chartSourceToken.InvokeCommand(
                 _dataManagerChartSourceCommandFactory.CreateLiveCommandForSparkChart(DataManager, liveDataCount));
+            LiveDataUpdated.Raise();
         }
 
         private void OnChartSourceTokenHistoryLoaded(int historyDataCount)

@@ -65,8 +65,20 @@ namespace Mobile.Domain.ChartSource
             Add(trendBar.OpenDateTime, trendBar.Open, trendBar.High, trendBar.Low, trendBar.Close, trendBar.Volume);
         }
 
+        /// <summary>A bar at the last bar's open time replaces it (a load from the cache's last bar brings that bar again).</summary>
         public void Add(in DateTimeKey openTime, double open, double high, double low, double close, double volume)
         {
+            var last = Count - 1;
+            if (last >= 0 && openTime == GetOpenTimeByIndex(last))
+            {
+                Open[last] = open;
+                High[last] = high;
+                Low[last] = low;
+                Close[last] = close;
+                Volume[last] = volume;
+                return;
+            }
+
             OpenTime.Add(openTime.DateTime);
             OpenTimeOffset.Add(openTime.Offset);
             Open.Add(open);
@@ -92,17 +104,9 @@ namespace Mobile.Domain.ChartSource
             {
                 var last = Count - 1;
                 // By the whole key: the bricks that one quote builds share an open time and differ by offset.
-                if (last < 0 || live.GetOpenTimeByIndex(i).CompareTo(GetOpenTimeByIndex(last)) > 0)
+                if (last < 0 || live.GetOpenTimeByIndex(i).CompareTo(GetOpenTimeByIndex(last)) >= 0)
                 {
                     Add(live.GetOpenTimeByIndex(i), live.Open[i], live.High[i], live.Low[i], live.Close[i], live.Volume[i]);
-                }
-                else if (live.GetOpenTimeByIndex(i) == GetOpenTimeByIndex(last))
-                {
-                    Open[last] = live.Open[i];
-                    High[last] = live.High[i];
-                    Low[last] = live.Low[i];
-                    Close[last] = live.Close[i];
-                    Volume[last] = live.Volume[i];
                 }
             }
 

@@ -72,7 +72,8 @@ namespace Mobile.Infrastructure.Server.Symbol
 
 		private void OnAssetsLoaded(IEnumerable<IAsset> assets)
 		{
-			var assetList = assets.ToList();
+			// An asset keeps its first object: symbols and accounts hold it, and conversions compare assets by reference.
+			var assetList = assets.Select(a => _assetsById.TryGetValue(a.Info.Id, out var kept) ? kept : a).ToList();
 			_assetsById = assetList.GroupBy(a => a.Info.Id).ToDictionary(g => g.Key, g => g.First());
 			_assetsByName = assetList.GroupBy(a => a.Name, StringComparer.OrdinalIgnoreCase)
 				.ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);

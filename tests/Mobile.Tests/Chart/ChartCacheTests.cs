@@ -43,5 +43,18 @@ namespace Mobile.Tests.Chart
                          new[] { loaded.Open[1], loaded.High[1], loaded.Low[1], loaded.Close[1], loaded.Volume[1] });
             Directory.Delete(folder, true);
         }
+
+        [Fact]
+        public void ALoadFromTheCachesLastBarHoldsThatBarOnce()
+        {
+            // The chart source asks the server from the cache's last bar, which comes again, now closed.
+            var at = new DateTime(2026, 12, 14, 9, 0, 0, DateTimeKind.Utc);
+            var cached = new TrendBarsSourceData(new[] { TrendBarFactory.Create(at, 1.0850, 1), TrendBarFactory.Create(at.AddMinutes(1), 1.0855, 1) });
+
+            var built = Mobile.Infrastructure.Server.ChartSource.ServerTimeBars.TrendBarsService.Build(
+                new[] { TrendBarFactory.Create(at.AddMinutes(1), 1.0858, 2), TrendBarFactory.Create(at.AddMinutes(2), 1.0860, 1) }, cached);
+
+            Assert.Equal(new[] { 1.0850, 1.0858, 1.0860 }, built.Close);
+        }
     }
 }

@@ -497,6 +497,13 @@ namespace Mobile.Tests.StandIn.Trading
                     Mobile.Droid.miriNex.Resource.Id.WatchlistSymbolSparkChart)?.Points?.Count ?? 0);
                 _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod = sparkCharts.Options.Single(o => o.Value == Mobile.ViewModels.Settings.SparkChartPeriod.Hour));
                 Assert.True(TradingStandInFixture.WaitFor(() => Points() > 57), "an hour's chart has " + Points() + " points");
+                // EURUSD's line ends at its bid as the live bars come.
+                var bid = _stand.Market.GetQuote(MarketData.EurUsd).Bid + 7;
+                _stand.Market.SetQuote(MarketData.EurUsd, bid, bid + 10);
+                double Last() => _stand.App.OnUIThread(() => RowViews(tab.View.FindViewById<Android.Views.ViewGroup>(Mobile.Droid.miriNex.Resource.Id.WatchlistSymbolsRecyclerView))
+                    .First(row => row.FindViewById<Android.Widget.TextView>(Mobile.Droid.miriNex.Resource.Id.WatchlistSymbolNameTextView).Text == "EURUSD")
+                    .FindViewById<Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlist.SparkChartView>(Mobile.Droid.miriNex.Resource.Id.WatchlistSymbolSparkChart).Points.Last());
+                Assert.True(TradingStandInFixture.WaitFor(() => Math.Abs(Last() - bid / 100000.0) < 1e-9), "the line ends at " + Last() + ", the bid is " + bid);
                 _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod = sparkCharts.Options.Single(o => o.Value == Mobile.ViewModels.Settings.SparkChartPeriod.Week));
                 Assert.True(TradingStandInFixture.WaitFor(() => Points() is > 0 and <= 57), "a week's chart has " + Points() + " points");
             }
@@ -505,6 +512,30 @@ namespace Mobile.Tests.StandIn.Trading
                 _stand.OnMain(() => sparkCharts.SelectedSparkChartPeriod = before);
                 Mobile.Tests.Views.ScreenHost.CloseAll(_stand.App);
             }
+        }
+
+        [Fact]
+        public void AnAssetListLoadedAgainKeepsEachAssetsObject()
+        {
+            // The list comes at each connection (three times a start) while symbols and the account keep the assets they
+            // took, and conversions match assets by reference: an EUR account's dollars by EURUSD's bid, not its ask upside down.
+            Action<System.Collections.Generic.IEnumerable<IAsset>> loaded = null;
+            var loader = Mobile.Tests.Apps.Fake.Of<Mobile.Infrastructure.Server.Symbol.IAssetLoader>(
+                ("add_Loaded", (Func<object[], object>)(args => loaded = (Action<System.Collections.Generic.IEnumerable<IAsset>>)args[0])));
+            IAsset Eur() => new Asset(new AssetInfo(2, "EUR", 2), "EUR", "EUR", "Euro", AssetType.Currency, true, true, true);
+            var first = Eur();
+
+            var found = _stand.OnMain(() =>
+            {
+                var assets = new Mobile.Infrastructure.Server.Symbol.MiriNexAssetRepository(loader, Resolver.Instance.Resolve<Mobile.Domain.Connection.IServerCommunicator>());
+                loaded(new[] { first });
+                loaded(new[] { Eur() });
+                IAsset asset = null;
+                assets.GetAssetByNameAsync("EUR").Completed += result => asset = result.Asset;
+                return asset;
+            });
+
+            Assert.Same(first, found);
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Chart
     /// <summary>
     /// Close prices of one symbol over the period chosen in the spark chart settings (past hour in
     /// m1 bars, past day in m30 bars, past week in H3 bars). The data is reloaded when the setting
-    /// changes.
+    /// changes, and the points follow the live bars.
     /// </summary>
     public sealed class SparkChartViewModel : ViewModel, ISparkChartViewModel
     {
@@ -30,6 +30,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Chart
             _sparkChartSettingsStorage = sparkChartSettingsStorage;
             _dataSource = chartDataSourceFactory.CreateForSparkChart();
             _dataSource.Reloaded += OnReloaded;
+            _dataSource.LiveDataUpdated += OnReloaded;
             _sparkChartSettingsStorage.Changed += Load;
             Load();
         }
@@ -108,6 +109,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Chart
         public void Dispose()
         {
             _dataSource.Reloaded -= OnReloaded;
+            _dataSource.LiveDataUpdated -= OnReloaded;
             _sparkChartSettingsStorage.Changed -= Load;
             _dataSource.Dispose();
         }
