@@ -21,11 +21,12 @@ namespace Core.BrokerConfiguration
         NoCross,
         OnePassword,
         OnlyLinkedBrokersGroup,
-        SingleBroker,
         SmallCrossBroker,
         StandAlone,
         Xb,
         garbevex,
-        jalsaza
+        jalsaza,
+        /// <summary>A build of one broker, as None is read (the broker availability check takes None for a single-broker build).</summary>
+        SingleBroker = None
     }
 }

@@ -43,6 +43,11 @@ namespace Server
         public bool IsPartner { get; set; }
         /// <summary>A netting account (else hedging): it holds one position per symbol.</summary>
         public bool Netted { get; set; }
+        /// <summary>The name its owner gave it (none: the app shows the login).</summary>
+        public string Name { get; set; }
+        public bool IsHidden { get; set; }
+        /// <summary>The e-mail of the user its owner shares it with, or null.</summary>
+        public string SharedWith { get; set; }
 
         /// <summary>A new account takes the deposit currency, leverage and type that the app's creation request names (one it leaves out stays as is).</summary>
         public TraderAccount Chosen(string depositCurrency, int leverage, bool netted)

@@ -1,6 +1,6 @@
 // Stand-in server (stubs/Server): the hub's identity side. Sign-up creates a user (kept in users.json), log-in checks
 // the password, a saved token signs in again, forgot password answers known e-mails, log-out revokes the token; the
-// signed-in user's trader accounts are listed, a demo account is created on request (and pushed as an update), and a
+// signed-in user's trader accounts are listed (with those shared with them, see AccountEditModule), a demo account is created on request (and pushed as an update), and a
 // trader account's token is handed out for the trading login.
 using System;
 using System.Linq;
@@ -134,7 +134,7 @@ namespace Server.Identity
             if (user != null)
             {
                 var response = new ProtoCHPellaroTraderAccountListRes();
-                response.PellaroTraderAccount.AddRange(user.Accounts.Select(ToProto));
+                response.PellaroTraderAccount.AddRange(AccountEditModule.Listed(_state, user).Select(listed => ToProto(listed.Account, listed.Owner)));
                 connection.Send(response, id);
             }
         }
@@ -168,7 +168,7 @@ namespace Server.Identity
         {
             foreach (var hub in state.Connections.Where(c => c.Kind == ConnectionKind.Hub && c.User == user))
             {
-                hub.Send(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, PellaroTraderAccount = ToProto(account) });
+                hub.Send(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, PellaroTraderAccount = ToProto(account, user) });
             }
             // Its first account makes an invited user one of the sponsor's active invited traders.
             var sponsor = state.Users.FirstOrDefault(u => u.Id == user.SponsorUserId);
@@ -180,7 +180,8 @@ namespace Server.Identity
 
         private void GetTraderToken(Connection connection, ProtoCHGetTraderAccountAuthTokenReq request, string id)
         {
-            var account = connection.RequireUser(id)?.Accounts.FirstOrDefault(a => a.Id == request.PellaroTraderAccountId);
+            var user = connection.RequireUser(id);
+            var account = user == null ? null : AccountEditModule.Listed(_state, user).Select(listed => listed.Account).FirstOrDefault(a => a.Id == request.PellaroTraderAccountId);
             if (account == null && connection.User != null)
             {
                 connection.SendError(id, "CH_TRADER_ACCOUNT_NOT_FOUND", "No such trader account");
@@ -218,11 +219,17 @@ namespace Server.Identity
             };
         }
 
-        public static ProtoCHPellaroTraderAccount ToProto(TraderAccount account)
+        /// <summary>The account as the hub lists it; with its owner, whose nickname tells the user it is shared with whose it is.</summary>
+        public static ProtoCHPellaroTraderAccount ToProto(TraderAccount account, User owner = null)
         {
             var proto = new ProtoCHPellaroTraderAccount
             {
                 PellaroTraderAccountId = account.Id,
+                // The app's name check reads the name's length, so an unnamed account has an empty one.
+                AccountName = account.Name ?? "",
+                IsHidden = account.IsHidden,
+                SharedWith = account.SharedWith,
+                OwnerNickname = owner?.Nickname,
                 TraderLogin = account.Login,
                 TraderId = account.Id,
                 PlantId = account.PlantId,
