@@ -204,6 +204,144 @@ namespace Mobile.Tests.StandIn.Hub
 			}
 		}
 
+		/// <summary>A name typed on the account's row and Done rename the account at the hub, which keeps it, and the row's title shows it; an empty name is refused and the name stays.</summary>
+		[Fact]
+		public void AnAccountIsRenamedOnItsRowAndAnEmptyNameIsRefused()
+		{
+			var email = SignUp();
+			var account = Wait(() => User(email).Accounts.FirstOrDefault());
+			var screen = AccountsScreen();
+			try
+			{
+				Type(Row(screen, $"Demo - {account.Login}"), "Savings");
+				Wait(() => account.Name == "Savings");
+				Type(Row(screen, "Demo - Savings"), "");
+				Thread.Sleep(1000);
+				Assert.NotNull(Row(screen, "Demo - Savings"));
+				Assert.Equal("Savings", new ServerState(_stand.Server.State.DataFolder, StandInServerFixture.Address).FindUser(email).Accounts.Single().Name);
+			}
+			finally
+			{
+				CloseAccountsScreen();
+			}
+		}
+
+		/// <summary>Hide on the account's row hides it at the hub (the button shows it selected, sharing is no longer offered); a second tap shows it again.</summary>
+		[Fact]
+		public void AnAccountIsHiddenOnItsRowAndShownAgain()
+		{
+			var email = SignUp();
+			var account = Wait(() => User(email).Accounts.FirstOrDefault());
+			var screen = AccountsScreen();
+			try
+			{
+				var title = $"Demo - {account.Login}";
+				foreach (var hidden in new[] { true, false })
+				{
+					Tap(Row(screen, title), Resource.Id.TradingAccountsItem_HideButton);
+					Wait(() => account.IsHidden == hidden);
+					Assert.NotNull(_stand.App.WaitFor(() => FindRow(screen, title) is { } row && row.FindViewById(Resource.Id.TradingAccountsItem_HideButton).Selected == hidden
+						&& row.FindViewById(Resource.Id.TradingAccountsItem_ShareButton).Visibility == (hidden ? Android.Views.ViewStates.Gone : Android.Views.ViewStates.Visible) ? row : null));
+				}
+			}
+			finally
+			{
+				CloseAccountsScreen();
+			}
+		}
+
+		/// <summary>
+		/// Share on the owner's row, with another signed-up user's e-mail, gives that user the account, which their accounts
+		/// screen lists as shared by the owner; Revoke access on the owner's row and Decline access on theirs, each confirmed,
+		/// take it back.
+		/// </summary>
+		[Fact]
+		public void ADemoAccountSharedWithAnotherUserIsListedForThemRevokedByItsOwnerAndDeclinedByThem()
+		{
+			var partner = SignUp();
+			var owner = SignUp();
+			var account = Wait(() => User(owner).Accounts.FirstOrDefault());
+			var screen = AccountsScreen();
+			try
+			{
+				var title = $"Demo - {account.Login}";
+				Share(screen, title, partner);
+				Tap(Row(screen, "Account shared with " + partner), Resource.Id.TradingAccountsItem_RevokeButton);
+				Confirm();
+				Wait(() => account.SharedWith == null);
+				Assert.NotNull(_stand.App.WaitFor(() => FindRow(screen, title)?.FindViewById(Resource.Id.TradingAccountsItem_ShareButton) is { Visibility: Android.Views.ViewStates.Visible } share ? share : null));
+
+				Share(screen, title, partner);
+				CloseAccountsScreen();
+				var connections = Get<IConnectionManager>();
+				Assert.True(_stand.OnMainThread(() => connections.LoginToCIdWithCredentials(partner, "Passw0rd!", false)).Succeed);
+				screen = AccountsScreen();
+				Tap(Row(screen, "Account shared by " + User(owner).Nickname), Resource.Id.TradingAccountsItem_DeclineButton);
+				Confirm();
+				Wait(() => account.SharedWith == null);
+				Assert.NotNull(_stand.App.WaitFor(() => FindRow(screen, title) == null ? screen : null));
+			}
+			finally
+			{
+				CloseAccountsScreen();
+			}
+		}
+
+		private Mobile.ViewModels.Accounts.TradingAccountsViewModel _accounts;
+
+		/// <summary>Manage trading accounts, opened as the side menu opens it.</summary>
+		private Android.Views.View AccountsScreen()
+		{
+			var navigation = Get<INavigationService>();
+			Main(() => navigation.Push(typeof(Mobile.ViewModels.Accounts.TradingAccountsViewModel)));
+			var screen = Views.ScreenHost.Find<Mobile.Droid.miriNex.Views.Accounts.TradingAccountsView>(_stand.App);
+			_accounts = _stand.App.OnUIThread(() => screen.DataContext);
+			return _stand.App.OnUIThread(() => screen.View);
+		}
+
+		private void CloseAccountsScreen()
+		{
+			var navigation = Get<INavigationService>();
+			Main(() => navigation.TryDisposeAndClose(_accounts));
+		}
+
+		/// <summary>The row of the accounts screen whose title or sharing line shows that text, once there (null when it does not come).</summary>
+		private Android.Views.View Row(Android.Views.View screen, string text) => _stand.App.WaitFor(() => FindRow(screen, text), 10);
+
+		private static Android.Views.View FindRow(Android.Views.View screen, string text)
+		{
+			var list = screen.FindViewById<Android.Views.ViewGroup>(Resource.Id.TradingAccounts_List);
+			return Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).FirstOrDefault(row =>
+				row.FindViewById<TextView>(Resource.Id.TradingAccountsItem_TitleText).Text == text || row.FindViewById<TextView>(Resource.Id.TradingAccountsItem_SharingText).Text == text);
+		}
+
+		/// <summary>A view with that id in a shown activity or a dialog over it, the top one first, once there.</summary>
+		private Android.Views.View Shown(int id) => _stand.App.WaitFor(() => ActivityThread.Activities.Reverse().Select(activity => activity.FindViewById(id)).FirstOrDefault(view => view is { Enabled: true }));
+
+		private void Tap(Android.Views.View row, int buttonId) => Assert.True(_stand.App.OnUIThread(() => row.FindViewById(buttonId).PerformClick()));
+
+		/// <summary>A name typed in the row's name field, then Done.</summary>
+		private void Type(Android.Views.View row, string name)
+		{
+			_stand.App.OnUIThread(() => row.FindViewById<EditText>(Resource.Id.TradingAccountsItem_NameEditText).Text = name);
+			Tap(row, Resource.Id.TradingAccountsItem_RenameButton);
+		}
+
+		/// <summary>Share on the row, the e-mail typed in the share dialog, Next, then Share to acknowledge; the hub shares it.</summary>
+		private void Share(Android.Views.View screen, string title, string email)
+		{
+			Tap(Row(screen, title), Resource.Id.TradingAccountsItem_ShareButton);
+			var field = (EditText)Shown(Resource.Id.ShareAccount_EmailOrIdEditText);
+			_stand.App.OnUIThread(() => field.Text = email);
+			foreach (var button in new[] { Resource.Id.ShareAccount_NextButton, Resource.Id.ShareAccount_ShareButton })
+				Assert.True(_stand.App.OnUIThread(Shown(button).PerformClick));
+			Assert.NotNull(Row(screen, "Account shared with " + email));
+		}
+
+		/// <summary>OK on the confirmation dialog shown over the screen.</summary>
+		private void Confirm() =>
+			Assert.True(_stand.App.OnUIThread(Shown(Resource.Id.ConfirmationOkButton).PerformClick));
+
 		/// <summary>A tap on the combo box with that id on screen, then on the row of its pop-up list that shows that text.</summary>
 		private void Choose(int comboBoxId, string text)
 		{
