@@ -93,6 +93,22 @@ namespace Mobile.Droid.miriNex.Extensions
                       .BindOneWayNullifyOnDispose(enability, (e, value) => e.SetCommand(value), command);
         }
 
+        /// <summary>A click runs the command that the bound value gives (none for a null value); the view is enabled while it can run.</summary>
+        public static BindingDescriptionSet<TOwner, TSource> BindClickAndEnability<TOwner, TSource, TValue>(this BindingDescriptionSet<TOwner, TSource> set,
+            View view, Expression<Func<TSource, TValue>> value, Func<TValue, IMobileCommand> command) where TOwner : class, IMvxBindingContextOwner where TValue : class
+        {
+            var enability = new CommandEnability(view);
+            IMobileCommand current = null;
+            view.Click += (sender, args) =>
+            {
+                if (current != null && current.CanExecute())
+                {
+                    current.Execute();
+                }
+            };
+            return set.BindOneWayNullifyOnDispose(enability, (e, x) => e.SetCommand(current = x == null ? null : command(x)), value);
+        }
+
         public static BindingDescriptionSet<TOwner, TSource> BindChecked<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set,
             CompoundButton view, Expression<Func<TSource, bool>> isChecked) where TOwner : class, IMvxBindingContextOwner
         {

@@ -34,10 +34,14 @@ namespace Server
 
     public sealed class EventFeed
     {
-        /// <summary>Messages of the broker that every user's feed shows (title, summary), dated at the user's sign-up.</summary>
-        public static readonly (string Title, string Summary)[] BrokerMessages =
+        /// <summary>
+        /// Messages of the broker that every user's feed shows (title, summary, and for a trade idea the symbol and side of
+        /// the order it proposes), dated at the user's sign-up.
+        /// </summary>
+        public static readonly (string Title, string Summary, string SymbolName, ProtoTradeSide TradeSide)[] BrokerMessages =
         {
-            ("Welcome to brightmoor", "Your account is ready: try the markets on demo, copy a strategy or invite a friend."),
+            ("Welcome to brightmoor", "Your account is ready: try the markets on demo, copy a strategy or invite a friend.", null, ProtoTradeSide.Buy),
+            ("Trade idea: sell EURUSD", "The euro looks stretched against the dollar: our desk would sell EURUSD.", "EURUSD", ProtoTradeSide.Sell),
         };
 
         private readonly ServerState _state;
@@ -50,6 +54,7 @@ namespace Server
             var engine = OrderEngine.Of(state);
             engine.DealExecuted += OnDeal;
             engine.BalanceChanged += OnBalanceChanged;
+            engine.OrderRejected += OnOrderRejected;
         }
 
         public static EventFeed Of(ServerState state)
@@ -136,7 +141,8 @@ namespace Server
             foreach (var message in BrokerMessages.Where(m => !user.Feed.Any(item => item.Type == (int)ProtoBlotterItemType.BrokerMessage
                 && Deserialize<ProtoBlotterBrokerMessageItem>(Convert.FromBase64String(item.Payload)).Title == m.Title)).ToList())
             {
-                Add(user, ProtoBlotterItemType.BrokerMessage, new ProtoBlotterBrokerMessageItem { Title = message.Title, Summary = message.Summary },
+                Add(user, ProtoBlotterItemType.BrokerMessage, new ProtoBlotterBrokerMessageItem
+                    { Title = message.Title, Summary = message.Summary, SymbolName = message.SymbolName, TradeSide = message.TradeSide },
                     0, "brightmoor", user.CreatedMs);
             }
         }
@@ -153,6 +159,18 @@ namespace Server
                 TradeSide = deal.IsBuy ? ProtoTradeSide.Buy : ProtoTradeSide.Sell, Volume = deal.Volume, ExecutionPrice = deal.ExecutionPrice / 100_000.0,
                 NetProfit = deal.IsClosing ? deal.GrossProfit - deal.Commission : 0, MoneyDigits = 2
             }, account.Login, account.BrokerName, deal.ExecutionMs);
+        }
+
+        private void OnOrderRejected(TraderAccount account, TradeOrder order, long price, string error)
+        {
+            var user = Owner(account);
+            if (user == null)
+                return;
+            Add(user, ProtoBlotterItemType.OrderRejected, new ProtoBlotterTradeItem
+            {
+                TraderLogin = account.Login, OrderId = order.Id, SymbolName = MarketData.Symbol(order.SymbolId)?.Name,
+                TradeSide = order.IsBuy ? ProtoTradeSide.Buy : ProtoTradeSide.Sell, Volume = order.Volume, ExecutionPrice = price / 100_000.0, ErrorCode = error
+            }, account.Login, account.BrokerName);
         }
 
         private void OnBalanceChanged(TraderAccount account, BalanceChange change)

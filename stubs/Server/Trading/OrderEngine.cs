@@ -43,6 +43,9 @@ namespace Server
         /// <summary>Raised (holding the market's lock) for each deposit or withdrawal.</summary>
         public event Action<TraderAccount, BalanceChange> BalanceChanged;
 
+        /// <summary>Raised (holding the market's lock) for each new order refused, or pending order that could not fill, with the price it met.</summary>
+        public event Action<TraderAccount, TradeOrder, long, string> OrderRejected;
+
         /// <summary>The engine of the server, made with the market on first use.</summary>
         public static OrderEngine Of(ServerState state)
         {
@@ -85,6 +88,7 @@ namespace Server
                 if (error != null)
                 {
                     Reject(connection, clientMsgId, order, error);
+                    OrderRejected?.Invoke(account, order, 0, error);
                     return;
                 }
                 if (request.OrderType != ProtoOrderType.Market)
@@ -98,7 +102,10 @@ namespace Server
                 var (bid, ask) = _market.GetQuote(symbol.Id);
                 error = Fill(account, order, isBuy ? ask : bid, connection, clientMsgId);
                 if (error != null)
+                {
                     Reject(connection, clientMsgId, order, error);
+                    OrderRejected?.Invoke(account, order, isBuy ? ask : bid, error);
+                }
             }
         }
 
@@ -577,6 +584,7 @@ namespace Server
                 {
                     ExecutionType = ProtoExecutionType.OrderRejected, ErrorCode = error, Order = ToProto(order, ProtoOrderStatus.Rejected)
                 });
+                OrderRejected?.Invoke(account, order, price, error);
             }
         }
 

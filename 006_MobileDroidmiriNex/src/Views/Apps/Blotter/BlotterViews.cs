@@ -22,6 +22,7 @@ using Mobile.ViewModels.Apps.Blotter.Items.Trade;
 using Mobile.ViewModels.Apps.Blotter.Items.Withdrawal;
 using Mobile.ViewModels.Browser.HtmlViewer;
 using Mobile.ViewModels.Controls.WebView;
+using Mobile.Domain.Traders;
 
 namespace Mobile.Droid.miriNex.Views.Apps.Blotter
 {
@@ -48,12 +49,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
                     new PositionActionRowViewHolder<IMarketOrderFilledItemViewModel>(itemView, context, vm => vm.Title, vm => vm.MainMessageText, vm => vm.PositionActionViewModel))
                 .Row<IPendingOrderFilledItemViewModel>(Resource.Layout.text_row, (itemView, context) =>
                     new PositionActionRowViewHolder<IPendingOrderFilledItemViewModel>(itemView, context, vm => vm.Title, vm => vm.MainMessageText, vm => vm.PositionActionViewModel))
-                .Row<IOrderRejectedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText)
+                .Row<IOrderRejectedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText, vm => vm.ShowDetailsCommand, MobileStrings.NewOrder)
                 .Row<IPositionClosedItemViewModel>(vm => vm.Title, vm => vm.MainMessageText, vm => vm.ActionCommand, "Details")
                 .Row<IPositionModifiedItemViewModel>(Resource.Layout.text_row, (itemView, context) =>
                     new PositionActionRowViewHolder<IPositionModifiedItemViewModel>(itemView, context, vm => vm.Title, vm => vm.MainMessageText, vm => vm.PositionActionViewModel))
                 .Row<IBrokerNewsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
-                .Row<IBrokerNewsCreateOrderItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
+                .Row<IBrokerNewsCreateOrderItemViewModel>(Resource.Layout.text_row, (itemView, context) => new TradeIdeaRowViewHolder(itemView, context))
                 .Row<IBrokerNewsAffectedSymbolsItemViewModel>(vm => vm.Title, vm => vm.Summary, vm => vm.ShowDetailsCommand, "Details")
                 .Row<IDepositItemViewModel>(vm => vm.Title, vm => Figures(vm.Amount, "balance " + vm.Balance, vm.Account, vm.Note))
                 .Row<IWithdrawalItemViewModel>(vm => vm.Title, vm => Figures(vm.Amount, "balance " + vm.Balance, vm.Account, vm.Note))
@@ -148,6 +149,59 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
         }
     }
 
+    /// <summary>
+    /// A broker's trade idea (text_row): its title and summary; the button places the idea's order, a tap on the row opens
+    /// the idea's page. The card is told while it is shown, so its quotes come in while it is.
+    /// </summary>
+    public sealed class TradeIdeaRowViewHolder : BaseRecyclerViewHolder<IBrokerNewsCreateOrderItemViewModel>
+    {
+        private IBrokerNewsCreateOrderItemViewModel _shown;
+
+        public TradeIdeaRowViewHolder(View itemView, IMvxAndroidBindingContext context) : base(itemView, context)
+        {
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<IBrokerNewsCreateOrderItemViewModel>, IBrokerNewsCreateOrderItemViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            bindingSet.BindText(FindViewById<TextView>(Resource.Id.TextRow_Title), vm => vm.Title)
+                      .BindText(FindViewById<TextView>(Resource.Id.TextRow_Value), vm => vm.Summary)
+                      .BindTradeIdeaOrder(FindViewById<Button>(Resource.Id.TextRow_Button), vm => vm.TradeViewModel)
+                      .BindClick(view, vm => vm.ShowDetailsCommand)
+                      .BindOneWay(this, (v, item) => v.Show(item), vm => vm);
+        }
+
+        private void Show(IBrokerNewsCreateOrderItemViewModel item)
+        {
+            if (_shown != null && _shown != item)
+            {
+                _shown.IsInVisibleArea = false;
+            }
+
+            _shown = item;
+            if (item != null)
+            {
+                item.IsInVisibleArea = true;
+            }
+        }
+    }
+
+    public static class TradeIdeaBindings
+    {
+        /// <summary>A trade idea's order button: its side, shown while the idea has a trade panel; a tap places the order
+        /// on that side through the panel, enabled while the panel can.</summary>
+        public static BindingDescriptionSet<TOwner, TSource> BindTradeIdeaOrder<TOwner, TSource>(this BindingDescriptionSet<TOwner, TSource> set,
+            Button button, Expression<Func<TSource, IBlotterTradeViewModel>> trade) where TOwner : class, IMvxBindingContextOwner
+        {
+            return set.BindOneWay(button, (v, panel) =>
+                {
+                    v.Visibility = panel == null ? ViewStates.Gone : ViewStates.Visible;
+                    v.Text = panel?.TradeSide == TradeSide.Buy ? MobileStrings.Buy : MobileStrings.Sell;
+                }, trade)
+                .BindClickAndEnability(button, trade, panel => panel.TradeSide == TradeSide.Buy ? panel.BuySingleTapCommand : panel.SellSingleTapCommand);
+        }
+    }
+
     /// <summary>The feed's filter: its groups of event kinds, each a check-box tree.</summary>
     public class FilterEventsView : BaseFullScreenFragment<FilterEventsViewModel>
     {
@@ -234,7 +288,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.Blotter
         {
             base.CreateBindings(view, bindingSet);
             bindingSet.BindText(TitleTextView, vm => vm.Title)
-                      .BindOneWay(this, (v, html) => v.ShowHtml(html), vm => vm.Html);
+                      .BindOneWay(this, (v, html) => v.ShowHtml(html), vm => vm.Html)
+                      .BindTradeIdeaOrder(Button, vm => vm.TradeViewModel);
         }
     }
 

@@ -126,7 +126,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
         }
     }
 
-    /// <summary>A strategy provider in a list: name, all-time ROI, minimum investment, favourite toggle and details.</summary>
+    /// <summary>A strategy provider in a list: name, all-time ROI, minimum investment, favourite toggle, details and share.</summary>
     public class StrategyProviderItemViewHolder : BaseRecyclerViewHolder<IStrategyProviderListItemViewModel>
     {
         public StrategyProviderItemViewHolder(View itemView, IMvxAndroidBindingContext context) : base(itemView, context)
@@ -138,6 +138,13 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
         private TextView MinInvestmentTextView => FindViewById<TextView>(Resource.Id.CopyProviderItem_MinInvestmentTextView);
         private Button FavoriteButton => FindViewById<Button>(Resource.Id.CopyProviderItem_FavoriteButton);
         private Button DetailsButton => FindViewById<Button>(Resource.Id.CopyProviderItem_DetailsButton);
+        private Button ShareButton => FindViewById<Button>(Resource.Id.CopyProviderItem_ShareButton);
+
+        protected override void Localize()
+        {
+            base.Localize();
+            ShareButton.Text = MobileStrings.Share;
+        }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<IStrategyProviderListItemViewModel>, IStrategyProviderListItemViewModel> bindingSet)
         {
@@ -147,7 +154,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
                       .BindText(MinInvestmentTextView, vm => vm.MainDetailsViewModel.MinInvestment)
                       .BindOneWay(FavoriteButton, (v, favorite) => v.Text = favorite ? "Unfavourite" : "Favourite", vm => vm.IsFavorite)
                       .BindClick(FavoriteButton, vm => vm.ToggleIsFavoriteStatusCommand)
-                      .BindClick(DetailsButton, vm => vm.ShowDetailsCommand);
+                      .BindClick(DetailsButton, vm => vm.ShowDetailsCommand)
+                      .BindClick(ShareButton, vm => vm.ShareCommand);
         }
     }
 
