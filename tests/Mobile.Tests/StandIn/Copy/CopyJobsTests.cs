@@ -537,6 +537,51 @@ namespace Mobile.Tests.StandIn.Copy
 			Assert.InRange(rows[1].Volume, expected, decimal.MaxValue);
 		}
 
+		/// <summary>
+		/// A strategy's Share, on its row in the strategies list and on its page's toolbar, hands its link to the host's
+		/// share sheet (the stand-in prints what it is given).
+		/// </summary>
+		[Fact]
+		public void AStrategysShareOnItsRowAndItsPageHandsItsLinkToTheShareSheet()
+		{
+			var console = Console.Out;
+			var shared = new System.IO.StringWriter();
+			Console.SetOut(System.IO.TextWriter.Synchronized(shared));
+			var copy = Views.ScreenHost.Create<Mobile.ViewModels.Apps.CopyApp.CopyAppViewModel>(new Mobile.ViewModels.Base.Tabs.TabbedViewModelInitParameters<Mobile.ViewModels.Apps.CopyApp.CopyAppTabKind>());
+			Mobile.ViewModels.Base.INavigatableViewModel page = null;
+			try
+			{
+				var list = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.CopyApp.CopyAppView>(_app.App, copy).View;
+				var row = _app.App.WaitFor(() => list.FindViewById(Mobile.Droid.miriNex.Resource.Id.CopyProviderItem_ShareButton)?.Parent as Android.Views.View);
+				var link = "/copy/strategy/" + _app.App.OnUIThread(() => ((Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.IStrategyProviderListItemViewModel)
+					((Core.Binding.BindingContext.IMvxBindingContextOwner)((AndroidX.RecyclerView.Widget.RecyclerView)row.Parent).FindViewHolderForAdapterPosition(
+						((Android.Views.ViewGroup)row.Parent).IndexOfChild(row))).BindingContext.DataContext).Id);
+				_app.App.OnUIThread(() => row.FindViewById(Mobile.Droid.miriNex.Resource.Id.CopyProviderItem_ShareButton).PerformClick());
+				Assert.True(_app.WaitFor(() => shared.ToString(), text => text.Contains("[share]") && text.Contains(link)).Contains(link));
+
+				shared.GetStringBuilder().Clear();
+				_app.App.OnUIThread(() => row.FindViewById(Mobile.Droid.miriNex.Resource.Id.CopyProviderItem_DetailsButton).PerformClick());
+				var top = _app.Resolve<Mobile.ViewModels.Services.Navigation.ITopViewModelService>();
+				page = _app.WaitFor(() => top.NavigatableViewModel, shown => shown is Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.StrategyProviderDetailsTabbedViewModel);
+				var toolbar = Views.ScreenHost.Show<Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviderDetailsTabbedView>(_app.App, page).View
+					.FindViewById<Android.Views.ViewGroup>(Mobile.Droid.miriNex.Resource.Id.TabbedPage_ToolbarItems);
+				var share = _app.App.WaitFor(() => Enumerable.Range(0, toolbar.ChildCount).Select(toolbar.GetChildAt).FirstOrDefault(item => ((Android.Widget.Button)item).Text == "Share"));
+				_app.App.OnUIThread(share.PerformClick);
+				Assert.True(_app.WaitFor(() => shared.ToString(), text => text.Contains("[share]") && text.Contains(link)).Contains(link));
+			}
+			finally
+			{
+				Console.SetOut(console);
+				Views.ScreenHost.CloseAll(_app.App);
+				_app.OnMain(() =>
+				{
+					if (page != null)
+						Core.Tools.Application.Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>().TryDisposeAndClose(page);
+					copy.Dispose();
+				});
+			}
+		}
+
 		/// <summary>A copying of the provider from the signed-in account, with 1 000 put in: its screen's context.</summary>
 		private Mobile.ViewModels.Apps.CopyApp.Copying.Details.Context.IFollowerContext StartCopying(long providerId)
 		{
