@@ -5,7 +5,8 @@ namespace Mobile.Domain.DataSeries
 {
     /// <summary>
     /// An indexed series that can be written item by item or replaced as a whole. Writing at an
-    /// index past the end grows the series, filling the gap with default values.
+    /// index past the end grows the series, filling the gap with default values; reading before the
+    /// first or past the last item (an extrapolated bar) gives Missing.
     /// </summary>
     public class WritableDataSeries<T> : IReadOnlyDataSeries<T>
         where T : struct
@@ -26,9 +27,11 @@ namespace Mobile.Domain.DataSeries
         /// <summary>The last item, or the default value when the series is empty.</summary>
         public T LastValue => _items.Count > 0 ? _items[_items.Count - 1] : default(T);
 
+        protected virtual T Missing => default(T);
+
         public T this[int index]
         {
-            get => _items[index];
+            get => index >= 0 && index < _items.Count ? _items[index] : Missing;
             set
             {
                 while (_items.Count <= index)

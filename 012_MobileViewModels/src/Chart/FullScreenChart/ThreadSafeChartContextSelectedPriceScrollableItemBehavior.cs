@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Trading.Orders;
 using Mobile.Domain.Trading.Positions;
@@ -7,27 +8,32 @@ using Mobile.Domain.Trading.Positions;
 namespace Mobile.ViewModels.Chart.FullScreenChart
 {
     /// <summary>
-    /// Clears the chart's selected price-scrollable item when the selected position is closed or
-    /// the selected pending order leaves the order list, so no panel keeps acting on a gone trade.
+    /// Clears the chart's selected price-scrollable item when the selected position is closed, the
+    /// selected pending order leaves the order list or the selected price alert is removed, so no panel
+    /// keeps acting on a gone item.
     /// </summary>
     public sealed class ThreadSafeChartContextSelectedPriceScrollableItemBehavior : IThreadSafeChartContextSelectedPriceScrollableItemBehavior
     {
+        private readonly ICIdPriceAlertsRepository _priceAlertsRepository;
         private readonly IPendingOrderRepository _pendingOrderRepository;
         private readonly IPositionRepository _positionRepository;
         private readonly IThreadSafeChartContext _threadSafeChartContext;
 
         public ThreadSafeChartContextSelectedPriceScrollableItemBehavior(IThreadSafeChartContext threadSafeChartContext,
                                                                          IPositionRepository positionRepository,
-                                                                         IPendingOrderRepository pendingOrderRepository)
+                                                                         IPendingOrderRepository pendingOrderRepository,
+                                                                         ICIdPriceAlertsRepository priceAlertsRepository)
         {
             _threadSafeChartContext = threadSafeChartContext;
             _positionRepository = positionRepository;
             _pendingOrderRepository = pendingOrderRepository;
+            _priceAlertsRepository = priceAlertsRepository;
 
             _positionRepository.Positions.ItemsRemoved += OnPositionsRemoved;
             _positionRepository.Positions.Cleared += OnPositionsCleared;
             _pendingOrderRepository.Items.ItemsRemoved += OnOrdersRemoved;
             _pendingOrderRepository.Items.Cleared += OnOrdersCleared;
+            _priceAlertsRepository.Notifications.ItemsRemoved += OnPriceAlertsRemoved;
         }
 
         private IDomainObjectWithId SelectedItem => _threadSafeChartContext.SelectedPriceScrollableItemContext.MainThreadValue;
@@ -35,6 +41,8 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
         private void OnPositionsRemoved(IReadOnlyCollection<IPosition> removedItems) => ResetIfRemoved(removedItems);
 
         private void OnOrdersRemoved(IReadOnlyCollection<IOrder> removedItems) => ResetIfRemoved(removedItems);
+
+        private void OnPriceAlertsRemoved(IReadOnlyCollection<IPriceAlert> removedItems) => ResetIfRemoved(removedItems);
 
         private void OnPositionsCleared()
         {
@@ -72,6 +80,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
             _positionRepository.Positions.Cleared -= OnPositionsCleared;
             _pendingOrderRepository.Items.ItemsRemoved -= OnOrdersRemoved;
             _pendingOrderRepository.Items.Cleared -= OnOrdersCleared;
+            _priceAlertsRepository.Notifications.ItemsRemoved -= OnPriceAlertsRemoved;
         }
     }
 }

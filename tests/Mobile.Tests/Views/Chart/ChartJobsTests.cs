@@ -308,8 +308,39 @@ namespace Mobile.Tests.StandIn.Chart
             _stand.App.OnUIThread(() => field.Text = "1.2");
             Assert.True(TradingStandInFixture.WaitFor(() => Alerts().Single(a => a.Id == alert.Id).Price == 120_000), "the alert's price did not change");
 
+            // The chart's selected alert takes the new price (the repository made it anew, and its Duplicate copied the old price).
+            var selection = chart.ChartContext.ThreadSafeChartContext.SelectedPriceScrollableItemContext;
+            Mobile.Domain.CId.EmailAlerts.IPriceAlert edited = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (edited = _stand.OnMain(() => selection.MainThreadValue as Mobile.Domain.CId.EmailAlerts.IPriceAlert))?.Price == 1.2m), "the selected alert kept its old price");
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertDuplicateButton);
+            PriceAlert copy = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (copy = Alerts().FirstOrDefault(a => a.Id > alert.Id)) != null), "no copy on the server");
+            Assert.InRange(copy.Price, 119_000, 121_000);
+            // The copy, selected, is removed: its tools go with it.
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => selection.MainThreadValue?.Id) == copy.Id), "the copy is not selected");
             ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertRemoveButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => Alerts().All(a => a.Id != copy.Id)), "the copy stayed");
+            Assert.True(IsShownWithin(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_MainTools), "the removed alert's tools stayed");
+
+            _stand.OnMain(() => Resolver.Instance.Resolve<Mobile.Domain.CId.EmailAlerts.IPriceAlertService>().RemovePriceAlertAsync(edited, PublicCancellationToken.None));
             Assert.True(TradingStandInFixture.WaitFor(() => Alerts().All(a => a.Id != alert.Id)), "the alert stayed");
+        }
+
+        [Fact]
+        public void TheCrosshairsDistanceMeasureShowsADistanceThatFollowsADrag()
+        {
+            // The crosshair on (at the chart's middle), then the measure from it, whose point a drag moves.
+            var (screen, chart) = FullScreenChart();
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.PanelsCollectionViewModel.MainPanelViewModel.CrosshairToolPanelViewModel.PrimaryCrosshairPanelViewModel.PixelCoordinates != null)),
+                "no crosshair");
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DistanceMeasureOnButton);
+            string Distance() => _stand.App.OnUIThread(() => screen.View.FindViewById<TextView>(Mobile.Droid.miriNex.Resource.Id.FullScreenChart_DistanceText).Text.Trim());
+            string shown = null;
+            Assert.True(TradingStandInFixture.WaitFor(() => (shown = Distance()) != ""), "no distance");
+            Drag(screen, -120, 60);
+            Assert.True(TradingStandInFixture.WaitFor(() => Distance() != shown), "the distance stayed " + shown);
+            ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_CrosshairOffButton);
         }
 
         /// <summary>The user's price alerts on the stand-in hub.</summary>
@@ -563,6 +594,28 @@ namespace Mobile.Tests.StandIn.Chart
             _stand.App.OnUIThread(() => { Android.App.ActivityThread.Back(); return 0; });
         });
 
+        [Fact]
+        public void ADrawingsLastPointDraggedPastTheLastBarIsPlacedThere() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var context = chart.ChartViewModel.ChartContext;
+            var lastBar = _stand.App.OnUIThread(() => context.DateTimeCalculationService.GetOpenTime(context.UIThreadDataManager.RecordCount - 1));
+            var shapes = new (int Group, int Add, int Points, Func<IMainThreadDrawing, IPoint> Last)[]
+            {
+                (Resource.Id.FullScreenChart_DrawingLinesGroupButton, Resource.Id.FullScreenChart_AddTrendLineButton, 2, d => ((IMainThreadBeam)d).EndPoint),
+                (Resource.Id.FullScreenChart_DrawingFiguresGroupButton, Resource.Id.FullScreenChart_AddTriangleButton, 3, d => ((Mobile.Domain.Drawings.Triangle.IMainThreadTriangle)d).PointC),
+                (Resource.Id.FullScreenChart_DrawingPriceAdvisorsGroupButton, Resource.Id.FullScreenChart_AddPitchforkAndrewsButton, 3, d => ((Mobile.Domain.Drawings.Pitchfork.IMainThreadPitchfork)d).PointC),
+            };
+            foreach (var (group, add, points, last) in shapes)
+            {
+                // A point beyond the bars has no bar to snap to (the magnet read past the bars and ended the app).
+                Click(view, group);
+                var drawing = Place(view, drawings, add, points, 300);
+                Assert.True(_stand.OnMain(() => last(drawing).DateTime) > lastBar, $"the {drawing.DrawingType}'s point is at {_stand.OnMain(() => last(drawing).DateTime)}, the last bar at {lastBar}");
+                Touch(view, 20, 620);
+                Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_MainTools)), $"a placed {drawing.DrawingType}'s tools stayed");
+            }
+        });
+
         /// <summary>EURUSD's full-screen chart as its chart card opens it (pushed over the app's screen), until the job is done, once its bars have loaded.</summary>
         private void OnFullScreenEurUsd(Action<PhoneFullScreenChartView, IPhoneFullScreenChartViewModel, IMainThreadDrawingRepository> job)
         {
@@ -603,7 +656,7 @@ namespace Mobile.Tests.StandIn.Chart
         /// A drawing placed as the app places it: its button on the drawings sheet makes it follow the finger, a touch fixes a
         /// point, a finger moved on the chart moves the next point, the last touch places it.
         /// </summary>
-        private IMainThreadDrawing Place(PhoneFullScreenChartView view, IMainThreadDrawingRepository drawings, int add, int points)
+        private IMainThreadDrawing Place(PhoneFullScreenChartView view, IMainThreadDrawingRepository drawings, int add, int points, float lastDx = 60)
         {
             var before = _stand.OnMain(() => drawings.Items.Select(d => d.InstanceId).ToList());
             Click(view, add);
@@ -614,7 +667,7 @@ namespace Mobile.Tests.StandIn.Chart
             {
                 if (point > 0)
                 {
-                    Drag(view, 60, point % 2 == 1 ? -30 : 30);
+                    Drag(view, point == points - 1 ? lastDx : 60, point % 2 == 1 ? -30 : 30);
                 }
 
                 Touch(view, null, null);

@@ -160,8 +160,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             ToolsPanel(bindingSet, Resource.Id.FullScreenChart_CrosshairTools, SelectedToolsPanel.Crosshair)
                 .BindOneWay(View<View>(Resource.Id.FullScreenChart_DistanceMeasureOnButton), (v, on) => v.Visibility = (!on).ToViewState(), vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.IsDistanceMeasureActive)
                 .BindOneWay(View<View>(Resource.Id.FullScreenChart_DistanceMeasureOffButton), (v, on) => v.Visibility = on.ToViewState(), vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.IsDistanceMeasureActive)
-                .BindOneWay(View<TextView>(Resource.Id.FullScreenChart_DistanceText), (v, crosshair) => v.Text = crosshair.IsDistanceMeasureActive ? crosshair.PeriodDistanceString + " " + crosshair.PipsOrPointsString : "",
-                    vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel);
+                .BindOneWay(View<TextView>(Resource.Id.FullScreenChart_DistanceText), (v, _) => ShowDistance(v), vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.IsDistanceMeasureActive)
+                .BindOneWay(View<TextView>(Resource.Id.FullScreenChart_DistanceText), (v, _) => ShowDistance(v), vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.PeriodDistanceString)
+                .BindOneWay(View<TextView>(Resource.Id.FullScreenChart_DistanceText), (v, _) => ShowDistance(v), vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.PipsOrPointsString);
             MainTool(bindingSet, Resource.Id.FullScreenChart_CrosshairOffButton, vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.TurnOffCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_DistanceMeasureOnButton, vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.TurnOnDistanceMeasureCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_DistanceMeasureOffButton, vm => vm.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel.TurnOffDistanceMeasureCommand);
@@ -178,6 +179,13 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             MainTool(bindingSet, Resource.Id.FullScreenChart_PriceAlertEditButton, vm => vm.ChartToolsPanelViewModel.ChartPriceAlertsToolsPanelViewModel.EditCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_PriceAlertDuplicateButton, vm => vm.ChartToolsPanelViewModel.ChartPriceAlertsToolsPanelViewModel.DuplicateCommand);
             MainTool(bindingSet, Resource.Id.FullScreenChart_PriceAlertRemoveButton, vm => vm.ChartToolsPanelViewModel.ChartPriceAlertsToolsPanelViewModel.RemoveCommand);
+        }
+
+        /// <summary>The measured distance while the measure is on, following each of the crosshair panel's values.</summary>
+        private void ShowDistance(TextView distance)
+        {
+            var crosshair = DataContext.ChartToolsPanelViewModel.ChartCrosshairToolsPanelViewModel;
+            distance.Text = crosshair.IsDistanceMeasureActive ? crosshair.PeriodDistanceString + " " + crosshair.PipsOrPointsString : "";
         }
 
         /// <summary>A tools panel shows while it is the selected one.</summary>

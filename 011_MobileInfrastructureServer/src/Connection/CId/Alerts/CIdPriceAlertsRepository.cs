@@ -86,11 +86,25 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
             IsReady = false;
         }
 
+        /// <summary>
+        /// An alert already listed is updated in place (the chart's selection and the rows keep it), one no longer
+        /// listed leaves and a new one is added.
+        /// </summary>
         private void Fill(IProtoCHNotificationsListRes list)
         {
-            _items.Clear();
-            _items.AddRange(list.PriceAlert.Select(_translator.ToDomain));
+            var alerts = list.PriceAlert.Select(_translator.ToDomain).ToList();
+            _items.RemoveRange(_items.Where(item => alerts.All(alert => alert.Id != item.Id)).ToList());
+            _items.AddRange(alerts.Where(alert => !TryUpdate(alert)).ToList());
             IsReady = true;
+        }
+
+        private bool TryUpdate(IPriceAlert alert)
+        {
+            if (!(_items.TryGetValue(alert.Id, out var stored) && stored is CIdPriceAlert storedAlert))
+                return false;
+
+            storedAlert.UpdateFrom(alert);
+            return true;
         }
 
         private void OnPriceAlertUpdateEvent(ProtoCHPriceAlertUpdateEvent updateEvent, string cmdId)
@@ -99,6 +113,9 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
                 return;
 
             var alert = _translator.ToDomain(updateEvent.PriceAlert);
+            if (!updateEvent.Deleted && !updateEvent.Triggered && TryUpdate(alert))
+                return;
+
             if (_items.ContainsKey(alert.Id))
             {
                 _items.RemoveByKey(alert.Id);
