@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Chart.PriceAlerts
 {
 	/// <summary>
 	/// The price an alert line shows: the value being dragged while there is one, otherwise the
-	/// alert's own price.
+	/// alert's own price, which follows the alert's updates.
 	/// </summary>
 	[Export(InstanceKind.Transient, typeof(IAlertPriceValueSource))]
 	public sealed class AlertPriceValueSource : ValueSourcePerDependency<double>, IAlertPriceValueSource
@@ -18,6 +18,7 @@ namespace Mobile.ViewModels.Chart.PriceAlerts
 		public AlertPriceValueSource(IPriceAlert priceAlert) : base(ThreadKind.Main)
 		{
 			_priceAlert = priceAlert;
+			_priceAlert.Updated += Invalidate;
 		}
 
 		public bool IsDirty => _dirtyValue.HasValue;
@@ -35,6 +36,11 @@ namespace Mobile.ViewModels.Chart.PriceAlerts
 		protected override double CalculateValue()
 		{
 			return _dirtyValue ?? (double)_priceAlert.Price;
+		}
+
+		public override void Dispose()
+		{
+			_priceAlert.Updated -= Invalidate;
 		}
 	}
 }

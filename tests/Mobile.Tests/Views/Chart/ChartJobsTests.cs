@@ -312,6 +312,8 @@ namespace Mobile.Tests.StandIn.Chart
             var selection = chart.ChartContext.ThreadSafeChartContext.SelectedPriceScrollableItemContext;
             Mobile.Domain.CId.EmailAlerts.IPriceAlert edited = null;
             Assert.True(TradingStandInFixture.WaitFor(() => (edited = _stand.OnMain(() => selection.MainThreadValue as Mobile.Domain.CId.EmailAlerts.IPriceAlert))?.Price == 1.2m), "the selected alert kept its old price");
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.PanelsCollectionViewModel.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items
+                .OfType<Mobile.ViewModels.Chart.PriceAlerts.IChartPriceAlertViewModel>().Any(line => line.DomainObjectWithId.Id == alert.Id && line.Price == 1.2) == true)), "the alert's line stayed at its old price");
             ClickOnceEnabled(screen, Mobile.Droid.miriNex.Resource.Id.FullScreenChart_PriceAlertDuplicateButton);
             PriceAlert copy = null;
             Assert.True(TradingStandInFixture.WaitFor(() => (copy = Alerts().FirstOrDefault(a => a.Id > alert.Id)) != null), "no copy on the server");
