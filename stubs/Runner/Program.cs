@@ -56,7 +56,8 @@ namespace Runner
                 ShowWhenSettled();
                 if (OnUIThread(() => ActivityThread.Top == null))
                 {
-                    // As on a device, the app leaves the screen when its last activity is finished.
+                    // As on a device, the app leaves the screen when its last activity is finished (and saves its settings, as it goes to the background).
+                    Thread.Sleep(2000);
                     _uiThread.Post(() => Looper.MainLooper.Quit());
                     return;
                 }
@@ -70,6 +71,9 @@ namespace Runner
                         Console.WriteLine();
                     }
 
+                    // As on a device, the app is left before its process ends: it goes to the background, where it saves its settings.
+                    OnUIThread(() => { ActivityThread.Leave(); return true; });
+                    Thread.Sleep(2000);
                     _uiThread.Post(() => Looper.MainLooper.Quit());
                     return;
                 }

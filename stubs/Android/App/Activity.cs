@@ -321,6 +321,31 @@ namespace Android.App
             }
         }
 
+        /// <summary>As when the user leaves the app (home, recents) before its process ends: the activity on screen is paused and stopped.</summary>
+        public static void Leave()
+        {
+            var top = Top;
+            if (top == null)
+            {
+                return;
+            }
+
+            top.PerformPause();
+            Callbacks(c => c.OnActivityPaused(top));
+            top.PerformStop();
+            Callbacks(c => c.OnActivityStopped(top));
+        }
+
+        /// <summary>As when the user comes back to the app: the activity on top is restarted and shown.</summary>
+        public static void Return()
+        {
+            Top?.PerformRestart();
+            if (Top != null)
+            {
+                Show(Top);
+            }
+        }
+
         public static void Finish(Activity activity)
         {
             if (activity.IsFinishing)

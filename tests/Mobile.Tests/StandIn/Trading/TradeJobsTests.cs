@@ -458,6 +458,27 @@ namespace Mobile.Tests.StandIn.Trading
         }
 
         [Fact]
+        public void TheHistoryPeriodIsSavedWhenTheAppIsLeft()
+        {
+            var storage = Resolve<Mobile.Domain.Trade.History.IHistoryFilterSettingsStorage>();
+            var was = _stand.OnMain(() => storage.CurrentAllSymbolsSettings);
+            var from = new DateTime(2026, 12, 1, 0, 0, 0, DateTimeKind.Utc);
+            var file = System.IO.Path.Combine(Resolve<Mobile.Domain.Application.IApplicationSettingsFolderPathService>().GetSettingsDirectory(), "HistoryFilterSettingsMemento.json");
+            try
+            {
+                _stand.OnMain(() => { storage.ApplyAllSymbolsSettings(new Mobile.Domain.Trade.History.ImmutableHistoryFilterSymbolSettings(Mobile.Domain.Trade.History.HistoryFilterPeriod.Custom, was.SortBy, was.SortingType, from, from.AddDays(13))); return 0; });
+                // Leaving the app (as before its process ends) saves it, within the minute between the periodic saves.
+                _stand.App.OnUIThread(() => { Android.App.ActivityThread.Leave(); return 0; });
+                Assert.True(TradingStandInFixture.WaitFor(() => System.IO.File.Exists(file) && System.IO.File.ReadAllText(file).Contains("2026-12-14T00:00:00Z"), 10));
+            }
+            finally
+            {
+                _stand.App.OnUIThread(() => { Android.App.ActivityThread.Return(); return 0; });
+                _stand.OnMain(() => { storage.ApplyAllSymbolsSettings(was); return 0; });
+            }
+        }
+
+        [Fact]
         public void TheStatusPanelSwitchesThroughItsPagesWithTheirFiguresAndKeepsThePageShown()
         {
             var line = _stand.App.WaitFor(() => _stand.OnMain(() => Resolver.Instance.Resolve<Mobile.Droid.ViewModels.Main.IDroidMainPageViewModel>().BalanceLineViewModel));
