@@ -808,6 +808,79 @@ namespace Mobile.Tests.StandIn.Trading
             }) != null)));
         }
 
+        /// <summary>An order refused for want of margin has its row in the feed, whose New order opens the order screen on its symbol and side.</summary>
+        [Fact]
+        public void ARejectedOrdersFeedRowsNewOrderOpensTheOrderScreenOnItsSymbolAndSide()
+        {
+            Assert.NotNull(Positions);
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_123, 108_133);
+            var symbol = Symbol(MarketData.EurUsd);
+            // 100 lots would take $108,123 of margin.
+            Assert.False(Run(() => Commands.CreateMarketOrderCommand(new MarketOrderParameter("test", TradeSide.Sell, symbol, Size.FromVolume(10_000_000m, symbol.LotSize), VwapCalculationMode.Base))).Done);
+            bool Rejected(string[] row) => row[0] == Mobile.LocalizedStrings.MobileStrings.PendingOrderRejected && row[1]?.Contains("1.08123") == true;
+
+            Assert.NotNull(FeedRows(rows => rows.FirstOrDefault(row => Rejected(row) && row[2] == Mobile.LocalizedStrings.MobileStrings.NewOrder),
+                list => TappedUntilPushed<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel>(() => _stand.App.OnUIThread(() => RowViews(list).First(view => Rejected(new[]
+                    { Mobile.Droid.miriNex.Resource.Id.TextRow_Title, Mobile.Droid.miriNex.Resource.Id.TextRow_Value }.Select(id => view.FindViewById<Android.Widget.TextView>(id).Text).ToArray()))
+                    .FindViewById(Mobile.Droid.miriNex.Resource.Id.TextRow_Button).PerformClick()))));
+            var top = Resolve<Mobile.ViewModels.Services.Navigation.ITopViewModelService>();
+            var page = _stand.App.WaitFor(() => _stand.OnMain(() => top.NavigatableViewModel as Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel), 30);
+            try
+            {
+                Assert.NotNull(page);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => (page.Title, (page.SelectedTabViewModel as Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.INewOrderTabViewModel)?.TradeSide))
+                    == ("EURUSD", TradeSide.Sell)), "the order screen shows " + _stand.OnMain(() => page.Title));
+            }
+            finally
+            {
+                _stand.OnMain(() => { if (page != null) Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>().TryDisposeAndClose(page); return 0; });
+            }
+        }
+
+        /// <summary>The broker's trade idea places its order (Sell EURUSD, once confirmed) from its row in the feed and from its page.</summary>
+        [Fact]
+        public void ABrokersTradeIdeaPlacesItsOrderFromItsFeedRowAndFromItsPage()
+        {
+            Assert.NotNull(Positions);
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            const string idea = "Trade idea: sell EURUSD";
+            // The idea's row (or its button) tapped as it is shown then (the list is rebuilt as events come in).
+            Android.Views.View TapIdea(Android.Views.ViewGroup list, int button = 0) => _stand.App.WaitFor(() =>
+                RowViews(list).FirstOrDefault(view => view.FindViewById<Android.Widget.TextView>(Mobile.Droid.miriNex.Resource.Id.TextRow_Title).Text == idea) is { } row
+                    && (button == 0 ? row : row.FindViewById(button)) is { Enabled: true } shown && shown.PerformClick() ? shown : null);
+            // The confirmation shows over the app's own activity, once the feed's is closed.
+            void Confirmed()
+            {
+                var positions = _stand.Account.Positions.Count;
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Id == Mobile.Droid.miriNex.Resource.Id.ConfirmationOkButton)));
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Positions.Count == positions + 1), "no position was opened");
+                var sold = _stand.Account.Positions.Last();
+                Assert.Equal((MarketData.EurUsd, false), (sold.SymbolId, sold.IsBuy));
+                _stand.App.WaitFor(() => _stand.OnMain(() => Positions.GetPositionById(sold.Id)) is { } held
+                    && Run(() => Commands.ClosePositionCommand(new ClosePositionParameter(held, "test", VwapCalculationMode.Close))).Done ? held : null);
+            }
+
+            // The row's button (the idea's side), once the idea's quotes let it trade; the feed stays while it asks.
+            Assert.NotNull(FeedRows(rows => rows.FirstOrDefault(row => row[0] == idea && row[2] == Mobile.LocalizedStrings.MobileStrings.Sell),
+                list => Assert.NotNull(TapIdea(list, Mobile.Droid.miriNex.Resource.Id.TextRow_Button)), Confirmed));
+
+            // A tap on the row opens its page, whose button places it the same way.
+            var top = Resolve<Mobile.ViewModels.Services.Navigation.ITopViewModelService>();
+            Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages.Details.CreateOrderHtmlViewModel page = null;
+            try
+            {
+                FeedRows(rows => rows.FirstOrDefault(row => row[0] == idea), list => TappedUntilPushed<Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages.Details.CreateOrderHtmlViewModel>(() => TapIdea(list) != null));
+                page = _stand.App.WaitFor(() => _stand.OnMain(() => top.NavigatableViewModel as Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages.Details.CreateOrderHtmlViewModel));
+                Assert.True(page != null, "the idea's page was not opened");
+                Tap(_stand.App.WaitFor(() => Shown<Android.Widget.Button>(b => b.Id == Mobile.Droid.miriNex.Resource.Id.HtmlViewer_Button && b.Text == Mobile.LocalizedStrings.MobileStrings.Sell && b.Enabled)));
+                Confirmed();
+            }
+            finally
+            {
+                _stand.OnMain(() => { if (page != null) Resolver.Instance.Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>().TryDisposeAndClose(page); return 0; });
+            }
+        }
+
         /// <summary>A demo deposit with its note, through the app's funds service.</summary>
         private void DepositDemo(decimal amount, string note)
         {
@@ -821,7 +894,7 @@ namespace Mobile.Tests.StandIn.Trading
         /// The events feed shown from its newest events, its rows (title, value, button text) read until the check finds
         /// what it looks for; then what the test does with the list while the feed shows.
         /// </summary>
-        private T FeedRows<T>(Func<string[][], T> find, Action<Android.Views.ViewGroup> then = null) where T : class
+        private T FeedRows<T>(Func<string[][], T> find, Action<Android.Views.ViewGroup> then = null, Action closed = null) where T : class
         {
             // The feed's items load once its app has been selected (as the bottom menu's Blotter selects it), from the newest.
             _stand.OnMain(() =>
@@ -850,8 +923,27 @@ namespace Mobile.Tests.StandIn.Trading
             finally
             {
                 Views.ScreenHost.CloseAll(_stand.App);
-                _stand.OnMain(() => { feed.Dispose(); return 0; });
+                try
+                {
+                    closed?.Invoke();
+                }
+                finally
+                {
+                    _stand.OnMain(() => { feed.Dispose(); return 0; });
+                }
             }
+        }
+
+        /// <summary>
+        /// Taps (a view found and tapped in one turn of the UI thread, as the feed's list is rebuilt while events come in)
+        /// until the tap's screen is in the app's back stack, as a user taps again when nothing opens. The tap's command
+        /// runs on the main thread after it; the feed stays shown until then, as the app's own does.
+        /// </summary>
+        private void TappedUntilPushed<TViewModel>(Func<bool> tap)
+        {
+            var stack = Resolve<Mobile.ViewModels.Services.Navigation.BackStack.IMainThreadBackStack>();
+            Assert.True(TradingStandInFixture.WaitFor(() => tap() && TradingStandInFixture.WaitFor(() =>
+                _stand.OnMain(() => typeof(TViewModel).IsAssignableFrom(stack.BackStack.LastOrDefault()?.ViewModelType)), 3), 30), "the tap opened no " + typeof(TViewModel).Name);
         }
 
         /// <summary>A list's row views (read on the UI thread).</summary>
