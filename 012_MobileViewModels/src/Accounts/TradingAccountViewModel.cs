@@ -178,10 +178,11 @@ namespace Mobile.ViewModels.Accounts
             // account on every update.
             _accountNameField = MobileThreadSafeFields.CreateMutable(this, _cIdTraderAccount.AccountName);
 
-            // Enabled only when the edit service is ready and the name has no validation error.
-            // UpdateAccountNameAsync checks both again at run time.
+            // Enabled only when the edit service is ready and the name has no validation error; re-raised on each
+            // change of the errors. UpdateAccountNameAsync checks both again at run time.
             UpdateAccountNameCommand = asyncMobileRelayCommandWithBusyFactory.Create(UpdateAccountNameAsync,
                 () => IsEditServiceReady() && string.IsNullOrEmpty(Errors[nameof(AccountName)]));
+            ErrorsChanged += UpdateAccountNameCommand.RaiseCanExecuteChanged;
 
             ToggleIsHiddenCommand =
                 asyncMobileRelayCommandWithBusyFactory.Create(ToggleIsHiddenAsync, IsEditServiceReady);
@@ -458,6 +459,7 @@ namespace Mobile.ViewModels.Accounts
         public override void Dispose()
         {
             base.Dispose();
+            ErrorsChanged -= UpdateAccountNameCommand.RaiseCanExecuteChanged;
             _shareAccountDialogService.IsReadyChanged -= OnShareAccountServiceIsReadyChanged;
             _cIdTraderAccount.Updated -= OnCIdTraderAccountUpdated;
 

@@ -21,5 +21,7 @@ namespace Mobile.Domain.Repositories.Assets
         }
 
         public IEvent<ICanExchangeChangedListener> CanExchangeChangedEvent { get; } = new VoidEvent<ICanExchangeChangedListener>();
+
+        public IEvent<IExchangeRateChangedListener> ExchangeRateChangedEvent { get; } = new VoidEvent<IExchangeRateChangedListener>();
     }
 }

@@ -11,6 +11,7 @@ namespace Mobile.Domain.Symbols.Exchangers
         decimal Exchange(decimal value);
         bool CanExchange { get; }
         IEvent<ICanExchangeChangedListener> CanExchangeChangedEvent { get; }
+        IEvent<IExchangeRateChangedListener> ExchangeRateChangedEvent { get; }
         IEnumerable<ISymbol> RelatedSymbols { get; }
     }
 }

@@ -204,7 +204,7 @@ namespace Mobile.Tests.StandIn.Hub
 			}
 		}
 
-		/// <summary>A name typed on the account's row and Done rename the account at the hub, which keeps it, and the row's title shows it; an empty name is refused and the name stays.</summary>
+		/// <summary>A name typed on the account's row and Done rename the account at the hub, which keeps it, and the row's title shows it; a too long name and an empty name are refused and the name stays.</summary>
 		[Fact]
 		public void AnAccountIsRenamedOnItsRowAndAnEmptyNameIsRefused()
 		{
@@ -213,7 +213,12 @@ namespace Mobile.Tests.StandIn.Hub
 			var screen = AccountsScreen();
 			try
 			{
-				Type(Row(screen, $"Demo - {account.Login}"), "Savings");
+				// A name of 200 characters or more shows the validator's message on the field and disables Done until a valid name is typed.
+				var row = Row(screen, $"Demo - {account.Login}");
+				_stand.App.OnUIThread(() => row.FindViewById<EditText>(Resource.Id.TradingAccountsItem_NameEditText).Text = new string('x', 210));
+				Assert.NotNull(_stand.App.WaitFor(() => row.FindViewById<EditText>(Resource.Id.TradingAccountsItem_NameEditText).Error == "Account name should contain less than 200 characters."
+					&& !row.FindViewById(Resource.Id.TradingAccountsItem_RenameButton).Enabled ? row : null));
+				Type(row, "Savings");
 				Wait(() => account.Name == "Savings");
 				Type(Row(screen, "Demo - Savings"), "");
 				Thread.Sleep(1000);
@@ -324,6 +329,7 @@ namespace Mobile.Tests.StandIn.Hub
 		private void Type(Android.Views.View row, string name)
 		{
 			_stand.App.OnUIThread(() => row.FindViewById<EditText>(Resource.Id.TradingAccountsItem_NameEditText).Text = name);
+			Assert.NotNull(_stand.App.WaitFor(() => row.FindViewById(Resource.Id.TradingAccountsItem_RenameButton) is { Enabled: true } done ? done : null));
 			Tap(row, Resource.Id.TradingAccountsItem_RenameButton);
 		}
 

@@ -505,6 +505,36 @@ namespace Mobile.Tests.StandIn.Trading
         }
 
         [Fact]
+        public void AnEurAccountsUsdPageBalanceFollowsTheEurUsdBid()
+        {
+            // The USD page of an account in euros: its balance in dollars at EURUSD's bid, anew at each quote.
+            var assets = Resolve<Mobile.Domain.Repositories.Assets.IAssetRepository>();
+            IAsset eur = null;
+            _stand.OnMain(() => { assets.GetAssetByNameAsync("EUR").Completed += result => eur = result.Asset; return 0; });
+            Assert.True(TradingStandInFixture.WaitFor(() => eur != null));
+            var deposit = Mobile.Tests.Apps.Fake.Of<Mobile.Domain.Assets.DepositAsset.IDepositAssetProvider>(("IsReady", true), ("DepositAsset", eur));
+            var page = _stand.OnMain(() => new BalanceInUsdPageViewModel(deposit, Resolver.Instance.Resolve<Mobile.Domain.Assets.IUsdAssetProvider>(),
+                Resolver.Instance.Resolve<ITradingAccountInfoRepository>(), Resolver.Instance.Resolve<Mobile.ViewModels.Instrumentation.Formatting.IMoneyFormatter>(),
+                Resolver.Instance.Resolve<IAccountCalculatedInfoProvider>(), Resolver.Instance.Resolve<Mobile.Domain.Symbols.Exchangers.IDeferExchangerFactory>()));
+            try
+            {
+                var account = Resolve<ITradingAccountInfoRepository>();
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => account.IsReady && account.TradingAccountInfo.Balance > 0)));
+                decimal Shown() => decimal.TryParse(_stand.OnMain(() => page.Balance).TrimStart('$').Replace(" ", ""), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var usd) ? usd : -1;
+                decimal AtBid() => Math.Round(_stand.OnMain(() => account.TradingAccountInfo.Balance) * _stand.Market.GetQuote(MarketData.EurUsd).Bid / 100_000m, 2);
+                Assert.True(TradingStandInFixture.WaitFor(() => Shown() == AtBid()), $"{Shown()} for {AtBid()}");
+                var before = Shown();
+                var bid = _stand.Market.GetQuote(MarketData.EurUsd).Bid + 500;
+                _stand.Market.SetQuote(MarketData.EurUsd, bid, bid + 10);
+                Assert.True(TradingStandInFixture.WaitFor(() => Shown() == AtBid() && Shown() != before), $"{Shown()} for {AtBid()}, {before} before");
+            }
+            finally
+            {
+                _stand.OnMain(() => { page.Dispose(); return 0; });
+            }
+        }
+
+        [Fact]
         public void ASparkChartPeriodPickedInTheSettingsChangesTheWatchlistsSparkCharts()
         {
             var sparkCharts = (Mobile.ViewModels.Settings.SparkChartSettingsViewModel)Resolve<Mobile.ViewModels.Settings.IGeneralSettingsTabViewModel>().SparkChartSettingsViewModel;

@@ -133,7 +133,7 @@ namespace Mobile.Domain.Symbols.Exchangers.States
     /// <summary>
     /// Converts with the received exchanger and keeps quotes of its symbols coming.
     /// </summary>
-    public sealed class AutoSubscribingInitializedState : IDeferExchangerState, ICanExchangeChangedListener
+    public sealed class AutoSubscribingInitializedState : IDeferExchangerState, ICanExchangeChangedListener, IExchangeRateChangedListener
     {
         private readonly IAssetExchanger _assetExchanger;
         private readonly IDeferExchangerContext _context;
@@ -160,17 +160,24 @@ namespace Mobile.Domain.Symbols.Exchangers.States
             var symbols = _assetExchanger.RelatedSymbols.ToArray();
             _subscription = _spotQuoteSubscriptionManager.SubscribeToSymbols(symbols);
             _assetExchanger.CanExchangeChangedEvent.AddListener(this);
+            _assetExchanger.ExchangeRateChangedEvent.AddListener(this);
             _context.OnRelatedSymbolsReceived(symbols);
         }
 
         public void Deactivate()
         {
             _assetExchanger.CanExchangeChangedEvent.RemoveListener(this);
+            _assetExchanger.ExchangeRateChangedEvent.RemoveListener(this);
             _subscription?.Unsubscribe();
             _subscription = null;
         }
 
         public void OnCanExchangeChanged()
+        {
+            _context.OnChanged();
+        }
+
+        public void OnExchangeRateChanged(IAssetExchanger exchanger)
         {
             _context.OnChanged();
         }
