@@ -1,8 +1,11 @@
+using System;
 using System.Linq;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
+using Core.Tools.Chart;
+using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.ViewModels.Chart;
@@ -16,6 +19,7 @@ using Mobile.ViewModels.Chart.Options;
 using Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 using Mobile.ViewModels.Controls.ColorPicker;
+using Mobile.ViewModels.Controls.ColorPicker.Custom.ColorArea;
 using Mobile.ViewModels.Controls.ColorPicker.Standard;
 using Mobile.ViewModels.Dialogs.ColorPicker.Custom;
 using Mobile.ViewModels.Dialogs.ColorPicker.Standard;
@@ -177,13 +181,41 @@ namespace Mobile.Droid.miriNex.Views.Chart
         }
     }
 
-    /// <summary>The custom colour picker: apply, cancel, or back to the standard colours.</summary>
+    /// <summary>
+    /// The custom colour picker: the hue scale and the colour area, both in the scale's colour, where a touch picks the
+    /// hue (across the scale) or the shade (across the area towards the colour, down it towards black), and the current
+    /// colour; apply, cancel, or back to the standard colours.
+    /// </summary>
     public class CustomColorPickerView : ChartListPageView<ICustomColorPickerPageViewModel>
     {
+        protected override int LayoutId => Resource.Layout.custom_color_picker_page;
+
+        private ImageView Scale => FindViewById<ImageView>(Resource.Id.CustomColorPicker_Scale);
+        private ImageView Area => FindViewById<ImageView>(Resource.Id.CustomColorPicker_Area);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+            Scale.Touch += (sender, e) => Pick(Scale, e, (picker, x, y) => picker.ColorScalePosition = x);
+            Area.Touch += (sender, e) => Pick(Area, e, (picker, x, y) => picker.ColorAreaPosition = new Point(x, y));
+        }
+
+        /// <summary>Where the finger is, as 0..1 across and down the view.</summary>
+        private void Pick(View view, View.TouchEventArgs e, Action<IColorAreaViewModel, double, double> pick)
+        {
+            if (DataContext?.CustomColorPickerViewModel?.ColorAreaViewModel is { } picker)
+            {
+                pick(picker, Math.Clamp(e.Event.GetX() / view.Width, 0, 1), Math.Clamp(e.Event.GetY() / view.Height, 0, 1));
+            }
+        }
+
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<ICustomColorPickerPageViewModel>, ICustomColorPickerPageViewModel> bindingSet)
         {
             base.CreateBindings(view, bindingSet);
-            bindingSet.BindClick(Button(1, "Apply"), vm => vm.ApplyCommand)
+            bindingSet.BindImageTintFromColor(Scale, vm => vm.CustomColorPickerViewModel.ColorAreaViewModel.MainArgb, ArgbToColorConverter.Instance)
+                      .BindImageTintFromColor(Area, vm => vm.CustomColorPickerViewModel.ColorAreaViewModel.MainArgb, ArgbToColorConverter.Instance)
+                      .BindImageTintFromColor(FindViewById<ImageView>(Resource.Id.CustomColorPicker_Current), vm => vm.CustomColorPickerViewModel.ColorAreaViewModel.CurrentArgb, ArgbToColorConverter.Instance)
+                      .BindClick(Button(1, "Apply"), vm => vm.ApplyCommand)
                       .BindClick(Button(2, "Cancel"), vm => vm.CancelCommand)
                       .BindClick(Button(3, "Standard colours"), vm => vm.SwitchToStandardColorPickerCommand);
         }

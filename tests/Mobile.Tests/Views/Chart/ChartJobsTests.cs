@@ -518,6 +518,33 @@ namespace Mobile.Tests.StandIn.Chart
             Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => line.Argb.ToString()) == colour && Tint(swatch).ToString() == colour), $"the line is {_stand.OnMain(() => line.Argb)}, not {colour}");
         });
 
+        [Fact]
+        public void APlacedTrendLinesCustomColourIsPickedOnTheHueScaleAndTheColourAreaAndApplied() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var line = (IMainThreadDrawingWithLines)Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);
+            Click(view, Resource.Id.FullScreenChart_DrawingDetailsButton);
+            Tap(_stand.App.WaitFor(() => Views(view.View.FindViewById(Resource.Id.FullScreenChart_DrawingDetails)).OfType<Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Drawings.DrawingParametersSheetColorParameterView>().FirstOrDefault()));
+            Click(_stand.App.WaitFor(() => Views(view.View.FindViewById(Resource.Id.FullScreenChart_DrawingDetailsFields)).FirstOrDefault(row => row.FindViewById<Button>(Resource.Id.TextRow_Button)?.Text == "Custom")), Resource.Id.TextRow_Button);
+            // The custom page starts on the line's colour; a touch on the hue scale, then one in the colour area, each changes it.
+            var page = _stand.App.WaitFor(() => (Android.App.ActivityThread.Top as AndroidX.Fragment.App.FragmentActivity)?.SupportFragmentManager.Fragments.OfType<CustomColorPickerView>().FirstOrDefault(f => f.View != null));
+            Core.Tools.System.Argb Current() => Core.Tools.System.Argb.FromArgbHex((uint)_stand.App.OnUIThread(() => page.View.FindViewById<ImageView>(Resource.Id.CustomColorPicker_Current).ImageTintList?.DefaultColor ?? 0));
+            var current = _stand.OnMain(() => line.Argb);
+            Assert.True(TradingStandInFixture.WaitFor(() => Current() == current), $"the page shows {Current()}, not {current}");
+            foreach (var (picker, x, y) in new[] { (Resource.Id.CustomColorPicker_Scale, 0.2, 0.5), (Resource.Id.CustomColorPicker_Area, 0.7, 0.3) })
+            {
+                _stand.App.OnUIThread(() =>
+                {
+                    var touched = page.View.FindViewById(picker);
+                    return Touch(touched, Mobile.ViewModels.Chart.Geometry.Bounds.CreateByRectCoordinates(touched.Width * x, touched.Height * y, touched.Width * x, touched.Height * y));
+                });
+                Assert.True(TradingStandInFixture.WaitFor(() => Current() != current), $"the colour stayed {current}");
+                current = Current();
+            }
+
+            Click(page.View, Resource.Id.ListPage_Button1);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => line.Argb) == current), $"the line is {_stand.OnMain(() => line.Argb)}, not {current}");
+        });
+
         private Core.Tools.System.Argb Tint(View swatch) =>
             Core.Tools.System.Argb.FromArgbHex((uint)_stand.App.OnUIThread(() => swatch.FindViewById<ImageView>(Resource.Id.DrawingParametersSheetParameter_Image).ImageTintList.DefaultColor));
 

@@ -1,3 +1,4 @@
+using Core.Tools.Chart;
 using Core.Tools.System;
 using System;
 
@@ -7,5 +8,7 @@ namespace Mobile.ViewModels.Controls.ColorPicker.Custom.ColorArea
     {
         Argb CurrentArgb { get; }
         Argb MainArgb { get; }
+        Point ColorAreaPosition { get; set; }
+        double ColorScalePosition { get; set; }
     }
 }
