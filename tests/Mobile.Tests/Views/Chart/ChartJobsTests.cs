@@ -730,7 +730,9 @@ namespace Mobile.Tests.StandIn.Chart
             var before = _stand.OnMain(() => drawings.Items.Select(d => d.InstanceId).ToList());
             Click(view, add);
             var chart = (IPhoneFullScreenChartViewModel)_stand.App.OnUIThread(() => view.DataContext);
-            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartViewModel.ChartContext.UIThreadDrawingRepository.Items.Any(d => d.IsPrototype))), "nothing to place");
+            // The chart takes touches as placing points once the prototype's rendering model is made and selected.
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => chart.ChartViewModel.ChartContext.UIThreadDrawingRepository.Items.Any(d => d.IsPrototype)
+                && chart.ChartViewModel.ChartContext.Mode.Value == ChartMode.PlaceDrawing)), "nothing to place");
             System.Threading.Thread.Sleep(500);
             for (var point = 0; point < points; point++)
             {
