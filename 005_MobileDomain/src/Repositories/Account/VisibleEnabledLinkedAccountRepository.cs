@@ -7,7 +7,7 @@ namespace Mobile.Domain.Repositories.Account
 {
     /// <summary>
     /// The loginable linked accounts that are neither hidden nor inactive, blocked or deleted, kept current as
-    /// the loginable accounts change; ready with them.
+    /// the loginable accounts and each of them change; ready with them.
     /// </summary>
     public class VisibleEnabledLinkedAccountRepository : ReadyStatusWrapper, IVisibleEnabledLinkedAccountRepository
     {
@@ -17,8 +17,10 @@ namespace Mobile.Domain.Repositories.Account
             IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory)
             : base(loginableLinkedAccountRepository)
         {
-            _accounts = filteredRepositoryItemsCollectionFactory.Create(loginableLinkedAccountRepository.Accounts,
-                new RepositoryItemsRelayFilter<ICIdTraderAccount>(account => !account.IsHidden && account.AccountStatus == AccountStatus.Active));
+            var filter = new RepositoryItemsRelayFilter<ICIdTraderAccount>(account => !account.IsHidden && account.AccountStatus == AccountStatus.Active);
+            _accounts = filteredRepositoryItemsCollectionFactory.Create(loginableLinkedAccountRepository.Accounts, filter);
+            // An account is hidden, shown or changes status in place, which the filter reads.
+            loginableLinkedAccountRepository.AccountUpdated += _ => filter.RaiseFilterChanged();
         }
 
         public IRepositoryItems<ICIdTraderAccount> Accounts => _accounts;

@@ -255,6 +255,37 @@ namespace Mobile.Tests.StandIn.Hub
 			}
 		}
 
+		/// <summary>Hide on the account's row drops it from the side menu's account picker at once; a second tap lists it there again.</summary>
+		[Fact]
+		public void TheSideMenuPickerDropsAHiddenAccountAndListsItWhenShownAgain()
+		{
+			var email = SignUp();
+			var account = Wait(() => User(email).Accounts.FirstOrDefault());
+			var page = Get<Mobile.Droid.ViewModels.Main.IDroidMainPageViewModel>();
+			bool Listed() => _stand.App.OnUIThread(() => page.MenuViewModel?.NavigationHeaderViewModel.LinkedAccountsSelectorViewModel.Accounts
+				.Any(item => (item as Mobile.ViewModels.Accounts.Selector.ILinkedAccountViewModel)?.Account?.TraderLogin == account.Login) == true);
+			Wait(Listed);
+			var screen = AccountsScreen();
+			try
+			{
+				foreach (var hidden in new[] { true, false })
+				{
+					Tap(Row(screen, $"Demo - {account.Login}"), Resource.Id.TradingAccountsItem_HideButton);
+					Wait(() => account.IsHidden == hidden);
+					Wait(() => Listed() != hidden);
+				}
+			}
+			finally
+			{
+				if (account.IsHidden)
+				{
+					Tap(Row(screen, $"Demo - {account.Login}"), Resource.Id.TradingAccountsItem_HideButton);
+					Wait(() => !account.IsHidden);
+				}
+				CloseAccountsScreen();
+			}
+		}
+
 		/// <summary>
 		/// Share on the owner's row, with another signed-up user's e-mail, gives that user the account, which their accounts
 		/// screen lists as shared by the owner; Revoke access on the owner's row and Decline access on theirs, each confirmed,
