@@ -40,15 +40,22 @@ namespace Mobile.Tests.StandIn.Trading
                 _account = user.Accounts.Single();
             }
 
+            TradingReady = SignIn();
+        }
+
+        /// <summary>Signs the user in anew (whoever was signed in signs out first, as the log-out does) until trading is ready.</summary>
+        public bool SignIn()
+        {
             var communicator = Resolver.Instance.Resolve<IServerCommunicator>();
             var connections = Resolver.Instance.Resolve<IConnectionManager>();
-            // Whoever an earlier test signed in signs out first, as the log-out does.
             OnMain(() => connections.LogOutFromCId(DisconnectReason.ByUserLogout)).Wait(TimeSpan.FromSeconds(30));
-            for (var attempt = 0; attempt < 3 && !TradingReady; attempt++)
+            for (var attempt = 0; attempt < 3; attempt++)
             {
                 OnMain(() => connections.LoginToCIdWithCredentials(Email, Password, false)).Wait(TimeSpan.FromSeconds(30));
-                TradingReady = WaitFor(() => OnMain(() => communicator.IsReady && _server.State.Connections.Any(c => c.Kind == ConnectionKind.Trading && c.Account == _account)), 60);
+                if (WaitFor(() => OnMain(() => communicator.IsReady && _server.State.Connections.Any(c => c.Kind == ConnectionKind.Trading && c.Account == _account)), 60))
+                    return true;
             }
+            return false;
         }
 
         public StandInServer Server => _server;
