@@ -519,6 +519,29 @@ namespace Mobile.Tests.StandIn.Chart
         });
 
         [Fact]
+        public void AFibonacciRetracementsAndAFansLevelsAreListedOnTheirLevelsSheetsWhereARowShowsOrHidesItsLevel() => OnFullScreenEurUsd((view, chart, drawings) =>
+        {
+            var retracement = (Mobile.Domain.Drawings.Levels.IDrawingWithLevels)Place(view, drawings, Resource.Id.FullScreenChart_AddFibonacciRetracementButton, 2);
+            Click(view, Resource.Id.FullScreenChart_DrawingLevelsButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_DrawingLevels)), "no levels sheet");
+            // A row a level: its percentage, whether it shows, and a button that shows or hides it.
+            var row = Row(view, Resource.Id.FullScreenChart_DrawingLevels, 1);
+            var level = _stand.OnMain(() => retracement.Levels[1]);
+            var shown = _stand.OnMain(() => level.IsDisplayed);
+            Assert.Equal(_stand.OnMain(() => level.Percentage).ToString(), _stand.App.OnUIThread(() => row.FindViewById<TextView>(Resource.Id.TextRow_Title).Text));
+            Click(row, Resource.Id.TextRow_Button);
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => level.IsDisplayed) != shown), "the level was not shown or hidden");
+
+            // A fan's sheet has its price levels, then its time levels; the price levels are listed at first.
+            Click(view, Resource.Id.FullScreenChart_HideSheetButton);
+            var fan = (Mobile.Domain.Drawings.FibonacciFan.IMainThreadFibonacciFan)Place(view, drawings, Resource.Id.FullScreenChart_AddFibonacciFanButton, 2);
+            Click(view, Resource.Id.FullScreenChart_DrawingLevelsButton);
+            Assert.True(TradingStandInFixture.WaitFor(() => Shown(view, Resource.Id.FullScreenChart_PriceTimeLevelsSheet)), "no price and time levels sheet");
+            var fanRow = Row(view, Resource.Id.FullScreenChart_PriceTimeLevelFields, 1);
+            Assert.Equal(_stand.OnMain(() => fan.PriceLevels[1].Percentage).ToString(), _stand.App.OnUIThread(() => fanRow.FindViewById<TextView>(Resource.Id.TextRow_Title).Text));
+        });
+
+        [Fact]
         public void APlacedTrendLinesCustomColourIsPickedOnTheHueScaleAndTheColourAreaAndApplied() => OnFullScreenEurUsd((view, chart, drawings) =>
         {
             var line = (IMainThreadDrawingWithLines)Place(view, drawings, Resource.Id.FullScreenChart_AddTrendLineButton, 2);

@@ -47,6 +47,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
             View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_RecentIndicators).SetItemTemplateSelector(new TextRowTemplateSelector()
                 .Row<IIndicatorItemViewModelBase>(vm => vm.Name, null, vm => vm.SelectCommand, "Add"));
             View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_DrawingLevels).SetItemTemplateSelector(new TextRowTemplateSelector()
+                .Row<LevelDrawingParameterViewModel>(vm => vm.Percentage, vm => vm.IsDisplayed, vm => vm.ToggleIsDisplayedCommand, "Show or hide")
                 .Row<INamedParameterViewModel>(vm => vm.Name)
                 .Row<IParameterViewModel>(vm => vm));
             View<DecoratedRecyclerView>(Resource.Id.FullScreenChart_Symbols).SetItemTemplateSelector(new TextRowTemplateSelector()
@@ -246,6 +247,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
                         new FieldParameterRowViewHolder<DateTimeParameterViewModel, DateTime?>(view, context, vm => vm.Value, DateTimeTextConverter.Instance))
                     .Row<IColorViewModel>(vm => vm.Argb, vm => vm.IsSelected, vm => vm.SelectCommand, "Choose")
                     .Row<IColorRowParameterViewModel>(vm => vm.Name, vm => vm.Argb, vm => vm.SelectCustomColorCommand, "Custom")
+                    .Row<LevelDrawingParameterViewModel>(vm => vm.Percentage, vm => vm.IsDisplayed, vm => vm.ToggleIsDisplayedCommand, "Show or hide")
                     .Row<INamedParameterViewModel>(vm => vm.Name)
                     .Row<object>(vm => vm));
             }
@@ -254,7 +256,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
         /// <summary>
         /// The selected drawing's tools (rotate, duplicate, edit, its style and points sheets, a price alert from a horizontal
         /// line, the price alerts screen), the drawings sheet's groups, and the style sheet (a Text drawing's text), points sheet
-        /// and price and time levels sheet (a drawing's levels but a Fibonacci fan's).
+        /// and price and time levels sheet (a Fibonacci fan's levels).
         /// </summary>
         private void BindDrawingToolsAndSheets(BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
         {

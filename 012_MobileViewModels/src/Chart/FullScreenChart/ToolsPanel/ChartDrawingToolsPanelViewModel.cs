@@ -265,11 +265,11 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
                 _threadSafeChartContext.SelectedSheetContext.SetValue(null);
                 return;
             }
-            // Fibonacci fans use the plain levels sheet. Every other drawing opens the price/time
-            // levels sheet. Both kinds count as open in CalculateIsDrawingLevelsSheetOpen.
+            // Fibonacci fans, with price and time levels, use the price/time levels sheet. Every other
+            // drawing opens the plain levels sheet. Both kinds count as open in CalculateIsDrawingLevelsSheetOpen.
             ChartSheetKind sheetKind = GetMainThreadDrawing() is IMainThreadFibonacciFan ?
-                                           ChartSheetKind.DrawingLevels :
-                                           ChartSheetKind.DrawingPriceTimeLevels;
+                                           ChartSheetKind.DrawingPriceTimeLevels :
+                                           ChartSheetKind.DrawingLevels;
             _threadSafeChartContext.SelectedSheetContext.SetValue(sheetKind);
         }
 
