@@ -78,7 +78,7 @@ namespace Mobile.Infrastructure.Persistence
             {
                 var filename = filePath + JsonSuffix;
 
-                if (!_fileService.FileExists(filename))
+                if (!_fileService.FileExists(filename) && !_fileService.FileExists(filename + "~temp"))
                 {
                     _logger.Info($"File {filename} does not exist");
                     rawJson = string.Empty;
@@ -144,7 +144,9 @@ namespace Mobile.Infrastructure.Persistence
             var jsonFilename = filePath + JsonSuffix;
 
             Dictionary<string, DynamicVariantType> dictionary;
-            if (_fileService.FileExists(jsonFilename))
+            // A leftover temp file without the file is the last complete write, which the safe
+            // read moves into place.
+            if (_fileService.FileExists(jsonFilename) || _fileService.FileExists(jsonFilename + "~temp"))
             {
                 dictionary = LoadJson(jsonFilename);
             }

@@ -85,8 +85,9 @@ namespace Core.Tools.FileManagement
         }
         
         /// <summary>
-        /// A leftover temp file means an earlier safe write did not finish. It is deleted and the
-        /// existing target is read as it is.
+        /// A leftover temp file means an earlier safe write did not finish. If the target is missing
+        /// the temp file is moved into its place; otherwise it is deleted and the existing target is
+        /// read as it is.
         /// </summary>
         public byte[] ReadAllBytesSafe(string fullFileName)
         {
@@ -123,7 +124,7 @@ namespace Core.Tools.FileManagement
         /// <summary>
         /// Writes to a "~temp" sibling first, so the target is replaced only after a full write.
         /// The delete and move are not atomic: a crash between them leaves only the temp file,
-        /// which the Safe readers then delete.
+        /// which the Safe readers then move into place.
         /// </summary>
         public async Task WriteAllBytesSafeAsync(string fullFileName, byte[] bytes, CancellationToken cancellationToken = default)
         {
@@ -225,6 +226,13 @@ namespace Core.Tools.FileManagement
 
                 _logger.Info(
                     $"Temp file found on path: {fullTempFileName} created on {creationTime}.");
+
+                if (!File.Exists(fullPath))
+                {
+                    File.Move(fullTempFileName, fullPath);
+                    _logger.Info("Temp file restored");
+                    return;
+                }
 
                 File.Delete(fullTempFileName);
 
