@@ -28,9 +28,9 @@ namespace Core.Tools.Random
             {
                 var d = _randomizer.NextDouble();
 
-                // NextDouble is below 1, so the result reaches to only through double rounding; to
-                // - from can overflow silently because it is not checked.
-                return checked(from + (long) (d * (to - from)));
+                // Scaling by to - from + 1 lets truncation reach to; to - from can overflow
+                // silently because it is not checked.
+                return checked(from + (long) (d * ((to - from) + 1.0)));
             }
         }
         
