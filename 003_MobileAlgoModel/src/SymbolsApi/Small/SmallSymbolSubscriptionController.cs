@@ -57,8 +57,12 @@ namespace Mobile.AlgoModel.SymbolsApi.Small
         private void OnSymbolQuotesChanged(ChangedSymbolQuotesDataMessage message)
         {
             // Any quote for a symbol also marks it subscribed. A quote for an unregistered symbol
-            // throws from GetByName.
-            _symbolStorage.GetByName(message.SymbolQuote.SymbolName).IsSubscribed = true;
+            // is ignored.
+            var symbol = _symbolStorage.FindByName(message.SymbolQuote.SymbolName);
+            if (symbol != null)
+            {
+                symbol.IsSubscribed = true;
+            }
         }
 
         private void OnSubscriptionsUpdated(UpdatedSymbolSubscriptionsDataMessage message)
