@@ -155,12 +155,17 @@ namespace Mobile.Domain.Application.Events
 
             // The counter is zero here, so each replayed action changes the set directly instead
             // of being queued again.
-            foreach (var action in _postponedActions)
+            try
             {
-                action.Apply(this);
+                foreach (var action in _postponedActions)
+                {
+                    action.Apply(this);
+                }
             }
-
-            _postponedActions.Clear();
+            finally
+            {
+                _postponedActions.Clear();
+            }
         }
     }
 
