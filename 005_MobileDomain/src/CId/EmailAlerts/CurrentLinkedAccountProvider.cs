@@ -15,8 +15,8 @@ namespace Mobile.Domain.CId.EmailAlerts
 		private readonly ICurrentTraderAccountProvider _currentTraderAccountProvider;
 		private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;
 		/// <summary>
-		/// Starts as null. The constructor doesn't call UpdateState, so the value stays null until
-		/// one of the three events below fires.
+		/// Starts as null. The constructor calls UpdateState once, and afterwards the value is
+		/// recomputed whenever one of the three events below fires.
 		/// </summary>
 		private readonly VariableValueSource<ICIdTraderAccount> _currentLinkedAccount = new VariableValueSource<ICIdTraderAccount>(null);
 		
@@ -29,6 +29,7 @@ namespace Mobile.Domain.CId.EmailAlerts
 			_loginableLinkedAccountRepository.Accounts.Changed += UpdateState;
 			_currentTraderAccountProvider.CurrentTraderAccountChanged += UpdateState;
 			_loginableLinkedAccountRepository.IsReadyChanged += UpdateState;
+			UpdateState();
 		}
 
 		public IValueSource<ICIdTraderAccount> CurrentLinkedAccount => _currentLinkedAccount;
