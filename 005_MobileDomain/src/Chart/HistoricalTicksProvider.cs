@@ -30,6 +30,8 @@ public class HistoricalTicksProvider : IHistoricalTicksProvider
 
 	private int _multiplier = 1;
 
+	private bool _isStopped;
+
 	public event Action<IHistoricalTicksProvider, ITickData[], DateTime> Loaded;
 
 	public HistoricalTicksProvider(IFactory<IGetTickDataViaTcpProvider> getTickDataViaTcpProviderFactory)
@@ -40,6 +42,7 @@ public class HistoricalTicksProvider : IHistoricalTicksProvider
 
 	public void StopLoading()
 	{
+		_isStopped = true;
 		if (_getTickDataViaTcpProvider != null)
 		{
 			_getTickDataViaTcpProvider.Loaded -= OnTcpProviderTickDataLoaded;
@@ -50,6 +53,7 @@ public class HistoricalTicksProvider : IHistoricalTicksProvider
 	{
 		// Negative counts become positive, and the value then counts down the ticks still needed.
 		task.TicksMinimumQuantity = Math.Abs(task.TicksMinimumQuantity);
+		_isStopped = false;
 		_loadTask = task;
 		_earliestDateTimeFromTcp = _loadTask.EndDateTime;
 		_startDateTime = _loadTask.EndDateTime.AddHours(-1.0);
@@ -60,6 +64,13 @@ public class HistoricalTicksProvider : IHistoricalTicksProvider
 	{
 		_getTickDataViaTcpProvider = _getTickDataViaTcpProviderFactory.Create();
 		_getTickDataViaTcpProvider.Loaded += OnTcpProviderTickDataLoaded;
+		_getTickDataViaTcpProvider.LoadingError += delegate
+		{
+			if (!_isStopped)
+			{
+				Loaded.Raise(this, _tickDataList.ToArray(), _startDateTime);
+			}
+		};
 		_getTickDataViaTcpProvider.GetTickData(_startDateTime, _loadTask.EndDateTime, _loadTask.Symbol, _loadTask.QuoteType);
 	}
 
