@@ -21,8 +21,8 @@ namespace Mobile.Domain.Chart.JsonConverters
 		{
 			JToken src = JToken.Load(reader);
 		
-			// Any token that is not a float, including null, gives null.
-			if (src.Type != JTokenType.Float)
+			// Any token that is not a number, including null, gives null.
+			if (src.Type != JTokenType.Float && src.Type != JTokenType.Integer)
 			{
 				return null;
 			}

@@ -13,7 +13,7 @@ namespace Mobile.Domain.Chart.JsonObjects
 		public decimal? X { get; set; }
 
 		/// <summary>
-		/// Goes through DateTimeJsonConverter, so only float tokens yield a date.
+		/// Goes through DateTimeJsonConverter, so only number tokens yield a date.
 		/// </summary>
 		[JsonProperty("y")]
 		[JsonConverter(typeof(DateTimeJsonConverter))]
