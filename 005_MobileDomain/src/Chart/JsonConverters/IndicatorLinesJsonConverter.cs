@@ -36,6 +36,11 @@ namespace Mobile.Domain.Chart.JsonConverters
 		{
 			// JObject.Load needs an object token; the type check below only applies to what it
 			// returns.
+			if (reader.TokenType == JsonToken.Null)
+			{
+				return null;
+			}
+
 			var jo = JObject.Load(reader);
 			if (jo.Type != JTokenType.Object)
 			{
