@@ -14,9 +14,11 @@ namespace Mobile.Domain.Dispatchers
 	{
 		private readonly ICallbackWrapper[] _empty = new ICallbackWrapper[0];
 		private readonly ConcurrentDictionary<Type, ICallbackWrapper[]> _subscriptions = new ConcurrentDictionary<Type, ICallbackWrapper[]>();
+		private readonly object _sync = new object();
 
 		public void AddCallback(Type messageType, ICallbackWrapper callbackWrapper)
 		{
+			lock (_sync)
 			if (_subscriptions.TryGetValue(messageType, out var callbacks))
 			{
 				// Duplicates are allowed, and the new callback always goes last.
@@ -33,6 +35,7 @@ namespace Mobile.Domain.Dispatchers
 
 		public void RemoveCallback(Type messageType, ICallbackWrapper callbackWrapper)
 		{
+			lock (_sync)
 			if (_subscriptions.TryGetValue(messageType, out var callbacks))
 			{
 				var removedIndex = callbacks.IndexOf(callbackWrapper);
