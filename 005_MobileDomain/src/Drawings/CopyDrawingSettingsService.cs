@@ -307,7 +307,7 @@ namespace Mobile.Domain.Drawings
                         Width = equidistantChannel.LineWidth,
                         Magnet = equidistantChannel.MagnetType,
                         Infinity = equidistantChannel.ExtendToInfinity,
-                        ShowAngle = equidistantChannel.ExtendToInfinity
+                        ShowAngle = equidistantChannel.ShowAngle
                     },
                     Points = new Drawing2PointsJson
                     {
