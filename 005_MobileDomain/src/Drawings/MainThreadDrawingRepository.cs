@@ -100,9 +100,10 @@ namespace Mobile.Domain.Drawings
             // within view model which raised the drawing addition request.
             var placementMode = _placementModeDetectionService.GetPlacementMode(addedFromChart);
 
-            // Manual placement creates a saved drawing at once. Any other mode creates an unsaved
-            // prototype, which CreateDrawingFromPrototype later turns into a real drawing.
-            if (placementMode == DrawingPlacementMode.Manual)
+            // Chart placement creates a saved drawing at once. Any other mode, manual included,
+            // creates an unsaved prototype, which CreateDrawingFromPrototype later turns into a
+            // real drawing.
+            if (placementMode == DrawingPlacementMode.Chart)
             {
                 AddRealDrawing(symbolName, drawingType);
                 return;
