@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 namespace Mobile.Domain.ProfileManagement
 {
@@ -32,9 +33,9 @@ namespace Mobile.Domain.ProfileManagement
             set
             {
                 DateTime date;
-                // TryParse uses the current culture. Null or unparseable text leaves the previous
+                // TryParse uses the invariant culture and keeps the written day. Null or unparseable text leaves the previous
                 // DateOfBirth in place rather than clearing it.
-                if (DateTime.TryParse(value, out date))
+                if (DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out date))
                 {
                     DateOfBirth = date;
                 }
