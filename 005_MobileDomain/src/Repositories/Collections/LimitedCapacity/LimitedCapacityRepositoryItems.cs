@@ -48,7 +48,7 @@ namespace Mobile.Domain.Repositories.Collections.LimitedCapacity
 
         private void OnLimitedItemsRemoved(IEnumerable<T> removedItems)
         {
-            var actuallyRemovedItemsCount = removedItems.ToArray();
+            var actuallyRemovedItemsCount = removedItems.Intersect(this).ToArray();
             RemoveRange(actuallyRemovedItemsCount);
             
             // Refills the freed slots with the best source items not already held.
