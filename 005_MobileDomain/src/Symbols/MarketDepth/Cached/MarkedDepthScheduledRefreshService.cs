@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Core.Container;
 using Core.Container.Attributes;
 using JetBrains.Annotations;
@@ -15,6 +16,7 @@ namespace Mobile.Domain.Symbols.MarketDepth.Cached
     {
         private readonly IMarketDepthRefreshService _marketDepthRefreshService;
         private readonly IRefreshMarketDepthLoop _refreshMarketDepthLoop;
+        private readonly HashSet<ISymbol> _pendingSymbols = new HashSet<ISymbol>();
 
         public MarkedDepthScheduledRefreshService
         (
@@ -31,17 +33,20 @@ namespace Mobile.Domain.Symbols.MarketDepth.Cached
 
         public void AddSymbol(ISymbol symbolModel)
         {
+            _pendingSymbols.Add(symbolModel);
             _marketDepthRefreshService.RefreshMarketDepthFor(symbolModel)
                 .OnCompleted(result =>
                 {
                     // The symbol joins the loop only after the first refresh finishes, whatever
-                    // its result.
-                    _refreshMarketDepthLoop.AddSymbol(symbolModel);
+                    // its result, unless it was removed in the meantime.
+                    if (_pendingSymbols.Remove(symbolModel))
+                        _refreshMarketDepthLoop.AddSymbol(symbolModel);
                 });
         }
 
         public void RemoveSymbol(ISymbol symbolModel)
         {
+            _pendingSymbols.Remove(symbolModel);
             _refreshMarketDepthLoop.RemoveSymbol(symbolModel);
         }
 
@@ -50,6 +55,7 @@ namespace Mobile.Domain.Symbols.MarketDepth.Cached
             base.OnBeforeIsReadyChangedRaised();
 
             // A readiness change empties the loop, so symbols must be added again to be refreshed.
+            _pendingSymbols.Clear();
             _refreshMarketDepthLoop.Clear();
         }
 
