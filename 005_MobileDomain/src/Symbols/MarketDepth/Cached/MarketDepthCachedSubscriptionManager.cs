@@ -93,6 +93,7 @@ namespace Mobile.Domain.Symbols.MarketDepth.Cached
             // so decrementing here would corrupt the new counts.
             if (key.ContextId != _contextIdProvider.GetContextId())
             {
+                key.SpotQuotesSubscription.Unsubscribe();
                 return;
             }
 
