@@ -192,11 +192,15 @@ namespace Mobile.Droid.miriNex.Infrastructure.Chat
             if (fileName.HasChars())
             {
                 var extension = GetExtensionFromUri(uri);
-                // A name is only returned when an extension is appended. A name that already ends
-                // with its extension, or that has no known extension, yields null here.
-                if (extension.HasChars() && !fileName.EndsWith(extension))
+                // A name is only returned when its extension is known, and the extension is
+                // appended unless the name already ends with it. A name that has no known
+                // extension yields null here.
+                if (extension.HasChars())
                 {
-                    fileName = $"{fileName}.{extension}";
+                    if (!fileName.EndsWith(extension))
+                    {
+                        fileName = $"{fileName}.{extension}";
+                    }
                     _logger.Info("HandleIntent fileName: " + fileName);
                     return fileName;
                 }
