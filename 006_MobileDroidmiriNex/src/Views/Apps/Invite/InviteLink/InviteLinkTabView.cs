@@ -92,6 +92,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.Invite.InviteLink
 			base.CreateBindings(view, bindingSet);
 
 			// The QR code follows LinkForQrCode, while the visible text follows Link.
+			_linkToShare = null;
 			bindingSet.BindOneWay(this, (v, s) => v.LinkToShare = s, vm => vm.LinkForQrCode);
 
 			bindingSet.BindText(ProductTitleTextView, vm => vm.ProductName);
