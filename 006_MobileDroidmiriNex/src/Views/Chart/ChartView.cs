@@ -244,6 +244,18 @@ namespace Mobile.Droid.miriNex.Views.Chart
             bindingSet.BindBackgroundToArgb(InvalidDataWarning, vm => vm.ColorsViewModel.Configuration.Background);
         }
 
+        protected override void OnLayoutAttachedToWindow()
+        {
+            base.OnLayoutAttachedToWindow();
+
+            // The pinned main panel is destroyed on detach, so it is recreated here.
+            if (_isMainPanelPined && _mainPanelView == null)
+            {
+                _isMainPanelPined = false;
+                IsMainPanelPined = true;
+            }
+        }
+
         protected override void OnLayoutDetachedFromWindow()
         {
             base.OnLayoutDetachedFromWindow();
