@@ -83,7 +83,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
 
             // GetResourceName gives "package:type/name"; only the part after the last slash is
             // kept, for the log lines.
-            string s = Resources.GetResourceName(Id);
+            string s = Id != View.NoId ? Resources.GetResourceName(Id) : null;
 
             if (s != null)
             {
