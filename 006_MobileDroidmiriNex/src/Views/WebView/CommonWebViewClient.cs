@@ -134,8 +134,8 @@ namespace Mobile.Droid.miriNex.Views.WebView
         {
             if (!url.StartsWith("mailto:"))
                 return false;
-            // Skips the seven characters of "mailto:"; any query part stays in the recipient text.
-            var recipient = url[7..];
+            // Skips the seven characters of "mailto:", drops any query part and unescapes the recipient text.
+            var recipient = Uri.UnescapeDataString(url[7..].Split('?')[0]);
             _sendEmailServiceLazy.Value.SendEmailAsync(recipient, string.Empty, string.Empty,
                 PublicCancellationToken.None);
             return true;
