@@ -1,7 +1,9 @@
+using System;
 using System.Threading.Tasks;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading;
 using Mobile.Domain.CId.ThirdPartyAuthentication;
+using Mobile.Domain.Connection;
 using Mobile.Droid.Infrastructure.Navigation;
 using Core.Tools.Threading.Asserts;
 
@@ -20,7 +22,8 @@ namespace Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google
 
     /// <summary>
     /// The receiver is created and awaited on the UI thread, and the returned task completes with
-    /// its result. The receiver is disposed only after that result has been set.
+    /// its result. The receiver is disposed only after that result has been set. A cancelled or
+    /// failed receiver ends in a failed result, as the callers expect no exception.
     /// </summary>
     public Task<RequestExternalTokenResult> RequestToken()
     {
@@ -31,10 +34,21 @@ namespace Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google
         // Fails if the dispatcher did not run this on the UI thread.
         ThreadAssert.IsUI();
 
-        using (var googleTokenReceiver = _googleTokenReceiverFactory.Create())
+        try
         {
-          var result = await googleTokenReceiver.Task;
-          tcs.SetResult(result);
+          using (var googleTokenReceiver = _googleTokenReceiverFactory.Create())
+          {
+            var result = await googleTokenReceiver.Task;
+            tcs.SetResult(result);
+          }
+        }
+        catch (OperationCanceledException)
+        {
+          tcs.TrySetResult(RequestExternalTokenResult.Failure(new RequestCanceledError()));
+        }
+        catch (Exception)
+        {
+          tcs.TrySetResult(RequestExternalTokenResult.Failure(new UnknownError()));
         }
       }, DispatcherPriority.Normal, PublicCancellationToken.None);
 
