@@ -23,6 +23,7 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
         private readonly IEmailStatementAlertService _emailStatementAlertService;
         private readonly IMobileThreadSafeField<bool> _isEmailNotificationsEnabled;
         private readonly ICalculatedField<bool> _isEnabledField;
+        private readonly IIsEmailConfirmedValueSource _isEmailConfirmedValueSource;
         private readonly ISendStatementByEmailValueSource _sendStatementByEmailValueSource;
         private readonly ICalculatedField<string> _subtitle;
 
@@ -37,6 +38,8 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
             _isEnabledField = CalculatedFields.CreateCalculatedField(this, nameof(IsEnabled), () => isEmailConfirmedValueSource.Value && _currentAccountIsSharedWithMeValueSource.Value != true);
             _sendStatementByEmailValueSource.Invalidated += UpdateIsSelectedAndRefreshSubtitle;
             _currentAccountIsSharedWithMeValueSource.Invalidated += OnAccountIsSharedWithMeChanged;
+            _isEmailConfirmedValueSource = isEmailConfirmedValueSource;
+            _isEmailConfirmedValueSource.Invalidated += OnAccountIsSharedWithMeChanged;
             // Also computes the first subtitle from the source's value.
             UpdateIsSelectedAndRefreshSubtitle();
         }
@@ -95,6 +98,7 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
         public void Dispose()
         {
             _currentAccountIsSharedWithMeValueSource.Invalidated -= OnAccountIsSharedWithMeChanged;
+            _isEmailConfirmedValueSource.Invalidated -= OnAccountIsSharedWithMeChanged;
             _sendStatementByEmailValueSource.Invalidated -= UpdateIsSelectedAndRefreshSubtitle;
             _isEmailNotificationsEnabled.Dispose();
             _currentAccountIsSharedWithMeValueSource.Dispose();
