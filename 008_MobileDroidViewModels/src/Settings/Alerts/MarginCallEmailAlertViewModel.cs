@@ -33,6 +33,8 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
         /// Starts empty so DefaultMarginLevels is never null before the first update.
         /// </summary>
         private IEnumerable<MarginLevel> _defaultMarginLevels = new MarginLevel[0];
+        private MarginLevel _previousMarginLevel;
+        private bool _isMarginLevelUnsaved;
 
         public MarginCallEmailAlertViewModel(CIdMarginCall marginCall, ICIdEmailAlert alert,
             System.Func<string> titleGetter, ICIdMarginCallRepository cIdMarginCallRepository,
@@ -92,6 +94,11 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
         {
             if (latestValue.Level != _marginCall.MarginLevelThreshold)
             {
+                if (!_isMarginLevelUnsaved)
+                {
+                    _previousMarginLevel = _marginLevelsFactory.Create(_marginCall.MarginLevelThreshold);
+                    _isMarginLevelUnsaved = true;
+                }
                 _marginCall.Update(latestValue.Level);
                 SendNotificationsSettingsOperation.Start();
             }
@@ -109,6 +116,17 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
             var getUpdatedMarginCallTask = GetUpdateMarginCallTaskIfNeeded(cancellationToken);
 
             await Task.WhenAll(defaultTask, getUpdatedMarginCallTask);
+
+            var marginCallResult = await getUpdatedMarginCallTask;
+            if (_isMarginLevelUnsaved)
+            {
+                _isMarginLevelUnsaved = false;
+                if (!marginCallResult.Succeed)
+                {
+                    _marginCall.Update(_previousMarginLevel.Level);
+                    UpdateSelectedMarginLevel();
+                }
+            }
         }
 
         private bool IsAlertSettingsChanged() =>
