@@ -77,7 +77,7 @@ namespace Mobile.Infrastructure.AgreementConfirm
             {
                 // Local flag hides the EULA from the pending list without reloading it from the
                 // server.
-                _isEulaConfirmed = true;
+                _isEulaConfirmed |= agreementType == AgreementType.Eula;
                 Confirmed.Raise();
             }
         }
