@@ -119,8 +119,14 @@ namespace Mobile.Infrastructure.Application.Configuration
 				return;
 			}
 			_isInProgress = true;
-			await UpdateDynamicSettings(PublicCancellationToken.None);
-			_isInProgress = false;
+			try
+			{
+				await UpdateDynamicSettings(PublicCancellationToken.None);
+			}
+			finally
+			{
+				_isInProgress = false;
+			}
 		}
 
 		private async Task UpdateDynamicSettings(IPublicCancellationToken publicCancellationToken)
