@@ -98,7 +98,13 @@ namespace Mobile.Infrastructure.CId.Chat
             var lastMessageId = _messages.Keys.FirstOrDefault();
             // Id 0 is treated as having no anchor to page from.
             if (lastMessageId == 0) return;
-            IChatMessage[] newMessages = await _chatMessageLoader.LoadMore(lastMessageId, _sessionCancellationToken.PublicToken).HandleCancellationForNullable();
+            var sessionCancellationToken = _sessionCancellationToken;
+            IChatMessage[] newMessages = await _chatMessageLoader.LoadMore(lastMessageId, sessionCancellationToken.PublicToken).HandleCancellationForNullable();
+            // A result from an earlier session is dropped and leaves the new session's state alone.
+            if (sessionCancellationToken != _sessionCancellationToken)
+            {
+                return;
+            }
             // A null result also stops paging until OnLoaderReady resets the flag.
             if (newMessages == null)
             {
