@@ -91,6 +91,7 @@ namespace Mobile.Infrastructure.Connection.Authentication
             _cidSessionId = null;
             _isAuthRequestSentForCurrentCidSession = false;
             _isUnauthRequestSentForCurrentCidSession = false;
+            IsUnauthRequestResponseGotForCurrentCidSession = false;
         }
 
         /// <summary>
