@@ -208,9 +208,9 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
         {
             // Nothing is scheduled after a manual disconnect, or if the connection is already
             // Ready again.
-            if (IsCIdDisconnectedManually || IsCIdConnectionReady)
+            if (IsCIdDisconnectedManually || IsCIdConnectionReady || IsPaused)
             {
-                _logger.Info($"{nameof(OnCidConnectionLost)}: schedule reconnect rejected. Details: " + $"IsDisconnectedManually: {IsCIdDisconnectedManually}, " + $"{nameof(CIdConnectionState)}: {CIdConnectionState}");
+                _logger.Info($"{nameof(OnCidConnectionLost)}: schedule reconnect rejected. Details: " + $"IsDisconnectedManually: {IsCIdDisconnectedManually}, " + $"{nameof(IsPaused)}: {IsPaused}, " + $"{nameof(CIdConnectionState)}: {CIdConnectionState}");
             }
             else
             {
