@@ -18,9 +18,11 @@ public class ProxyInfoIpProvider : IProxyInfoIpProvider
     private readonly ILogger _logger = LoggerFactory.GetClassLogger();
 
     /// <summary>
-    /// This starts as a never-completed source and is replaced on each wait.
+    /// This starts as a never-completed source and is replaced when a wait finds it completed.
     /// </summary>
     private TaskCompletionSource<bool> _ipTaskCompletionSource = new TaskCompletionSource<bool>();
+
+    private readonly object _ipLock = new object();
 
     public string ClientIpOrDefaultIfUninitialized { get; private set; } = Constants.DefaultClientIp;
 
@@ -41,16 +43,25 @@ public class ProxyInfoIpProvider : IProxyInfoIpProvider
 
     public async Task<bool> TryWaitForInitializationWithTimeout(TimeSpan timeout, IPublicCancellationToken publicCancellationToken)
     {
-        if (IsInitialized)
+        TaskCompletionSource<bool> source;
+        lock (_ipLock)
         {
-            return true;
+            if (IsInitialized)
+            {
+                return true;
+            }
+
+            // A pending source is shared by concurrent waits and replaced only once it has completed.
+            // It is completed by a later download.
+            if (_ipTaskCompletionSource == null || _ipTaskCompletionSource.Task.IsCompleted)
+            {
+                _ipTaskCompletionSource = _taskCompletionSourceService.CreateSource<bool>();
+            }
+
+            source = _ipTaskCompletionSource;
         }
 
-        // A fresh source is created for each wait. Only the latest source is completed by a later
-        // download.
-        _ipTaskCompletionSource = _taskCompletionSourceService.CreateSource<bool>();
-
-        var result = await _taskCompletionSourceService.WaitForTaskCompletionSourceWithTimeout(_ipTaskCompletionSource, timeout, publicCancellationToken);
+        var result = await _taskCompletionSourceService.WaitForTaskCompletionSourceWithTimeout(source, timeout, publicCancellationToken);
 
         return result;
     }
@@ -61,11 +72,16 @@ public class ProxyInfoIpProvider : IProxyInfoIpProvider
 
         // An empty ClientIp from the repository falls back to the default, which keeps the
         // provider uninitialized.
-        ClientIpOrDefaultIfUninitialized = _proxyListRepository.ClientIp.HasChars() ? _proxyListRepository.ClientIp : Constants.DefaultClientIp;
-
-        if (IsInitialized && _ipTaskCompletionSource != null)
+        TaskCompletionSource<bool> source;
+        lock (_ipLock)
         {
-            _taskCompletionSourceService.TrySetResultForSource(_ipTaskCompletionSource, true);
+            ClientIpOrDefaultIfUninitialized = _proxyListRepository.ClientIp.HasChars() ? _proxyListRepository.ClientIp : Constants.DefaultClientIp;
+            source = IsInitialized ? _ipTaskCompletionSource : null;
+        }
+
+        if (source != null)
+        {
+            _taskCompletionSourceService.TrySetResultForSource(source, true);
         }
     }
 
