@@ -215,7 +215,7 @@ namespace Mobile.Infrastructure.Connection.BestProxy
             // which case no download wait is needed.
             if (_cachedProxyConfiguration.ProxyInfos.IsEmpty())
             {
-                await _proxyListDownloadTaskCompletionSource.Task;
+                await _proxyListDownloadTaskCompletionSource.Task.HandleCancellationForNullable();
             }
         }
 
@@ -236,6 +236,11 @@ namespace Mobile.Infrastructure.Connection.BestProxy
                         SetCurrentConfiguration(proxyConfiguration);
                     }
                 }
+            }
+            catch (Exception e)
+            {
+                // Startup goes on to the download even when the saved list cannot be used.
+                _logger.Info($"Saved proxy list could not be used: {e.Message}");
             }
             finally
             {
@@ -260,6 +265,7 @@ namespace Mobile.Infrastructure.Connection.BestProxy
                 _proxyListDownloadTaskCompletionSource = new TaskCompletionSource<object>();
             }
 
+            TaskCompletionSource<object> downloadTaskCompletionSource = _proxyListDownloadTaskCompletionSource;
             _isProxyListDownloadInProgress = true;
             try
             {
@@ -272,10 +278,13 @@ namespace Mobile.Infrastructure.Connection.BestProxy
             }
             finally
             {
-                // Sets the current source, which may be a newer one than this request started
-                // with, if another request replaced it meanwhile.
-                _proxyListDownloadTaskCompletionSource.TrySetResult(null);
-                _isProxyListDownloadInProgress = false;
+                // Sets the source this request started with; a newer request's source and flag
+                // are left to that request.
+                downloadTaskCompletionSource.TrySetResult(null);
+                if (downloadTaskCompletionSource == _proxyListDownloadTaskCompletionSource)
+                {
+                    _isProxyListDownloadInProgress = false;
+                }
             }
         }
 
