@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 using Core.Container.Attributes;
 using Core.Tools.Extensions;
@@ -60,7 +61,7 @@ namespace Mobile.Infrastructure.Connection.OAuth
             {
                 return null;
             }
-            var url = _buildConfiguration.OAuthSignInInitialUrl;
+            var url = _buildConfiguration.OAuthSignInInitialUrl?.FirstOrDefault();
             if (url == null)
             {
                 return null;
