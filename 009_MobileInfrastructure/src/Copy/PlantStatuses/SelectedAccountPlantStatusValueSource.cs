@@ -19,6 +19,7 @@ public class SelectedAccountPlantStatusValueSource : AbstractValueSource<PlantSt
     private readonly IPlantStatusProvider _plantStatusProvider;
     private readonly ISelectedAccountProvider _selectedAccountProvider;
     private PlantStatus? _value;
+    private int _requestVersion;
 
     public SelectedAccountPlantStatusValueSource(ISelectedAccountProvider selectedAccountProvider,
         IPlantStatusProvider plantStatusProvider, IPrivateCancellationTokenFactory privateCancellationTokenFactory)
@@ -36,17 +37,23 @@ public class SelectedAccountPlantStatusValueSource : AbstractValueSource<PlantSt
 
     private async void CalculateValueAsync()
     {
+        var requestVersion = ++_requestVersion;
 
         if (_selectedAccountProvider.SelectedAccount == null)
         {
             _value = null;
-            // Every path ends in Invalidate, so listeners re-read Value even when it becomes null.
+            // Every path that sets the value ends in Invalidate, so listeners re-read Value even when it becomes null.
             Invalidate();
             return;
         }
 
         var plantStatus = await _plantStatusProvider.GetPlantStatusAsync(_selectedAccountProvider.SelectedAccount.PlantId,
             _instanceCancellationToken.PublicToken).HandleCancellationForValueTypeResult();
+
+        if (requestVersion != _requestVersion)
+        {
+            return;
+        }
 
         // After Dispose the token is canceled, so a late result clears the value instead of
         // publishing it.
