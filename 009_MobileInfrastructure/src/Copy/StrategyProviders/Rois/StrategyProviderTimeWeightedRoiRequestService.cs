@@ -120,6 +120,10 @@ namespace Mobile.Infrastructure.Copy.StrategyProviders.Rois
             {
                 await Process(requestsContextsToProcess);
             }
+            catch (Exception)
+            {
+                FailRequests(requestsContextsToProcess);
+            }
             finally
             {
                 _isProcessingAlreadyScheduled = false;
