@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Extensions
 			{
 				// DontCheck returns null, so callers must handle having no range at all.
 				case StrategyRoi.DontCheck:    return null;
-				case StrategyRoi.More100:      return new ProtoLongRange {From = 1};
+				case StrategyRoi.More100:      return new ProtoLongRange {From = 101};
 				// The higher thresholds send one above the named value: More500 sends 501, so
 				// exactly 500 does not match.
 				case StrategyRoi.More500:      return new ProtoLongRange {From = 501};
