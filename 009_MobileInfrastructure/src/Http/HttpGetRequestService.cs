@@ -57,7 +57,8 @@ namespace Mobile.Infrastructure.Http
                     _logger.Warn(exception, warningMessage);
                     taskCompletionSource.SetException(exception);
                 }
-            }, publicCancellationToken.SystemThreadingToken);
+            }, publicCancellationToken.SystemThreadingToken).ContinueWith(
+                task => taskCompletionSource.TrySetCanceled(), TaskContinuationOptions.OnlyOnCanceled);
 
             return taskCompletionSource.Task;
         }
