@@ -125,7 +125,13 @@ namespace Mobile.Infrastructure.Instrumentation.Log
 
         public string GetLogs()
         {
-            return _criticalEventsReporter.GetFormattedLogs(_lastEvents.ToArray());
+            RenderedLogEvent[] logs;
+            lock (_pendingEventsProcessingLock)
+            {
+                logs = _lastEvents.ToArray();
+            }
+
+            return _criticalEventsReporter.GetFormattedLogs(logs);
         }
 
         public LogLevel LogLevel
