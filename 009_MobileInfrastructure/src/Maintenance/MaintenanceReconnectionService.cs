@@ -70,6 +70,7 @@ namespace Mobile.Infrastructure.Maintenance
 			// Delay is the end time minus server time, or minus the local clock when server time
 			// is unknown. For example, an end of 12:30 with the server at 12:00 gives 30 minutes.
 			// MaintenanceDateEnd must be set whenever IsMaintenanceMode is true, or .Value throws.
+			TryDropDeferCall();
 			_eventWithThrottling = _eventWithThrottlingFactory.Create(maintenanceMode.MaintenanceDateEnd!.Value - (_timeService.ServerUtcNow ?? _localTimeService.LocalUtcNow), captureOutlyingExceptions: false, Core.Tools.Threading.Timers.TimerPriority.High);
 			// Attached before RaiseIfNeeded so that a raise happening during that call still
 			// reaches Reconnect.
