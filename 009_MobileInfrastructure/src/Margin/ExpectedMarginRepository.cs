@@ -208,19 +208,22 @@ public class ExpectedMarginRepository : ReadyStatusWrapper, IExpectedMarginRepos
 
     private IPromise<GetExpectedMarginResult> GetExpectedMarginAsync(Size size, long symbolId)
     {
-        var requestMaps = _symbolExpectedMarginsMap.GetOrCreateItem(symbolId);
-        var readyToRequestMaps = _symbolSizesReadyForRequestMap.GetOrCreateItem(symbolId);
-
-        switch (size.Kind)
+        lock (_symbolSizesReadyForRequestMap)
         {
-            case DomainSizeKind.Volume:
-                return CacheRequest(size.Volume, size, requestMaps.ByVolume, readyToRequestMaps.ByVolume);
+            var requestMaps = _symbolExpectedMarginsMap.GetOrCreateItem(symbolId);
+            var readyToRequestMaps = _symbolSizesReadyForRequestMap.GetOrCreateItem(symbolId);
 
-            case DomainSizeKind.Stake:
-                return CacheRequest(size.Stake, size, requestMaps.ByStake, readyToRequestMaps.ByStake);
+            switch (size.Kind)
+            {
+                case DomainSizeKind.Volume:
+                    return CacheRequest(size.Volume, size, requestMaps.ByVolume, readyToRequestMaps.ByVolume);
 
-            default:
-                throw new ArgumentOutOfRangeException(nameof(size.Kind));
+                case DomainSizeKind.Stake:
+                    return CacheRequest(size.Stake, size, requestMaps.ByStake, readyToRequestMaps.ByStake);
+
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(size.Kind));
+            }
         }
     }
 
@@ -261,10 +264,17 @@ public class ExpectedMarginRepository : ReadyStatusWrapper, IExpectedMarginRepos
     private void OnDeferredEventRaised()
     {
         // Stakes and volumes go in separate calls. Each callback captures its own RequestMaps, so
-        // clearing the outer map below does not lose the promises it must complete.
-        foreach (var symbolId in _symbolSizesReadyForRequestMap.Keys)
+        // clearing the outer map does not lose the promises it must complete.
+        Dictionary<long, RequestMaps> toSend;
+        lock (_symbolSizesReadyForRequestMap)
         {
-            var marginCache = _symbolSizesReadyForRequestMap[symbolId];
+            toSend = new Dictionary<long, RequestMaps>(_symbolSizesReadyForRequestMap);
+            // Cleared as soon as the pending sizes are taken, so later requests start a new batch.
+            _symbolSizesReadyForRequestMap.Clear();
+        }
+        foreach (var symbolId in toSend.Keys)
+        {
+            var marginCache = toSend[symbolId];
             if (marginCache.ByStake.Keys.Count > 0)
             {
                 _expectedMarginCalculationService.CalculateByStakesAsync(marginCache.ByStake.Keys, symbolId)
@@ -278,8 +288,6 @@ public class ExpectedMarginRepository : ReadyStatusWrapper, IExpectedMarginRepos
                     .OnFailure(_ => marginCache.ByVolume.Values.ForEach(response => response.Promise.RaiseCompleted(GetExpectedMarginResult.CreateFailure())));
             }
         }
-        // Cleared only after every symbol is dispatched, so later requests start a new batch.
-        _symbolSizesReadyForRequestMap.Clear();
     }
 
     private static void OnSuccessCalculate(CalculateExpectedMarginsResult result, Dictionary<decimal, ResponsePerSize> promisesMap)
