@@ -157,13 +157,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
                             return 0;
 
                         case ItemsGroupHeaderViewModel itemsGroupHeaderViewModel:
-                            return Compare(null, itemsGroupHeaderViewModel);
+                            return Compare((ItemsGroupHeaderViewModel)null, itemsGroupHeaderViewModel);
 
                         case IBrokerItemViewModel brokerItemViewModel:
-                            return Compare(null, brokerItemViewModel);
+                            return Compare((IBrokerItemViewModel)null, brokerItemViewModel);
 
                         case ItemsGroupFooterViewModel itemsGroupFooterViewModel:
-                            return Compare(null, itemsGroupFooterViewModel);
+                            return Compare((ItemsGroupFooterViewModel)null, itemsGroupFooterViewModel);
                     }
 
                     break;
@@ -174,7 +174,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
                     switch (y)
                     {
                         case null:
-                            return Compare(itemsGroupHeaderViewModel, null);
+                            return Compare(itemsGroupHeaderViewModel, (ItemsGroupHeaderViewModel)null);
 
                         case ItemsGroupHeaderViewModel groupHeader:
                             return Compare(itemsGroupHeaderViewModel, groupHeader);
@@ -194,7 +194,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
                     switch (y)
                     {
                         case null:
-                            return Compare(brokerItemViewModel, null);
+                            return Compare(brokerItemViewModel, (IBrokerItemViewModel)null);
 
                         case ItemsGroupHeaderViewModel groupHeader:
                             return Compare(brokerItemViewModel, groupHeader);
@@ -214,7 +214,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
                     switch (y)
                     {
                         case null:
-                            return Compare(itemsGroupFooterViewModel, null);
+                            return Compare(itemsGroupFooterViewModel, (ItemsGroupFooterViewModel)null);
 
                         case ItemsGroupHeaderViewModel groupHeader:
                             return Compare(itemsGroupFooterViewModel, groupHeader);
