@@ -1,5 +1,6 @@
 using System;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using Core.Container.Attributes;
 
@@ -9,6 +10,8 @@ namespace Mobile.Infrastructure.Network {
 		
 		private readonly HttpClient _httpClient;
 		
+		private TimeSpan? _timeout;
+		
 		public HttpClientWrapper(IHttpClientFactory httpClientFactory) {
 			_httpClient = httpClientFactory.Create();
 		}
@@ -17,14 +20,19 @@ namespace Mobile.Infrastructure.Network {
 		/// Applies to every later request on this client; the value is a full TimeSpan.
 		/// </summary>
 		public void SetTimeout(TimeSpan seconds) {
-			_httpClient.Timeout = seconds;
+			_timeout = seconds;
 		}
 		
 		/// <summary>
 		/// Plain GET; non-success status codes come back as responses, not exceptions.
 		/// </summary>
-		public Task<HttpResponseMessage> SendAsync(string url) {
-			return _httpClient.GetAsync(url);
+		public async Task<HttpResponseMessage> SendAsync(string url) {
+			if (_timeout == null) {
+				return await _httpClient.GetAsync(url);
+			}
+			using (var cts = new CancellationTokenSource(_timeout.Value)) {
+				return await _httpClient.GetAsync(url, cts.Token);
+			}
 		}
 	}
 }
