@@ -59,6 +59,7 @@ namespace Mobile.Infrastructure.Partner
 			_memento.InviteLink = null;
 			_memento.PartnerIdRequestTimestamp = null;
 			_memento.PartnerId = null;
+			_persistenceService.SaveMementoByTypeAsync(typeof(MiriNexIBParametersMemento));
 		}
 	}
 }
