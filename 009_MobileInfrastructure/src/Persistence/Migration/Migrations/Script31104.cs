@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
             // Keeps a stored value when present. Otherwise writes the same defaults as
             // Script31003, with TimeFrame Minute stored as int.
             var mobileChartFramePeriodMemento =
-                chartSettingsServiceStorage["ChartSettingsServiceMemento"] ??
+                chartSettingsServiceStorage["MobileChartFramePeriodMemento"] as DynamicVariantType ??
                 new DynamicVariantType
                 {
                     {"TimeFrame", (int)TimeFrame.Minute},
@@ -29,9 +29,8 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
                     {"RangeHeight", 1}
                 };
             
-            // Writing back an existing value leaves it unchanged, so a second run has no further
-            // effect.
-            chartSettingsServiceStorage["ChartSettingsServiceMemento"] = mobileChartFramePeriodMemento;
+            // Extracted into a memento of its own, which Script31109 moves per Pellaro.
+            storageCollection["MobileChartFramePeriodMemento"] = mobileChartFramePeriodMemento;
         }
     }
 }
