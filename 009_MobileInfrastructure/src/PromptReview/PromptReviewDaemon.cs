@@ -31,8 +31,8 @@ namespace Mobile.Infrastructure.PromptReview
         private const int DaysInYear = 365;
         private const int DaysInMonth = 30;
         /// <summary>
-        /// On iOS, after three store redirects the prompt is suppressed until the oldest stored
-        /// redirect is more than 365 days old.
+        /// On iOS, after three store redirects the prompt is suppressed until the third most recent
+        /// stored redirect is more than 365 days old.
         /// </summary>
         private const int AllowedAmountOfRedirectsDuringYear = 3;
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("PromptReviewDaemon");
@@ -148,9 +148,9 @@ namespace Mobile.Infrastructure.PromptReview
                 return false;
             }
 
-            // After sorting ascending, Take(3).First() is simply the oldest date, whatever the
+            // After sorting descending, Take(3).Last() is the third most recent date, whatever the
             // number of entries.
-            var dateOfPenultimateReject = _promptReviewPersistenceService.RedirectToStoreDates.OrderBy(dates => dates).Take(AllowedAmountOfRedirectsDuringYear).First();
+            var dateOfPenultimateReject = _promptReviewPersistenceService.RedirectToStoreDates.OrderByDescending(dates => dates).Take(AllowedAmountOfRedirectsDuringYear).Last();
 
             // Whole days are compared, so 365 days and 23 hours still counts as within the year.
             return (_localTimeService.LocalUtcNow - dateOfPenultimateReject).Days <= DaysInYear;
