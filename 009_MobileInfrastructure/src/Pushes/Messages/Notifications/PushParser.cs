@@ -75,7 +75,7 @@ namespace Mobile.Infrastructure.Pushes.Messages.Notifications
 		/// Underscores are dropped and the text lowercased so a value such as "STOP_LIMIT" becomes
 		/// "stoplimit" and can match an OrderType member by name.
 		/// </summary>
-		private string OrderTypeString => Get(OrderTypeKey)?.Replace("_", string.Empty).ToLower();
+		private string OrderTypeString => HasValue(OrderTypeKey) ? Get(OrderTypeKey).Replace("_", string.Empty).ToLowerInvariant() : null;
 
 		public string ShortBrokerTitle
 		{
