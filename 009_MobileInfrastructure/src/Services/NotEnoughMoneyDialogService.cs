@@ -58,8 +58,18 @@ namespace Mobile.Infrastructure.Services
             }
 
             _isDialogInProgress = true;
-            await ShowDialogIfNeeded();
-            _isDialogInProgress = false;
+            try
+            {
+                await ShowDialogIfNeeded();
+            }
+            catch (Exception)
+            {
+                // A failed dialog or navigation ends handling of this event. The next event may show a dialog again.
+            }
+            finally
+            {
+                _isDialogInProgress = false;
+            }
         }
 
         private async Task ShowDialogIfNeeded()
