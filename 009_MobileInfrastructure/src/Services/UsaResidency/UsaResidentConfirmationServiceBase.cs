@@ -22,7 +22,7 @@ namespace Mobile.Infrastructure.Services.UsaResidency
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(UsaResidentConfirmationServiceBase));
 		public const string UsCountryCode = "US";
-		public const string UsCountryName = "Unites States of America";
+		public const string UsCountryName = "United States of America";
 		private readonly ICIdLoggedInUserService _currentProfileProvider;
 		private readonly IDialogService _dialogService;
 		private readonly IFirstAvailableAccountLoggedInService _firstAvailableAccountLoggedInService;
