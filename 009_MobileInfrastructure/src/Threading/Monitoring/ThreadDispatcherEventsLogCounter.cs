@@ -38,6 +38,7 @@ namespace Mobile.Infrastructure.Threading.Monitoring
 		private Int32 _totalFinishedCounter;
 		private Int32 _totalScheduledCounter;
 		[NotNull] private List<Int64> _tasksExecutionTimeList = new List<Int64>(InitialCapacity);
+		[NotNull] private readonly Object _tasksExecutionTimeListLock = new Object();
 
 		public ThreadDispatcherEventsLogCounter(
 			IActiveStateMainThreadTimerFactory timerFactory,
@@ -76,7 +77,11 @@ namespace Mobile.Infrastructure.Threading.Monitoring
 		private void CalculateTimeStatistics(out Int64 max, out Int64 min, out Double avg)
 		{
 			var newExecutionTimeList = new List<Int64>(InitialCapacity);
-			var tasksExecutionTimeListCopy = Interlocked.Exchange(ref _tasksExecutionTimeList, newExecutionTimeList);
+			List<Int64> tasksExecutionTimeListCopy;
+			lock (_tasksExecutionTimeListLock)
+			{
+				tasksExecutionTimeListCopy = Interlocked.Exchange(ref _tasksExecutionTimeList, newExecutionTimeList);
+			}
 			max = tasksExecutionTimeListCopy.Count > 0 ? tasksExecutionTimeListCopy.Max() : 0;
 			min = tasksExecutionTimeListCopy.Count > 0 ? tasksExecutionTimeListCopy.Min() : 0;
 			avg = tasksExecutionTimeListCopy.Count > 0 ? tasksExecutionTimeListCopy.Average() : 0;
@@ -88,7 +93,11 @@ namespace Mobile.Infrastructure.Threading.Monitoring
 			Interlocked.Increment(ref _totalFinishedCounter);
 			// Time is measured from the latest Started event to this Finished event.
 			_stopwatch.Stop();
-			_tasksExecutionTimeList.Add(_stopwatch.ElapsedMilliseconds);
+			var elapsedMilliseconds = _stopwatch.ElapsedMilliseconds;
+			lock (_tasksExecutionTimeListLock)
+			{
+				_tasksExecutionTimeList.Add(elapsedMilliseconds);
+			}
 		}
 
 		private void OnStarted(DispatcherPriority dispatcherPriority, Action action)
