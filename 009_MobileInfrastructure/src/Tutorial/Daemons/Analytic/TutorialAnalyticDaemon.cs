@@ -84,9 +84,16 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.Analytic
 			// which is tracked as postponed instead.
 			if (previousState is IStartTutorialState && !(newState is IEnjoyTradingExperienceTutorialState))
 			{
-				var liveAccount = await _liveAccountAnalyticStringProvider.Get(_privateCancellationToken.PublicToken);
-				var kycStatus = await _kycStatusAnalyticStringProvider.Get(_privateCancellationToken.PublicToken);
-				_analyticService.Track(new TutorialStartedEvent(kycStatus, liveAccount));
+				try
+				{
+					var liveAccount = await _liveAccountAnalyticStringProvider.Get(_privateCancellationToken.PublicToken);
+					var kycStatus = await _kycStatusAnalyticStringProvider.Get(_privateCancellationToken.PublicToken);
+					_analyticService.Track(new TutorialStartedEvent(kycStatus, liveAccount));
+				}
+				catch (Exception)
+				{
+					// A lookup that fails or is cancelled sends no started event.
+				}
 			}
 		}
 
@@ -103,14 +110,20 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.Analytic
 
 		private async void SendTutorialShownEvent()
 		{
-			var liveAccount = await _liveAccountAnalyticStringProvider.Get(_privateCancellationToken.PublicToken);
-			var kycStatus = await _kycStatusAnalyticStringProvider.Get(_privateCancellationToken.PublicToken);
-			var tutorialShownEvent = new TutorialShownEvent(_tutorialPersistenceService.ShownFrom, kycStatus,
-				liveAccount);
-			_analyticService.Track(tutorialShownEvent);
-			// The flag is set only after Track. If a provider await throws or is cancelled, the
-			// flag stays false and a later invalidation sends the event again.
-			_tutorialPersistenceService.TutorialShownEventSent = true;
+			try
+			{
+				var liveAccount = await _liveAccountAnalyticStringProvider.Get(_privateCancellationToken.PublicToken);
+				var kycStatus = await _kycStatusAnalyticStringProvider.Get(_privateCancellationToken.PublicToken);
+				var tutorialShownEvent = new TutorialShownEvent(_tutorialPersistenceService.ShownFrom, kycStatus,
+					liveAccount);
+				_analyticService.Track(tutorialShownEvent);
+				// The flag is set only after Track. If a provider await throws or is cancelled, the
+				// flag stays false and a later invalidation sends the event again.
+				_tutorialPersistenceService.TutorialShownEventSent = true;
+			}
+			catch (Exception)
+			{
+			}
 		}
 
 		public void Dispose()
