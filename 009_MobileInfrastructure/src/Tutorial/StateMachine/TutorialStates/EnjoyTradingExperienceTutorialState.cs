@@ -33,7 +33,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         public override bool HasButton => true;
 
         /// <summary>
-        /// The button reads Close here, though pressing it does not lead to End.
+        /// The button reads Close here, and pressing it leads to End.
         /// </summary>
         public override string ButtonName => MobileStrings.Close;
 
@@ -52,12 +52,11 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         }
 
         /// <summary>
-        /// Closing leads back to Welcome, not to End, so the button restarts the chain at its first
-        /// named step.
+        /// Closing leads to End, so the button finishes the chain.
         /// </summary>
         public Task<ITutorialState> MoveToNextStep()
         {
-            return _tutorialStateFactory.Create(TutorialStep.Welcome).ToTaskWithParameter<ITutorialState>();
+            return _tutorialStateFactory.Create(TutorialStep.End).ToTaskWithParameter<ITutorialState>();
         }
     }
 }
