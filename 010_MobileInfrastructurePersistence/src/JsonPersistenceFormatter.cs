@@ -31,14 +31,41 @@ namespace Mobile.Infrastructure.Persistence
 
         private class PersistenceJsonDeserializationBinder : ISerializationBinder
         {
+            private static readonly Assembly[] AllowedAssemblies =
+            {
+                typeof(DynamicVariantType).Assembly,
+                typeof(JsonPersistenceFormatter).Assembly
+            };
+
             public Type BindToType(string assemblyName, string typeName)
             {
-                if (assemblyName != null)
+                var type = assemblyName != null
+                    ? Assembly.Load(assemblyName).GetType(typeName, true) ?? throw new NullReferenceException()
+                    : Type.GetType(typeName, true) ?? throw new NullReferenceException();
+                if (!IsAllowed(type))
                 {
-                    return Assembly.Load(assemblyName).GetType(typeName, true) ?? throw new NullReferenceException();
+                    throw new JsonSerializationException($"Type '{typeName}' is not allowed.");
                 }
 
-                return Type.GetType(typeName, true) ?? throw new NullReferenceException();
+                return type;
+            }
+
+            // Stored are the storages, their arrays, and the lists and dictionaries of plain values or storages.
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+
+                if (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(List<>) ||
+                                           type.GetGenericTypeDefinition() == typeof(Dictionary<,>)))
+                {
+                    return Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
+                }
+
+                return type.IsValueType || type == typeof(string) || type == typeof(object) ||
+                       Array.IndexOf(AllowedAssemblies, type.Assembly) >= 0;
             }
 
             public void BindToName(Type serializedType, out string assemblyName, out string typeName)
