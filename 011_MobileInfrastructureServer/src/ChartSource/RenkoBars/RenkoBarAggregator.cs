@@ -120,7 +120,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.RenkoBars
             {
                 // Example: band 1.1000 to 1.1010 and bid 1.0975. Down bricks close at 1.0990 and
                 // 1.0980, leaving a band of 1.0980 to 1.0990.
-                builtBarCount = CollectBars(ref _previousLowPrice, -_height, tp => tp > bid);
+                builtBarCount = CollectBars(ref _previousLowPrice, -_height, tp => tp >= bid);
                 _previousHighPrice = _previousLowPrice + _height;
 
                 if (bid < _previousLowPrice)
