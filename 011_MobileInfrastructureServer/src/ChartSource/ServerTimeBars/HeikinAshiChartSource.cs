@@ -299,6 +299,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
 
             // State from an earlier load must not leak into the new one.
             _lastBid = null;
+            _liveTrendbar = null;
             _pendingLiveData.Clear();
             _chartQuotesReceivedBeforeInitialLiveTrendbarCreated.Clear();
 

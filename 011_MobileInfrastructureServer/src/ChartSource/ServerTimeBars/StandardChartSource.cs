@@ -251,8 +251,9 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars
                 throw new InvalidOperationException();
             }
 
-            // A reload starts with no pending live bars and no buffered quotes from the previous
-            // load.
+            // A reload starts with no live bar, no pending live bars and no buffered quotes from
+            // the previous load.
+            _liveTimeBar = null;
             _pendingLiveData.Clear();
 
             _chartQuotesReceivedBeforeInitialLiveTrendbarCreated.Clear();
