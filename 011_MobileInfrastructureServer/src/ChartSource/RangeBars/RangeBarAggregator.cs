@@ -59,9 +59,6 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 
 		public void Apply(ChartQuote chartQuote)
 		{
-			// Reset on each call, so Flush reports only whether the last applied quote opened a
-			// bar.
-			_liveIsNewBar = false;
 			if (_liveOpenTime == DateTimeKey.MinValue)
 				return;
 
@@ -72,7 +69,6 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 
 			if (chartQuote.Bid == null)
 			{
-				_liveIsNewBar = false;
 				return;
 			}
 
@@ -131,7 +127,11 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
 			_collectedData.Clear();
 			dataBars.Freeze();
 
-			return new AggregateResult(dataBars, _liveIsNewBar);
+			// Kept until this Flush, so that a later quote cannot hide a bar opened since the last one.
+			var isNewBar = _liveIsNewBar;
+			_liveIsNewBar = false;
+
+			return new AggregateResult(dataBars, isNewBar);
 		}
 	}
 

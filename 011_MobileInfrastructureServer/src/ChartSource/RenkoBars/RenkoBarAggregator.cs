@@ -75,8 +75,6 @@ namespace Mobile.Infrastructure.Server.ChartSource.RenkoBars
 
         public void Apply(ChartQuote chartQuote)
         {
-            _liveIsNewBar = false;
-
             if (_liveOpenTime == DateTime.MinValue)
             {
                 return;
@@ -91,7 +89,6 @@ namespace Mobile.Infrastructure.Server.ChartSource.RenkoBars
 
             if (chartQuote.Bid == null)
             {
-                _liveIsNewBar = false;
                 return;
             }
 
@@ -162,7 +159,11 @@ namespace Mobile.Infrastructure.Server.ChartSource.RenkoBars
             _collectedData.Clear();
             result.Freeze();
 
-            return new AggregateResult(result, withLive && _liveIsNewBar);
+            // Kept until this Flush, so that a later quote cannot hide a brick opened since the last one.
+            var isNewBar = withLive && _liveIsNewBar;
+            _liveIsNewBar = false;
+
+            return new AggregateResult(result, isNewBar);
         }
 
         /// <summary>

@@ -53,9 +53,6 @@ namespace Mobile.Infrastructure.Server.ChartSource.TickBars
 
 		public bool Apply(ChartQuote chartQuote)
 		{
-			// Reset on every call so that a quote without a bid never reports a new bar to Flush.
-			_liveIsNewBar = false;
-
 			if (chartQuote.Bid == null)
 			{
 				return false;
@@ -102,7 +99,8 @@ namespace Mobile.Infrastructure.Server.ChartSource.TickBars
 				this._liveVolume++;
 			}
 
-			_liveIsNewBar = newBar;
+			// Kept until the next Flush, so that a later quote cannot hide a bar opened since then.
+			_liveIsNewBar |= newBar;
 
 			return true;
 		}
@@ -124,7 +122,10 @@ namespace Mobile.Infrastructure.Server.ChartSource.TickBars
 			_collectedData.Clear();
 			result.Freeze();
 
-			return new AggregateResult(result, _liveIsNewBar);
+			var isNewBar = _liveIsNewBar;
+			_liveIsNewBar = false;
+
+			return new AggregateResult(result, isNewBar);
 		}
 	}
 }
