@@ -149,7 +149,12 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Watchlist
 
             DynamicWatchlistModel dynamicWatchlistModel = CreateWatchListModel(cIdCloudWatchlist);
 
-            // Dictionary.Add throws if a list with this key is already held.
+            // A list with this key that is already held is kept as it is.
+            if (_watchlistDictionary.ContainsKey(cIdCloudWatchlist.Key))
+            {
+                return;
+            }
+
             _watchlistDictionary.Add(cIdCloudWatchlist.Key, dynamicWatchlistModel);
             _watchlists.Add(dynamicWatchlistModel);
 
