@@ -147,6 +147,7 @@ namespace Mobile.Infrastructure.Server.Connection.Server
         /// </summary>
         public async void Authenticate(ICIdTraderAccount cIdTraderAccount)
         {
+            IPrivateCancellationToken authenticationCancellationToken = null;
             try
             {
                 _logger.Info($"Authenticate login: {cIdTraderAccount.TraderLogin}");
@@ -154,7 +155,8 @@ namespace Mobile.Infrastructure.Server.Connection.Server
                 // Cancels any authentication still waiting on the proxy update, so only the latest
                 // account goes on to connect.
                 CancelAuthentication();
-                _authenticationCancellationToken = _privateCancellationTokenFactory.Create();
+                authenticationCancellationToken = _privateCancellationTokenFactory.Create();
+                _authenticationCancellationToken = authenticationCancellationToken;
 
                 // The account is set before connecting because CreateAuthRequest reads it when the
                 // pipeline reports Connected.
@@ -163,6 +165,11 @@ namespace Mobile.Infrastructure.Server.Connection.Server
                     cIdTraderAccount.PlantId, cIdTraderAccount.Environment, _authenticationCancellationToken.PublicToken);
 
                 ConnectToNextPoint();
+            }
+            catch (Exception e) when (authenticationCancellationToken != null && authenticationCancellationToken != _authenticationCancellationToken)
+            {
+                // A newer Authenticate call replaced this one and now owns the connection.
+                _logger.Info($"Authentication superseded by a newer call: {e.Message}");
             }
             catch (Exception e)
             {
