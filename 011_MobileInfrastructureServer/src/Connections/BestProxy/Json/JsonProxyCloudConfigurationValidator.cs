@@ -60,7 +60,7 @@ namespace Mobile.Infrastructure.Server.Connections.BestProxy.Json
         {
             // Host names are compared exactly, so names that differ only in case are not treated
             // as duplicates.
-            if (proxyInfoListAsArray.GroupBy(proxyInfo => proxyInfo.HostName).Any(hostName => hostName.Count() > 1))
+            if (proxyInfoListAsArray.Where(proxyInfo => !string.IsNullOrWhiteSpace(proxyInfo.HostName)).GroupBy(proxyInfo => proxyInfo.HostName).Any(hostName => hostName.Count() > 1))
             {
                 throw new ArgumentException("Proxy list contains more than one proxy with the same host name.");
             }
