@@ -23,10 +23,11 @@ namespace Mobile.Infrastructure.Server.Managers.CidStateMachine.States
         public override void Enter()
         {
             base.Enter();
-            // No check is made on entry, so accounts already present are acted on only after the
-            // next readiness change or addition.
+            // A check is made on entry, so accounts already present are acted on at once; otherwise
+            // the next readiness change or addition triggers it.
             _loginableLinkedAccountRepository.IsReadyChanged += TryMoveToUpdateCacheState;
             _loginableLinkedAccountRepository.Accounts.ItemsAdded += OnTradingAccountAdded;
+            TryMoveToUpdateCacheState();
         }
 
         private void OnTradingAccountAdded(IReadOnlyCollection<ICIdTraderAccount> addedTradingAccounts)
