@@ -76,7 +76,14 @@ namespace Mobile.Infrastructure.Server.Repositories.Assets
 			}
 
 			// Only success is handled. On failure IsReady stays false.
-			_assetRepository.GetAssetByIdAsync(_assetId.Value, CancellationToken.None).OnSuccess(r => OnAssetReceived(r.Asset));
+			var requestedAssetId = _assetId.Value;
+			_assetRepository.GetAssetByIdAsync(requestedAssetId, CancellationToken.None).OnSuccess(r =>
+			{
+				if (_assetId == requestedAssetId && !_assetRepository.IsNotReady())
+				{
+					OnAssetReceived(r.Asset);
+				}
+			});
 		}
 
 		private void OnAssetRepositoryNotReady()
