@@ -165,6 +165,15 @@ namespace Mobile.Infrastructure.Server.Repositories.Deals
             }
 
             DealsLogger.Log($"Items loading and cache processing returns error. This is possibly not very good.");
+
+            // A cancelled load leaves loading and the live deals to the load that follows it.
+            if (publicCancellationToken.IsCanceled)
+            {
+                return;
+            }
+
+            IsLoading = false;
+            _dealProtoExecutionEventSubscription.Activate();
         }
 
         private (DateTime from, DateTime to) CalculateRequiredRange()
