@@ -123,11 +123,17 @@ public class PartnerIdRequester : ReadyStatusProviderBase, IPartnerIdRequester
         }
 
         // The dedicated connection takes the system cancellation token instead of the public one.
-        RequestResult<ProtoCIDPartnerIdByNicknameRes> response = await _cIdConnection.SendRequestAsTaskWithTimeout<ProtoCIDPartnerIdByNicknameRes>(request, _buildConfiguration.InviteRequestsTimeout.Seconds(), cancellationToken.SystemThreadingToken);
-
-        // The dedicated connection is closed as soon as the response arrives, so it lives only for
-        // this request.
-        _cIdConnection.Disconnect(DisconnectReason.Undefined);
+        RequestResult<ProtoCIDPartnerIdByNicknameRes> response;
+        try
+        {
+            response = await _cIdConnection.SendRequestAsTaskWithTimeout<ProtoCIDPartnerIdByNicknameRes>(request, _buildConfiguration.InviteRequestsTimeout.Seconds(), cancellationToken.SystemThreadingToken);
+        }
+        finally
+        {
+            // The dedicated connection is closed as soon as the request ends, so it lives only for
+            // this request.
+            _cIdConnection.Disconnect(DisconnectReason.Undefined);
+        }
 
         return response;
     }
