@@ -150,6 +150,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Symbols
             // Nothing is loaded while not ready. Queued ids stay in the set.
             if (!IsReady)
             {
+                _isSymbolsWithChangesProcessing = false;
                 return;
             }
 
