@@ -75,6 +75,7 @@ namespace Mobile.ViewModels.Accounts.Selector
             _accountConfirmationRequiredCheckService = accountConfirmationRequiredCheckService;
             _buildConfiguration = buildConfiguration;
             Account = account;
+            UpdateTitle();
             // IsLive and IsSwapFree are read once here and are not recalculated on
             // OnAccountUpdated.
             IsLive = account.IsLive;
@@ -94,8 +95,8 @@ namespace Mobile.ViewModels.Accounts.Selector
             ConfirmationRequiredCommand = new AsyncMobileRelayCommand(async () => await confirmationRequiredDialogService.ShowForSelectForApplicationBroker(PublicCancellationToken.None), CanExecuteConfirmationRequiredCommand);
             
             brokerShortTitleRepository.IsReadyChanged += OnBrokerShortTitleRepositoryIsReadyEvent;
-            // IsChecked is recomputed only when the login changes; it is not set by this
-            // constructor.
+            // IsChecked is set here and recomputed when the login changes.
+            UpdateIsChecked();
             lastLoggedInUserInformationService.LoginChanged += UpdateIsChecked;
             cIdLoggedInUserService.ProfileUpdated += OnProfileUpdated;
             cIdLoggedInUserService.LoggedIn += OnLoggedIn;
