@@ -95,9 +95,9 @@ namespace Mobile.ViewModels.Accounts.Selector
             ConfirmationRequiredCommand = new AsyncMobileRelayCommand(async () => await confirmationRequiredDialogService.ShowForSelectForApplicationBroker(PublicCancellationToken.None), CanExecuteConfirmationRequiredCommand);
             
             brokerShortTitleRepository.IsReadyChanged += OnBrokerShortTitleRepositoryIsReadyEvent;
-            // IsChecked is set here and recomputed when the login changes.
+            // IsChecked is set here and recomputed when the logged-in account is updated.
             UpdateIsChecked();
-            lastLoggedInUserInformationService.LoginChanged += UpdateIsChecked;
+            lastLoggedInUserInformationService.Updated += UpdateIsChecked;
             cIdLoggedInUserService.ProfileUpdated += OnProfileUpdated;
             cIdLoggedInUserService.LoggedIn += OnLoggedIn;
         }
@@ -176,7 +176,7 @@ namespace Mobile.ViewModels.Accounts.Selector
             _isDisposed = true;
             Account.Updated -= OnAccountUpdated;
             _brokerShortTitleRepository.IsReadyChanged -= OnBrokerShortTitleRepositoryIsReadyEvent;
-            _lastLoggedInUserInformationService.LoginChanged -= UpdateIsChecked;
+            _lastLoggedInUserInformationService.Updated -= UpdateIsChecked;
             _cIdLoggedInUserService.ProfileUpdated -= OnProfileUpdated;
             _cIdLoggedInUserService.LoggedIn -= OnLoggedIn;
             // Disposes the logo currently held by the field; any earlier instance replaced by a
@@ -222,7 +222,9 @@ namespace Mobile.ViewModels.Accounts.Selector
 
         private void UpdateTitle() => Title = _cIdTraderAccountDisplayTextProvider.GetTitleText(Account);
 
-        private void UpdateIsChecked() => IsChecked = _lastLoggedInUserInformationService.Login == Account.TraderLogin;
+        private void UpdateIsChecked() => IsChecked = _lastLoggedInUserInformationService.Login == Account.TraderLogin &&
+                                                      _lastLoggedInUserInformationService.Environment == Account.Environment &&
+                                                      _lastLoggedInUserInformationService.PlantId == Account.PlantId;
 
         /// <summary>
         /// Every field that depends on Account is refreshed, followed by the command's CanExecute,

@@ -104,10 +104,11 @@ namespace Mobile.ViewModels.Accounts.Selector
             // The broker title is cached so that SortViewModelsIfNeeded re-sorts only when it
             // actually changes.
             _currentBrokerTitle = _lastLoggedInUserInformationService.BrokerTitle;
-            _lastLoggedInUserInformationService.LoginChanged += UpdateCurrentAccount;
+            _lastLoggedInUserInformationService.Updated += UpdateCurrentAccount;
             _lastLoggedInUserInformationService.Updated += SortViewModelsIfNeeded;
-            // Both a login change and a change to the account list can move the current account,
-            // so each one re-resolves it.
+            // Both an update of the logged-in account (raised once its login, environment and
+            // plant are all written) and a change to the account list can move the current
+            // account, so each one re-resolves it.
             _accounts.Changed += UpdateCurrentAccount;
             // Runs once more after the handlers are attached, in case the login or list changed
             // between seeding the field and subscribing.
@@ -188,10 +189,17 @@ namespace Mobile.ViewModels.Accounts.Selector
 
         private ILinkedAccountViewModel GetCurrentAccount()
         {
-            // Matches by TraderLogin only, so the first account with that login wins; group
-            // headers and the dummy do not match because the cast to ILinkedAccountViewModel fails
-            // or their Account is null.
-            var selectedAccount = _accounts.FirstOrDefault(x => (x as ILinkedAccountViewModel)?.Account?.TraderLogin == _lastLoggedInUserInformationService.Login) as ILinkedAccountViewModel;
+            // Matches by TraderLogin, Environment and PlantId, so the same login on another
+            // environment is not taken; group headers and the dummy do not match because the cast
+            // to ILinkedAccountViewModel fails or their Account is null.
+            var selectedAccount = _accounts.FirstOrDefault(x =>
+            {
+                var candidate = (x as ILinkedAccountViewModel)?.Account;
+                return candidate != null &&
+                       candidate.TraderLogin == _lastLoggedInUserInformationService.Login &&
+                       candidate.Environment == _lastLoggedInUserInformationService.Environment &&
+                       candidate.PlantId == _lastLoggedInUserInformationService.PlantId;
+            }) as ILinkedAccountViewModel;
             // Extra logging, only with test tools on, when the user is authenticated and has
             // accounts but the current login is missing from the list.
             if (Core.Tools.Instrumentation.TestTools.AreEnabled && selectedAccount == null && _accounts.Count > 0 && _lastLoggedInUserInformationService.Login != null && _connectionManager.Server.State == ServerConnectionState.Authenticated)
@@ -213,7 +221,7 @@ namespace Mobile.ViewModels.Accounts.Selector
         /// </summary>
         public void Dispose()
         {
-            _lastLoggedInUserInformationService.LoginChanged -= UpdateCurrentAccount;
+            _lastLoggedInUserInformationService.Updated -= UpdateCurrentAccount;
             _lastLoggedInUserInformationService.Updated -= SortViewModelsIfNeeded;
             _accounts.Changed -= UpdateCurrentAccount;
             
