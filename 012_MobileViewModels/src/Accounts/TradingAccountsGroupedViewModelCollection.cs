@@ -170,6 +170,14 @@ namespace Mobile.ViewModels.Accounts
                     throw new ArgumentOutOfRangeException();
 
                 case NotifyCollectionChangedAction.Reset:
+                    if (e.Action == NotifyCollectionChangedAction.Reset)
+                    {
+                        foreach (var item in _items.OfType<ITradingAccountItemViewModel>())
+                        {
+                            UnsubscribeFromSharedStatusChanged(item);
+                        }
+                        SubscribeItemsToSharedStatusChanged();
+                    }
                     UpdateGrouping();
 
                     // Downstream always sees Reset, even for a single add or remove, since the
