@@ -192,9 +192,9 @@ namespace Mobile.ViewModels.Apps.Blotter
 			_areItemsVisibleField.Refresh();
 			_isNoEventsFoundTextVisibleField.Refresh();
 
-			// A new error while the repository is ready triggers a fresh item load. Clearing the
+			// Clearing the error while the repository is ready triggers a fresh item load. A new
 			// error does not.
-			if (AnyError() && _blotterItemRepository.IsReady)
+			if (NoError && _blotterItemRepository.IsReady)
 			{
 				_blotterItemRepository.Refresh();
 			}
