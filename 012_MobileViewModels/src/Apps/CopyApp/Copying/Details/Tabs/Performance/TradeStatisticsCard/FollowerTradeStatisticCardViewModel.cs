@@ -42,6 +42,7 @@ public class FollowerTradeStatisticCardViewModel : ViewModel, IFollowerTradeStat
     private readonly ITimeService _timeService;
 
     private TradeStatisticPeriod _statisticPeriod;
+    private int _refreshVersion;
 
     public FollowerTradeStatisticCardViewModel(
         IFollowerContext followerContext,
@@ -101,6 +102,8 @@ public class FollowerTradeStatisticCardViewModel : ViewModel, IFollowerTradeStat
 
     private async Task RefreshStatistic()
     {
+        var refreshVersion = ++_refreshVersion;
+
         // dateFrom is derived from server time, so the load waits until that time is available.
         // The instance token cancels the wait on Dispose.
         await _timeService.ReadyAsync(_instanceCancellationToken.PublicToken);
@@ -118,6 +121,12 @@ public class FollowerTradeStatisticCardViewModel : ViewModel, IFollowerTradeStat
             _instanceCancellationToken.PublicToken);
 
         var account = await _followerAccountProvider.GetAsync(_instanceCancellationToken.PublicToken);
+
+        // A newer refresh has started since this one began, so its result replaces this one.
+        if (refreshVersion != _refreshVersion)
+        {
+            return;
+        }
 
         // The view model is updated only after both the statistics and the account have loaded.
         TradeStatisticViewModel.DepositCurrency = account.DepositCurrency;
