@@ -105,10 +105,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.SetEquityStopLoss
             _instanceCancellationToken = privateCancellationTokenFactory.Create();
 
             // CanApply is re-evaluated only when something raises CanExecuteChanged: service
-            // readiness, validation errors, and follower updates.
+            // readiness, validation errors, follower updates, and equity level edits.
             ApplyCommand = asyncMobileRelayCommandWithBusyFactory.Create(Apply, CanApply, false);
 
-            _equityLevelField = MobileThreadSafeFields.CreateMutable<decimal>(this);
+            _equityLevelField = MobileThreadSafeFields.CreateMutable<decimal>(this, default, RaiseApplyCommandCanExecuteChanged);
             // Starts active. Toggling it re-raises EquityLevel so bound views refresh.
             _isStopLossActiveField = MobileThreadSafeFields.CreateMutable(this, true, OnIsStopLossActiveChanged);
             
