@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 
 namespace Mobile.ViewModels.Apps.CopyApp.RoiChartWithAxes
@@ -52,12 +53,21 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChartWithAxes
         {
             for (var i = availableLabelCount; 3 < i; i--)
             {
-                var result = delta / i * i;
-                if (delta == result)
+                if (HasEndedRemainder((decimal)delta, i))
                     return i;
             }
 
             return null;
+        }
+
+
+        static bool HasEndedRemainder(decimal dividend, int divisor)
+        {
+            var remainder = dividend % divisor;
+            var seen = new HashSet<decimal>();
+            while (remainder != 0 && seen.Add(remainder))
+                remainder = remainder * 10 % divisor;
+            return remainder == 0;
         }
 
 
