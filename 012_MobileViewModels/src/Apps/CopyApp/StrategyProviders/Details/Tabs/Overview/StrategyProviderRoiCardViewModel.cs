@@ -107,7 +107,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
 
         private void OnStrategyProvidersFilterSettingsStorageSettingsChanged()
         {
-            RoiChartViewModel.StrategyRoiPeriod = GetStatisticPeriod();
+            _selectedPeriodContext.Value = GetStatisticPeriod();
         }
 
         /// <summary>
