@@ -37,6 +37,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
         private readonly IStrategyProviderStatisticRepository _strategyProviderStatisticRepository;
         private readonly ITimeService _timeService;
         private TradeStatisticPeriod _statisticPeriod;
+        private int _refreshVersion;
 
         public StrategyProviderTradeStatisticCardViewModel(IStrategyProviderContext strategyProviderContext,
                                                            IStrategyProviderStatisticRepository strategyProviderStatisticRepository,
@@ -94,6 +95,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
                 return;
             }
 
+            var refreshVersion = ++_refreshVersion;
+            var statisticPeriod = _statisticPeriod;
+
             // ServerUtcNow is read below, so the time service must be ready first.
             await _timeService.ReadyAsync(_instanceCancellationToken.PublicToken).HandleCancellation();
 
@@ -103,11 +107,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
             }
 
             DateTime start;
-            if (_statisticPeriod != TradeStatisticPeriod.All)
+            if (statisticPeriod != TradeStatisticPeriod.All)
             {
                 // The start is cut to midnight. For example, now at 14:30 minus a 7-day span gives
                 // 00:00 seven days earlier, so the first day counts in full.
-                start = _timeService.ServerUtcNow.NotNull().Subtract(_statisticPeriod.ToTimeSpan()).Date;
+                start = _timeService.ServerUtcNow.NotNull().Subtract(statisticPeriod.ToTimeSpan()).Date;
             }
             else
             {
@@ -119,7 +123,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
             // card was disposed meanwhile.
             var statistic = await _strategyProviderStatisticRepository.GetStatisticAsync(_strategyProviderContext.StrategyProvider, start, _instanceCancellationToken.PublicToken).HandleCancellationForNullable();
 
-            if (_instanceCancellationToken.IsCanceled)
+            if (_instanceCancellationToken.IsCanceled || refreshVersion != _refreshVersion)
             {
                 return;
             }
@@ -128,7 +132,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
             // the current Details, so the view model shows them as one set.
             TradeStatisticViewModel.DepositCurrency = _strategyProviderContext.StrategyProvider.Details.DepositCurrency;
             TradeStatisticViewModel.DepositCurrencyDigits = _strategyProviderContext.StrategyProvider.Details.DepositCurrencyDigits;
-            TradeStatisticViewModel.TradeStatisticPeriod = _statisticPeriod;
+            TradeStatisticViewModel.TradeStatisticPeriod = statisticPeriod;
             TradeStatisticViewModel.Statistic = statistic;
         }
 
