@@ -59,13 +59,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems.
         private void OnStrategyProvidersViewModeServiceUseCardChanged()
         {
             _tabToolbarItemKindField.Refresh();
+            _titleField.Refresh();
         }
 
         private void SwitchViewMode()
         {
             _strategyProvidersViewModeService.Switch();
-            // The title is not refreshed from UseCardChanged, so it is recomputed here after the
-            // switch.
+            // The title is also recomputed here after the switch.
             _titleField.Refresh();
         }
 
