@@ -110,8 +110,18 @@ namespace Mobile.ViewModels.Apps.Invite.InviteLink
         private async Task LoadSelectedProduct(IPublicCancellationToken publicCancellationToken)
         {
             IsLoading = true;
-            SetSelectedProduct(await _sponsorProductPersistenceService.CreateSelectedSponsorProductAsync(publicCancellationToken));
-            IsLoading = false;
+            try
+            {
+                SetSelectedProduct(await _sponsorProductPersistenceService.CreateSelectedSponsorProductAsync(publicCancellationToken));
+            }
+            finally
+            {
+                // A cancelled run leaves the flag to the run that replaced it.
+                if (!publicCancellationToken.IsCanceled)
+                {
+                    IsLoading = false;
+                }
+            }
         }
 
         private void SetSelectedProduct(ISponsorProduct product)
