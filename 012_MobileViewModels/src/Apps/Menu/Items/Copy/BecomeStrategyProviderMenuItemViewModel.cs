@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Apps.Menu.Items.Copy
 
         public override bool IsVisible
         {
-            get { return false; }
+            get { return _isVisibleField.Value; }
         }
 
         public override string Title
