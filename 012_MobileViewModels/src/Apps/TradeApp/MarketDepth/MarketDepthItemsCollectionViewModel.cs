@@ -78,6 +78,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
             {
                 // Repository not ready: unhook from the models and empty the table.
                 CleanMarketDepthCollection();
+                IsEmpty = true;
             }
         }
 
