@@ -304,10 +304,10 @@ public class NewMarketOrderTabViewModelBase : NewOrderBaseTabViewModel, INewMark
             return;
         }
 
-        // With no completion source this is skipped. TaskCompletionSource accepts one SetResult;
-        // completing the same source again throws InvalidOperationException. The snapshot is read
+        // With no completion source this is skipped. The source is completed only once; later
+        // results are ignored. The snapshot is read
         // from the contexts when the handler runs, not when the order was sent.
-        _afterPlaceOrderNavigationActionContext.TaskCompletionSource?.SetResult(new CreateOrderResult(
+        _afterPlaceOrderNavigationActionContext.TaskCompletionSource?.TrySetResult(new CreateOrderResult(
             true,
             TabKind,
             SymbolContext.Value.Id,

@@ -339,7 +339,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
                 return;
             }
 
-            _afterPlaceOrderNavigationActionContext.TaskCompletionSource?.SetResult(new CreateOrderResult(
+            _afterPlaceOrderNavigationActionContext.TaskCompletionSource?.TrySetResult(new CreateOrderResult(
                 true,
                 TabKind,
                 SymbolContext.Value.Id,
