@@ -235,6 +235,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
         {
             // Re-evaluates CanClose when the symbol status changes.
             CloseSingleTapCommand.RaiseCanExecuteChanged();
+            CloseDoubleTapCommand.RaiseCanExecuteChanged();
         }
 
         private void AggregatedPositionRecalculated()
