@@ -60,6 +60,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
         private readonly IContext<TradeSide> _tradeSideContext;
         private readonly ITradingCommandService _tradingCommandService;
         private bool _isActivated;
+        private bool _executionDisallowedByErrors;
         private IModifyAction _modifyAction;
         private string _modifyMessage;
         private string _stickyButtonSubtitle;
@@ -299,14 +300,22 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
             base.OnErrorsChanged();
             PositionViewModel.MainHasErrors = HasErrors;
 
-            // Once errors appear, execution stays disallowed. Nothing in this class sets the flag
-            // back to true, so this also blocks double, reverse and close.
+            // While errors are present, execution is disallowed, which also blocks double, reverse
+            // and close. It is allowed again once the errors that disallowed it are cleared.
             if (HasErrors && _commandExecutionContext.IsExecutionAllowed)
             {
                 _commandExecutionContext.IsExecutionAllowed = false;
+                _executionDisallowedByErrors = true;
+            }
+            else if (!HasErrors && _executionDisallowedByErrors)
+            {
+                _commandExecutionContext.IsExecutionAllowed = true;
+                _executionDisallowedByErrors = false;
             }
 
             ModifyCommand.RaiseCanExecuteChanged();
+            RaiseCanExecuteChangedForCommands();
+            _stickyButtonStateField.Refresh();
         }
 
         private StickyButtonState CalculateStickyButtonState()
