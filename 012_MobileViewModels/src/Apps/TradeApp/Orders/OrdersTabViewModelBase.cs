@@ -197,7 +197,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
         {
             if(first.OpenTime?.Value == null)
             {
-                return 1;
+                return second.OpenTime?.Value == null ? 0 : 1;
             }
 
             if(second.OpenTime?.Value == null)

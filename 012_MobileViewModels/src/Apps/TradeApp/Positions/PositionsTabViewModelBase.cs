@@ -217,14 +217,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
         }
 
         /// <summary>
-        /// Ascending by entry time. When the first item has no time it returns 1, placing it after
+        /// Ascending by entry time. When only the first item has no time it returns 1, placing it after
         /// the other; when only the second has none it returns -1. The caller swaps the arguments,
         /// which turns this into newest first.
         /// </summary>
         private static int CompareEntryTime(IPositionViewModel first, IPositionViewModel second)
         {
             if (first.EntryTime?.Value == null)
-                return 1;
+                return second.EntryTime?.Value == null ? 0 : 1;
             if (second.EntryTime?.Value == null)
                 return -1;
             return first.EntryTime.Value.Value.CompareTo(second.EntryTime.Value.Value);
