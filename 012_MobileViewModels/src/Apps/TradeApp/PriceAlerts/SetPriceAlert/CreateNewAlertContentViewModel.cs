@@ -206,6 +206,7 @@ public class CreateNewAlertContentViewModel : ViewModelWithValidation, ICreateNe
             _needToUpdateSpotPrice = true;
             return;
         }
+        _needToUpdateSpotPrice = false;
         // Start one pip above the ask. Example: ask 1.10250 with pip size 0.0001 gives 1.10260.
         // When there is no ask, the start is the pip size alone.
         SpotPrice = (symbol.Ask?.Value ?? decimal.Zero) + symbol.DigitsInfo.PipSize;
@@ -216,6 +217,7 @@ public class CreateNewAlertContentViewModel : ViewModelWithValidation, ICreateNe
         // screen or show a message.
         _createAlertCommandCancellationToken?.Cancel();
         _createAlertCommandCancellationToken = _privateCancellationTokenFactory.Create();
+        IPrivateCancellationToken cancellationToken = _createAlertCommandCancellationToken;
         // Validate again when the command runs, not only when properties change.
         RefreshErrors();
         if (HasErrors)
@@ -225,7 +227,7 @@ public class CreateNewAlertContentViewModel : ViewModelWithValidation, ICreateNe
         long? priceAlertId = await _priceAlertService.AddPriceAlertAsync(_symbolContext.Value.Name, SpotPriceType == SpotPriceType.Bid ? QuoteType.Bid : QuoteType.Offer, ConditionType, SpotPrice, Comment, ShowPopup, _createAlertCommandCancellationToken.PublicToken).HandleCancellationForValueTypeResult();
         // Set when a newer run or Dispose has cancelled this one. Nothing further happens then: no
         // navigation, no dialog and no analytics.
-        if (_createAlertCommandCancellationToken.IsCanceled)
+        if (cancellationToken.IsCanceled)
         {
             return;
         }
@@ -237,7 +239,7 @@ public class CreateNewAlertContentViewModel : ViewModelWithValidation, ICreateNe
         }
         else
         {
-            await _dialogService.ShowMessageBoxAsync(LocalizedStrings.CreatePriceAlert, LocalizedStrings.CreateAlert_Message, LocalizedStrings.OK, _createAlertCommandCancellationToken.PublicToken);
+            await _dialogService.ShowMessageBoxAsync(LocalizedStrings.CreatePriceAlert, LocalizedStrings.CreateAlert_Message, LocalizedStrings.OK, cancellationToken.PublicToken);
         }
         // Tracked after either success or failure, but not after cancellation or failed
         // validation.
