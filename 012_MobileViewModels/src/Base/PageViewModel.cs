@@ -93,6 +93,10 @@ namespace Mobile.ViewModels.Base
 				}
 			}, cancellationToken: _disposeCancellationToken.PublicToken);
 			await initializationTask.HandleCancellation();
+			if (initializationTask.IsCanceled)
+			{
+				taskCompletionSource.TrySetResult(false);
+			}
 
 			Log($"Init finished. Task status: {initializationTask.Status}, {nameof(IsInitialized)}: {IsInitialized}");
 			// Exceptions from a subclass's InitializeAsync reach the caller through this await.
