@@ -237,7 +237,8 @@ namespace Mobile.ViewModels.Base.Tabs
 
 		/// <summary>
 		/// Lines the collection up with the order of tabs. A slot that already holds the wanted tab
-		/// is kept; otherwise the tab is inserted there. Example: current [A, C], target [A, B, C]:
+		/// is kept; otherwise the tab is moved there if already present, or else inserted there.
+		/// Example: current [A, C], target [A, B, C]:
 		/// i=1 holds C, so B is inserted, giving [A, B, C]. Returns only the tabs that were new,
 		/// worked out before inserting.
 		/// </summary>
@@ -253,7 +254,15 @@ namespace Mobile.ViewModels.Base.Tabs
 					continue;
 				}
 
-				_tabViewModels.Insert(i, tab);
+				int existingIndex = _tabViewModels.IndexOf(tab);
+				if (existingIndex >= 0)
+				{
+					_tabViewModels.Move(existingIndex, i);
+				}
+				else
+				{
+					_tabViewModels.Insert(i, tab);
+				}
 			}
 
 			return addedTabs;
