@@ -253,6 +253,7 @@ namespace Mobile.ViewModels.CId.WebView
                 if (_errorChecker.IsBrokerNotFound(result.Error))
                 {
                     await _errorDialogService.ShowSomethingWrong(IOAuthErrorDialogService.AfterError.CloseApp);
+                    return;
                 }
 
                 await _errorDialogService.ShowSomethingWrong(IOAuthErrorDialogService.AfterError.OkLoginAgain);
@@ -288,7 +289,7 @@ namespace Mobile.ViewModels.CId.WebView
                 return;
             }
 
-            _logger.Info($"Extracting token from url ({url}).");
+            _logger.Info("Extracting token from finish url.");
             // The extractor returns whether a token was found together with the token itself. Only
             // a found token is checked for length or used to log in.
             var (extracted, token) = _tokenExtractor.TryGetToken(url);
