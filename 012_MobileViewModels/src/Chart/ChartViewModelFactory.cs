@@ -91,10 +91,17 @@ namespace Mobile.ViewModels.Chart
             {
                 using (SystemTrace.Measure("Resolve ChartViewModel"))
                 {
-                    // If this throws, SetResult is never reached and the returned task never
-                    // completes, so callers awaiting it would hang rather than see the exception.
-                    var chartViewModel = CreateForUiThread(chartViewModelFactoryParameters);
-                    taskCompletionSource.SetResult(chartViewModel);
+                    // If this throws, the exception is passed to the returned task so callers
+                    // awaiting it see the exception.
+                    try
+                    {
+                        var chartViewModel = CreateForUiThread(chartViewModelFactoryParameters);
+                        taskCompletionSource.SetResult(chartViewModel);
+                    }
+                    catch (System.Exception exception)
+                    {
+                        taskCompletionSource.SetException(exception);
+                    }
                 }
             }, DispatcherPriority.Normal, PublicCancellationToken.None);
 
