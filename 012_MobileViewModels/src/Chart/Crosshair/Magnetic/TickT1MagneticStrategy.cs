@@ -50,9 +50,9 @@ namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
                 return null;
             }
 
-            // Both searches scan forward from the bar under the pointer. The bid price is read
-            // from the Close series and the ask price from the Ask series.
-            int? leftClosestRealBidIndex = FindClosestRealValueIndex(_uiThreadDataManager.IsRealBid, barIndex.Value);
+            // The bid search scans backward and the ask search scans forward from the bar under
+            // the pointer. The bid price is read from the Close series and the ask price from the Ask series.
+            int? leftClosestRealBidIndex = FindLeftClosestRealValueIndex(_uiThreadDataManager.IsRealBid, barIndex.Value);
             int? rightClosestRealAskIndex = FindClosestRealValueIndex(_uiThreadDataManager.IsRealAsk, barIndex.Value);
 
             if (rightClosestRealAskIndex == null && leftClosestRealBidIndex == null)
@@ -110,6 +110,18 @@ namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
             }
 
             return startIndex;
+        }
+
+        private static int? FindLeftClosestRealValueIndex(IReadOnlyDataSeries<bool> data, int startIndex)
+        {
+            startIndex = Math.Min(startIndex, data.Count - 1);
+
+            while (startIndex >= 0 && !data[startIndex])
+            {
+                startIndex--;
+            }
+
+            return startIndex >= 0 ? startIndex : (int?)null;
         }
 
         private ChartPoint GetChartPointByIndex(IReadOnlyDataSeries<double> data, int index)
