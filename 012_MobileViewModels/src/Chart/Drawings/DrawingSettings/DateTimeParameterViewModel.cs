@@ -61,7 +61,7 @@ public class DateTimeParameterViewModel : Mobile.ViewModels.Base.ViewModel, INam
             {
                 // Keeps the current time of day when only the day is picked; for example, 10:30
                 // stays 10:30 on the new day.
-                _value.Set(value + v.Value.TimeOfDay, "Date");
+                _value.Set(value.Value.Date + v.Value.TimeOfDay, "Date");
             }
             else
             {
