@@ -63,9 +63,9 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
             get { return _valueField.Get(); }
             set
             {
-                // Setting the value the drawing already has (after rounding) is ignored, so
-                // re-sending the shown value does not write the drawing back.
-                if (value == CalculateValue(_digitsInfo))
+                // Setting the value the drawing already has (after rounding) is ignored when it is
+                // also the shown value, so re-sending it does not write the drawing back.
+                if (value == CalculateValue(_digitsInfo) && value == _valueField.Get())
                 {
                     return;
                 }
