@@ -20,13 +20,13 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings
         }
 
         /// <summary>
-        /// Queues creation from the prototype on the main thread at normal priority and returns
-        /// without waiting. The returned task is discarded, so failures are not seen here, and the
-        /// work cannot be cancelled.
+        /// Queues creation from the prototype on the main thread at background priority, behind
+        /// the point updates the UI queued before it, and returns without waiting. The returned
+        /// task is discarded, so failures are not seen here, and the work cannot be cancelled.
         /// </summary>
         public void FinishDrawingPlacement(string drawingId)
         {
-            _mainThreadDispatcher.ExecuteAsync(() => _mainThreadDrawingRepository.CreateDrawingFromPrototype(drawingId), DispatcherPriority.Normal, PublicCancellationToken.None);
+            _mainThreadDispatcher.ExecuteAsync(() => _mainThreadDrawingRepository.CreateDrawingFromPrototype(drawingId), DispatcherPriority.Background, PublicCancellationToken.None);
         }
     }
 }

@@ -1,6 +1,7 @@
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
 {
     using Domain.Drawings.Beam;
+    using Extensions;
     using Messages.Beam;
 
     /// <summary>
@@ -17,12 +18,12 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
         }
 
         /// <summary>
-        /// The message is keyed by the main-thread InstanceId and carries the start and end points
-        /// as the main drawing holds them.
+        /// The message is keyed by the main-thread InstanceId and carries copies of the start and
+        /// end points.
         /// </summary>
         protected override UpdateUIThreadBeamPointsMessage CreateUpdateUIThreadDrawingPointsMessage(IMainThreadBeam mainThreadDrawing)
         {
-            return new(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint, mainThreadDrawing.EndPoint);
+            return new(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint.Clone(), mainThreadDrawing.EndPoint.Clone());
         }
 
         protected override UpdateUIThreadBeamSettingsMessage CreateUpdateUIThreadDrawingSettingsMessage(IMainThreadBeam drawing)

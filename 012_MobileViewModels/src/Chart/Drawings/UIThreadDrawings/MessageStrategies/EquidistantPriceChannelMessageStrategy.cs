@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
         /// </summary>
         protected override UpdateUIThreadEquidistantPriceChannelPointsMessage CreateUpdateUIThreadDrawingPointsMessage(IMainThreadEquidistantPriceChannel mainThreadDrawing)
         {
-            return new(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint, mainThreadDrawing.EndPoint, mainThreadDrawing.Distance);
+            return new(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint.Clone(), mainThreadDrawing.EndPoint.Clone(), mainThreadDrawing.Distance);
         }
 
         /// <summary>

@@ -29,9 +29,9 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
         {
             return new UpdateUIThreadFibonacciExpansionPointsMessage(
                 mainThreadDrawing.InstanceId,
-                mainThreadDrawing.APoint,
-                mainThreadDrawing.BPoint,
-                mainThreadDrawing.CPoint);
+                mainThreadDrawing.APoint.Clone(),
+                mainThreadDrawing.BPoint.Clone(),
+                mainThreadDrawing.CPoint.Clone());
         }
 
         protected override CreateFibonacciExpansionMessage CreateMessageToCreateUIThreadDrawing(IMainThreadFibonacciExpansion drawing)

@@ -28,8 +28,8 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
         {
             return new UpdateUIThreadFibonacciRetracementPointsMessage(
                 mainThreadDrawing.InstanceId,
-                mainThreadDrawing.StartPoint,
-                mainThreadDrawing.EndPoint);
+                mainThreadDrawing.StartPoint.Clone(),
+                mainThreadDrawing.EndPoint.Clone());
         }
 
         protected override CreateFibonacciRetracementMessage CreateMessageToCreateUIThreadDrawing(IMainThreadFibonacciRetracement drawing)

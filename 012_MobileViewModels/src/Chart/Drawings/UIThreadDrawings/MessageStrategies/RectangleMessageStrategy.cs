@@ -27,8 +27,8 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
         {
             return new UpdateUIThreadRectanglePointsMessage(
                 mainThreadDrawing.InstanceId,
-                mainThreadDrawing.TopLeftPoint,
-                mainThreadDrawing.BottomRightPoint);
+                mainThreadDrawing.TopLeftPoint.Clone(),
+                mainThreadDrawing.BottomRightPoint.Clone());
         }
 
         protected override CreateRectangleMessage CreateMessageToCreateUIThreadDrawing(IMainThreadRectangle drawing)

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
 
         protected override UpdateUIThreadTextPointsMessage CreateUpdateUIThreadDrawingPointsMessage(IMainThreadText mainThreadDrawing)
         {
-            return new UpdateUIThreadTextPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.TopLeftPoint,
+            return new UpdateUIThreadTextPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.TopLeftPoint.Clone(),
                                                        mainThreadDrawing.WidthInDp, mainThreadDrawing.HeightInDp);
         }
 

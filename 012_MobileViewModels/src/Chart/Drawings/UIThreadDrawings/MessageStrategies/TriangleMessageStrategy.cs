@@ -28,9 +28,9 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
         {
             return new UpdateUIThreadTrianglePointsMessage(
                 mainThreadDrawing.InstanceId,
-                mainThreadDrawing.PointA,
-                mainThreadDrawing.PointB,
-                mainThreadDrawing.PointC);
+                mainThreadDrawing.PointA.Clone(),
+                mainThreadDrawing.PointB.Clone(),
+                mainThreadDrawing.PointC.Clone());
         }
 
         protected override CreateTriangleMessage CreateMessageToCreateUIThreadDrawing(IMainThreadTriangle drawing)
