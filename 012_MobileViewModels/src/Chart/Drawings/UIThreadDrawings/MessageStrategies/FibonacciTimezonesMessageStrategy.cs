@@ -34,8 +34,8 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
         {
             return new UpdateUIThreadFibonacciTimezonesPointsMessage(
                 mainThreadDrawing.InstanceId,
-                mainThreadDrawing.StartPoint,
-                mainThreadDrawing.EndPoint);
+                mainThreadDrawing.StartPoint.Clone(),
+                mainThreadDrawing.EndPoint.Clone());
         }
 
         protected override CreateFibonacciTimezonesMessage CreateMessageToCreateUIThreadDrawing(IMainThreadFibonacciTimezones drawing)
