@@ -32,9 +32,9 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
         {
             return new UpdateUIThreadPitchforkPointsMessage(
                 mainThreadDrawing.InstanceId,
-                mainThreadDrawing.PointA,
-                mainThreadDrawing.PointB, 
-                mainThreadDrawing.PointC);
+                mainThreadDrawing.PointA.Clone(),
+                mainThreadDrawing.PointB.Clone(), 
+                mainThreadDrawing.PointC.Clone());
 
         }
 
