@@ -83,9 +83,9 @@ namespace Mobile.ViewModels.Chart.Drawings
         {
             _logger.Info("AddItemAndSubscribeAsync: " + drawing.DrawingId);
             var renderingModel = await _renderingModelService.CreateRenderingModelAsync(drawing, _privateCancellationToken.PublicToken).HandleCancellation();
-            // A null model, or a cancellation by Dispose while creating, drops the drawing. No
-            // model is added and the drawing is not subscribed.
-            if (renderingModel == null || _privateCancellationToken.IsCanceled)
+            // A null model, a cancellation by Dispose, or removal of the drawing while creating
+            // drops the drawing. No model is added and the drawing is not subscribed.
+            if (renderingModel == null || _privateCancellationToken.IsCanceled || !_drawingRepository.Items.Contains(drawing))
                 return;
 
             // Settings are applied before the model appears in Items.
