@@ -265,6 +265,11 @@ namespace Mobile.ViewModels.Chart.EmbeddedChart
 		{
 			ThreadAssert.IsUI();
 
+			if (task != _createChartViewModelTask)
+			{
+				return;
+			}
+
 			ChartViewModel = task.Result;
 			ChartViewModelCreated.Raise();
 		}
