@@ -228,6 +228,11 @@ public abstract class FullScreenChartViewModelBase :
     private void OnChartViewModelCreated(Task<IChartViewModel> task, object? state)
     {
         ThreadAssert.IsUI();
+        if (task != _createChartViewModelTask)
+        {
+            return;
+        }
+
         ChartViewModel = task.Result;
     }
 
