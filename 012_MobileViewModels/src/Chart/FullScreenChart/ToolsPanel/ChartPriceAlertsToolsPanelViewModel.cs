@@ -134,45 +134,52 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
 
             _isDuplicateInProgress = true;
 
-            IDomainObjectWithId mainThreadValue = _threadSafeChartContext.SelectedPriceScrollableItemContext.MainThreadValue;
+            try
+            {
+                IDomainObjectWithId mainThreadValue = _threadSafeChartContext.SelectedPriceScrollableItemContext.MainThreadValue;
 
-            if (!(mainThreadValue is IPriceAlert selectedPriceAlert))
+                if (!(mainThreadValue is IPriceAlert selectedPriceAlert))
+                {
+                    _isDuplicateInProgress = false;
+                    return;
+                }
+
+                // The offset is taken from the chart scale before any await, so it reflects the chart
+                // as it was when the command ran.
+                decimal newPriceAlertPrice = CalculateNewPriceAlertPrice(selectedPriceAlert);
+
+                ISymbol symbol = await TryToGetSymbolAsync(selectedPriceAlert.SymbolName, _privateCancellationToken.PublicToken)
+                    .HandleCancellationForNullable();
+
+                if (symbol == null)
+                {
+                    _isDuplicateInProgress = false;
+                    return;
+                }
+
+                // decimal.Round uses banker's rounding by default, e.g. 1.10205 at 4 digits becomes
+                // 1.1020.
+                decimal roundNewPrice = decimal.Round(newPriceAlertPrice, symbol.DigitsInfo.Digits);
+                // The copy keeps symbol, quote type, condition and ShowAlert of the original; only the
+                // price differs, and the string argument is empty.
+                long? alertId = await _priceAlertService.AddPriceAlertAsync(selectedPriceAlert.SymbolName, selectedPriceAlert.QuoteType,
+                    selectedPriceAlert.ConditionType, roundNewPrice, string.Empty, selectedPriceAlert.ShowAlert, _privateCancellationToken.PublicToken)
+                    .HandleCancellationForValueTypeResult();
+
+                if (!alertId.HasValue)
+                {
+                    _isDuplicateInProgress = false;
+                    return;
+                }
+
+                // The new alert is selected so the panel then acts on the copy.
+                await TryToSelectNewPriceAlert(alertId.Value);
+                _isDuplicateInProgress = false;
+            }
+            finally
             {
                 _isDuplicateInProgress = false;
-                return;
             }
-
-            // The offset is taken from the chart scale before any await, so it reflects the chart
-            // as it was when the command ran.
-            decimal newPriceAlertPrice = CalculateNewPriceAlertPrice(selectedPriceAlert);
-
-            ISymbol symbol = await TryToGetSymbolAsync(selectedPriceAlert.SymbolName, _privateCancellationToken.PublicToken)
-                .HandleCancellationForNullable();
-
-            if (symbol == null)
-            {
-                _isDuplicateInProgress = false;
-                return;
-            }
-
-            // decimal.Round uses banker's rounding by default, e.g. 1.10205 at 4 digits becomes
-            // 1.1020.
-            decimal roundNewPrice = decimal.Round(newPriceAlertPrice, symbol.DigitsInfo.Digits);
-            // The copy keeps symbol, quote type, condition and ShowAlert of the original; only the
-            // price differs, and the string argument is empty.
-            long? alertId = await _priceAlertService.AddPriceAlertAsync(selectedPriceAlert.SymbolName, selectedPriceAlert.QuoteType,
-                selectedPriceAlert.ConditionType, roundNewPrice, string.Empty, selectedPriceAlert.ShowAlert, _privateCancellationToken.PublicToken)
-                .HandleCancellationForValueTypeResult();
-
-            if (!alertId.HasValue)
-            {
-                _isDuplicateInProgress = false;
-                return;
-            }
-
-            // The new alert is selected so the panel then acts on the copy.
-            await TryToSelectNewPriceAlert(alertId.Value);
-            _isDuplicateInProgress = false;
         }
 
         private decimal CalculateNewPriceAlertPrice(IPriceAlert selectedPriceAlert)
