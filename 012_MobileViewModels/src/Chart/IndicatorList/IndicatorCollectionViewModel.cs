@@ -165,6 +165,8 @@ namespace Mobile.ViewModels.Chart.IndicatorList
                 case IOnChartIndicatorGroupViewModel onChartIndicatorGroupViewModel:
                     _mainThreadIndicatorService.MoveToGroup(indicatorItemViewModel.InstanceId, onChartIndicatorGroupViewModel.Id, instanceViewModel?.InstanceId);
                     break;
+                case null:
+                    break;
                 default:
 #if DEBUG
                 System.Diagnostics.Debugger.Break();
