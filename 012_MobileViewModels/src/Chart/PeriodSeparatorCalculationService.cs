@@ -59,7 +59,7 @@ namespace Mobile.ViewModels.Chart
             startDateTime = startDateTime.Add(-userOffset);
             endDateTime = endDateTime.Add(-userOffset);
 
-            var expectedDate = CalculateFirstExpectedDate(startDateTime, chartFramePeriod).Add(-userOffset);
+            var expectedDate = CalculateFirstExpectedDate(startDateTime.Add(userOffset), chartFramePeriod).Add(-userOffset);
             var prevDate = DateTime.MinValue;
             // openDateTimes must be in ascending order: the break below depends on it, and only
             // adjacent duplicates are skipped.
