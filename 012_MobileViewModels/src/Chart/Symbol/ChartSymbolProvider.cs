@@ -64,7 +64,15 @@ namespace Mobile.ViewModels.Chart.Symbol
         {
             // Unsubscribing is queued to the main thread, so it runs after Dispose returns. The
             // wrapper is disposed at once.
-            _mainThreadDispatcher.ExecuteAsync(() => { _symbolRepository.Value.Ready -= OnSymbolRepositoryReady; });
+            _mainThreadDispatcher.ExecuteAsync(() =>
+            {
+                _symbolRepository.Value.Ready -= OnSymbolRepositoryReady;
+
+                if (_symbolModel != null)
+                {
+                    _symbolModel.QuotesChanged -= OnQuotesChangedMainThread;
+                }
+            });
             
             SymbolWrapper.Dispose();
         }
