@@ -42,7 +42,10 @@ namespace Mobile.ViewModels.Chart.Symbol
             }
             else
             {
-                _cancellationTokenRegistration = cancellationToken.Register(() => _taskCompletionSource.TrySetCanceled());
+                var waitSource = new TaskCompletionSource<object>();
+                _cancellationTokenRegistration = cancellationToken.Register(() => waitSource.TrySetCanceled());
+                _taskCompletionSource.Task.ContinueWith(_ => waitSource.TrySetResult(null), TaskContinuationOptions.ExecuteSynchronously);
+                return waitSource.Task;
             }
 
             return _taskCompletionSource.Task;
@@ -54,7 +57,7 @@ namespace Mobile.ViewModels.Chart.Symbol
 
             UIThreadSymbol = chartSymbol.NotNull(nameof(chartSymbol));
 
-            // TrySetResult is used because the task may already be completed or cancelled.
+            // TrySetResult is used because the task may already be completed.
             _taskCompletionSource.TrySetResult(null);
         }
 
