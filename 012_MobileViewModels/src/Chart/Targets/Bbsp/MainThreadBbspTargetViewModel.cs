@@ -113,6 +113,7 @@ namespace Mobile.ViewModels.Chart.Targets.Bbsp
 				return;
 
 			_targetRequestCancellationToken = _privateCancellationTokenFactory.Create();
+			var requestCancellationToken = _targetRequestCancellationToken;
 			_targetRw = _targetRepository.GetSingleTarget(symbol.BbspAlias);
 			_target = _targetRw.Value;
 
@@ -120,7 +121,10 @@ namespace Mobile.ViewModels.Chart.Targets.Bbsp
 			{
 				_target.Updated += RecreateLevels;
 
-				await _target.ReadyAsync(_targetRequestCancellationToken.PublicToken);
+				await _target.ReadyAsync(requestCancellationToken.PublicToken);
+
+				if (_targetRequestCancellationToken != requestCancellationToken)
+					return;
 
 				// The token is dropped before levels are built, so a later recreate does not
 				// cancel a finished request.

@@ -116,6 +116,7 @@ namespace Mobile.ViewModels.Chart.Targets.TradingCentral
 				return;
 
 			_targetRequestCancellationToken = _privateCancellationTokenFactory.Create();
+			var requestCancellationToken = _targetRequestCancellationToken;
 			_targetRw = _targetRepository.GetSingleTarget(symbol.TradingCentralAlias, TargetTerm.Short);
 			_target = _targetRw.Value;
 
@@ -123,7 +124,10 @@ namespace Mobile.ViewModels.Chart.Targets.TradingCentral
 			{
 				_target.Updated += RecreateLevels;
 
-				await _target.ReadyAsync(_targetRequestCancellationToken.PublicToken);
+				await _target.ReadyAsync(requestCancellationToken.PublicToken);
+
+				if (_targetRequestCancellationToken != requestCancellationToken)
+					return;
 
 				// The token is dropped before levels are built, so a later recreate does not
 				// cancel a finished request.
