@@ -163,6 +163,7 @@ namespace Mobile.ViewModels.Chart.Trades
             _protectionPriceField.Refresh();
             _pipsWithTitle.Refresh();
             RemoveProtectionSingleTapCommand.RaiseCanExecuteChanged();
+            RemoveProtectionDoubleTapCommand.RaiseCanExecuteChanged();
         }
 
         private string? FormatPipsWithTitle()
