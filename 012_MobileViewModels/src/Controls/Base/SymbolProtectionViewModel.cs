@@ -106,9 +106,10 @@ namespace Mobile.ViewModels.Controls.Base
 				// change notification.
 				if (ReferenceEquals(_balancePercent, value))
 					return;
-				// The setter owns the previous view model and disposes it before replacing it, so
-				// each recalculation releases the one before.
-				_balancePercent?.Dispose();
+				// The setter owns the previous view model, other than the shared placeholder, and
+				// disposes it before replacing it, so each recalculation releases the one before.
+				if (!ReferenceEquals(_balancePercent, _defaultValueSourceViewModel))
+					_balancePercent?.Dispose();
 				_balancePercent = value;
 				RaisePropertyChanged(nameof(BalancePercent));
 			}
@@ -168,7 +169,8 @@ namespace Mobile.ViewModels.Controls.Base
 			_grossProfitValueSource.StopCalculations();
 			// Clearing the field directly bypasses the setter, so the view model just disposed is
 			// not disposed again and no PropertyChanged is raised.
-			BalancePercent?.Dispose();
+			if (!ReferenceEquals(_balancePercent, _defaultValueSourceViewModel))
+				BalancePercent?.Dispose();
 			_balancePercent = null;
 		}
 
@@ -204,7 +206,8 @@ namespace Mobile.ViewModels.Controls.Base
 			_grossProfitValueSource.Dispose();
 			EntryPriceValueSource.Dispose();
 			EstimatedPriceViewModel.Dispose();
-			BalancePercent?.Dispose();
+			if (!ReferenceEquals(_balancePercent, _defaultValueSourceViewModel))
+				BalancePercent?.Dispose();
 			_validator.Dispose();
 			base.Dispose();
 		}
