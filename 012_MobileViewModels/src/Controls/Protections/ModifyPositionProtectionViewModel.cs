@@ -104,7 +104,7 @@ public abstract class ModifyPositionProtectionViewModel : ViewModelWithValidatio
 				return;
 			}
 
-			_balancePercent?.Dispose();
+			if (!ReferenceEquals(_balancePercent, _defaultDecimalValue)) _balancePercent?.Dispose();
 			_balancePercent = value;
 			RaisePropertyChanged();
 		}
@@ -123,7 +123,7 @@ public abstract class ModifyPositionProtectionViewModel : ViewModelWithValidatio
 				return;
 			}
 
-			_profit?.Dispose();
+			if (!ReferenceEquals(_profit, _defaultStringValue)) _profit?.Dispose();
 			_profit = value;
 			RaisePropertyChanged();
 		}
