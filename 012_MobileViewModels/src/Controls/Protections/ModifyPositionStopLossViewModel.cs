@@ -79,10 +79,10 @@ namespace Mobile.ViewModels.Controls.Protections
 		    GuaranteedStopLossStateViewModel =
 			    _guaranteedStopLossStateValueSource.AsEager(ThreadKind.UI).ToThreadSafeViewModel();
 
-		    // Starts at the first option rather than the context's trigger method. The context
-		    // value is only picked up when TriggerMethodChanged fires.
+		    // Starts at the context's trigger method, or the first option when none matches.
+		    // Later context values are picked up when TriggerMethodChanged fires.
 		    _selectedTriggerMethodField =
-			    MobileThreadSafeFields.CreateMutable(this, TriggerMethods.First(), OnTriggerMethodChanged);
+			    MobileThreadSafeFields.CreateMutable(this, GetTriggerMethodViewModelFromContext(), OnTriggerMethodChanged);
 		    _trailingStopLossField = MobileThreadSafeFields.CreateMutable<bool>(this, OnIsTrailingChanged);
 		    _isGuaranteedStopLossField = MobileThreadSafeFields.CreateMutable<bool>(this, OnIsGuaranteedChanged);
 		    // The trigger method can be chosen only on accounts that are not limited-risk. This is

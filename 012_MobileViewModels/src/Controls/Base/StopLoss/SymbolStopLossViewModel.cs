@@ -87,9 +87,9 @@ namespace Mobile.ViewModels.Controls.Base.StopLoss
 			_isGuaranteedStopLossAllowedValueSource = mobileIsGuaranteedStopLossAllowedValueSourceFactory.Create(symbolContext);
 			GuaranteedStopLossStateValueSource = guaranteedStopLossStateValueSourceFactory.Create(_isGuaranteedStopLossAllowedValueSource);
 			GuaranteedStopLossStateViewModel = GuaranteedStopLossStateValueSource.ToThreadSafeViewModel();
-			// The first option becomes the default. First throws if the factory returns no
-			// options.
-			SelectedTriggerMethodField = MobileThreadSafeFields.CreateMutable(this, TriggerMethods.First(), OnSelectedTriggerMethodChanged);
+			// Starts at the context's trigger method, or the first option when none matches. First
+			// throws if the factory returns no options.
+			SelectedTriggerMethodField = MobileThreadSafeFields.CreateMutable(this, TriggerMethods.FirstOrDefault(m => m.Value == _stopLossContext.TriggerMethod) ?? TriggerMethods.First(), OnSelectedTriggerMethodChanged);
 			_entryPriceTriggerMethodField = MobileThreadSafeFields.CreateMutable<OrderTriggerMethod?>(this);
 			IsTrailingStopLossField = MobileThreadSafeFields.CreateMutable<bool>(this, OnIsTrailingStopLossChanged);
 			IsGuaranteedStopLossField = MobileThreadSafeFields.CreateMutable<bool>(this, OnIsGuaranteedStopLossChanged);
