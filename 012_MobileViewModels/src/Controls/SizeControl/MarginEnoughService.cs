@@ -94,7 +94,7 @@ namespace Mobile.ViewModels.Controls.SizeControl
         return _accountCalculatedInfoProvider.Equity;
       }
 
-      return expectedLossInDepositAsset.Value + _accountCalculatedInfoProvider.Equity;
+      return _accountCalculatedInfoProvider.Equity - expectedLossInDepositAsset.Value;
     }
 
     private static async Task<decimal?> ExchangeToDepositAssetAsync(decimal amount,
@@ -139,8 +139,8 @@ namespace Mobile.ViewModels.Controls.SizeControl
       // to the account total.
       var currentTotalMargin = _marginCalculationStrategyProvider.Strategy.Calculate(currentBuyMargin, currentSellMargin);
 
-      var totalMarginBuy = _marginCalculationStrategyProvider.Strategy.Calculate(currentBuyMargin + expectedMargins.Value.SellMargin, currentSellMargin);
-      var totalMarginSell = _marginCalculationStrategyProvider.Strategy.Calculate(currentBuyMargin, currentSellMargin + expectedMargins.Value.BuyMargin);
+      var totalMarginBuy = _marginCalculationStrategyProvider.Strategy.Calculate(currentBuyMargin + expectedMargins.Value.BuyMargin, currentSellMargin);
+      var totalMarginSell = _marginCalculationStrategyProvider.Strategy.Calculate(currentBuyMargin, currentSellMargin + expectedMargins.Value.SellMargin);
 
       // Swaps this symbol's current share of MarginUsed for the hypothetical one. Example: used
       // 500, current share 100, new share 150 gives 550.
