@@ -87,9 +87,9 @@ namespace Mobile.ViewModels.Controls.SymbolSelector
             // Becomes null when no row matches, for instance when the context symbol is null or
             // only failed rows exist.
             SelectedSymbol = Symbols.FirstOrDefault(symbol => symbol.IsMySymbol(_symbolContext.Value));
-            if (SelectedSymbol != null)
+            foreach (var symbol in Symbols)
             {
-                SelectedSymbol.IsChecked = true;
+                symbol.IsChecked = symbol == SelectedSymbol;
             }
         }
 
