@@ -71,6 +71,7 @@ namespace Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog
             // Checked after the postponement wait, because HideDialog may cancel during that wait.
             if (cancellationToken.IsCanceled)
             {
+                (viewModel as IDisposable)?.Dispose();
                 return;
             }
 
