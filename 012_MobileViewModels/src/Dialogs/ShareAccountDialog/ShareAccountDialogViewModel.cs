@@ -90,9 +90,9 @@ namespace Mobile.ViewModels.Dialogs.ShareAccountDialog
 
         private void OnCancel()
         {
-            // Cancel closes the dialog without setting a result, so the awaiting task is never
-            // completed by this path.
+            // Cancel closes the dialog without setting a result and cancels the awaiting task.
             _navigationService.TryDisposeAndClose(this);
+            _taskCompletionSource.TrySetCanceled();
         }
 
         private void OnSharing()
