@@ -27,6 +27,7 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
 
             _fluidOnBoardingRibbonStateValueSource.Invalidated += OnFluidOnBoardingRibbonStateValueSourceInvalidated;
             _tutorialCurrentStepValueSource.Invalidated += OnTutorialCurrentStepValueSourceInvalidated;
+            _tutorialAvailabilityValueSource.Invalidated += OnTutorialAvailabilityValueSourceInvalidated;
         }
 
         protected override FluidOnboardingRibbonState CalculateValue()
@@ -53,6 +54,11 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
             Invalidate();
         }
 
+        private void OnTutorialAvailabilityValueSourceInvalidated()
+        {
+            Invalidate();
+        }
+
         /// <summary>
         /// Handlers are detached before the inner source is disposed. The tutorial step source is
         /// only unsubscribed, not disposed, because it is not created here.
@@ -60,6 +66,7 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
         public override void Dispose()
         {
             _tutorialCurrentStepValueSource.Invalidated -= OnTutorialCurrentStepValueSourceInvalidated;
+            _tutorialAvailabilityValueSource.Invalidated -= OnTutorialAvailabilityValueSourceInvalidated;
             _fluidOnBoardingRibbonStateValueSource.Invalidated -= OnFluidOnBoardingRibbonStateValueSourceInvalidated;
             
             _fluidOnBoardingRibbonStateValueSource.Dispose();
