@@ -41,8 +41,8 @@ namespace Mobile.ViewModels.Kyc
                 return null;
             }
 
-            // True only when fluid onboarding is available and the profile status is Cancelled.
-            return _fluidOnBoardingAvailabilityValueSource.Value == true && _kycProfile.Status == Status.Cancelled;
+            // True only when fluid onboarding is available and the profile status is Validated.
+            return _fluidOnBoardingAvailabilityValueSource.Value == true && _kycProfile.Status == Status.Validated;
         }
     }
 }
