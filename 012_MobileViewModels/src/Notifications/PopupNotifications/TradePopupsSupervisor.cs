@@ -188,7 +188,7 @@ namespace Mobile.ViewModels.Notifications.PopupNotifications
                         break;
 
                     default:
-                        return;
+                        continue;
                 }
                 notification.Show();
             }
