@@ -78,7 +78,13 @@ namespace Mobile.ViewModels.Services
                 var titleProviderTitle = titleProvider.Title;
                 // Marshalled to the main thread at low priority and not awaited. The synchronous
                 // path in TrySetTitle updates on the calling thread instead.
-                _mainThreadDispatcher.ExecuteAsync(() => UpdateTitle(titleProviderTitle), DispatcherPriority.Low, PublicCancellationToken.None);
+                _mainThreadDispatcher.ExecuteAsync(() =>
+                {
+                    if (ReferenceEquals(titleProvider, _titleProvider))
+                    {
+                        UpdateTitle(titleProviderTitle);
+                    }
+                }, DispatcherPriority.Low, PublicCancellationToken.None);
             }
         }
 
