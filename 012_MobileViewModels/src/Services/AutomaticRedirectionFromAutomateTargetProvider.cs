@@ -35,9 +35,14 @@ namespace Mobile.ViewModels.Services
 
             var progressIndicator = _fullScreenProgressService.DisplayLoader();
 
-            await _automateAppEnabilityProvider.TryWaitForBecomeEnabled(cancellationToken);
-
-            progressIndicator.Stop();
+            try
+            {
+                await _automateAppEnabilityProvider.TryWaitForBecomeEnabled(cancellationToken);
+            }
+            finally
+            {
+                progressIndicator.Stop();
+            }
 
             // The wait can end with the feature still off, so the flag is read again; only this
             // second false sends the user away.
