@@ -37,9 +37,12 @@ namespace Mobile.ViewModels.Services.Files.Adapters
 				try
 				{
 					var pickFileResult = await _pickFileService.PickFileAsync();
-					// A cancel after the picker returns drops the result, and the task is not
-					// completed here.
-					if (publicCancellationToken.IsCanceled) return;
+					// A cancel after the picker returns drops the result and cancels the task.
+					if (publicCancellationToken.IsCanceled)
+					{
+						taskCompletionSource.TrySetCanceled();
+						return;
+					}
 
 					taskCompletionSource.TrySetResult(pickFileResult);
 				}
@@ -47,7 +50,11 @@ namespace Mobile.ViewModels.Services.Files.Adapters
 				{
 					taskCompletionSource.TrySetException(e);
 				}
-			}, cancellationToken: publicCancellationToken);
+			}, cancellationToken: publicCancellationToken).ContinueWith(dispatchTask =>
+			{
+				if (dispatchTask.IsCanceled)
+					taskCompletionSource.TrySetCanceled();
+			});
 			
 			return taskCompletionSource.Task;
 		}
