@@ -35,10 +35,23 @@ namespace Mobile.ViewModels.Services.Files.Adapters
 			// the picker finishes.
 			_uiThreadDispatcher.ExecuteAsync(async () =>
 			{
-				var pickFileResult = await _photoService.PickPhotoAsync(publicCancellationToken);
+				try
+				{
+					var pickFileResult = await _photoService.PickPhotoAsync(publicCancellationToken);
 
-				taskCompletionSource.SetResult(pickFileResult);
-			}, cancellationToken: publicCancellationToken);
+					taskCompletionSource.TrySetResult(pickFileResult);
+				}
+				catch (Exception exception)
+				{
+					taskCompletionSource.TrySetException(exception);
+				}
+			}, cancellationToken: publicCancellationToken).ContinueWith(dispatchTask =>
+			{
+				if (dispatchTask.IsCanceled)
+					taskCompletionSource.TrySetCanceled();
+				else if (dispatchTask.IsFaulted)
+					taskCompletionSource.TrySetException(dispatchTask.Exception.InnerExceptions);
+			});
 
 			return taskCompletionSource.Task;
 		}
