@@ -35,10 +35,21 @@ namespace Mobile.ViewModels.Services.Files.Adapters
 			// when the capture finishes.
 			_uiThreadDispatcher.ExecuteAsync(async () =>
 			{
-				var takePhotoResult = await _photoService.TakePhotoAsync(publicCancellationToken);
+				try
+				{
+					var takePhotoResult = await _photoService.TakePhotoAsync(publicCancellationToken);
 
-				taskCompletionSource.SetResult(takePhotoResult);
-			}, cancellationToken: publicCancellationToken);
+					taskCompletionSource.TrySetResult(takePhotoResult);
+				}
+				catch (Exception exception)
+				{
+					taskCompletionSource.TrySetException(exception);
+				}
+			}, cancellationToken: publicCancellationToken).ContinueWith(dispatchTask =>
+			{
+				if (dispatchTask.IsCanceled)
+					taskCompletionSource.TrySetCanceled();
+			});
 
 			return taskCompletionSource.Task;
 		}
