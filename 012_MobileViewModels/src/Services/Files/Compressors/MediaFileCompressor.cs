@@ -32,16 +32,22 @@ namespace Mobile.ViewModels.Services.Files.Compressors
 
 			// Flag set around the call so other code can show that compression is in progress.
 			_compressingStatusProvider.IsProcessing = true;
-			var compressResult = await _compressImageService.CompressAsync(file.Data, new CompressImageOptions(CompressionQuality, CompressionRatio));
-			_compressingStatusProvider.IsProcessing = false;
+			try
+			{
+				var compressResult = await _compressImageService.CompressAsync(file.Data, new CompressImageOptions(CompressionQuality, CompressionRatio));
 
-			// A null result keeps the original file. The name is kept either way, so the length
-			// check sees the picked name.
-			IFile compressedFile = compressResult != null
-				? new Domain.Services.Files.File(file.Name, compressResult)
-				: file;
+				// A null result keeps the original file. The name is kept either way, so the length
+				// check sees the picked name.
+				IFile compressedFile = compressResult != null
+					? new Domain.Services.Files.File(file.Name, compressResult)
+					: file;
 
-			return compressedFile;
+				return compressedFile;
+			}
+			finally
+			{
+				_compressingStatusProvider.IsProcessing = false;
+			}
 		}
 	}
 }
