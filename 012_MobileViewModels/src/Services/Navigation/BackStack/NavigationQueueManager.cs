@@ -91,6 +91,8 @@ public class NavigationQueueManager : INavigationService, IDisposable
     }
     else
     {
+      try
+      {
       while (this._navigationRequests.TryDequeue(out NavigationQueueManager.NavigationRequest navigationRequest))
       {
         if (!navigationRequest.AppKind.HasValue)
@@ -108,7 +110,11 @@ public class NavigationQueueManager : INavigationService, IDisposable
             await this.RedirectToApp(nullable.Value);
         }
       }
-      this._semaphore.Release();
+      }
+      finally
+      {
+        this._semaphore.Release();
+      }
       // NavigationEnded is raised only when nothing was queued after the loop ended. Otherwise the
       // waiting drain processes the remaining requests and raises the event itself.
       if (!this._navigationRequests.IsEmpty)
