@@ -19,8 +19,8 @@ namespace Mobile.ViewModels.Settings
         /// </summary>
         private string ValidateValue(INumberParameterViewModel<double> viewmodel)
         {
-            if (viewmodel.Value <= viewmodel.MaxValue
-                && viewmodel.Value >= viewmodel.MinValue)
+            if (viewmodel.Value <= (viewmodel.MaxValue ?? double.MaxValue)
+                && viewmodel.Value >= (viewmodel.MinValue ?? double.MinValue))
             {
                 return null;
             }

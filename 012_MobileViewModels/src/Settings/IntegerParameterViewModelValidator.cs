@@ -19,8 +19,8 @@ namespace Mobile.ViewModels.Settings
         /// </summary>
         private string ValidateValue(INumberParameterViewModel<int> viewmodel)
         {
-            if (viewmodel.Value <= viewmodel.MaxValue
-                && viewmodel.Value >= viewmodel.MinValue)
+            if (viewmodel.Value <= (viewmodel.MaxValue ?? int.MaxValue)
+                && viewmodel.Value >= (viewmodel.MinValue ?? int.MinValue))
             {
                 return null;
             }
