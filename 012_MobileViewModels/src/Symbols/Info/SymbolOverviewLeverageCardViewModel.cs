@@ -102,6 +102,9 @@ public class SymbolOverviewLeverageCardViewModel : ExpandableViewModel, ISymbolO
         if (_isDisposed)
             return;
 
+        if (_dynamicLeverage != null)
+            _dynamicLeverage.Updated -= OnLeverageUpdated;
+
         _dynamicLeverage = result.DynamicLeverage;
         
         // Tiers are built from the current data first; later changes arrive through Updated.
