@@ -9,11 +9,12 @@ namespace Mobile.ViewModels.Validation
     public class EmailValidator : IEmailValidator
     {
         /// <summary>
-        /// The match is case-sensitive, so only lowercase letters pass. The last domain label needs
+        /// The match ignores case, so uppercase and lowercase letters pass. The last domain label needs
         /// two or more letters.
         /// </summary>
         private static readonly Regex _emailRegex = new Regex(
-            @"^[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+(\.[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+)*@[a-z0-9-]+(\.[a-z0-9-]+)*\.([a-z]{2,})$");
+            @"^[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+(\.[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+)*@[a-z0-9-]+(\.[a-z0-9-]+)*\.([a-z]{2,})$",
+            RegexOptions.IgnoreCase);
 
         /// <summary>
         /// Returns null when valid, otherwise the localized prompt. Empty input counts as invalid.
