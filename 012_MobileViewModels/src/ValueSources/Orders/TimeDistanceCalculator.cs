@@ -69,14 +69,14 @@ namespace Mobile.ViewModels.ValueSources.Orders
         }
 
         /// <summary>
-        /// Returns the first m, from 0 up to 12, for which now plus m+1 months reaches the target.
+        /// Returns the first m, from 0 up to 12, for which the target minus m+1 months falls before now.
         /// </summary>
         private static int CountMonths(DateTime now, DateTime targetValue)
         {
             int month;
             for (month = 0; month < 12; month = checked(month + 1))
             {
-                if (now.AddMonths(checked(month + 1)) >= targetValue)
+                if (targetValue.AddMonths(checked(0 - (month + 1))) < now)
                 {
                     break;
                 }
