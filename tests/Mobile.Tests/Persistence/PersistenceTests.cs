@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Core.Mapper;
 using Core.Mapper.Configuration;
 using Core.Mapper.Mappers;
+using Core.Tools.FileManagement;
 using Mobile.Domain.Persistence;
 using Mobile.Infrastructure.Persistence;
 using Mobile.Infrastructure.Persistence.Mappings;
@@ -82,6 +84,29 @@ namespace Mobile.Tests.Persistence
             };
             var restored = _translator.TranslateToMementoes(storages);
             Assert.Equal("proxy.example", Assert.IsType<ProxyRootMemento>(Assert.Single(restored).Value).Proxy.ServerIpAddress);
+        }
+
+        [Fact]
+        public void A_save_stopped_between_deleting_the_file_and_moving_its_temp_file_loads_the_saved_data()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var path = Path.Combine(folder, "settings");
+                var formatter = new JsonPersistenceFormatter();
+                var saved = new Dictionary<string, DynamicVariantType> { ["Proxy"] = new DynamicVariantType { ["Server"] = "proxy.example" } };
+                File.WriteAllText(path + ".json~temp", formatter.Serialize(saved));
+
+                var loaded = new FileStorage(new FileService(), null, formatter).LoadStorageFrom(path).Storage;
+
+                Assert.Equal("proxy.example", Assert.Single(loaded).Value["Server"]);
+                Assert.True(File.Exists(path + ".json"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
     }
 }
