@@ -56,5 +56,18 @@ namespace Mobile.Tests.Chart
 
             Assert.Equal(new[] { 1.0850, 1.0858, 1.0860 }, built.Close);
         }
+
+        [Fact]
+        public void ARenkoBidFallingOntoTheNextLowerEdgeBuildsADownBrick()
+        {
+            // R10 on EURUSD: bricks of 0.0010, the first quote makes the band 1.1000 to 1.1010.
+            var at = new DateTime(2026, 12, 14, 9, 0, 0, DateTimeKind.Utc);
+            var renko = new Mobile.Infrastructure.Server.ChartSource.RenkoBars.RenkoBarAggregator(
+                Fake.Of<Mobile.Domain.Symbols.ISymbol>(("DigitsInfo", new Mobile.Domain.Symbols.DigitsInfo(5, 4))), new RenkoFramePeriod(10), new ChartQuote(at, 1.1000, null, true));
+
+            renko.Apply(new ChartQuote(at.AddSeconds(1), 1.0990, null, true));
+
+            Assert.Equal(new[] { 1.0990 }, renko.Flush(false).Result.Close);
+        }
     }
 }
