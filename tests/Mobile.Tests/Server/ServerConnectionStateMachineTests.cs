@@ -1,7 +1,15 @@
 using System;
 using System.Collections.Generic;
+using Core.Tools.Threading;
+using Mobile.Domain.CId.Account;
+using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Connection;
+using Mobile.Domain.Repositories.Account;
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Infrastructure.Server.Managers.CidStateMachine;
+using Mobile.Infrastructure.Server.Managers.CidStateMachine.States;
 using Mobile.Infrastructure.Server.Managers.ServerStateMachine;
+using Mobile.Tests.Apps;
 using Xunit;
 
 namespace Mobile.Tests.Server
@@ -69,6 +77,23 @@ namespace Mobile.Tests.Server
 
             Assert.Equal(new[] { "enter LoggedIn" }, log);
             Assert.Equal(1, raised);
+        }
+
+        [Fact]
+        public void WaitForCloudAccountsStateEnteredWithAccountsAlreadyListedMovesOnToChooseOne()
+        {
+            // The repository is already ready and holds an account, so no later change will come.
+            var accounts = new RepositoryItemsCollection<ICIdTraderAccount>(ThreadKind.NotImportant);
+            accounts.Add(Fake.Of<ICIdTraderAccount>(("PellaroTraderAccountId", 7L)));
+            var repository = Fake.Of<ILoginableLinkedAccountRepository>(("IsReady", true), ("Accounts", accounts));
+            var moves = new List<string>();
+            var transition = Fake.Of<ICidConnectionStateTransition>(("MoveToUpdateDesiredTradingAccountState", (Func<object[], object>)(args => { moves.Add("update desired " + (args[0] ?? "any")); return null; })));
+            var state = new WaitForCloudAccountsState(repository);
+            state.Initialize(Fake.Of<ICIdMainConnectionManager>(), transition);
+
+            state.Enter();
+
+            Assert.Equal(new[] { "update desired any" }, moves);
         }
     }
 }
