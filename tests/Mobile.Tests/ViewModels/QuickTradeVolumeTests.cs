@@ -1,8 +1,17 @@
 using System;
 using System.Linq;
 using Core.Container;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Account;
+using Mobile.Domain.Promises;
 using Mobile.Domain.Sizes;
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Exchangers.Defer;
+using Mobile.Domain.Symbols.Quotes;
+using Mobile.Domain.Trade;
+using Mobile.Domain.Trade.Calculations;
+using Mobile.Domain.Traders;
+using Mobile.Domain.Trading.Positions;
 using Mobile.Tests.Apps;
 using Mobile.ViewModels.Controls.SizeControl;
 using Mobile.ViewModels.Controls.SizeControl.LotsControl;
@@ -58,6 +67,28 @@ namespace Mobile.Tests.ViewModels
         public void Without_an_allowed_standard_lot_the_only_preset_is_the_minimum()
         {
             Assert.Equal(new[] { 0.015m }, Presets(new SizeConstraints(0.015m, 0.018m, 0.001m)));
+        }
+
+        private static bool MarginIsEnough(decimal marginUsed, decimal bid, decimal ask, TotalMarginCalculationType type, decimal currentBuyMargin, decimal buyMargin, decimal sellMargin) =>
+            new MarginEnoughService(
+                    Fake.Of<IAccountCalculatedInfoProvider>(("Equity", 1000m), ("MarginUsed", marginUsed), ("FreeMargin", 1000m - marginUsed)),
+                    Fake.Of<IExpectedMarginRepository>(("GetExpectedMarginAsync", Promise.WithResult(GetExpectedMarginResult.CreateSuccess(new ExpectedMargin(Size.FromVolume(100000m), buyMargin, sellMargin))))),
+                    Fake.Of<IMarginMonitor>(("GetMargin", (Func<object[], object>)(args => (TradeSide)args[1] == TradeSide.Buy ? currentBuyMargin : 0m))),
+                    new MarginCalculationService(),
+                    Fake.Of<IMarginCalculationStrategyProvider>(("Strategy", new MarginPerSymbolCalculationStrategyFactory().Create(type))))
+                .IsEnoughAsync(Fake.Of<ISymbol>(("Name", "EURUSD"), ("Bid", (Quote?)new Quote(null, bid)), ("Ask", (Quote?)new Quote(null, ask))),
+                    Size.FromVolume(100000m),
+                    Fake.Of<IDeferExchanger>(("CanExchange", true), ("Exchange", (Func<object[], object>)(args => args[0]))),
+                    PublicCancellationToken.None).Result;
+
+        [Fact]
+        public void A_trade_is_refused_when_its_spread_loss_or_its_own_side_margin_would_use_up_the_free_margin()
+        {
+            // Free margin 100; a 0.0002 spread on 100000 costs 20, which leaves 80 for a margin of 90.
+            Assert.False(MarginIsEnough(900m, 1.1000m, 1.1002m, TotalMarginCalculationType.Sum, 0m, 90m, 90m));
+            // Free margin 5, no spread; a buy adds 10 to the symbol's buy margin of 100, a sell needs 200.
+            Assert.False(MarginIsEnough(995m, 1.1000m, 1.1000m, TotalMarginCalculationType.Max, 100m, 10m, 200m));
+            Assert.True(MarginIsEnough(980m, 1.1000m, 1.1000m, TotalMarginCalculationType.Max, 100m, 10m, 200m));
         }
 
         [Fact]
