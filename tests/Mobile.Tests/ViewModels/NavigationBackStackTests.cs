@@ -33,6 +33,7 @@ namespace Mobile.Tests.ViewModels
         private readonly List<object> _reinitialized = new List<object>();
         private bool _killed;
         private readonly INavigationService _navigation;
+        private readonly NavigationService _inner;
 
         public NavigationBackStackTests()
         {
@@ -43,7 +44,7 @@ namespace Mobile.Tests.ViewModels
             var dispatcher = Fake.Of<IUIThreadDispatcher>(("ExecuteAsync", (Func<object[], object>)(args => { ((Action)args[0])(); return Task.CompletedTask; })));
             var kill = Fake.Of<IKillApplicationService>(("KillApplication", (Func<object[], object>)(_ => _killed = true)));
             var reinitialize = Fake.Of<IThreadZoneAwareInitializationService>(("ReinitializeIfPossible", (Func<object[], object>)(args => { _reinitialized.Add(args[1]); return true; })));
-            var inner = new NavigationService(_stack, items, reinitialize, _state, Fake.Of<Mobile.Domain.Services.Apps.ICurrentAppService>(),
+            var inner = _inner = new NavigationService(_stack, items, reinitialize, _state, Fake.Of<Mobile.Domain.Services.Apps.ICurrentAppService>(),
                 Fake.Of<IBackStackStateValidationService>(), new DeleteItemFromBackStackService(_stack, dispatcher, kill, _state));
             var redirection = Fake.Of<IAutomaticRedirectionTargetProvider>(("CheckIfRedirectionNeeded", Task.FromResult<AppKind?>(AppKind.CopyTrading)));
             var appStacks = Fake.Of<IMultiAppBackStackService>(("GetBackStack",
@@ -120,6 +121,20 @@ namespace Mobile.Tests.ViewModels
             _navigation.Push(typeof(CIdCreateAccountViewModel));
 
             _navigation.Push(typeof(TradeAppViewModel));
+
+            Assert.Equal(new[] { typeof(CIdLoginViewModel) }, Screens());
+        }
+
+        [Fact]
+        public void A_navigation_that_fails_does_not_stop_the_next_one()
+        {
+            var checks = 0;
+            var redirection = Fake.Of<IAutomaticRedirectionTargetProvider>(("CheckIfRedirectionNeeded", (Func<object[], object>)(_ =>
+                checks++ == 0 ? Task.FromException<AppKind?>(new InvalidOperationException("no connection")) : Task.FromResult<AppKind?>(null))));
+            var navigation = new NavigationQueueManager(_inner, redirection, Fake.Of<IMultiAppBackStackService>());
+
+            navigation.Push(typeof(TradeAppViewModel));
+            navigation.Push(typeof(CIdLoginViewModel));
 
             Assert.Equal(new[] { typeof(CIdLoginViewModel) }, Screens());
         }
