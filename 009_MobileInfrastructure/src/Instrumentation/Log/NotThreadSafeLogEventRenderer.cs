@@ -190,10 +190,10 @@ namespace Mobile.Infrastructure.Instrumentation.Log
             builder.Append(exception.ToString());
         }
 
-        private void AppendInnerException(StringBuilder sb2, Exception currentException)
+        private void AppendInnerException(StringBuilder builder, Exception currentException)
         {
-            sb2.Append(_innerExceptionSeparator);
-            AppendToString(sb2, currentException);
+            builder.Append(_innerExceptionSeparator);
+            AppendToString(builder, currentException);
         }
 
         private void AppendToString(StringBuilder sb, Exception ex)
