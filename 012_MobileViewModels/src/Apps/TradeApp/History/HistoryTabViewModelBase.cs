@@ -157,8 +157,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
             }
 
             IHistoryFilterSymbolSettings settings = GetFilterSettings();
-            (DateTime date, DateTime item2) = _historyFilterDateRangeService.CalculateRangeInUserTime(settings);
-            return settings.Period.ToDisplayName() + ": " + "{0:dd/MM/yyyy}".Format(date) + " - " + "{0:dd/MM/yyyy}".Format(item2);
+            (DateTime from, DateTime to) = _historyFilterDateRangeService.CalculateRangeInUserTime(settings);
+            return settings.Period.ToDisplayName() + ": " + "{0:dd/MM/yyyy}".Format(from) + " - " + "{0:dd/MM/yyyy}".Format(to);
         }
 
         /// <summary>
