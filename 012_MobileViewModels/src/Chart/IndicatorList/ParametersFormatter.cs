@@ -89,9 +89,9 @@ namespace Mobile.ViewModels.Chart.IndicatorList
 			{
 				case "maType":
 				case "atrMaType":
-					return _maMapping.TryGetValue(valueAsString, out var result) ? result : string.Empty;
+					return _maMapping.TryGetValue(valueAsString, out var maLabel) ? maLabel : string.Empty;
 				case "source":
-					return _sourceMapping.TryGetValue(valueAsString, out var result2) ? result2 : string.Empty;
+					return _sourceMapping.TryGetValue(valueAsString, out var sourceLabel) ? sourceLabel : string.Empty;
 				default:
 					return valueAsString;
 			}
