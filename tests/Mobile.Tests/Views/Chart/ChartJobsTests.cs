@@ -428,7 +428,7 @@ namespace Mobile.Tests.StandIn.Chart
             return found.Task.Result;
         }
 
-        // The full-screen chart's drawings (issue 61, parts 1-2): each placed as the app places it, by touches on the chart.
+        // The full-screen chart's drawings: each placed as the app places it, by touches on the chart.
 
         [Fact]
         public void APlacedTrendLinesWidthIsSetInItsStyleSheet() => OnFullScreenEurUsd((view, chart, drawings) =>
