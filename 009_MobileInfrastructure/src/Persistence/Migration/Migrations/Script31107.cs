@@ -3,7 +3,7 @@ using Mobile.Infrastructure.Extensions;
 using Mobile.ViewModels.Chart.Extensions;
 using Core.Tools.Extensions;
 using JetBrains.Annotations;
-using Jsn = Mobile.Infrastructure.Api.Contract.JsonEntities;
+using JsonEntities = Mobile.Infrastructure.Api.Contract.JsonEntities;
 
 namespace Mobile.Infrastructure.Persistence.Migration.Migrations
 {
@@ -29,7 +29,7 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
                 object oldSymbolStatus = symbol["SymbolStatus"];
                 // Only DisabledFR statuses are rewritten and other states stay. The stored value
                 // is unboxed as int to compare with the enum.
-                if (oldSymbolStatus != null && (int)oldSymbolStatus == (int)Jsn.ESymbolState.DisabledFR)
+                if (oldSymbolStatus != null && (int)oldSymbolStatus == (int)JsonEntities.ESymbolState.DisabledFR)
                 {
                     symbol["SymbolStatus"] = SymbolStateUnknown;
                 }
@@ -39,6 +39,6 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
         /// <summary>
         /// Cast once so the stored value is a plain int like the rest of the memento.
         /// </summary>
-        private const int SymbolStateUnknown = (int)Jsn.ESymbolState.Unknown;
+        private const int SymbolStateUnknown = (int)JsonEntities.ESymbolState.Unknown;
     }
 }

@@ -4,7 +4,7 @@ using Core.Tools;
 using JetBrains.Annotations;
 using Mobile.Infrastructure.Extensions;
 using Mobile.ViewModels.Chart.Extensions;
-using Mtm = Mobile.Domain.Drawings.Magnet.MagnetType;
+using MagnetType = Mobile.Domain.Drawings.Magnet.MagnetType;
 
 namespace Mobile.Infrastructure.Persistence.Migration.Migrations
 {
@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
         /// <summary>
         /// Stored as the enum value itself, not cast to int like the option flags.
         /// </summary>
-        private const Domain.Drawings.Magnet.MagnetType DefaultMagnetType = Mtm.Weak;
+        private const Domain.Drawings.Magnet.MagnetType DefaultMagnetType = MagnetType.Weak;
 
         [UsedImplicitly]
         public static void SetWeakMagnetAsDefaultForDrawings(IStorageCollection storageCollection)
