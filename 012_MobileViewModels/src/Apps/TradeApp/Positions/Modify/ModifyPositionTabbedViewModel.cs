@@ -34,7 +34,7 @@ using Mobile.ViewModels.Symbols.Trade;
 using IContextFactory = Mobile.ViewModels.Symbols.Trade.IContextFactory;
 using Mobile.ViewModels.Symbols.Watcher;
 using Mobile.ViewModels.Validation;
-using LS = Mobile.LocalizedStrings.MobileStrings;
+using MobileStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
 {
@@ -217,7 +217,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
 		/// </summary>
 		private void SetTitle()
 		{
-			_title.Set(string.Format(LS.PID0_1_2, Position.Id, Position.SymbolName, _uiSizeValueContextService.Value), nameof(Title));
+			_title.Set(string.Format(MobileStrings.PID0_1_2, Position.Id, Position.SymbolName, _uiSizeValueContextService.Value), nameof(Title));
 		}
 
 		/// <summary>

@@ -1,6 +1,6 @@
 using Core.Container.Attributes;
 using Core.Tools.Extensions;
-using LS = Mobile.LocalizedStrings.MobileStrings;
+using MobileStrings = Mobile.LocalizedStrings.MobileStrings;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Commands;
@@ -46,7 +46,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
 
 		public IMobileCommand Command { get; }
 
-		public string Title => LS.Share;
+		public string Title => MobileStrings.Share;
 
 		private void Position_OnHasErrorsChanged()
 		{
