@@ -13,7 +13,7 @@ public static class BackStackFragmentExtensions
     // Back stack views also log their item's hash code, which is left blank when the view has no
     // item.
     if (backStackFragment is IBackStackView backStackView)
-      return string.Format("{0}, {1}, backStackItem.HashCode: {2}", (object) ((object) backStackView).GetType().Name, (object) ((object) backStackView).GetHashCode(), (object) backStackView.BackStackItem?.GetHashCode());
-    return string.Format("{0}, {1}", (object) ((object) backStackFragment).GetType().Name, (object) ((object) backStackFragment).GetHashCode());
+      return string.Format("{0}, {1}, backStackItem.HashCode: {2}", backStackView.GetType().Name, backStackView.GetHashCode(), backStackView.BackStackItem?.GetHashCode());
+    return string.Format("{0}, {1}", backStackFragment.GetType().Name, backStackFragment.GetHashCode());
   }
 }

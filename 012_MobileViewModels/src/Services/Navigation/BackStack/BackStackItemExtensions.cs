@@ -9,6 +9,6 @@ public static class BackStackItemExtensions
   {
     if (backStackItem == null)
       return "null";
-    return string.Format("{0}, hashCode: {1}", (object) backStackItem.ViewModelType.Name, (object) ((object) backStackItem).GetHashCode());
+    return string.Format("{0}, hashCode: {1}", backStackItem.ViewModelType.Name, backStackItem.GetHashCode());
   }
 }

@@ -42,7 +42,7 @@ public class BackStackStateValidationService : IBackStackStateValidationService
     // This exception is built only to be logged and is not thrown here. Entries are listed top
     // first, keeping their indexes: for a stack [A, B, C] the lines are "BackStack state:", "C -
     // index: 2", "B - index: 1", "A - index: 0".
-    Exception exception = (Exception) new NotSupportedException("BackStack state:".AsArray<string>().Concat<string>(backStackConfiguration.BackStack.Select<IBackStackConfigurationItem, string>((Func<IBackStackConfigurationItem, int, string>) ((item, i) => string.Format("{0} - index: {1}", (object) item.ViewModelType, (object) i))).Reverse<string>()).JoinToString<string>(Environment.NewLine));
+    Exception exception = new NotSupportedException("BackStack state:".AsArray<string>().Concat<string>(backStackConfiguration.BackStack.Select<IBackStackConfigurationItem, string>((item, i) => string.Format("{0} - index: {1}", item.ViewModelType, i)).Reverse<string>()).JoinToString<string>(Environment.NewLine));
     BackStackStateValidationService._logger.Info(exception);
     BackStackStateValidationService._logger.DevError(viewModelType.Name + " is in the root of back stack. When BottomMenu is disabled, only TradeAppViewModel or auth view models may be in root of back stack. Use MultiAppBackStackService to avoid this error.");
   }

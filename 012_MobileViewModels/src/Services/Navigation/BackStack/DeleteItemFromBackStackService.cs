@@ -45,13 +45,13 @@ public class DeleteItemFromBackStackService : IDeleteItemFromBackStackService
     if (this._navigationState.IsLocked)
       return;
     ThreadAssert.IsMain();
-    DeleteItemFromBackStackService._logger.Info(string.Format("Close {0} {1}", (object) viewModel.GetType().Name, (object) viewModel.GetHashCode()));
+    DeleteItemFromBackStackService._logger.Info(string.Format("Close {0} {1}", viewModel.GetType().Name, viewModel.GetHashCode()));
     int backstackInBackstack = this.GetViewModelIndexInBackstack(viewModel);
     // -1 means the view model has no back stack item. Only a warning is logged, and the app is not
     // killed.
     if (backstackInBackstack == -1)
     {
-      DeleteItemFromBackStackService._logger.Warn(string.Format("There is no {0} for {1} {2}", (object) "IBackStackItem", (object) viewModel.GetType().Name, (object) viewModel.GetHashCode()));
+      DeleteItemFromBackStackService._logger.Warn(string.Format("There is no {0} for {1} {2}", "IBackStackItem", viewModel.GetType().Name, viewModel.GetHashCode()));
     }
     else
     {
@@ -63,7 +63,7 @@ public class DeleteItemFromBackStackService : IDeleteItemFromBackStackService
       // of running inside this call.
       if (!this._mainThreadBackStack.BackStack.Any<IBackStackItem>())
       {
-        this._uiThreadDispatcher.ExecuteAsync((Action) (() => this._killApplicationService.KillApplication()), DispatcherPriority.Normal, PublicCancellationToken.None);
+        this._uiThreadDispatcher.ExecuteAsync(() => this._killApplicationService.KillApplication(), DispatcherPriority.Normal, PublicCancellationToken.None);
       }
     }
   }

@@ -23,7 +23,7 @@ public class MainThreadBackStack : IMainThreadBackStack
   public void Delete(IBackStackItem backStackItem)
   {
     ThreadAssert.IsMain();
-    MainThreadBackStack._logger.Info(string.Format("Delete {0}, backStackItem.HashCode: {1}", (object) backStackItem.ViewModelType.Name, (object) backStackItem.GetHashCode()));
+    MainThreadBackStack._logger.Info(string.Format("Delete {0}, backStackItem.HashCode: {1}", backStackItem.ViewModelType.Name, backStackItem.GetHashCode()));
     // Removing an item that is not in the stack does nothing.
     this._backStack.Remove(backStackItem);
   }
@@ -31,7 +31,7 @@ public class MainThreadBackStack : IMainThreadBackStack
   public void Push(IBackStackItem backStackItem)
   {
     ThreadAssert.IsMain();
-    MainThreadBackStack._logger.Info(string.Format("Push {0}, backStackItem.HashCode: {1}", (object) backStackItem.ViewModelType.Name, (object) backStackItem.GetHashCode()));
+    MainThreadBackStack._logger.Info(string.Format("Push {0}, backStackItem.HashCode: {1}", backStackItem.ViewModelType.Name, backStackItem.GetHashCode()));
     this._backStack.Add(backStackItem);
   }
 

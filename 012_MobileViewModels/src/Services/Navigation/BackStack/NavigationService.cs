@@ -71,14 +71,14 @@ public class NavigationService : INavigationServiceInternal
     this.TrySetSelectedApp(backStackItem.ViewModelType);
   }
 
-  public void SetBackStack(Type viewModelType, object parameter = null) => this.SetBackStack((IBackStackConfiguration) new BackStackConfiguration(new[] { new BackStackConfigurationItem(viewModelType, parameter) }));
+  public void SetBackStack(Type viewModelType, object parameter = null) => this.SetBackStack(new BackStackConfiguration(new[] { new BackStackConfigurationItem(viewModelType, parameter) }));
 
   public void TryDisposeAndClose(INavigatableViewModel fullScreenViewModel)
   {
     // BeforeNavigate is raised even when the lock or a missing item means nothing is closed.
     this.RaiseBeforeNavigate();
     Type type = fullScreenViewModel.GetType();
-    NavigationService._logger.Info(string.Format("{0} Pop {1} {2}", (object) PerformanceLogMark.NavigationStarted, (object) type.Name, (object) type.GetHashCode()));
+    NavigationService._logger.Info(string.Format("{0} Pop {1} {2}", PerformanceLogMark.NavigationStarted, type.Name, type.GetHashCode()));
     this._deleteItemFromBackStackService.TryDisposeAndDelete(fullScreenViewModel);
     IBackStackItem backStackItem = this._mainThreadBackStack.BackStack.LastOrDefault<IBackStackItem>();
     if (backStackItem == null)
@@ -106,9 +106,9 @@ public class NavigationService : INavigationServiceInternal
   private void PushInternal(INavigatableViewModel viewModelInstance)
   {
     ThreadAssert.IsMain();
-    Type type1 = viewModelInstance.GetType();
-    this.PreventCircularNavigationIfNeeded(type1);
-    NavigationService._logger.Info(string.Format("{0} Push {1} {2}", (object) PerformanceLogMark.NavigationStarted, (object) type1.Name, (object) viewModelInstance.GetHashCode()));
+    Type viewModelType = viewModelInstance.GetType();
+    this.PreventCircularNavigationIfNeeded(viewModelType);
+    NavigationService._logger.Info(string.Format("{0} Push {1} {2}", PerformanceLogMark.NavigationStarted, viewModelType.Name, viewModelInstance.GetHashCode()));
     this.RaiseBeforeNavigate();
     IBackStackItem backStackItem = this._backStackItemFactory.Create(viewModelInstance);
     this._mainThreadBackStack.Push(backStackItem);
@@ -132,7 +132,7 @@ public class NavigationService : INavigationServiceInternal
       return;
     // Only the lowest item of the same type is removed. Screens above it stay, and any further
     // duplicates are left in place.
-    IBackStackItem backStackItemToDelete = this._mainThreadBackStack.BackStack.FirstOrDefault<IBackStackItem>((Func<IBackStackItem, bool>) (item => item.ViewModelType == viewModelType));
+    IBackStackItem backStackItemToDelete = this._mainThreadBackStack.BackStack.FirstOrDefault<IBackStackItem>(item => item.ViewModelType == viewModelType);
     if (backStackItemToDelete == null)
       return;
     // This raises BeforeNavigate a second time, so a push that removes a duplicate raises the
