@@ -10,12 +10,12 @@ namespace Core.Tools.Extensions
 
         public static decimal BytesToMegabytesWithPrecision(this long bytes)
         {
-            return bytes / (decimal)1024 / (decimal)1024;
+            return bytes / 1024m / 1024m;
         }
 
         public static decimal BytesToMegabytesWithPrecision(this int bytes)
         {
-            return bytes / (decimal)1024 / (decimal)1024;
+            return bytes / 1024m / 1024m;
         }
         
         public static int KilobytesToMegabytes(this int kilobytes)
@@ -27,7 +27,7 @@ namespace Core.Tools.Extensions
         {
             // Truncates toward zero. Values over about 2047 MB overflow and throw
             // OverflowException.
-            return (int)(megabytes * (decimal)1024 * (decimal)1024);
+            return (int)(megabytes * 1024m * 1024m);
         }
     }
 }

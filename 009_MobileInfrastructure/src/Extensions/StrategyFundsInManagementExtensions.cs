@@ -15,12 +15,12 @@ namespace Mobile.Infrastructure.Extensions
 				case StrategyFundsInManagement.DontCheck: return new ProtoLongRange { From = 0 };
 				// Amounts pass through ToProtoMoney, so From holds the proto money form of the
 				// amount rather than the plain number.
-				case StrategyFundsInManagement.From1000:  return new ProtoLongRange { From = ((decimal)1000).ToProtoMoney() };
-				case StrategyFundsInManagement.From10000: return new ProtoLongRange { From = ((decimal)10000).ToProtoMoney() };
-				case StrategyFundsInManagement.From50000: return new ProtoLongRange { From = ((decimal)50000).ToProtoMoney() };
-				case StrategyFundsInManagement.From100000:return new ProtoLongRange { From = ((decimal)100000).ToProtoMoney() };
-				case StrategyFundsInManagement.From500000:return new ProtoLongRange { From = ((decimal)500000).ToProtoMoney() };
-				case StrategyFundsInManagement.From1000000:return new ProtoLongRange { From = ((decimal)1000000).ToProtoMoney() };
+				case StrategyFundsInManagement.From1000:  return new ProtoLongRange { From = 1000m.ToProtoMoney() };
+				case StrategyFundsInManagement.From10000: return new ProtoLongRange { From = 10000m.ToProtoMoney() };
+				case StrategyFundsInManagement.From50000: return new ProtoLongRange { From = 50000m.ToProtoMoney() };
+				case StrategyFundsInManagement.From100000:return new ProtoLongRange { From = 100000m.ToProtoMoney() };
+				case StrategyFundsInManagement.From500000:return new ProtoLongRange { From = 500000m.ToProtoMoney() };
+				case StrategyFundsInManagement.From1000000:return new ProtoLongRange { From = 1000000m.ToProtoMoney() };
 
 				default:
 					throw new ArgumentOutOfRangeException(nameof(fundsInManagement), fundsInManagement, null);
