@@ -46,19 +46,19 @@ public class DeleteItemFromBackStackService : IDeleteItemFromBackStackService
       return;
     ThreadAssert.IsMain();
     DeleteItemFromBackStackService._logger.Info(string.Format("Close {0} {1}", viewModel.GetType().Name, viewModel.GetHashCode()));
-    int backstackInBackstack = this.GetViewModelIndexInBackstack(viewModel);
+    int viewModelIndex = this.GetViewModelIndexInBackstack(viewModel);
     // -1 means the view model has no back stack item. Only a warning is logged, and the app is not
     // killed.
-    if (backstackInBackstack == -1)
+    if (viewModelIndex == -1)
     {
       DeleteItemFromBackStackService._logger.Warn(string.Format("There is no {0} for {1} {2}", "IBackStackItem", viewModel.GetType().Name, viewModel.GetHashCode()));
     }
     else
     {
       // Closing a screen below the top also closes every screen above it.
-      if (backstackInBackstack != this._mainThreadBackStack.BackStack.Count - 1)
+      if (viewModelIndex != this._mainThreadBackStack.BackStack.Count - 1)
         DeleteItemFromBackStackService._logger.Info("Closing of not top screen, all screens above will also be closed");
-      this.DeleteStartingFromIndex(backstackInBackstack);
+      this.DeleteStartingFromIndex(viewModelIndex);
       // An empty stack after closing ends the app. The kill is queued on the UI dispatcher instead
       // of running inside this call.
       if (!this._mainThreadBackStack.BackStack.Any<IBackStackItem>())
