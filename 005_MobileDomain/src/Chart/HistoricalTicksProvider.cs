@@ -78,16 +78,15 @@ public class HistoricalTicksProvider : IHistoricalTicksProvider
 	{
 		_loadTask.TicksMinimumQuantity -= tickData.Length;
 		TickDataProcessing(tickData);
-		double num = 2.0;
-		int num2 = _multiplier;
-		_multiplier = checked(num2 + 1);
+		int exponent = _multiplier;
+		_multiplier = checked(exponent + 1);
 		// Windows grow 1, 2, 4 ... 256 hours; a 512-hour window exceeds 14 days (336 h), so
 		// loading stops there.
-		double num3 = Math.Pow(num, num2);
-		if (_loadTask.TicksMinimumQuantity > 0 && _twoWeeksTimeSpan > TimeSpan.FromHours(num3))
+		double windowHours = Math.Pow(2.0, exponent);
+		if (_loadTask.TicksMinimumQuantity > 0 && _twoWeeksTimeSpan > TimeSpan.FromHours(windowHours))
 		{
 			// Measured back from the already moved end, so windows do not overlap.
-			_startDateTime = _loadTask.EndDateTime.AddHours(0.0 - num3);
+			_startDateTime = _loadTask.EndDateTime.AddHours(-windowHours);
 			_getTickDataViaTcpProvider.GetTickData(_startDateTime, _loadTask.EndDateTime, _loadTask.Symbol, _loadTask.QuoteType);
 		}
 		else

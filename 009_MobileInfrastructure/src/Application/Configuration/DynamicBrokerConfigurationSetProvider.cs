@@ -65,10 +65,10 @@ namespace Mobile.Infrastructure.Application.Configuration
 				}
 				// True each time the set goes from null to non-null. This can happen again after
 				// an error has cleared it.
-				bool num = _set == null && value != null;
+				bool isFirstSet = _set == null && value != null;
 				_set = value;
 				Changed.Raise();
-				if (num)
+				if (isFirstSet)
 				{
 					this.BrokerConfigurationSetReceived.Raise();
 				}
