@@ -33,7 +33,7 @@ public class NavigationQueueManager : INavigationService, IDisposable
 
   public void Push(INavigatableViewModel viewModel)
   {
-    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(viewModel.GetType().ToAppKind(), (object) null, (Action) (() => this._navigationServiceInternal.Push(viewModel)));
+    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(viewModel.GetType().ToAppKind(), null, () => this._navigationServiceInternal.Push(viewModel));
     this._navigationRequests.Enqueue(navigationRequest);
     // The drain task is not awaited, so this returns before the request runs whenever another
     // drain holds the semaphore.
@@ -42,7 +42,7 @@ public class NavigationQueueManager : INavigationService, IDisposable
 
   public void Push(Type viewModelType, object parameter = null)
   {
-    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(viewModelType.ToAppKind(), parameter, (Action) (() => this._navigationServiceInternal.Push(viewModelType, parameter)));
+    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(viewModelType.ToAppKind(), parameter, () => this._navigationServiceInternal.Push(viewModelType, parameter));
     this._navigationRequests.Enqueue(navigationRequest);
     this.ProcessNavigationRequests();
   }
@@ -51,14 +51,14 @@ public class NavigationQueueManager : INavigationService, IDisposable
   {
     var backStackConfigurationItem = backStackConfiguration.BackStack.FirstOrDefault<IBackStackConfigurationItem>();
     // An empty configuration carries no AppKind, so no redirection is checked for it.
-    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(backStackConfigurationItem != null ? backStackConfigurationItem.ViewModelType.ToAppKind() : new AppKind?(), backStackConfigurationItem?.ViewModelParameter, (Action) (() => this._navigationServiceInternal.SetBackStack(backStackConfiguration)));
+    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(backStackConfigurationItem != null ? backStackConfigurationItem.ViewModelType.ToAppKind() : new AppKind?(), backStackConfigurationItem?.ViewModelParameter, () => this._navigationServiceInternal.SetBackStack(backStackConfiguration));
     this._navigationRequests.Enqueue(navigationRequest);
     this.ProcessNavigationRequests();
   }
 
   public void SetBackStack(Type viewModelType, object parameter = null)
   {
-    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(viewModelType.ToAppKind(), parameter, (Action) (() => this._navigationServiceInternal.SetBackStack(viewModelType, parameter)));
+    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(viewModelType.ToAppKind(), parameter, () => this._navigationServiceInternal.SetBackStack(viewModelType, parameter));
     this._navigationRequests.Enqueue(navigationRequest);
     this.ProcessNavigationRequests();
   }
@@ -66,7 +66,7 @@ public class NavigationQueueManager : INavigationService, IDisposable
   public void TryDisposeAndClose(INavigatableViewModel viewModel)
   {
     // Close requests carry no AppKind and are never redirected.
-    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(new AppKind?(), (object) null, (Action) (() => this._navigationServiceInternal.TryDisposeAndClose(viewModel)));
+    NavigationQueueManager.NavigationRequest navigationRequest = new NavigationQueueManager.NavigationRequest(new AppKind?(), null, () => this._navigationServiceInternal.TryDisposeAndClose(viewModel));
     this._navigationRequests.Enqueue(navigationRequest);
     this.ProcessNavigationRequests();
   }
@@ -129,7 +129,7 @@ public class NavigationQueueManager : INavigationService, IDisposable
   /// <summary>
   /// A redirect always rebuilds the stack for the target app without a parameter.
   /// </summary>
-  private async Task RedirectToApp(AppKind appKind) => this.SetBackStack(await this._multiAppBackStackService.GetBackStack(appKind, (object) null, PublicCancellationToken.None));
+  private async Task RedirectToApp(AppKind appKind) => this.SetBackStack(await this._multiAppBackStackService.GetBackStack(appKind, null, PublicCancellationToken.None));
 
   public void Dispose() => this._semaphore.Dispose();
 
