@@ -1,7 +1,6 @@
 using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
-using M = Mobile.ViewModels.Chart;
 using Mobile.Domain.Geometry;
 
 namespace Mobile.ViewModels.Chart.Drawings.Shapes

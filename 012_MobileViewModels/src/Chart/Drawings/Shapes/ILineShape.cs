@@ -1,5 +1,4 @@
 using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
-using M = Mobile.ViewModels.Chart;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
 using Mobile.ViewModels.Chart.Drawings.Shapes;

@@ -1,6 +1,5 @@
 using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
-using M = Mobile.ViewModels.Chart;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Geometry;
 

@@ -1,6 +1,5 @@
 using Core.Binding.Binders.Wpf.FrameworkElementAdapterProperty;
 using Core.Tools.System;
-using M = Mobile.ViewModels.Chart;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
