@@ -544,7 +544,7 @@ namespace Mobile.Tests.StandIn.Trading
             {
                 Assert.True(_stand.SignIn());
                 var deposit = Resolve<Mobile.Domain.Assets.DepositAsset.IDepositAssetProvider>();
-                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => deposit.DepositAsset?.Name) == "EUR"));
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => deposit.IsReady ? deposit.DepositAsset.Name : null) == "EUR"));
                 _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
                 position = Open(MarketData.UsdJpy, 15_120_000, 15_121_000, TradeSide.Sell, 20_000m);
 
@@ -560,7 +560,7 @@ namespace Mobile.Tests.StandIn.Trading
                 _stand.Account.DepositCurrency = "USD";
                 _stand.SignIn();
                 var deposit = Resolve<Mobile.Domain.Assets.DepositAsset.IDepositAssetProvider>();
-                TradingStandInFixture.WaitFor(() => _stand.OnMain(() => deposit.DepositAsset?.Name) == "USD");
+                TradingStandInFixture.WaitFor(() => _stand.OnMain(() => deposit.IsReady ? deposit.DepositAsset.Name : null) == "USD");
             }
         }
 
@@ -1108,7 +1108,7 @@ namespace Mobile.Tests.StandIn.Trading
                     var field = shown.View.FindViewById<Android.Widget.EditText>(Resource.Id.ModifyOrderTakeProfitPipsEditText);
                     _stand.App.OnUIThread(() => field.Text = "-5");
                     Assert.Equal("Take profit level should be greater than entry price.", _stand.App.WaitFor(() => field.Error));
-                    Assert.False(_stand.App.OnUIThread(() => shown.View.FindViewById(Resource.Id.ModifyOrderModifyButton).Enabled));
+                    Assert.True(TradingStandInFixture.WaitFor(() => !_stand.App.OnUIThread(() => shown.View.FindViewById(Resource.Id.ModifyOrderModifyButton).Enabled)), "Modify stayed enabled");
 
                     _stand.App.OnUIThread(() => field.Text = pips.ToString());
                     Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => shown.View.FindViewById(Resource.Id.ModifyOrderModifyButton).Enabled)), "Modify stayed disabled");
