@@ -86,15 +86,6 @@ namespace Mobile.Connection.Connection.Sockets
                 return true;
             }
 
-            // Unfortunately, the operating system verifies the certificate upon connection, and does not validate the thumbprint.
-            // CTXM-11767 - Workaround to handle the wildcard certificate for IP connections: only the name mismatch is tolerated,
-            // the certificate chain must still be valid. We need to check thumbprint, but don't know how.
-            if (!_connectionEndPoint.Host.HasChars() && sslPolicyErrors == SslPolicyErrors.RemoteCertificateNameMismatch)
-            {
-                _logger.Info("CTXM-11767 Skip SSL certificate name check for IP connection. We need to check thumbprint " + certificate?.GetCertHashString() + " here.");
-                return true;
-            }
-
             _logger.Info($"SSL errors: {sslPolicyErrors}. See https://msdn.microsoft.com/en-us/library/ms145055(v=vs.110).aspx for details");
             return false;
         }
