@@ -72,25 +72,6 @@ namespace Core.Tools.Implementation.Tasks
 											_taskSchedulersProvider.ThreadPool);
 			}
 
-			// Same as the handler in ScheduleTaskInner, so a fault is reported twice for this
-			// path.
-			_taskFactory.ContinueWith(task, t =>
-											{
-												// Any failure resets the executor, so later
-												// schedules start a new chain.
-												Cancel();
-
-												// Exception is null for a plain cancellation, so
-												// cancelled work is silent.
-												if (t.Exception != null)
-												{
-													exceptionHandlingContinuation(t.Exception);
-												}
-											},
-									CancellationToken.None,
-									TaskContinuationOptions.NotOnRanToCompletion,
-									_taskSchedulersProvider.MainThread);
-
 			ScheduleTaskInner(mainThreadContinuation, exceptionHandlingContinuation, task);
 		}
 
