@@ -56,15 +56,14 @@ public class DeviceMetricsProvider : IDeviceMetricsProvider, IDeviceTypeProvider
         _deviceWidth = ((float)_deviceWidthInPixels).ToDiu();
         _deviceHeight = ((float)_deviceHeightInPixels).ToDiu();
 
-        // Tablet means at least 600 device-independent units wide in portrait orientation, so
-        // 800x1280 is a tablet. A landscape reading of the same device (1280x800) would be a
-        // phone.
-        _deviceType = _deviceWidth >= 600 && _deviceHeight >= _deviceWidth ? DeviceType.Tablet : DeviceType.Phone;
+        // Tablet means at least 600 device-independent units on the shorter side, so 800x1280 is
+        // a tablet in either orientation.
+        _deviceType = System.Math.Min(_deviceWidth, _deviceHeight) >= 600 ? DeviceType.Tablet : DeviceType.Phone;
     }
 
     /// <summary>
-    /// Only the first call takes effect, so the orientation at that moment fixes the device type
-    /// for the rest of the process.
+    /// Only the first call takes effect, so the sizes at that moment stay for the rest of the
+    /// process.
     /// </summary>
     public static void Initialize(DisplayMetrics displayMetrics)
     {
