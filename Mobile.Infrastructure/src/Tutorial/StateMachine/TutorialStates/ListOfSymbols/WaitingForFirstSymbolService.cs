@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ListOfSymbo
 
         /// <summary>
         /// Completes with true once the tutorial symbol holds sort order 0, or with false when no
-        /// tutorial symbol is configured. Otherwise it stays pending.
+        /// tutorial symbol is configured or its lookup fails. Otherwise it stays pending.
         /// </summary>
         private readonly TaskCompletionSource<bool> _taskCompletionSource;
 
@@ -49,7 +49,17 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ListOfSymbo
 
         private async void GetSymbolForTutorial()
         {
-            var symbolForTutorial = await _symbolForTutorialFromConfigurationProvider.Get(PublicCancellationToken.None);
+            ISymbol symbolForTutorial;
+            try
+            {
+                symbolForTutorial = await _symbolForTutorialFromConfigurationProvider.Get(PublicCancellationToken.None);
+            }
+            catch (System.Exception)
+            {
+                // A failed lookup counts as no tutorial symbol.
+                symbolForTutorial = null;
+            }
+
             if (symbolForTutorial == null)
             {
                 // The name is still null here, so no check can have completed the task first.
