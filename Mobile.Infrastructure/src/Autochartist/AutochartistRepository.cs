@@ -56,7 +56,7 @@ namespace Mobile.Infrastructure.Autochartist
 						AddToCache(symbolAlias, autochartists);
 					}
 
-					fetchingPromise.RaiseCompleted(new LoadingAutochartistResult(true, autochartists));
+					fetchingPromise.RaiseCompleted(new LoadingAutochartistResult(newsResult.Succeed, autochartists));
 				});
 
 			return fetchingPromise;

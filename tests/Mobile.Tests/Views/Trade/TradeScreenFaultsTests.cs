@@ -73,6 +73,20 @@ namespace Mobile.Tests.Views.Trade
 			}
 		}
 
+		[Fact]
+		public void AnAutochartistLoadThatFailedIsReportedAsFailed()
+		{
+			// The symbol overview's autochartist card asks the repository; a refused request came back as a success.
+			var failed = new Mobile.Domain.Promises.Promise<Mobile.Domain.Autochartist.LoadingAutochartistResult>(
+				new Mobile.Domain.Autochartist.LoadingAutochartistResult(false, new Mobile.Domain.Autochartist.IAutochartist[0]));
+			var result = OnMain(() => new Mobile.Infrastructure.Autochartist.AutochartistRepository(
+					Fake.Of<Mobile.Domain.Autochartist.IAutochartistLoader>(("IsReady", true), ("LoadAsync", failed)), Fake.Of<Mobile.Domain.Time.ILocalTimeService>())
+				.GetAsync("EURUSD", "broker", Core.Tools.Cancellation.PublicCancellationToken.None));
+
+			Assert.True(result.TryGetResult(out var loaded));
+			Assert.False(loaded.Succeed);
+		}
+
 		private static T OnMain<T>(Func<T> func)
 		{
 			var done = new TaskCompletionSource<T>();
