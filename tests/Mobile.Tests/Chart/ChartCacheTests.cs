@@ -45,6 +45,22 @@ namespace Mobile.Tests.Chart
         }
 
         [Fact]
+        public void TheSavedChartsOfAUserSignedInBeforeTheChartSettingsStartAreKept()
+        {
+            // The chart repository reads which charts are saved locally, and when, from these settings.
+            var saved = new Mobile.Infrastructure.Persistence.ChartSettingsServicePerPellaroMemento();
+            saved.Items[42] = new Mobile.ViewModels.Persistence.Mementoes.ChartSettingsServiceMemento();
+            saved.Items[42].LocalCharts["abc"] = new DateTime(2026, 12, 14, 9, 0, 0, DateTimeKind.Utc);
+            var user = Fake.Of<Mobile.Domain.Connection.ICIdMainConnectionStatusProvider>(("LoggedInUser", Fake.Of<Mobile.Domain.CId.Account.ICIdUserProfile>(("UserId", 42L))));
+
+            var settings = new Mobile.Infrastructure.Chart.Settings.ChartSettingsPersistenceService(null, saved,
+                new Mobile.Domain.Async.SingularAsyncOperationFactory((name, callback) => new Mobile.Domain.Async.SingularAsyncOperation(name, callback, new Core.Tools.Cancellation.PrivateCancellationTokenFactory())),
+                user, null);
+
+            Assert.Equal(new[] { "abc" }, settings.LocalCharts.Keys);
+        }
+
+        [Fact]
         public void ALoadFromTheCachesLastBarHoldsThatBarOnce()
         {
             // The chart source asks the server from the cache's last bar, which comes again, now closed.

@@ -56,11 +56,11 @@ namespace Mobile.Infrastructure.Chart.Settings
             ((ICIdLoggedInUserService)this._cIdMainConnectionStatusProvider).LoggedIn += this.OnLoggedIn;
             this._setMementoOperation =
                 singularAsyncOperationFactory.Create("ChartSettingsPersistenceService", this.SetMementoForCurrentUser);
+            this.LocalCharts = new Dictionary<string, DateTime>();
             // Started once at construction so settings load for a user who is already signed in;
             // if nobody is signed in the operation returns without changes and the login event
             // does the work later.
             this._setMementoOperation.Start(null, null);
-            this.LocalCharts = new Dictionary<string, DateTime>();
         }
 
         #endregion
