@@ -2,11 +2,21 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.BrokerConfiguration;
+using Core.GuiSettings.Kyc;
+using Core.GuiSettings.Model;
 using Core.Tools.Cancellation;
+using Mobile.Domain.Account;
 using Mobile.Domain.Application.Configuration;
+using Mobile.Domain.CId.Account;
+using Mobile.Domain.CId.ProfileManagement;
+using Mobile.Domain.GuiSettings;
 using Mobile.Domain.Invite;
 using Mobile.Domain.Parameters;
+using Mobile.Domain.ProfileManagement;
+using Mobile.Domain.ProfileManagement.Enums;
 using Mobile.Domain.Services.App;
+using Mobile.Domain.Social;
+using Mobile.Domain.User;
 using Mobile.Tests.Apps;
 using Mobile.ViewModels.Apps;
 using Mobile.ViewModels.Apps.Automate;
@@ -67,6 +77,32 @@ namespace Mobile.Tests.Navigation
 
             var redirection = new AutomaticRedirectionTargetProvider(null, brokers, invite, null, build, Fake.Of<ILastShownAppPersistenceService>());
             Assert.Null(redirection.CheckIfRedirectionNeeded(AppKind.Trade, null, PublicCancellationToken.None).GetAwaiter().GetResult());
+        }
+
+        [Fact]
+        public void A_live_account_with_a_submitted_profile_leads_to_the_funds_screen_once_the_kyc_settings_load()
+        {
+            // The broker's KYC settings come only with their provider's ready; the country's setting lets a submitted
+            // profile deposit.
+            var ready = false;
+            Action readyChanged = null;
+            var kyc = Fake.Of<IKycSettingsProvider>(("IsReady", (Func<object[], object>)(_ => ready)),
+                ("Settings", (Func<object[], object>)(_ => ready ? new KycGuiSettings { KycPerCountrySettingsSection = { IsDepositWhenStatusSubmittedEnabled = true } } : null)),
+                ("add_IsReadyChanged", (Func<object[], object>)(args => readyChanged += (Action)args[0])),
+                ("remove_IsReadyChanged", (Func<object[], object>)(args => readyChanged -= (Action)args[0])));
+            var calculator = new FundsManagementActionCalculator(
+                Fake.Of<IKycProfileRepository>(("IsReady", true), ("KycProfile", Fake.Of<IKycProfile>(("Status", Status.Submitted)))),
+                Fake.Of<ICurrentTraderAccountProvider>(("IsReady", true), ("CurrentTraderAccount", Fake.Of<ICIdTraderAccount>(("IsLive", true)))),
+                Fake.Of<IBuildConfiguration>(("EmbeddedDepositWithdrawalConfiguration", new EmbeddedDepositWithdrawalConfiguration { IsEnabled = true })),
+                Fake.Of<IBrokerConfigurationRepository>(("CurrentBrokerConfiguration", Fake.Of<IBrokerConfiguration>(("IsFundsManagementEnabled", true)))),
+                Fake.Of<IGuiSettings<ProfileManagementSettingsSection>>(("IsReady", true), ("Section", new ProfileManagementSettingsSection { IsFluidOnboardingEnabled = true })),
+                null, kyc, null, Fake.Of<ISharingStatusDetectionService>(), Fake.Of<ISponsorInfoRepository>());
+
+            var action = calculator.GetAvailableFundsManagementAction(null, PublicCancellationToken.None);
+            ready = true;
+            readyChanged?.Invoke();
+
+            Assert.Equal(FundsManagementAction.OpenEmbeddedFundsManagement, action.GetAwaiter().GetResult());
         }
     }
 }

@@ -300,15 +300,15 @@ namespace Mobile.ViewModels.Services.Navigation
 
 		private async Task<FundsManagementAction> GetAvailableActionForSubmittedProfile(IPublicCancellationToken publicCancellationToken)
 		{
-			// Settings are null-checked before ReadyAsync is awaited, so a section that is not yet
-			// present returns Fallback without waiting.
+			// Settings are read only after the provider is ready; a section still missing then
+			// gives Fallback.
+			await _kycSettingsProvider.ReadyAsync(publicCancellationToken);
+
 			if (_kycSettingsProvider.Settings?.KycPerCountrySettingsSection == null)
 			{
 				_logger.Info("Current trader account is live and fluid onboarding is enabled and status is submitted and kyc settings are not set");
 				return FundsManagementAction.Fallback;
 			}
-
-			await _kycSettingsProvider.ReadyAsync(publicCancellationToken);
 
 			_logger.Info("Current trader account is live and fluid onboarding is enabled and status is submitted and kyc settings are set and deposit when status submitted is {depositWhenStatusSubmitted}", _kycSettingsProvider.Settings.KycPerCountrySettingsSection.IsDepositWhenStatusSubmittedEnabled);
 			return _kycSettingsProvider.Settings.KycPerCountrySettingsSection.IsDepositWhenStatusSubmittedEnabled ? FundsManagementAction.OpenEmbeddedFundsManagement : FundsManagementAction.NavigateToActivateAccount;
