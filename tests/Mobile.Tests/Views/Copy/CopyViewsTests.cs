@@ -2,12 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Core.Binding.BindingContext;
 using Core.Binding.Core;
+using Core.Container;
+using Mobile.Domain.Async;
+using Mobile.Domain.CId.Account;
+using Mobile.Domain.Copy.Followers;
+using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
+using Mobile.Domain.Copy.PlantStatuses;
 using Mobile.Domain.Copy.Roi;
+using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Views.Apps.Blotter;
 using Mobile.Droid.miriNex.Views.Apps.CopyApp;
@@ -49,6 +57,7 @@ using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Controls.ActionMenu;
 using Mobile.ViewModels.Controls.Progress;
 using Mobile.ViewModels.Instrumentation.Collections;
+using Mobile.ViewModels.Instrumentation.Collections.Sorting;
 using Mobile.ViewModels.Validation;
 using Mobile.ViewModels.ValueSources.Threading;
 using Xunit;
@@ -143,6 +152,31 @@ namespace Mobile.Tests.Views.Copy
 			Click(dialog, Resource.Id.TextRow_Button);
 
 			Assert.Equal(new[] { "start copying", "share", "select account", "start", "pick account" }, _ran);
+		}
+
+		/// <summary>A broker's title in the select-investment dialog takes its plant's status when that arrives after the dialog shows.</summary>
+		[Fact]
+		public void SelectInvestmentBrokerTitleTakesThePlantStatusArrivingAfterItShows()
+		{
+			Assert.True(_start.MainContainerBuilt, "the main container was not built within a minute");
+
+			var status = new TaskCompletionSource<PlantStatus?>();
+			var broker = new SelectInvestmentBrokerViewModel(
+				new BrokerAccountSelectorItem(Fake.Of<ICIdTraderAccount>(("BrokerTitle", "brightmoor"), ("PlantId", "plant-1"))),
+				Fake.Of<ISelectInvestmentContext>(), Fake.Of<IPlantStatusProvider>(("GetPlantStatusAsync", status.Task)),
+				Core.Tools.Application.Resolver.Instance.Resolve<ISingularAsyncOperationFactory>(), Fake.Of<IFollowerRepository>(),
+				Fake.Of<IFilteredRepositoryItemsCollectionFactory>(("Create", Fake.Of<IFilteredRepositoryItemsCollection<IFollower>>())),
+				Fake.Of<IFactory<BrokerAccountSelectorItem, ISelectInvestmentContext, ISelectInvestmentFollowersFilter>>(),
+				Fake.Of<IViewModelCollectionFactory>(("CreateSorted", Fake.Of<ISortedViewModelCollection<ISelectInvestmentAccountViewModel>>(
+					("GetEnumerator", (Func<object[], object>)(_ => Enumerable.Empty<ISelectInvestmentAccountViewModel>().GetEnumerator()))))),
+				Fake.Of<IFactory<IFollower, ISelectInvestmentContext, ISelectInvestmentAccountViewModel>>(), Fake.Of<ISelectInvestmentAccountViewModelComparer>());
+			var dialog = Show<SelectInvestmentDialogView>(Fake.Of<ISelectInvestmentDialogFragmentViewModel>(("Brokers", Rows<ISelectInvestmentBrokerViewModel>(broker))));
+			Assert.Equal("brightmoor - ", Texts(dialog, Resource.Id.CopySelectInvestmentBroker_TitleTextView)[0]);
+
+			status.SetResult(PlantStatus.Limited);
+
+			Assert.NotNull(_start.WaitFor(() => dialog.View.FindViewById<TextView>(Resource.Id.CopySelectInvestmentBroker_TitleTextView).Text == "brightmoor - Copy limited" ? dialog : null));
+			broker.Dispose();
 		}
 
 		[Fact]

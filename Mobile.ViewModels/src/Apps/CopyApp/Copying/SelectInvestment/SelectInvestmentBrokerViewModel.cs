@@ -69,8 +69,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment
         }
 
         /// <summary>
-        /// Computed on every read. Before the status arrives, or when none arrives, the null suffix
-        /// concatenates as empty, giving "BrokerTitle - ".
+        /// Computed on every read and raised as changed when the status arrives. Before the status
+        /// arrives, or when none arrives, the null suffix concatenates as empty, giving "BrokerTitle - ".
         /// </summary>
         public string Title => _brokerAccountSelectorItem.Account.BrokerTitle + " - " + _plantStatusTitle;
         public string BrokerName { get; }
@@ -84,6 +84,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment
                 return;
 
             _plantStatusTitle = plantStatus.Value.ToPlantStatusTitle();
+            RaisePropertyChanged(nameof(Title));
         }
 
         public void Dispose()
