@@ -15,9 +15,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Descript
     {
         public StrategyProviderDescriptionTabViewModel(IStrategyProviderContext strategyProviderContext)
         {
-            // The description is read once, when the tab is created. It is null when the provider
+            // The description is read once, when the tab is created. It is empty when the provider
             // has no Details.
-            DescriptionAsHtml = strategyProviderContext.StrategyProvider.Details?.Description;
+            DescriptionAsHtml = strategyProviderContext.StrategyProvider.Details?.Description ?? string.Empty;
         }
 
         public string AnalyticScreenId { get; } = "StrategyProviderDescription";
@@ -31,6 +31,6 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Descript
 
         public string? TabInfoMessage => null;
 
-        public string? DescriptionAsHtml { get; }
+        public string DescriptionAsHtml { get; }
     }
 }
