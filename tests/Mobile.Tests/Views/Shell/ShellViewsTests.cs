@@ -4,7 +4,13 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Core.Binding.BindingContext;
+using Core.BrokerConfiguration;
 using Core.Tools.Application;
+using Mobile.Domain.Application.Configuration;
+using Mobile.Domain.Application.Events;
+using Mobile.Domain.Broker;
+using Mobile.Domain.Localization;
+using Mobile.Domain.Parameters;
 using Mobile.Droid.miriNex.Views;
 using Mobile.Droid.miriNex.Views.Accounts;
 using Mobile.Droid.miriNex.Views.AgreementConfirm;
@@ -16,9 +22,15 @@ using Mobile.Droid.miriNex.Views.PickerPage;
 using Mobile.Droid.miriNex.Views.Settings;
 using Mobile.ViewModels.AgreementConfirm;
 using Mobile.Droid.ViewModels.Main;
+using Mobile.Tests.Apps;
 using Mobile.Tests.Droid;
 using Mobile.ViewModels.Accounts;
+using Mobile.ViewModels.Apps.Menu;
+using Mobile.ViewModels.Apps.Menu.Items.Copy;
+using Mobile.ViewModels.Apps.Menu.Items.NewAccount;
 using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.CreateAccount;
 using Mobile.ViewModels.Browser.Internal;
 using Mobile.ViewModels.CreateAccount.Demo;
 using Mobile.ViewModels.CreateAccount.Live;
@@ -241,6 +253,46 @@ namespace Mobile.Tests.Views.Shell
 			});
 			Assert.NotNull(_start.WaitFor(() => menu.IsOpened ? null : menu));
 			Assert.Equal(ViewStates.Gone, _start.OnUIThread(() => MainView(R.MainPage_SideMenu).Visibility));
+		}
+
+		/// <summary>
+		/// The side menu takes New trading account in once a broker that opens accounts comes in, and Become a strategy
+		/// provider once the current broker has copy on.
+		/// </summary>
+		[Fact]
+		public void TheMenuFollowsTheBrokersThatComeIn()
+		{
+			var brokers = new System.Collections.Generic.Dictionary<string, IBrokerConfiguration>();
+			var current = Fake.Of<IBrokerConfiguration>();
+			Action setChanged = null, currentChanged = null;
+			var repository = Fake.Of<IBrokerConfigurationRepository>(("Set", brokers), ("CurrentBrokerConfiguration", (Func<object[], object>)(_ => current)),
+				("add_SetChanged", (Func<object[], object>)(args => setChanged += (Action)args[0])),
+				("add_CurrentBrokerConfigurationChanged", (Func<object[], object>)(args => currentChanged += (Action)args[0])));
+			var culture = Fake.Of<ICurrentCultureService>(("CurrentCultureChangedEvent", Fake.Of<IEvent<ICurrentCultureChangedListener>>()));
+			var menu = OnMainThread(() => new MenuItemsObservableCollection(new IMenuItemViewModelBase[]
+			{
+				new NewTradingAccountMenuItemViewModel(culture, Fake.Of<IMobileRelayCommandFactory>(), Fake.Of<IBuildConfiguration>(("CrossBrokerType", CrossBrokerType.All)),
+					Fake.Of<INavigationService>(), repository, Fake.Of<IBrokersWithAvailableAccountCreationDetectionService>(("CanCreateAccount", true)),
+					Fake.Of<IBrokerIsSuspendedProvider>()),
+				new BecomeStrategyProviderMenuItemViewModel(Fake.Of<INavigationService>(), Fake.Of<IMobileRelayCommandFactory>(), repository, culture)
+			}));
+			Assert.Empty(menu);
+
+			brokers["brightmoor"] = current;
+			OnMainThread(() =>
+			{
+				setChanged();
+				return 0;
+			});
+			Assert.Equal(new[] { typeof(NewTradingAccountMenuItemViewModel) }, menu.Select(item => item.GetType()));
+
+			current = Fake.Of<IBrokerConfiguration>(("IsCopyEnabled", true));
+			OnMainThread(() =>
+			{
+				currentChanged();
+				return 0;
+			});
+			Assert.Equal(new[] { typeof(NewTradingAccountMenuItemViewModel), typeof(BecomeStrategyProviderMenuItemViewModel) }, menu.Select(item => item.GetType()));
 		}
 
 		[Fact]

@@ -55,6 +55,7 @@ namespace Mobile.ViewModels.Apps.Menu.Items.Copy
         private void OnBrokerConfigurationOnCurrentBrokerConfigurationChanged()
         {
             _isVisibleField.Refresh();
+            RaiseIsVisibleChanged();
         }
 
         /// <summary>

@@ -67,6 +67,7 @@ public sealed class NewTradingAccountMenuItemViewModel : MenuItemViewModelBase, 
     private void OnBrokerConfigurationChanged()
     {
         _isVisible.Refresh();
+        RaiseIsVisibleChanged();
     }
 
     private void Execute()
