@@ -194,6 +194,34 @@ namespace Mobile.Tests.StandIn.Trading
         }
 
         [Fact]
+        public void TheDealTicketsAskVwapFollowsTheAskSideAndItsBidVwapTheBidSide()
+        {
+            _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
+            var symbol = Symbol(MarketData.EurUsd);
+            var tab = _stand.OnMain(() =>
+            {
+                var contexts = Resolver.Instance.Resolve<Mobile.ViewModels.Symbols.Trade.IContextFactory>();
+                return (Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex.ElronexNewDealTicketTabViewModel)Resolver.Instance
+                    .Resolve<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex.IElronexNewDealTicketTabViewModelFactory>().Create(
+                        contexts.CreateTradeSideContext(TradeSide.Buy), Resolver.Instance.Resolve<Mobile.Domain.Context.ISymbolContextFactoryWithoutLifetimeScope>().CreateForSymbol(symbol),
+                        contexts.CreateSizeContext(Size.FromVolume(10_000m, symbol.LotSize), DefaultOrderSizeGroup.CreateOrder), contexts.CreateCommentContext(null),
+                        contexts.CreateEntryPriceContext(new EntryPrice(null)), contexts.CreateOrderExpiryContext(), contexts.CreateStopLossContext(), contexts.CreateTakeProfitContext(),
+                        new Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.AfterPlaceOrderNavigationActionContext(), contexts.CreateStopLimitRangeContext(), false);
+            });
+            try
+            {
+                _stand.OnMain(() => { tab.OnActivated(); return 0; });
+                // A buy fills at the ask or above it, a sell at the bid or below it.
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => tab.VwapAskViewModel.Value?.Value >= 1.08510m && tab.VwapBidViewModel.Value?.Value <= 1.08500m)),
+                    "ask/bid VWAP: " + _stand.OnMain(() => $"{tab.VwapAskViewModel.Value?.Value}/{tab.VwapBidViewModel.Value?.Value}"));
+            }
+            finally
+            {
+                _stand.OnMain(() => { tab.Dispose(); return 0; });
+            }
+        }
+
+        [Fact]
         public void TransactionsTabListsADemoDeposit()
         {
             // The tab is made with the trade app, before the deposit.

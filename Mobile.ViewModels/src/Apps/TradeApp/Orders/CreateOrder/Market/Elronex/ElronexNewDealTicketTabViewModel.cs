@@ -214,11 +214,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex
             // stay paired with DisposeVwapViewModels, and OnActivated and OnDeactivated keep that
             // pairing.
             VwapAskViewModel = _vwapQuoteValueSourceContextAwareWrapperFactory
-                .Create(SymbolContext, SizeContext, MarketDepthQuoteType.Bid)
+                .Create(SymbolContext, SizeContext, MarketDepthQuoteType.Ask)
                 .ToThreadSafeViewModel();
 
             VwapBidViewModel = _vwapQuoteValueSourceContextAwareWrapperFactory
-                .Create(SymbolContext, SizeContext, MarketDepthQuoteType.Ask)
+                .Create(SymbolContext, SizeContext, MarketDepthQuoteType.Bid)
                 .ToThreadSafeViewModel();
 
             // These handlers are detached in DisposeVwapViewModels before the sources are
