@@ -122,7 +122,7 @@ namespace Mobile.Infrastructure.Container
             {
                 // Both the interface and the class are listed, so the built component can be
                 // requested either way once this registration is in place.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel), InstanceKind.RestPerOwnerLifetime, Owned.Instances, new System.Type[]{typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.IChartPriceAlertsViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel)});
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel), InstanceKind.PerDependency, Owned.Externally, new System.Type[]{typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.IChartPriceAlertsViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel)});
             }
             return EmptyArray;
         }

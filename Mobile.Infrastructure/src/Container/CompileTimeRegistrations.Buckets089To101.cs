@@ -214,8 +214,9 @@ namespace Mobile.Infrastructure.Container {
             }
             if (serviceType.FullName=="Mobile.ViewModels.Apps.TradeApp.PriceAlerts.IChartPriceAlertsViewModel") {
                 // This entry also passes the concrete class as an extra service type, while the
-                // key remains the interface name.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel), Core.Container.Attributes.InstanceKind.DependencyLifetime, Core.Container.Build.Owned.Periodically, typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.IChartPriceAlertsViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel));
+                // key remains the interface name. A new screen for each push, disposed by the back
+                // stack on close.
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.IChartPriceAlertsViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ChartPriceAlertsViewModel));
             }
             if (serviceType.FullName=="Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusesPageViewModel") {
                 // A new one each call as its Export: each balance line and bonuses tab disposes its own.

@@ -69,5 +69,18 @@ namespace Mobile.Tests.Views.Chart
             var factory = Core.Tools.Application.Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Chart.Panels.Indicators.IUIThreadIndicatorInstanceRepository>>();
             Assert.NotSame(_start.OnUIThread(() => factory.Create()), _start.OnUIThread(() => factory.Create()));
         }
+
+        [Fact]
+        public void EachChartPriceAlertsScreenIsANewOneAfterTheBackStackDisposedTheLast()
+        {
+            // The drawing tools' Alerts and an alert line's long tap push one through this factory each time.
+            Assert.True(_start.MainContainerBuilt);
+            var factory = Core.Tools.Application.Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.PriceAlerts.IChartPriceAlertsViewModel>>();
+            var first = _start.OnUIThread(() => factory.Create());
+            _start.OnUIThread(() => { ((System.IDisposable)first).Dispose(); return 0; });
+            var second = _start.OnUIThread(() => factory.Create());
+            Assert.NotSame(first, second);
+            _start.OnUIThread(() => { ((System.IDisposable)second).Dispose(); return 0; });
+        }
     }
 }

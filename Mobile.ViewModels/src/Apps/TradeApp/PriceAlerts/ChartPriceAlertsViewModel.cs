@@ -15,10 +15,10 @@ using Mobile.ViewModels.ValueSources;
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
 
 /// <summary>
-/// Exported per instance, so each chart screen gets its own list and shared-account value source,
+/// Exported per dependency, so each chart screen gets its own list and shared-account value source,
 /// and this class releases both in Dispose.
 /// </summary>
-[Export(InstanceKind.Instance, typeof(IChartPriceAlertsViewModel), typeof(ChartPriceAlertsViewModel))]
+[Export(InstanceKind.PerDependency, typeof(IChartPriceAlertsViewModel), typeof(ChartPriceAlertsViewModel))]
 public sealed class ChartPriceAlertsViewModel : OpenedFromFullScreenChartPageViewModel<ChartPriceAlertsViewModelParameters>, IChartPriceAlertsViewModel
 {
     private readonly IChartPriceAlertListViewModelFactory _chartPriceAlertListViewModelFactory;
