@@ -27,10 +27,11 @@ namespace Mobile.ViewModels.Converters
 		}
 
 		/// <summary>
-		/// Only a true value writes the parameter back, and false leaves the source unchanged.
+		/// Only the value that means "equals" (true, or false when inverted) writes the parameter
+		/// back; the other leaves the source unchanged.
 		/// Several of these bound to one property therefore behave like radio buttons.
 		/// </summary>
 		protected override object TypedConvertBack(bool value, object parameter) =>
-			value != true ? BindingConstant.DoNothing : parameter;
+			value == _invert ? BindingConstant.DoNothing : parameter;
 	}
 }

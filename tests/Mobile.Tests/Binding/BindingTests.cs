@@ -1,6 +1,7 @@
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
 using Core.Binding.Converters;
+using Mobile.ViewModels.Converters;
 using Xunit;
 
 namespace Mobile.Tests.Binding
@@ -75,6 +76,22 @@ namespace Mobile.Tests.Binding
 
             viewModel.Amount = null;
             Assert.Equal(string.Empty, view.AmountText);
+        }
+
+        [Fact]
+        public void InvertedEqualsConverterWritesItsParameterBackOnlyWhenTheControlIsCleared()
+        {
+            var (view, viewModel, set) = Create();
+            viewModel.Amount = 1.5m;
+            set.BindProperty(view, v => v.CanGoBack, vm => vm.Amount, BindingMode.TwoWay, EqualsToBooleanConverter.InvertedInstance, 2m).Apply();
+            Assert.True(view.CanGoBack);
+
+            view.CanGoBack = true;
+            Assert.Equal(1.5m, viewModel.Amount);
+            Assert.True(view.CanGoBack);
+
+            view.CanGoBack = false;
+            Assert.Equal(2m, viewModel.Amount);
         }
 
         [Fact]
