@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Core.Binding.Core;
 using Core.Tools.Threading;
 using Mobile.Droid.ViewModels.Instrumentation;
 using Mobile.Droid.ViewModels.Navigation;
 using Mobile.Droid.ViewModels.Navigation.BackStack;
 using Mobile.Domain.Application;
+using Mobile.Domain.Application.Configuration;
+using Mobile.Domain.Connection.Managers;
 using Mobile.Domain.Services.App;
 using Mobile.Tests.Apps;
 using Mobile.ViewModels.Apps.Automate;
@@ -14,9 +17,13 @@ using Mobile.ViewModels.Apps.Blotter;
 using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.CId;
+using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Dialogs;
+using Mobile.ViewModels.Dialogs.CreateAccount;
+using Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog;
 using Mobile.ViewModels.Instrumentation.ThreadZone;
 using Mobile.ViewModels.Services;
+using Mobile.ViewModels.Services.Browser;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.Navigation.BackStack;
 using Mobile.ViewModels.Services.Navigation.Registry;
@@ -169,6 +176,23 @@ namespace Mobile.Tests.ViewModels
 
             Assert.Equal(0, algoDisposed);
             Assert.Equal(new[] { typeof(BlotterAppViewModel) }, Screens());
+        }
+
+        [Fact]
+        public void The_first_account_dialog_that_opens_the_in_app_browser_reports_it_though_its_close_disposes_it()
+        {
+            var commands = new List<Action>();
+            var closing = Fake.Of<INavigationService>(("TryDisposeAndClose", (Func<object[], object>)(args => { ((IDisposable)args[0]).Dispose(); return null; })));
+            var dialog = new CreateFirstAccountInBrowserDialogViewModel(Fake.Of<IBrowserService>(),
+                Fake.Of<IMobileRelayCommandFactory>(("Create", (Func<object[], object>)(args => { commands.Add((Action)args[0]); return Fake.Of<IMobileCommand>(); }))),
+                Fake.Of<ILogoutService>(), Fake.Of<IUrlForFirstAccountProvider>(("CreateFirstLiveAccountUrl", "https://app.brightmoor.example/live"), ("CreateFirstDemoAccountUrl", "https://app.brightmoor.example/demo")),
+                Fake.Of<IBuildConfiguration>(("LiveAccountCreationBrowserBehavior", AccountCreationBrowserBehavior.OpenInternalBrowser)), closing,
+                Fake.Of<IShowCreateAccountPageIfNoTradingAccountsService>());
+
+            commands[0]();
+
+            Assert.Equal(TaskStatus.RanToCompletion, dialog.ResultTask.Status);
+            Assert.Equal(CreateFirstAccountInBrowserDialogResult.InternalBrowserOpened, dialog.ResultTask.Result);
         }
 
         /// <summary>As AutomateAppViewModel is, through its page view model.</summary>

@@ -85,15 +85,16 @@ namespace Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog
             if (_buildConfiguration.LiveAccountCreationBrowserBehavior == AccountCreationBrowserBehavior.OpenInternalBrowser)
             {
                 // The create-account redirect on navigation is paused while this dialog closes and
-                // the in-app browser opens. It is resumed once OpenBrowser returns.
+                // the in-app browser opens. It is resumed once OpenBrowser returns. The result is
+                // set before closing, which disposes this view model and would cancel it.
                 _showCreateAccountPageIfNoTradingAccountsService.StopRespondingToNavigationEvents();
+                _resultCompletionSource.TrySetResult(CreateFirstAccountInBrowserDialogResult.InternalBrowserOpened);
                 _navigationService.TryDisposeAndClose(this);
 
                 _logger.Info($"Closed dialog on Inner Page on Live account creation");
                 _browserService.OpenBrowser(url, MobileStrings.CreateAccount, null);
 
                 _showCreateAccountPageIfNoTradingAccountsService.StartRespondingToNavigationEvents();
-                _resultCompletionSource.TrySetResult(CreateFirstAccountInBrowserDialogResult.InternalBrowserOpened);
             }
             else
             {
@@ -123,13 +124,13 @@ namespace Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog
             if (_buildConfiguration.LiveAccountCreationBrowserBehavior == AccountCreationBrowserBehavior.OpenInternalBrowser)
             {
                 _showCreateAccountPageIfNoTradingAccountsService.StopRespondingToNavigationEvents();
+                _resultCompletionSource.TrySetResult(CreateFirstAccountInBrowserDialogResult.InternalBrowserOpened);
                 _navigationService.TryDisposeAndClose(this);
 
                 _logger.Info($"Closed dialog on Inner Page on Demo account creation");
                 _browserService.OpenBrowser(url, MobileStrings.CreateAccount, null);
 
                 _showCreateAccountPageIfNoTradingAccountsService.StartRespondingToNavigationEvents();
-                _resultCompletionSource.TrySetResult(CreateFirstAccountInBrowserDialogResult.InternalBrowserOpened);
             }
             else
             {
