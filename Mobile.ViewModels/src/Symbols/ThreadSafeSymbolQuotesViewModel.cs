@@ -99,12 +99,12 @@ namespace Mobile.ViewModels.Symbols
 
         private void UpdateQuotes()
         {
-            // Ask and bid are refreshed before spread and the description, because those two read
-            // the cached Ask and Bid values.
+            // Ask, bid and HasQuotes are refreshed before spread and the description, because those
+            // two read the cached values.
             _ask.Refresh();
             _bid.Refresh();
-            _spread.Refresh();
             _hasQuotes.Refresh();
+            _spread.Refresh();
             _high.Refresh();
             _low.Refresh();
             _bidAskDescription.Refresh();

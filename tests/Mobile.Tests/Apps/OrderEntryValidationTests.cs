@@ -14,6 +14,7 @@ using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Controls.Base.StopLoss;
 using Mobile.ViewModels.Controls.Protections;
 using Mobile.ViewModels.Controls.Protections.Validation.Price;
+using Mobile.ViewModels.Symbols;
 using Mobile.ViewModels.Validation.Protection;
 using Xunit;
 
@@ -123,6 +124,21 @@ namespace Mobile.Tests.Apps
             var errors = validator.GetErrors(Fake.Of<IProtectionViewModel>(("IsEnabled", true), ("PipsValue", 10m)));
 
             Assert.Equal("wrong side", errors.Single().ErrorMessage);
+        }
+
+        [Fact]
+        public void The_order_screens_spread_shows_with_the_first_quotes_of_a_symbol()
+        {
+            Quote? bid = null, ask = null;
+            var symbol = Fake.Of<ISymbol>(("Bid", (System.Func<object[], object>)(_ => bid)), ("Ask", (System.Func<object[], object>)(_ => ask)),
+                ("QuotesChangedEvent", Fake.Of<Mobile.Domain.Application.Events.IEvent<IQuotesChangedListener>>()));
+            var quotes = new ThreadSafeSymbolQuotesViewModelFactory().Create(symbol);
+            Assert.Null(quotes.Spread);
+
+            (bid, ask) = (new Quote(EurUsdDigits, 1.10000m), new Quote(EurUsdDigits, 1.10020m));
+            ((IQuotesChangedListener)quotes).OnQuotesChanged(symbol, null);
+
+            Assert.Equal(2m, quotes.Spread);
         }
 
         /// <summary>A stop loss editor as the validator sees it.</summary>
