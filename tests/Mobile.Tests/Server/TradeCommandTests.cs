@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Core.Protobuf.Server.Common;
 using Mobile.Connection.Translators;
@@ -12,6 +13,7 @@ using Mobile.Domain.Traders;
 using Mobile.Domain.Trading.Parameters;
 using Mobile.Domain.Trading.Protection;
 using Mobile.Infrastructure.Server.Trading;
+using Mobile.ViewModels.Symbols.Trade.QuickTrade;
 using Xunit;
 
 namespace Mobile.Tests.Server
@@ -73,6 +75,40 @@ namespace Mobile.Tests.Server
             Assert.False(done);
             onExecutionEvent(new ProtoExecutionEvent { Order = new ProtoOrder { OrderStatus = ProtoOrderStatus.Filled } }, "7");
             Assert.True(done);
+        }
+
+        [Fact]
+        public void TheQuickTradeListenerFollowsAMarketOrderAssignedWhenThePreviousOneIsDone()
+        {
+            var callbacks = new List<Action<ProtoExecutionEvent, string>>();
+            var sent = 0;
+            var serverCommunicator = Stub.Of<IServerCommunicator>((name, args) =>
+            {
+                if (name == "RegisterCallback")
+                    callbacks.Add((Action<ProtoExecutionEvent, string>)args[0]);
+                var id = name == "SendRequest" ? (++sent).ToString() : null;
+                return id == null ? null : Stub.Of<IServerRequest>((member, _) => member == "get_ClientMessageId" ? id : null);
+            });
+            var symbol = Stub.Of<ISymbol>((name, args) => name switch { "get_Id" => 42L, "get_Name" => "EURUSD", "get_DigitsInfo" => new DigitsInfo(5, 4), _ => null });
+            var factory = new TradeCommandFactory(serverCommunicator, new ServerErrorTranslator(), new ProtoExecutionEventErrorExtractor(),
+                Stub.Of<IChannelProvider>((name, args) => "app"));
+            var first = factory.CreateMarketOrderCommand(new MarketOrderParameter("test", TradeSide.Buy, symbol, Size.FromVolume(1000m, 100000m), VwapCalculationMode.Base));
+            var second = factory.CreateMarketOrderCommand(new MarketOrderParameter("test", TradeSide.Buy, symbol, Size.FromVolume(1000m, 100000m), VwapCalculationMode.Base));
+            first.Execute();
+            second.Execute();
+            var listener = new MarketOrderCommandListener { Command = first };
+            listener.CommandDone += () =>
+            {
+                if (listener.Command == first)
+                    listener.Command = second;
+            };
+
+            callbacks.ForEach(callback => callback(new ProtoExecutionEvent { Order = new ProtoOrder { OrderStatus = ProtoOrderStatus.Filled } }, "1"));
+            Assert.Same(second, listener.Command);
+            Assert.False(listener.IsCommandComplete);
+            callbacks.ForEach(callback => callback(new ProtoExecutionEvent { Order = new ProtoOrder { OrderStatus = ProtoOrderStatus.Filled } }, "2"));
+
+            Assert.True(listener.IsCommandComplete);
         }
     }
 }

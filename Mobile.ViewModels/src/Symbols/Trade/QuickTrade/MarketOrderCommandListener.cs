@@ -64,9 +64,10 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
         private void OnDone()
         {
             // Set before raising, so CommandDone handlers already see IsCommandComplete as true.
+            // Detached before raising, so a handler that assigns the next command keeps it attached.
             IsCommandComplete = true;
-            CommandDone.Raise();
             Unsubscribe();
+            CommandDone.Raise();
         }
 
         private void Unsubscribe()
