@@ -17,8 +17,8 @@ namespace Mobile.Infrastructure.Server.Channel
     /// <summary>
     /// The socket end of a pipeline. Connect opens the TLS stream off the calling thread and
     /// reports Connected, or the failure; each StartRead reads one portion of bytes and passes
-    /// it inbound; sends are written one at a time; Disconnect closes the stream. A stream the
-    /// server closed is reported as Disconnected.
+    /// it inbound; sends are written one at a time; Disconnect closes the stream and is reported
+    /// as Disconnected, as is a stream the server closed.
     /// </summary>
     public sealed class NetworkChannel : INetworkChannel
     {
@@ -162,6 +162,8 @@ namespace Mobile.Infrastructure.Server.Channel
             var stream = _stream;
             _stream = null;
             stream?.Dispose();
+            // Requests still waiting for their replies end as disconnected.
+            _pipeline.SendInboundStream(new DisconnectedMessage());
         }
     }
 }

@@ -233,6 +233,34 @@ namespace Mobile.Tests.StandIn.Trading
         }
 
         [Fact]
+        public void AHubRequestStillWaitingForItsReplyWhenTheHubConnectionIsClosedEndsAsFailed()
+        {
+            var ended = new TaskCompletionSource<bool>();
+            try
+            {
+                // The server answers the request only once it has the market's lock, so no reply can come before the close.
+                lock (_stand.Market.Sync)
+                {
+                    _stand.OnMain(() =>
+                    {
+                        var request = Resolver.Instance.Resolve<Mobile.Domain.CId.Authentication.ICIdCommunicator>().SendRequestAsPromise(
+                            new Core.Protobuf.JavaMirror.Messages.ProtoCHPellaroTraderAccountDepositWithdrawHistoryReq { PellaroTraderAccountId = _stand.Account.Id },
+                            PublicCancellationToken.None);
+                        request.Completed += result => ended.TrySetResult(result.Succeed);
+                        Resolver.Instance.Resolve<Mobile.Domain.Connection.IConnectionManager>().DisconnectFromCId(Mobile.Domain.Connection.DisconnectReason.ByUserLogout);
+                        return 0;
+                    });
+                    Assert.True(ended.Task.Wait(TimeSpan.FromSeconds(10)), "the request never ended");
+                }
+                Assert.False(ended.Task.Result);
+            }
+            finally
+            {
+                Assert.True(_stand.SignIn());
+            }
+        }
+
+        [Fact]
         public void VolumeAboveTheSymbolsMaximumIsRefusedWithTheAppsMessage()
         {
             var symbol = Symbol(MarketData.EurUsd);
