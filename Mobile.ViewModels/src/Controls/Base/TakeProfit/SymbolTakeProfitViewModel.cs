@@ -20,6 +20,7 @@ namespace Mobile.ViewModels.Controls.Base.TakeProfit
 		#region Fields
 
 		private readonly ITakeProfitContext _takeProfitContext;
+		private bool _isWritingPipsValueToContext;
 
 		#endregion
 
@@ -66,8 +67,11 @@ namespace Mobile.ViewModels.Controls.Base.TakeProfit
 		{
 			base.OnPipsValueChanged();
 			// This mirrors the enabled state: the pips value is copied into the context after base
-			// handling, which includes recalculating profit.
+			// handling, which includes recalculating profit. The context's echo is not taken back:
+			// the field may already hold a newer value set from the UI thread since it was read.
+			_isWritingPipsValueToContext = true;
 			_takeProfitContext.PipsValue = PipsValue;
+			_isWritingPipsValueToContext = false;
 		}
 
 		private void OnTakeProfitContextIsEnabledChanged()
@@ -79,7 +83,8 @@ namespace Mobile.ViewModels.Controls.Base.TakeProfit
 
 		private void OnTakeProfitContextPipsValueChanged()
 		{
-			PipsValue = _takeProfitContext.PipsValue.GetValueOrDefault();
+			if (!_isWritingPipsValueToContext)
+				PipsValue = _takeProfitContext.PipsValue.GetValueOrDefault();
 		}
 
 		/// <summary>
