@@ -30,8 +30,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
     public class BrokerViewModelItemsComparer : IBrokerViewModelItemsComparer
     {
         /// <summary>
-        /// Header against item compares in reverse. For header id 5 and item id 7, 7.CompareTo(5) =
-        /// 1, so the header ranks after item 7; against item 3 it ranks before.
+        /// Header against item ascends by id, like the rest. For header id 5 and item id 7,
+        /// 5.CompareTo(7) = -1, so the header ranks before item 7; against item 3 it ranks after.
         /// </summary>
         public int Compare(ItemsGroupHeaderViewModel x, IBrokerItemViewModel y)
         {
@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
 
             var itemId = y.BrokerExecution.BrokerExecutionId;
 
-            return itemId.CompareTo(groupId);
+            return groupId.CompareTo(itemId);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
 
             var groupId = y.Key.BrokerExecution.BrokerExecutionId;
 
-            return groupId.CompareTo(itemId);
+            return itemId.CompareTo(groupId);
         }
 
         /// <summary>
@@ -105,8 +105,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
         }
 
         /// <summary>
-        /// Header against footer is reversed, like header against item. For header 5 and footer 8,
-        /// 8.CompareTo(5) = 1, so the header ranks after the footer.
+        /// Header against footer ascends, like header against item. For header 5 and footer 8,
+        /// 5.CompareTo(8) = -1, so the header ranks before the footer.
         /// </summary>
         public int Compare(ItemsGroupHeaderViewModel x, ItemsGroupFooterViewModel y)
         {
@@ -114,7 +114,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
 
             var yId = y.Key.BrokerExecutions.Count > 0 ? y.Key.BrokerExecutions[0].BrokerExecutionId : -1;
 
-            return yId.CompareTo(xId);
+            return xId.CompareTo(yId);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
 
             var yId = y.Key.BrokerExecution.BrokerExecutionId;
 
-            return yId.CompareTo(xId);
+            return xId.CompareTo(yId);
         }
 
         /// <summary>
