@@ -30,8 +30,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
     public class BrokerViewModelItemsComparer : IBrokerViewModelItemsComparer
     {
         /// <summary>
-        /// Reversed order: for header 5 and item 7, 7.CompareTo(5) = 1, so the header ranks after
-        /// item 7 but before item 3.
+        /// Ascending, like the rest: for header 5 and item 7, 5.CompareTo(7) = -1, so the header
+        /// ranks before item 7 but after item 3.
         /// </summary>
         public int Compare(ItemsGroupHeaderViewModel x, IBrokerItemViewModel y)
         {
@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
 
             var itemId = y.BrokerExecution.BrokerExecutionId;
 
-            return itemId.CompareTo(groupId);
+            return groupId.CompareTo(itemId);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
 
             var groupId = y.Key.BrokerExecution.BrokerExecutionId;
 
-            return groupId.CompareTo(itemId);
+            return itemId.CompareTo(groupId);
         }
 
         /// <summary>
@@ -104,8 +104,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
         }
 
         /// <summary>
-        /// Reversed, like header against item: for header 5 and footer 8, 8.CompareTo(5) = 1, so
-        /// the header ranks after the footer.
+        /// Ascending, like header against item: for header 5 and footer 8, 5.CompareTo(8) = -1, so
+        /// the header ranks before the footer.
         /// </summary>
         public int Compare(ItemsGroupHeaderViewModel x, ItemsGroupFooterViewModel y)
         {
@@ -113,7 +113,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
 
             var yId = y.Key.BrokerExecutions.Count > 0 ? y.Key.BrokerExecutions[0].BrokerExecutionId : -1;
 
-            return yId.CompareTo(xId);
+            return xId.CompareTo(yId);
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
 
             var yId = y.Key.BrokerExecution.BrokerExecutionId;
 
-            return yId.CompareTo(xId);
+            return xId.CompareTo(yId);
         }
 
         /// <summary>
