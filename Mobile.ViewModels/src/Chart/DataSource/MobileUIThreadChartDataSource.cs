@@ -28,7 +28,7 @@ namespace Mobile.ViewModels.Chart.DataSource
         private readonly IUIThreadReadOnlyDataManager _uiThreadDataManager;
         private readonly IUIThreadDataManagerSynchronizationContainer _uiThreadDataManagerSynchronizationContainer;
         private readonly IUIThreadDispatcher _uiThreadDispatcher;
-        private readonly Event<IIsReadyChangedListener> _isReadyChangedEvent = new Event<IIsReadyChangedListener>();
+        private readonly Event<IIsReadyChangedListener> _isReadyChangedEvent = new Event<IIsReadyChangedListener>(ThreadKind.Ui);
         private ChartSourceErrorType? _error;
 
         public MobileUIThreadChartDataSource(IUIThreadDataManager uiThreadDataManager,
@@ -115,6 +115,7 @@ namespace Mobile.ViewModels.Chart.DataSource
                 IsReady = true;
                 Ready.Raise();
                 IsReadyChanged.Raise();
+                _isReadyChangedEvent.ForEachListener(listener => listener.OnIsReadyChanged(this));
             });
         }
 

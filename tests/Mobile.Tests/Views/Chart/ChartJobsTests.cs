@@ -19,6 +19,9 @@ using Mobile.Tests.StandIn.Trading;
 using Mobile.Tests.Views;
 using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.DataSource;
+using Mobile.AlgoModel.DataManager;
+using Mobile.Domain.Application.Ready;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Trades.Positions;
 using Mobile.Domain.Context;
@@ -182,6 +185,22 @@ namespace Mobile.Tests.StandIn.Chart
                     chart.PanelsCollectionViewModel.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel?.Items.OfType<IChartPositionViewModel>().Any(line => line.Trade.Id == id) == true)),
                 "the chart shows no line for the new position");
             _stand.App.OnUIThread(() => { chart.Dispose(); return 0; });
+        }
+
+        [Fact]
+        public void AListenerOfAChartDataSourcesReadyEventIsToldWhenTheSourceBecomesReady()
+        {
+            // The source a chart makes for its bars, with a listener added on the UI thread as a ready monitor adds one.
+            var told = new List<bool>();
+            var source = _stand.App.OnUIThread(() =>
+            {
+                var created = Resolver.Instance.Resolve<IFactory<IUIThreadDataManager, IMobileUIThreadChartDataSource>>().Create(Resolver.Instance.Resolve<IUIThreadDataManagerFactory>().Create());
+                created.IsReadyChangedEvent.AddListener(new IsReadyChangedEventListener(sender => told.Add(sender.IsReady)));
+                return created;
+            });
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.App.OnUIThread(() => source.IsReady)), "the chart data source did not become ready");
+            Assert.Equal(new[] { true }, _stand.App.OnUIThread(() => told.ToArray()));
+            _stand.App.OnUIThread(() => { source.Dispose(); return 0; });
         }
 
         [Fact]
