@@ -1,6 +1,11 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
+using Mobile.Domain.Copy.StrategyProviders;
+using Mobile.Domain.TryResult;
 using Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds;
 using Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying;
+using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Context;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using Xunit;
 
@@ -83,6 +88,22 @@ namespace Mobile.Tests.Apps
 
             Assert.Empty(validator.GetErrors(Remove(300m)));
             Assert.Single(validator.GetErrors(Remove(300.01m)));
+        }
+
+        [Fact]
+        public void A_provider_opened_from_an_invite_link_keeps_the_link_when_refreshed_after_a_reconnect()
+        {
+            // The cache was cleared on the reconnect, so the lookup loads a fresh provider.
+            Action becameReady = null;
+            var repository = Fake.Of<IFilteredStrategyProviderRepository>(("IsReady", true),
+                ("add_IsReadyChanged", (Func<object[], object>)(args => becameReady = (Action)args[0])),
+                ("GetStrategyProviderOrNullAsync", Task.FromResult(TryResult.From<IStrategyProvider>(new StrategyProvider(501, "Provider", StrategyProviderStatus.Active)))));
+            var invite = new InviteLinkParameters("code", 7);
+            var context = new StrategyProviderContext(new StrategyProvider(501, "Provider", StrategyProviderStatus.Active) { InviteLinkParameters = invite }, repository);
+
+            becameReady();
+
+            Assert.Same(invite, context.StrategyProvider.InviteLinkParameters);
         }
     }
 }

@@ -83,8 +83,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Context
             // the setter never subscribes again.
             if (_instanceCancellationToken.IsCancellationRequested || result == null) return;
 
-            // A failed lookup, or one with no value, keeps the current provider.
-            if (result.IsSuccess && result.Value != null) StrategyProvider = result.Value;
+            // A failed lookup, or one with no value, keeps the current provider. A fresh provider
+            // takes over the invite link parameters, so copying still sends them.
+            if (result.IsSuccess && result.Value != null)
+            {
+                result.Value.InviteLinkParameters = _strategyProvider.InviteLinkParameters;
+                StrategyProvider = result.Value;
+            }
         }
         public void Dispose()
         {
