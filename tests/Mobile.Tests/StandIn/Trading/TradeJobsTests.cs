@@ -1246,6 +1246,53 @@ namespace Mobile.Tests.StandIn.Trading
             }
         }
 
+        /// <summary>A position's screen closed while it still loads its details leaves no trace: the screen opened for it next is closed when the position closes.</summary>
+        [Fact]
+        public void APositionsScreenIsClosedWithThePositionAfterAnEarlierOneWasClosedWhileLoading()
+        {
+            var position = OpenEurUsd(TradeSide.Buy, 10_000m);
+            var parameters = new Mobile.ViewModels.Apps.TradeApp.Positions.Modify.ModifyPositionTabbedViewModelParameters { PositionId = position.Id, SymbolName = "EURUSD" };
+            var stack = Resolve<Mobile.ViewModels.Services.Navigation.BackStack.IMainThreadBackStack>();
+            var navigation = Resolve<Mobile.ViewModels.Services.Navigation.INavigationService>();
+            Mobile.ViewModels.Apps.TradeApp.Positions.Modify.ModifyPositionTabbedViewModel second = null;
+            try
+            {
+                // The first is closed in the main thread's first turn after it found the position (and asked for its details), before their reply.
+                var closed = new TaskCompletionSource<(bool, bool)>();
+                _stand.OnMain(() =>
+                {
+                    var first = Resolver.Instance.Resolve<Core.Container.IFactory<Mobile.ViewModels.Apps.TradeApp.Positions.Modify.ModifyPositionTabbedViewModel>>().Create();
+                    var loading = first.InitializeAsync(parameters);
+                    void CloseOnceFound(object _)
+                    {
+                        if (first.PositionViewModel == null && !loading.IsCompleted)
+                        {
+                            SynchronizationContext.Current.Post(CloseOnceFound, null);
+                            return;
+                        }
+                        closed.SetResult((first.PositionViewModel != null, first.IsInitialized));
+                        first.Dispose();
+                    }
+                    SynchronizationContext.Current.Post(CloseOnceFound, null);
+                    return 0;
+                });
+                Assert.True(closed.Task.Wait(TimeSpan.FromSeconds(30)));
+                Assert.Equal((true, false), closed.Task.Result);
+
+                // The second is opened as the position's row opens it, and loads.
+                _stand.OnMain(() => { navigation.Push(typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.ModifyPositionTabbedViewModel), parameters); return 0; });
+                Assert.True(TradingStandInFixture.WaitFor(() => (second = _stand.OnMain(() => stack.BackStack.Select(item => item.ViewModel)
+                    .OfType<Mobile.ViewModels.Apps.TradeApp.Positions.Modify.ModifyPositionTabbedViewModel>().FirstOrDefault(page => page.IsInitialized))) != null), "the second screen did not load");
+
+                Assert.True(Run(() => Commands.ClosePositionCommand(new ClosePositionParameter(position, "test", VwapCalculationMode.Close))).Done);
+                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => stack.BackStack.All(item => item.ViewModel != second))), "the closed position's screen stayed open");
+            }
+            finally
+            {
+                _stand.OnMain(() => { if (second != null && stack.BackStack.Any(item => item.ViewModel == second)) navigation.TryDisposeAndClose(second); return 0; });
+            }
+        }
+
         /// <summary>Modify order for an order the app holds, as the orders list opens it (its row keeps the symbol's quotes coming), shown.</summary>
         private (Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel, ModifyPendingOrderView) ShowModifyOrder(long orderId)
         {

@@ -284,11 +284,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
 			_positionContextViewModel?.Dispose();
 			_modifyPositionTabProvider?.Dispose();
 
-			// When the screen was never fully initialized, the handler detach and the registry
-			// removal are skipped.
-			if(!IsInitialized)
-				return;
-
+			// The handler detach and the registry removal also run when initialization stopped
+			// after the contexts were created, so the registry keeps no disposed screen.
 			if (_symbolContextWatcher != null) 
 			{
 				_symbolContextWatcher.ItemNotFound -= OnSymbolNotFound;
