@@ -1363,6 +1363,8 @@ namespace Mobile.Tests.StandIn.Trading
             var symbol = Symbol(symbolId);
             var (done, error) = Run(() => Commands.CreateMarketOrderCommand(new MarketOrderParameter("test", side, symbol, Size.FromVolume(volume, symbol.LotSize), VwapCalculationMode.Base)));
             Assert.True(done, error?.Error?.Description);
+            // A netted reversal's order is done with its closing fill, before the server adds the reversed position.
+            Assert.True(TradingStandInFixture.WaitFor(() => _stand.Account.Positions.LastOrDefault() is { } last && last.SymbolId == symbolId && last.IsBuy == (side == TradeSide.Buy)));
             var id = _stand.Account.Positions.Last().Id;
             IPosition position = null;
             Assert.True(TradingStandInFixture.WaitFor(() => (position = _stand.OnMain(() => Positions.GetPositionById(id))) != null), "the app does not hold the new position");
