@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Exchangers.Defer;
 using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Trading.Positions;
 
@@ -10,10 +11,11 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
 {
     /// <summary>
     /// Tells which open position must be calculated again: a position when it is added or
-    /// updated, and every position of a symbol whose quotes changed. It keeps the quotes of the
-    /// positions' symbols coming while it holds a position of that symbol.
+    /// updated or its exchanger to the deposit asset gets or changes its rate, and every position
+    /// of a symbol whose quotes changed. It keeps the quotes of the positions' symbols coming while
+    /// it holds a position of that symbol.
     /// </summary>
-    public sealed class RecalculatedPositionsStorage : IRecalculatedPositionsStorage, IRepositoryItemsEventsListener<IPosition>, IDisposable
+    public sealed class RecalculatedPositionsStorage : IRecalculatedPositionsStorage, IRepositoryItemsEventsListener<IPosition>, IDeferExchangerChangedListener, IDisposable
     {
         private readonly IPositionRepository _positionRepository;
         private readonly Dictionary<ISymbol, Action<QuoteType>> _symbolHandlers = new Dictionary<ISymbol, Action<QuoteType>>();
@@ -51,6 +53,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
             foreach (var position in items)
             {
                 position.Updated += Raise;
+                position.DeferExchanger?.ChangedEvent.AddListener(this);
                 var symbol = position.Symbol;
                 if (!_symbolHandlers.ContainsKey(symbol))
                 {
@@ -69,6 +72,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
             foreach (var position in items)
             {
                 position.Updated -= Raise;
+                position.DeferExchanger?.ChangedEvent.RemoveListener(this);
                 var symbol = position.Symbol;
                 if (_positionRepository.Positions.All(p => p.Symbol != symbol) && _symbolHandlers.TryGetValue(symbol, out var handler))
                 {
@@ -88,6 +92,20 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
             }
         }
 
+        public void OnDeferExchangerChanged(IDeferExchanger deferExchanger)
+        {
+            // An exchanger without a rate (as one disconnected, while the deposit asset is unknown) gives nothing to calculate.
+            if (!deferExchanger.CanExchange)
+            {
+                return;
+            }
+
+            foreach (var position in _positionRepository.Positions.Where(p => p.DeferExchanger == deferExchanger).ToArray())
+            {
+                Raise(position);
+            }
+        }
+
         private void Raise(IPosition position)
         {
             RecalculationNeeded?.Invoke(position);
@@ -99,6 +117,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions.Calculations
             foreach (var position in _positionRepository.Positions)
             {
                 position.Updated -= Raise;
+                position.DeferExchanger?.ChangedEvent.RemoveListener(this);
             }
 
             OnCollectionCleared();
