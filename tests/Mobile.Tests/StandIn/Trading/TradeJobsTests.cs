@@ -608,36 +608,10 @@ namespace Mobile.Tests.StandIn.Trading
                 var euros = Math.Round(0.190m * 20_000m / 151.010m / 1.08510m, 2);
                 Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => position.Profits.NetProfit) == euros),
                     $"{_stand.OnMain(() => position.Profits.NetProfit)} for {euros}");
-            }
-            finally
-            {
-                if (position != null)
-                    Run(() => Commands.ClosePositionCommand(new ClosePositionParameter(position, "test", VwapCalculationMode.Close)));
-                _stand.Account.DepositCurrency = "USD";
-                _stand.SignIn();
-                var deposit = Resolve<Mobile.Domain.Assets.DepositAsset.IDepositAssetProvider>();
-                TradingStandInFixture.WaitFor(() => _stand.OnMain(() => deposit.IsReady ? deposit.DepositAsset.Name : null) == "USD");
-            }
-        }
 
-        [Fact]
-        public void AUsdJpyPositionsProfitOnAnEurAccountFollowsEurUsdAlone()
-        {
-            // When only EURUSD moves the position's yen and dollars stay, and its euros follow EURUSD's ask.
-            _stand.Account.DepositCurrency = "EUR";
-            IPosition position = null;
-            try
-            {
-                Assert.True(_stand.SignIn());
-                var deposit = Resolve<Mobile.Domain.Assets.DepositAsset.IDepositAssetProvider>();
-                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => deposit.IsReady ? deposit.DepositAsset.Name : null) == "EUR"));
-                _stand.Market.SetQuote(MarketData.EurUsd, 108_500, 108_510);
-                position = Open(MarketData.UsdJpy, 15_120_000, 15_121_000, TradeSide.Sell, 20_000m);
-                _stand.Market.SetQuote(MarketData.UsdJpy, 15_100_000, 15_101_000);
-                Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => position.Profits.NetProfit) == Math.Round(0.190m * 20_000m / 151.010m / 1.08510m, 2)));
-
+                // When only EURUSD moves, the yen and dollars stay and the euros follow EURUSD's ask.
                 _stand.Market.SetQuote(MarketData.EurUsd, 110_000, 110_010);
-                var euros = Math.Round(0.190m * 20_000m / 151.010m / 1.10010m, 2);
+                euros = Math.Round(0.190m * 20_000m / 151.010m / 1.10010m, 2);
                 Assert.True(TradingStandInFixture.WaitFor(() => _stand.OnMain(() => position.Profits.NetProfit) == euros),
                     $"{_stand.OnMain(() => position.Profits.NetProfit)} for {euros}");
             }
